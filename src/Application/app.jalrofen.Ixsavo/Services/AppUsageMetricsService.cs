@@ -1,0 +1,52 @@
+using System;
+
+
+using jalrofen.app;
+using jalrofen.utils;
+using jalrofen.system;
+
+namespace jalrofen.services
+{
+    class AppUsageMetrics : ixsavo.model.PersistedModel
+    {
+        public new const string currentVersion = "1.0";
+
+        string _version;
+        string _id;
+        string _revision;
+        string _previous;
+        long _createdOn;
+        long _updatedOn;
+        bool _isDeleted;
+        string _lastVersionAskedForReview;
+        int _appLoadedTimes;
+
+        public new string version { set => _version = value; }
+        public new string id { set => _id = value; }
+        public new string revision { set => _revision = value; }
+        public new string previous { set => _previous = value; }
+        public new long createdOn { set => _createdOn = value; }
+        public new long updatedOn { set => _updatedOn = value; }
+        public new bool isDeleted { set => _isDeleted = value; }
+        public string lastVersionAskedForReview { set => _lastVersionAskedForReview = value; }
+        public int appLoadedTimes { get => _appLoadedTimes; set => _appLoadedTimes = value; }
+    }
+
+    class AppUsageMetricsService
+    {
+        static public AppUsageMetricsService Current { get; }
+
+        public PersistenceService persistenceService = PersistenceService.Default;
+
+        AppUsageMetrics _metrics;
+        public AppUsageMetrics metrics { get => _metrics; private set => _metrics = value; }
+
+        public void load(user_context userContext)
+        {
+        }
+
+        public void record(user_context userContext, Func<AppUsageMetrics, AppUsageMetrics> transaction)
+        {
+        }
+    }
+}

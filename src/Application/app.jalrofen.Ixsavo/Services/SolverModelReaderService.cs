@@ -1,0 +1,11 @@
+using jalrofen.ixsavo;
+using jalrofen.view;
+using jalrofen.numerics;
+using jalrofen.vectors;
+
+namespace jalrofen.services
+{
+    internal static class SolverModelReaderService
+    {
+    }
+}

@@ -1,0 +1,7 @@
+namespace beamer.model.db
+{
+    class SectionDatabaseSource
+    {
+        public string Category;
+    }
+}

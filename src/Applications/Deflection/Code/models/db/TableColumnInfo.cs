@@ -1,0 +1,18 @@
+using Jalrofen.Conversions;
+using YamlDotNet.Serialization;
+using beamer.common;
+using jalrofen.numerics;
+
+namespace beamer.model.db
+{
+    class TableColumnInfo<T>
+    {
+        public T key;
+        public int index;
+        public unit_info? units;
+        public double? adjustment;
+        public ColumnInfo columnConfig;
+        public bool isParsedInfo;
+        public bool isDisabled;
+    }
+}

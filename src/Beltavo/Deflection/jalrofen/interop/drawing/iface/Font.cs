@@ -1,0 +1,35 @@
+using System.Runtime.CompilerServices;
+
+namespace jalrofen.drawing {
+    internal class Font {
+        public double Size;
+        public string FontFamily;
+        public FontStyle fontStyle;
+        public string fileName;
+
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public Font(string fontfamily, double size, FontStyle fontStyle, string fileName) {
+            this.FontFamily = fontfamily;
+            Size = size;
+            this.fontStyle = fontStyle;
+            this.fileName = fileName;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public Font(string fontfamily, double size) {
+            this.FontFamily = fontfamily;
+            Size = size;
+            this.fileName = null;
+            this.fontStyle = FontStyle.Regular;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public Font(Font font) {
+            this.FontFamily = font.FontFamily;
+            this.Size = font.Size;
+            this.fileName = font.fileName;
+            this.fontStyle = font.fontStyle;
+        }
+    }
+}

@@ -1,0 +1,69 @@
+using System.Runtime.CompilerServices;
+
+namespace jalrofen.drawing {
+    internal partial class Pen {
+        LineJoin lineJoin;
+        public color Color;
+        public double Width;
+        public DashStyle DashStyle;
+        public float[] DashLineLengths;
+        string[] classNames = { };
+        LineCap startCap;
+        LineCap endCap;
+
+
+
+
+        public LineJoin LineJoin {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            set {
+                this.lineJoin = value;
+            }
+        }
+
+        public string[] classes {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            set {
+                this.classNames = value;
+            }
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public Pen() {
+
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public Pen(color color, double p) {
+            this.DashStyle = DashStyle.Solid;
+            this.Color = color;
+            this.Width = p;
+            this.StartCap = LineCap.Flat;
+            this.EndCap = LineCap.Flat;
+        }
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public Pen(in color darkLine) {
+            this.Color = darkLine;
+        }
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public Pen(Pen clone) {
+            this.DashStyle = clone.DashStyle;
+            Color = clone.Color;
+            Width = clone.Width;
+            this.StartCap = clone.StartCap;
+            this.EndCap = clone.EndCap;
+        }
+        public LineCap StartCap {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            set {
+                startCap = value;
+            }
+        }
+        public LineCap EndCap {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            set {
+                endCap = value;
+            }
+        }
+    }
+}

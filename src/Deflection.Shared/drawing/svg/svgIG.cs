@@ -1,0 +1,17 @@
+using System.Runtime.CompilerServices;
+
+namespace jalrofen.drawing.svg
+{
+    class SvgIG : IG
+    {
+        public string FontFamily { [MethodImpl(MethodImplOptions.NoInlining)]
+get; }
+        public string FontFamilyBold { [MethodImpl(MethodImplOptions.NoInlining)]
+get; }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+public SvgIG()
+        {
+        }
+    }
+}

@@ -1,0 +1,10 @@
+namespace beamer.crosssection.controller
+{
+	enum LabelSide
+	{
+		Left,
+		Right,
+		Top,
+		Bottom
+	}
+}

@@ -1,0 +1,6 @@
+namespace ixsavo.view.crosssections.library
+{
+    static class SectionLibrarySearch
+    {
+    }
+}

@@ -1,0 +1,7 @@
+namespace beamer.model.parser
+{
+    struct TokenString
+    {
+        public Token[] tokens;
+    }
+}

@@ -1,0 +1,9 @@
+namespace jalrofen.apps.view
+{
+	enum RowType
+	{
+		Header,
+		Footer,
+		Cell,
+	}
+}

@@ -1,0 +1,14 @@
+using jalrofen.synchronize;
+
+namespace jalrofen.drawing {
+
+	enum FillMode
+	{
+		Alternate,
+		Winding,
+	}
+
+	enum DashStyle {
+		None, Dash
+	}
+}

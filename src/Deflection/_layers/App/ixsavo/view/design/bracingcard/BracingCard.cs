@@ -1,0 +1,118 @@
+using System.Runtime.CompilerServices;
+using jalrofen.app;
+using jalrofen.view;
+using jalrofen.drawing;
+using jalrofen.vectors;
+using jalrofen.view.controls;
+using jalrofen.core.config;
+using jalrofen.serialization.Table;
+using jalrofen.config;
+using jalrofen.numerics;
+
+using beamer.common.render;
+using beamer.common.math;
+
+using react;
+using react.observable;
+using react.flowable;
+
+using limitstate.core;
+using limitstate.eurocode;
+
+using ixsavo.model;
+using ixsavo.model.analytical_models.cross_section;
+using ixsavo.model.calculation;
+using ixsavo.model.defaults;
+using ixsavo.model.design;
+using ixsavo.model.calculation.load_effects;
+using ixsavo.model.design.fire;
+
+using ixsavo.view.eurocodes;
+using ixsavo.view.beam;
+using ixsavo.view.design.casespanel;
+using ixsavo.view.utils;
+using ixsavo.view.design.controller;
+using ixsavo.view.design.checklayout;
+using ixsavo.view.contexts.db;
+using ixsavo.view.design.loading.incidentalload;
+using ixsavo.view.design.numpad;
+
+
+namespace ixsavo.view.design.bracingcard
+{
+	using value_with_units = jalrofen.numerics.value_with_units;
+
+	class BracingCard : APortableView
+
+	{		
+		BeamDesignViewController controller;
+		public BeamDesignViewController designViewController { [MethodImpl(MethodImplOptions.NoInlining)] set { } }
+		
+		bool disableUpdate=false;
+		
+		ValueWithUnitsInputView maxUnbracedLengthInput;
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public override void create ()
+		{
+
+		}
+		
+		theme theme => Singleton.inst.ixsavoTheme;
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public override void style ()
+		{
+
+	    }
+
+		public bool isReadOnly { 
+			[MethodImpl(MethodImplOptions.NoInlining)] 
+			set {  }
+		}
+		
+	    stylesheet editableStyle => new stylesheet().label_style(theme.label_style1).numeric_text_field_style(body_text_style: theme.body_text_style, color_scheme: theme.numeric_text_field_color_scheme1).padding(new Padding(0, 0, 10, 0)).text_align(Alignment.Right).size(new size(100, 22));
+		stylesheet readOnlyStyle => theme.label_style1.digits(true).hugging_left().text_align(Alignment.Left);
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public override void wireEvents ()
+		{
+			base.wireEvents ();
+
+
+		}
+
+		[MethodImpl (MethodImplOptions.NoInlining)]
+		public override void unwireEvents ()
+		{
+			base.unwireEvents ();
+
+		}
+
+
+	    [MethodImpl(MethodImplOptions.NoInlining)]
+	    public override void LayoutSubviews()
+	    {
+
+	    }
+
+	    [MethodImpl (MethodImplOptions.NoInlining)]
+		public void applyUpdate ()
+		{
+			
+		}
+		
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		protected override void touchesEnded(touch_args args)
+		{
+			base.touchesEnded(args);
+
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		void maxUnbracedLengthChanged (value_with_units? value) 
+		{
+			
+		}
+	}
+}

@@ -1,0 +1,24 @@
+using System;
+
+namespace ixtaro.framer
+{
+	class beam_force_load : FrameLoad
+	{
+		private beam _beam;
+		public beam beam {set => this._beam=value;}
+		private double _size;
+		public double size {set => this._size=value;}
+		private double _position;
+		public double position {set => this._position=value;}
+		private double _angle;
+		public double angle {set => this._angle=value;}
+		private double[] _localPrimaryForceVector;
+		public double[] localPrimaryForceVector {set => this._localPrimaryForceVector=value;}
+
+		public void assemblePrimaryForceVector()
+		{
+			this.localPrimaryForceVector=new double[]{0,this._size,(this._size*this._position*(1-Math.Pow(this._position,2))),
+				0,this._size,(this._size*this._position*(1-Math.Pow(this._position,2)))};
+		}
+	}
+}

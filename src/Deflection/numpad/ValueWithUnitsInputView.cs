@@ -1,0 +1,120 @@
+using System;
+using jalrofen.app;
+using jalrofen.config;
+using jalrofen.drawing;
+using jalrofen.numerics;
+using jalrofen.view;
+using ixsavo.value;
+using ixsavo.view.beam;
+using ixsavo.view.beam.labelicon;
+using ixsavo.view.design.panel;
+
+namespace ixsavo.view.design.numpad
+{
+    class ValueWithUnitsInputView : APortableView
+    {
+        public class BindableLabelControllerAdapter : BindableLabelController
+        {
+
+            public ValueWithUnitsInputView view;
+
+            public override void invalidate()
+            {
+                view.invalidate();
+            }
+
+            public override void writeToModel(double? _value, unit_info units)
+            {
+                view._onValueChanged?.Invoke(_value is double value ? new value_with_units(value, units) : (value_with_units?)null);
+            }
+        }
+
+        private user_context _userContext;
+        private string _analyticsEventName;
+        private stylesheet _style;
+        private stylesheet _editingStyle;
+        private stylesheet _subtleStyle;
+        private BindableLabelControllerAdapter _adapter;
+        private bool _isReadOnly;
+        private bool _allowNull;
+        private APortableView _viewWithinScroll;
+        private GlobalNumpadController _numpadController;
+        private string _semantic;
+        private Func<string, string> _labelFormatter;
+
+        public user_context userContext{ set { _userContext = value; } }
+        public string analyticsEventName{ set { _analyticsEventName = value; } }
+        public stylesheet style{ set { _style = value; } }
+        public stylesheet editingStyle{ set { _editingStyle = value; } }
+        public stylesheet subtleStyle{ set { _subtleStyle = value; } }
+        public BindableLabelControllerAdapter adapter{ set { _adapter = value; } }
+
+        public bool isReadOnly{ set { _isReadOnly = value; } }
+
+        public bool allowNull{ set { _allowNull = value; } }
+
+        public APortableView viewWithinScroll{ set { _viewWithinScroll = value; } }
+
+        public GlobalNumpadController numpadController{ set { _numpadController = value; } }
+
+        public string semantic{ set { _semantic = value; } }
+
+        public Func<string, string> labelFormatter{ set { _labelFormatter = value; } }
+
+        public Action<value_with_units?> onValueChanged{ set { _onValueChanged = value; } }
+
+        private LightweightUserUnitsFacade userUnits => new LightweightUserUnitsFacade(_userContext.persistentState, _semantic); 
+
+        private number_display_formatting notation => userUnits.numberNotation();
+
+        public ixsavo.view.numpad.NumpadState value {
+            set => _value = value;
+        }
+        public Func<ixsavo.view.numpad.NumpadState> onReadValue { set { _onReadValue = value; } }
+
+        public Action onEditStarted { set { _onEditStarted = value; } }
+
+        public bool enableFlipSignButton { set { } }
+        value_with_units? lastValueSet = null;
+        private Action<value_with_units?> _onValueChanged;
+
+        public bool useInputSigFigs = false;
+
+        private ixsavo.view.numpad.NumpadState _value;
+        private Func<ixsavo.view.numpad.NumpadState> _onReadValue;
+        private Action _onEditStarted;
+        private LabelIcon _labelIcon;
+
+        public LabelIcon labelIcon { set { _labelIcon = value; } }
+
+        public ValueWithUnitsInputView()
+        {
+
+        }
+
+        public override void wireEvents()
+        {
+
+        }
+
+        public override void unwireEvents()
+        {
+
+        }
+
+        public override void paint(IGraphics g)
+        {
+
+        }
+
+        protected override void touchesEnded(touch_args args)
+        {
+
+        }
+
+        public void receiveProps(ixsavo.view.numpad.NumpadState value)
+        {
+            _value = value;
+        }
+    }
+}

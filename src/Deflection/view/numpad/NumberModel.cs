@@ -1,0 +1,12 @@
+using System.Collections.Generic;
+
+
+namespace ixsavo.view.numpad
+{
+	internal class NumberModel
+	{
+		public bool isPositive;
+		public List<Digit> wholePart = new List<Digit>();
+		public List<Digit> decimalPart;
+	}
+}

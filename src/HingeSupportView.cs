@@ -1,0 +1,103 @@
+using jalrofen.drawing;
+using beamer.common.render;
+using jalrofen;
+using jalrofen.vectors;
+using ixsavo.model.design;
+using ixsavo.view.beam.labelicon;
+using ixsavo.view.beam.icons;
+
+namespace ixsavo.view.beam.loads
+{
+	internal partial class HingeSupportView : LoadView
+	{
+		public override void layoutMagnitudeLabels (IG graphicsFactory, double largeLabelBaseline, LabelLayout stringLineLayout)
+		{
+			if (magnitudeLabel.HasValue) {
+				var tmpLabelController = magnitudeLabelController;
+				var label = magnitudeLabel.Value;
+				tmpLabelController.supportsDragReposition = label.modelValueType == results_label.ModelValueType.LOAD;
+				double labelAnchor;
+
+				labelAnchor = modelXToScreen (supportCenterX);
+				var labelAnchorScreenY = (beamView.getScreenCenterY () - (beamView.renderSettings.SpacePerBeamLengthUnit * leverArm));
+				if (modelValue.value != 0) {
+					labelAnchorScreenY += ((0 <= modelValue.value) ? 1: -1) * (screenMomentHeight / 2);
+				}
+				
+				if (label.expectedLabelCount == 1) {
+					tmpLabelController.LabelLayout =
+						LabelLayout.getScreenCentered (
+						labelAnchor,
+						labelAnchorScreenY,
+						yShift1:0,
+						yShift2:0,
+						allowDrift:true,
+						nudgeDirectionUp:false
+					);
+					tmpLabelController.setInitialRowOffsetIndex (0, nudgeDirectionUp: false);
+					updateMagnitudeLabelIcon (); 
+					
+					
+				} else {
+					
+					// moving this to a point along the line
+					// the theory is that it'll be easier to drag around
+					var ysomething1 =
+						(RenderConstants.LabelEdgeMarginHeight) / 2 +
+						RenderConstants.LabelInterRowMarginHeight +
+						RenderConstants.DefaultFontHeightAtScreenScale1;
+
+					var halfSteppingY = (ysomething1 + RenderConstants.LabelInterRowMarginHeight);
+					var midpointY = labelAnchorScreenY + RenderConstants.DefaultFontHeightAtScreenScale1 / 4 - halfSteppingY;
+					if (label.isFirst) {
+						
+						tmpLabelController.LabelLayout =
+							LabelLayout.getScreenCentered (
+							labelAnchor,
+							midpointY,
+							halfSteppingY,
+							0,
+							allowDrift:true,
+							nudgeDirectionUp:false
+						);
+
+						tmpLabelController.setInitialRowOffsetIndex (0, nudgeDirectionUp: false);
+						updateMagnitudeLabelIcon (); 
+					} else {
+						
+						halfSteppingY *= -1;
+						tmpLabelController.LabelLayout =
+							LabelLayout.getScreenCentered (
+							labelAnchor,
+							midpointY,
+							halfSteppingY,
+							0,
+							allowDrift:true,
+							nudgeDirectionUp:true
+						);
+
+						tmpLabelController.setInitialRowOffsetIndex (1, nudgeDirectionUp: true);
+						updateMagnitudeLabelIcon ();
+						tmpLabelController.labelLayout =
+							tmpLabelController.labelLayout.adjustOriginY (halfSteppingY, -halfSteppingY);
+
+					}
+					tmpLabelController.updateScreenPosition ();
+					
+				}
+
+			} else {
+				magnitudeLabelController.hidden = true;
+			}
+			
+			// debug
+			if (bendingResultsDebugLines != null) {
+				lengthLabelLayoutView.updateWithPrimaryLabelLayout (magnitudeLabelController.labelLayout);
+				lengthLabelLayoutView.layout ();
+			} else {
+				lengthLabelLayoutView.updateWithPrimaryLabelLayout (null);
+			}
+			
+		}
+	}
+}

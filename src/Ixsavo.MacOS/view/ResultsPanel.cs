@@ -1,0 +1,220 @@
+using System;
+using CoreGraphics;
+using jalrofen.base_type.ex;
+using jalrofen.config;
+using jalrofen.drawing;
+using jalrofen.util;
+using jalrofen.view;
+using jalrofen.view.input;
+using ixsavo.limitchecks;
+using ixsavo.model;
+using ixsavo.model.calculation;
+using ixsavo.model.calculation.diagrams.new_diagram;
+using ixsavo.model.equations;
+using ixsavo.model.plots;
+using ixsavo.model.solver;
+using ixsavo.view.beam;
+using ixsavo.view.design.onboardinghints;
+using ixsavo.view.design.bottomruler;
+using ixsavo.view.design.controller;
+using ixsavo.view.design.equations;
+using ixsavo.view.design.resultspanel.panels;
+using ixsavo.view.scrollview;
+using FixedSpaceLayout = ixsavo.util.geometry.FixedSpaceLayout;
+
+namespace ixsavo.view.design.resultspanel
+{
+	class ResultsPanel : PortableGroupView
+	{
+		BeamDesignViewController beamDesignViewController;
+
+		public ShearPage shear;
+		public MomentPage moment;
+		public SlopePage slope;
+		public DeflectionPage deflection;
+        public ShearStressPage shearStressPage;
+	    public TopBendingStressPage topBendingStressPage;
+        public BottomBendingStressPage bottomBendingStressPage;
+
+		protected ResultPage selectedPage = null;
+        private PlotsBottomRulerViewModel latestBottomRulerUpdate;
+        private vertical_pointer_results? latestVerticalRulerUpdate;
+        private Action goBack;
+        private bool leftBorderEnabled;
+
+        public BeamDesignViewController designViewController { set { beamDesignViewController = value; } }
+        public Action onGoBack { set { goBack = value; } }
+		public override void create()
+		{
+			base.create();
+            backgroundColorSource = pal.panel_background_color__darkest_color_source;
+
+            shear = LayoutElement(new ShearPage());
+            moment = LayoutElement(new MomentPage());
+            slope = LayoutElement(new SlopePage());
+            deflection = LayoutElement(new DeflectionPage());
+
+		    shearStressPage = LayoutElement(new ShearStressPage());
+            topBendingStressPage = LayoutElement(new TopBendingStressPage());
+		    bottomBendingStressPage = LayoutElement(new BottomBendingStressPage());
+
+            closePage();
+
+            onPaintOverride = (g) =>
+            {
+                g.DrawLine(bordercolor.Get(), 0, 0, 0, bounds.height);
+            };
+		}
+
+		public override void wireEvents()
+		{
+			base.wireEvents();
+		}
+
+		public override void unwireEvents()
+		{
+			base.unwireEvents();
+		}
+
+		public override void LayoutSubviews()
+		{
+	        model.panel_padding_constant padding_constant;
+		    if (leftBorderEnabled)
+		    {
+                padding_constant = model.dimensions.panel_padding_constant(false, true, true, true);
+                subviewBounds = new RectangleF(2, 0, visibleBounds.width - 2, visibleBounds.height);
+            }
+		    else
+		    {
+                padding_constant = model.dimensions.panel_padding_constant(true, true, true, true);
+                subviewBounds = visibleBounds;
+		    }
+
+            FixedSpaceLayout.layoutVertically(subviews, padding_constant);
+			base.LayoutSubviews();
+		}
+
+		public override void paint(IGraphics g)
+		{
+			base.paint(g);
+		}
+
+		public void displayPage(string name)
+		{
+            shear.setVisible(name == "shear");
+            moment.setVisible(name == "moment");
+            slope.setVisible(name == "slope");
+            deflection.setVisible(name == "deflection");
+
+		    shearStressPage.setVisible(name == "shearStress");
+            topBendingStressPage.setVisible(name == "topBendingStress");
+            bottomBendingStressPage.setVisible(name == "bottomBendingStress");
+
+            if (name == "shear")
+                selectedPage = shear;
+            else if (name == "moment")
+                selectedPage = moment;
+            else if (name == "slope")
+                selectedPage = slope;
+            else if (name == "deflection")
+                selectedPage = deflection;
+		    else if (name == "shearStress")
+		        selectedPage = shearStressPage;
+		    else if (name == "topBendingStress")
+		        selectedPage = topBendingStressPage;
+		    else if (name == "bottomBendingStress")
+		        selectedPage = bottomBendingStressPage;
+        }
+
+		public void closePage()
+		{
+			displayPage(null);
+		}
+
+        public void receivePropsUpdate(((SubProblem, EquationPartition)[], bool) a)
+        {
+            var (result, useAbsolutePlotCoords) = a;
+
+            var project_has_changed = result != null;
+            if (project_has_changed)
+            {
+                shear.receiveProps(result, useAbsolutePlotCoords);
+                moment.receiveProps(result, useAbsolutePlotCoords);
+                slope.receiveProps(result, useAbsolutePlotCoords);
+                deflection.receiveProps(result, useAbsolutePlotCoords);
+                shearStressPage.receiveProps(result, useAbsolutePlotCoords);
+                topBendingStressPage.receiveProps(result, useAbsolutePlotCoords);
+                bottomBendingStressPage.receiveProps(result, useAbsolutePlotCoords);
+            }
+        }
+        public void receivePropsUpdate((diagrams_update diag, horizontal_pointer_results? hpr) update)
+        {
+            var (diagram, hpr) = update;
+            var project_has_changed = diagram != null;
+            if (project_has_changed)
+            {
+                shear.receiveProps(diagram);
+                moment.receiveProps(diagram);
+                slope.receiveProps(diagram);
+                deflection.receiveProps(diagram);
+                shearStressPage.receiveProps(diagram);
+                topBendingStressPage.receiveProps(diagram);
+                bottomBendingStressPage.receiveProps(diagram);
+            }
+            else
+            {
+                shear.receiveProps(hpr);
+                moment.receiveProps(hpr);
+                slope.receiveProps(hpr);
+                deflection.receiveProps(hpr);
+
+                shearStressPage.receiveProps(hpr);
+                topBendingStressPage.receiveProps(hpr);
+                bottomBendingStressPage.receiveProps(hpr);
+            }
+        }
+
+        public void receivePropsUpdate(horizontal_pointer_results? update) => receivePropsUpdate((((diagrams_update)null, update)));
+        public void receivePropsUpdate(PlotsBottomRulerViewModel update)
+        {
+            latestBottomRulerUpdate = update;
+            if (latestVerticalRulerUpdate != null)
+                receivePropsUpdate(latestVerticalRulerUpdate);
+        }
+
+        public void receivePropsUpdate((internal_stress_vertical_plots? sp,
+            max_internal_stress_vertical_plots? mxp,
+            limit_plot_vectors? limits,
+            (deflection_checks dcx, stress_checks scx)? limitChecks) update)
+        {
+            var (sp, mxp, limits, lc) = update;
+            shearStressPage.receivePropsUpdate((sp, mxp, limits, lc));
+            topBendingStressPage.receivePropsUpdate((sp, mxp, limits, lc));
+            bottomBendingStressPage.receivePropsUpdate((sp, mxp, limits, lc));
+        }
+
+        public void receivePropsUpdate(vertical_pointer_results? update)
+        {
+            latestVerticalRulerUpdate = update;
+            if (latestBottomRulerUpdate != null)
+            {
+                shearStressPage.receivePropsUpdate((latestBottomRulerUpdate, update));
+                topBendingStressPage.receivePropsUpdate((latestBottomRulerUpdate, update));
+                bottomBendingStressPage.receivePropsUpdate((latestBottomRulerUpdate, update));
+            }
+        }
+
+        public bool enableLeftBorder { set { leftBorderEnabled = value; } }
+
+        public void triggerClearInteractionConditionally(FocusableView excludedView)
+        {
+            foreach (var view in subviews.depthFirstTraverse())
+            {
+                if (view != excludedView && view is FocusableView focusableView)
+                {
+                    focusableView.removeUserInteraction();
+                }
+            }
+        }
+    }
+}

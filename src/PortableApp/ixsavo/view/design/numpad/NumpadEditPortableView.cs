@@ -1,0 +1,645 @@
+using System;
+using System.Linq;
+using System.Collections.Generic;
+using jalrofen.view;
+using jalrofen.vectors;
+using jalrofen.drawing;
+using jalrofen.config;
+using jalrofen.core.config;
+using jalrofen.numerics;
+using ixsavo.view.numpad;
+using ixsavo.view.beam;
+
+namespace ixsavo.view.design.numpad {
+	internal abstract partial class NumpadEditPortableView : PortableDraggableTouchContainer {
+		#region Layout Styles
+			readonly protected NumpadStyles styles;
+		#endregion
+
+		#region View State
+			protected NumpadState ModelState;
+
+			// Shadow of the model state that does not affect anything
+			// outside of the view
+			protected readonly NumpadState ViewState;
+
+			readonly NumpadState OriginalState;
+		#endregion
+
+		private INativeAlert alert;
+
+		NumpadButton
+			button0, button1, button2, button3, button4, button5,
+			button6, button7, button8, button9,
+			buttonDot, buttonBack, buttonFlipSign;
+		protected abstract bool IsHorizontalNumpadMode { get; }
+
+		public bool useDesktopWorkflow { get; protected set; }
+		protected BindableLabelController labelBinding { set; private get; }
+		public LightweightUserUnitsFacade unitSettings { set; private get; }
+
+		RulerScroller rulerScroller;
+
+		readonly List<UnitsNumpadButton> unitButtons = new List<UnitsNumpadButton>();
+		bool isFlipSignButtonEnabled;
+		MeasurementType? currentUnitButtonType;
+		Label focusedLabel;
+
+		private Label FocusedLabel {
+			get { return focusedLabel; }
+			set {
+				focusedLabel = value;
+				labelBinding.FocusedLabel = value;
+		} }
+
+		private static double paddingAtBottomOfScreen { get; }
+
+		public override void create() {
+			alert = getNativeView().makeAlert();
+
+			button0 = new NumpadButton(this, "0");
+			button1 = new NumpadButton(this, "1");
+			button2 = new NumpadButton(this, "2");
+			button3 = new NumpadButton(this, "3");
+			button4 = new NumpadButton(this, "4");
+			button5 = new NumpadButton(this, "5");
+			button6 = new NumpadButton(this, "6");
+			button7 = new NumpadButton(this, "7");
+			button8 = new NumpadButton(this, "8");
+			button9 = new NumpadButton(this, "9");
+			buttonDot = new NumpadButton(this, ".");
+			buttonFlipSign = new NumpadButton(this, "");
+			buttonBack = new NumpadButton(this, "");
+
+			_createUnitButtons();
+
+			rulerScroller = new RulerScroller();
+			addSubview(rulerScroller);
+		}
+
+		public override void wireEvents() {
+			wireUnitButtonEvents();
+
+			button0.click += onNumberClick;
+			button1.click += onNumberClick;
+			button2.click += onNumberClick;
+			button3.click += onNumberClick;
+			button4.click += onNumberClick;
+			button5.click += onNumberClick;
+			button6.click += onNumberClick;
+			button7.click += onNumberClick;
+			button8.click += onNumberClick;
+			button9.click += onNumberClick;
+			buttonDot.click += _ => onDecimalSeparator();
+			buttonFlipSign.click += _ => onFlipSign();
+			buttonBack.click += _ => onBackButton();
+
+			wireRulerScroller();
+		}
+
+		private void wireUnitButtonEvents() {
+			foreach( UnitsNumpadButton ubutton in unitButtons )
+				ubutton.click += _ => unitButtonClick(ubutton);
+		}
+
+		private void wireRulerScroller() {
+			if(rulerScroller != null) {
+				rulerScroller.EdgeNumberChange += delegate(decimal newEdgeValue) {
+					decimal edgeNumberDifference = newEdgeValue - ViewState.Number;
+					if( ViewState.Number < newEdgeValue ) {
+						while( ViewState.Number < newEdgeValue ) {
+							decimal before = ViewState.Number;
+							_onDigitInput( Digit.Zero );
+							if( ViewState.Number <= before )
+								break;
+						}
+					} else {
+						decimal amountToRemove = Math.Ceiling(Math.Abs(edgeNumberDifference));
+						for( int i = 0; i < amountToRemove; ++i )
+							onBackButton();
+					}
+				};
+			}
+		}
+
+		public override void unwireEvents() {
+			unwireUnitButtonEvents();
+
+			button0.click -= onNumberClick;
+			button1.click -= onNumberClick;
+			button2.click -= onNumberClick;
+			button3.click -= onNumberClick;
+			button4.click -= onNumberClick;
+			button5.click -= onNumberClick;
+			button6.click -= onNumberClick;
+			button7.click -= onNumberClick;
+			button8.click -= onNumberClick;
+			button9.click -= onNumberClick;
+			unwireRulerScroller();
+		}
+
+		private void unwireUnitButtonEvents() {
+			foreach( UnitsNumpadButton ubutton in unitButtons )
+				ubutton.click = null;
+		}
+
+		private void unwireRulerScroller() {
+			if(rulerScroller != null)
+				rulerScroller.EdgeNumberChange = null;
+		}
+
+
+		#region Object Layout
+		public override void LayoutSubviews() {
+			double paddingAtLeft = realBounds.x;
+			double paddingAtTop = realBounds.y;
+
+			var renderWidthCandidates = new List<double>();
+			renderWidthCandidates.Add(View.getContainingFrame(this).renderSize.x);
+			renderWidthCandidates.Add(View.getContainingFrame(this.getNativeView()).renderSize.x);
+			renderWidthCandidates.Add(View.getContainingFrame(this.getNativeView().superview).renderSize.x);
+			renderWidthCandidates.Add(View.getContainingFrame(View.getTopmost(this)).renderSize.x);
+			renderWidthCandidates.Sort();
+			var availableRealSpaceWidth = renderWidthCandidates[0] - paddingAtTop * 2;
+
+			double targetNumpadWidth = Math.Round(IsHorizontalNumpadMode ?
+				availableRealSpaceWidth / 2  :
+				(availableRealSpaceWidth - 6 * 2)/ 5);
+
+			double buttonSize = Math.Min(150, Math.Round(targetNumpadWidth / (IsHorizontalNumpadMode ? 3 : 6)));
+
+			double columnSeparator = 6;
+			double rowSeparator = 6;
+			double row_y = paddingAtTop + rowSeparator * 2 + buttonSize;
+			double row_x = paddingAtLeft + columnSeparator;
+
+
+			// Don't place the numpad off-screen, even if the screen is smaller than we expected
+			if(row_y + buttonSize * (IsHorizontalNumpadMode ? 4 : 5) > View.getContainingFrame(this).renderSize.y - 10)
+				buttonSize = Math.Round( (availableRealSpaceWidth - (row_y + buttonSize) / 5) / 6);
+
+			layoutGridButtons(row_x, buttonSize, targetNumpadWidth);
+
+			// Assume the rectangle of buttons is centered horizontally in the parent view
+			var numpadWidth = buttonSize / (!IsHorizontalNumpadMode ? 6 : 3) * (!IsHorizontalNumpadMode ? 5 : 3) - columnSeparator;
+			paddingAtLeft = realBounds.x - Math.Round((numpadWidth) / 2);
+			layoutGridButtons(row_x, buttonSize, targetNumpadWidth);
+
+			// Position the flyout numpad such that it won't appear at the bottom of the screen.
+			if((row_y + buttonSize * (IsHorizontalNumpadMode ? 4 : 5)) >
+					View.getContainingFrame(this.getSuperview()).height -
+					paddingAtBottomOfScreen)
+			{
+				translate(0, Math.Min(0, View.getContainingFrame(this.getSuperview()).height -
+					paddingAtBottomOfScreen - (row_y + buttonSize * (IsHorizontalNumpadMode ? 4 : 5))
+				));
+				paddingAtTop = realBounds.y + buttonSize / 2;
+			}
+
+
+			if(rulerScroller != null) {
+				var labelFrame = labelBinding.labelFrame;
+				paddingAtLeft = labelFrame.x + labelFrame.sizex;
+				row_x = paddingAtLeft;
+				var numpadGridButtonWidth = 3 * buttonSize;
+				var rulerScrollerTotalWidth = realFrame.sizex - row_x - numpadGridButtonWidth;
+				rulerScroller.setBounds(row_x, paddingAtTop,
+					rulerScrollerTotalWidth, row_y - paddingAtTop);
+
+				rulerScroller.setValue(ViewState.Number,
+					 labelBinding.MinValue,
+					 labelBinding.MaxValue,
+					 unitSettings.metric &&
+					 FocusedLabel.initialMode.value.type == MeasurementType.distinterval &&
+					 FocusedLabel.initialMode.value.METRIC_subtype == MetricDistintervalType.si_inverse);
+			}
+		}
+
+		void layoutGridButtons(double left, double buttonSize, double targetNumpadWidth) {
+			var gridLocations = new List<GridDescription>();
+			var unitsBar = unitButtons;
+
+			// Layout the row of unit buttons
+			int r = 0;
+			int x = 0;
+			while(r < unitsBar.Count) {
+				var ub = unitsBar[r];
+				if( r + x / buttonSize < unitsBar.Count ) {
+					ub.frame = new jalrofen.vectors.Vector(left + x, realBounds.y, buttonSize, buttonSize);
+					ub.prepareForMirroring();
+					gridLocations.Add(new GridDescription { x = x + left, y = buttonSize, paddingX = 0, paddingY = buttonSize});
+					ub.visible = true;
+				} else
+					ub.visible = false;
+				x += (int)buttonSize;
+				++r;
+			}
+
+			if(IsHorizontalNumpadMode) {
+				gridLocations.AddRange((new GridDescription[] {
+					new GridDescription { x = 0, y = 0, paddingX = 0, paddingY = 0},
+					new GridDescription { x = 0, y = buttonSize, paddingX = 0, paddingY = 0},
+					new GridDescription { x = 0, y = buttonSize * 2, paddingX = 0, paddingY = 0},
+					new GridDescription { x = buttonSize, y = 0, paddingX = 0, paddingY = 0},
+					new GridDescription { x = buttonSize, y = buttonSize, paddingX = 0, paddingY = 0},
+					new GridDescription { x = buttonSize, y = buttonSize * 2, paddingX = 0, paddingY = 0},
+					new GridDescription { x = buttonSize * 2, y = 0, paddingX = 0, paddingY = 0},
+					new GridDescription { x = buttonSize * 2, y = buttonSize, paddingX = 0, paddingY = 0},
+					new GridDescription { x = buttonSize * 2, y = buttonSize * 2, paddingX = 0, paddingY = 0}
+				}).Map(_ => {
+					_.x += Math.Round(targetNumpadWidth / 2 - buttonSize);
+					_.y += Math.Round(buttonSize * 2);
+					return _;
+				}));
+			} else {
+				gridLocations.AddRange((new GridDescription[] {
+					new GridDescription { x = 0, y = 0, paddingX = buttonSize * 4, paddingY = buttonSize * 3},
+					new GridDescription { x = 0, y = buttonSize, paddingX = buttonSize * 4, paddingY = buttonSize * 3},
+					new GridDescription { x = 0, y = buttonSize * 2, paddingX = buttonSize * 4, paddingY = buttonSize * 3},
+
+					new GridDescription { x = buttonSize, y = buttonSize * 0, paddingX = buttonSize * 3, paddingY = buttonSize * 3},
+					new GridDescription { x = buttonSize, y = buttonSize * 1, paddingX = buttonSize * 3, paddingY = buttonSize * 3},
+					new GridDescription { x = buttonSize, y = buttonSize * 2, paddingX = buttonSize * 3, paddingY = buttonSize * 3},
+
+					new GridDescription { x = buttonSize * 2, y = buttonSize * 0, paddingX = buttonSize * 2, paddingY = buttonSize * 3},
+					new GridDescription { x = buttonSize * 2, y = buttonSize * 1, paddingX = buttonSize * 2, paddingY = buttonSize * 3},
+					new GridDescription { x = buttonSize * 2, y = buttonSize * 2, paddingX = buttonSize * 2, paddingY = buttonSize * 3},
+
+					new GridDescription { x = buttonSize * 3, y = buttonSize * 0, paddingX = buttonSize, paddingY = buttonSize * 3},
+					new GridDescription { x = buttonSize * 3, y = buttonSize * 1, paddingX = buttonSize, paddingY = buttonSize * 3},
+					new GridDescription { x = buttonSize * 3, y = buttonSize * 2, paddingX = buttonSize, paddingY = buttonSize * 3},
+
+					new GridDescription { x = buttonSize * 4, y = buttonSize * 0, paddingX = buttonSize, paddingY = buttonSize * 3},
+					new GridDescription { x = buttonSize * 4, y = buttonSize * 1, paddingX = buttonSize, paddingY = buttonSize * 3},
+					new GridDescription { x = buttonSize * 4, y = buttonSize * 2, paddingX = buttonSize, paddingY = buttonSize * 3},
+				}).Map(_ => {
+					_.x += left;
+					return _;
+				}));
+			}
+
+			int i = 0;
+			foreach( var keypadButton in new IPortableView[] {
+				button7, button8, button9,
+				button4, button5, button6,
+				button1, button2, button3,
+				buttonDot, button0, buttonBack,
+				buttonFlipSign}.Reverse()
+			) {
+				var g = gridLocations[i];
+				++i;
+				keypadButton.frame = new Vector(g.x, g.y, buttonSize, buttonSize);
+				keypadButton.deltaPadding.x = g.paddingX;
+				keypadButton.deltaPadding.y = g.paddingY;
+				keypadButton.prepareForMirroring();
+			}
+
+			updateFlipSignButtonVisibility();
+		}
+
+		private class GridDescription {
+			public double x;
+			public double y;
+			public double sizex;
+			public double sizey;
+			public double paddingX;
+			public double paddingY;
+		}
+		#endregion
+
+		private void setPickerValue(decimal value, decimal? minValue, decimal? maxValue, bool clearPicker, bool usingFps) {
+			if(rulerScroller != null)
+				rulerScroller.setValue(value, 
+					minValue,
+					maxValue,
+					unitSettings.metric && usingFps);
+
+			if(clearPicker)
+				rulerScroller.setCurrentValue(0, true);
+		}
+
+		protected void unsetFocusedLabel() {
+			if(FocusedLabel != null) {
+				FocusedLabel.focused = false;
+				FocusedLabel = null;
+			}
+		}
+
+		protected void setFocusedLabel(Label label) {
+			if(FocusedLabel != label) {
+				unsetFocusedLabel();
+				FocusedLabel = label;
+			}
+		}
+
+		private void applyStylesToUnitButtons() {
+			foreach( var unitButton in unitButtons ) {
+				unitButton.style = unitButton.unitInfo.system == UnitSystem.none ?
+					null : styles.NumpadIconButtonStyle;
+				unitButton.highlightStyle = unitButton.unitInfo.system == UnitSystem.none ?
+					null : styles.NumpadIconHighlightedButtonStyle;
+			}
+		}
+
+		protected void updateViewStateFromModelState(bool clearPicker = true, bool preferCurrentViewState = false, bool animated = true) {
+			if( labelBinding.FocusedLabel == null )
+				return;
+
+			ModelState = labelBinding.value;
+			var orgViewState = ViewState;
+			if( !preferCurrentViewState )
+				orgViewState = labelBinding.Clone();
+			ViewState.resetHistory();
+			// Set the view state first as the model state is live.
+			ViewState.Number = orgViewState.Number;
+			ViewState.decimalSeparatorHasBeenPressed = orgViewState.decimalSeparatorHasBeenPressed;
+			OriginalState.Number = orgViewState.Number;
+
+			if( !clearPicker )
+				return;
+
+			var pickerValue = ModelState.value;
+			if( ModelState.mode.value.type == MeasurementType.fractional ||
+				ModelState.mode.value.type == MeasurementType.stops ||
+				!preferCurrentViewState ) {
+				setPickerValue(pickerValue,
+					labelBinding.MinValue,
+					labelBinding.MaxValue,
+					true,
+					false);
+			}
+
+			updateUnitButtons();
+
+			View.animate( .25 * 0, delegate() {
+				updateFlipSignButtonVisibility();
+			});
+		}
+
+		private void updateUnitButtons() {
+			_removeUnitButtons();
+			toFront(rulerScroller);
+			_createUnitButtons();
+			layout();
+		}
+
+		private void _removeUnitButtons() {
+			foreach( UnitsNumpadButton button in unitButtons )
+				removeSubview(button);
+			unitButtons.Clear();
+		}
+
+		private void _createUnitButtons() {
+			LabelState state = labelBinding.value;
+
+			IEnumerable<unit_info> primaryUnitsToDisplay =
+				unit_info.getUnitsToDisplayInNumpadForMode( state.mode.value, unitSettings.subtype );
+			
+			foreach( var unit_info in primaryUnitsToDisplay ) {
+				var unitButton = new UnitsNumpadButton(this, unit_info);
+				if( unit_info.ID == state.unit.ID ) {
+					unitButton.highlighted = true;
+				}
+				this.unitButtons.Add(unitButton);
+				addSubview(unitButton);
+			}
+			wireUnitButtonEvents();
+
+			applyStylesToUnitButtons();
+		}
+
+		private void unitButtonClick(UnitsNumpadButton b) {
+			decimal oldValue;
+			var oldUnit = ModelState.unit;
+			var oldMode = ModelState.mode.value;
+			decimal newValue = ModelState.unit.convert(ViewState.Number, b.unitInfo, out oldValue);
+
+			// Update the view state first.
+			try {
+				ViewState.unit = b.unitInfo;
+				ViewState.Number = newValue;
+				commitUserValue(true);
+				updateUnitButtons();
+			} catch(Exception) {
+				ViewState.unit = oldUnit;
+				ViewState.mode.value = oldMode;
+			}
+		}
+
+		private void commitUserValue(bool clearPicker) {
+			// Sucesss raises events about the model state changing.
+			updateModelUsingViewState();
+			updateViewStateFromModelState(clearPicker);
+		}
+
+		/// <summary>
+		/// Apply change from the view state to the model
+		/// </summary>
+		protected void updateModelUsingViewState() {
+			var obj = labelBinding.FocusedLabel;
+			if( obj == null )
+				return;
+
+			ModelState = labelBinding.value;
+			ModelState.Number = ViewState.Number;
+			ModelState.unit = ViewState.unit;
+		}
+
+		protected void updateModelStateUsingModel() {
+			ViewState.Number = ModelState.Number;
+			ViewState.decimalSeparatorHasBeenPressed = ModelState.decimalSeparatorHasBeenPressed;
+		}
+
+		protected NumpadEditPortableView() : base() {}
+
+
+		#region Flip Sign
+		public void Shake() {
+			if(FocusedLabel == null)
+				return;
+
+			var so = FocusedLabel.value;
+			so.Shake(); // an AxisState with no value restriction will allow (briefly) an invalid value (negative).
+			FocusedLabel.set(so);
+		}
+
+		private void enableFlipSignButton() {
+			isFlipSignButtonEnabled = true;
+		}
+
+		private void updateFlipSignButtonVisibility() {
+			buttonFlipSign.disabled = !isFlipSignButtonEnabled;
+		}
+		#endregion
+		#region Input Controls
+		private void onBackButton() {
+			int oldValue = (int)ViewState.Number;
+
+			Provider.current.haptic.tap();
+			if( !ViewState.addOrUpdateDigit(Digit.Back) )
+				return;
+
+			commitUserValue(false);
+
+			if( rulerScroller != null )
+				this.rulerScroller.setCurrentValue((decimal)oldValue - (int)ViewState.Number, false);
+		}
+
+		private void onDecimalSeparator() {
+			Provider.current.haptic.tap();
+			if( !ViewState.pressDecimalSeparator() )
+				return;
+
+			commitUserValue(false);
+		}
+
+		private void onNumberClick(IPortableView _button) {
+			var btn = (NumpadButton)_button;
+			this._onDigitInput((Digit)int.Parse(btn.caption));
+		}
+
+		private void _onDigitInput(Digit d) {
+			decimal oldValue = ViewState.Number;
+
+			Provider.current.haptic.tap();
+			if( !ViewState.addOrUpdateDigit(d) )
+				return;
+
+			commitUserValue(false);
+
+			if( rulerScroller != null )
+				this.rulerScroller.setCurrentValue( (int)(ViewState.Number - oldValue), false );
+		}
+
+		private void onFlipSign() {
+			var oldValue = (int)ViewState.Number;
+
+			Provider.current.haptic.tap();
+			ViewState.FlipSign();
+
+			commitUserValue(false);
+
+			if(rulerScroller != null)
+				this.rulerScroller.setCurrentValue((decimal)oldValue - ViewState.Number, false);
+		}
+
+		private void raiseViewStateChangedEvent() {
+			var newLabelState = LabelState.fromAxisState(ViewState);
+			labelBinding.value = newLabelState;
+		}
+		#endregion
+
+		private partial class UnitsNumpadButton : NumpadButton {
+			public unit_info unitInfo { get; }
+		}
+	}
+
+	class NumpadStyles {
+		public stylesheet main {get;}
+		public stylesheet CloseButton {get;}
+		public stylesheet CloseButtonHighlighted {get;}
+		public stylesheet NumpadButtonStyle {get;}
+		public stylesheet NumpadIconButtonStyle {get;}
+		public stylesheet NumpadHighlightedButtonStyle {get;}
+		public stylesheet NumpadIconHighlightedButtonStyle {get;}
+		public stylesheet NumpadUnitButtonStyle {get;}
+		public stylesheet NumpadSelectedUnitButtonStyle {get;}
+
+		public stylesheet rulerStylesheet {get;}
+		public stylesheet rulerStylesheet2 {get;}
+		public stylesheet rulerStylesheetDark {get;}
+
+		static theme darkTheme { get {
+			dimension iconFontSize = 2.0f;
+			dimension height = .34f;
+			return new theme {
+				bg = color.transparent,
+				bgActive = color.transparent,
+				borderThickness = dimension.derivePercentageFromHeightOf( .50f, .417f ),
+				borderRadius = dimension.derivePercentageFromHeightOf( 1.0f, .417f ),
+				width = dimension.derivePercentageFromHeightOf( .50f, .417f ),
+				height = .34f,
+				spacing = .125f,
+				spacingLeft = .25f,
+                fontSize = .162f,
+
+                textColor = color.mixTransparent(color.white25, color.white, .6f),
+				errorColor = color.mixTransparent(color.orange50, color.orange, .8f),
+				accentColor = color.mixTransparent(color.red50, color.red, 0.5f),
+				iconColor = color.mixTransparent(color.white25, color.white, .8f),
+
+				shadow = color.transparent,
+				fgColor = color.transparent,
+				activeFgColor = color.orange75,
+				fgAccentColor = color.transparent,
+				bgAccentColor = color.transparent,
+				stripColor = color.transparent,
+
+				highlightTextColor = color.mixTransparent(color.white25, color.white),
+				highlightIconColor = color.white,
+				highlightBgColor = color.gray20.withAlpha(0),
+				highlightBgActive = color.gray20.withAlpha(.5f),
+				highlightFgColor = color.transparent,
+
+				gridSpacing = dimension.derivePercentageFromHeightOf( /* rulerWidth */1.0f,  /* y */1.1f) / 1,
+				gridThickness = 1.5f / 6.5f,
+
+				iconFontSize = iconFontSize * .8f,
+				fieldWidth = iconFontSize * .8f,
+
+				gridDimension = ratioDimension.derive(height / 8)
+			};
+		} }
+
+		static theme lightTheme { get {
+			dimension iconFontSize = 2.0f;
+			dimension height = .34f;
+			return new theme {
+				bg = color.transparent,
+				bgActive = color.transparent,
+				borderThickness = dimension.derivePercentageFromHeightOf( .50f, .417f ),
+				borderRadius = dimension.derivePercentageFromHeightOf( 1.0f, .417f ),
+				width = dimension.derivePercentageFromHeightOf( .50f, .417f ),
+				height = .34f,
+				spacing = .125f,
+				spacingLeft = .25f,
+                fontSize = .162f,
+
+                textColor = color.mixTransparent(color.white25, color.white25, .6f),
+				errorColor = color.mixTransparent(color.orange50, color.orange, .8f),
+				accentColor = color.mixTransparent(color.red50, color.red, 0.5f),
+				iconColor = color.mixTransparent(color.white25, color.white, 0.8f),
+
+				shadow = color.blue85.withNoHue().withNoHueDifference(color.white90),
+				fgColor = color.blue85.withNoHue().withNoHueDifference(color.white90).withAlpha(.75f),
+				activeFgColor = color.blue85.withNoHue().withNoHueDifference(color.white90).withAlpha(.45f),
+				fgAccentColor = color.transparent,
+				bgAccentColor = color.transparent,
+				stripColor = color.blue85.withNoHue().withNoHueDifference(color.white90),
+
+				highlightTextColor = color.blue50,
+				highlightIconColor = color.highlightColor.withAlpha(1),
+				highlightBgColor = color.gray20.withAlpha(0),
+				highlightBgActive = color.gray70.withAlpha(.5f),
+				highlightFgColor = color.transparent,
+
+				gridSpacing = dimension.derivePercentageFromHeightOf( 1.0f,  1.1f),
+				gridThickness = 1.5f / 6.5f,
+
+				iconFontSize = iconFontSize * .8f,
+				fieldWidth = iconFontSize * .8f,
+
+				gridDimension = ratioDimension.derive(height / 8)
+			};
+		} }
+
+		public NumpadStyles() {
+			this.rulerStylesheet =
+				darkTheme.apply2(jalrofen.core.config.theme.__RulerGrid | jalrofen.core.config.theme.IsNativeStyle | jalrofen.core.config.theme.SizeFromIndependent);
+			this.rulerStylesheet2 =
+				lightTheme.apply2(jalrofen.core.config.theme.__RulerGrid | jalrofen.core.config.theme.IsNativeStyle | jalrofen.core.config.theme.SizeFromIndependent);
+			this.rulerStylesheetDark =
+				darkTheme.apply2(jalrofen.core.config.theme.__RulerGrid | jalrofen.core.config.theme.IsNativeStyle | jalrofen.core.config.theme.SizeFromIndependent);
+		}
+	}
+}

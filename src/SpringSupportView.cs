@@ -1,0 +1,128 @@
+using System;
+using jalrofen;
+using jalrofen.drawing;
+using beamer.common;
+using beamer.common.render;
+using beamer.model;
+using ixsavo.model.design;
+using ixsavo.view.beam.labelicon;
+using ixsavo.view.beam.controller;
+using ixsavo.view.render;
+using ixsavo.view.beam.icons;
+
+namespace ixsavo.view.beam.loads
+{
+	internal partial class SpringSupportView : LoadView
+	{
+		public override void setReadOnlyProperties ()
+		{
+			setLabelValues ();
+		}
+		
+		public override void layoutMagnitudeLabels (IG graphicsFactory, double largeLabelBaseline, LabelLayout stringLineLayout)
+		{
+			if (magnitudeLabel.HasValue) {
+				
+				BeamObjectLabelController magnitudeLabelController = this.magnitudeLabelController;
+				results_label label = magnitudeLabel.Value;
+				magnitudeLabelController.supportsDragReposition = label.modelValueType == results_label.ModelValueType.LOAD;
+
+				double labelAnchor = modelXToScreen(supportCenterX);
+				double labelAnchorScreenY = (beamView.getScreenCenterY() - (beamView.renderSettings.SpacePerBeamLengthUnit * leverArm));
+				
+				results_label res_label = this.BoundForceIteration.results[this.BindingIndex];
+				double tmp_x_pos = (res_label.modelValue.value) >= 0 ? this.supportCenterX + 3 : this.supportCenterX - 3;
+				labelAnchor = this.modelXToScreen(tmp_x_pos);
+				
+				// the Math.Round call avoids a fraction of a pixel position for the label
+				labelAnchor = Math.Round (labelAnchor);
+
+				if ( ! isEpsilonOrCloser(0, modelValue.value) )
+				{
+
+					labelAnchorScreenY += (((0 <= modelValue.value) ? 1: -1) * (screenForceLabelHeight/2));
+					labelAnchorScreenY = Math.Round (labelAnchorScreenY);
+				}
+				else{
+					labelAnchor += 4 * beamView.renderSettings.SpacePerBeamLengthUnit * (-screenSign);
+					labelAnchorScreenY -= 2;
+					labelAnchorScreenY = Math.Round (labelAnchorScreenY);
+				}
+				labelAnchorScreenY = Math.Round (labelAnchorScreenY);
+				
+				if (label.expectedLabelCount == 1)
+				{
+					
+					magnitudeLabelController.LabelLayout = LabelLayout.getScreenCentered (
+						labelAnchor,
+						labelAnchorScreenY,
+						yShift1:0,
+						yShift2:0,
+						allowDrift:true,
+						nudgeDirectionUp:true
+					);
+					magnitudeLabelController.setInitialRowOffsetIndex(0, nudgeDirectionUp: true);
+					updateMagnitudeLabelIcon (); 
+					magnitudeLabelController.updateScreenPosition();
+
+				}
+				else {
+					
+					// moving this to a point along the line
+					// the theory is that it'll be easier to drag around
+					var ysomething1 = (
+						RenderConstants.LabelEdgeMarginHeight / 2 +
+						RenderConstants.LabelInterRowMarginHeight +
+						RenderConstants.DefaultFontHeightAtScreenScale1
+					);
+
+					var halfSteppingY = (ysomething1 + RenderConstants.LabelInterRowMarginHeight);
+					var midpointY = labelAnchorScreenY + RenderConstants.DefaultFontHeightAtScreenScale1 / 4 - halfSteppingY;
+					if (label.isFirst) {
+						
+						magnitudeLabelController.LabelLayout = LabelLayout.getScreenCentered (
+							labelAnchor,
+							midpointY,
+							halfSteppingY,
+							0,
+							allowDrift:true,
+							nudgeDirectionUp:false
+						);
+						magnitudeLabelController.setInitialRowOffsetIndex (1, nudgeDirectionUp: true);
+						updateMagnitudeLabelIcon (); 
+					} else {
+						
+						halfSteppingY *= -1;
+						magnitudeLabelController.LabelLayout =
+							LabelLayout.getScreenCentered (
+							labelAnchor,
+							midpointY,
+							halfSteppingY,
+							0,
+							allowDrift:true,
+							nudgeDirectionUp:true
+						);
+						magnitudeLabelController.setInitialRowOffsetIndex(0, nudgeDirectionUp: false);
+						updateMagnitudeLabelIcon ();
+						magnitudeLabelController.labelLayout =
+							magnitudeLabelController.labelLayout.adjustOriginY (halfSteppingY, -halfSteppingY);
+
+					}
+					magnitudeLabelController.updateScreenPosition ();
+					
+				}
+			} else {
+				magnitudeLabelController.hidden = true;
+			}
+			
+			// debug
+			if (bendingResultsDebugLines != null) {
+				lengthLabelLayoutView.updateWithPrimaryLabelLayout (magnitudeLabelController.labelLayout);
+				lengthLabelLayoutView.layout ();
+			} else {
+				lengthLabelLayoutView.updateWithPrimaryLabelLayout (null);
+			}
+			
+		}
+	}
+}

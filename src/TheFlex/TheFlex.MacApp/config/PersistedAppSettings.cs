@@ -1,0 +1,26 @@
+using System.Collections.Generic;
+
+using Foundation;
+using Newtonsoft.Json;
+using YamlDotNet.RepresentationModel;
+
+using jalrofen.utils;
+using jalrofen.numerics;
+
+namespace jalrofen.config
+{
+	internal class PersistedAppSettings
+	{
+		Dictionary<string, unit_info> _userUnits;
+		string[] _enabledDatabases;
+		int? _significantFigures;
+		string _notation;
+		bool? _flipMomentDiagram;
+
+		public Dictionary<string, unit_info> userUnits { set => this._userUnits = value; }
+		public string[] enabledDatabases { set => this._enabledDatabases = value; }
+		public int? significantFigures { set => this._significantFigures = value; }
+		public string notation { set => this._notation = value; }
+		public bool? flipMomentDiagram { set => this._flipMomentDiagram = value; }
+	}
+}

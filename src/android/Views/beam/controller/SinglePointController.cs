@@ -1,0 +1,23 @@
+using jalrofen.vectors;
+using ixsavo.app;
+using ixsavo.collections;
+using ixsavo.model.design;
+using ixsavo.model.design.loads;
+using ixsavo.view;
+using ixsavo.view.beam;
+using ixsavo.view.beam.loads;
+using ixsavo.view.messaging;
+using static ixsavo.app.core;
+using static ixsavo.app.Events;
+using static ixsavo.view.beam.controller.LoadViewUtils;
+using static ixsavo.view.beam.controller.LoadViewModelController;
+
+namespace ixsavo.view.beam.controller {
+  internal class SinglePointController : AbstractLoadOrSupportInteractionController {
+    public override void setAtScreenLocationOnBeam() {
+    }
+
+    public void setButtonSpriteAtScreenLocation(Vector location) {
+    }
+  }
+}

@@ -1,0 +1,55 @@
+using Android.Text;
+using jalrofen.account;
+using jalrofen.app;
+using jalrofen.app.floatingPane;
+using jalrofen.app.ServicesProvider;
+using jalrofen.config;
+using jalrofen.drawing;
+using jalrofen.threading;
+using jalrofen.utils;
+using jalrofen.view;
+using jalrofen.view.account.dialogs;
+using moon;
+using ixsavo.app;
+using ixsavo.app.services.firebase_services;
+using ixsavo.expressible.attributes;
+using ixsavo.view.beam.controller;
+using ixsavo.view.design.context;
+using ixsavo.view.design.controller;
+using ixsavo.view.design.editor;
+using ixsavo.view.design.right_toolbar;
+using ixsavo.view.design.sidepanel.marquee;
+using ixsavo.view.design.usage.help;
+using ixsavo.view.design.usage.preview;
+using ixsavo.view.design.usage.project;
+using ixsavo.view.design.usage.support_catalog;
+using ixsavo.view.messaging.dialog;
+using ixsavo.view.settings.dialogs;
+using ixsavo.view.styles;
+using ixsavo.view.whats_new.dialog;
+using static ixsavo.app.App;
+using static ixsavo.app.AppSyncService;
+using ixsavo.view.design.tutorial.jennie;
+using type = ixsavo.app.InterfaceStyles.type;
+
+namespace ixsavo.view.design {
+  internal class DesignViewActivity : PortableController<DesignView> {
+    public override void create() {
+    }
+
+    public override void initView() {
+    }
+
+    public override void viewWillAppear() {
+    }
+
+    public override void wireEvents() {
+    }
+
+    public override void unwireEvents() {
+    }
+
+    public override void deviceShaken() {
+    }
+  }
+}

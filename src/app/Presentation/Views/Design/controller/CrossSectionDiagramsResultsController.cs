@@ -1,0 +1,86 @@
+using beamer.common.render;
+using jalrofen.drawing;
+using jalrofen.numerics;
+using jalrofen.system;
+using ixsavo.view.design.diagrams;
+using static ixsavo.model.units;
+using ixsavo.view.design.utils;
+using beamer.common.unitscales;
+using jalrofen.config;
+using ixsavo.model.plots;
+using ixsavo.limitchecks;
+using jalrofen.app;
+using ixsavo.model.calculation;
+using ixsavo.view.design.editor.diagrams.components;
+
+namespace ixsavo.view.design.controller {
+
+    partial class CrossSectionDiagramsResultsController {
+        PlotViewGroupHelper shear, bending;
+
+        readonly PlotView maxShearStressView, maxNegBendingStressView, maxPosBendingStressView;
+		
+		static Pen dashPen => Synchronized.userInterfacePen(new Pen(Color.blue, 1f, dashPattern:new []{8f,8f}, dashOffset: 4 , cap: Pen.lineCap.none)).frozen();
+
+        static label_settings subtleLabel => default(label_settings).withColor(Color.graphiteGray03);
+
+        public void style() {
+
+        }
+
+        public CrossSectionDiagramsResultsController() {
+            
+
+            shear = new PlotViewGroupHelper("max_shear_stress",new PlotView.internal_stress_plot_delegate());
+			maxShearStressView = shear.allPlots[0].Välj(this.shear.plotViews[0]).Med(set_factor: x => x.toFootUnits(), set_limit: y => y.toKilopascalUnits());
+
+            bending = new PlotViewGroupHelper("max_normal_stress",new PlotView.internal_stress_plot_delegate());
+			var plotViews = bending.plotViews;
+			var plots = bending.allPlots;
+			maxNegBendingStressView = plots[0].Välj(plotViews[0]).Med(labelSetting: subtleLabel, set_factor: x => x.toFootUnits(), set_limit: y => y.toKilopascalUnits());
+			maxPosBendingStressView = plots[0].Välj(plotViews[0]).Med(labelSetting: subtleLabel, set_factor: x => x.toFootUnits(), set_limit: y => y.toKilopascalUnits());
+
+			
+		}
+
+		public void constructViewHierarchy(DiagramsView view) {
+            view.symmetricMaxValueBg.addChildren(this.maxShearStressView.node, this.maxNegBendingStressView.node, this.maxPosBendingStressView.node);
+        }
+
+        public void applyDiagramResults(DiagramsView view, DiagramsInteractionController maybeController,
+        internal_stress_vertical_plots? v,max_internal_stress_vertical_plots? internal_stress_vertical_max,limit_plot_vectors? limitPlots,
+            ( deflection_checks deflection_check, stress_checks stress_check) ? checks, LightweightUserUnitsFacade userUnits, number_display_formatting notation
+        ) {
+        	applyDiagramStyle(this.shear, view.symmetricMaxValueBg, maybeController, v?.max_shear_stress, v?.min_shear_stress, shouldApplyToTrailingCompression: false);
+            applyDiagramStyle(this.bending, view.symmetricMaxValueBg, maybeController, v?.max_normal_stress, v?.min_normal_stress, shouldApplyToTrailingCompression: false);
+		
+            // Only take the vectors once
+            if(shouldReload(ref limitPlots)) {
+
+                void stressMax(string type, PlotView plotView, PlotViewGroupHelper.limitLinePoints[] limitLinePointsMatrix, vertical_table plot, string label) {
+                    var zeroPlot = new map(zero => (0L, 0L).asVec2Gd()).toList(plot.height.asNumeric);
+                    plotView.yValues = zeroPlot;
+                    var limit = limitPlots?.stress?.@for(type);
+                    plotView.stripYValuesAndIndices = new[] {
+                      (label, ((long) 0L, plot.height.asDecimal).asVec2Gd()),
+                    };
+                    plotView.request_redraw();
+                    foreach(var limitDisplay_unchecked in limitLinePointsMatrix) {
+                        limitDisplay_unchecked.plotLimitLines(view, z => z.y < plot.height, limit, userUnits);
+                    }
+                }
+
+                // Unlike the other plots, this one reloads immediately.
+                stressMax("shear_parallel_XYZ", maxShearStressView, this.shear.plotLimitViews, internal_stress_vertical_max?.max_shear_stress ?? y_vectors_for(1), isMax ? "Max Stress, XYZ " : "Min Stress, XYZ");
+                stressMax("normal_compression_XYZ", maxNegBendingStressView, this.bending.plotLimitViews[isMax ? 1 : 0], internal_stress_vertical_max?.max_normal_negative ?? y_vectors_for(1), "Min Stress, XYZ ");
+                stressMax("straight_normal_tension_XYZ", maxPosBendingStressView, this.bending.plotLimitViews[isMax ? 0 : 1], internal_stress_vertical_max?.max_normal_positive ?? y_vectors_for(1), "Max Stress, XYZ ");
+            }
+        }
+
+        public void applyRulerResults(DiagramsView view, vertical_pointer_results? pointerValues, LightweightUserUnitsFacade userUnits, number_display_formatting notation) {
+            this.shear.applyResults(view, pointerValues?.stress_results?.area_actions?.plus?.vertical_force, userUnits, notation);
+            this.bending.applyResults(view, pointerValues?.stress_results?.normal_stress_majoraxis, userUnits, notation);
+        }
+    }
+
+}

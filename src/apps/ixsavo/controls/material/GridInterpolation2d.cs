@@ -1,0 +1,7 @@
+namespace ixsavo.material
+{
+
+    static class GridInterpolation2d
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace ixsavo.material {
+
+    static class MaterialStrength
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace ixsavo.dao {
+
+    static class BeamAnalysisFileValidation {
+    }
+
+}

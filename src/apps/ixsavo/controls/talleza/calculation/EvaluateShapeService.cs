@@ -1,0 +1,5 @@
+namespace ixsavo.calculation {
+
+   static class EvaluateShapeService {
+    }
+}

@@ -1,0 +1,5 @@
+namespace ixsavo.dao {
+
+    static class BeamAnalysisLoad {
+    }
+}

@@ -1,0 +1,12 @@
+namespace ixsavo.equations {
+    class EquationServices
+    {
+
+        readonly ReactionEquationsService reactionEquationsService;
+
+        public EquationServices()
+        {
+        }
+
+    }
+}

@@ -1,0 +1,5 @@
+namespace ixsavo.equations {
+    class EquationViewService
+    {
+    }
+}

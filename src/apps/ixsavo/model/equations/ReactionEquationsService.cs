@@ -1,0 +1,9 @@
+namespace ixsavo.equations {
+
+    class ReactionEquationsService {
+        static jalrofen.numerics.NumericValue _ {
+            get { return jalrofen.numerics.UnityScalar.get; }
+        }
+
+    }
+}

@@ -1,0 +1,7 @@
+namespace ixsavo.plots {
+    class PlotSegmentsService
+    {
+        public PlotSegmentsService() {
+        }
+    }
+}

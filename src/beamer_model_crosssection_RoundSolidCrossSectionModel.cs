@@ -1,0 +1,19 @@
+using jalrofen.config;
+using jalrofen.numerics;
+using System.Runtime.CompilerServices;
+
+namespace beamer.model.crosssection {
+
+	partial class RoundSolidCrossSectionModel : CrossSectionShapeModel {
+
+        public value_with_units diameter;
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public override void init(LightweightUserUnitsFacade units) {}
+
+        public override string renderHint
+		{
+			[MethodImpl(MethodImplOptions.NoInlining)] get { return db.SectionTypes.round_solid; }
+		}
+	}
+}

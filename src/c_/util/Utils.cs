@@ -1,0 +1,6 @@
+using System.Runtime.CompilerServices;
+
+namespace jalrofen.util {
+    class Utils {
+    }
+}

@@ -1,0 +1,5 @@
+using System.Runtime.CompilerServices;
+namespace jalrofen.util {
+    class UuidService {
+    }
+}

@@ -1,0 +1,6 @@
+namespace jalrofen.numerics.services;
+
+internal class UnitsService
+{
+	private readonly AvailableUnits availableUnits;
+}

@@ -1,0 +1,6 @@
+using beamer.crosssection.info;
+
+namespace beamer.material {
+	internal static class ShapeToDefaultMaterial {
+	}
+}

@@ -1,0 +1,7 @@
+using System.Runtime.CompilerServices;
+using beamer.model.material;
+
+namespace beamer.material {
+	internal static class MaterialService {
+	}
+}

@@ -1,0 +1,7 @@
+using jalrofen.localization;
+
+namespace jalrofen.apps.nls {
+    class NLStrings : AbstractLocalizableStringFactory {
+        public static readonly NLStrings Current = new NLStrings();
+    }
+}

@@ -1,0 +1,37 @@
+using beamer.crosssection.info;
+
+namespace beamer.db {
+	internal class DataServices {
+		private SectionInfoDatabaseService _SectionInfoDatabaseService;
+		private ReferenceShapeService _referenceShapeService;
+		private DataLoadingService _dataLoadingService;
+		private SectionInfoParsingService _sectionInfoParsingService;
+		private SectionTableLoadingService _sectionTableLoadingService;
+
+		public SectionInfoDatabaseService SectionInfoDatabaseService {
+			get => _SectionInfoDatabaseService;
+			private set => _SectionInfoDatabaseService = value;
+		}
+
+		public ReferenceShapeService ReferenceShapeService {
+			get => _referenceShapeService;
+			private set => _referenceShapeService = value;
+		}
+
+		public DataLoadingService DataLoadingService {
+			get => _dataLoadingService;
+			private set => _dataLoadingService = value;
+		}
+
+		private SectionInfoParsingService SectionInfoParsingService {
+			set => _sectionInfoParsingService = value;
+		}
+
+		private SectionTableLoadingService SectionTableLoadingService {
+			set => _sectionTableLoadingService = value;
+		}
+
+		public void wireUp() {
+		}
+	}
+}

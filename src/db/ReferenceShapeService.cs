@@ -1,0 +1,8 @@
+namespace beamer.db {
+	internal class ReferenceShapeService {
+		public SectionInfoDatabaseService sectionInfoDatabaseService;
+
+		public void determineReferenceShapesNonThreadSafe() {
+		}
+	}
+}

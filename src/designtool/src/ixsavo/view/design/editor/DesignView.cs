@@ -1,0 +1,737 @@
+using System;
+using CoreGraphics;
+using Foundation;
+using jalrofen;
+using jalrofen.drawing;
+using jalrofen.view;
+using jalrofen.view.util;
+using limitstate;
+using ixsavo.model.calculation;
+using ixsavo.model.design;
+using ixsavo.view.beam;
+using ixsavo.view.components;
+using ixsavo.view.design.controller;
+using ixsavo.view.design.editor.diagrams.components;
+using ixsavo.view.design.numpad;
+using ixsavo.view.design.resultspanel;
+
+namespace ixsavo.view.design.editor
+{
+	class DesignView : PortableGroupView
+	{
+		jalrofen.app.user_context _userContext;
+
+		public jalrofen.app.user_context userContext {
+			set { _userContext = value; }
+		}
+
+		DesignViewTopToolbar _topToolbar;
+		public DesignViewTopToolbar topToolbar {
+			set { _topToolbar = value; }
+		}
+
+		public DesignContentScrollView contentScrollView;
+
+		ixsavo.view.design.controller.BeamDesignViewController _appController;
+
+		jalrofen.view.APortableView transparentOverlay;
+		public ixsavo.view.design.controller.BeamDesignViewController appController {
+			set { _appController = value; }
+		}
+
+
+		public bool enableRightToolbar => _userContext.screen.extentf >= Breakpoints.showRightToolbarExtent;
+
+		jalrofen.core.config.theme theme => _userContext.theme;
+
+
+		ixsavo.view.design.numpad.HookableNumpadView numpad;
+
+		ToolPanel? maybeToolPanel;
+
+		ixsavo.view.design.resultspanel.ResultsPanel? maybeResultsPanel;
+
+		jalrofen.view.LabelButtonUIViewEx leftButton;
+
+		jalrofen.view.LabelButtonUIViewEx rightButton;
+
+		ShakeController? shakeController;
+
+		public override void create()
+		{
+			backgroundColor = theme.primaryBackgroundColor;
+
+			releaseFocusOnTap = true;
+
+			contentScrollView = new DesignContentScrollView(
+				_userContext,
+				scrollView => {
+					var v = new jalrofen.view.PortableGroupView();
+
+					v.__set_frame((0f, 0f, 100f, 100f));
+
+					v.backgroundColor = theme.secondaryBackgroundColor;
+
+					scrollView.contentContainer.addSubview(v);
+
+					return v;
+				}
+			);
+
+			transparentOverlay = new APortableView();
+
+			transparentOverlay.userInteractionEnabled = false;
+
+			transparentOverlay.visible = false;
+
+			transparentOverlay.backgroundColor = theme.uiBackgroundColor.setAlpha(.8f);
+
+			leftButton = new LabelButtonUIViewEx();
+
+			styleLeftRightButton(leftButton);
+
+			leftButton.label = UIConstants.previousButtonText;
+
+			leftButton.visible = false;
+
+			rightButton = new LabelButtonUIViewEx();
+
+			styleLeftRightButton(rightButton);
+
+			rightButton.label = UIConstants.nextButtonText;
+
+			rightButton.visible = false;
+
+			var appUnits = _appController.model.settings.units;
+
+			var diagramYAxis = new DiagramYAxis(
+				_userContext.thresholds.lengthMinimumSignificantDifference,
+				9,
+				UIConstants.diagramYAxisWidth,
+				(controller, units) => {
+					var model = _appController.model;
+
+					controller.update((-model.designForcesSpan, 0m), model.member.force.Between(-model.designForcesSpan, 0m), units);
+				}
+			);
+
+			diagramYAxis.mainView.backgroundColor = theme.secondaryBackgroundColor;
+
+			var topBendingStressDiagram = new TopBendingStressDiagramView();
+
+			topBendingStressDiagram.designViewController = _appController;
+
+			topBendingStressDiagram.wireEvents();
+
+			var bottomBendingStressDiagram = new BottomBendingStressDiagramView();
+
+			bottomBendingStressDiagram.designViewController = _appController;
+
+			bottomBendingStressDiagram.wireEvents();
+
+			var shearDiagram = new ShearDiagramView();
+
+			shearDiagram.designViewController = _appController;
+				
+			shearDiagram.wireEvents();
+
+			var shearStressDiagram = new ShearStressDiagramView();
+
+			shearStressDiagram.designViewController = _appController;
+
+			shearStressDiagram.wireEvents();
+
+			var momentDiagram = new MomentDiagramView();
+
+			momentDiagram.designViewController = _appController;
+
+			momentDiagram.wireEvents();
+
+			var slopeDiagram = new SlopeDiagramView();
+
+			slopeDiagram.designViewController = _appController;
+
+			slopeDiagram.wireEvents();
+
+			var deflectionDiagram = new DeflectionDiagramView();
+
+			deflectionDiagram.designViewController = _appController;
+
+			deflectionDiagram.wireEvents();
+
+			var tangentialLoadDiagram = new ShearDiagramView();
+
+			tangentialLoadDiagram.designViewController = _appController;
+
+			tangentialLoadDiagram.wireEvents();
+
+			var tangentialStressDiagram = new ShearStressDiagramView();
+
+			tangentialStressDiagram.designViewController = _appController;
+
+			tangentialStressDiagram.wireEvents();
+
+			var diagramStrip = new DiagramStripView {
+				topBendingStressDiagram = topBendingStressDiagram,
+				bottomBendingStressDiagram = bottomBendingStressDiagram,
+				shearDiagram = shearDiagram,
+				shearStressDiagram = shearStressDiagram,
+				momentDiagram = momentDiagram,
+				slopeDiagram = slopeDiagram,
+				deflectionDiagram = deflectionDiagram,
+				tangentialLoadDiagram = tangentialLoadDiagram,
+				tangentialStressDiagram = tangentialStressDiagram
+			};
+
+			diagramStrip.create();
+
+			diagramYAxis.setSlaveView(diagramStrip.view);
+
+			var serviceability = new Serviceability();
+
+			serviceability.parentViewController = _appController;
+
+			var topToolbar = new DesignNavigationTopToolbar();
+
+			topToolbar.designViewController = _appController;
+
+			var serviceabilityView = new ServiceabilityView {
+				serviceabilityController = serviceability
+			};
+
+			var shearBracing = new ShearBracing();
+
+			var shearBracingView = new ShearBracingView {
+				shearBracingController = shearBracing
+			};
+
+			var flangeBracing = new FlangeBracing();
+
+			var flangeBracingView = new FlangeBracingView {
+				flangeBracingController = flangeBracing
+			};
+
+			var designLimits = new DesignLimits {
+				diagramStrip = diagramStrip
+			};
+
+			var designLimitsView = new DesignLimitsView(diagramStrip) {
+				designLimitsController = designLimits
+			};
+
+			var maybeDctConnection = gvs(_appController.model.dctmax, _userContext.thresholds.forceMinimumSignificantDifference, appUnits.forceUnits, logger, "dct max");
+
+			var maybeDcmConnection = gvs(_appController.model.dcmax, _userContext.thresholds.momentMinimumSignificantDifference, appUnits.momentUnits, logger, "dcmax");
+
+			var connectionCells = ListPool<Tuple<string, double?, double?>>.rent();
+
+			if(maybeDctConnection != null)
+
+				connectionCells.Add(
+					new Tuple<string, double?, double?>(
+						"DCt (max)",
+						TL.dctMaxResistance(_appController.model),
+						TL.adjustedDCtMax(_appController.model)
+					)
+				);
+
+			if(maybeDcmConnection != null)
+
+				connectionCells.Add(
+					new Tuple<string, double?, double?>(
+						"DCm (max)",
+						TL.dcmMaxResistance(_appController.model),
+						TL.adjustedDCmMax(_appController.model)
+					)
+				);
+
+			var connectionLimits = new ConnectionLimits(
+				TL.designTable(
+					TV.isMember(_appController.model, _appController.model.member, appUnits),
+					connectionCells.ToArray()
+				)
+			);
+
+			ListPool<Tuple<string, double?, double?>>.release(connectionCells);
+
+			var connectionLimitsView = new ConnectionLimitsView(connectionLimits);
+
+			_appController.model.modelChange.Add(() => {
+
+				var appUnits = _appController.model.settings.units;
+
+				var r = TL.designTable(
+					TV.isMember(_appController.model, _appController.model.member, appUnits),
+					new Tuple<string, double?, double?>(
+						"DCt (max)",
+						TL.dctMaxResistance(_appController.model),
+						TL.adjustedDCtMax(_appController.model)
+					),
+					new Tuple<string, double?, double?>(
+						"DCm (max)",
+						TL.dcmMaxResistance(_appController.model),
+						TL.adjustedDCmMax(_appController.model)
+					)
+				);
+
+				connectionLimitsView.rows = r;
+
+				connectionLimits.table = r;
+
+			});
+
+			var bendingStrengthViews = FlangeBracingView.prototypes(_appController.model.member, s => new Limits(s), VM.bendingService(_appController.model), _userContext.thresholds, (model, load, index) => model.bendingMember.span * (1.0m + .666m * index), () => MemberModel.bendingFlexibilityRange(_appController.model.member), appUnits);
+
+			var shearStrengthViews = FlangeBracingView.prototypes(_appController.model.member, s => new Limits(s), VM.shearService(_appController.model), _userContext.thresholds, (load, model, index) => model.member.span * (1.0m + .666m * index), () => MemberModel.shearFlexibilityRange(_appController.model.member), appUnits);
+
+			var mediumSpacer = new jalrofen.view.SpacerView();
+
+			mediumSpacer.spacerWidth = jalrofen.Tweak.ui.mediumSpacerHeight;
+
+			var largeSpacer = new SpacerView();
+
+			largeSpacer.spacerWidth = jalrofen.Tweak.ui.largeSpacerHeight;
+
+			var reportsHeaderView = new BubbleGroupLabelView(UIConstants.designViewReportsHeaderText);
+			var limitsHeaderView = new BubbleGroupLabelView(UIConstants.designViewFieldTripHeaderText);
+			var deadLoadHeaderView = new BubbleGroupLabelView(UIConstants.designViewDeadLoadHeaderText);
+			var liveLoadHeaderView = new BubbleGroupLabelView(UIConstants.designViewLiveLoadHeaderText);
+			var connectionHeaderView = new BubbleGroupLabelView(UIConstants.designViewConnectionHeaderText);
+			var bendingHeaderView = new BubbleGroupLabelView(UIConstants.designViewBendingHeaderText);
+			var shearHeaderView = new BubbleGroupLabelView(UIConstants.designViewShearHeaderText);
+
+
+			reportsHeaderView.labelHeight = UIConstants.bubbleGroupHeight;
+			limitsHeaderView.labelHeight = UIConstants.bubbleGroupHeight;
+			deadLoadHeaderView.labelHeight = UIConstants.bubbleGroupHeight;
+			liveLoadHeaderView.labelHeight = UIConstants.bubbleGroupHeight;
+			connectionHeaderView.labelHeight = UIConstants.bubbleGroupHeight;
+			bendingHeaderView.labelHeight = UIConstants.bubbleGroupHeight;
+			shearHeaderView.labelHeight = UIConstants.bubbleGroupHeight;
+
+			var views = new System.Collections.Generic.List<IPortableView>();
+
+			views.AddRange(ListPool<IPortableView>.shared.rent());
+			views.Add(new SpacerView { spacerWidth = Tweak.ui.largeSpacerWidth });
+			views.Add(topToolbar.view);
+			views.Add(diagramYAxis.mainView);
+			views.Add(new SpacerView { spacerWidth = Tweak.ui.largeSpacerWidth });
+			views.Add(reportsHeaderView); 
+			views.Add(serviceabilityView);
+			views.Add(mediumSpacer);
+			views.Add(deadLoadHeaderView);
+			views.Add(shearBracingView);
+
+			bendingStrengthViews.head.ForEach(view => {
+
+				views.Add(view.headingView);
+
+				view.limitsViews.ForEach(views.Add);
+
+			});
+
+			shearStrengthViews.head.ForEach(view => {
+
+				views.Add(view.headingView);
+
+				view.limitsViews.ForEach(views.Add);
+
+			});
+
+			views.Add(liveLoadHeaderView);
+			views.Add(flangeBracingView);
+
+			bendingStrengthViews.tail.ForEach(view => {
+
+				views.Add(view.headingView);
+
+				view.limitsViews.ForEach(views.Add);
+
+			});
+
+			shearStrengthViews.tail.ForEach(view => {
+
+				views.Add(view.headingView);
+
+				view.limitsViews.ForEach(views.Add);
+
+			});
+
+			views.Add(limitsHeaderView);
+			views.Add(designLimitsView);
+
+			if(connectionLimits.table.Length > 1) {
+
+				views.Add(largeSpacer);
+				views.Add(connectionHeaderView);
+				views.Add(connectionLimitsView);
+
+			}
+
+			views.Add(new SpacerView { spacerWidth = Tweak.ui.maxSpacerWidth });
+
+			contentScrollView.contentContainer.addRange(views);
+
+			ListPool<IPortableView>.shared.release(views);
+
+			numpad = new HookableNumpadView();
+		}
+
+		public override void style()
+		{
+			leftButton.style();
+
+			rightButton.style();
+		}
+
+		public override void wireEvents()
+		{
+			_userContext.screen.invalidatef.addListener(onScreenInvalidated);
+
+			addListener(receiveTap, onLeftRightButtonTap);
+
+			LengthUnitsBindableLabelController.setOnDisplayChange(onLengthUnitsDisplayChange);
+
+			_appController.model.topBendingStressResults.Add(onTopBendingStressResults);
+
+			_appController.model.bottomBendingStressResults.Add(onBottomBendingStressResults);
+
+			_appController.model.shearResults.Add(onShearResults);
+
+			_appController.model.deflectionResults.Add(onDeflectionResults);
+
+			_appController.model.bottomBendingStressDiagramSeries.get.Add(onBottomBendingStressDiagramSeries);
+
+			_appController.model.bottomBendingStressDiagramLimits.Add(onBottomBendingStressDiagramLimits);
+
+			_appController.model.useHostNavigationTapAction.Add(onHostNavigationTap);
+
+			logger("this.shakeController = " + jalrofen.util.any_utils.toString(shakeController));
+
+			shakeController?.wireEvents();
+		}
+
+		public override void unwireEvents()
+		{
+			_userContext.screen.invalidatef.removeListener(onScreenInvalidated);
+
+			removeListener(receiveTap, onLeftRightButtonTap);
+
+			hookNumpadLayoutRequest.clear(handleNumpadLayoutRequest);
+
+			LengthUnitsBindableLabelController.unsetOnDisplayChange(onLengthUnitsDisplayChange);
+
+			_appController.model.topBendingStressResults.Remove(onTopBendingStressResults);
+
+			_appController.model.bottomBendingStressResults.Remove(onBottomBendingStressResults);
+
+			_appController.model.shearResults.Remove(onShearResults);
+
+			_appController.model.deflectionResults.Remove(onDeflectionResults);
+
+			_appController.model.bottomBendingStressDiagramSeries.get.Remove(onBottomBendingStressDiagramSeries);
+
+			_appController.model.bottomBendingStressDiagramLimits.Remove(onBottomBendingStressDiagramLimits);
+
+			_appController.model.useHostNavigationTapAction.Remove(onHostNavigationTap);
+
+			contentScrollView.viewportContentArea.Remove(onViewportContentAreaChanged);
+
+			shakeController?.unwireEvents();
+		}
+
+		public override void LayoutSubviews()
+		{
+			jalrofen.@__ assertionFrame = this.frame;
+
+			jalrofen.util.assertions.AssertNotNull(assertionFrame, out var checkedFrame, out var isFrameSet);
+
+			if(!isFrameSet)
+
+				jalrofen.util.assertions.Fail("get: " + jalrofen.util.any_utils.toString(assertionFrame));
+
+			jalrofen.drawing.rectangle _frame = checkedFrame as rectangle? ?? jalrofen.util.assertions.Die<rectangle>("Invalid cast: " + checkedFrame?.GetType());
+
+			layoutDesktopView(_frame);
+		}
+
+		void layoutDesktopView(jalrofen.drawing.rectangle _frame)
+		{
+			contentScrollView.__set_frame(_frame);
+
+			var viewportFrame = contentScrollView.viewportFrame;
+
+			jalrofen.@__ assertionFrame = contentScrollView.scrollableContentFrame;
+
+			jalrofen.util.assertions.AssertNotNull(assertionFrame, out var checkedContentFrame, out var isContentFrameSet);
+
+			if(!isContentFrameSet)
+
+				jalrofen.util.assertions.Fail("get: " + jalrofen.util.any_utils.toString(assertionFrame));
+
+			if(checkedContentFrame is rectangle contentFrame){
+
+				transparentOverlay.frame = new rectangle(0f, 0f, max(contentFrame.width, frame.width), max(contentFrame.height, frame.height));
+
+			} else jalrofen.util.assertions.Die("Invalid cast: " + checkedContentFrame?.GetType());
+
+			var scrollableFrame = contentScrollView.scrollContentFrame;
+
+			if(scrollableFrame.right < viewportFrame.right) {
+
+				var padding = (viewportFrame.right - scrollableFrame.right) / -2f;
+
+#if MACOS
+				var breadthf = _frame.width;
+#else
+				var breadthf = _frame.height;
+#endif
+
+				var zoomf = jalrofen.assertions.ensure(_appController.model.plotRenderer.zoom);
+
+				// vertical plot padding: 1 + 2 * minZoom * ((breadthf / 2) - radius)
+
+				var radius = sqrt(2.0 / PI * zoomf);
+
+				const double minZoom = .125;
+
+				var desttx = _appController.model.plotRenderer.transform.tx;
+
+				logger($" designview padding = {padding}");
+
+				var dopl = padding / 2.0;
+
+				var dopl2 = 1.0 + 2.0 * minZoom * ((breadthf / 2.0) - radius);
+
+				var restx = desttx + dopl - dopl2;
+
+				_appController.model.plotRenderer.transform.__set_tx(restx);
+
+			}
+
+			var leftHandX = contentScrollView.viewportContentArea.left;
+
+			leftButton.frame = new rectangle(
+				leftHandX + LeftRightButton.contentPadding,
+				LeftRightButton.contentPadding,
+				LeftRightButton.width,
+				scrollableFrame.height - (2f * LeftRightButton.contentPadding)
+			);
+
+			var rightHandX
+				  = contentScrollView.viewportContentArea.right
+				- LeftRightButton.contentPadding
+				- LeftRightButton.width;
+
+			rightButton.frame = new rectangle(
+				rightHandX,
+				LeftRightButton.contentPadding
+				+ (maybeToolPanel?.frame.height ?? 0f),
+				LeftRightButton.width,
+				 frame.height - (maybeToolPanel?.frame.height ?? 0f) - (2f * LeftRightButton.contentPadding)
+			);
+
+			logger("this.shakeController = " + jalrofen.util.any_utils.toString(shakeController));
+
+			shakeController?.layout(_frame);
+		}
+
+		void layoutMobileView(jalrofen.drawing.rectangle _frame)
+		{
+
+		}
+
+		public void shake() =>
+
+			shakeController?.startAnimation();
+
+		void scrollFrameIntoView(jalrofen.drawing.rectangle targetFrame)
+		{
+			var viewportFrame = contentScrollView.viewportFrame;
+
+			var contentFrame = contentScrollView.scrollableContentFrame;
+
+			var translation = contentFrame.translatedRelativeToFrame(viewportFrame);
+
+			var targetRelativeToViewport = targetFrame.translatedRelativeToFrame(viewportFrame);
+
+			if(targetRelativeToViewport.bottom - translation.y > contentFrame.height)
+
+				translation.y = targetRelativeToViewport.bottom;
+
+			if(targetRelativeToViewport.top - translation.y < 0)
+
+				translation.y = targetRelativeToViewport.y;
+
+			delayedScrollToPosition(-translation);
+		}
+
+		void delayedScrollToPosition(jalrofen.vectors.Vector offset)
+		{
+			CoreAnimation.CATransaction.Begin();
+
+			Action cd = () => {
+
+				contentScrollView.positionInScrollerDimension = offset;
+
+				logger($"designView new content pos = {contentScrollView.positionInScrollerDimension}");
+
+			};
+
+			CoreAnimation.CATransaction.CompletionBlock = cd;
+
+			CoreAnimation.CATransaction.Commit();
+		}
+
+		public override void releaseFocus()
+		{
+			base.releaseFocus();
+		}
+
+		void handleNumpadLayoutRequest()
+		{
+			update();
+		}
+
+		void styleLeftRightButton(jalrofen.view.LabelButtonUIViewEx btn)
+		{
+			btn.mixin(_appController.model.leftRightButtonsStyleData);
+		}
+
+
+		public DesignView()
+		{
+		}
+
+		void onScreenInvalidated()
+		{
+			update();
+		}
+
+		void onLeftRightButtonTap(FocusableView sender)
+		{
+			jalrofen.@__ maybeReportModel;
+
+			if(sender == leftButton) {
+
+				maybeReportModel = _appController.model.reportBrowser.previousReportModel;
+
+			} else if(sender == rightButton) {
+
+				maybeReportModel = _appController.model.reportBrowser.nextReportModel;
+
+			} else {
+
+				return;
+
+			}
+
+			jalrofen.util.assertions.AssertNotNull(maybeReportModel, out var reportModel, out var hasReportModel);
+
+			if(!hasReportModel)
+
+				jalrofen.util.assertions.Fail("getValueOrThrow(): " + jalrofen.util.any_utils.toString(maybeReportModel));
+
+			var engineeringModel = reportModel as ixsavo.model.beam.IMemberEngineeringModel ?? jalrofen.util.assertions.Die<ixsavo.model.beam.IMemberEngineeringModel>("Invalid cast: " + reportModel?.GetType());
+
+			background(nop);
+		}
+
+		void onLengthUnitsDisplayChange(ixsavo.view.beam.BindableLabelController controller, jalrofen.config.LightweightUserUnitsFacade units)
+		{
+			background(() => {
+
+				_appController.model.updateBottomBendingStressDiagramLimitsIfNeeded();
+
+				_appController.model.updateShearDiagramLimitsIfNeeded();
+
+				_appController.model.updateDeflectionDiagramLimitsIfNeeded();
+
+				_appController.model.updateSlopeLimits();
+
+				_appController.model.rebuildPageInfo();
+
+				_appController.model.plotRenderer.__markNeedsDisplay();
+
+			});
+		}
+
+		void onTopBendingStressResults(object a)
+		{
+			_appController.model.rebuildPageInfoFromTopBendingResults();
+		}
+
+		void onBottomBendingStressResults(object a)
+		{
+			_appController.model.rebuildPageInfoFromBottomBendingResults();
+		}
+
+		void onShearResults(object a)
+		{
+			_appController.model.rebuildPageInfoFromShearResults();
+		}
+
+		void onDeflectionResults(object a)
+		{
+			_appController.model.rebuildPageInfoFromDeflectionResults();
+		}
+
+		void onBottomBendingStressDiagramSeries((limitstate.load_combination, ixsavo.model.calculation.full_results, ixsavo.model.design.IBeamSetupModel)[] a)
+		{
+			_appController.model.updateBottomBendingStressDiagramLimitsIfNeeded();
+
+			_appController.model.rebuildPageInfo();
+		}
+
+		void onBottomBendingStressDiagramLimits(ixsavo.model.design.limits_model a)
+		{
+			_appController.model.updateBottomBendingStressDiagramSeriesIfNeeded();
+
+			_appController.model.rebuildPageInfo();
+		}
+
+		void onHostNavigationTap(jalrofen.view.FocusableView excludedView)
+		{
+			if(excludedView.nullable() is DiagramView && !leftButton.hidden && !rightButton.hidden) {
+
+				logger("EXCLUDE DiagramView TAP ACTION");
+
+				return;
+
+			}
+
+			releaseFocus();
+		}
+
+		void onViewportContentAreaChanged()
+		{
+			layoutDesktopView(contentScrollView.frame);
+		}
+
+		void showResultsPage(string resultsPageName)
+		{
+		}
+
+		void onOverlayPaint(jalrofen.drawing.IGraphics g)
+		{
+			logger($"cwv {g}");
+		}
+
+		void onFirstDiagramTap(jalrofen.view.IPortableView a)
+		{
+		}
+
+		void onSecondDiagramTap(jalrofen.view.IPortableView a)
+		{
+		}
+
+		void onThirdDiagramTap(jalrofen.view.IPortableView a)
+		{
+		}
+
+		void onFourthDiagramTap(jalrofen.view.IPortableView a)
+		{
+		}
+	}
+
+}

@@ -1,0 +1,68 @@
+using System.Collections.Generic;
+using beamer.scenarios;
+using beamer.model.material;
+using jalrofen.drawing;
+using ixsavo.view.beam.controller;
+using jalrofen.app;
+using ixsavo.model.physics.calculation;
+using ixsavo.model.physics.calculation.load;
+using ixsavo.model.design;
+using ixsavo.model.ixsavo.design;
+using ixsavo.model.design.supports;
+using ixsavo.model.design.beam;
+using ixsavo.model.design.loads;
+using ixsavo.model.design.material;
+using static ixsavo.model.ixsavo.physics.AbstractCalculation;
+using jalrofen.vectors;
+using ixsavo.view;
+
+namespace ixsavo.view.beam
+{
+	class LengthLabelLayoutView
+	{
+		beam_view_stylesheet viewStylesheet;
+		LabelLayout lengthLabelLayout = null;
+		
+
+		List<LineMarker> lineMarkers = new List<LineMarker>();
+		public double top;
+		double left, width;
+		double labelHeight;
+
+
+		Pen linePen = null;
+
+		public beam_view_stylesheet stylesheet
+		{
+			set {
+				viewStylesheet = value;
+				}
+		}
+
+		public Pen pen { set { linePen = value; } }
+
+
+		public  void drawLineMarkers(IGraphics g){
+			foreach (var marker in lineMarkers) {
+				marker.draw (g);
+			}
+			lineMarkers.Clear ();
+		}
+        
+    }
+
+
+	class LineMarker{
+		public double y, x1, x2;
+		Pen markerPen;
+
+		public Pen pen{ set { markerPen = value; }}
+
+		public void draw(IGraphics g){
+			if (markerPen == null)
+				return;
+			g.drawLine (new Vector (x1, y), new Vector (x2, y), markerPen );
+
+		}
+    }
+}

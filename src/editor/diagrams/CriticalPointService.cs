@@ -1,0 +1,8 @@
+using jalrofen.numerics;
+
+namespace ixsavo.view.design.diagrams
+{
+    internal class CriticalPointService
+    {
+    }
+}

@@ -1,0 +1,163 @@
+using beamer.common;
+using beamer.common.render;
+using jalrofen.numerics;
+using jalrofen.drawing;
+using jalrofen.view;
+using jalrofen.vectors;
+using ixsavo.model.beam;
+using ixsavo.model.calculation;
+using ixsavo.model.cases;
+using ixsavo.model.deflection;
+using ixsavo.model.shear;
+using ixsavo.view.beam;
+using ixsavo.view.design.controller;
+using ixsavo.view.design.diagrams;
+using ixsavo.view.design.ruler;
+using System;
+using ixsavo.model.sections;
+using ixsavo.model.forces;
+using ixsavo.model.acceleration;
+using ixsavo.model.gravity;
+using ixsavo.model.torsion;
+using ixsavo.model.lateral;
+using ixsavo.view.design.controller.selectedLoad;
+using Foundation;
+
+namespace ixsavo.view.design.diagrams
+{
+    partial class DiagramsInteractionController : SelectableController
+	{
+
+		#region Variables
+
+		private BeamDesignViewController _designViewController;
+
+		public ixsavo.view.design.ruler.RulerController rulerController;
+		private DiagramsView _view;
+
+        private Action _invalidateHook;
+
+		public Action triggerHapticResponse = () => { };
+
+		public Action<rectangle> triggerStartOrUpdateNumpadMode = (frame) => { };
+		public Action onUpdateEquationRange = () => { };
+        public Action syncNumpadWithTouchUpdate;
+
+		private readonly ixsavo.view.design.controller.ThrottledAction<object> rulerThrottle;
+
+		private BindableLabelController _selectedMarker;
+		private ITouchableController _selection;
+		private ISelectableController _preselection;
+		private bool isDragging;
+		private bool wasSelectionSetInTouchDown;
+		private RulerPseudoModel _rulerModel;
+		private double _xMin;
+		private value_with_units _xSpan;
+
+		static int rulerDelayMilliseconds { get; }
+
+		#endregion
+
+		#region Important Properties
+
+		public BeamDesignViewController designViewController { set { _designViewController = value; } }
+
+		public DiagramsView view { set { _view = value; } }
+
+		public Action invalidateHook { set { _invalidateHook = value; } }
+
+		public Action calculateRulerValues { set { rulerController.calculateRulerValues = value; } }
+
+		public ixsavo.view.beam.BindableLabelController selectedMarker { get { return _selectedMarker; } private set { _selectedMarker = value; } }
+
+		private ITouchableController Selection
+		{
+			set
+			{
+				if (_selection != null)
+					_selection.selected = false;
+
+				_selection = value;
+				if (_selection != null)
+					_selection.selected = true;
+			}
+		}
+
+		public ISelectableController Preselection { get { return _preselection; } private set { _preselection = value; } }
+
+		public bool interactiveReadOnlyMode { get; }
+
+		public ixsavo.view.design.ruler.RulerPseudoModel rulerModel { set { _rulerModel = value; rulerController.model = value; } }
+
+		public double xMin { get { return _xMin; } private set { _xMin = value; } }
+		public value_with_units xSpan { get { return _xSpan; } private set { _xSpan = value; } }
+		public bool inFocus { get { return _designViewController.beamPanelController_viewInFocus; } }
+
+		#endregion
+
+        #region Event Wire Up
+		public void wireUp()
+		{
+        }
+        #endregion
+
+		#region Gestures
+        private Action syncExcessDiagram;
+
+        public void TouchStart(touch_args args)
+		{
+			_uiTouchStart(args);
+		}
+
+		public void TouchMove(touch_args args)
+		{
+            _uiTouchMove(args);
+		}
+
+		public void TouchEnd(touch_args args)
+		{
+			_uiTouchEnd(args);
+		}
+
+		public void TouchCancel()
+		{
+			_uiTouchCancel();
+		}
+
+		public void onClearSelectionConditionally()
+		{
+			_uiPresetTouchCancel();
+			if (!wasSelectionSetInTouchDown)
+				selectedMarker = null;
+		}
+
+		#endregion
+
+		#region APIs to communicate with the editor
+
+		/// <summary>
+		/// Called when our internal state has changed and we need to redraw.
+		/// </summary>
+		public void invalidate()
+		{
+			_invalidateHook();
+		}
+
+		/// <summary>
+		/// Call whenever things have changed enough that the ruler should be redrawn. The redraw is throttled.
+		/// </summary>
+		public void setRulerDirty()
+		{
+			rulerThrottle.schedule(null);
+		}
+
+		public void setRange(double xMin, value_with_units xSpan)
+		{
+			this.xMin = xMin;
+			this.xSpan = xSpan;
+
+			invalidate();
+		}
+		#endregion
+	}
+}

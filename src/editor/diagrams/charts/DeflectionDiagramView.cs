@@ -1,0 +1,44 @@
+using Foundation;
+using jalrofen.drawing;
+using jalrofen.numerics;
+using jalrofen.view;
+using jalrofen.view.Constraints;
+using ixsavo.model.calculation;
+using ixsavo.model.cases;
+using ixsavo.view.design.controller;
+using ixsavo.view.design.diagrams;
+
+namespace ixsavo.view.design.editor.diagrams.components
+{
+	// Composition class for the deflection diagram.
+	internal partial class DeflectionDiagramView : DiagramViewWithLimits
+	{
+        #region Important Properties
+        protected override string resultsPageName { get { return "deflection"; } }
+        protected override string caption { get { return "Deflection"; } }
+        protected override string subcaption { get { return "Y neg\nZ neg"; } }
+		#endregion
+
+		#region Style, Layout
+
+		public override void wireEvents()
+		{
+			((DeflectionDiagramUIView)plot).onHasResultsForOverlayChanged += deflectionBase_onHasResultsForOverlayChanged;
+		}
+
+        public override void unwireEvents()
+		{
+			((DeflectionDiagramUIView)plot).onHasResultsForOverlayChanged -= deflectionBase_onHasResultsForOverlayChanged;
+		}
+
+		#endregion
+
+        #region Update Methods
+
+		protected override void receiveProps(horizontal_pointer_results? update)
+		{
+        }
+
+        #endregion
+	}
+}

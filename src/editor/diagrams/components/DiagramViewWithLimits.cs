@@ -1,0 +1,199 @@
+using jalrofen.numerics;
+using jalrofen.vectors;
+using jalrofen.drawing;
+using Foundation;
+using jalrofen.view;
+using jalrofen.view.Constraints;
+
+using ixsavo.model.calculation;
+using ixsavo.model.cases;
+using ixsavo.model.sections;
+using ixsavo.model.materials;
+using ixsavo.model.units;
+using beamer.common;
+using beamer.common.render;
+using ixsavo.model.beam;
+using ixsavo.model.lateral;
+using ixsavo.model.acceleration;
+using ixsavo.model.forces;
+using ixsavo.model.gravity;
+using ixsavo.model.torsion;
+using ixsavo.model.deflection;
+using ixsavo.model.shear;
+using beamer.crosssection.info;
+
+using ixsavo.view.design.editor.diagrams.rendering;
+using ixsavo.view.design.diagrams;
+using ixsavo.view.design.controller.selectedLoad;
+
+namespace ixsavo.view.design.editor.diagrams.components
+{
+    // Base view for diagrams that show results against their allowable limits.
+    abstract class DiagramViewWithLimits : DiagramView
+    {
+        #region Important Properties
+        protected abstract string caption { get; }
+        protected abstract string subcaption { get; }
+        protected virtual ixsavo.view.design.diagrams.PlotSettings settings { get; }
+        #endregion
+
+        #region User Interface Elements
+        protected PlotViewGroupHelper groupHelper;
+        #endregion
+
+        #region Style, Layout
+
+        public override void create()
+        {
+            base.create();
+            plot.plotSettings = settings;
+        }
+
+        public override void style()
+        {
+            plot.shouldRealignLabels = true;
+
+            groupHelper.style();
+
+            headerLabelView.Text = caption;
+            subcaptionLabelView.Text = subcaption;
+
+            headerLabelCell.LayoutSubviews();
+        }
+
+        #endregion
+
+        #region Update Methods
+
+        public void receivePropsUpdate(ixsavo.view.design.controller.diagrams_update update)
+        {
+            groupHelper.receivePropsUpdate(update, props);
+        }
+
+        #endregion
+    }
+
+    internal class PlotViewGroupHelper
+    {
+        public readonly ixsavo.view.design.diagrams.PlotView plot;
+        public readonly ixsavo.view.design.diagrams.PlotView plot2;
+        readonly ixsavo.view.design.diagrams.PlotView limitPos, limitNeg;
+        readonly ixsavo.view.design.diagrams.PlotView excessPos, excessNeg;
+        readonly ixsavo.view.design.diagrams.PlotView excessPos2, excessNeg2;
+
+        // Method: Style
+        // Style these PlotView members and wire up color usage.
+        public void style()
+        {
+            plot.bgColorUV = curveData.bgColor;
+            plot2.bgColorUV = curveData.bgColor;
+
+            plot.axisColorUV = curveData.axisColor;
+            plot2.axisColorUV = curveData.axisColor;
+        }
+
+        // Method: Receive update
+        // Pass the horizontal values to our PlotViews.
+        public void receivePropsUpdate(ixsavo.view.design.controller.diagrams_update update, diagram_props props)
+        {
+            decimal? limitNeg = null;
+            decimal? limitPos = null;
+            bool usesXAxis = (props == diagram_props.bending || props == diagram_props.deflection);
+            switch (props)
+            {
+                case diagram_props.bending:
+                    limitNeg = update.beam.bending.limitNeg.v;
+                    limitPos = update.beam.bending.limitPos.v;
+                    break;
+                case diagram_props.deflection:
+                    limitNeg = update.beam.deflection.limitYNeg.v;
+                    limitPos = update.beam.deflection.limitYPos.v;
+                    break;
+                case diagram_props.lateral:
+                    limitNeg = update.beam.lateral.limitNeg.v;
+                    limitPos = update.beam.lateral.limitPos.v;
+                    break;
+                case diagram_props.acceleration:
+                    limitNeg = update.beam.acceleration.limitNeg.v;
+                    limitPos = update.beam.acceleration.limitPos.v;
+                    break;
+                case diagram_props.gravity:
+                    limitNeg = update.beam.gravity.limitNeg.v;
+                    limitPos = update.beam.gravity.limitPos.v;
+                    break;
+                case diagram_props.torsion:
+                    limitPos = update.beam.torsion.limitNeg.v;
+                    limitNeg = -update.beam.torsion.limitNeg.v;
+                    break;
+                case diagram_props.shear:
+                    limitNeg = -update.beam.shear.limitNeg.v;
+                    limitPos = update.beam.shear.limitNeg.v;
+                    break;
+            }
+            if (limitNeg != null && limitPos != null)
+            {
+                this.limitNeg.data = new PlotData(false, usesXAxis, new decimal[] { update.xAxis[0] * 0.999m, update.xAxis[(update.xAxis.Length - 1)] * 1.001m }, new decimal[] { limitNeg.Value, limitNeg.Value });
+                this.limitPos.data = new PlotData(false, usesXAxis, new decimal[] { update.xAxis[0] * 0.999m, update.xAxis[(update.xAxis.Length - 1)] * 1.001m }, new decimal[] { limitPos.Value, limitPos.Value });
+            }
+            else
+            {
+                this.limitNeg.data = new PlotData();
+                this.limitPos.data = new PlotData();
+            }
+            PlotData baseData = new PlotData(false, usesXAxis, update.xAxis, null);
+            switch (props)
+            {
+                case diagram_props.bending:
+                    excessNeg.data = update.bendingExcessNeg;
+                    excessPos.data = update.bendingExcessPos;
+                    excessNeg2.data = new PlotData();
+                    excessPos2.data = new PlotData();
+                    plot.data = baseData.withLabels(update.bendingStressData, update.bendingStressLimit, "σ");
+                    break;
+                case diagram_props.deflection:
+                    excessNeg.data = update.deflectionYExcess;
+                    excessNeg2.data = new PlotData();
+                    excessPos.data = update.deflectionZExcess;
+                    excessPos2.data = new PlotData();
+                    plot.data = new PlotData(false, true, update.xAxis, null).withLabels(update.deflectionYData, update.deflectionYUnusedCapacity, "υy");
+                    plot2.data = new PlotData(false, true, update.xAxis, null).withLabels(update.deflectionZData, update.deflectionZUnusedCapacity, "υz");
+                    break;
+                case diagram_props.lateral:
+                    excessNeg.data = update.lateralExcessNeg;
+                    excessNeg2.data = new PlotData();
+                    excessPos.data = update.lateralExcessPos;
+                    excessPos2.data = new PlotData();
+                    plot.data = new PlotData(false, true, update.xAxis, null).withLabels(update.lateralData, update.lateralStressLimit, "σloc");
+                    break;
+                case diagram_props.acceleration:
+                    excessNeg.data = update.accelerationExcessNeg;
+                    excessNeg2.data = new PlotData();
+                    excessPos.data = update.accelerationExcessPos;
+                    excessPos2.data = new PlotData();
+                    plot.data = baseData.withLabels(update.accelerationStressData, update.accelerationStressLimit, "aav");
+                    break;
+                case diagram_props.gravity:
+                    excessNeg.data = update.gravityExcessNeg;
+                    excessNeg2.data = new PlotData();
+                    excessPos.data = update.gravityExcessPos;
+                    excessPos2.data = new PlotData();
+                    plot.data = new PlotData(false, true, update.xAxis, null).withLabels(update.gravityStressData, update.gravityStressLimit, "grav");
+                    break;
+                case diagram_props.shear:
+                    excessPos.data = update.shearExcessPos;
+                    excessNeg.data = update.shearExcessNeg;
+                    excessNeg2.data = new PlotData();
+                    excessPos2.data = new PlotData();
+                    plot.data = new PlotData(false, true, update.xAxis, null).withLabels(update.shearData, update.shearStressLimit, "ζ");
+                    break;
+                case diagram_props.torsion:
+                    excessNeg.data = update.torsionExcessNeg;
+                    excessNeg2.data = new PlotData();
+                    excessPos.data = update.torsionExcessPos;
+                    excessPos2.data = new PlotData();
+                    plot.data = new PlotData(false, true, update.xAxis, null).withLabels(update.torsionData, update.torsionStressLimit, "τ");
+                    break;
+            }
+        }
+    }
+}

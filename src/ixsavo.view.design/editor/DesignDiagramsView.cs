@@ -1,0 +1,156 @@
+using System.Runtime.CompilerServices;
+using jalrofen.drawing;
+using jalrofen.laf;
+using jalrofen.view;
+using ixsavo.view.design.constants;
+using ixsavo.view.design.diagrams;
+using ixsavo.view.design.editor.diagrams.components;
+
+namespace ixsavo.view.design.editor
+{
+    /// <summary>
+    ///     A view that contains a collection of diagrams.
+    /// </summary>
+    internal class DesignDiagramsView : APortableView, FocusableView
+    {
+        /// <summary>
+        ///     The diagram interaction controller
+        /// </summary>
+        private DiagramsInteractionController _controller;
+
+        /// <summary>
+        ///     Gets or sets the diagram interaction controller.
+        /// </summary>
+        public DiagramsInteractionController controller
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            set { }
+        }
+
+        #region Create / Restyle
+
+        /// <summary>
+        ///     Creates the views.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public override void create()
+        {
+        }
+
+        #endregion
+
+        #region Wiring
+
+        /// <summary>
+        ///     Called when the sender wants to wire events.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public override void wireEvents()
+        {
+        }
+
+        /// <summary>
+        ///     Called when the sender wants to unwire events.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public override void unwireEvents()
+        {
+        }
+
+        /// <summary>
+        ///     Touches began.
+        /// </summary>
+        /// <param name="args">The args.</param>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        protected override void touchesBegan(touch_args args)
+        {
+        }
+
+        /// <summary>
+        ///     Touches moved.
+        /// </summary>
+        /// <param name="args">The args.</param>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        protected override void touchesMoved(touch_args args)
+        {
+        }
+
+        /// <summary>
+        ///     Touches ended.
+        /// </summary>
+        /// <param name="args">The args.</param>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        protected override void touchesEnded(touch_args args)
+        {
+        }
+
+        /// <summary>
+        ///     Touches cancelled.
+        /// </summary>
+        /// <param name="args">The args.</param>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        protected override void touchesCancelled(touch_args args)
+        {
+        }
+
+        #endregion
+        #region Layout
+
+        /// <summary>
+        ///     Lays out the subviews in this view.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public override void LayoutSubviews()
+        {
+        }
+
+        /// <summary>
+        ///     Paints the view.
+        /// </summary>
+        /// <param name="g">The g.</param>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public override void paint(IGraphics g)
+        {
+        }
+
+        #endregion
+
+        #region Update
+
+        /// <summary>
+        ///     Updates from the view model.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public override void onUpdateViewModel()
+        {
+        }
+
+        #endregion
+        #region Methods
+
+        /// <summary>
+        ///     Triggers updates when the excluded views is not selected.
+        /// </summary>
+        /// <param name="excludedView">The excluded views.</param>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void triggerClearInteractionConditionally(FocusableView excludedView)
+        {
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void onShearDiagramTarget()
+        {
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void onMomentDiagramTarget(rectangle targetRect)
+        {
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void onSlopeDiagramTarget()
+        {
+        }
+        #endregion
+    }
+}

@@ -1,0 +1,145 @@
+using System;
+using AppKit;
+
+using jalrofen.view;
+using jalrofen.app;
+using jalrofen.config;
+using jalrofen.core;
+using jalrofen.core.config;
+using jalrofen.numerics;
+using ixsavo.config;
+using jalrofen.drawing;
+using Ixsavo.View.Common;
+
+namespace ixsavo.view.settings
+{
+    /// <summary>
+    /// A settings view for the unit-system sign convention.
+    /// </summary>
+    internal class SignConventionSettingsView : PortableGroupView
+    {
+        user_context _userContext;
+
+        public user_context userContext { set => _userContext = value; }
+
+        private PortableLabelView title;
+        private PortableLabelView momentLabel;
+        private FlippedButton momentButton;
+        private Action<bool> _onSettingsModified;
+
+        public Action<bool> onSettingsModified { set => _onSettingsModified = value; }
+
+        private theme _theme;
+
+        public theme theme { set => _theme = value; }
+
+        public bool invertMomentSign;
+
+        public override void create()
+        {
+            base.create();
+
+            title = new PortableLabelView();
+            title.text = "Sign Convention";
+            Controls.Add(title);
+
+
+            momentLabel = new PortableLabelView();
+            momentLabel.text = "Moment sign:";
+            momentLabel.direction = TextDirection.Left;
+            momentLabel.alignment = Alignment.MIDDLE_RIGHT;
+            Controls.Add(momentLabel);
+
+            momentButton = new FlippedButton();
+            momentButton.text = "Sagging (+)";
+            momentButton.bounds = new double[] { 0, 0, 1, 20 };
+            momentButton.isFocusable = false;
+            momentButton.alignment = Alignment.MIDDLE_CENTER;
+            Controls.Add(momentButton);
+
+
+        }
+
+
+        public override void wireEvents()
+        {
+            momentButton.selected += handleMomentButtonSelected;
+
+            base.wireEvents();
+        }
+
+        private void handleMomentButtonSelected(IPortableView sender)
+        {
+            invertMomentSign = !invertMomentSign;
+            _userContext.designConstraints.tryReadInvertMomentSignFromString(invertMomentSign ? "yes" : "no");
+            _userContext.saveDesignConstraints();
+
+            styleButtons();
+
+            _onSettingsModified?.Invoke(invertMomentSign);
+            Invalidate();
+        }
+
+        public override void unwireEvents()
+        {
+            momentButton.selected -= handleMomentButtonSelected;
+
+            base.unwireEvents();
+        }
+
+        public override void LayoutSubviews()
+        {
+            base.LayoutSubviews();
+
+
+            title.bounds = new double[] { 20, 10, bounds[2] - 40, 20 };
+
+            double columnStart = 160;
+            double controlWidth = 180;
+            momentLabel.bounds = new double[] { columnStart - 140, 40, 130, 30 };
+            momentButton.bounds = new double[] { columnStart, 40, controlWidth, 30 };
+
+
+
+            double relativeBottom = 10;
+            double plusSpace = 10;
+            double visibleHeight = bounds[height] - relativeBottom;
+
+            relativeBottom += GetPlatformPreferences().GroupBoxBottomPadding;
+            groupBoxBounds = new double[] { plusSpace, relativeBottom, bounds[width] - 2 * plusSpace, visibleHeight };
+        }
+
+        void styleButtons()
+        {
+            _theme.styleSelectedButton(momentButton, Selected(momentButton));
+            _theme.styleNativeControl(momentButton.nativeControl);
+        }
+
+
+        class FlippedButton : LabelButtonUIViewEx
+        {
+            public bool flipped;
+
+            public override void paint(IGraphics g0)
+            {
+                num scale = new num(0.5, 0.5);
+
+                if (flipped)
+                {
+                    g0.translate(btnWidth / 2, btnHeight / 2).scale(scale, -scale).translate(-btnWidth / 2, -btnHeight / 2);
+                }
+                base.paint(g0);
+            }
+        }
+
+        public override void onUpdateViewModel()
+        {
+            base.onUpdateViewModel();
+
+            invertMomentSign = _userContext.designConstraints.invertMomentSign.value;
+            momentButton.flipped = invertMomentSign;
+
+            styleButtons();
+        }
+    }
+}

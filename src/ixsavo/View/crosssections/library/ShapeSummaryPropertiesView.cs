@@ -1,0 +1,360 @@
+using System;
+using System.Collections.Generic;
+using jalrofen.app;
+using jalrofen.config;
+using jalrofen.core.config;
+using jalrofen.drawing;
+using beamer.crosssection.controller;
+using beamer.crosssection.info;
+using jalrofen.view;
+using beamer.model.db;
+using jalrofen.view.cells;
+using jalrofen.view.labels;
+
+
+namespace ixsavo.view.crosssections.library {
+    partial class ShapeSummaryPropertiesView : PortableVerticalScrollView {
+        readonly shape_property_key[] xGroup = new shape_property_key[] { shape_property_key.S1, shape_property_key.S2, shape_property_key.Z1, shape_property_key.Z2 };
+        readonly shape_property_key[] yGroup = new shape_property_key[] { shape_property_key.S3, shape_property_key.S4, shape_property_key.Z3, shape_property_key.Z4 };
+        readonly shape_property_key[] zGroup = new shape_property_key[] { shape_property_key.rX, shape_property_key.rY, shape_property_key.rZ};
+
+        ShapeInfo? model;
+        int rotation;
+        number_display_formatting? displayNotation;
+        LightweightUserUnitsFacade? userUnits;
+
+        APortableView? backgroundView;
+
+        DetailsViewPropertyView[]? propertyViews;
+
+        public double firstRowPosition = 0;
+        public DetailsViewPropertyView? inertiaXPropertyView;
+        public DetailsViewPropertyView? inertiaYPropertyView;
+        PropertyView? x1pv;
+        PropertyView? x2pv;
+        PropertyView? y1pv;
+        PropertyView? y2pv;
+        PropertyView? z1pv;
+        PropertyView? z2pv;
+
+        public number_display_formatting notation {
+            set {
+                displayNotation = value;
+            }
+        }
+        
+        public LightweightUserUnitsFacade units {
+            set {
+                userUnits = value;
+            }
+        }
+
+        public Action<shape_property_key?>? ButtonSelectionHandler;
+
+        readonly theme colorScheme = Themes.ColorSchemeDefault;
+
+        theme theme => colorScheme;
+
+        public bool enableSafeArea {
+            set {
+            }
+        }
+
+        public user_context? userContext {
+            set {
+                currentUserContext = value;
+            }
+        }
+        
+        bool propertyViewsCreated;
+        user_context? currentUserContext;
+
+        public override void create() {
+            backgroundView = AddPortableView();
+            
+            base.create();
+        }
+
+        public override void wireEvents() {
+            base.wireEvents();
+        }
+
+        public override void unwireEvents() {
+            base.unwireEvents();
+
+            if (propertyViewsCreated) {
+                unwirePropertyViews();
+                removeCurrentPropertyViews();
+                propertyViewsCreated = false;
+            }
+
+        }
+
+        void unwirePropertyViews() {
+            if (propertyViews == null) {
+                return;
+            }
+            
+            foreach (DetailsViewPropertyView view in propertyViews) {
+                view.button.unwireEvents();
+            }
+
+        }
+
+        public void receiveProps(ShapeInfo maybeModel, int? rotation, number_display_formatting notation, LightweightUserUnitsFacade units) {
+            this.model = maybeModel;
+            this.userUnits = units ?? this.userUnits;
+            this.displayNotation = notation ?? this.displayNotation;
+
+            if (rotation != null) {
+                this.rotation = rotation.Value;
+            }
+
+            refreshView();
+        }
+
+        /// <summary>
+        /// A helper function for view controllers to use to check the proper property button
+        /// when the model is updated.
+        /// </summary>
+        public void checkSelectedInertiaButton() {
+            if (propertyViews == null) {
+                return;
+            }
+
+            var designModel = currentUserContext?.user_design_model;
+            if (designModel != null) {
+                shape_property_key designButtonSelection = designModel.preferred_design_axis_moment_of_inertia;
+
+                foreach (DetailsViewPropertyView propertyView in propertyViews) {
+                    if (propertyView.property == designButtonSelection) {
+                        propertyView.button.isSelected = true;
+                        propertyView.button.unhover();
+                        continue;
+                    }
+                    propertyView.button.isSelected = false;
+                }  
+            }
+        }
+
+        public virtual void refreshView() {
+            var bindingModel = model;
+            if (bindingModel == null) {
+                return;
+            }
+
+            if (propertyViews == null) {
+                propertyViews = new DetailsViewPropertyView[6];
+                var allProperties = beamer.calc.CalcUtil.get_properties_supported_in_asd_design(bindingModel);
+
+                var interactiveProperties = new HashSet<shape_property_key> { shape_property_key.rX, shape_property_key.rY };
+                var SHLproperties = new HashSet<shape_property_key> { shape_property_key.rZ };
+
+                var shapeModelBinding = new CrossSectionModelBinding();
+
+                var xpv = addDetailsViewPropertyView(propertyViews, shape_property_key.rX, shapeModelBinding, allProperties);
+                var ypv = addDetailsViewPropertyView(propertyViews, shape_property_key.rY, shapeModelBinding, allProperties);
+                var zpv = addDetailsViewPropertyView(propertyViews, shape_property_key.rZ, shapeModelBinding, allProperties);
+
+                inertiaXPropertyView = xpv;
+                inertiaYPropertyView = ypv;
+
+                x1pv = addPropertyZoneView(propertyViews, allProperties, xGroup[0]);
+                x2pv = addPropertyZoneView(propertyViews, allProperties, xGroup[1]);
+                y1pv = addPropertyZoneView(propertyViews, allProperties, yGroup[0]);
+                y2pv = addPropertyZoneView(propertyViews, allProperties, yGroup[1]);
+                z1pv = addPropertyZoneView(propertyViews, allProperties, zGroup[0]);
+                z2pv = addPropertyZoneView(propertyViews, allProperties, zGroup[1]);
+
+                
+                
+                if (propertyViews != null) {
+                    foreach (var property in propertyViews) {
+                        property.offlineTapHandler = buttonSelected;
+                        property.button.isInteractive = interactiveProperties.Contains(property.property);
+                    }
+                }
+                refreshSrlAvailability(SHLproperties);
+                propertyViewsCreated = true;
+            }
+            
+            var modelBinding = new CrossSectionModelBinding(ShapeInfo: bindingModel, design: null, bindingModel.HasPolarItems, rotation);
+            var units = new number_display_formatting(round_to: 3);
+            
+            if (displayNotation != null) {
+                units = displayNotation;
+            }
+
+            LightweightUserUnitsFacade tempUnits = new LightweightUserUnitsFacade(LengthUnits.inch, LengthMagnitudeUnits.inch, AreaMagnitudeUnits.inch2, ForceUnits.kip, MomentUnits.kipInch, StressUnits.ksi, TemperatureUnits.degF, WeightDensityUnits.kcfm);
+            if (userUnits != null) {
+                tempUnits = userUnits;
+            }
+            var controllerModel = CrossSectionModelBinding.FromModelBinding(model: modelBinding, rotationType: RotationType.Manual, cornerType: CornerModelType.Standard, units: units, userUnits: tempUnits, weldSize: 0.0);
+            var finder = new SummaryItemsFinder(controllerModel);
+            model.AssignSidePropertiesForON(modelBinding.ShapeInfo);
+            
+            int j = propertyViews.Length;
+            for (int i = 0; i < j; i++) {
+                propertyViews[i].receiveProps(finder, controllerModel);
+                propertyViews[i].setNeedsLayout();
+            }
+            
+            x1pv.receivePropertyInfo(finder.generatePropDescription(controllerModel, xGroup[0].getDescriptor().descriptor));
+            x2pv.receivePropertyInfo(finder.generatePropDescription(controllerModel, xGroup[1].getDescriptor().descriptor));
+            y1pv.receivePropertyInfo(finder.generatePropDescription(controllerModel, yGroup[0].getDescriptor().descriptor));
+            y2pv.receivePropertyInfo(finder.generatePropDescription(controllerModel, yGroup[1].getDescriptor().descriptor));
+            z1pv.receivePropertyInfo(finder.generatePropDescription(controllerModel, zGroup[0].getDescriptor().descriptor));
+            z2pv.receivePropertyInfo(finder.generatePropDescription(controllerModel, zGroup[1].getDescriptor().descriptor));
+            setNeedsLayout();
+        }
+
+        void removeCurrentPropertyViews() {
+            if (propertyViews == null) {
+                return;
+            }
+            foreach (var view in propertyViews) {
+                view.removeFromParent();
+            }
+        }
+
+        public override void LayoutSubviews() {
+            var designModeNavBarHeight = 30.0;
+            var propertyViewHeight = 65.0;
+            var propertyRowOffset = 83;
+            var groupViewMaxWidth = 120;
+            var boxMin = 60.0;
+            var boxMax = 85.0;
+
+            var w = bounds.width;
+            var h = bounds.height;
+            var groupViewPaddingY = -6.0;
+
+            if (model == null || userUnits == null) {
+                return;
+            }
+
+            if (backgroundView != null) {
+                var propertyHeadersHeight = propertyRowOffset * 5.9;
+                var backgroundInset = 5.0;
+                backgroundView.set_bounds(new Rect(x: backgroundInset, y: propertyHeadersHeight,
+                                                       width: w - backgroundInset * 2.0,
+                                                   height: h - propertyHeadersHeight - backgroundInset));
+                backgroundView.paint = paintBackgroundView;
+            }
+
+            if (propertyViews == null) {
+                return;
+            }
+
+            double hr = h - designModeNavBarHeight;
+            if (hr < boxMin) {
+                hr = 2.0 * boxMin;
+            }
+
+            var boxYFractionalOffset = 3.0;
+            // beamer requires propertyViews to have a size of 6 elements
+            float yOffset = (float)(hr / boxYFractionalOffset);
+            var spacing = (float)(hr * 0.125);
+            double propertyRowOpacity = 1;
+            float rowX = (float)((w - 100) / 2.0 + (h - 100) / 8.0);
+            
+            var currentUnits = this.userUnits;
+            if (currentUnits == null) {
+                return;
+            }
+
+            var units = beamer.common.model.unit.UnitsU.caree2_default();
+
+            var m = model ?? new ShapeInfo();
+
+            var shapeModelBinding = new CrossSectionModelBinding(m, null, m.HasPolarItems, rotation);
+
+            firstRowPosition = yOffset + propertyRowOffset;
+            
+            for (int i = 0; i < propertyViews.Length; i++) {
+                if (i < 2) {
+                    firstRowPosition = yOffset + propertyRowOffset;
+                    propertyViews[i].sendProps(new Rect(x: rowX, y: yOffset + (propertyRowOffset + groupViewPaddingY) * i, width: groupViewMaxWidth, height: propertyViewHeight), width: w);
+                } else {
+                    propertyViews[i].sendProps(new Rect(x: 15, y: yOffset + (propertyRowOffset + groupViewPaddingY) * i, width: w - 30, height: propertyViewHeight), width: w);
+                }
+                propertyViews[i].opacity = propertyRowOpacity;
+                propertyViews[i].setNeedsLayout();
+            }
+
+            
+            var propertyColOffset = w / 2;
+
+            if (x1pv != null && x2pv != null && y1pv != null && y2pv != null && z1pv != null && z2pv != null) {
+                drawGrouper(g: propertyViews[0].graphics, a: x1pv, b: x2pv, label: y1pv.descriptionSummary.name);
+                drawGrouper(g: propertyViews[1].graphics, a: y1pv, b: y2pv, label: x1pv.descriptionSummary.name);
+                drawGrouper(g: propertyViews[2].graphics, a: z1pv, b: z2pv, label: z1pv.descriptionSummary.name);
+
+                x1pv.receiveProps(new PropertyViewProps(shapeModelBinding, x1pv.descriptionSummary, width: propertyColOffset, units: units, alignment: HAlign.center));
+                x2pv.receiveProps(new PropertyViewProps(shapeModelBinding, x2pv.descriptionSummary, width: propertyColOffset, units: units, alignment: HAlign.center));
+                y1pv.receiveProps(new PropertyViewProps(shapeModelBinding, y1pv.descriptionSummary, width: propertyColOffset, units: units, alignment: HAlign.center));
+                y2pv.receiveProps(new PropertyViewProps(shapeModelBinding, y2pv.descriptionSummary, width: propertyColOffset, units: units, alignment: HAlign.center));
+                z1pv.receiveProps(new PropertyViewProps(shapeModelBinding, z1pv.descriptionSummary, width: propertyColOffset, units: units, alignment: HAlign.center));
+                z2pv.receiveProps(new PropertyViewProps(shapeModelBinding, z2pv.descriptionSummary, width: propertyColOffset, units: units, alignment: HAlign.center));
+
+
+                var productOffset = propertyViewHeight + 2.0;
+                float propertyColOffsetFloat = (float)propertyColOffset;
+                rowX = (float)(rowX + groupViewMaxWidth + 2);
+                firstRowPosition = firstRowPosition - (groupViewPaddingY + 1);
+                double propertyWidth = w - (rowX * 3);
+
+                y1pv.offsetPortableOrigin(new Point(rowX, (float)(firstRowPosition + productOffset)));
+                y1pv.setWidth(propertyWidth);
+                y1pv.setOrigin(new Point(rowX, (float)(firstRowPosition + productOffset)));
+
+                y2pv.offsetPortableOrigin(new Point(rowX + propertyColOffsetFloat, (float)(firstRowPosition + productOffset)));
+                y2pv.setWidth(propertyWidth);
+                y2pv.setOrigin(new Point(rowX + propertyColOffsetFloat, (float)(firstRowPosition + productOffset)));
+            }
+            
+            x1pv.setNeedsLayout();
+            x2pv.setNeedsLayout();
+            y1pv.setNeedsLayout();
+            y2pv.setNeedsLayout();
+            z1pv.setNeedsLayout();
+            z2pv.setNeedsLayout();
+            
+            foreach (DetailsViewPropertyView view in propertyViews) {
+                view.paint = applyRowStyling;
+            }
+        }
+
+        void paintBackgroundView(jalrofen.drawing.IGraphics g) {
+            g.setFillColor(color.White);
+            g.setStrokeWidth(1);
+            g.setStrokeColor(colorScheme.list_separator);
+            g.fillRoundRect(new Point(0, 0), new Point((float)backgroundView.width, (float)backgroundView.height), 1, true);
+        }
+
+        void drawGrouper(IGraphics g, PropertyView a, PropertyView b, string label) {
+            g.setFont(Fonts.Layout.design_properties_panel_label);
+            g.setFillColor(colorScheme.headings);
+            g.setHorizontalTextAlignment(HAlign.left);
+            g.drawText(label, new Point(100, (float)a.y - 10));
+        }
+
+        void applyRowStyling(IPortableView sender) {
+            var g = sender.graphics;
+            
+            if (sender.width > (sender.height - 10) * 1.2) {
+                g.setFillColor(new color(245, 245, 250));
+                g.setStrokeColor(colorScheme.list_separator);
+                g.setStrokeWidth(1);
+                g.fillRoundRect(new Point(0, 5), new Point((float)sender.width, (float)(sender.height - 2.5)), 1, true);
+                
+                return;
+            }
+            
+            g.setFillColor(color.White);
+            g.setStrokeColor(colorScheme.list_separator);
+            g.setStrokeWidth(1);
+            g.fillRoundRect(new Point(0, 5), new Point((float)sender.width, (float)(sender.height - 2.5)), 1, true);
+        }
+    }
+}

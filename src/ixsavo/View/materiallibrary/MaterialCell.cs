@@ -1,0 +1,93 @@
+using beamer.common.model.unit;
+using beamer.model.material;
+using ixsavo.crosssection;
+using jalrofen.app;
+using jalrofen.config;
+using jalrofen.core.config;
+using jalrofen.drawing;
+using ixsavo.model.design;
+using ixsavo.view.design.controller;
+using jalrofen.view;
+using jalrofen.view.cells;
+using beamer.common.model.distance;
+using beamer.compiled.extensions;
+
+namespace ixsavo.view.materiallibrary {
+    class MaterialCell : PortableCellView {
+        readonly theme defaultTheme = Themes.ColorSchemeDefault;
+        color unselectedBackground = color.White;
+        string id = "";
+
+        theme theme => defaultTheme;
+
+        public override void create() {
+            base.create();
+        }
+
+        public override void LayoutSubviews() {
+            base.LayoutSubviews();
+        }
+
+        public override void paint(IGraphics g) {
+            subjectViews_paint(g);
+        }
+
+        public void receiveProps(int index, string id, string label, bool _isSelected) {
+        }
+
+        public void receiveProps(material_model model, material_strength_db_lookup strength, (double?, double?, double?) scores, LightweightUserUnitsFacade userUnits, number_display_formatting notation) {
+            material_strength_db_record? record = strength.find(model.category_enum(), model.species_enum(), model.grade_enum());
+            material_db_record? mrecord = material_strength_db_lookup.Shared.find(model.category_enum()).get(model.species());
+
+            string stiffnessText = "E = ".UserFacingLabel() + "--";
+            string bendingText = "Fb = ".UserFacingLabel() + "--";
+            string strengthText = "Fc = ".UserFacingLabel() + "--";
+
+            if (record != null) {
+                stiffnessText = "E = ".UserFacingLabel() + record.EString(notation);
+            }
+
+            if (mrecord != null) {
+                var val = mrecord.Fb;
+                if (val != null && val > 0) {
+                    bendingText = "Fb = ".UserFacingLabel() + val.Value.to_dist_pressure().format(units: userUnits, notation: notation);
+                }
+
+                val = mrecord.Fc;
+                if (val != null && val > 0) {
+                    strengthText = "Fc = ".UserFacingLabel() + val.Value.to_dist_pressure().format(units: userUnits, notation: notation);
+                }
+            }
+
+            // Record scoring system uses (1, 3) as the ranges of valid ratings.
+            // Convert it to be (1, 5) to "stretch" it into the full range.
+            // Finally, make it (0, 4) to match views' expectation.
+            double map(double x, double fromMin, double fromMax, double toMin, double toMax) {
+                return (((x - fromMin) * (toMax - toMin)) / (fromMax - fromMin)) + toMin;
+            }
+            void adj(ref double? x) {
+                x =  (map(x ?? 3, fromMin: 1, fromMax: 3, toMin: 1, toMax: 5) - 1);
+            }
+            (double?, double?, double?) res = scores;
+            adj(ref res.Item1);
+            adj(ref res.Item2);
+            adj(ref res.Item3);
+        }
+
+        public override void setSelected(bool value) {
+            base.setSelected(value);
+        }
+
+        public override void setHover(bool value) {
+            base.setHover(value);
+        }
+
+        public override void style() {
+            if (isSelected) {
+                backgroundColor = theme.@base.unit_active;
+            } else {
+                backgroundColor = theme.content.panel;
+            }
+        }
+    }
+}

@@ -1,0 +1,152 @@
+using jalrofen.config;
+using jalrofen.core.config;
+using jalrofen.core.application;
+using jalrofen.drawing;
+using jalrofen.view;
+using jalrofen.view.components;
+using jalrofen.numerics;
+
+using ixsavo.view;
+using ixsavo.view.touch.recognizer;
+using ixsavo.view.nls;
+using ixsavo.view.components;
+using ixsavo.view.design.controller;
+using ixsavo.view.design.numpad;
+
+using ixsavo.model.design;
+using System.Runtime.CompilerServices;
+
+namespace ixsavo.view.design.limitscard
+{
+    using static ColorSpecification;
+
+    class LimitsCard : APortableView
+    {
+        BeamDesignViewController _designViewController;
+
+        public BeamDesignViewController designViewController {
+            [MethodImpl (MethodImplOptions.NoInlining)]
+            set {
+                _designViewController = value;
+            }
+        }
+
+        bool _isReadOnly;
+
+        public bool isReadOnly {
+            [MethodImpl (MethodImplOptions.NoInlining)]
+            set {
+                _isReadOnly = value;
+            }
+        }
+
+        ValueWithUnitsInputView deflectionLimitDenominatorInput;
+
+        theme theme { [MethodImpl (MethodImplOptions.NoInlining)]
+            get; }
+
+        stylesheet editableStyle { [MethodImpl (MethodImplOptions.NoInlining)]
+            get; }
+
+        stylesheet readOnlyStyle { [MethodImpl (MethodImplOptions.NoInlining)]
+            get; }
+
+        [MethodImpl (MethodImplOptions.NoInlining)]
+        public override void create()
+        {
+            next(LimitsStrings.SERVICEABILITY_LIMIT);
+            {
+                var denominatorRow = new APortableView
+                {
+                    StyleID = StateNormal,
+                    FillPolicy = FillPolicy.MATCH_PARENT,
+                    LayoutHeight = 36,
+                    SizeWidth = 0
+                };
+                denominatorRow
+                .add(
+                    new Label
+                    {
+                        isFoldable = true,
+                        Text = LimitsStrings.DENOMINATOR + ":",
+                        FillPolicy = FillPolicy.MATCH_PARENT,
+                        font = theme.editableFont,
+                        foreColor = theme.textColor,
+                        LayoutWidth = 200,
+                        TextAlignment = TextAlignment.START,
+                        StyleID = StateNormal,
+                        PrimaryStyle = StyleApplier.editable
+                    }
+                );
+                ;
+                {
+                    deflectionLimitDenominatorInput = new ValueWithUnitsInputView("");
+                    deflectionLimitDenominatorInput.EditorField = InputValueTag.DENOMINATOR;
+
+                    denominatorRow
+                    .add(
+                        deflectionLimitDenominatorInput
+                    );
+                };
+                ;
+                denominatorRow.SetContentScrollPosition(0);
+
+
+                add(denominatorRow);
+            };
+            ;
+
+            next(LimitsStrings.STRENGTH_LIMIT);
+
+            style();
+        }
+
+        [MethodImpl (MethodImplOptions.NoInlining)]
+        public override void style()
+        {
+        }
+
+        [MethodImpl (MethodImplOptions.NoInlining)]
+        public override void wireEvents()
+        {
+            deflectionLimitDenominatorInput.onValueChanged += value =>
+            {
+            };
+        }
+
+        [MethodImpl (MethodImplOptions.NoInlining)]
+        public override void unwireEvents()
+        {
+        }
+
+        [MethodImpl (MethodImplOptions.NoInlining)]
+        public override void LayoutSubviews()
+        {
+        }
+
+        [MethodImpl (MethodImplOptions.NoInlining)]
+        public override void paint(IGraphics g)
+        {
+        }
+
+        [MethodImpl (MethodImplOptions.NoInlining)]
+        protected override void touchesEnded(touch_args args)
+        {
+        }
+
+        public void receiveProps(limits_model model)
+        {
+            if (model == null)
+            {
+                deflectionLimitDenominatorInput.setValue(default(value_with_units?));
+            }
+            else
+            {
+                deflectionLimitDenominatorInput.setValue(model.serviceability_denominator);
+            }
+
+            style();
+            wireEvents();
+        }
+    }
+}

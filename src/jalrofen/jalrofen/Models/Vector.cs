@@ -1,0 +1,280 @@
+using System;
+using jalrofen;
+using jalrofen.drawing;
+using Newtonsoft.Json;
+using jalrofen.app;
+using System.Runtime.CompilerServices;
+
+namespace jalrofen.vectors
+{
+    /// <summary>
+    /// 
+    /// There should be only one representation of <see cref="jalrofen.vectors.Vector"/> in the whole app. That is
+    /// because this is so central that if there are multiple representations for say <see cref="System.Double"/>,
+    /// then it's not just converting a measurement, but it may also be changed by causing things like precision
+    /// differences for example.
+    /// </summary>
+    internal class Vector :
+        AbstractVector<double>
+    {
+
+
+        #region Mutable properties for doubles
+
+
+        [JsonIgnore]
+        public double T { [MethodImpl(MethodImplOptions.NoInlining)]set { } }
+
+        #endregion
+
+        #region Mutable properties for various integer types and floats and such
+
+
+        [JsonIgnore]
+        public int Xint { [MethodImpl(MethodImplOptions.NoInlining)]set { } }
+
+
+
+        [JsonIgnore]
+        public int Yint { [MethodImpl(MethodImplOptions.NoInlining)]set { } }
+
+
+
+        [JsonIgnore]
+        public int Zint { [MethodImpl(MethodImplOptions.NoInlining)]set { } }
+
+
+
+        [JsonIgnore]
+        public float Xf { [MethodImpl(MethodImplOptions.NoInlining)]set { } }
+
+
+
+        [JsonIgnore]
+        public float Yf { [MethodImpl(MethodImplOptions.NoInlining)]set { } }
+
+
+
+        [JsonIgnore]
+        public float Zf { [MethodImpl(MethodImplOptions.NoInlining)]set { } }
+
+        #endregion
+
+        #region Read-only properties
+
+        /// <summary>
+        /// 
+        /// http://mathworld.wolfram.com/EuclideanVectorNorm.html
+        /// 
+        /// </summary>
+        [JsonIgnore]
+        public double Magnitude { [MethodImpl(MethodImplOptions.NoInlining)]get; }
+
+
+        [JsonIgnore]
+        public double Sum { [MethodImpl(MethodImplOptions.NoInlining)]get; }
+
+
+        [JsonIgnore]
+        public double SumOfSquares { [MethodImpl(MethodImplOptions.NoInlining)]get; }
+
+
+        [JsonIgnore]
+        public Vector Ceiling { [MethodImpl(MethodImplOptions.NoInlining)]get; }
+
+
+        [JsonIgnore]
+        public Vector Floor { [MethodImpl(MethodImplOptions.NoInlining)]get; }
+
+
+
+        [JsonIgnore]
+        public Vector _3d { [MethodImpl(MethodImplOptions.NoInlining)]get; }
+
+
+        [JsonIgnore]
+        public Vector _2d { [MethodImpl(MethodImplOptions.NoInlining)]get; }
+
+        #endregion
+
+        public int shape { [MethodImpl(MethodImplOptions.NoInlining)]get; }
+
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void TransformAsAVector(Matrix T) { }
+
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void TransformAsAPoint(Matrix T) { }
+
+        /// <summary>
+        /// http://mathworld.wolfram.com/Antiderivative.html
+        /// http://blogs.msdn.com/b/anshulv/archive/2005/08/02/446578.aspx
+        /// 
+        /// http://www.codeproject.com/Articles/79541/Function-1-The-Area-Under-the-Curve
+        /// </summary>
+        [JsonIgnore]
+        public double Integral { [MethodImpl(MethodImplOptions.NoInlining)]get; }
+
+        /// <summary>
+        /// Computes an approximate derivative. 
+        /// </summary>
+        [JsonIgnore]
+        public Vector Derivative { [MethodImpl(MethodImplOptions.NoInlining)]get; }
+
+        /// <summary>
+        /// See more thorough version of <see cref="Derivative"/>.
+        /// 
+        /// http://mathworld.wolfram.com/NewtonsForwardDifferenceFormula.html
+        /// </summary>
+        [JsonIgnore]
+        public Vector SimpleDerivative { [MethodImpl(MethodImplOptions.NoInlining)]get; }
+
+
+        [JsonIgnore]
+        public Vector Antiderivative { [MethodImpl(MethodImplOptions.NoInlining)]get; }
+
+
+        [JsonIgnore]
+        public Vector SimpleAntiderivative { [MethodImpl(MethodImplOptions.NoInlining)]get; }
+
+        [JsonIgnore]
+        public Vector Centroid { [MethodImpl(MethodImplOptions.NoInlining)]get; }
+
+        [JsonIgnore]
+        public Vector Rounded { [MethodImpl(MethodImplOptions.NoInlining)]get; }
+
+        [JsonIgnore]
+        public Vector Abs { [MethodImpl(MethodImplOptions.NoInlining)]get; }
+
+        [JsonIgnore]
+        public Vector Atan { [MethodImpl(MethodImplOptions.NoInlining)]get; }
+
+        /// <summary>
+        /// See <see cref="AbstractVector{t}"/> for a description of
+        /// <see cref="AbstractVector{t}.Min"/> and <see cref="AbstractVector{t}.Max"/>.
+        /// </summary>
+        [JsonIgnore]
+        public VectorAggregation Aggregation { [MethodImpl(MethodImplOptions.NoInlining)]get; }
+
+        [JsonIgnore]
+        public VectorAggregation DerivativeAggregation { [MethodImpl(MethodImplOptions.NoInlining)]get; }
+
+
+        [JsonIgnore]
+        public Vector Unit { [MethodImpl(MethodImplOptions.NoInlining)]get; }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void Normalize() { }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void Cross(Vector B) { }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void SetData(Vector src) { }
+
+        [JsonIgnore]
+        public Vector Zeros { [MethodImpl(MethodImplOptions.NoInlining)]get; }
+
+        [JsonIgnore]
+        public Vector Squared { [MethodImpl(MethodImplOptions.NoInlining)]get; }
+
+        [JsonIgnore]
+        public Vector Cubed { [MethodImpl(MethodImplOptions.NoInlining)]get; }
+
+        [JsonIgnore]
+        public Vector Quadrupled { [MethodImpl(MethodImplOptions.NoInlining)]get; }
+
+        [JsonIgnore]
+        public double Median { [MethodImpl(MethodImplOptions.NoInlining)]get; }
+
+
+        [JsonIgnore]
+        public double Min { [MethodImpl(MethodImplOptions.NoInlining)]get; }
+
+
+        [JsonIgnore]
+        public double Max { [MethodImpl(MethodImplOptions.NoInlining)]get; }
+
+
+
+        [JsonIgnore]
+        public double SignedMaxAbs { [MethodImpl(MethodImplOptions.NoInlining)]get; }
+
+        /// <summary>
+        /// Returns an object where the first two components are the first two components of the current
+        /// <see cref="jalrofen.vectors.Vector"/>, and the last component is the last component of the current
+        /// <see cref="jalrofen.vectors.Vector"/>. Raises an exception if the vector's length is less than 2.
+        /// </summary>
+        [JsonIgnore]
+        public Vector EndPoints { [MethodImpl(MethodImplOptions.NoInlining)]get; }
+
+
+        [JsonIgnore]
+        public Vector Reverse { [MethodImpl(MethodImplOptions.NoInlining)]get; }
+
+        [JsonIgnore]
+        public double Average { [MethodImpl(MethodImplOptions.NoInlining)]get; }
+
+
+
+        [JsonIgnore]
+        public double Angle { [MethodImpl(MethodImplOptions.NoInlining)]get; }
+
+
+
+
+        /// <summary>
+        /// Just a pair of 0. 
+        /// </summary>
+        public static Vector dim2 { [MethodImpl(MethodImplOptions.NoInlining)]get; }
+
+        /// <summary>
+        /// Just a triple of 0
+        /// </summary>
+        public static Vector dim3 { [MethodImpl(MethodImplOptions.NoInlining)]get; }
+
+        #region Not ready
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public Vector(color c) : this(new double[] { (double)c._r, (double)c._g, (double)c._b, (double)c._a }) { }
+
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public Vector(point p) : this(new double[] { p.x, p.y }) { }
+        #endregion
+
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public Vector()
+            : base()
+        { }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public Vector(Vector v) { }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public Vector(params double[] Components) { }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public Vector(int length, Func<int, double> f) { }
+
+        internal class ResampleBuffer
+        {
+            double[] srcXValues;
+            double[] srcYValues;
+
+            public double[] srcX { [MethodImpl(MethodImplOptions.NoInlining)]set { } }
+            public double[] srcY { [MethodImpl(MethodImplOptions.NoInlining)]set { } }
+
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            public ResampleBuffer() { }
+        }
+
+        internal struct VectorAggregation {
+            public double Min;
+            public double Max;
+            public int count;
+        }
+    }
+}

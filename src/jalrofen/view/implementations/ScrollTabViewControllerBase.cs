@@ -1,0 +1,24 @@
+using jalrofen.vectors;
+using jalrofen.drawing;
+
+using jalrofen.values;
+
+using jalrofen.app;
+
+using jalrofen.core;
+
+using static jalrofen.core.Statics;
+
+namespace jalrofen.view
+{
+	struct touch_args
+	{
+		Vector _location;
+		public Vector location { set { _location = value; } }
+		Vector _velocity;
+		public Vector velocity { set { _velocity = value; } }
+		bool _isMouse;
+		public bool isMouse { set { _isMouse = value; } }
+	}
+	
+}

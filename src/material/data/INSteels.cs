@@ -1,0 +1,7 @@
+using beamer.model.material;
+
+namespace beamer.material.data {
+	internal static class INSteels {
+		public static material_db_record[] list;
+	}
+}

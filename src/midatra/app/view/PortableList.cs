@@ -1,0 +1,114 @@
+using System;
+using jalrofen.drawing;
+using jalrofen.image;
+using jalrofen.model;
+using jalrofen.model.data;
+using jalrofen.model.drawgram;
+using jalrofen.quack;
+using jalrofen.threading;
+using jalrofen.value;
+using jalrofen.vectors;
+using jalrofen.packing;
+
+namespace jalrofen.view
+{
+	class PortableListView<CATEGORY, T> : APortableView<INativeListView<CATEGORY, T>>
+	{
+		System.Action<PortableCellView, T> _onRowClicked;
+		public System.Action<PortableCellView, T> onRowClicked
+		{
+			set
+			{
+				_onRowClicked = value;
+			}
+		}
+		
+		System.Action _onSelectionClearedByUser;
+		public System.Action onSelectionClearedByUser
+		{
+			set
+			{
+				_onSelectionClearedByUser = value;
+			}
+		}
+		
+		System.Action<IPortableView> _userInteracted;
+		public System.Action<IPortableView> UserInteracted
+		{
+			set
+			{
+				_userInteracted = value;
+			}
+		}
+
+		System.Func<CATEGORY, IPortableStrongReferenceView> _headerGenerator = (CATEGORY category) => null;
+		public System.Func<CATEGORY, IPortableStrongReferenceView> HeaderGenerator
+		{
+			set
+			{
+				_headerGenerator = value;
+			}
+		}
+
+		System.Func<CATEGORY, IPortableStrongReferenceView> _footerGenerator = (CATEGORY category) => null;
+		public System.Func<CATEGORY, IPortableStrongReferenceView> FooterGenerator
+		{
+			set
+			{
+				_footerGenerator = value;
+			}
+		}
+
+		System.Func<PortableListView<CATEGORY, T>, T, IPortableStrongReferenceView> _createCell;
+		public System.Func<PortableListView<CATEGORY, T>, T, IPortableStrongReferenceView> CreateCell
+		{
+			set
+			{
+				_createCell = value;
+			}
+		}
+
+		System.Func<IPortableStrongReferenceView, T, int, bool> _updateCell;
+		public System.Func<IPortableStrongReferenceView, T, int, bool> UpdateCell
+		{
+			set
+			{
+				_updateCell = value;
+			}
+		}
+
+		System.Action<string /*the action*/, T /*the item clicked that the action was selected for*/> _handleContextAction;
+		public System.Action<string /*the action*/, T /*the item clicked that the action was selected for*/> handleContextAction
+		{
+			set
+			{
+				_handleContextAction = value;
+			}
+		}
+
+		ContextAction[] _contextHandlers;
+		public ContextAction[] contextHandlers
+		{
+			set
+			{
+				_contextHandlers = value;
+			}
+		}
+
+		public void scrollToRow(string key, bool animated)
+		{
+			async(() =>
+			{
+				nativeView.scrollToRow(key, animated);
+			});
+		}
+
+		public void setSource(System.ValueTuple<CATEGORY /*category title*/, string /*key*/, T /*item*/>[] src)
+		{
+			async(() =>
+			{				
+				nativeView.submitData(src);
+			});
+		}
+	}
+}

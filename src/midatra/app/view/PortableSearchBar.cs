@@ -1,0 +1,63 @@
+using System;
+using jalrofen.drawing;
+using jalrofen.value;
+using jalrofen.vectors;
+
+namespace jalrofen.view
+{
+	class PortableSearchBar : APortableView<INativeSearchBar>
+	{
+		System.Action<string> _searchTextChanged;
+		public System.Action<string> searchTextChanged
+		{
+			set
+			{
+				_searchTextChanged = value;
+			}
+		}
+
+		public color foregroundColor
+		{
+			set
+			{
+				async(() =>
+				{
+					nativeView.setForegroundColor(value);
+				});
+			}
+		}
+
+		public color placeholderColor
+		{
+			set
+			{
+				async(() =>
+				{		
+					nativeView.setPlaceholderColor(value);
+				});
+			}
+		}
+
+		public string placeholderText
+		{
+			set
+			{
+				async(() =>
+				{		
+					nativeView.setPlaceholderText(value);
+				});
+			}
+		}
+
+		public string text
+		{
+			set
+			{
+				async(() =>
+				{		
+					nativeView.setText(value);
+				});
+			}
+		}
+	}
+}

@@ -1,0 +1,9 @@
+using jalrofen.util.data;
+using System.Collections.Concurrent;
+
+namespace jalrofen.util
+{
+    static class SystemExtensions
+    {
+    }
+}

@@ -1,0 +1,12 @@
+namespace ixsavo.view.beam
+{
+    enum MarkerType
+    {
+        None,
+        Magnitude1,
+        Magnitude2,
+        Position1,
+        Position2,
+        PositionZ
+    }
+}

@@ -1,0 +1,9 @@
+namespace ixsavo.view.beam
+{
+    enum RenderState
+    {
+        GrayedOut,
+        Normal,
+        Enlarged
+    }
+}

@@ -1,0 +1,8 @@
+namespace ixsavo.view.beam
+{
+    interface SelectableController
+    {
+        ISelectableController Preselection { get; }
+        BindableLabelController selectedMarker { get; }
+    }
+}

@@ -1,0 +1,9 @@
+namespace ixsavo.view.beam.controller
+{
+    enum ClickTypes
+    {
+        Left,
+        Center,
+        Right
+    }
+}

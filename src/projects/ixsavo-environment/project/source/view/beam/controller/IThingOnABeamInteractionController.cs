@@ -1,0 +1,12 @@
+using jalrofen.numerics;
+using ixsavo.model.design.loads;
+
+namespace ixsavo.view.beam.controller
+{
+    interface IThingOnABeamInteractionController : ITouchableController, ISelectableController
+    {
+        IThingOnABeam Model { get; }
+        value_with_units beamLength { get; }
+        void onLabelValueChange();
+    }
+}

@@ -1,0 +1,32 @@
+using System;
+using System.Collections.Concurrent;
+using System.Runtime.CompilerServices;
+using jalrofen.ui;
+
+namespace jalrofen.drawing
+{
+	internal class Bitmap : Image
+	{
+		private int physicalWidthBacking, physicalHeightBacking;
+		private double logicalScaleBacking;
+		public int physicalWidth{get => physicalWidthBacking; protected set{physicalWidthBacking=value;}}
+		public int physicalHeight{get => physicalHeightBacking; protected set{physicalHeightBacking=value;}}
+		public double logicalScale{get => logicalScaleBacking; protected set{logicalScaleBacking=value;}}
+		public int logicalWidth {get{return (int)Math.Ceiling(physicalWidth/logicalScale);}}
+		public int logicalHeight {get{return (int)Math.Ceiling(physicalHeight/logicalScale);}}
+		private object nativeObjectBacking;
+		public object NativeObject{set=>lockpC(()=>nativeObjectBacking=value);}
+
+		public Bitmap(int physicalWidth, int physicalHeight, double logicalScale) : base()
+		{
+			this.physicalWidth = physicalWidth;
+			this.physicalHeight = physicalHeight;
+			this.logicalScale = logicalScale;
+		}
+	}
+	
+	public abstract class Brush
+	{
+		public abstract string[] classes {[MethodImpl(MethodImplOptions.NoInlining)]get;[MethodImpl(MethodImplOptions.NoInlining)]set;}
+	}
+}

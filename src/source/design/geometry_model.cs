@@ -1,0 +1,16 @@
+using jalrofen.numerics;
+
+namespace ixsavo.model.design
+{
+    record geometry_model
+    {
+        private readonly string _renderHint;
+        private readonly value_with_units _momentOfInertia;
+        private readonly value_with_units _area;
+        private readonly cross_section_reference? _reference;
+        public string renderHint { init { _renderHint = value; } }
+        public value_with_units momentOfInertia { init { _momentOfInertia = value; } }
+        public value_with_units area { init { _area = value; } }
+        public cross_section_reference? reference { init { _reference = value; } }
+    }
+}

@@ -1,0 +1,7 @@
+namespace ixsavo.model.design
+{
+    record limits_model
+    {
+        public decimal? deflectionLimitDenominator { get; set; }
+    }
+}

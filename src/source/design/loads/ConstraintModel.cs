@@ -1,0 +1,25 @@
+using beamer.model.constraints;
+using Newtonsoft.Json;
+using jalrofen.numerics;
+
+namespace ixsavo.model.design.loads
+{
+    class ConstraintModel : SinglePointThingOnABeam, IThingOnABeam
+    {
+        private string _id;
+        private string _type;
+        private value_with_units _position;
+        private unit_info _rightSideDisplayUnits;
+        private value_with_units? _settlementY;
+        private value_with_units? _springConstantY;
+        public string id { set { _id = value; } }
+        public string type { set { _type = value; } }
+        [JsonIgnore]
+        public value_with_units displayReferencePosition { get; }
+        public value_with_units position { set { _position = value; } }
+        public unit_info rightSideDisplayUnits { set { _rightSideDisplayUnits = value; } }
+        public value_with_units? settlementY { set { _settlementY = value; } }
+        public value_with_units? springConstantY { set { _springConstantY = value; } }
+        public static value_with_units zeroSpringConstant { get; }
+    }
+}

@@ -1,0 +1,15 @@
+using System;
+
+namespace ixsavo.model.design
+{
+    struct material_reference
+    {
+        private string _id;
+        private string _nameKey;
+        private bool? _autoSelected;
+        public string id { set { _id = value; } }
+        [Obsolete]
+        public string nameKey { set { _nameKey = value; } }
+        public bool? autoSelected { set { _autoSelected = value; } }
+    }
+}

@@ -1,0 +1,187 @@
+using System;
+using System.Linq;
+using System.Runtime.CompilerServices;
+using System.Threading.Tasks;
+using jalrofen.config;
+using jalrofen.core.config;
+using jalrofen.numerics;
+using jalrofen.settings;
+using jalrofen.utils;
+using jalrofen.view;
+using NativeInterface.Bridge.gesture;
+using ixsavo.model.design.loads;
+using ixsavo.model.design.loads.load_types;
+using ixsavo.model.plots;
+using ixsavo.view.components;
+using ixsavo.view.design.bottomruler;
+using ixsavo.view.design.controller;
+using ixsavo.view.design.diagrams;
+using ixsavo.view.design.editor;
+using ixsavo.view.design.editor.diagrams.components;
+using ixsavo.view.design.resultspanel;
+using ixsavo.view.design.shapeeditor;
+
+namespace ixsavo.view.design.resultspanel
+{
+    internal abstract class ChartPage : PortableVerticalScrollView
+    {
+        protected SimpleNavigationTopToolbar topToolbar;
+        protected DesignDiagramsView diagramsView;
+        DesignVerticalDiagramsView verticalDiagramsView;
+        protected PlotViewGroupHelper group;
+        BeamDesignViewController _designViewController;
+
+        protected IPortableView[] children;
+
+        Action _onGoBack;
+
+        public DesignVerticalDiagramsView maybeVerticalDiagramsView { set { verticalDiagramsView = value; } }
+        public BeamDesignViewController designViewController { set => _designViewController = value; }
+
+        protected abstract string title { get; }
+
+        public theme theme { get => ThemeController.instance.currentTheme; }
+
+        public Action onGoBack { set => _onGoBack = value; }
+
+        public override void create()
+        {
+            this.topToolbar = new SimpleNavigationTopToolbar();
+            this.diagramsView = new DesignDiagramsView()
+            {
+            };
+
+            group = new PlotViewGroupHelper(diagramsView);
+            group.cascadeProperties();
+        }
+
+        public override void style()
+        {
+            topToolbar.title = title;
+        }
+
+        public override void wireEvents()
+        {
+            topToolbar.onBack = _onGoBack;
+
+            diagramsView.onViewDrawn = updatePage;
+            diagramsView.onSinglePinch = gesture =>
+            {
+                if (gesture.pinchDirection == gesture_pinch.direction.vertical)
+                {
+                    group.adjustFocalScaleByPercentSteps(gesture.focalPointDelta);
+                }
+                else if (gesture.pinchDirection == gesture_pinch.direction.horizontal)
+                {
+                    group.adjustAnchorScaleByPercentSteps(gesture.focalPointDelta);
+                }
+                else if (gesture.pinchDirection == gesture_pinch.direction.both)
+                {
+                    group.adjustFocalScaleByPercentSteps(gesture.focalPointDelta);
+                    group.adjustAnchorScaleByPercentSteps(gesture.focalPointDelta);
+                }
+            };
+        }
+
+        public override void unwireEvents()
+        {
+            topToolbar.onBack = null;
+            diagramsView.onViewDrawn = null;
+            diagramsView.onSinglePinch = null;
+        }
+
+        void updatePage()
+        {
+        }
+
+        public override void LayoutSubviews()
+        {
+            topToolbar.layout(bounds.leftEdge(bounds.w).topEdge(44));
+            diagramsView.layout(bounds.rightEdge(bounds.w - 16 - 34 - 16).bottomEdge(bounds.h - 44).middleEdge(bounds.h - 44).leftEdge(bounds.w - 34).scaleCenterXFromRight(bounds.w - 34 - 16 - 16));
+            diagramsView.leftMarginWidth = diagramsView.diagramArea.x;
+            diagramsView.rightMarginWidth = bounds.w - diagramsView.diagramArea.maxx;
+            diagramsView.LayoutSubviews();
+        }
+
+        protected ChartPage()
+        {
+        }
+
+        public virtual void receiveProps(diagrams_update update)
+        {
+            group.diagramsModel = update.diagramsModel;
+            group.userUnits = update.userUnits;
+
+            diagramsView.setUserUnits(update.userUnits);
+
+            if (update.bottomRuler == null) group.loadsRulerModel = null;
+            else
+            {
+                group.loadsRulerModel = new PlotRulerView.Model()
+                {
+                    loadPositions = update.bottomRuler.loadPositions,
+                    notation = update.userUnits.notation,
+                    userUnits = update.userUnits,
+                    lightweightUserUnits = new LightweightUserUnitsFacade(update.userUnits),
+                    measurementAmounts = MeasurementAmounts.hideAll,
+
+                    onNonEmptyHitTargetSelected = ht => onHitTestSomethingSelected(ht),
+                    onEmptyRegionSelected = () => _designViewController.onEmptyRulerRegionSelected(),
+
+                    getMajorGridLines = () => group.getMajorGridLines(),
+                    getMinorGridLines = () => group.getMinorGridLines(),
+                    isMajorGridWideEnoughToDisplayLabels = (l, r) => group.isMajorGridWideEnoughToDisplayLabels(l, r),
+                };
+            }
+        }
+
+        public void receiveProps(PlotsBottomRulerViewModel update)
+        {
+            if (update == null) group.diagramsRulerModel = null;
+            else
+            {
+                group.diagramsRulerModel = new DiagramsRulerView.Model()
+                {
+                    diagramsModel = group.diagramsModel,
+                    minorRuleTicCount = update.userUnits.notation.minor_grad_ruler_tics,
+                    majorRuleTicCount = update.userUnits.notation.major_grad_ruler_tics,
+                    render = update.render,
+                };
+            }
+        }
+
+        public void receiveProps((internal_stress_vertical_plots?, max_internal_stress_vertical_plots?, limit_plot_vectors?, (limitchecks.deflection_checks, limitchecks.stress_checks)?) update)
+        {
+            diagramsView.shearStressPlotView.handleModelUpdate(update.Item2, update.Item3, update.Item4, _designViewController.userUnits, _designViewController.userUnits.notation);
+            diagramsView.bendingStressPlotView.handleModelUpdate(update.Item2, update.Item3, update.Item4?.Item1, _designViewController.userUnits, _designViewController.userUnits.notation);
+        }
+
+        public void receiveProps(ixsavo.model.calculation.vertical_pointer_results? update)
+        {
+        }
+
+        public void invalidateDiagrams()
+        {
+            foreach (var plot in diagramsView.topPlots.Concat(diagramsView.bottomPlots).Where(x => x is VerticalPlotView))
+                ((VerticalPlotView)plot).isReadOnly = false;
+
+            diagramsView.invalidate();
+
+            // NOTE: resize UI for rotation animation etc.
+            LayoutSubviews();
+            updatePage();
+        }
+
+        async void onHitTestSomethingSelected(IThingOnABeam x)
+        {
+            await Task.Yield();
+            triggerClearInteractionConditionally(null);
+            _designViewController.onHitTestSomethingSelected(x);
+        }
+
+        public virtual void triggerClearInteractionConditionally(FocusableView excludedView)
+        {
+            diagramsView?.verifiedPointersViewsHost?.triggerClearInteractionConditionally(excludedView);
+        }
+    }
+}

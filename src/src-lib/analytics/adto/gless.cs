@@ -1,0 +1,9 @@
+using Newtonsoft.Json;
+
+namespace jalrofen.adto
+{
+    public struct gl
+    {
+        public long? x { get; set; }
+    }
+}

@@ -1,0 +1,9 @@
+using Newtonsoft.Json;
+
+namespace jalrofen.adto
+{
+    public class insref
+    {
+        public string referrerParams { get; set; }
+    }
+}

@@ -1,0 +1,86 @@
+namespace ixsavo.view.design.editor
+{
+    using jalrofen.config;
+    using jalrofen.core.config;
+    using jalrofen.drawing;
+    using jalrofen.manifolddimensions.views;
+    using jalrofen.strings;
+    using jalrofen.view;
+    using ixsavo.model.design;
+    using ixsavo.view.design.controller;
+    using static jalrofen.core.cs;
+    using static jalrofen.drawing.functions.drawrect;
+
+    /// <summary>
+    /// Title and description.
+    /// The title may contain a TextField. Otherwise, we just use a LabelView.
+    /// </summary>
+    class AnnotationsView : APortableView
+    {
+        BeamDesignViewController _designViewController;
+
+        LabelView _titleView;
+
+        PortableTextView _descriptionView;
+
+        PortableLabelView _dateLabel;
+
+        public BeamDesignViewController designViewController { set {} }
+
+        LabelView titleView { set {} }
+
+        PortableTextView descriptionView { set {} }
+
+        PortableLabelView dateLabel { set {} }
+
+        theme theme => __theme;
+
+        double labelHeight => fonts.uiFontHeightSmall;
+
+        double descriptionHeight => 4 * hl.spacing.sm;
+
+        double spacing => hl.spacing.sm;
+
+        /// <summary>
+        /// Create subviews and event handlers. Does not wire event handlers.
+        /// </summary>
+        public override void create() { }
+
+        /// <summary>
+        /// Compute values and styles that depend on the model.
+        /// </summary>
+        public override void style() { }
+
+        /// <summary>
+        /// Want to get notified when the model updates, so that we can update our own state (not views).
+        /// </summary>
+        public override void wireEvents() { }
+
+        /// <summary>
+        /// Remove event handler subscriptions. Called in close().
+        /// </summary>
+        public override void unwireEvents() { }
+
+        /// <summary>
+        /// If you enable a gesture recognizer, you will not receive touch-ended events here!
+        /// </summary>
+        /// <param name="args"></param>
+        protected override void touchesEnded(touch_args args) { }
+
+        /// <summary>
+        /// Layout subviews within frame.
+        /// </summary>
+        public override void LayoutSubviews() { }
+
+        /// <summary>
+        /// Current state of the model. Subviews should update.
+        /// </summary>
+        public override void onUpdateViewModel() { }
+
+        void updateTimestampLabel() { }
+
+        void onDescriptionChanged(string value) => _designViewController?.updateDescription(value, newline_placement.optional);
+
+        void onTitleChanged(string value) => _designViewController?.updateTitle(value);
+    }
+}

@@ -1,0 +1,8 @@
+namespace ixsavo.view.design.geometrycard
+{
+    using jalrofen.numerics;
+    using jalrofen.view.design;
+    using ixsavo.model.design;
+
+    class GeometryCardHelper { }
+}

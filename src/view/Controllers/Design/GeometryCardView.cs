@@ -1,0 +1,95 @@
+namespace ixsavo.view.design.geometrycard
+{
+    using jalrofen.config;
+    using jalrofen.core.config;
+    using jalrofen.drawing;
+    using jalrofen.manifolddimensions.views;
+    using jalrofen.numerics;
+    using jalrofen.strings;
+    using jalrofen.view;
+    using ixsavo.model.analysis;
+    using ixsavo.model.design;
+    using ixsavo.view.design.controller;
+    using ixsavo.view.design.numpad;
+    using static jalrofen.core.app.app;
+    using static jalrofen.vectors.functions.add;
+
+    class GeometryCardView : APortableView
+    {
+        bool readOnly;
+
+        bool grayOutArea;
+
+        RoundButtonUIViewEx openCrossSectionLibraryButton;
+
+        ValueWithUnitsInputView momentOfInertiaValueEditView;
+
+        PortableLabelView geometryLabel;
+
+        ValueWithUnitsInputView areaValueEditView;
+
+        BeamDesignViewController _designViewController;
+
+        public bool isReadOnly { set {} }
+
+        theme theme => __theme;
+
+        stylesheet editableStyle => __static.styles.GeometryCardView.editable;
+
+        stylesheet readOnlyStyle => __static.styles.GeometryCardView.readOnly;
+
+        bool displayAreaRow => model.profileType.between(profile_type.I_beam, profile_type.C_channel);
+
+        public BeamDesignViewController designViewController { set {} }
+
+        BeamAnalysisModel model { get => _designViewController.model; }
+
+        /// <summary>
+        /// Create subviews and event handlers. Does not wire event handlers.
+        /// </summary>
+        public override void create() { }
+
+        /// <summary>
+        /// Want to get notified when the model updates, so that we can update our own state (not views).
+        /// </summary>
+        public override void wireEvents() { }
+
+        /// <summary>
+        /// Remove event handler subscriptions. Called in close().
+        /// </summary>
+        public override void unwireEvents() { }
+
+        /// <summary>
+        /// Layout subviews within frame.
+        /// </summary>
+        public override void LayoutSubviews() { }
+
+        /// <summary>
+        /// Draw this view using g. Graphics should be oriented in the view's own coordinate system.
+        /// </summary>
+        /// <param name="g"></param>
+        public override void paint(IGraphics g) { }
+
+        /// <summary>
+        /// The model is not being updated, but rather, the user's edits are being applied to the model.
+        /// </summary>
+        public void applyUpdate() { }
+
+        /// <summary>
+        /// Compute values and styles that depend on the model.
+        /// </summary>
+        public override void style() { }
+
+        /// <summary>
+        /// If you enable a gesture recognizer, you will not receive touch-ended events here!
+        /// </summary>
+        /// <param name="args"></param>
+        protected override void touchesEnded(touch_args args) { }
+
+        void onMomentOfInertiaChanged(value_with_units? value) => momentOfInertiaValueEditView.applyUpdate();
+
+        void onAreaChanged(value_with_units? value) => areaValueEditView.applyUpdate();
+
+        void onOpenCrossSectionLibrary(IPortableView sender) => _designViewController.open_cross_section_library();
+    }
+}

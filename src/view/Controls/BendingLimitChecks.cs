@@ -1,0 +1,7 @@
+namespace ixsavo.limitchecks {
+
+    static class BendingLimitChecks {
+
+    }
+
+}

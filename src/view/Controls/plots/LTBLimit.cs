@@ -1,0 +1,7 @@
+namespace ixsavo.limitplots {
+
+    static class LTBLimit {
+
+    }
+
+}

@@ -1,0 +1,8 @@
+namespace ixsavo.limitplots {
+
+    static class LimitPlots {
+
+        public static readonly bool enableLTB;
+
+    }
+}

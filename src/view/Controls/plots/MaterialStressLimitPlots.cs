@@ -1,0 +1,6 @@
+namespace ixsavo.limitplots {
+
+    static class MaterialStressLimitPlots {
+    }
+
+}

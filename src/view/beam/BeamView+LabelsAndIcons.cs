@@ -1,0 +1,93 @@
+using System;
+using jalrofen.vectors;
+using jalrofen.extensions;
+using beamer.view_model.beam;
+using jalrofen.numerics.number_formatting;
+using beamer.model.render;
+using jalrofen.drawing;
+using jalrofen.extensions.system.drawing;
+using jalrofen.numerics.ex.display;
+using ixsavo.model.solver;
+using ixsavo.view.design.geometry;
+using jalrofen.view;
+using jalrofen.belvotor;
+using jalrofen.app_mode.view;
+using System.Runtime.CompilerServices;
+using beamer.crosssection.info;
+
+namespace ixsavo.view.beam {
+	internal partial class BeamObjectLabelController
+		: BindableLabelController
+			, IBeamObjectLabelController {
+		static readonly controller.DistributedForceLabelService distributedForceLabelService = new controller.DistributedForceLabelService();
+		MarkerType markerType;
+		controller.IThingOnABeamInteractionController viewModelController_;
+		Action currentDisabledCallback;
+		public MarkerType MarkerType {
+			set {
+				markerType = value;
+			}
+		}
+		
+		public controller.IThingOnABeamInteractionController viewModelController {
+			set {
+				this.viewModelController_ = value;
+			}
+		}
+		
+		public bool allowEditing => markerType != MarkerType.BEAM_ANCHOR;
+		
+		jalrofen.numerics.value_with_units beamLength {
+			[MethodImpl (MethodImplOptions.NoInlining)]
+			get {
+				switch (markerType) {
+					case MarkerType.BEAM_ANCHOR:						
+						return viewModelController_.viewObject.beam.value;
+					case MarkerType.LOAD_OR_SUPPORT:
+						return viewModelController_.viewObject.beam.value;
+					default:
+						throw new InvalidOperationException ();
+				}
+			}
+		}
+		
+		public Action onInvalidate {
+			set {
+				currentDisabledCallback = value;
+			}
+		}
+		
+		public override bool enableFlipSignButton {
+			set {
+				if (value)
+					throw new InvalidOperationException ();
+			}
+		}
+		public override void invalidate() {
+			Action cb = currentDisabledCallback;
+			if (cb != null)
+				cb ();
+		}
+		public override void writeToModel(double? _value, jalrofen.numerics.unit_info units) {
+			var append = _value != null ? "=" + _value.Value.ToString() : "null";
+			LoggingAndStats.shared.debugPrint($"BeamObjectLabelController.writeToModel() - Write {markerType}{append}");
+			if (_value == null)
+				return;
+			
+			double value = _value.Value;
+			value = beamer.unit.unitUtils.toSIUnits(value, units);
+			switch (markerType) {
+				case MarkerType.BEAM_ANCHOR:
+					viewModelController_.writeToModel (value);
+					break;
+				case MarkerType.LOAD_OR_SUPPORT:
+					var modelValue = viewModelController_.viewObject;
+					modelValue.beam.value = value;
+					viewModelController_.writeToModel (value);
+					break;
+			}
+			
+			invalidate ();
+		}
+	}
+}

@@ -1,0 +1,474 @@
+using CoreGraphics;
+using Foundation;
+using System.Threading;
+using jalrofen.vectors;
+using jalrofen.extensions;
+using jalrofen.app.mode.view;
+using jalrofen.view;
+using beamer.view_model.beam;
+using jalrofen.numerics.number_formatting;
+using jalrofen.config;
+using beamer.model.render;
+using jalrofen.drawing;
+using ixsavo.model.geometry;
+using ixsavo.mode_interface;
+using jalrofen.extensions.system.drawing;
+using jalrofen.numerics.ex.display;
+using ixsavo.model.solver.constraint_result;
+using ixsavo.view.utils;
+using ixsavo.model.solver;
+using ixsavo.model.design;
+using ixsavo.view.components;
+
+using beamer.model.crosssection.ex;
+using ixsavo.view.design.geometry;
+using jalrofen.belvotor;
+using ixsavo.view.Belvotor;
+using ixsavo.view.Belvotor.f32_manager;
+using jalrofen.drawing.ex;
+using ixsavo.view.beam.buttons;
+using static Belvotor.Helpers.StringHelper;
+using ixsavo.view.beam.controller;
+using static Belvotor.Debug.DebugLogger;
+using ixsavo.view.beam.length;
+using System.Runtime.CompilerServices;
+using ixsavo.view.numpad;
+using static Belvotor.Thread.ThreadExtensions;
+
+namespace ixsavo.view.beam {
+	internal partial class BeamView {
+		
+		#region Vars
+		controller.BeamInteractionController controller_;
+
+		LightweightUserUnitsFacade userUnits_;
+		jalrofen.app.number_display_formatting notation_;
+		
+		public jalrofen.drawing.IG graphicsFactory;
+		
+		public readonly controller.LoadViewModelController loadViewModelController = new controller.LoadViewModelController();
+		public readonly controller.DistributedForceLabelService distributedForceLabelService = new controller.DistributedForceLabelService();
+		
+		ixsavo.view.beam.controller.AbstractLoadOrSupportInteractionController[] loadControllers_;
+		public ixsavo.view.beam.controller.AbstractLoadOrSupportInteractionController[] loadControllers {
+			set {
+				loadControllers_ = value;
+				loadViewModelController.loadControllers = value;
+			}
+		}
+
+		public readonly controller.BeamWeightViewController beamWeightViewController;
+		
+		ixsavo.model.design.IBeamSetupModel designModel_;
+		public ixsavo.model.design.IBeamSetupModel designModel {
+			set {
+				designModel_ = value;
+				loadViewModelController.designModel = value;
+			}
+		}
+		
+		beam_view_stylesheet stylesheet_;
+		public beam_view_stylesheet stylesheet {
+			set {
+				stylesheet_ = value;
+				loadViewModelController.stylesheet = value;
+			}
+		}
+
+		public readonly ixsavo.view.beam.buttons.AddLoadButtons addLoadButtons;
+		ixsavo.view.beam.controller.AbstractLoadOrSupportInteractionController[] normalLoads;
+		LabelLayout forceLabelLayout;
+		public jalrofen.vectors.Vector maybeRenderBendingCurve;
+		public static double readOnlyHeightAdjustment;
+		#endregion
+		
+		#region Layout
+		jalrofen.drawing.rectangle frame_;
+		jalrofen.drawing.rectangle frame {
+			set {
+				frame_ = value;
+				rootView.frame = value;
+			}
+		}
+
+		jalrofen.vectors.Vector screenSize_;
+		public jalrofen.vectors.Vector ScreenSize {
+			[MethodImpl (MethodImplOptions.NoInlining)]
+			get {return screenSize_;}
+		}
+		public jalrofen.vectors.Vector frontLayerScreenSize {
+			set {
+				var screenSize = value;
+				screenSize_ = screenSize;
+				var beamHalfLength = beamLength / 2;
+				var ScreenToWorldTransform = screenSize.X / beamLength;
+				var beamHalfScreenLength = beamHalfLength * ScreenToWorldTransform;
+				var horizontalMargin = 50.0;
+				beamCenter = horizontalMargin == screenSize.X / 2 ? (screenSize.X / 2) - horizontalMargin : screenSize.X / 2;
+				var _beamA = new Vector(beamCenter - beamHalfScreenLength, screenSize.Y - 225);
+				var _beamB = new Vector(_beamA.X + beamHalfScreenLength * 2, _beamA.Y);
+
+				displacementMarkerViewLeft.isRight = false;
+				displacementMarkerViewRight.isRight = true;
+				
+				beamA = _beamA;
+				beamB = _beamB;
+			}
+		}
+		
+		public static double BeamHeight => 15;
+		
+		public double screenBeamCenter => beamA.Y;
+		
+		public double screenBeamHalfThickness => BeamHeight / 2;
+		
+		double screenLoadHeight_;
+		public double screenLoadHeight {
+			set {screenLoadHeight_ = value;}
+		}
+		
+		Vector beamA_;
+		Vector beamB_;
+		public Vector beamA {
+			get {return beamA_;}
+			[MethodImpl (MethodImplOptions.NoInlining)]
+			private set {beamA_ = value;}
+		}
+		public Vector beamB {
+			get {return beamB_;}
+			[MethodImpl (MethodImplOptions.NoInlining)]
+			private set {beamB_ = value;}
+		}
+		
+		public Vector trimmedLoadLocationLeft => beamA;
+		public Vector trimmedLoadLocationRight {
+			[MethodImpl (MethodImplOptions.NoInlining)]
+			get {
+				return beamB;
+			}
+		}
+		#endregion
+		
+		#region Button Handlers
+		
+		#endregion
+		
+		double beamLength {
+			[MethodImpl (MethodImplOptions.NoInlining)]
+			get {return designModel_.CurrentDesscription.mainBeamLength;}
+		}
+		
+		double ScreenToWorldTransform {
+			[MethodImpl (MethodImplOptions.NoInlining)]
+			get {
+				return ScreenSize.X / beamLength;
+			}
+		}
+		public double beamScreenWidth {
+			[MethodImpl (MethodImplOptions.NoInlining)]
+			get {
+				var value = ScreenSize.X / beamLength * designModel_.CurrentDesscription.mainBeamLength;
+				
+				return value;
+			}
+		}
+		
+		jalrofen.drawing.rectangle renderFrame {
+			[MethodImpl (MethodImplOptions.NoInlining)]
+			get {
+				return rootView.frame;
+			}
+		}
+		public BeamViewState state;
+		
+		public readonly ixsavo.view.beam.buttons.ChangeConstraintTypeButtons changeConstraintTypeButtons;
+		readonly ixsavo.view.beam.length.BeamLengthComponent beamLengthComponent;
+		
+		double beamScreenLength {
+			[MethodImpl (MethodImplOptions.NoInlining)]
+			get {
+				var value = (beamLength / ((PluginRoot.shared.deviceProperties.isSmallPhone) ? 2.6 : 2));
+				value = (value > 300) ? 300 : value;
+				return value;
+			}
+		}
+		
+		double buttonRowHeight {
+			[MethodImpl (MethodImplOptions.NoInlining)]
+			get {
+				return isSketchIntroMode() ? 0 : loadViewModelController.fixedButtonHeightScreenUnits;
+			}
+		}
+		
+		public double beamCenter {
+			[MethodImpl (MethodImplOptions.NoInlining)]
+			get;
+			private set;
+		}
+		
+		readonly DisplacementMarkerView displacementMarkerViewLeft;
+		readonly DisplacementMarkerView displacementMarkerViewRight;
+
+		
+		jalrofen.vectors.Vector Location {
+			[MethodImpl (MethodImplOptions.NoInlining)]
+			get {return rootView.frame.origin;}
+		}
+
+		public BeamView() {
+			loadViewModelController.onBeamAnchorInteractionControllerWillBeginDraggingState = loadActiveController => {
+				queueDirtyViewRedraw ();
+			};
+			loadViewModelController.onBeamAnchorInteractionControllerWillEndDraggingState = currentBeamAnchorModelObject => {
+				queueDirtyViewRedraw ();
+			};
+			changeConstraintTypeButtons = new ixsavo.view.beam.buttons.ChangeConstraintTypeButtons {
+				controller = loadViewModelController,
+				onStateChange = newStateInputLocked => {
+					loadViewModelController.unlockState = newStateInputLocked;
+					queueDirtyViewRedraw ();
+				}
+			};
+			
+			displacementMarkerViewLeft = new DisplacementMarkerView {
+				beamView = this
+			};
+			displacementMarkerViewRight = new DisplacementMarkerView {
+				beamView = this
+			};
+			distributedForceLabelService.markersDidInvalidate = ()=>queueFrontLayerRedraw();
+			distributedForceLabelService.markerIsControlledStateDidChange = ()=>queueFrontLayerRedraw();
+			distributedForceLabelService.initialize ();
+			distributedForceLabelService.references.PushA(distributedForceLabelService);
+
+			loadViewModelController.references.PushA(loadViewModelController);
+
+			rootView.addSubview(changeConstraintTypeButtons);
+		}
+		
+		
+		public void _layout(jalrofen.drawing.rectangle _frame) {
+			frame = _frame;
+			screenLoadHeight = screenBeamCenter;
+		}
+		
+		#region Drawing the UI
+		public void draw(IGraphics g) {
+			var readState = state;
+			if (readState == null)
+				return;
+
+			var graphicsFactory = this.graphicsFactory;
+			this.graphicsFactory = g.IG;
+			
+			switch (appMode) {
+			case AppMode.READ_ONLY:
+				state.renderBeamWeight = true;
+				queueFrontLayerRedraw ();
+				break;
+			case AppMode.EDITOR:
+			case AppMode.INTRO: {
+				showFrontLayer ();
+				var loads = allLoadsSorted;
+				using (g.IG.save_restore ()) {
+					g.IG.push_clip_region (loadViewModelController.clipPath (fontSize: 18));
+					drawBeam (graphicsFactory, g);
+					drawLoads (g, loads);
+					var selectedController = loadViewModelController.selectedLoadController;
+					if (selectedController != null) {
+		 				drawSelectedLoad (g, selectedController);
+					}
+				}
+				updateHitRegions ();
+
+				var bendingCurve = readState.maybeBendingCurve;
+				foreach (var bendingCurve_ in bendingCurve) {
+					var bendingCurvePreRendered = global::ixsavo.view.beam.BeamViewCurveRenderer.shared.curveForBeam(rootView, beamA-beamB, BeamHeight, bendingCurve_);
+					bendingCurvePreRendered.draw(beamA, g);
+					break;
+				}
+				queueFrontLayerRedraw ();
+				break;
+			}	
+			}
+		}
+		public void drawFrontLayer(IGraphics g) {
+			var readState = state;
+			if (readState == null)
+				return;
+
+			if (displacementMarkerViewLeft.enabled) {
+				displacementMarkerViewLeft.drawHorizontalLines(g);
+				displacementMarkerViewLeft.drawLabels(g);
+			}
+			
+			var appMode_ = appMode;
+			if (appMode_ == AppMode.READ_ONLY || appMode_ == AppMode.INTRO) {
+				drawHorizontalOriginLine (g);
+				drawLoadVerticalLines (g);
+			}
+		}
+		
+		
+		#endregion
+		
+		void drawSelectedLoad(IGraphics g, ixsavo.view.beam.controller.AbstractLoadOrSupportInteractionController a) {
+			var kind = (kind_of_load)a.badge.data_.kind.or_first_value_();
+			Vector location = trimmedLoadLocationLeft + new Vector (a.viewModel.model.location.value_in_meters_with_no_units * beamScreenWidth, screenBeamHalfThickness);
+			var model = (beam_load)a.viewModel.model;
+			var modelId = a.viewModel.modelId;
+			guardOfFatalCondition (modelId>=0);
+			var point = a.point;
+			if (a.isVertical) {
+				var c = new drawing_context_ (g.IGraphics, g.IG.PushA ());
+				new load_drawer () {
+					direction = model.direction_updown (),
+					total_applied_force = model.total_applied_force ().magnitude,
+					modelID = (uint)modelId,
+					group_id = GroupModelId,
+				}.draw(c: c, location: location, d: g);
+				
+				if (a.stalkState == Stalk.State.CLICKED) {
+					var w = stylesheet_.loadFolloWMarkerHeightLessThenHalfOfCoordinateBar;
+					
+					var size = stylesheet_.loadFolloWMarkerWidth;
+					var _ = trimmedLoadLocationLeft + new Vector (point.x, 0);
+					new rectangle (_ + new Vector (-(size / 2), -w), size, w).draw_(g, ForegroundColor);
+				} else {
+					horizontal_bar_drawer hbd;
+					hbd = new horizontal_bar_drawer ();
+					hbd.draw(point: location, bar_location: trimmedLoadLocationLeft + new Vector (point.x, 0), height_of_load_bottom: screenLoadHeight_ + 1, g: g);
+				}
+				
+			} else {
+				var angle = model.moment;
+				var isClockwise = angle >= 0;
+				loadViewModelController.momentDrawer.draw(location, (uint)buttonRowHeight, radius: buttonRowHeight / 2.0, angle: angle.value_in_newton_meters.compute_the_magnitude (), clockwise: isClockwise, style: kind, scale: 1, g: g);
+			}
+			
+		}
+		
+		[System.Runtime.CompilerServices.MethodImpl (System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		void drawBeam(IG graphicsFactory, IGraphics g) {
+			var beamWidth = beamScreenWidth;
+			var beamHeight = BeamHeight;
+			
+			var point = beamA;
+			var state = this.state;
+			var stateConstraintResults_ = state.maybeConstraintResults;
+			var drawer = default(draw_beam);
+			drawer = new draw_beam () {
+				r_ = state.maybeRasterizedCrossSection,
+				graphics_factory = graphicsFactory,
+				ends_ = beamA - trimmedLoadLocationLeft,
+				d_ = (beamB - beamA).direction,
+				beam_length = beamWidth,
+				beam_height = beamHeight,
+				beam_weight = state.renderBeamWeight && !state.resultsSummary.maybe_constraint_result_is_stale_while_asking_for_results_summary(stateConstraintResults_),
+				scale = 1,
+				style = state.mode == OpenCloseMode.NOT_CLOSED ? beam_view_style.beamWeight : beam_view_style.noBeamWeight,
+			};
+			drawer.draw(point: point, g: g);
+		}
+		void drawLoads(IGraphics g, ixsavo.view.beam.controller.AbstractLoadOrSupportInteractionController[] LoadsToDraw) {
+			foreach (var item in LoadsToDraw) {
+				item.draw(g);
+			}
+		}
+		
+		void setReadOnlyViewProperties(ixsavo.view.beam.controller.AbstractLoadOrSupportInteractionController[] loads) {
+			
+		}
+		
+		public ixsavo.view.beam.controller.AbstractLoadOrSupportInteractionController[] allLoadsSorted {
+			get;
+			private set;
+		} = null;
+		void updateHitRegions() {
+			var allLoadsUnsorted = loadViewModelController.exportSortedControllers (renderFrame.origin);
+			for (var i = 0; i < allLoadsUnsorted.Length; i++) {
+				var item = allLoadsUnsorted [i];
+				for (var j = i + 1; j < allLoadsUnsorted.Length; j++) {
+					var item_ = allLoadsUnsorted [j];
+					if (item.loadBoundingBox.intersectsWith(item_.loadBoundingBox))
+						guardOfFatalCondition (new jalrofen.Error("Screen areas for Beam Loads overlap each other."), false);
+				}
+
+				item.stalkBoundingBox = item.point == Vector.Zero ? default(maybe<rectangle>) : new rectangle (point_and_size (trimmedLoadLocationLeft + new Vector (item.point.X, item.loadBoundingBox.origin.Y), item.uiSize));
+			}
+		}
+		
+		public void drawContent(IGraphics g) {
+
+			switch (appMode) {
+			case AppMode.READ_ONLY:
+				var loads = allLoadsSorted;
+				setReadOnlyViewProperties (loads);
+				drawBoundingBoxes (g, loads);
+				break;
+			}
+			
+			if (state.mode == OpenCloseMode.CLOSED)
+				return;
+			
+			drawFrontLayer (g);
+			
+			if (loadViewModelController.selectedLoadController != null) {
+				drawSelectionLoadVerticalLine (g);
+			}
+
+			
+		}
+		void drawBoundingBoxes(IGraphics g, ixsavo.view.beam.controller.AbstractLoadOrSupportInteractionController[] LoadsToDraw) {
+			foreach (var item in LoadsToDraw) {
+				var boundingBox = item.loadBoundingBox;
+				g.fillRect (boundingBox.translate_by_offset (rootView.frame.origin), beam_view_stylesheet.loadAreaMarkerColor);
+				var stalkBoundingBox = item.stalkBoundingBox;
+				if (stalkBoundingBox == null) 
+					continue;
+				g.fillRect (stalkBoundingBox.maybe_value.translate_by_offset (rootView.frame.origin), beam_view_stylesheet.loadAreaMarkerColor);
+			}
+		}
+		
+		void drawSelectionLoadVerticalLine(IGraphics g) {
+			var a = loadViewModelController.selectedLoadController;
+			if (a.stalkState == Stalk.State.CLICKED) {
+				var location = trimmedLoadLocationLeft + new Vector (a.point.X, 0);
+				new vertical_line_drawer () {
+					punch_out = backgroundColor,
+					outline_color = ForegroundColor,
+					foreground_color = stylesheet_.indicatorLineColor,
+					height_of_load_bottom = screenLoadHeight_,
+					height_of_beam_bottom_maybe = beamA.Y,
+				}.draw(point: location, g: g);
+			}
+		}
+		
+		void drawLoadVerticalLines(IGraphics g) {
+			var color = stylesheet_.stalkColor;
+			var _ = trimmedLoadLocationLeft;
+			foreach (var controller in allLoadsSorted) {
+				var stalkState = controller.stalkState;
+				var responderState = controller.responderState;
+				if (stalkState != Stalk.State.HIDDEN && (responderState == Button.ResponderState.IDLE || responderState == Button.ResponderState.DRAGGING)) {
+					var color2 = controller.model.constraint.constraint_load_is_on.data_.errored.has_value ? stylesheet_.errorColor : color;
+					var l = _ + new Vector (controller.intersectBeamPoint (beamScreenWidth).X, 0);
+					var drawer = new vertical_line_drawer() {
+						punch_out = backgroundColor,
+						outline_color = ForegroundColor,
+						foreground_color = color2,
+						height_of_load_bottom = screenLoadHeight_,
+						height_of_beam_bottom_maybe = beamA.Y,
+					};
+					drawer.draw(point: l, g: g);
+				}
+			}
+		}
+
+		void drawHorizontalOriginLine(IGraphics g) {
+			var _ = trimmedLoadLocationLeft;
+			g.line(PLine.make(_ + new Vector (-beamWidth / 2, 0), _ + new Vector (beamWidth / 2, 0)), stylesheet_.reactionLineColor);
+
+		}
+	}
+}

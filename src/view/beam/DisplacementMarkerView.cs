@@ -1,0 +1,94 @@
+using jalrofen.drawing;
+using beamer.model.render;
+using jalrofen.extensions.system.drawing;
+using ixsavo.view.design.geometry;
+using jalrofen.app;
+using jalrofen.app.mode.view;
+using jalrofen.numerics.text.units;
+using jalrofen.numerics.units;
+using System;
+using jalrofen.vectors;
+using ixsavo.model.solver;
+using ixsavo.model.solver.constraint_result;
+using jalrofen.numerics.number_formatting;
+using static beamer.app.delegates.value2value2PropertyChangedDelegate;
+using jalrofen.extensions;
+using jalrofen.numerics.types.number_format;
+using jalrofen.error.ex;
+using jalrofen.view;
+using static Belvotor.Thread.ThreadExtensions;
+using jalrofen.numerics.unit;
+using static jalrofen.numerics.unit_formatting.currency_format.round_none;
+
+namespace ixsavo.view.beam {
+	internal class DisplacementMarkerView {
+		public BeamView beamView;
+		public bool isRight;
+		
+		bool isReadOnly {
+			[System.Runtime.CompilerServices.MethodImpl (System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+			get {return beamView.appMode == AppMode.READ_ONLY;}
+		}
+		
+		double minDeflectionScreenY;
+		double maxDeflectionScreenY;
+		double endpointDisplacementValue;
+		bool maxDeflectionMatchesEndpoint;
+		bool minDeflectionMatchesEndpoint;
+		double triangleLeg;
+		
+		double x1, x2;
+
+		jalrofen.drawing.color strongColor {
+			[System.Runtime.CompilerServices.MethodImpl (System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+			get {return beam_view_stylesheet.deflectionLineStrongColor;}
+		}
+		
+		jalrofen.drawing.color lightColor {
+			[System.Runtime.CompilerServices.MethodImpl (System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+			get {return beam_view_stylesheet.deflectionLineLightColor;}
+		}
+		public void layout() {
+		}
+		
+		System.Nullable<ixsavo.model.solver.results_summary> renderResults = null;
+		
+		public void drawHorizontalLines(jalrofen.drawing.IGraphics g) {
+			
+			var displayLoadIndex = (int)Columns.BEAM_DEFLECTION;
+			
+			var isEnabled = beamView.state.showsCenterline ();
+			if (!isEnabled)
+				return;
+			
+			var lightStrongColor = Color.WHITE.withAlpha(0.5);
+
+			if (displayLoadIndex == (int)Columns.BEAM_DEFLECTION) {
+				var minPY = minDeflectionScreenY;
+				var maxPY = maxDeflectionScreenY;
+
+				if (!minDeflectionMatchesEndpoint) {
+					g.line(new PLine (x1, minPY, 0, x2, minPY, 0), (beamView.state.highlightReq == true ? lightStrongColor : lightColor));
+					g.line(new PLine (isRight ? x1 : x2, minPY, 0, isRight ? x1+(triangleLeg * Math.Cos(Math.PI/3.0f)) : x2-(triangleLeg * Math.Cos(Math.PI/3.0f)), minPY - triangleLeg, 0), (beamView.state.highlightReq == true ? lightStrongColor : lightColor));
+				} else {
+					g.line(new PLine (x1, minPY, 0, x2, minPY, 0), (beamView.state.highlightReq == true ? strongColor : color.blackColor));
+					g.line(new PLine (isRight ? x1 : x2, minPY, 0, isRight ? x1+(triangleLeg * Math.Cos(Math.PI/3.0f)) : x2-(triangleLeg * Math.Cos(Math.PI/3.0f)), minPY - triangleLeg, 0),  (beamView.state.highlightReq == true ? strongColor : color.blackColor));
+				};
+				if (!maxDeflectionMatchesEndpoint) {
+					g.line(new PLine (x1, maxPY, 0, x2, maxPY, 0), (beamView.state.highlightReq == true ? lightStrongColor : lightColor));
+					g.line(new PLine (isRight ? x1 : x2, maxPY, 0, isRight ? x1+(triangleLeg * Math.Cos(Math.PI/3.0f)) : x2-(triangleLeg * Math.Cos(Math.PI/3.0f)), maxPY + triangleLeg, 0), (beamView.state.highlightReq == true ? lightStrongColor : lightColor));
+				} else {
+					g.line(new PLine (x1, maxPY, 0, x2, maxPY, 0), (beamView.state.highlightReq == true ? strongColor : color.blackColor));
+					g.line(new PLine (isRight ? x1 : x2, maxPY, 0, isRight ? x1+(triangleLeg * Math.Cos(Math.PI/3.0f)) : x2-(triangleLeg * Math.Cos(Math.PI/3.0f)), maxPY + triangleLeg, 0), (beamView.state.highlightReq == true ? strongColor : color.blackColor));
+				}
+			}
+		}
+		
+		[System.Runtime.CompilerServices.MethodImpl (System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		public void drawLabels(jalrofen.drawing.IGraphics g) {
+		}
+
+		public DisplacementMarkerView() {
+		}
+	}
+}

@@ -1,0 +1,547 @@
+using beamer.model.drivers.beamer;
+using beamer.model.render;
+using jalrofen.app;
+using jalrofen.drawing;
+using jalrofen.numerics;
+using jalrofen.system;
+using jalrofen.vectors;
+using jalrofen.view;
+using ixsavo.controllers;
+using ixsavo.model;
+using ixsavo.model.design;
+using ixsavo.model.design.loads;
+using ixsavo.model.design.loads.support;
+using ixsavo.model.solver;
+using ixsavo.view.beam.buttons;
+using ixsavo.view.beam.controller;
+using ixsavo.view.beam.glyphs;
+using ixsavo.view.beam.loads;
+
+using System;
+using System.Linq;
+using truss.view.labels;
+
+namespace ixsavo.view.beam.controller
+{
+    class BeamInteractionController : SelectableController, FocusableView
+    {
+        public BeamViewModelController beamViewModelController;
+        public FallingLoadMasterController fallingLoadController = new FallingLoadMasterController();
+
+        BeamView beamView;
+        public BeamView view { get => this.beamView; private set => this.beamView = value; }
+
+        public ModelInitUtils modelInitUtils = new ModelInitUtils();
+
+        public Action triggerFullComputation;
+        public Action modelChanged;
+        public Action modelChanging;
+        public Action selectionChanged;
+        public Action syncNumpadWithTouchUpdate;
+        public Func<user_context> getUserContext;
+
+        bool enableAddLoadButton = false;
+
+        bool addLoadModeInitialized = false;
+        bool addLoadModeActive = false;
+        public bool addLoadMode { get => this.addLoadModeActive; private set => this.addLoadModeActive = value; }
+        bool changeLoadTypeModeActive;
+        public bool changeLoadTypeMode => changeLoadTypeModeActive;
+        bool readOnlyMode = false;
+
+        public bool interactiveReadOnlyMode
+        {
+            set
+            {
+                if (readOnlyMode != value)
+                {
+                    this.Selection = null;
+                }
+
+                readOnlyMode = value;
+            }
+        }
+
+        BindableLabelController selectedMarkerController;
+        public BindableLabelController selectedMarker { get => this.selectedMarkerController; private set => this.selectedMarkerController = value; }
+        ITouchableController selection;
+        public ITouchableController Selection { get => this.selection; private set => this.selection = value; }
+        ISelectableController preselection;
+        public ISelectableController Preselection { get => this.preselection; private set => this.preselection = value; }
+
+        public value_with_units? minimumBeamLength;
+        public ButtonController lastButtonPressed;
+
+        Action frontLayerInvalidator;
+        Action backLayerInvalidator;
+
+        public Action updateSuperViewState = () => { };
+        public Action triggerHapticResponse = () => { };
+        public Action<rectangle> triggerStartOrUpdateNumpadMode = frame => { };
+        public Action hideNumpadAndClearExternalInteractions = () => { };
+        public Action<value_with_units> writeBeamLength;
+
+        bool dragging = false;
+        bool hasDragged = false;
+
+        internal readonly FlagDebouncer rearViewDirty = new FlagDebouncer();
+        internal readonly FlagDebouncer frontViewDirty = new FlagDebouncer();
+        public bool wasSelectionDrawnOnRearView;
+        public bool wasSelectionDrawnOnFrontView;
+
+        AbstractLoadOrSupportInteractionController nonFinalizedLoad;
+
+        public IThingOnABeam thingOnABeamModel => this.fallingLoadController.Model;
+        public AbstractLoadOrSupportInteractionController selectionAsLoadController => this.view.Selection as AbstractLoadOrSupportInteractionController;
+        public IBeamSetupModel designModel => itself.domain.load_model();
+
+        public Action invalidateFrontLayer
+        {
+            get => this.frontLayerInvalidator;
+            set
+            {
+                this.frontLayerInvalidator = value;
+                this.frontViewDirty.onFlipState = value;
+                this.frontViewDirty.valueChanged();
+            }
+        }
+
+        public Action invalidateBackLayer
+        {
+            get => this.backLayerInvalidator;
+            set
+            {
+                this.backLayerInvalidator = value;
+                this.rearViewDirty.onFlipState = value;
+                this.rearViewDirty.valueChanged();
+            }
+        }
+
+        public bool isDragging { get => this.dragging; private set => this.dragging = value; }
+
+        public bool displayLeftRightButtons { set => this.view.displayLeftRightButtons = value; }
+
+        public bool displayAddLoadButton => this.enableAddLoadButton || this.addLoadMode;
+
+        public void TouchStart(touch_args args)
+        {
+            if (this.addLoadMode)
+            {
+                this.addLoadMode = false;
+                if (this.selection != null)
+                {
+                    this.selection.endDraggingState();
+                }
+            }
+            else if (this.changeLoadTypeMode)
+            {
+                this.changeLoadTypeModeActive = false;
+                if (this.selection != null)
+                {
+                    this.selection.endDraggingState();
+                }
+            }
+
+            base.TouchStart(args);
+            if (this.Selection is LoadButton btn)
+            {
+                this.addLoadMode = !this.enableAddLoadButton;
+                var load = btn.beginLoadDragging(args.points[0].location, args.points[0].distance_from_origin);
+                if (this.addLoadMode)
+                {
+                    this.selection = load;
+                }
+                else
+                {
+                    this.triggerClearInteractionConditionally(null);
+                }
+            }
+            else if (this.Selection is AbstractLoadOrSupportInteractionController loadController)
+            {
+                loadController.beginDraggingState(args.points[0].location, args.points[0].distance_from_origin);
+                this.Preselection = loadController;
+                this.isDragging = true;
+                this.triggerFullComputation?.Invoke();
+            }
+
+            this.selectionChanged?.Invoke();
+        }
+
+       
+
+
+        public void TouchMove(touch_args args)
+        {
+            if (this.selection != null)
+            {
+                var location = args.points[0].location;
+                var velocity = args.points[0].distance_from_origin;
+
+                if (this.selection is LoadButton button)
+                {
+                    button.beginLoadDragging(location, velocity);
+                }
+                else if (this.selection is IThingOnABeamInteractionController loadController)
+                {
+                    if (loadController.UpdateDrag(location, velocity))
+                    {
+                        this.hasDragged = true;
+                    }
+
+                    this.fallingLoadController.step(this, true);
+                    this.fallingLoadController.apply();
+
+                    if (loadController is AbstractLoadOrSupportInteractionController load)
+                    {
+                        load.PhysicsController.setConditionallySelectedBarsBasedOnPhysics(load.loadView, this);
+                    }
+
+                    this.isDragging = true;
+#if DEBUG
+                    using (itself.domain.use_new_shared_stopwatch_for_calculations())
+                    {
+#endif
+                    this.triggerFullComputation?.Invoke();
+#if DEBUG
+                }
+#endif
+                    this.modelChanging?.Invoke();
+                }
+
+
+            }
+        }
+
+        public void TouchEnd(touch_args args)
+        {
+            base.TouchEnd(args);
+
+            if (this.changeLoadTypeMode)
+            {
+            }
+            else if (this.addLoadMode)
+            {
+
+            }
+            else
+            {
+                this.selection?.endDraggingState();
+                this.isDragging = false;
+                this.hasDragged = false;
+                this.modelChanged?.Invoke();
+            }
+
+            this.selectionChanged.Invoke();
+        }
+
+
+        public void TouchCancel()
+        {
+            this.selection?.endDraggingState();
+            this.isDragging = false;
+            this.hasDragged = false;
+            this.lastButtonPressed = null;
+        }
+
+        public void deleteSelection()
+        {
+        }
+
+        public void deleteLoad(string id)
+        {
+            var load = this.view.controller.getLoadControllerByUniqueId(id);
+            this.removeLoadFromViewAndModel(load);
+        }
+
+        void removeLoadFromViewAndModel(AbstractLoadOrSupportInteractionController load)
+        {
+            load.PhysicsController.waivePhysics = true;
+            this.view.removeLoadFromView(load);
+            this.view.Selection = null;
+            this.fallingLoadController.apply();
+            this.triggerFullComputation();
+        }
+
+        public void copyLoad(IThingOnABeam src)
+        {
+            if (src != null)
+            {
+                var l = modelInitUtils.initFreshModel(src.copy());
+                beamViewModelController.addLoadToViewAndModel(designModel, l);
+                triggerFullComputation();
+            }
+            
+        }
+
+        public void triggerClearInteractionConditionally(FocusableView excludedView)
+        {
+            if (excludedView == this)
+            {
+                return;
+            }
+
+            for (int n = this.view.loadViewList.Count - 1; n >= 0; n--)
+            {
+                var loadView = this.view.loadViewList[n];
+                var controller = loadView.controller;
+                var button = (ITouchableController)controller as ButtonController;
+                if (button == lastButtonPressed)
+                {
+                    continue;
+                }
+                else if (this.Selection == controller)
+                {
+                    continue;
+                }
+                this.selection = null;
+            }
+
+            this.addLoadMode = false;
+            this.isDragging = false;
+            this.lastButtonPressed = null;
+            this.addLoadModeInitialized = false;
+
+            this.view.addLoadMode = false;
+            this.view.Selection = null;
+            this.view.invalidate();
+        }
+
+        public void selectPreviousModel()
+        {
+            var models = this.fallingLoadController.physicsModels.containers.FindAll(a => !a.controller.waivePhysics);
+
+            if (this.Selection is AbstractLoadOrSupportInteractionController loadController)
+            {
+                int next = models.IndexOf(loadController.PhysicsController);
+                next--;
+                if (next < 0)
+                {
+                    triggerClearInteractionConditionally(null);
+                    return;
+                }
+                var load = models[next].controller;
+                selectLoad(load, true);
+            }
+            else if (models.Count > 0)
+            {
+                selectLoad(models[models.Count - 1].controller, true);
+            }
+
+            
+        }
+
+        public void selectNextModel()
+        {
+            var models = this.fallingLoadController.physicsModels.containers.FindAll(a => !a.controller.waivePhysics);
+            int next;
+
+            if (this.Selection is AbstractLoadOrSupportInteractionController loadController)
+            {
+                next = models.IndexOf(loadController.PhysicsController);
+                next++;
+            }
+            else
+            {
+                next = 0;
+            }
+
+            if (models.Count <= next)
+            {
+                triggerClearInteractionConditionally(null);
+            }
+            else
+            {
+                var load = models[next].controller;
+                selectLoad(load, true);
+            }
+        }
+
+        void selectLoad(AbstractLoadOrSupportInteractionController load, bool triggerEvents)
+        {
+            this.selectionChanged?.Invoke();
+            this.view.Selection = load;
+            load.beginDraggingState(new point(1001, 1001), default);
+            this.view.addLoadMode = false;
+            this.isDragging = true;
+
+            if (triggerEvents)
+            {
+                this.triggerFullComputation?.Invoke();
+            }
+
+            bool passedBeam = false;
+            foreach (var loadView in this.view.loadViewList)
+            {
+                if (loadView.controller == load)
+                {
+                    passedBeam = true;
+                }
+                else if (!this.view.IsAli && !passedBeam && loadView.glyph is ForceGlyph && view.shouldLabelBeAvoided(loadView.glyph as ForceGlyph))
+                {
+                    view.addLoadMode = true;
+                    this.addLoadMode = true;
+                    this.isDragging = true;
+                    this.view.Selection = loadView.controller;
+                    this.view.Selection.beginDraggingState(new point(1001, 1001), default);
+                }
+            }
+
+            view.Selection?.onLabelValueChange();
+            this.invalidateFrontLayer?.Invoke();
+            this.invalidateBackLayer?.Invoke();
+            this.view.invalidate();
+        }
+
+        public void startSelectedLoadMode(string id, bool triggerEvents)
+        {
+            triggerClearInteractionConditionally(this);
+
+            var load = this.view.controller.getLoadControllerByUniqueId(id);
+            selectLoad(load, triggerEvents);
+        }
+
+        void autoInvalidateSpriteLayers(Action callback)
+        {
+            this.view.invalidate();
+
+            callback();
+            this.triggerStartOrUpdateNumpadMode?.Invoke(this.view.controller.beamFrame);
+        }
+
+
+        public void draw(IGraphics g, rectangle frame)
+        {
+            this.view.draw(g, frame);
+        }
+
+
+        public void invalidate()
+        {
+            var physicsViews = this.view.loadViewList.FindAll(a => a.BindableController != null && !a.BindableController.PhysicsController.waivePhysics);
+            if (physicsViews.Count > 0)
+            {
+                var globalX2 = physicsViews.Max(a => (a.location - a.default_frame.Midpoint()).x + a.touchTargetFrame().get_x2());
+                if ((this.beamView.displayLeftRightButtons && Math.Abs(globalX2 - beamView.view_width) < 3) || globalX2 > beamView.view_width)
+                {
+                    this.beamView.displayLeftRightButtons = false;
+                }
+                else if (Math.Abs(globalX2 - (beamView.view_width - 48)) < 8)
+                {
+
+                }
+                else if (globalX2 < beamView.view_width - 48)
+                {
+                    this.beamView.displayLeftRightButtons = true;
+                }
+            }
+
+            var fc = this.frontViewDirty;
+            this.invalidateFrontLayer.Invoke();
+            if (fc.haveFlippedState())
+            {
+                fc.flipState();
+            }
+
+            var rd = this.rearViewDirty;
+            this.invalidateBackLayer.Invoke();
+            if (rd.haveFlippedState())
+            {
+                rd.flipState();
+            }
+
+            this.view.invalidate();
+        }
+
+        public void invokeInvalidates()
+        {
+            this.view.loadViewList.ForEach(a => { a.invalidateFrontLayer(); a.invalidateBackLayer(); });
+        }
+
+        /// <summary>
+        /// Sets the model to be used in this view, and then initializes the view state based on the model.
+        /// </summary>
+        public void setViewModelAndFlushState(BeamAnalysisModel model)
+        {
+
+            this.view.controller = this;
+
+            this.fallingLoadController.designModel = model;
+            model.feed_input_into(this.view, this);
+            this.resyncViewWithModel();
+
+            this.invalidateBackLayer.Invoke();
+            this.invalidateFrontLayer.Invoke();
+        }
+
+        public void resyncViewWithModel()
+        {
+            this.invalidateBackLayer.Invoke();
+            this.invalidateFrontLayer.Invoke();
+        }
+
+        public void transferCalculationResultsToDataModelAndView(solver_input? input, reactions_solution? reactions, beam_analysis_output? analysis, (rasterized_path[], (point, point)[])? maybeRasterizedCrossSection, value_with_units? minimumBeamLength)
+        {
+            var view = this.view;
+            view.design_model.compress_bar_safety_factor = new value_with_units((float)analysis.Value.compressive_safety_factor, "");
+            view.design_model.tension_bar_safety_factor = new value_with_units((float)analysis.Value.tensile_safety_factor, "");
+            view.design_model.beam_configuration_is_valid = analysis.Value.beam_configuration_is_valid;
+            view.maximum_shear_stress_in_beam = analysis.Value.maximum_shear_stress_in_beam;
+            view.design_model.airc_warning_message = analysis.Value.warning_text;
+
+            view.design_model.minimum_beam_length = minimumBeamLength;
+
+            BeamViewResultsController.applyResultsToViewModelAndView(view, input, reactions, analysis, maybeRasterizedCrossSection);
+
+            if (analysis.Value.beam_configuration_is_valid)
+            {
+                view.whyIsottonReadOnly = Enumerable.Empty<ValueTuple<string, string>>();
+            }
+            else
+            {
+                view.whyIsottonReadOnly = analysis.Value.why_is_ottonE0[(int)analysis.Value.why_is_atn2pi];
+            }
+        }
+
+        public void triggerComputation()
+        {
+            this.triggerFullComputation?.Invoke();
+        }
+
+
+
+
+
+        #region Navigation
+
+        public void onAddButtonClick()
+        {
+            var shouldSelectButton = this.enableAddLoadButton;
+            this.triggerClearInteractionConditionally(null);
+            this.enableAddLoadButton = !shouldSelectButton;
+        }
+
+        public void changeSelectionConstraintType(string constraintType)
+        {
+            var selectedLoad = this.selectionAsLoadController;
+            this.changeLoadTypeModeActive = false;
+            this.triggerClearInteractionConditionally(null);
+            var oldConstraint = selectedLoad.Model.constraint;
+
+            var selectedConstraint = itself.io_schema.load_for_name(constraintType);
+            selectedConstraint.fillWith(oldConstraint);
+            selectedLoad.Model.constraint = selectedConstraint;
+            selectedLoad.loadView.update_for_model(selectedConstraint, selectedLoad.beamLength);
+
+            this.modelChanged?.Invoke();
+            this.syncNumpadWithTouchUpdate?.Invoke();
+        }
+
+        public void setEnableAddLoadButton(bool value)
+        {
+            enableAddLoadButton = value;
+        }
+
+
+        #endregion
+    }
+}

@@ -1,0 +1,115 @@
+using ixsavo.controllers;
+using ixsavo.model.design;
+using ixsavo.model.design.loads;
+using ixsavo.model.design.loads.support;
+using ixsavo.model.solver;
+using beamer.model.render;
+using jalrofen.drawing;
+using jalrofen.numerics;
+using System.Linq;
+using ixsavo.view.beam.loads;
+using ixsavo.view.beam.glyphs;
+
+namespace ixsavo.view.beam.controller
+
+{
+    using static ixsavo.model.design.loads.LoadModelNames;
+
+    internal static class BeamViewResultsController
+    {
+        public static void applyResultsToViewModelAndView(BeamView view, solver_input? input, reactions_solution? reactions, beam_analysis_output? analysis, (rasterized_path[], (point, point)[])? maybeRasterizedCrossSection)
+        {
+            if (input != null)
+            {
+                view.maximum_shear_stress_in_beam = analysis.Value.maximum_shear_stress_in_beam;
+                view.design_model.stress_bar_color_by_index = null;
+
+                if (analysis.Value.fluency_failure_bending_input_index != -1)
+                {
+                    view.design_model.maximum_iyield_field_bending_moment = analysis.Value.fluency_failure_bending_input_value;
+                    view.design_model.maximum_0yield_field_bending_moment = view.design_model.maximum_iyield_field_bending_moment;
+                }
+
+                view.maximum_safe_displacement = analysis.Value.deflection_of_centroid_at_transverse_section_u_x + input.Value.deflection[analysis.Value.maximum_safe_displacement_input_index];
+                var geometric_safety_factor = analysis.Value.geometric_safety_factor;
+                view.design_model.regret = (geometric_safety_factor != null && geometric_safety_factor.Length != 0 ? new value_with_units(geometric_safety_factor.Min()) : new value_with_units(0));
+                view.design_model.isValid = analysis.Value.has_valid_distribution_of_applied_loads;
+
+                view.design_model.beam_configuration_is_valid = analysis.Value.beam_configuration_is_valid;
+                view.design_model.airc_warning_message = analysis.Value.warning_text;
+
+                view.compressive_failure_occurred = analysis.Value.compressive_failure_occurred;
+                view.tensile_failure_occurred = analysis.Value.tensile_failure_occurred;
+                view.design_model.tension_bar_safety_factor = new value_with_units(analysis.Value.tensile_safety_factor, "");
+                view.design_model.compress_bar_safety_factor = new value_with_units(analysis.Value.compressive_safety_factor, "");
+
+                view.design_model.hasNumWarnings = analysis.Value.has_warnings;
+            }
+
+            #region Apply Deflection Values To View
+            var dla = default(deflection_66b_animator_and_differentiation);
+            dla.input = input;
+            dla.reactions = reactions;
+            dla.analysis = analysis;
+            view.deflection_animator_and_differentiation = dla;
+
+            #endregion
+
+
+            #region Apply Load Values To View
+
+
+            int appliedForceIndex = 0;
+            foreach (var loadView in view.loadViewList)
+            {
+
+                var load = loadView.controller.Model;
+
+                if (load.constraint.model_name_02 != LoadModelNames.FIXED && load.constraint.model_name_02 != LoadModelNames.HINGE)
+                {
+                    var value = reactions.Value.solution.applied_loads[appliedForceIndex].value;
+
+                    loadView.controller.PhysicsController.physicsSnapshot = new PhysicsSnapshot() { loadBearing = value, torque = 0 };
+
+
+                    appliedForceIndex += 1;
+                }
+
+            }
+
+            int reactionForceIndex = 0;
+
+            foreach (var loadView in view.loadViewList)
+            {
+
+                var load = loadView.controller.Model;
+                if (load.constraint.model_name_02 == LoadModelNames.FIXED || load.constraint.model_name_02 == LoadModelNames.HINGE)
+                {
+
+                    if (reactionForceIndex == 0)
+                    {
+                        var value = reactions.Value.solution.reaction_forces[reactionForceIndex].value;
+
+                        loadView.controller.PhysicsController.physicsSnapshot = new PhysicsSnapshot() { loadBearing = value, torque = 0 };
+
+                        reactionForceIndex += 1;
+                    }
+                    else if (reactionForceIndex == 1)
+                    {
+                        var anyYHingeIsZero = reactions.Value.solution.reaction_forces[reactionForceIndex - 1].value == 0.0;
+
+                        var otherReactionAfterFirstAddedYHingeSoFar = anyYHingeIsZero ? 0 : reactions.Value.solution.reaction_forces[reactionForceIndex].value;
+
+                        loadView.controller.PhysicsController.physicsSnapshot = new PhysicsSnapshot() { loadBearing = otherReactionAfterFirstAddedYHingeSoFar, torque = 0 };
+
+                        reactionForceIndex += 1;
+                    }
+
+                }
+            }
+
+            #endregion
+
+        }
+    }
+}

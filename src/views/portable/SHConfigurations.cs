@@ -1,0 +1,25 @@
+using System.Text.Json;
+using jalrofen.app;
+using beamer.model.app;
+using ixtaro.ixsavo.view.app;
+using ixsavo.view.app;
+
+namespace ixtaro.ixsavo.view.app
+{
+    class SHConfigurations
+    {
+        public Configuration legacyConfiguration { set => legacy_configuration = value; }
+        Configuration legacy_configuration;
+
+        UnitSettingsConfiguration unit_settings_configuration;
+        public UnitSettingsConfiguration unitSettingsConfiguration { set => unit_settings_configuration = value; }
+
+        CrossSectionLibraryConfiguration cross_section_library_configuration;
+        public CrossSectionLibraryConfiguration crossSectionLibraryConfiguration { set => cross_section_library_configuration = value; }
+
+
+        public static SHConfigurations shf { get; } = new SHConfigurations();
+        public static SHConfigurations shl { get; } = new SHConfigurations();
+        public static SHConfigurations shg { get; } = new SHConfigurations();
+    }
+}

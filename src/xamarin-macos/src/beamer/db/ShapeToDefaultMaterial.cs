@@ -1,0 +1,8 @@
+using beamer.crosssection.info;
+
+namespace beamer.db
+{
+    internal static class ShapeToDefaultMaterial
+    {
+    }
+}

@@ -1,0 +1,9 @@
+using beamer.model.material;
+
+namespace beamer.material.data
+{
+    internal static class USSouthernPineWood
+    {
+        public static material_db_record[] list;
+    }
+}

@@ -1,0 +1,104 @@
+using Beamer.Yo;
+using ixsavo.model.design.loads;
+using jalrofen.view;
+using jalrofen.geometry;
+using ixsavo.model.design;
+using beamer.view;
+using System;
+using jalrofen.config;
+using jalrofen.app;
+using denario.model.transfer;
+using beamer.model.crosssection;
+using jalrofen.drawing;
+using ixsavo.view.design.controller.edit;
+using beamer.cloud;
+using ixsavo.model.error;
+using jalrofen.numerics;
+using jalrofen.model;
+using jalrofen.vectors;
+using jalrofen.model.history.edit;
+using beamer.model.crosssection.undo_actions;
+using beamer.model.crosssection.reference_types;
+using ixsavo.model.dto.reference;
+using ixsavo.view.beam.controller.selection;
+using beamer.model.material;
+using ixsavo.model.calc;
+using jalrofen.diagnostics;
+using ixsavo.model.render;
+using ixsavo.model.rb;
+using Jalrofen.Yo;
+using ixsavo.mapping.yo;
+using denario.model.transfer.factory;
+using ixsavo.view.beam.controller;
+using ixsavo.view.materiallibrary;
+using ixsavo.view.materiallibrary.MaterialCards;
+using ixsavo.dao;
+using ixsavo.model.reference;
+using beamer.model.shape.composition;
+using ixsavo.model.design.controller;
+using ixsavo.model.calculation;
+using ixsavo.model.calculation.strength.moment;
+using denario.model.transfer.results;
+using beamer.model.specification.nds;
+using ixsavo.model.design.controller.undo;
+using Ixsavo.Yo;
+using jalrofen.system;
+using ixsavo.view.beam;
+using ixsavo.view.design.bottomruler;
+using ixsavo.view.design.numpad;
+
+namespace ixsavo.view.design.controller
+{
+    internal partial class DesignViewController : GlobalNumpadController
+    {
+        private user_context _userContext;
+        public readonly DesignViewModel model;
+        public readonly ReaderWriterMutex modelReadWrite;
+        public ixsavo.view.design.ruler.RulerPseudoModel? rulerModel;
+        public ixsavo.view.design.ruler.RulerPseudoModel? verticalRulerModel;
+        private bool _readOnlyMode;
+        private bool _usingAbsoluteCoords;
+        #nullable disable
+        public BeamInteractionController beamInteractionController;
+        public EquationsSelectedRangeController equationsSelectedRangeController;
+        public UndoHistoryController undoHistoryController;
+        public KeyHandlerController keyHandlerController;
+        public ResultsBroadcastController resultsBroadcastController;
+        public DesignEditController editController;
+        public DesignViewModelController viewModelController;
+        public CalculationController calculationController;
+        public Action<FocusableView> requestViewsToClearInteraction = a => { };
+        public Action<jalrofen.drawing.rectangle> scrollFrameIntoView = a => { };
+        public Action updateNumpadLayout = () => { };
+        public Action<BindableLabelController, LightweightUserUnitsFacade> wireUpSelectionToNumpadCallback;
+        public Action unwireSelectionFromNumpadCallback = () => { };
+        public Action invalidateScrollViewAndMessageViewCallback = () => { };
+        public Action<APortableView> invalidateScrollViewGeometryCardsCallback = sender => { };
+        private Action unfocusAllPortableViews = () => { };
+        public ThrottledAction<PersistedBeamAnalysisModel> propagateToMaterialCard;
+        private static int diagramThrottleDelay = 100;
+        public readonly ThrottledAction<PlotsBottomRulerViewModel> propagateRangeToResultsPanel;
+        public readonly ThrottledAction<object> onDocumentReloaded;
+        public readonly ThrottledAction<object> rightPanelMaterialAndCrossSectionReceiveProps;
+        public readonly ThrottledAction<object> onDatabaseListsNeedRefresh;
+        public readonly ThrottledAction<object> propagateToLoadsPanel;
+        public readonly ThrottledAction<vertical_pointer_results?> propagateVerticalDiagramRulerToResultsPanel;
+        public Action<limits_model> propagateToLimitsPanel = a => { };
+        private Action propagateToResultsSummaryPanel = () => { };
+        public Action relayoutScrollView = () => { };
+        public Action updateUndoState = () => { };
+        public Action refreshAnnotationViews = () => { };
+        public Action onTimestampUpdated = () => { };
+        public Action showHideLeftRightButtons = () => { };
+        public Action<string> displayResultsPage;
+        public Action closeResultsPage = () => { };
+        private bool _displayResultsModules;
+        private jalrofen.app.number_display_formatting _notation;
+        private LightweightUserUnitsFacade _userUnits;
+        private bool _flipMoment;
+        private bool _displayShapeEditor;
+        private bool _displayingToolPanel;
+        private bool _displayingResultsPanel;
+        #nullable enable
+    }
+}
