@@ -1,0 +1,511 @@
+// Stand-in for Xamarin.Mac (AppKit): views keep frames, subviews, hidden flags and text; controllers keep
+// their view and children; nothing is rendered. NSApplication.Main runs the launch with no display to wait on.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using CoreGraphics;
+using Foundation;
+
+namespace AppKit
+{
+    public enum NSWindowOrderingMode : long { Below = -1, Out = 0, Above = 1 }
+    public enum NSAlertButtonReturn : long { First = 1000, Second = 1001, Third = 1002 }
+    public enum NSAlertStyle : ulong { Warning = 0, Informational = 1, Critical = 2 }
+    public enum NSBorderType : ulong { NoBorder = 0, LineBorder = 1, BezelBorder = 2, GrooveBorder = 3 }
+    public enum NSRectEdge : ulong { MinXEdge = 0, MinYEdge = 1, MaxXEdge = 2, MaxYEdge = 3 }
+    public enum NSAnimationStyle { LINEAR_RAMP, EASE_IN, EASE_OUT, EASE_IN_OUT }
+    [Flags]
+    public enum NSViewResizingMask : ulong { NotSizable = 0, MinXMargin = 1, WidthSizable = 2, MaxXMargin = 4, MinYMargin = 8, HeightSizable = 16, MaxYMargin = 32 }
+    [Flags]
+    public enum NSWindowStyle : ulong { Borderless = 0, Titled = 1, Closable = 2, Miniaturizable = 4, Resizable = 8 }
+    public enum NSBackingStore : ulong { Retained = 0, Nonretained = 1, Buffered = 2 }
+    [Flags]
+    public enum NSEventModifierMask : ulong { None = 0, ShiftKeyMask = 1 << 17, ControlKeyMask = 1 << 18, AlternateKeyMask = 1 << 19, CommandKeyMask = 1 << 20 }
+
+    public class NSResponder : NSObject
+    {
+        public virtual bool AcceptsFirstResponder() => false;
+        public virtual void KeyDown(NSEvent theEvent) { }
+        public virtual void KeyUp(NSEvent theEvent) { }
+        public virtual void MouseDown(NSEvent theEvent) { }
+        public virtual void MouseUp(NSEvent theEvent) { }
+        public virtual void MouseDragged(NSEvent theEvent) { }
+        public virtual void MouseMoved(NSEvent theEvent) { }
+        public virtual void ScrollWheel(NSEvent theEvent) { }
+        public virtual void TouchesBeganWithEvent(NSEvent theEvent) { }
+        public virtual void TouchesMovedWithEvent(NSEvent theEvent) { }
+        public virtual void TouchesEndedWithEvent(NSEvent theEvent) { }
+        public virtual void TouchesCancelledWithEvent(NSEvent theEvent) { }
+    }
+
+    /// <summary>An input event; a test or a caller sets what the user did.</summary>
+    public class NSEvent : NSObject
+    {
+        public CGPoint LocationInWindow { get; set; }
+        public nint ButtonNumber { get; set; }
+        public string Characters { get; set; } = "";
+        public string CharactersIgnoringModifiers { get; set; } = "";
+        public ushort KeyCode { get; set; }
+        public nint ClickCount { get; set; } = 1;
+        public NSEventModifierMask ModifierFlags { get; set; }
+        public nfloat DeltaX { get; set; }
+        public nfloat DeltaY { get; set; }
+        public NSObject TouchesForView(NSView view) => this;
+    }
+
+    public class NSApplicationDelegate : NSObject
+    {
+        public virtual void DidFinishLaunching(NSNotification notification) { }
+        public virtual void WillTerminate(NSNotification notification) { }
+        public virtual bool ApplicationShouldTerminateAfterLastWindowClosed(NSApplication sender) => true;
+    }
+
+    public class NSApplication : NSResponder
+    {
+        static bool initialized;
+        public static NSApplication SharedApplication { get; } = new NSApplication();
+        public NSApplicationDelegate Delegate { get; set; }
+        public bool IsRunning { get; private set; }
+        internal readonly List<NSWindow> windows = new List<NSWindow>();
+        public NSWindow[] Windows => windows.ToArray();
+        public NSWindow KeyWindow { get; internal set; }
+        public NSWindow MainWindow => KeyWindow;
+
+        public static void Init()
+        {
+            if (initialized) return;
+            initialized = true;
+            MainThreadQueue.mainThread = Thread.CurrentThread;
+        }
+
+        /// <summary>Creates the class registered as "AppDelegate", launches it, runs what was queued for the
+        /// main thread and, with no display to wait on, terminates.</summary>
+        public static void Main(string[] args)
+        {
+            Init();
+            var app = SharedApplication;
+            app.Delegate = (NSApplicationDelegate)Activator.CreateInstance(findRegistered("AppDelegate"), true);
+            app.IsRunning = true;
+            app.Delegate.DidFinishLaunching(new NSNotification("NSApplicationDidFinishLaunchingNotification", app));
+            MainThreadQueue.Drain();
+            app.Terminate(app);
+        }
+
+        public void Terminate(NSObject sender)
+        {
+            if (!IsRunning) return;
+            MainThreadQueue.Drain();
+            IsRunning = false;
+            Delegate?.WillTerminate(new NSNotification("NSApplicationWillTerminateNotification", this));
+        }
+
+        static Type findRegistered(string name)
+        {
+            foreach (var assembly in AppDomain.CurrentDomain.GetAssemblies())
+            {
+                Type[] types;
+                try { types = assembly.GetTypes(); } catch (ReflectionTypeLoadException e) { types = e.Types.Where(t => t != null).ToArray(); }
+                foreach (var type in types)
+                    if (type.GetCustomAttribute<RegisterAttribute>()?.Name == name && typeof(NSApplicationDelegate).IsAssignableFrom(type))
+                        return type;
+            }
+            throw new InvalidOperationException($"No class is registered as \"{name}\"");
+        }
+    }
+
+    public class NSView : NSResponder
+    {
+        readonly List<NSView> subviews = new List<NSView>();
+        CGRect frame;
+
+        public NSView() { }
+        public NSView(CGRect frameRect) { frame = frameRect; }
+
+        public virtual CGRect Frame
+        {
+            get => frame;
+            set
+            {
+                var oldSize = frame.Size;
+                frame = value;
+                if (oldSize != value.Size) { NeedsLayout = true; ResizeSubviewsWithOldSize(oldSize); }
+            }
+        }
+        public virtual CGRect Bounds { get => new CGRect(0, 0, frame.Width, frame.Height); set => frame.Size = value.Size; }
+        public NSView[] Subviews => subviews.ToArray();
+        public NSView Superview { get; private set; }
+        public NSWindow Window => Superview != null ? Superview.Window : window;
+        internal NSWindow window;
+        public virtual bool Hidden { get; set; }
+        public virtual nfloat AlphaValue { get; set; } = 1;
+        public virtual bool NeedsDisplay { get; set; }
+        public virtual bool NeedsLayout { get; set; }
+        public virtual bool IsFlipped => false;
+        public bool WantsLayer { get; set; }
+        public CoreAnimation.CALayer Layer { get; set; }
+        public NSViewResizingMask AutoresizingMask { get; set; }
+        public nfloat FrameRotation { get; set; }
+        public string ToolTip { get; set; }
+
+        public virtual void AddSubview(NSView aView)
+        {
+            aView.RemoveFromSuperview();
+            subviews.Add(aView);
+            aView.Superview = this;
+            NeedsLayout = true;
+        }
+
+        public virtual void AddSubview(NSView aView, NSWindowOrderingMode place, NSView otherView)
+        {
+            aView.RemoveFromSuperview();
+            int at = otherView == null ? (place == NSWindowOrderingMode.Below ? 0 : subviews.Count) : subviews.IndexOf(otherView);
+            if (at < 0) at = subviews.Count;
+            else if (otherView != null && place == NSWindowOrderingMode.Above) at++;
+            subviews.Insert(at, aView);
+            aView.Superview = this;
+            NeedsLayout = true;
+        }
+
+        public virtual void RemoveFromSuperview()
+        {
+            Superview?.subviews.Remove(this);
+            Superview = null;
+        }
+
+        public virtual void Layout() { NeedsLayout = false; }
+        public void LayoutSubtreeIfNeeded()
+        {
+            if (NeedsLayout) Layout();
+            foreach (var v in Subviews) v.LayoutSubtreeIfNeeded();
+        }
+        public virtual void DrawRect(CGRect dirtyRect) { }
+        public virtual void ResizeSubviewsWithOldSize(CGSize oldSize) { }
+        public virtual void ViewDidMoveToWindow() { }
+        public void SetNeedsDisplayInRect(CGRect invalidRect) => NeedsDisplay = true;
+        public void SetFrameSize(CGSize newSize) => Frame = new CGRect(frame.Location, newSize);
+        public void SetFrameOrigin(CGPoint newOrigin) => Frame = new CGRect(newOrigin, frame.Size);
+
+        public CGPoint ConvertPointFromView(CGPoint aPoint, NSView aView) => fromWindow(aView == null ? aPoint : aView.toWindow(aPoint));
+        public CGPoint ConvertPointToView(CGPoint aPoint, NSView aView) => aView == null ? toWindow(aPoint) : aView.fromWindow(toWindow(aPoint));
+
+        CGPoint toWindow(CGPoint p)
+        {
+            for (var v = this; v != null; v = v.Superview) { p.X += v.frame.X; p.Y += v.frame.Y; }
+            return p;
+        }
+
+        CGPoint fromWindow(CGPoint p)
+        {
+            for (var v = this; v != null; v = v.Superview) { p.X -= v.frame.X; p.Y -= v.frame.Y; }
+            return p;
+        }
+
+        /// <summary>Applies the changes at once, then completes: there is no display to animate on.</summary>
+        public static void Animate(double duration, Action changes, Action completion = null)
+        {
+            changes?.Invoke();
+            completion?.Invoke();
+        }
+    }
+
+    public class NSClipView : NSView { }
+
+    public class NSScrollView : NSView
+    {
+        public NSScrollView() { ContentView = new NSClipView(); AddSubview(ContentView); }
+        public NSClipView ContentView { get; }
+        NSView documentView;
+        public NSView DocumentView
+        {
+            get => documentView;
+            set { documentView?.RemoveFromSuperview(); documentView = value; if (value != null) ContentView.AddSubview(value); }
+        }
+        public bool HasVerticalScroller { get; set; }
+        public bool HasHorizontalScroller { get; set; }
+        public bool DrawsBackground { get; set; }
+        public NSColor BackgroundColor { get; set; }
+        public NSBorderType BorderType { get; set; }
+        public static readonly NSString WillStartLiveScrollNotification = new NSString("NSScrollViewWillStartLiveScrollNotification");
+        public static readonly NSString DidLiveScrollNotification = new NSString("NSScrollViewDidLiveScrollNotification");
+        public static readonly NSString DidEndLiveScrollNotification = new NSString("NSScrollViewDidEndLiveScrollNotification");
+    }
+
+    public class NSTextViewDelegate : NSObject
+    {
+        public virtual void TextDidChange(NSNotification notification) { }
+        public virtual void TextDidBeginEditing(NSNotification notification) { }
+        public virtual void TextDidEndEditing(NSNotification notification) { }
+    }
+
+    public class NSTextFieldDelegate : NSObject
+    {
+        public virtual void Changed(NSNotification notification) { }
+        public virtual void EditingBegan(NSNotification notification) { }
+        public virtual void EditingEnded(NSNotification notification) { }
+    }
+
+    public class NSText : NSView
+    {
+        public virtual string Value { get; set; } = "";
+        public NSColor TextColor { get; set; }
+        public NSColor BackgroundColor { get; set; }
+        public NSFont Font { get; set; }
+        public bool Editable { get; set; } = true;
+        public bool Selectable { get; set; } = true;
+        public bool DrawsBackground { get; set; }
+        public CGSize MaxSize { get; set; }
+        public CGSize MinSize { get; set; }
+        public bool VerticallyResizable { get; set; }
+        public bool HorizontallyResizable { get; set; }
+    }
+
+    public class NSTextView : NSText
+    {
+        public NSTextView() { }
+        public NSTextView(CGRect frameRect) : base() { Frame = frameRect; }
+        public NSTextViewDelegate Delegate { get; set; }
+        public CGSize TextContainerInset { get; set; }
+        public CGPoint TextContainerOrigin => new CGPoint(TextContainerInset.Width, TextContainerInset.Height);
+    }
+
+    public class NSControl : NSView
+    {
+        public virtual string StringValue { get; set; } = "";
+        public double DoubleValue { get => double.TryParse(StringValue, out var d) ? d : 0; set => StringValue = value.ToString(); }
+        public NSFont Font { get; set; }
+        public bool Enabled { get; set; } = true;
+        public NSTextAlignment Alignment { get; set; }
+    }
+
+    public enum NSTextAlignment : ulong { Left = 0, Right = 1, Center = 2, Justified = 3, Natural = 4 }
+
+    public class NSTextField : NSControl
+    {
+        public NSTextField() { }
+        public NSTextField(CGRect frameRect) { Frame = frameRect; }
+        public NSTextFieldDelegate Delegate { get; set; }
+        public NSColor TextColor { get; set; }
+        public NSColor BackgroundColor { get; set; }
+        public bool Editable { get; set; } = true;
+        public bool Bordered { get; set; } = true;
+        public bool Bezeled { get; set; } = true;
+        public bool DrawsBackground { get; set; }
+        public string PlaceholderString { get; set; }
+    }
+
+    public class NSTableCellView : NSView
+    {
+        public NSTextField TextField { get; set; }
+    }
+
+    public class NSColor : NSObject
+    {
+        NSColor(double r, double g, double b, double a) { RedComponent = r; GreenComponent = g; BlueComponent = b; AlphaComponent = a; }
+        public static NSColor FromRgba(nfloat red, nfloat green, nfloat blue, nfloat alpha) => new NSColor(red, green, blue, alpha);
+        public static NSColor FromRgb(nfloat red, nfloat green, nfloat blue) => new NSColor(red, green, blue, 1);
+        public static NSColor FromCalibratedRgba(nfloat red, nfloat green, nfloat blue, nfloat alpha) => new NSColor(red, green, blue, alpha);
+        public static NSColor Clear => new NSColor(0, 0, 0, 0);
+        public static NSColor Black => new NSColor(0, 0, 0, 1);
+        public static NSColor White => new NSColor(1, 1, 1, 1);
+        public nfloat RedComponent { get; }
+        public nfloat GreenComponent { get; }
+        public nfloat BlueComponent { get; }
+        public nfloat AlphaComponent { get; }
+        public CGColor CGColor => new CGColor(RedComponent, GreenComponent, BlueComponent, AlphaComponent);
+        public void Set() { }
+        public void SetFill() { }
+        public void SetStroke() { }
+    }
+
+    public class NSFont : NSObject
+    {
+        NSFont(string name, double size) { FontName = name; PointSize = size; }
+        public static NSFont SystemFontOfSize(nfloat fontSize) => new NSFont(".AppleSystemUIFont", fontSize);
+        public static NSFont BoldSystemFontOfSize(nfloat fontSize) => new NSFont(".AppleSystemUIFontBold", fontSize);
+        public static NSFont FromFontName(string fontName, nfloat fontSize) => new NSFont(fontName, fontSize);
+        public string FontName { get; }
+        public nfloat PointSize { get; }
+    }
+
+    public class NSCursor : NSObject
+    {
+        public static NSCursor ArrowCursor { get; } = new NSCursor();
+        public static NSCursor PointingHandCursor { get; } = new NSCursor();
+        public static NSCursor ResizeLeftRightCursor { get; } = new NSCursor();
+        public static NSCursor ResizeUpDownCursor { get; } = new NSCursor();
+        public static NSCursor OpenHandCursor { get; } = new NSCursor();
+        public static NSCursor ClosedHandCursor { get; } = new NSCursor();
+        public static NSCursor CurrentCursor { get; private set; } = ArrowCursor;
+        public void Set() => CurrentCursor = this;
+        public void Push() => CurrentCursor = this;
+        public static void Pop() => CurrentCursor = ArrowCursor;
+    }
+
+    /// <summary>A modal alert. With no one to click, RunModal answers NextResponse, which a test may set.</summary>
+    public class NSAlert : NSObject
+    {
+        public static nint NextResponse = (nint)(long)NSAlertButtonReturn.First;
+        public static NSAlert LastShown { get; private set; }
+        readonly List<string> buttons = new List<string>();
+        public string MessageText { get; set; }
+        public string InformativeText { get; set; }
+        public NSAlertStyle AlertStyle { get; set; }
+        public string[] Buttons => buttons.ToArray();
+        public string AddButton(string title) { buttons.Add(title); return title; }
+        public nint RunModal() { LastShown = this; return NextResponse; }
+    }
+
+    public class NSWorkspace : NSObject
+    {
+        public static NSWorkspace SharedWorkspace { get; } = new NSWorkspace();
+        /// <summary>Prints the URL it was asked to open.</summary>
+        public bool OpenUrl(NSUrl url)
+        {
+            Console.WriteLine($"NSWorkspace.OpenUrl: {url}");
+            return url != null;
+        }
+    }
+
+    public class NSSharingServicePickerDelegate : NSObject { }
+
+    public class NSSharingServicePicker : NSObject
+    {
+        public NSSharingServicePicker(NSObject[] items) { Items = items; }
+        public NSObject[] Items { get; }
+        public NSSharingServicePickerDelegate Delegate { get; set; }
+        public void ShowRelativeToRect(CGRect rect, NSView view, NSRectEdge preferredEdge)
+            => Console.WriteLine($"NSSharingServicePicker: {string.Join(", ", Items.Select(i => i?.ToString()))}");
+    }
+
+    public class NSViewController : NSResponder
+    {
+        NSView view;
+        readonly List<NSViewController> children = new List<NSViewController>();
+
+        public NSViewController() { }
+
+        /// <summary>Loads the view on first use, as AppKit does.</summary>
+        public virtual NSView View
+        {
+            get
+            {
+                if (view == null) { LoadView(); if (view != null) ViewDidLoad(); }
+                return view;
+            }
+            set => view = value;
+        }
+        public bool IsViewLoaded => view != null;
+        public NSViewController ParentViewController { get; private set; }
+        public NSViewController[] ChildViewControllers => children.ToArray();
+        public string Title { get; set; }
+
+        public virtual void LoadView() { if (view == null) view = new NSView(); }
+        public virtual void ViewDidLoad() { }
+        public virtual void ViewWillAppear() { }
+        public virtual void ViewDidAppear() { }
+        public virtual void ViewWillDisappear() { }
+        public virtual void ViewDidDisappear() { }
+        public virtual void ViewWillLayout() { }
+        public virtual void ViewDidLayout() { }
+
+        public virtual void AddChildViewController(NSViewController childViewController)
+        {
+            childViewController.RemoveFromParentViewController();
+            children.Add(childViewController);
+            childViewController.ParentViewController = this;
+        }
+
+        public virtual void RemoveFromParentViewController()
+        {
+            ParentViewController?.children.Remove(this);
+            ParentViewController = null;
+        }
+    }
+
+    public class NSWindow : NSResponder
+    {
+        NSViewController contentViewController;
+        NSView contentView;
+
+        public NSWindow() { }
+        public NSWindow(CGRect contentRect, NSWindowStyle aStyle, NSBackingStore bufferingType, bool deferCreation) { Frame = contentRect; StyleMask = aStyle; }
+
+        public CGRect Frame { get; set; } = new CGRect(0, 0, 1024, 768);
+        public NSWindowStyle StyleMask { get; set; }
+        public string Title { get; set; } = "";
+        public bool IsVisible { get; private set; }
+        public bool IsKeyWindow => NSApplication.SharedApplication.KeyWindow == this;
+        public NSWindowController WindowController { get; internal set; }
+        public CGSize MinSize { get; set; }
+
+        public NSView ContentView
+        {
+            get => contentView;
+            set
+            {
+                if (contentView != null) contentView.window = null;
+                contentView = value;
+                if (value != null) { value.window = this; value.Frame = new CGRect(0, 0, Frame.Width, Frame.Height); }
+            }
+        }
+
+        public NSViewController ContentViewController
+        {
+            get => contentViewController;
+            set { contentViewController = value; ContentView = value?.View; }
+        }
+
+        public void SetFrame(CGRect frameRect, bool display)
+        {
+            Frame = frameRect;
+            if (contentView != null) contentView.Frame = new CGRect(0, 0, frameRect.Width, frameRect.Height);
+        }
+
+        /// <summary>Shows the window: prints one line naming it and its content controller.</summary>
+        public virtual void MakeKeyAndOrderFront(NSObject sender)
+        {
+            var app = NSApplication.SharedApplication;
+            if (!app.windows.Contains(this)) app.windows.Add(this);
+            app.KeyWindow = this;
+            bool appearing = !IsVisible;
+            IsVisible = true;
+            if (appearing) contentViewController?.ViewWillAppear();
+            contentView?.LayoutSubtreeIfNeeded();
+            if (appearing) contentViewController?.ViewDidAppear();
+            Console.WriteLine($"NSWindow {GetType().Name} \"{Title}\" shown with {contentViewController?.GetType().Name ?? contentView?.GetType().Name ?? "no content"}");
+        }
+
+        public virtual void Close()
+        {
+            if (!IsVisible) return;
+            contentViewController?.ViewWillDisappear();
+            IsVisible = false;
+            var app = NSApplication.SharedApplication;
+            app.windows.Remove(this);
+            if (app.KeyWindow == this) app.KeyWindow = null;
+            contentViewController?.ViewDidDisappear();
+        }
+    }
+
+    public class NSWindowController : NSResponder
+    {
+        NSWindow window;
+        public NSWindowController() { }
+        public NSWindowController(NSWindow window) { Window = window; }
+        public NSWindow Window
+        {
+            get => window;
+            set { window = value; if (value != null) value.WindowController = this; }
+        }
+        public NSViewController ContentViewController
+        {
+            get => window?.ContentViewController;
+            set { if (window != null) window.ContentViewController = value; }
+        }
+        public virtual void ShowWindow(NSObject sender) => window?.MakeKeyAndOrderFront(sender);
+        public virtual void WindowDidLoad() { }
+        public void Close() => window?.Close();
+    }
+}

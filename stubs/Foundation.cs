@@ -1,0 +1,151 @@
+// Stand-in for Xamarin.Mac (Foundation): the members the project calls, doing the plain thing.
+using System;
+using System.Collections.Generic;
+using System.Threading;
+
+namespace Foundation
+{
+    [AttributeUsage(AttributeTargets.Class)]
+    public sealed class RegisterAttribute : Attribute
+    {
+        public RegisterAttribute() { }
+        public RegisterAttribute(string name) { Name = name; }
+        public string Name { get; set; }
+    }
+
+    [AttributeUsage(AttributeTargets.Method | AttributeTargets.Property | AttributeTargets.Constructor)]
+    public sealed class ExportAttribute : Attribute
+    {
+        public ExportAttribute() { }
+        public ExportAttribute(string selector) { Selector = selector; }
+        public string Selector { get; set; }
+    }
+
+    /// <summary>Runs what was queued for the main thread; NSApplication.Main drains it.</summary>
+    public static class MainThreadQueue
+    {
+        static readonly Queue<Action> queue = new Queue<Action>();
+        internal static Thread mainThread;
+
+        public static void Enqueue(Action action)
+        {
+            lock (queue) queue.Enqueue(action);
+        }
+
+        public static bool IsMainThread => mainThread == null || mainThread == Thread.CurrentThread;
+
+        /// <summary>Runs every queued action, those queued meanwhile included.</summary>
+        public static void Drain()
+        {
+            while (true)
+            {
+                Action next;
+                lock (queue)
+                {
+                    if (queue.Count == 0) return;
+                    next = queue.Dequeue();
+                }
+                next();
+            }
+        }
+    }
+
+    public class NSObject : IDisposable
+    {
+        public virtual void InvokeOnMainThread(Action action)
+        {
+            if (MainThreadQueue.IsMainThread) action();
+            else MainThreadQueue.Enqueue(action);
+        }
+
+        public virtual void BeginInvokeOnMainThread(Action action) => MainThreadQueue.Enqueue(action);
+
+        public void Dispose() => Dispose(true);
+        protected virtual void Dispose(bool disposing) { }
+    }
+
+    public class NSString : NSObject
+    {
+        readonly string value;
+        public NSString(string value) { this.value = value ?? ""; }
+        public nint Length => value.Length;
+        public override string ToString() => value;
+        public static implicit operator string(NSString s) => s?.value;
+        public static explicit operator NSString(string s) => new NSString(s);
+        public void DrawString(CoreGraphics.CGRect rect, NSDictionary attributes) { }
+    }
+
+    public class NSDictionary : NSObject
+    {
+        readonly Dictionary<object, object> values = new Dictionary<object, object>();
+        public NSDictionary() { }
+        public NSDictionary(object first, object firstValue, params object[] more)
+        {
+            values[first] = firstValue;
+            for (int i = 0; i + 1 < more.Length; i += 2) values[more[i]] = more[i + 1];
+        }
+        public object this[object key] => values.TryGetValue(key, out var v) ? v : null;
+        public nuint Count => (nuint)values.Count;
+    }
+
+    public class NSAttributedString : NSObject
+    {
+        public static readonly NSString FontAttributeName = new NSString("NSFont");
+        public static readonly NSString ForegroundColorAttributeName = new NSString("NSColor");
+        public NSAttributedString(string str) { Value = str; }
+        public string Value { get; }
+    }
+
+    public class NSUrl : NSObject
+    {
+        public NSUrl(string url) { AbsoluteString = url; }
+        public static NSUrl FromString(string url) => url == null ? null : new NSUrl(url);
+        public string AbsoluteString { get; }
+        public override string ToString() => AbsoluteString;
+    }
+
+    public class NSNotification : NSObject
+    {
+        public NSNotification() { }
+        public NSNotification(string name, NSObject obj) { Name = name; Object = obj; }
+        public string Name { get; }
+        public NSObject Object { get; }
+    }
+
+    public class NSNotificationCenter : NSObject
+    {
+        public static NSNotificationCenter DefaultCenter { get; } = new NSNotificationCenter();
+        readonly List<(string name, Action<NSNotification> handler, NSObject token)> observers = new List<(string, Action<NSNotification>, NSObject)>();
+
+        public NSObject AddObserver(NSString name, Action<NSNotification> handler, NSObject fromObject = null)
+        {
+            var token = new NSObject();
+            observers.Add((name, handler, token));
+            return token;
+        }
+
+        public void RemoveObserver(NSObject token) => observers.RemoveAll(o => o.token == token);
+
+        public void PostNotificationName(string name, NSObject obj)
+        {
+            foreach (var o in observers.ToArray())
+                if (o.name == name) o.handler(new NSNotification(name, obj));
+        }
+    }
+
+    /// <summary>Keeps the user's defaults in memory for the run.</summary>
+    public class NSUserDefaults : NSObject
+    {
+        public static NSUserDefaults StandardUserDefaults { get; } = new NSUserDefaults();
+        readonly Dictionary<string, object> values = new Dictionary<string, object>();
+
+        public void SetString(string value, string key) => values[key] = value;
+        public string StringForKey(string key) => values.TryGetValue(key, out var v) ? v as string : null;
+        public void SetBool(bool value, string key) => values[key] = value;
+        public bool BoolForKey(string key) => values.TryGetValue(key, out var v) && v is bool b && b;
+        public void SetInt(nint value, string key) => values[key] = value;
+        public nint IntForKey(string key) => values.TryGetValue(key, out var v) && v is nint i ? i : 0;
+        public void RemoveObject(string key) => values.Remove(key);
+        public bool Synchronize() => true;
+    }
+}
