@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Runtime.CompilerServices;
 using Newtonsoft.Json;
 
@@ -8,24 +9,24 @@ namespace jalrofen.vectors
 	{
 		[JsonIgnore]
 		public T[] values;
-		public T[] Values { [MethodImpl(MethodImplOptions.NoInlining)] set { } }
+		public T[] Values { [MethodImpl(MethodImplOptions.NoInlining)] get => values; [MethodImpl(MethodImplOptions.NoInlining)] set { values = value; } }
 		[JsonIgnore]
-		public int Length { [MethodImpl(MethodImplOptions.NoInlining)] get; }
+		public int Length { [MethodImpl(MethodImplOptions.NoInlining)] get => values == null ? 0 : values.Length; }
 		[JsonIgnore]
-		public T First { [MethodImpl(MethodImplOptions.NoInlining)] set { } }
+		public T First { [MethodImpl(MethodImplOptions.NoInlining)] get => values[0]; [MethodImpl(MethodImplOptions.NoInlining)] set { values[0] = value; } }
 		[JsonIgnore]
-		public T Last { [MethodImpl(MethodImplOptions.NoInlining)] set { } }
+		public T Last { [MethodImpl(MethodImplOptions.NoInlining)] get => values[values.Length - 1]; [MethodImpl(MethodImplOptions.NoInlining)] set { values[values.Length - 1] = value; } }
 		[JsonIgnore]
-		public T Single { [MethodImpl(MethodImplOptions.NoInlining)] set { } }
+		public T Single { [MethodImpl(MethodImplOptions.NoInlining)] get => values.Single(); [MethodImpl(MethodImplOptions.NoInlining)] set { values = new[] { value }; } }
 		[JsonIgnore]
-		public T X { [MethodImpl(MethodImplOptions.NoInlining)] set { } }
+		public T X { [MethodImpl(MethodImplOptions.NoInlining)] get => values[0]; [MethodImpl(MethodImplOptions.NoInlining)] set { values[0] = value; } }
 		[JsonIgnore]
-		public T Y { [MethodImpl(MethodImplOptions.NoInlining)] set { } }
+		public T Y { [MethodImpl(MethodImplOptions.NoInlining)] get => values[1]; [MethodImpl(MethodImplOptions.NoInlining)] set { values[1] = value; } }
 		[JsonIgnore]
-		public T Z { [MethodImpl(MethodImplOptions.NoInlining)] set { } }
+		public T Z { [MethodImpl(MethodImplOptions.NoInlining)] get => values[2]; [MethodImpl(MethodImplOptions.NoInlining)] set { values[2] = value; } }
 		[JsonIgnore]
-		public T this[int i] { [MethodImpl(MethodImplOptions.NoInlining)] set { } }
+		public T this[int i] { [MethodImpl(MethodImplOptions.NoInlining)] get => values[i]; [MethodImpl(MethodImplOptions.NoInlining)] set { values[i] = value; } }
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		protected AbstractVector() { }
+		protected AbstractVector() { values = new T[0]; }
 	}
 }

@@ -9,23 +9,23 @@ namespace jalrofen.vectors
 		public double[,] data;
 		public int Width { [MethodImpl(MethodImplOptions.NoInlining)] get; }
 		public int Height { [MethodImpl(MethodImplOptions.NoInlining)] get; }
-		public double this[int row, int col] { [MethodImpl(MethodImplOptions.NoInlining)] set { } }
-		public double M11 { [MethodImpl(MethodImplOptions.NoInlining)] set { } }
-		public double M12 { [MethodImpl(MethodImplOptions.NoInlining)] set { } }
-		public double M13 { [MethodImpl(MethodImplOptions.NoInlining)] set { } }
-		public double M14 { [MethodImpl(MethodImplOptions.NoInlining)] set { } }
-		public double M21 { [MethodImpl(MethodImplOptions.NoInlining)] set { } }
-		public double M22 { [MethodImpl(MethodImplOptions.NoInlining)] set { } }
-		public double M23 { [MethodImpl(MethodImplOptions.NoInlining)] set { } }
-		public double M24 { [MethodImpl(MethodImplOptions.NoInlining)] set { } }
-		public double M31 { [MethodImpl(MethodImplOptions.NoInlining)] set { } }
-		public double M32 { [MethodImpl(MethodImplOptions.NoInlining)] set { } }
-		public double M33 { [MethodImpl(MethodImplOptions.NoInlining)] set { } }
-		public double M34 { [MethodImpl(MethodImplOptions.NoInlining)] set { } }
-		public double M41 { [MethodImpl(MethodImplOptions.NoInlining)] set { } }
-		public double M42 { [MethodImpl(MethodImplOptions.NoInlining)] set { } }
-		public double M43 { [MethodImpl(MethodImplOptions.NoInlining)] set { } }
-		public double M44 { [MethodImpl(MethodImplOptions.NoInlining)] set { } }
+		public double this[int row, int col] { [MethodImpl(MethodImplOptions.NoInlining)] get => data[row, col]; [MethodImpl(MethodImplOptions.NoInlining)] set { data[row, col] = value; } }
+		public double M11 { [MethodImpl(MethodImplOptions.NoInlining)] get => data[0, 0]; [MethodImpl(MethodImplOptions.NoInlining)] set { data[0, 0] = value; } }
+		public double M12 { [MethodImpl(MethodImplOptions.NoInlining)] get => data[0, 1]; [MethodImpl(MethodImplOptions.NoInlining)] set { data[0, 1] = value; } }
+		public double M13 { [MethodImpl(MethodImplOptions.NoInlining)] get => data[0, 2]; [MethodImpl(MethodImplOptions.NoInlining)] set { data[0, 2] = value; } }
+		public double M14 { [MethodImpl(MethodImplOptions.NoInlining)] get => data[0, 3]; [MethodImpl(MethodImplOptions.NoInlining)] set { data[0, 3] = value; } }
+		public double M21 { [MethodImpl(MethodImplOptions.NoInlining)] get => data[1, 0]; [MethodImpl(MethodImplOptions.NoInlining)] set { data[1, 0] = value; } }
+		public double M22 { [MethodImpl(MethodImplOptions.NoInlining)] get => data[1, 1]; [MethodImpl(MethodImplOptions.NoInlining)] set { data[1, 1] = value; } }
+		public double M23 { [MethodImpl(MethodImplOptions.NoInlining)] get => data[1, 2]; [MethodImpl(MethodImplOptions.NoInlining)] set { data[1, 2] = value; } }
+		public double M24 { [MethodImpl(MethodImplOptions.NoInlining)] get => data[1, 3]; [MethodImpl(MethodImplOptions.NoInlining)] set { data[1, 3] = value; } }
+		public double M31 { [MethodImpl(MethodImplOptions.NoInlining)] get => data[2, 0]; [MethodImpl(MethodImplOptions.NoInlining)] set { data[2, 0] = value; } }
+		public double M32 { [MethodImpl(MethodImplOptions.NoInlining)] get => data[2, 1]; [MethodImpl(MethodImplOptions.NoInlining)] set { data[2, 1] = value; } }
+		public double M33 { [MethodImpl(MethodImplOptions.NoInlining)] get => data[2, 2]; [MethodImpl(MethodImplOptions.NoInlining)] set { data[2, 2] = value; } }
+		public double M34 { [MethodImpl(MethodImplOptions.NoInlining)] get => data[2, 3]; [MethodImpl(MethodImplOptions.NoInlining)] set { data[2, 3] = value; } }
+		public double M41 { [MethodImpl(MethodImplOptions.NoInlining)] get => data[3, 0]; [MethodImpl(MethodImplOptions.NoInlining)] set { data[3, 0] = value; } }
+		public double M42 { [MethodImpl(MethodImplOptions.NoInlining)] get => data[3, 1]; [MethodImpl(MethodImplOptions.NoInlining)] set { data[3, 1] = value; } }
+		public double M43 { [MethodImpl(MethodImplOptions.NoInlining)] get => data[3, 2]; [MethodImpl(MethodImplOptions.NoInlining)] set { data[3, 2] = value; } }
+		public double M44 { [MethodImpl(MethodImplOptions.NoInlining)] get => data[3, 3]; [MethodImpl(MethodImplOptions.NoInlining)] set { data[3, 3] = value; } }
 
 		public Matrix()
 		{
@@ -68,6 +68,58 @@ namespace jalrofen.vectors
 				}
 				setRow(i, v);
 			}
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public Matrix(double m11, double m12, double m13, double m14,
+			double m21, double m22, double m23, double m24,
+			double m31, double m32, double m33, double m34,
+			double m41, double m42, double m43, double m44)
+			: this(new double[,] { { m11, m12, m13, m14 }, { m21, m22, m23, m24 }, { m31, m32, m33, m34 }, { m41, m42, m43, m44 } })
+		{
+		}
+
+		public Matrix TransposeMatrix
+		{
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			get
+			{
+				return new Matrix(Height, Width, (i, j) => data[j, i]);
+			}
+		}
+
+		public static Matrix operator /(Matrix m, double d)
+		{
+			return new Matrix(m.Width, m.Height, (i, j) => m.data[i, j] / d);
+		}
+
+		public static Matrix operator *(Matrix a, Matrix b)
+		{
+			if (a.Width != b.Height)
+				throw new ArgumentException("The matrices do not fit for multiplication.");
+			return new Matrix(b.Width, a.Height, (i, j) =>
+			{
+				double sum = 0;
+				for (int k = 0; k < a.Width; k++)
+					sum += a.data[i, k] * b.data[k, j];
+				return sum;
+			});
+		}
+
+		/// <summary>
+		/// Transforms a point: a vector shorter than the matrix is completed with 0 and a last 1 (homogeneous coordinates),
+		/// and the result has the length of the vector.
+		/// </summary>
+		public static Vector operator *(Matrix m, Vector v)
+		{
+			var h = new Vector(m.Width, i => i < v.Length ? v[i] : (i == m.Width - 1 ? 1 : 0));
+			return new Vector(v.Length, i =>
+			{
+				double sum = 0;
+				for (int k = 0; k < m.Width; k++)
+					sum += m.data[i, k] * h[k];
+				return sum;
+			});
 		}
 
 		public Matrix(double[,] data) : this(data.GetLength(1), data.GetLength(0))

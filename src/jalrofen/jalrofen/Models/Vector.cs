@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using jalrofen;
 using jalrofen.drawing;
 using Newtonsoft.Json;
@@ -23,7 +24,7 @@ namespace jalrofen.vectors
 
 
         [JsonIgnore]
-        public double T { [MethodImpl(MethodImplOptions.NoInlining)]set { } }
+        public double T { [MethodImpl(MethodImplOptions.NoInlining)]get => values[3]; [MethodImpl(MethodImplOptions.NoInlining)]set { values[3] = value; } }
 
         #endregion
 
@@ -31,32 +32,32 @@ namespace jalrofen.vectors
 
 
         [JsonIgnore]
-        public int Xint { [MethodImpl(MethodImplOptions.NoInlining)]set { } }
+        public int Xint { [MethodImpl(MethodImplOptions.NoInlining)]set { X = value; } }
 
 
 
         [JsonIgnore]
-        public int Yint { [MethodImpl(MethodImplOptions.NoInlining)]set { } }
+        public int Yint { [MethodImpl(MethodImplOptions.NoInlining)]set { Y = value; } }
 
 
 
         [JsonIgnore]
-        public int Zint { [MethodImpl(MethodImplOptions.NoInlining)]set { } }
+        public int Zint { [MethodImpl(MethodImplOptions.NoInlining)]set { Z = value; } }
 
 
 
         [JsonIgnore]
-        public float Xf { [MethodImpl(MethodImplOptions.NoInlining)]set { } }
+        public float Xf { [MethodImpl(MethodImplOptions.NoInlining)]set { X = value; } }
 
 
 
         [JsonIgnore]
-        public float Yf { [MethodImpl(MethodImplOptions.NoInlining)]set { } }
+        public float Yf { [MethodImpl(MethodImplOptions.NoInlining)]set { Y = value; } }
 
 
 
         [JsonIgnore]
-        public float Zf { [MethodImpl(MethodImplOptions.NoInlining)]set { } }
+        public float Zf { [MethodImpl(MethodImplOptions.NoInlining)]set { Z = value; } }
 
         #endregion
 
@@ -68,15 +69,15 @@ namespace jalrofen.vectors
         /// 
         /// </summary>
         [JsonIgnore]
-        public double Magnitude { [MethodImpl(MethodImplOptions.NoInlining)]get; }
+        public double Magnitude { [MethodImpl(MethodImplOptions.NoInlining)]get => Math.Sqrt(SumOfSquares); }
 
 
         [JsonIgnore]
-        public double Sum { [MethodImpl(MethodImplOptions.NoInlining)]get; }
+        public double Sum { [MethodImpl(MethodImplOptions.NoInlining)]get => values.Sum(); }
 
 
         [JsonIgnore]
-        public double SumOfSquares { [MethodImpl(MethodImplOptions.NoInlining)]get; }
+        public double SumOfSquares { [MethodImpl(MethodImplOptions.NoInlining)]get => values.Sum(v => v * v); }
 
 
         [JsonIgnore]
@@ -145,7 +146,7 @@ namespace jalrofen.vectors
         public Vector Rounded { [MethodImpl(MethodImplOptions.NoInlining)]get; }
 
         [JsonIgnore]
-        public Vector Abs { [MethodImpl(MethodImplOptions.NoInlining)]get; }
+        public Vector Abs { [MethodImpl(MethodImplOptions.NoInlining)]get => new Vector(Length, i => Math.Abs(values[i])); }
 
         [JsonIgnore]
         public Vector Atan { [MethodImpl(MethodImplOptions.NoInlining)]get; }
@@ -162,16 +163,16 @@ namespace jalrofen.vectors
 
 
         [JsonIgnore]
-        public Vector Unit { [MethodImpl(MethodImplOptions.NoInlining)]get; }
+        public Vector Unit { [MethodImpl(MethodImplOptions.NoInlining)]get => this / Magnitude; }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public void Normalize() { }
+        public void Normalize() { values = Unit.values; }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void Cross(Vector B) { }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public void SetData(Vector src) { }
+        public void SetData(Vector src) { values = (double[])src.values.Clone(); }
 
         [JsonIgnore]
         public Vector Zeros { [MethodImpl(MethodImplOptions.NoInlining)]get; }
@@ -190,11 +191,11 @@ namespace jalrofen.vectors
 
 
         [JsonIgnore]
-        public double Min { [MethodImpl(MethodImplOptions.NoInlining)]get; }
+        public double Min { [MethodImpl(MethodImplOptions.NoInlining)]get => values.Min(); }
 
 
         [JsonIgnore]
-        public double Max { [MethodImpl(MethodImplOptions.NoInlining)]get; }
+        public double Max { [MethodImpl(MethodImplOptions.NoInlining)]get => values.Max(); }
 
 
 
@@ -211,10 +212,10 @@ namespace jalrofen.vectors
 
 
         [JsonIgnore]
-        public Vector Reverse { [MethodImpl(MethodImplOptions.NoInlining)]get; }
+        public Vector Reverse { [MethodImpl(MethodImplOptions.NoInlining)]get => new Vector(Length, i => values[Length - 1 - i]); }
 
         [JsonIgnore]
-        public double Average { [MethodImpl(MethodImplOptions.NoInlining)]get; }
+        public double Average { [MethodImpl(MethodImplOptions.NoInlining)]get => values.Average(); }
 
 
 
@@ -227,17 +228,92 @@ namespace jalrofen.vectors
         /// <summary>
         /// Just a pair of 0. 
         /// </summary>
-        public static Vector dim2 { [MethodImpl(MethodImplOptions.NoInlining)]get; }
+        public static Vector dim2 { [MethodImpl(MethodImplOptions.NoInlining)]get => new Vector(0.0, 0.0); }
 
         /// <summary>
         /// Just a triple of 0
         /// </summary>
-        public static Vector dim3 { [MethodImpl(MethodImplOptions.NoInlining)]get; }
+        public static Vector dim3 { [MethodImpl(MethodImplOptions.NoInlining)]get => new Vector(0.0, 0.0, 0.0); }
+
+        #region Components by name
+
+        [JsonIgnore]
+        public double x { [MethodImpl(MethodImplOptions.NoInlining)]get => X; [MethodImpl(MethodImplOptions.NoInlining)]set { X = value; } }
+
+        [JsonIgnore]
+        public double y { [MethodImpl(MethodImplOptions.NoInlining)]get => Y; [MethodImpl(MethodImplOptions.NoInlining)]set { Y = value; } }
+
+        [JsonIgnore]
+        public double z { [MethodImpl(MethodImplOptions.NoInlining)]get => Z; [MethodImpl(MethodImplOptions.NoInlining)]set { Z = value; } }
+
+        [JsonIgnore]
+        public double width { [MethodImpl(MethodImplOptions.NoInlining)]get => X; [MethodImpl(MethodImplOptions.NoInlining)]set { X = value; } }
+
+        [JsonIgnore]
+        public double height { [MethodImpl(MethodImplOptions.NoInlining)]get => Y; [MethodImpl(MethodImplOptions.NoInlining)]set { Y = value; } }
+
+        [JsonIgnore]
+        public double this[VectorDirection d] { [MethodImpl(MethodImplOptions.NoInlining)]get => this[(int)d]; [MethodImpl(MethodImplOptions.NoInlining)]set { this[(int)d] = value; } }
+
+        [JsonIgnore]
+        public int Dimension { [MethodImpl(MethodImplOptions.NoInlining)]get => Length; }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public double getX() => X;
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public double getY() => Y;
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public double[] asArray() => (double[])values.Clone();
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public Vector Scale(double factor) => this * factor;
+
+        /// <summary>
+        /// The empty vector, a marker for "no vector yet".
+        /// </summary>
+        public static Vector Null { [MethodImpl(MethodImplOptions.NoInlining)]get; } = new Vector();
+
+        /// <summary>
+        /// The 2d origin.
+        /// </summary>
+        public static Vector Zero { [MethodImpl(MethodImplOptions.NoInlining)]get => new Vector(0.0, 0.0); }
+
+        #endregion
+
+        #region Arithmetic
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        static Vector combine(Vector a, Vector b, Func<double, double, double> f)
+            => new Vector(Math.Max(a.Length, b.Length), i => f(i < a.Length ? a[i] : 0, i < b.Length ? b[i] : 0));
+
+        public static Vector operator +(Vector a, Vector b) => combine(a, b, (u, v) => u + v);
+        public static Vector operator -(Vector a, Vector b) => combine(a, b, (u, v) => u - v);
+        public static Vector operator -(Vector a) => a * -1;
+        public static Vector operator *(Vector a, double s) => new Vector(a.Length, i => a[i] * s);
+        public static Vector operator *(double s, Vector a) => a * s;
+        public static Vector operator /(Vector a, double s) => new Vector(a.Length, i => a[i] / s);
+
+        public static bool operator ==(Vector a, Vector b)
+            => ReferenceEquals(a, b) || (!ReferenceEquals(a, null) && !ReferenceEquals(b, null) && a.values.SequenceEqual(b.values));
+        public static bool operator !=(Vector a, Vector b) => !(a == b);
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public override bool Equals(object obj) => obj is Vector v && this == v;
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public override int GetHashCode() => values.Aggregate(Length, (h, v) => h * 31 + v.GetHashCode());
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public override string ToString() => "(" + string.Join(", ", values) + ")";
+
+        #endregion
 
         #region Not ready
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public Vector(color c) : this(new double[] { (double)c._r, (double)c._g, (double)c._b, (double)c._a }) { }
+        public Vector(color c) : this(new double[] { (double)c.R, (double)c.G, (double)c.B, (double)c.A }) { }
 
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -251,13 +327,16 @@ namespace jalrofen.vectors
         { }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public Vector(Vector v) { }
+        public Vector(Vector v) { values = (double[])v.values.Clone(); }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public Vector(params double[] Components) { }
+        public Vector(params double[] Components) { values = (double[])Components.Clone(); }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public Vector(int length, Func<int, double> f) { }
+        public Vector(int length, Func<int, double> f) {
+            values = new double[length];
+            for (int i = 0; i < length; i++) values[i] = f(i);
+        }
 
         internal class ResampleBuffer
         {

@@ -9,6 +9,6 @@ namespace jalrofen.drawing {
 	}
 
 	enum DashStyle {
-		None, Dash
+		None, Dash, Solid
 	}
 }

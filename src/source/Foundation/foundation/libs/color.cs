@@ -1,3 +1,4 @@
+using System;
 using System.Runtime.CompilerServices;
 
 namespace jalrofen.drawing
@@ -19,6 +20,20 @@ namespace jalrofen.drawing
 			this.G = G;
 			this.B = B;
 		}
+
+		public color(in int R, in int G, in int B) : this(0xFF, R, G, B)
+		{
+		}
+
+		/* components from 0 to 1 */
+		public color(double r, double g, double b, double a) : this((int)Math.Round(a * 0xFF), (int)Math.Round(r * 0xFF), (int)Math.Round(g * 0xFF), (int)Math.Round(b * 0xFF))
+		{
+		}
+
+		public double r => R / 255.0;
+		public double g => G / 255.0;
+		public double b => B / 255.0;
+		public double a => A / 255.0;
 	}
 
 	/* https://www.webucator.com/blog/2016/06/all-143-named-html-colors/ */

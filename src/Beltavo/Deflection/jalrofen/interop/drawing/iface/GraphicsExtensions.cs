@@ -21,7 +21,7 @@ namespace jalrofen.drawing {
                 path.AddLines(new Vector(corner2_Bottom[VectorDirection.X] + boundedRadius, corner2_Bottom[VectorDirection.Y]), new Vector(corner2_Bottom[VectorDirection.X], corner2_Bottom[VectorDirection.Y] - boundedRadius));
                 path.AddLines(new Vector(corner2_Bottom[VectorDirection.X], corner2_Bottom[VectorDirection.Y] - boundedRadius), new Vector(corner1_Bottom[VectorDirection.X], corner1_Bottom[VectorDirection.Y] + boundedRadius));
                 path.AddLines(new Vector(corner1_Bottom[VectorDirection.X], corner1_Bottom[VectorDirection.Y] + boundedRadius), new Vector(corner1_Bottom[VectorDirection.X] + boundedRadius, corner1_Bottom[VectorDirection.Y]));
-                g.Draw(path, pen);
+                g.DrawPath(pen, path);
             }
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -41,14 +41,14 @@ namespace jalrofen.drawing {
                 path.AddLines(new Vector(corner2_Bottom.X + boundedRadius, corner2_Bottom.Y), new Vector(corner2_Bottom.X, corner2_Bottom.Y - boundedRadius));
                 path.AddLines(new Vector(corner2_Bottom.X, corner2_Bottom.Y - boundedRadius), new Vector(corner1_Bottom.X, corner1_Bottom.Y + boundedRadius));
                 path.AddLines(new Vector(corner1_Bottom.X, corner1_Bottom.Y + boundedRadius), new Vector(corner1_Bottom.X + boundedRadius, corner1_Bottom.Y));
-                g.Fill(path, brush);
+                g.FillPath(brush, path);
             }
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static void DrawLine(this IGraphics g, Pen stroke, point pt1, point pt2) {
             var path = new VectorGraphicsPath();
-            path.AddLines(new Vector(pt1.X, pt1.Y), new Vector(pt2.X, pt2.Y));
-            g.Draw(path, stroke);
+            path.AddLines(new Vector(pt1.X, pt2.X), new Vector(pt1.Y, pt2.Y));
+            g.DrawPath(stroke, path);
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static void FillRoundedRectangle(this IGraphics g, Brush fill, rectangle rect, double radius) {
@@ -67,7 +67,7 @@ namespace jalrofen.drawing {
             path.AddLines(new point(rect.B.x, rect.A.y * .2785924f + rect.B.y * .7214076f), new point(rect.B.x, (rect.A.y + rect.B.y) * .5), new point(rect.B.x, rect.A.y * .7214075f + rect.B.y * .2785925f));
             path.AddLines(new point(rect.B.x, rect.A.y * .7214075f + rect.B.y * .2785925f), new point(rect.A.x * .7214075f + rect.B.x * .2785924f, rect.B.y), new point(rect.A.x * .2785925f + rect.B.x * .7214075f, rect.B.y));
             path.AddLines(new point(rect.A.x * .2785925f + rect.B.x * .7214075f, rect.B.y), new point(rect.A.x, rect.A.y * .7214075f + rect.B.y * .2785925f), new point(rect.A.x, (rect.A.y + rect.B.y) * .5));
-            g.Fill(path, fill);
+            g.FillPath(fill, path);
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static void DrawEllipse(this IGraphics g, Pen stroke, rectangle rect) {
@@ -77,7 +77,7 @@ namespace jalrofen.drawing {
             path.AddLines(new point(rect.B.x, rect.A.y * .2785924f + rect.B.y * .7214076f), new point(rect.B.x, (rect.A.y + rect.B.y) * .5), new point(rect.B.x, rect.A.y * .7214075f + rect.B.y * .2785925f));
             path.AddLines(new point(rect.B.x, rect.A.y * .7214075f + rect.B.y * .2785925f), new point(rect.A.x * .7214075f + rect.B.x * .2785924f, rect.B.y), new point(rect.A.x * .2785925f + rect.B.x * .7214075f, rect.B.y));
             path.AddLines(new point(rect.A.x * .2785925f + rect.B.x * .7214075f, rect.B.y), new point(rect.A.x, rect.A.y * .7214075f + rect.B.y * .2785925f), new point(rect.A.x, (rect.A.y + rect.B.y) * .5));
-            g.Draw(path, stroke);
+            g.DrawPath(stroke, path);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

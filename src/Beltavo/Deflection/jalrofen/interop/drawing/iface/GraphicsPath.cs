@@ -1,9 +1,10 @@
+using System;
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
 using jalrofen.vectors;
 
 namespace jalrofen.drawing {
-    internal class GraphicsPath : IGraphicsPath {
+    internal class GraphicsPath : IGraphicsPath, IDisposable {
         FillMode fillMode;
         public List<point> points = new List<point>();
         public bool isClosed = false;
@@ -28,7 +29,15 @@ namespace jalrofen.drawing {
             isClosed = true;
         }
 
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void Dispose() {
+        }
+
         public FillMode FillMode {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get {
+                return this.fillMode;
+            }
             [MethodImpl(MethodImplOptions.NoInlining)]
             set {
                 this.fillMode = value;

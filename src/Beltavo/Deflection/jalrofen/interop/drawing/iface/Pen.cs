@@ -16,12 +16,20 @@ namespace jalrofen.drawing {
 
         public LineJoin LineJoin {
             [MethodImpl(MethodImplOptions.NoInlining)]
+            get {
+                return this.lineJoin;
+            }
+            [MethodImpl(MethodImplOptions.NoInlining)]
             set {
                 this.lineJoin = value;
             }
         }
 
         public string[] classes {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get {
+                return this.classNames;
+            }
             [MethodImpl(MethodImplOptions.NoInlining)]
             set {
                 this.classNames = value;
@@ -55,11 +63,19 @@ namespace jalrofen.drawing {
         }
         public LineCap StartCap {
             [MethodImpl(MethodImplOptions.NoInlining)]
+            get {
+                return startCap;
+            }
+            [MethodImpl(MethodImplOptions.NoInlining)]
             set {
                 startCap = value;
             }
         }
         public LineCap EndCap {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get {
+                return endCap;
+            }
             [MethodImpl(MethodImplOptions.NoInlining)]
             set {
                 endCap = value;

@@ -7,12 +7,20 @@ namespace jalrofen.drawing {
 
         public color Color {
             [MethodImpl(MethodImplOptions.NoInlining)]
+            get {
+                return this.brushColor;
+            }
+            [MethodImpl(MethodImplOptions.NoInlining)]
             set {
                 this.brushColor = value;
             }
         }
 
         public override string[] classes {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get {
+                return this.classNames;
+            }
             [MethodImpl(MethodImplOptions.NoInlining)]
             set {
                 this.classNames = value;

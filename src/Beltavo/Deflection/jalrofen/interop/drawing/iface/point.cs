@@ -9,5 +9,19 @@ namespace jalrofen.drawing {
             this.X = X;
             this.Y = Y;
         }
+
+        public double x {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get {
+                return X;
+            }
+        }
+
+        public double y {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get {
+                return Y;
+            }
+        }
     }
 }

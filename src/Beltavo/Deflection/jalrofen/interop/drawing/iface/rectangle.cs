@@ -11,12 +11,20 @@ namespace jalrofen.drawing
 
         public Vector A {
             [MethodImpl(MethodImplOptions.NoInlining)]
+            get {
+                return v1;
+            }
+            [MethodImpl(MethodImplOptions.NoInlining)]
             set {
                 v1 = value;
             }
         }
 
         public Vector B {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get {
+                return v2;
+            }
             [MethodImpl(MethodImplOptions.NoInlining)]
             set {
                 v2 = value;
@@ -26,6 +34,10 @@ namespace jalrofen.drawing
         [JsonIgnore]
         public double X {
             [MethodImpl(MethodImplOptions.NoInlining)]
+            get {
+                return v1.x;
+            }
+            [MethodImpl(MethodImplOptions.NoInlining)]
             set {
                 v1.x = value;
             }
@@ -33,6 +45,10 @@ namespace jalrofen.drawing
 
         [JsonIgnore]
         public double Y {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get {
+                return v1.y;
+            }
             [MethodImpl(MethodImplOptions.NoInlining)]
             set {
                 v1.y = value;
@@ -42,6 +58,10 @@ namespace jalrofen.drawing
         [JsonIgnore]
         public double Width {
             [MethodImpl(MethodImplOptions.NoInlining)]
+            get {
+                return v2.x - v1.x;
+            }
+            [MethodImpl(MethodImplOptions.NoInlining)]
             set {
                 v1.x = Left;
                 v2.x = value + v1.x;
@@ -50,6 +70,10 @@ namespace jalrofen.drawing
 
         [JsonIgnore]
         public double Height {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get {
+                return v2.y - v1.y;
+            }
             [MethodImpl(MethodImplOptions.NoInlining)]
             set {
                 v1.y = Top;
@@ -69,6 +93,10 @@ namespace jalrofen.drawing
         [JsonIgnore]
         public double Bottom {
             [MethodImpl(MethodImplOptions.NoInlining)]
+            get {
+                return v2.y;
+            }
+            [MethodImpl(MethodImplOptions.NoInlining)]
             set {
                 v2.y = value;
             }
@@ -77,6 +105,10 @@ namespace jalrofen.drawing
         [JsonIgnore]
         public double Left {
             [MethodImpl(MethodImplOptions.NoInlining)]
+            get {
+                return v1.x;
+            }
+            [MethodImpl(MethodImplOptions.NoInlining)]
             set {
                 v1.x = value;
             }
@@ -84,6 +116,10 @@ namespace jalrofen.drawing
 
         [JsonIgnore]
         public Vector Dimensions {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get {
+                return new Vector(Width, Height);
+            }
             [MethodImpl(MethodImplOptions.NoInlining)]
             set {
                 Width = value.width;
@@ -94,13 +130,25 @@ namespace jalrofen.drawing
         [JsonIgnore]
         public Vector Center {
             [MethodImpl(MethodImplOptions.NoInlining)]
+            get {
+                return new Vector((v1.x + v2.x) / 2, (v1.y + v2.y) / 2);
+            }
+            [MethodImpl(MethodImplOptions.NoInlining)]
             set {
-                Width = value.x * 2 - Width / 2;
-                Height = value.y * 2 - Height / 2 ;
+                var w = Width;
+                var h = Height;
+                Left = value.x - w / 2;
+                Top = value.y - h / 2;
+                Width = w;
+                Height = h;
             }
         }
         [JsonIgnore]
         public double Top {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get {
+                return v1.y;
+            }
             [MethodImpl(MethodImplOptions.NoInlining)]
             set {
                 v1.y = value;
@@ -108,6 +156,10 @@ namespace jalrofen.drawing
         }
         [JsonIgnore]
         public double Right {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get {
+                return v2.x;
+            }
             [MethodImpl(MethodImplOptions.NoInlining)]
             set {
                 v2.x = value;
@@ -144,6 +196,67 @@ namespace jalrofen.drawing
         public rectangle(double x, double y, double width, double height) {
             v1 = new Vector(x,y);
             v2 = new Vector(x+width,y+height);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public rectangle(Vector origin, Vector size) : this(origin.x, origin.y, size.x, size.y) { }
+
+        [JsonIgnore]
+        public double x { [MethodImpl(MethodImplOptions.NoInlining)] get { return X; } }
+
+        [JsonIgnore]
+        public double y { [MethodImpl(MethodImplOptions.NoInlining)] get { return Y; } }
+
+        [JsonIgnore]
+        public double width { [MethodImpl(MethodImplOptions.NoInlining)] get { return Width; } }
+
+        [JsonIgnore]
+        public double height { [MethodImpl(MethodImplOptions.NoInlining)] get { return Height; } }
+
+        [JsonIgnore]
+        public Vector origin { [MethodImpl(MethodImplOptions.NoInlining)] get { return new Vector(v1.x, v1.y); } }
+
+        [JsonIgnore]
+        public Vector size { [MethodImpl(MethodImplOptions.NoInlining)] get { return Dimensions; } }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public rectangle translate(Vector offset) {
+            return new rectangle(X + offset.x, Y + offset.y, Width, Height);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public bool IntersectsWith(rectangle other) {
+            return Left < other.Right && other.Left < Right && Top < other.Bottom && other.Top < Bottom;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public rectangle intersect(rectangle other) {
+            var left = Math.Max(Left, other.Left);
+            var top = Math.Max(Top, other.Top);
+            return new rectangle(left, top, Math.Max(0, Math.Min(Right, other.Right) - left), Math.Max(0, Math.Min(Bottom, other.Bottom) - top));
+        }
+
+        public static bool operator ==(rectangle a, rectangle b) {
+            return a.v1 == b.v1 && a.v2 == b.v2;
+        }
+
+        public static bool operator !=(rectangle a, rectangle b) {
+            return !(a == b);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public override bool Equals(object obj) {
+            return obj is rectangle r && this == r;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public override int GetHashCode() {
+            return HashCode.Combine(v1, v2);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public override string ToString() {
+            return $"rectangle({X}, {Y}, {Width}, {Height})";
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

@@ -5,11 +5,19 @@ namespace jalrofen.drawing {
     internal class size : Vector {
         public double Width {
             [MethodImpl(MethodImplOptions.NoInlining)]
+            get {
+                return width;
+            }
+            [MethodImpl(MethodImplOptions.NoInlining)]
             set {
                 width = value;
             }
         }
         public double Height {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get {
+                return height;
+            }
             [MethodImpl(MethodImplOptions.NoInlining)]
             set {
                 height = value;

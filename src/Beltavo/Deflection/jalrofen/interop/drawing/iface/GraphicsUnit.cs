@@ -1,0 +1,6 @@
+namespace jalrofen.drawing {
+    internal enum GraphicsUnit {
+        Pixel,
+        Point
+    }
+}

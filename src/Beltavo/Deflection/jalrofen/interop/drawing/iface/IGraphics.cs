@@ -1,0 +1,54 @@
+using System;
+
+namespace jalrofen.drawing {
+    /// <summary>
+    /// The portable drawing surface: the screens draw through it, OsxGraphics puts it on a CGContext and
+    /// SvgGraphics writes it as SVG.
+    /// </summary>
+    internal interface IGraphics : IDisposable {
+        int? LogicalWidth { get; }
+        int? LogicalHeight { get; }
+        double? LogicalScale { get; }
+        Bitmap sourceBitmap { set; }
+
+        void setLogicalDimensions(double width, double height, double scale);
+
+        void DrawString(string text, Font font, Brush brush, double x, double y);
+        void DrawString(string text, Font font, Brush brush, double x, double y, double width, double height);
+        void DrawString(string text, Font font, Brush brush, double x, double y, HorizontalAlignment horizontal, VerticalAlignment vertical);
+        void DrawImage(Bitmap underlying, rectangle destination, rectangle source, GraphicsUnit graphicsUnit);
+        void DrawImage(Bitmap src, rectangle destination);
+
+        void StoreTransform();
+        void ResetTransform();
+        void TranslateTransform(double translateX, double translateY);
+        void Shear(double shearX, double shearY);
+        void ScaleTransform(double scaleX, double scaleY);
+        void RotateTransform(double clockwiseRadians);
+
+        void DrawLine(Pen pen, double x1, double y1, double x2, double y2);
+        void DrawLines(Pen pen, point[] pts);
+        void DrawPath(Pen pen, IGraphicsPath path);
+        void FillPath(Brush brush, IGraphicsPath path);
+        void FillDrawPath(Brush fill, Pen pen, IGraphicsPath path);
+        void DrawRectangle(Pen pen, double x, double y, double width, double height);
+        void FillRectangle(Brush brush, double x, double y, double width, double height);
+        void DrawRoundedRectangle(Pen pen, double x, double y, double width, double height, double radius);
+        void FillRoundedRectangle(Brush brush, double x, double y, double width, double height, double radius);
+        void DrawEllipse(Pen pen, double x, double y, double width, double height);
+        void FillEllipse(Brush brush, double x, double y, double width, double height);
+        void DrawArc(Pen pen, double x, double y, double radius, double startRadians, double deltaRadians, bool counterClockwise);
+        void Stroke(Pen pen);
+
+        void BeginShadow(size offset, double blur, color color);
+        void EndShadow();
+        void BeginClip(rectangle rect);
+        void EndClip();
+        void ApplyBlur(double? blurRadius, double? saturationDeltaFactor);
+
+        void pushMatrix() => StoreTransform();
+        void popMatrix() => ResetTransform();
+        void translate(double x, double y) => TranslateTransform(x, y);
+        void scale(double x, double y) => ScaleTransform(x, y);
+    }
+}

@@ -1,0 +1,7 @@
+namespace jalrofen.drawing {
+    internal enum VerticalAlignment {
+        Above,
+        Center,
+        Below
+    }
+}

@@ -1,0 +1,7 @@
+namespace jalrofen.vectors
+{
+	interface IVector
+	{
+		int Length { get; }
+	}
+}
