@@ -319,9 +319,16 @@ namespace AppKit
         public void SetStroke() { }
     }
 
+    public class NSGraphicsContext : NSObject
+    {
+        public static NSGraphicsContext CurrentContext { get; set; } = new NSGraphicsContext();
+        public CGContext CGContext { get; } = new CGContext();
+    }
+
     public class NSFont : NSObject
     {
         NSFont(string name, double size) { FontName = name; PointSize = size; }
+        public static nfloat SystemFontSize => 13;
         public static NSFont SystemFontOfSize(nfloat fontSize) => new NSFont(".AppleSystemUIFont", fontSize);
         public static NSFont BoldSystemFontOfSize(nfloat fontSize) => new NSFont(".AppleSystemUIFontBold", fontSize);
         public static NSFont FromFontName(string fontName, nfloat fontSize) => new NSFont(fontName, fontSize);

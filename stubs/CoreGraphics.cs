@@ -116,6 +116,9 @@ namespace CoreGraphics
         public void ScaleCTM(double sx, double sy) { }
         public void RotateCTM(double angle) { }
         public void ClipToRect(CGRect rect) { }
+        public void ConcatCTM(CGAffineTransform transform) { }
+        public void SetShadow(CGSize offset, double blur, CGColor color) { }
+        public void DrawLayer(CGLayer layer, CGRect rect) { }
         public void SetLineWidth(double width) { }
         public void SetLineCap(CGLineCap cap) { }
         public void SetLineJoin(CGLineJoin join) { }
@@ -143,6 +146,12 @@ namespace CoreGraphics
         public void StrokeEllipseInRect(CGRect rect) { }
         public void Flush() { }
         public void Dispose() { }
+    }
+
+    public struct CGAffineTransform
+    {
+        public nfloat xx, yx, xy, yy, x0, y0;
+        public CGAffineTransform(double xx, double yx, double xy, double yy, double x0, double y0) { this.xx = xx; this.yx = yx; this.xy = xy; this.yy = yy; this.x0 = x0; this.y0 = y0; }
     }
 
     public enum CGPathDrawingMode { Fill, EOFill, Stroke, FillStroke, EOFillStroke }

@@ -73,6 +73,13 @@ namespace Foundation
         public static implicit operator string(NSString s) => s?.value;
         public static explicit operator NSString(string s) => new NSString(s);
         public void DrawString(CoreGraphics.CGRect rect, NSDictionary attributes) { }
+        public void DrawString(CoreGraphics.CGPoint point, NSDictionary attributes) { }
+        /// <summary>No font metrics here: each character is taken as half the font's point size wide, a line as 1.2 times its size high.</summary>
+        public CoreGraphics.CGSize StringSize(NSDictionary attributes)
+        {
+            double size = attributes?[NSAttributedString.FontAttributeName] is AppKit.NSFont font ? (double)font.PointSize : 12;
+            return new CoreGraphics.CGSize(value.Length * size * 0.5, size * 1.2);
+        }
     }
 
     public class NSDictionary : NSObject

@@ -22,13 +22,15 @@ private set; }
         [MethodImpl(MethodImplOptions.NoInlining)]
 public void init()
         {
-           
-
+            colorSpace = CGColorSpace.CreateDeviceRGB();
+            FontFamily = NSFont.SystemFontOfSize(NSFont.SystemFontSize).FontName;
+            FontFamilyBold = NSFont.BoldSystemFontOfSize(NSFont.SystemFontSize).FontName;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
 public OsxIGService()
         {
+            init();
         }
     }
 }
