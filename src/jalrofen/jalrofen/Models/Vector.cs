@@ -98,7 +98,7 @@ namespace jalrofen.vectors
 
         #endregion
 
-        public int shape { [MethodImpl(MethodImplOptions.NoInlining)]get; }
+        public int shape { [MethodImpl(MethodImplOptions.NoInlining)]get => Length; }
 
 
         [MethodImpl(MethodImplOptions.NoInlining)]

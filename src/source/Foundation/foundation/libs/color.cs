@@ -34,6 +34,8 @@ namespace jalrofen.drawing
 		public double g => G / 255.0;
 		public double b => B / 255.0;
 		public double a => A / 255.0;
+
+		public static color FromArgb(in int A, in color baseColor) => new color(A, baseColor.R, baseColor.G, baseColor.B);
 	}
 
 	/* https://www.webucator.com/blog/2016/06/all-143-named-html-colors/ */
