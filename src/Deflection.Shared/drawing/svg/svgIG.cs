@@ -12,6 +12,9 @@ get; }
         [MethodImpl(MethodImplOptions.NoInlining)]
 public SvgIG()
         {
+            // SVG names the generic family and sets bold with font-weight
+            FontFamily = "sans-serif";
+            FontFamilyBold = "sans-serif";
         }
     }
 }
