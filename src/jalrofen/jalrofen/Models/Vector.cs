@@ -81,20 +81,20 @@ namespace jalrofen.vectors
 
 
         [JsonIgnore]
-        public Vector Ceiling { [MethodImpl(MethodImplOptions.NoInlining)]get; }
+        public Vector Ceiling { [MethodImpl(MethodImplOptions.NoInlining)]get => map(Math.Ceiling); }
 
 
         [JsonIgnore]
-        public Vector Floor { [MethodImpl(MethodImplOptions.NoInlining)]get; }
+        public Vector Floor { [MethodImpl(MethodImplOptions.NoInlining)]get => map(Math.Floor); }
 
 
 
         [JsonIgnore]
-        public Vector _3d { [MethodImpl(MethodImplOptions.NoInlining)]get; }
+        public Vector _3d { [MethodImpl(MethodImplOptions.NoInlining)]get => new Vector(3, i => i < Length ? values[i] : 0); }
 
 
         [JsonIgnore]
-        public Vector _2d { [MethodImpl(MethodImplOptions.NoInlining)]get; }
+        public Vector _2d { [MethodImpl(MethodImplOptions.NoInlining)]get => new Vector(2, i => i < Length ? values[i] : 0); }
 
         #endregion
 
@@ -102,11 +102,11 @@ namespace jalrofen.vectors
 
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public void TransformAsAVector(Matrix T) { }
+        public void TransformAsAVector(Matrix T) { values = new Vector(Length, i => Enumerable.Range(0, Math.Min(Length, T.Width)).Sum(k => T[i, k] * values[k])).values; }
 
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public void TransformAsAPoint(Matrix T) { }
+        public void TransformAsAPoint(Matrix T) { values = (T * this).values; }
 
         /// <summary>
         /// http://mathworld.wolfram.com/Antiderivative.html
@@ -115,13 +115,13 @@ namespace jalrofen.vectors
         /// http://www.codeproject.com/Articles/79541/Function-1-The-Area-Under-the-Curve
         /// </summary>
         [JsonIgnore]
-        public double Integral { [MethodImpl(MethodImplOptions.NoInlining)]get; }
+        public double Integral { [MethodImpl(MethodImplOptions.NoInlining)]get => Enumerable.Range(0, Math.Max(0, Length - 1)).Sum(i => (values[i] + values[i + 1]) / 2); }
 
         /// <summary>
         /// Computes an approximate derivative. 
         /// </summary>
         [JsonIgnore]
-        public Vector Derivative { [MethodImpl(MethodImplOptions.NoInlining)]get; }
+        public Vector Derivative { [MethodImpl(MethodImplOptions.NoInlining)]get => new Vector(Length, i => Length < 2 ? 0 : i == 0 ? values[1] - values[0] : i == Length - 1 ? values[i] - values[i - 1] : (values[i + 1] - values[i - 1]) / 2); }
 
         /// <summary>
         /// See more thorough version of <see cref="Derivative"/>.
@@ -129,37 +129,37 @@ namespace jalrofen.vectors
         /// http://mathworld.wolfram.com/NewtonsForwardDifferenceFormula.html
         /// </summary>
         [JsonIgnore]
-        public Vector SimpleDerivative { [MethodImpl(MethodImplOptions.NoInlining)]get; }
+        public Vector SimpleDerivative { [MethodImpl(MethodImplOptions.NoInlining)]get => new Vector(Math.Max(0, Length - 1), i => values[i + 1] - values[i]); }
 
 
         [JsonIgnore]
-        public Vector Antiderivative { [MethodImpl(MethodImplOptions.NoInlining)]get; }
+        public Vector Antiderivative { [MethodImpl(MethodImplOptions.NoInlining)]get => cumulative(i => i == 0 ? 0 : (values[i - 1] + values[i]) / 2); }
 
 
         [JsonIgnore]
-        public Vector SimpleAntiderivative { [MethodImpl(MethodImplOptions.NoInlining)]get; }
+        public Vector SimpleAntiderivative { [MethodImpl(MethodImplOptions.NoInlining)]get => cumulative(i => values[i]); }
 
         [JsonIgnore]
         public Vector Centroid { [MethodImpl(MethodImplOptions.NoInlining)]get; }
 
         [JsonIgnore]
-        public Vector Rounded { [MethodImpl(MethodImplOptions.NoInlining)]get; }
+        public Vector Rounded { [MethodImpl(MethodImplOptions.NoInlining)]get => map(Math.Round); }
 
         [JsonIgnore]
         public Vector Abs { [MethodImpl(MethodImplOptions.NoInlining)]get => new Vector(Length, i => Math.Abs(values[i])); }
 
         [JsonIgnore]
-        public Vector Atan { [MethodImpl(MethodImplOptions.NoInlining)]get; }
+        public Vector Atan { [MethodImpl(MethodImplOptions.NoInlining)]get => map(Math.Atan); }
 
         /// <summary>
         /// See <see cref="AbstractVector{t}"/> for a description of
         /// <see cref="AbstractVector{t}.Min"/> and <see cref="AbstractVector{t}.Max"/>.
         /// </summary>
         [JsonIgnore]
-        public VectorAggregation Aggregation { [MethodImpl(MethodImplOptions.NoInlining)]get; }
+        public VectorAggregation Aggregation { [MethodImpl(MethodImplOptions.NoInlining)]get => new VectorAggregation { Min = Min, Max = Max, count = Length }; }
 
         [JsonIgnore]
-        public VectorAggregation DerivativeAggregation { [MethodImpl(MethodImplOptions.NoInlining)]get; }
+        public VectorAggregation DerivativeAggregation { [MethodImpl(MethodImplOptions.NoInlining)]get => Derivative.Aggregation; }
 
 
         [JsonIgnore]
@@ -169,25 +169,25 @@ namespace jalrofen.vectors
         public void Normalize() { values = Unit.values; }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public void Cross(Vector B) { }
+        public void Cross(Vector B) { values = new[] { Y * B.Z - Z * B.Y, Z * B.X - X * B.Z, X * B.Y - Y * B.X }; }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void SetData(Vector src) { values = (double[])src.values.Clone(); }
 
         [JsonIgnore]
-        public Vector Zeros { [MethodImpl(MethodImplOptions.NoInlining)]get; }
+        public Vector Zeros { [MethodImpl(MethodImplOptions.NoInlining)]get => new Vector(Length, i => 0); }
 
         [JsonIgnore]
-        public Vector Squared { [MethodImpl(MethodImplOptions.NoInlining)]get; }
+        public Vector Squared { [MethodImpl(MethodImplOptions.NoInlining)]get => map(v => v * v); }
 
         [JsonIgnore]
-        public Vector Cubed { [MethodImpl(MethodImplOptions.NoInlining)]get; }
+        public Vector Cubed { [MethodImpl(MethodImplOptions.NoInlining)]get => map(v => v * v * v); }
 
         [JsonIgnore]
-        public Vector Quadrupled { [MethodImpl(MethodImplOptions.NoInlining)]get; }
+        public Vector Quadrupled { [MethodImpl(MethodImplOptions.NoInlining)]get => map(v => v * v * v * v); }
 
         [JsonIgnore]
-        public double Median { [MethodImpl(MethodImplOptions.NoInlining)]get; }
+        public double Median { [MethodImpl(MethodImplOptions.NoInlining)]get => Length % 2 == 1 ? values.OrderBy(v => v).ElementAt(Length / 2) : values.OrderBy(v => v).Skip(Length / 2 - 1).Take(2).Average(); }
 
 
         [JsonIgnore]
@@ -200,7 +200,7 @@ namespace jalrofen.vectors
 
 
         [JsonIgnore]
-        public double SignedMaxAbs { [MethodImpl(MethodImplOptions.NoInlining)]get; }
+        public double SignedMaxAbs { [MethodImpl(MethodImplOptions.NoInlining)]get => values.Aggregate(0.0, (m, v) => Math.Abs(v) > Math.Abs(m) ? v : m); }
 
         /// <summary>
         /// Returns an object where the first two components are the first two components of the current
@@ -208,7 +208,7 @@ namespace jalrofen.vectors
         /// <see cref="jalrofen.vectors.Vector"/>. Raises an exception if the vector's length is less than 2.
         /// </summary>
         [JsonIgnore]
-        public Vector EndPoints { [MethodImpl(MethodImplOptions.NoInlining)]get; }
+        public Vector EndPoints { [MethodImpl(MethodImplOptions.NoInlining)]get => new Vector(values[0], values[1], values[Length - 1]); }
 
 
         [JsonIgnore]
@@ -220,7 +220,7 @@ namespace jalrofen.vectors
 
 
         [JsonIgnore]
-        public double Angle { [MethodImpl(MethodImplOptions.NoInlining)]get; }
+        public double Angle { [MethodImpl(MethodImplOptions.NoInlining)]get => Math.Atan2(Y, X); }
 
 
 
@@ -257,6 +257,16 @@ namespace jalrofen.vectors
 
         [JsonIgnore]
         public int Dimension { [MethodImpl(MethodImplOptions.NoInlining)]get => Length; }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        Vector map(Func<double, double> f) => new Vector(Length, i => f(values[i]));
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        Vector cumulative(Func<int, double> increment) {
+            var result = new double[Length];
+            for (int i = 0; i < Length; i++) result[i] = (i == 0 ? 0 : result[i - 1]) + increment(i);
+            return new Vector(result);
+        }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public double getX() => X;
@@ -343,8 +353,8 @@ namespace jalrofen.vectors
             double[] srcXValues;
             double[] srcYValues;
 
-            public double[] srcX { [MethodImpl(MethodImplOptions.NoInlining)]set { } }
-            public double[] srcY { [MethodImpl(MethodImplOptions.NoInlining)]set { } }
+            public double[] srcX { [MethodImpl(MethodImplOptions.NoInlining)]set { srcXValues = value; } }
+            public double[] srcY { [MethodImpl(MethodImplOptions.NoInlining)]set { srcYValues = value; } }
 
             [MethodImpl(MethodImplOptions.NoInlining)]
             public ResampleBuffer() { }
