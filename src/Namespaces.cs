@@ -298,6 +298,7 @@ namespace ixsavo.view.controller.edit { }
 namespace ixsavo.view.core { }
 namespace ixsavo.view.crosssections.fullview { }
 namespace ixsavo.view.design.bendingresult { }
+namespace ixsavo.view.design.bottomruler { }
 namespace ixsavo.view.design.cantileveredloadscard { }
 namespace ixsavo.view.design.casespanel { }
 namespace ixsavo.view.design.causerulelibrary { }
@@ -565,6 +566,7 @@ namespace jalrofen.view.math { }
 namespace jalrofen.view.misc { }
 namespace jalrofen.view.modals { }
 namespace jalrofen.view.popovermenus { }
+namespace jalrofen.view.structuredtext { }
 namespace jalrofen.view.table { }
 namespace jalrofen.view.tools { }
 namespace jalrofen.view.util { }
