@@ -228,7 +228,6 @@ namespace ixsavo.model.dto.reference { }
 namespace ixsavo.model.econ.design_object { }
 namespace ixsavo.model.economics.scope { }
 namespace ixsavo.model.editor { }
-namespace ixsavo.model.equations { }
 namespace ixsavo.model.error { }
 namespace ixsavo.model.forces { }
 namespace ixsavo.model.geometry { }

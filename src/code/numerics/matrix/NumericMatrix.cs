@@ -1,7 +1,9 @@
 using System;
+using MathNet.Numerics.LinearAlgebra;
 
 namespace jalrofen.numerics;
 
+/// <summary>A dense matrix of <see cref="NumericValue"/>s, stored [row, column].</summary>
 internal class NumericMatrix
 {
 	public NumericValue[,] data;
@@ -10,12 +12,8 @@ internal class NumericMatrix
 	public int Height => data.GetUpperBound(0) + 1;
 
 	public NumericValue this[int row, int col] {
-		set {
-			data[
-				Math.Min(row, Height - 1),
-				Math.Min(col, Width - 1)
-			] = value;
-		}
+		get => data[row, col];
+		set => data[row, col] = value;
 	}
 
 	public NumericMatrix(NumericValue[,] data)
@@ -37,5 +35,94 @@ internal class NumericMatrix
 	public NumericMatrix(int Width, int Height)
 	{
 		this.data = new NumericValue[Height, Width];
+	}
+
+	public static NumericMatrix Zeros(int rows, int columns) => new NumericMatrix(columns, rows);
+
+	public static NumericMatrix Identity(int n)
+	{
+		var m = Zeros(n, n);
+		for (int i = 0; i < n; ++i) m[i, i] = NumericValue.One;
+		return m;
+	}
+
+	public static NumericMatrix Diagonal(NumericVector d)
+	{
+		var m = Zeros(d.Count, d.Count);
+		for (int i = 0; i < d.Count; ++i) m[i, i] = d[i];
+		return m;
+	}
+
+	public NumericMatrix Transpose()
+	{
+		var t = Zeros(Width, Height);
+		for (int i = 0; i < Height; ++i)
+			for (int j = 0; j < Width; ++j)
+				t[j, i] = this[i, j];
+		return t;
+	}
+
+	public static NumericVector operator *(NumericMatrix m, NumericVector v)
+	{
+		if (v.Count != m.Width) throw new ArgumentException("dimension mismatch");
+		var r = new NumericVector(m.Height);
+		for (int i = 0; i < m.Height; ++i) {
+			NumericValue s = NumericValue.Zero;
+			for (int j = 0; j < m.Width; ++j) s += m[i, j] * v[j];
+			r[i] = s;
+		}
+		return r;
+	}
+
+	public static NumericMatrix operator *(NumericMatrix a, NumericMatrix b)
+	{
+		if (a.Width != b.Height) throw new ArgumentException("dimension mismatch");
+		var r = Zeros(a.Height, b.Width);
+		for (int i = 0; i < a.Height; ++i)
+			for (int j = 0; j < b.Width; ++j) {
+				NumericValue s = NumericValue.Zero;
+				for (int k = 0; k < a.Width; ++k) s += a[i, k] * b[k, j];
+				r[i, j] = s;
+			}
+		return r;
+	}
+
+	public static NumericMatrix operator *(NumericMatrix a, NumericValue s)
+	{
+		var r = Zeros(a.Height, a.Width);
+		for (int i = 0; i < a.Height; ++i)
+			for (int j = 0; j < a.Width; ++j)
+				r[i, j] = a[i, j] * s;
+		return r;
+	}
+
+	public static NumericMatrix operator +(NumericMatrix a, NumericMatrix b)
+	{
+		if (a.Width != b.Width || a.Height != b.Height) throw new ArgumentException("dimension mismatch");
+		var r = Zeros(a.Height, a.Width);
+		for (int i = 0; i < a.Height; ++i)
+			for (int j = 0; j < a.Width; ++j)
+				r[i, j] = a[i, j] + b[i, j];
+		return r;
+	}
+
+	public static NumericMatrix operator -(NumericMatrix a, NumericMatrix b) => a + b * (-NumericValue.One);
+
+	public Matrix<double> ToMathNet()
+	{
+		var m = Matrix<double>.Build.Dense(Height, Width);
+		for (int i = 0; i < Height; ++i)
+			for (int j = 0; j < Width; ++j)
+				m[i, j] = this[i, j].value;
+		return m;
+	}
+
+	public static NumericMatrix FromMathNet(Matrix<double> m)
+	{
+		var r = Zeros(m.RowCount, m.ColumnCount);
+		for (int i = 0; i < m.RowCount; ++i)
+			for (int j = 0; j < m.ColumnCount; ++j)
+				r[i, j] = m[i, j];
+		return r;
 	}
 }
