@@ -13,12 +13,12 @@ namespace jalrofen.view {
     internal partial class NativeOsxView : NSView, IPlainNativeView, INativeView, IPlainNativeGroupView {
 
         private IPortableView _portableView;
-        public IPortableView portableView { [MethodImpl(_mi.NoInlining)]set => _portableView = value; }
+        public IPortableView portableView { [MethodImpl(_mi.NoInlining)]get => _portableView; [MethodImpl(_mi.NoInlining)]set => _portableView = value; }
 
         public double alpha { [MethodImpl(_mi.NoInlining)]set => AlphaValue = value; }
-        public bool hidden { [MethodImpl(_mi.NoInlining)]set => Hidden = value; }
-        public rectangle frame { [MethodImpl(_mi.NoInlining)]set => setFrameSizeAndPosition(ccg.CGRectFromRectGD(value)); }
-        public color backgroundColor {[MethodImpl(_mi.NoInlining)] set => _GDNotifications.BackgroundColor = value; }
+        public bool hidden { [MethodImpl(_mi.NoInlining)]get => Hidden; [MethodImpl(_mi.NoInlining)]set => Hidden = value; }
+        public rectangle frame { [MethodImpl(_mi.NoInlining)]get => new rectangle(Frame.X, Frame.Y, Frame.Width, Frame.Height); [MethodImpl(_mi.NoInlining)]set => setFrameSizeAndPosition(ccg.CGRectFromRectGD(value)); }
+        public color backgroundColor {[MethodImpl(_mi.NoInlining)] get => _GDNotifications.BackgroundColor; [MethodImpl(_mi.NoInlining)] set => _GDNotifications.BackgroundColor = value; }
 
         public bool isAnimating { [MethodImpl(_mi.NoInlining)]set => _GDIsAnimating = value; }
         public bool isMeasuring { [MethodImpl(_mi.NoInlining)]set => _GDIsMeasuring = value; }
@@ -220,6 +220,7 @@ namespace jalrofen.view {
         private bool     legacyFlag = false;
         [MethodImpl(_mi.NoInlining)]
         private static void _layout(NativeOsxView nview, IPortableView portableView, Action baseLayout){
+            if(portableView == null){ baseLayout(); return; }
             if(nview.lastFrame != null && nview.lastFrame != portableView.frame){
                 nview.ensureParentNotificationChanged($"position of {nview})");
             }

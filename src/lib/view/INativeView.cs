@@ -1,0 +1,32 @@
+using jalrofen.drawing;
+
+namespace jalrofen.view
+{
+	/// <summary>
+	/// The platform's side of a portable view: it holds the view on screen and
+	/// reports layout, drawing and input back to its portable view.
+	/// </summary>
+	internal interface INativeView
+	{
+		IPortableView portableView { get; set; }
+		INativeView nativeSuperview { get; }
+		double alpha { set; }
+		bool hidden { get; set; }
+		rectangle frame { get; set; }
+		color backgroundColor { get; set; }
+		bool isAnimating { set; }
+		bool isMeasuring { set; }
+		bool acceptKeyboardEvents { set; }
+		INativeView[] subviews { get; }
+
+		void wireEvents();
+		void unwireEvents();
+		void addSubviews(INativeView[] views);
+		void removeSubview(INativeView view);
+		void invalidate();
+		void relayout();
+		void create();
+		void destroy();
+		void performHapticFeedback();
+	}
+}

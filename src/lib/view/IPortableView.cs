@@ -1,0 +1,38 @@
+using System.Collections.Generic;
+using jalrofen.drawing;
+
+namespace jalrofen.view
+{
+	/// <summary>
+	/// A view written once for every platform. Its native view puts it on screen
+	/// and calls back into it to lay out and paint.
+	/// </summary>
+	internal interface IPortableView
+	{
+		INativeView nativeView { get; set; }
+		List<IPortableView> subviews { get; }
+		rectangle frame { get; set; }
+		bool isHidden { get; }
+		bool isMeasuring { get; }
+		bool ReceivesDraggableTouch { set; }
+
+		void create();
+		void destroy();
+		void invalidate();
+		void onPaint(IGraphics g);
+		rectangle renderFrame { get; }
+		IPortableView superview();
+		void onLaidOutNative(INativeView nativeView);
+		void onLayoutSubviews();
+		void onUpdateViewModel();
+		IEnumerable<IPortableView> getSubviewsForDFS();
+		void setModel(object model);
+		bool onKeyDown(string characters);
+	}
+
+	internal interface IPortableView<N> : IPortableView
+		where N : class, INativeView
+	{
+		new N nativeView { get; set; }
+	}
+}
