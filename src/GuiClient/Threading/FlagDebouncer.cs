@@ -14,5 +14,24 @@ namespace jalrofen.system
         {
             lockable = new Lockable(nickname);
         }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public FlagDebouncer() : this(nameof(FlagDebouncer)) { }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public FlagDebouncer(bool raised) : this() { _flag = raised ? 1 : 0; }
+
+        /// <summary>Raises the flag: there is work to do.</summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void MarkNeedsWork() => lockable.withLock(() => { _flag = 1; _raisers++; });
+
+        /// <summary>Lowers the flag and tells whether it was raised.</summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public bool ConsumeNeedsWorkFlag()
+        {
+            var wasRaised = false;
+            lockable.withLock(() => { wasRaised = _flag != 0; _flag = 0; _lowerers++; });
+            return wasRaised;
+        }
     }
 }

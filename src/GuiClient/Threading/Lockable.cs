@@ -18,5 +18,8 @@ namespace jalrofen.system
         {
             LockUtils.mutex(this, a);
         }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void withLock(Action a) => mutex(a);
     }
 }

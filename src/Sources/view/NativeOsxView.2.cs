@@ -29,6 +29,17 @@ namespace jalrofen.view {
 
         public bool handlesHangabutDrags { [MethodImpl(_mi.NoInlining)]set => _GDHandlesHangabutDrags = value; }
 
+        private bool _GDUserInteractionEnabled = true;
+        public bool userInteractionEnabled { [MethodImpl(_mi.NoInlining)]set => _GDUserInteractionEnabled = value; }
+
+        public double cornerRadius {
+            [MethodImpl(_mi.NoInlining)]set {
+                WantsLayer = true;
+                Layer ??= new CALayer();
+                Layer.CornerRadius = value;
+            }
+        }
+
         internal NSView parent {
             [MethodImpl(_mi.NoInlining)]get => Superview;
             [MethodImpl(_mi.NoInlining)]set {
@@ -64,8 +75,27 @@ namespace jalrofen.view {
         [MethodImpl(_mi.NoInlining)]
         private static void _keyDown(IPortableView view, string characters) {
             for (var v = view; v != null; v = v.superview()) {
-                if (v.onKeyDown(characters))
+                if (v.onKeyDown(characters, specialKeyOf(characters)))
                     return;
+            }
+        }
+
+        /// <summary>The key that typed <paramref name="characters"/>, when it types no character of its own.</summary>
+        [MethodImpl(_mi.NoInlining)]
+        private static SpecialKey? specialKeyOf(string characters) {
+            if (string.IsNullOrEmpty(characters))
+                return null;
+            switch (characters[0]) {
+                case '\r': case '\u0003': return SpecialKey.enter;
+                case '\u001b': return SpecialKey.escape;
+                case '\t': return SpecialKey.tab;
+                case '\u007f': return SpecialKey.backspace;
+                case '\uf728': return SpecialKey.delete;
+                case '\uf700': return SpecialKey.up;
+                case '\uf701': return SpecialKey.down;
+                case '\uf702': return SpecialKey.left;
+                case '\uf703': return SpecialKey.right;
+                default: return null;
             }
         }
 

@@ -43,7 +43,7 @@ namespace jalrofen.view
 		public Vector desiredSize { set{_desiredSize = value;} }
 
 		N _nativeView;
-		public N nativeView {set{		
+		public N nativeView {get{return _nativeView;} set{		
 			AssertForceMainQueue.perform(()=>{
 				if (_nativeView == value)
 					return;
@@ -71,7 +71,7 @@ namespace jalrofen.view
 			_nativeView.hidden = value;
 		});}}
 
-		public rectangle frame{set{AssertForceMainQueue.perform(()=>{
+		public rectangle frame{get{return _nativeView.frame;} set{AssertForceMainQueue.perform(()=>{
 			_nativeView.frame = value;
 		});}}
 
@@ -181,30 +181,27 @@ namespace jalrofen.view
 						renderErrorHandler (g);
 					}
 				} else {
-					g.saveState ();
-					g.resetClip ();
-					g.resetToContextState ();
-					g.setColor (jalrofen.drawing.colors.sandy_brown);
-					g.fillRect (g.getBounds ());
-					g.restoreState ();
+					g.StoreTransform ();
+					g.FillRectangle (new SolidBrush (jalrofen.drawing.colors.SandyBrown), 0, 0, g.LogicalWidth ?? 0, g.LogicalHeight ?? 0);
+					g.ResetTransform ();
 				}
 			});
 		}
 		public virtual void paint(IGraphics g){
 			if (_paint != null) {
-				g.save (() => {
-					_paint (g);
-				});
+				g.StoreTransform ();
+				_paint (g);
+				g.ResetTransform ();
 			}
 
 			foreach (var v in subviews) {
 				if (v.isHidden)
 					continue;
 
-				g.save(()=>{
-					g.translate (v.frame.origin.ToPoint ());
-					v.onPaint (g);
-				});
+				g.StoreTransform ();
+				g.translate (v.frame.origin.x, v.frame.origin.y);
+				v.onPaint (g);
+				g.ResetTransform ();
 			}
 		}
 
@@ -242,7 +239,7 @@ namespace jalrofen.view
 				
 				foreach (var view in views) {
 					view.create();
-					_nativeView.nativeAddSubviews(false, ((IPlainNativeView)view.nativeView));
+					_nativeView.addSubviews(new INativeView[] { view.nativeView });
 				}
 			});
 		}
@@ -250,7 +247,7 @@ namespace jalrofen.view
 		public void removeSubview(IPortableView view){
 			AssertForceMainQueue.perform (()=>{
 				view.destroy();
-				_nativeView.nativeRemoveSubview((IPlainNativeView)view.nativeView);
+				_nativeView.removeSubview(view.nativeView);
 				subviews.Remove(view);
 			});
 		}
@@ -262,13 +259,14 @@ namespace jalrofen.view
 					foreach (var view in subviews)
 					{
 						view.destroy();
+						_nativeView.removeSubview(view.nativeView);
 					}
 					subviews.Clear();
 				}
 
 				foreach (var view in views) {
 					view.create();
-					_nativeView.nativeAddSubviews(true, ((IPlainNativeView)view.nativeView));
+					_nativeView.addSubviews(new INativeView[] { view.nativeView });
 				}
 				subviews.AddRange (views);
 
@@ -289,7 +287,7 @@ namespace jalrofen.view
 					return;
 				}
 
-				if (_nativeView.backgroundColor.a > 0) {
+				if (_nativeView.backgroundColor.A > 0) {
 					// draw directly to the parent...
 
 					foreach (var v in subviews) {
@@ -299,10 +297,10 @@ namespace jalrofen.view
 						v.invalidate();
 					}
 
-					_nativeView.setNeedsDisplayInRect(renderFrame);
+					_nativeView.invalidate();
 				} else {
 					// draw directly to the parent...
-					_nativeView.setNeedsDisplayInRect(renderFrame);
+					_nativeView.invalidate();
 				}
 			});
 		}
@@ -332,7 +330,7 @@ namespace jalrofen.view
 				if (before != null){
 					before();
 				}
-				_nativeView.layoutSubviews();
+				_nativeView.relayout();
 				ignoreInvalidate = false;
 
 				invalidate();
@@ -346,7 +344,7 @@ namespace jalrofen.view
 					return true;
 				}, null);
 				layoutListeners.flush ();
-				_nativeView.requestLayout ();
+				_nativeView.relayout ();
 			});
 		}
 
@@ -391,7 +389,8 @@ namespace jalrofen.view
 		            if (_nativeView == null) {
 		                throw new InvalidOperationException ("You must instantiate nativeview in onCreate(), or somewhere before you aggregate the view");
 		            }
-					_nativeView.initWithNativeViewFactoryArguments (_nativeViewFactoryArguments, this);
+					_nativeView.portableView = this;
+					_nativeView.create ();
 				}
 
 				a();
@@ -513,12 +512,9 @@ namespace jalrofen.view
 		readonly ListenersLauncher _layoutListeners = new ListenersLauncher ();
 
 		static void renderErrorHandler(IGraphics g){
-			g.saveState ();
-			g.resetClip ();
-			g.resetToContextState ();
-			g.setColor (jalrofen.drawing.colors.crimson);
-			g.fillRect (g.getBounds ());
-			g.restoreState ();
+			g.StoreTransform ();
+			g.FillRectangle (new SolidBrush (jalrofen.drawing.colors.Crimson), 0, 0, g.LogicalWidth ?? 0, g.LogicalHeight ?? 0);
+			g.ResetTransform ();
 		}
 
 		Action<IPortableView> _action;
@@ -530,13 +526,13 @@ namespace jalrofen.view
 						if (_nativeView != null) {
 
 							_nativeView.userInteractionEnabled = false;
-							_nativeView.layer.cornerRadius = 0;
+							_nativeView.cornerRadius = 0;
 						}
 					} else if (_action == null) { 
 
 						if (_nativeView != null) {
 
-							_nativeView.layer.cornerRadius = 3;
+							_nativeView.cornerRadius = 3;
 							_nativeView.userInteractionEnabled = true;
 
 						}
@@ -573,15 +569,15 @@ namespace jalrofen.view
 
 		Func<string, SpecialKey?, bool> _onKeyInput;
 
-		INativeView IPortableView.nativeView {set{_nativeView = (N)value;}}
+		INativeView IPortableView.nativeView {get{return _nativeView;} set{_nativeView = (N)value;}}
 
 		public virtual void releaseFocus(){
 			AssertForceMainQueue.perform (()=>{
-				_focusContext.ReleaseFocus ();
+				_focusContext.exit ();
 			});
 		}
 
-		protected rectangle renderFrame { [MethodImpl(MethodImplOptions.NoInlining)] get {
+		public rectangle renderFrame { [MethodImpl(MethodImplOptions.NoInlining)] get {
 			var f = _nativeView.frame;
 			for (var s = superview(); s != null; s = s.superview()) {
 

@@ -17,6 +17,8 @@ namespace jalrofen.view
 		bool isAnimating { set; }
 		bool isMeasuring { set; }
 		bool acceptKeyboardEvents { set; }
+		bool userInteractionEnabled { set; }
+		double cornerRadius { set; }
 		INativeView[] subviews { get; }
 
 		void wireEvents();

@@ -27,7 +27,7 @@ namespace jalrofen.view
 		void onUpdateViewModel();
 		IEnumerable<IPortableView> getSubviewsForDFS();
 		void setModel(object model);
-		bool onKeyDown(string characters);
+		bool onKeyDown(string characters, SpecialKey? key);
 	}
 
 	internal interface IPortableView<N> : IPortableView

@@ -7,7 +7,6 @@ using jalrofen.app;
 
 using jalrofen.core;
 
-using static jalrofen.core.Statics;
 
 namespace jalrofen.view
 {

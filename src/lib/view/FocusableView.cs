@@ -1,0 +1,11 @@
+namespace jalrofen.view
+{
+	/// <summary>
+	/// A view that takes the user's focus (a selection, an edit in progress) and gives it up
+	/// when another view takes it.
+	/// </summary>
+	internal interface FocusableView
+	{
+		void triggerClearInteractionConditionally(FocusableView excludedView);
+	}
+}
