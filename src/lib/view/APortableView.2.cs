@@ -30,9 +30,16 @@ namespace jalrofen.view
 		}
 
 		/// <summary>
-		/// Called by the native view once it has laid itself out.
+		/// Called once a native view is given to this view.
+		/// </summary>
+		protected virtual void onNativeViewAssigned(){
+		}
+
+		/// <summary>
+		/// Called by the native view once it has laid itself out: runs the listeners waiting on the layout.
 		/// </summary>
 		public virtual void onLaidOutNative(INativeView nativeView){
+			layoutListeners.flush ();
 		}
 
 		/// <summary>

@@ -482,10 +482,10 @@ namespace jalrofen.view
 				var padding = _padding;
 
 				var s = r.size
-					.subtract(padding.left+padding.right, padding.top+padding.bottom);
+					- new Vector(padding.left+padding.right, padding.top+padding.bottom);
 
 				var o = r.origin
-					.add(padding.left, padding.top);
+					+ new Vector(padding.left, padding.top);
 				
 				_nativeView.frame = new rectangle (o, s);
 			});
