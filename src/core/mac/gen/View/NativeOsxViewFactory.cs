@@ -1,0 +1,28 @@
+using System;
+using System.Runtime.CompilerServices;
+
+namespace jalrofen.view
+{
+    /// <summary>
+    /// Makes the AppKit views that stand for the native view interfaces.
+    /// </summary>
+    internal class NativeOsxViewFactory : INativeViewFactory
+    {
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public INativeView createView(INativeViewFactoryArguments viewFactoryArguments)
+        {
+            return new NativeOsxView();
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public N createView<N>(INativeViewFactoryArguments viewFactoryArguments) where N : class, INativeView
+        {
+            var type = typeof(N);
+            if (type.IsAssignableFrom(typeof(NativeOsxView)))
+                return (N)(INativeView)new NativeOsxView();
+            if (type == typeof(INativeLabel))
+                return (N)(INativeView)new NativeOsxLabel();
+            throw new NotSupportedException($"No native view stands for {type.Name}");
+        }
+    }
+}
