@@ -36,6 +36,11 @@ namespace jalrofen.view
         public IPortableView portableView
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
+            get
+            {
+                return _portableView;
+            }
+            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 _portableView = value;
@@ -47,32 +52,83 @@ namespace jalrofen.view
             [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
+                AlphaValue = value;
             }
         }
 
         public bool hidden
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
+            get
+            {
+                return Hidden;
+            }
+            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
+                Hidden = value;
             }
         }
 
         public rectangle frame
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
+            get
+            {
+                return Frame.toNativeRectangle();
+            }
+            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
-                
+                Frame = ccg.CGRectFromRectGD(value);
             }
         }
 
+        private color _backgroundColor;
         public color backgroundColor
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get
+            {
+                return _backgroundColor;
+            }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            set
+            {
+                _backgroundColor = value;
+                WantsLayer = true;
+                Layer ??= new CoreAnimation.CALayer();
+                Layer.BackgroundColor = new CGColor(value.R / 255.0, value.G / 255.0, value.B / 255.0, value.A / 255.0);
+            }
+        }
+
+        public INativeView nativeSuperview
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get
+            {
+                return Superview as INativeView;
+            }
+        }
+
+        private bool _userInteractionEnabled = true;
+        public bool userInteractionEnabled
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
-                
+                _userInteractionEnabled = value;
+            }
+        }
+
+        public double cornerRadius
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            set
+            {
+                WantsLayer = true;
+                Layer ??= new CoreAnimation.CALayer();
+                Layer.CornerRadius = value;
             }
         }
 
@@ -194,12 +250,39 @@ namespace jalrofen.view
         public INativeView[] subviews
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
-            get;
+            get
+            {
+                return System.Linq.Enumerable.ToArray(System.Linq.Enumerable.OfType<INativeView>(Subviews));
+            }
         }
 
+        /// <summary>
+        /// Makes the text label and, under it, the detail label, the first time either is set.
+        /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         void needsDefaultTextFields()
         {
+            if (textLabel != null)
+                return;
+
+            textLabel = new NativeOsxLabel();
+            detailsLabel = new NativeOsxLabel();
+            textLabel.adjustsFontSizeToFitWidth = _adjustsFontSizeToFitWidth;
+            detailsLabel.adjustsFontSizeToFitWidth = _adjustsFontSizeToFitWidth;
+            AddSubview(textLabel);
+            AddSubview(detailsLabel);
+            layoutTextFields();
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        void layoutTextFields()
+        {
+            if (textLabel == null)
+                return;
+
+            var half = Bounds.Height / 2;
+            textLabel.Frame = new CGRect(0, half, Bounds.Width, half);
+            detailsLabel.Frame = new CGRect(0, 0, Bounds.Width, half);
         }
         
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -242,7 +325,7 @@ namespace jalrofen.view
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void invalidate()
         {
-            
+            SetNeedsDisplayInRect(Bounds);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -258,6 +341,7 @@ namespace jalrofen.view
             relayout();
             NativeEventCoordinator.shouldLayoutSubviews(this);
             base.Layout();
+            layoutTextFields();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
