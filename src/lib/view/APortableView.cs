@@ -78,7 +78,7 @@ namespace jalrofen.view
 		readonly List<IPortableView> _subviews = new List<IPortableView>();
 		public List<IPortableView> subviews {get{return _subviews;}}
 
-		public color backgroundColor{set{AssertForceMainQueue.perform(()=>{
+		public color backgroundColor{get{return _nativeView.backgroundColor;} set{AssertForceMainQueue.perform(()=>{
 			_nativeView.backgroundColor = value;
 		});}}
 

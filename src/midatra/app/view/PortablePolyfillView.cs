@@ -45,6 +45,10 @@ namespace jalrofen.view
 		IPortableView _portableView;
 		public IPortableView portableView
 		{
+			get
+			{
+				return _portableView;
+			}
 			set
 			{
 				_portableView = value;
@@ -94,14 +98,45 @@ namespace jalrofen.view
 
 		public bool hidden
 		{
+			get
+			{
+				return isHidden;
+			}
 			set
 			{
-
+				base.hidden = value;
 			}
 		}
 		INativeView[] INativeView.subviews
 		{
-			get;
+			get
+			{
+				return System.Linq.Enumerable.ToArray(System.Linq.Enumerable.OfType<INativeView>(subviews));
+			}
+		}
+
+		public INativeView nativeSuperview
+		{
+			get
+			{
+				return superview() as INativeView;
+			}
+		}
+
+		public bool userInteractionEnabled
+		{
+			set
+			{
+				nativeView.userInteractionEnabled = value;
+			}
+		}
+
+		public double cornerRadius
+		{
+			set
+			{
+				nativeView.cornerRadius = value;
+			}
 		}
 
 		public bool acceptKeyboardEvents
@@ -119,12 +154,13 @@ namespace jalrofen.view
 
 		public void addSubviews(INativeView[] views)
 		{
-
+			addSubviews(System.Linq.Enumerable.ToArray(System.Linq.Enumerable.OfType<IPortableView>(views)));
 		}
 
 		public void removeSubview(INativeView view)
 		{
-
+			if (view is IPortableView portable)
+				removeSubview(portable);
 		}
 
 		void INativeView.wireEvents()

@@ -22,6 +22,8 @@ namespace jalrofen.view
                 return (N)(INativeView)new NativeOsxView();
             if (type == typeof(INativeLabel))
                 return (N)(INativeView)new NativeOsxLabel();
+            if (type.IsAssignableFrom(typeof(NativeOsxCellView)))
+                return (N)(INativeView)new NativeOsxCellView();
             throw new NotSupportedException($"No native view stands for {type.Name}");
         }
     }

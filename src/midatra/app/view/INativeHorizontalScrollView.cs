@@ -1,0 +1,9 @@
+namespace jalrofen.view
+{
+	/// <summary>
+	/// The native side of a view that scrolls its content sideways.
+	/// </summary>
+	interface INativeHorizontalScrollView : INativeView
+	{
+	}
+}
