@@ -93,6 +93,7 @@ namespace Foundation
         }
         public object this[object key] => values.TryGetValue(key, out var v) ? v : null;
         public nuint Count => (nuint)values.Count;
+        public NSObject[] Keys { get { var keys = new List<NSObject>(); foreach (var k in values.Keys) keys.Add(k as NSObject ?? new NSString(k.ToString())); return keys.ToArray(); } }
     }
 
     public class NSAttributedString : NSObject
@@ -154,5 +155,22 @@ namespace Foundation
         public nint IntForKey(string key) => values.TryGetValue(key, out var v) && v is nint i ? i : 0;
         public void RemoveObject(string key) => values.Remove(key);
         public bool Synchronize() => true;
+        public NSDictionary ToDictionary()
+        {
+            var more = new List<object>();
+            foreach (var kv in values) { more.Add(new NSString(kv.Key)); more.Add(kv.Value); }
+            return more.Count == 0 ? new NSDictionary() : new NSDictionary(more[0], more[1], more.GetRange(2, more.Count - 2).ToArray());
+        }
+    }
+
+    /// <summary>The application's bundle: its resources are the files beside the program.</summary>
+    public class NSBundle : NSObject
+    {
+        public static NSBundle MainBundle { get; } = new NSBundle();
+        public string ResourcePath => AppContext.BaseDirectory;
+        public string BundlePath => AppContext.BaseDirectory;
+        static string Version => System.Reflection.Assembly.GetEntryAssembly()?.GetName().Version?.ToString(3) ?? "1.0.0";
+        public NSObject ObjectForInfoDictionary(string key) =>
+            key == "CFBundleShortVersionString" || key == "CFBundleVersion" ? new NSString(Version) : null;
     }
 }

@@ -15,12 +15,14 @@ namespace jalrofen.system
         [MethodImpl(MethodImplOptions.NoInlining)]
         public abstract String LoadString(String key);
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public void Sleep(Int32 milliseconds) { }
+        public void Sleep(Int32 milliseconds) { System.Threading.Thread.Sleep(milliseconds); }
         [MethodImpl(MethodImplOptions.NoInlining)]
         public abstract Stream OpenAssetFileStream(String path);
         [MethodImpl(MethodImplOptions.NoInlining)]
         public abstract Boolean tryOpenAssetFileStream(String path, out Stream stream);
         [MethodImpl(MethodImplOptions.NoInlining)]
         public abstract String[] listAssets(String path);
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public Boolean isDebuggerAttached() => System.Diagnostics.Debugger.IsAttached;
     }
 }

@@ -16,5 +16,7 @@ namespace jalrofen.core.app
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		void logEvent(string eventName);
+
+		string endpoint { [MethodImpl(MethodImplOptions.NoInlining)] get; }
 	}
 }

@@ -1,0 +1,29 @@
+using System;
+using System.IO;
+using System.Runtime.CompilerServices;
+
+namespace jalrofen.system
+{
+    /// <summary>
+    /// The platform's system services: the key-value store, the bundled assets and the process.
+    /// </summary>
+    interface IS
+    {
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        String[] listStoreKeys();
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        void StoreString(String key, String value);
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        String LoadString(String key);
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        void Sleep(Int32 milliseconds);
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        Stream OpenAssetFileStream(String path);
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        Boolean tryOpenAssetFileStream(String path, out Stream stream);
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        String[] listAssets(String path);
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        Boolean isDebuggerAttached();
+    }
+}
