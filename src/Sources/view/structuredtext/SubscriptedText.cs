@@ -18,7 +18,7 @@ namespace jalrofen.view.structuredtext {
         private  Vector subscriptSize;
         private  Vector superscriptSize;
 
-        private Vector _size = null; public Vector size { [MethodImpl(_mi.NoInlining)]protected set => _size = value; }
+        private Vector _size = null; public Vector size { [MethodImpl(_mi.NoInlining)]get => _size; [MethodImpl(_mi.NoInlining)]protected set => _size = value; }
 
         private Vector relativeSubscriptLocation { [MethodImpl(_mi.NoInlining)]get => new Vector(textSize.x, textSize.y * subscript_offset_y); }
         private Vector relativeSuperscriptLocation { [MethodImpl(_mi.NoInlining)]get => new Vector(textSize.x, 0); }

@@ -9,7 +9,7 @@ namespace jalrofen.view.structuredtext {
         private StructuredText numerator = null; public StructuredText Numerator { [MethodImpl(_mi.NoInlining)]set => numerator = value; }
         private StructuredText denominator = null; public StructuredText Denominator { [MethodImpl(_mi.NoInlining)]set => denominator = value; }
 
-        private Vector _size = null; public Vector size { [MethodImpl(_mi.NoInlining)]private set => _size = value; }
+        private Vector _size = null; public Vector size { [MethodImpl(_mi.NoInlining)]get => _size; [MethodImpl(_mi.NoInlining)]private set => _size = value; }
 
         private Vector size1;
         private Vector size2;

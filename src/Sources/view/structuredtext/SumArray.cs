@@ -10,7 +10,7 @@ namespace jalrofen.view.structuredtext {
     internal class SumArray : StructuredText {
 
         public List<StructuredText> elements;
-        private Vector _size = null; public Vector size { [MethodImpl(_mi.NoInlining)]protected set => _size = value; }
+        private Vector _size = null; public Vector size { [MethodImpl(_mi.NoInlining)]get => _size; [MethodImpl(_mi.NoInlining)]protected set => _size = value; }
 
         private Vector signSpacing;
         private double lineHeight;

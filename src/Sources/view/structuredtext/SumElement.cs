@@ -10,7 +10,7 @@ namespace jalrofen.view.structuredtext {
         private bool positive = true; public bool isPositive { [MethodImpl(_mi.NoInlining)]set => positive = value; }
         private StructuredText inner; public StructuredText innerValue { [MethodImpl(_mi.NoInlining)]set => inner = value; }
 
-        private Vector _size = null; public Vector size { [MethodImpl(_mi.NoInlining)]protected set => _size = value; }
+        private Vector _size = null; public Vector size { [MethodImpl(_mi.NoInlining)]get => _size; [MethodImpl(_mi.NoInlining)]protected set => _size = value; }
 
         [MethodImpl(_mi.NoInlining)]
         public void draw(IGraphics g, Font font, SolidBrush brush, point pt)
