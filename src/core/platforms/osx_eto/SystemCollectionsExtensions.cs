@@ -17,6 +17,8 @@ namespace jalrofen.util.collections
 		internal static void forEach<TSource>
 			(this IEnumerable<TSource> list, Action<TSource> action)
 		{
+			foreach (var item in list)
+				action(item);
 		}
 
 		/// <summary>
@@ -26,6 +28,9 @@ namespace jalrofen.util.collections
 		internal static void forEach<TSource>
 			(this IEnumerable<TSource> list, Action<TSource, int> action)
 		{
+			var idx = 0;
+			foreach (var item in list)
+				action(item, idx++);
 		}
 
 		/// <summary>
@@ -36,6 +41,8 @@ namespace jalrofen.util.collections
 			(this Nullable<TSource> src, Action<TSource> action)
 			where TSource : struct
 		{
+			if (src.HasValue)
+				action(src.Value);
 		}
 	}
 }

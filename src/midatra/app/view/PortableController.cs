@@ -10,6 +10,7 @@ using jalrofen.drawing;
 using jalrofen.view.data;
 using jalrofen.model;
 using jalrofen.vectors;
+using jalrofen.util.collections;
 
 namespace jalrofen.view
 {
