@@ -210,7 +210,13 @@ namespace AppKit
         }
     }
 
-    public class NSClipView : NSView { }
+    public class NSClipView : NSView
+    {
+        CGPoint origin;
+        /// <summary>The visible part of the document: its origin is where the content is scrolled to.</summary>
+        public override CGRect Bounds { get => new CGRect(origin, base.Bounds.Size); set { origin = value.Location; base.Bounds = value; } }
+        public void ScrollToPoint(CGPoint newOrigin) => origin = newOrigin;
+    }
 
     public class NSScrollView : NSView
     {

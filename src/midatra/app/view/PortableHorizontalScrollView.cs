@@ -26,5 +26,48 @@ namespace jalrofen.view
 				_scrolled = value;
 			}
 		}
+
+		Vector _contentOffset;
+		public Vector contentOffset
+		{
+			get
+			{
+				return _contentOffset;
+			}
+		}
+
+		Vector _contentSize;
+		public Vector contentSize
+		{
+			get
+			{
+				return _contentSize;
+			}
+			set
+			{
+				_contentSize = value;
+			}
+		}
+
+		public int? updateLimit { get; set; }
+		public int updateStep { get; set; }
+		public System.Action<int> updateHandler { get; set; }
+		public System.Action<int, System.Action, System.Action<NativeReloader>> updateLoader { get; set; }
+
+		NativeReloader _reloader;
+		public NativeReloader reloader
+		{
+			set
+			{
+				_reloader = value;
+			}
+		}
+
+		public void onScrolled(Vector offset)
+		{
+			_contentOffset = offset;
+			if (_scrolled != null)
+				_scrolled(this);
+		}
 	}
 }

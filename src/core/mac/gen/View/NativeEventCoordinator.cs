@@ -1,5 +1,6 @@
 using System.Runtime.CompilerServices;
 using jalrofen.drawing;
+using jalrofen.vectors;
 using jalrofen.view;
 
 namespace jalrofen.nativeEvent
@@ -35,5 +36,31 @@ namespace jalrofen.nativeEvent
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static void shouldLayoutSubviews(INativeView nativeView)
             => nativeView.portableView?.onLayoutSubviews();
+
+        /// <summary>The native scroll view scrolled: its portable view takes the new offset.</summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static void shouldDidScroll(INativeView nativeView, NativeScrollEvent e)
+            => (nativeView.portableView as PortableScrollView)?.onScrolled(e.offset);
+
+        /// <summary>The portable scroll view knows no offset or size yet: it takes the native one.</summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static void scrollViewNoInsetsChange(PortableScrollView portableView, Vector currentOffset)
+            => portableView?.onScrolled(currentOffset);
+
+        /// <summary>The native offset moved away from the portable one: the portable view follows it.</summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static void shouldScrollViewInsetsChange(PortableScrollView portableView, Vector currentOffset, Vector contentOffset, Vector contentSize)
+        {
+            if (portableView != null && currentOffset != contentOffset)
+                portableView.onScrolled(currentOffset);
+        }
+
+        /// <summary>The loader found nothing more to load: no reload is pending.</summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static void scrollViewCancelFlowChange(PortableScrollView portableView)
+        {
+            if (portableView != null)
+                portableView.reloader = null;
+        }
     }
 }

@@ -24,6 +24,8 @@ namespace jalrofen.view
                 return (N)(INativeView)new NativeOsxLabel();
             if (type.IsAssignableFrom(typeof(NativeOsxCellView)))
                 return (N)(INativeView)new NativeOsxCellView();
+            if (type.IsAssignableFrom(typeof(HorizontalNativeOsxScrollView)))
+                return (N)(INativeView)new HorizontalNativeOsxScrollView();
             throw new NotSupportedException($"No native view stands for {type.Name}");
         }
     }

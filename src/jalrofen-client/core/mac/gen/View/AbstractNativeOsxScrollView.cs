@@ -6,10 +6,11 @@ using Foundation;
 using jalrofen.drawing;
 using jalrofen.utils;
 using jalrofen.vectors;
+using jalrofen.nativeEvent;
 
 namespace jalrofen.view
 {
-    internal class AbstractNativeOsxScrollView<PORTABLE_VIEW_TYPE> : NSScrollView, INativeView where PORTABLE_VIEW_TYPE : class, IPortableView
+    internal class AbstractNativeOsxScrollView<PORTABLE_VIEW_TYPE> : NSScrollView, INativeView where PORTABLE_VIEW_TYPE : class, PortableScrollView
     {
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected AbstractNativeOsxScrollView()
@@ -44,6 +45,11 @@ namespace jalrofen.view
         IPortableView INativeView.portableView
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
+            get
+            {
+                return _portableView;
+            }
+            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 _portableView = value as PORTABLE_VIEW_TYPE;
@@ -55,33 +61,82 @@ namespace jalrofen.view
             [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
+                AlphaValue = value;
             }
         }
 
         public bool hidden
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
+            get
+            {
+                return Hidden;
+            }
+            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
-                
+                Hidden = value;
             }
         }
 
         public rectangle frame
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
+            get
+            {
+                return Frame.toNativeRectangle();
+            }
+            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
-                
+                Frame = ccg.CGRectFromRectGD(value);
             }
         }
 
+        private color _backgroundColor;
         public color backgroundColor
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get
+            {
+                return _backgroundColor;
+            }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            set
+            {
+                _backgroundColor = value;
+                BackgroundColor = NSColor.FromRgba(value.R / 255.0, value.G / 255.0, value.B / 255.0, value.A / 255.0);
+                DrawsBackground = value.A > 0;
+            }
+        }
+
+        public INativeView nativeSuperview
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get
+            {
+                return Superview as INativeView;
+            }
+        }
+
+        private bool _userInteractionEnabled = true;
+        public bool userInteractionEnabled
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
-                
+                _userInteractionEnabled = value;
+            }
+        }
+
+        public double cornerRadius
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            set
+            {
+                WantsLayer = true;
+                Layer ??= new CoreAnimation.CALayer();
+                Layer.CornerRadius = value;
             }
         }
 
@@ -98,7 +153,7 @@ namespace jalrofen.view
             [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
-                
+                HasHorizontalScroller = value;
             }
         }
 
@@ -107,7 +162,7 @@ namespace jalrofen.view
             [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
-                
+                HasVerticalScroller = value;
             }
         }
 
@@ -116,7 +171,8 @@ namespace jalrofen.view
             [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
-                
+                if (contentView != null)
+                    contentView.SetFrameSize(new CGSize(value.x, value.y));
             }
         }
 
@@ -125,7 +181,7 @@ namespace jalrofen.view
             [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
-                
+                SetContentOffset(value, false, false);
             }
         }
 
@@ -161,19 +217,28 @@ namespace jalrofen.view
         public INativeView[] subviews
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
-            get;
+            get
+            {
+                return contentView == null ? new INativeView[0]
+                    : System.Linq.Enumerable.ToArray(System.Linq.Enumerable.OfType<INativeView>(contentView.Subviews));
+            }
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void wireEvents()
         {
-            
+            if (liveScrollNotificationObserver == null)
+                liveScrollNotificationObserver = NSNotificationCenter.DefaultCenter.AddObserver(DidLiveScrollNotification, liveScrollHandler, this);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void unwireEvents()
         {
-            
+            if (liveScrollNotificationObserver != null)
+            {
+                NSNotificationCenter.DefaultCenter.RemoveObserver(liveScrollNotificationObserver);
+                liveScrollNotificationObserver = null;
+            }
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -245,22 +310,18 @@ namespace jalrofen.view
             scrollAnimationOffsetB = new Vector(offset.x, offset.y);
             scrollAnimationT = 0.0f;
 
-            if (animated)
+            NSView.Animate(animated ? 0.25 : 0, () =>
             {
-                TransitionController.StartAnimation(250, NSAnimationStyle.LINEAR_RAMP, delta =>
-                {
-                    scrollAnimationT = delta;
-
-                    scrollAnimationOffsetA = null;
-                    scrollAnimationOffsetB = null;
-                    scrollAnimationT = null;                    
-                });
-            } else
+                ContentView.ScrollToPoint(new CGPoint(offset.x, offset.y));
+                scrollAnimationT = 1.0f;
+            }, () =>
             {
                 scrollAnimationOffsetA = null;
                 scrollAnimationOffsetB = null;
                 scrollAnimationT = null;
-            }
+                if (publishEvents)
+                    publishScrolledEvent();
+            });
         }
         
         [MethodImpl(MethodImplOptions.NoInlining)]
