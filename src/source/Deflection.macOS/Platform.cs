@@ -75,10 +75,14 @@ namespace jalrofen.app
 
         public string appDataPath {
             [MethodImpl(MethodImplOptions.NoInlining)]
+            get => appDataPath_v;
+            [MethodImpl(MethodImplOptions.NoInlining)]
             set => appDataPath_v = value;
         }
 
         public string persistencePathPrefix {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get => persistencePathPrefix_v;
             [MethodImpl(MethodImplOptions.NoInlining)]
             set => persistencePathPrefix_v = value;
         }

@@ -22,6 +22,8 @@ namespace jalrofen.app
 
     public jalrofen.config.PersistedAppSettings persistedSettings {
       [MethodImpl(MethodImplOptions.NoInlining)]
+      get => persistedSettings_persistedDataCache;
+      [MethodImpl(MethodImplOptions.NoInlining)]
       set => persistedSettings_persistedDataCache = value;
     }
 

@@ -13,15 +13,21 @@ namespace jalrofen.app
 
     public string iosName {
       [MethodImpl(MethodImplOptions.NoInlining)]
+      get => iosName_v;
+      [MethodImpl(MethodImplOptions.NoInlining)]
       set => iosName_v = value;
     }
 
     public string windowsName {
       [MethodImpl(MethodImplOptions.NoInlining)]
+      get => windowsName_v;
+      [MethodImpl(MethodImplOptions.NoInlining)]
       set => windowsName_v = value;
     }
 
     public string fileName {
+      [MethodImpl(MethodImplOptions.NoInlining)]
+      get => fileName_v;
       [MethodImpl(MethodImplOptions.NoInlining)]
       set => fileName_v = value;
     }

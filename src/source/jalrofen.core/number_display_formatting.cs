@@ -12,16 +12,20 @@ namespace jalrofen.app
 
     public string type {
       [MethodImpl(MethodImplOptions.NoInlining)]
+      get => type_v;
+      [MethodImpl(MethodImplOptions.NoInlining)]
       set => type_v = value;
     }
 
     public int significantFigures {
       [MethodImpl(MethodImplOptions.NoInlining)]
+      get => significantFigures_v;
+      [MethodImpl(MethodImplOptions.NoInlining)]
       set => significantFigures_v = value;
     }
 
     public bool isEngineering {
-      [MethodImpl(MethodImplOptions.NoInlining)] get;
+      [MethodImpl(MethodImplOptions.NoInlining)] get => type_v == "engineering";
     }
   }
 }

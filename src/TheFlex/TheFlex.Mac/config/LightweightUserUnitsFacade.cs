@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 
 using Foundation;
 
@@ -21,8 +22,14 @@ namespace jalrofen.config
 			this.dataRef = dataRef;
 		}
 
+		/// <summary>
+		/// 0 when lengths are shown in metric units, 1 when one of the user's units is an imperial length.
+		/// </summary>
+		public int lengthDisplayMode => dataRef.Values.Any(u => u.Equals(LengthUnits.Foot.key) || u.Equals(LengthUnits.Inch.key) || u.Equals(LengthUnits.Yard.key)) ? 1 : 0;
+
 		public unit_info this[string semantic]
 		{
+			get => dataRef.TryGetValue(semantic, out unit_info info) ? info : unit_info._null;
 			set {
 				dataRef[semantic] = value;
 			}

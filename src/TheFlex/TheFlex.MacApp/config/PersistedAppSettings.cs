@@ -17,10 +17,10 @@ namespace jalrofen.config
 		string _notation;
 		bool? _flipMomentDiagram;
 
-		public Dictionary<string, unit_info> userUnits { set => this._userUnits = value; }
-		public string[] enabledDatabases { set => this._enabledDatabases = value; }
-		public int? significantFigures { set => this._significantFigures = value; }
-		public string notation { set => this._notation = value; }
-		public bool? flipMomentDiagram { set => this._flipMomentDiagram = value; }
+		public Dictionary<string, unit_info> userUnits { get => this._userUnits; set => this._userUnits = value; }
+		public string[] enabledDatabases { get => this._enabledDatabases; set => this._enabledDatabases = value; }
+		public int? significantFigures { get => this._significantFigures; set => this._significantFigures = value; }
+		public string notation { get => this._notation; set => this._notation = value; }
+		public bool? flipMomentDiagram { get => this._flipMomentDiagram; set => this._flipMomentDiagram = value; }
 	}
 }

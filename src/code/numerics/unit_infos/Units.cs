@@ -11,6 +11,7 @@ static class Units
 	internal static readonly UnitConfiguration InternalUnits;
 	static readonly Dictionary<MeasurementType, Dictionary<unit_info, unit_info_data>> measurementTypeToUnits;
 	static readonly Dictionary<unit_info, unit_info_data> equalityLookup;
+	internal static Dictionary<unit_info, unit_info_data> UnitInfoDataByUnit => equalityLookup;
 	static readonly Dictionary<string, unit_info_data> nameIdLookup;
 
 	static Units()

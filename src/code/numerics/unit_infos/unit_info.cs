@@ -11,6 +11,7 @@ struct unit_info
 	string _nameId;
 
 	public string nameId {
+		get => _nameId;
 		set {
 			_nameId = value;
 		}
@@ -32,4 +33,8 @@ struct unit_info
 	}
 
 	[JsonIgnore][YamlIgnore] internal base_unit[] legacyFactors;
+
+	public static unit_info _null => default;
+
+	public override string ToString() => _nameId;
 }
