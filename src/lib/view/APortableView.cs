@@ -78,7 +78,7 @@ namespace jalrofen.view
 		readonly List<IPortableView> _subviews = new List<IPortableView>();
 		public List<IPortableView> subviews {get{return _subviews;}}
 
-		public color backgroundColor{set{AssertForceMainQueue.perform(()=>{
+		public color backgroundColor{get{return _nativeView.backgroundColor;} set{AssertForceMainQueue.perform(()=>{
 			_nativeView.backgroundColor = value;
 		});}}
 
@@ -482,10 +482,10 @@ namespace jalrofen.view
 				var padding = _padding;
 
 				var s = r.size
-					.subtract(padding.left+padding.right, padding.top+padding.bottom);
+					- new Vector(padding.left+padding.right, padding.top+padding.bottom);
 
 				var o = r.origin
-					.add(padding.left, padding.top);
+					+ new Vector(padding.left, padding.top);
 				
 				_nativeView.frame = new rectangle (o, s);
 			});
