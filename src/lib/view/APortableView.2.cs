@@ -1,10 +1,11 @@
 using System;
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
+using jalrofen.vectors;
 
 namespace jalrofen.view
 {
-	internal abstract partial class APortableView<N>
+	internal abstract partial class APortableView<N> : ITrackableView
 	{
 		bool _isMeasuring;
 		/// <summary>
@@ -66,6 +67,36 @@ namespace jalrofen.view
 		/// </summary>
 		public virtual bool onKeyDown(string characters, SpecialKey? key){
 			return _onKeyInput != null && _onKeyInput (characters, key);
+		}
+
+		/// <summary>
+		/// A press starts on the native view: the view follows it through evtHub until it ends.
+		/// </summary>
+		public void _startTrackLocal(nint button, Vector local, Action<track_event> moved, Action<track_event> ended, object handle){
+			evtHub.track (button, this, local, handle);
+			TouchesBegan (touchArgs (local, handle));
+		}
+
+		public void _moveTrackLocal(track_event e){
+			TouchesMoved (touchArgs (e.local, e.handle));
+		}
+
+		/// <summary>
+		/// The press ends: a press that ends on the view triggers its action.
+		/// </summary>
+		public void _endTrackLocal(track_event e){
+			TouchesEnded (touchArgs (e.local, e.handle));
+			var local = e.local;
+			if (local != null && !isHidden && local.x >= 0 && local.y >= 0 && local.x <= frame.Width && local.y <= frame.Height)
+				trigger ();
+		}
+
+		public void _cancelTrackLocal(track_event e){
+			TouchesCancelled (touchArgs (e.local, e.handle));
+		}
+
+		static touch_args touchArgs(Vector local, object handle){
+			return new touch_args { location = local, isMouse = handle is AppKit.NSEvent };
 		}
 
 		/// <summary>
