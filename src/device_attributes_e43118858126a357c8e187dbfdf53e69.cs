@@ -17,6 +17,10 @@ namespace jalrofen.adto
 		private string _cpu;
 		private string _receipt;
 		private bool _isPreReleaseTest;
+		private uint _screenWidth;
+		private uint _screenHeight;
+		private float _screenScale;
+		private bool _isSmallPhone;
 		public string advertiserId { [MethodImpl(MethodImplOptions.NoInlining)] set { } }
 		public string vendorId { [MethodImpl(MethodImplOptions.NoInlining)] set { } }
 		public string systemName { [MethodImpl(MethodImplOptions.NoInlining)] set { } }
@@ -27,5 +31,9 @@ namespace jalrofen.adto
 		public string cpu { [MethodImpl(MethodImplOptions.NoInlining)] set { } }
 		public string receipt { [MethodImpl(MethodImplOptions.NoInlining)] set { } }
 		public bool isPreReleaseTest { [MethodImpl(MethodImplOptions.NoInlining)] set { } }
+		public uint screenWidth { get => _screenWidth; set => _screenWidth = value; }
+		public uint screenHeight { get => _screenHeight; set => _screenHeight = value; }
+		public float screenScale { get => _screenScale; set => _screenScale = value; }
+		public bool isSmallPhone { get => _isSmallPhone; set => _isSmallPhone = value; }
 	}
 }

@@ -64,6 +64,7 @@ namespace AppKit
 
     public class NSApplication : NSResponder
     {
+        public static readonly NSString WillTerminateNotification = new NSString("NSApplicationWillTerminateNotification");
         static bool initialized;
         public static NSApplication SharedApplication { get; } = new NSApplication();
         public NSApplicationDelegate Delegate { get; set; }
@@ -99,6 +100,7 @@ namespace AppKit
             MainThreadQueue.Drain();
             IsRunning = false;
             Delegate?.WillTerminate(new NSNotification("NSApplicationWillTerminateNotification", this));
+            NSNotificationCenter.DefaultCenter.PostNotificationName(WillTerminateNotification, this);
         }
 
         static Type findRegistered(string name)
@@ -329,6 +331,7 @@ namespace AppKit
     {
         NSFont(string name, double size) { FontName = name; PointSize = size; }
         public static nfloat SystemFontSize => 13;
+        public static nfloat SmallSystemFontSize => 11;
         public static NSFont SystemFontOfSize(nfloat fontSize) => new NSFont(".AppleSystemUIFont", fontSize);
         public static NSFont BoldSystemFontOfSize(nfloat fontSize) => new NSFont(".AppleSystemUIFontBold", fontSize);
         public static NSFont FromFontName(string fontName, nfloat fontSize) => new NSFont(fontName, fontSize);
@@ -376,6 +379,21 @@ namespace AppKit
     }
 
     public class NSSharingServicePickerDelegate : NSObject { }
+
+    /// <summary>A save panel. With no one to pick a file, RunModal answers NextResponse (Cancel unless a test sets it)
+    /// and the chosen file is NextUrl, which a test may set.</summary>
+    public class NSSavePanel : NSObject
+    {
+        public static nint NextResponse = 0;
+        public static NSUrl NextUrl;
+        public static NSSavePanel SavePanel => new NSSavePanel();
+        public string Title { get; set; } = "";
+        public string Message { get; set; } = "";
+        public string NameFieldStringValue { get; set; } = "";
+        public string[] AllowedFileTypes { get; set; }
+        public NSUrl Url { get; private set; }
+        public nint RunModal() { Url = NextUrl; return NextResponse; }
+    }
 
     public class NSSharingServicePicker : NSObject
     {
@@ -431,6 +449,14 @@ namespace AppKit
         }
     }
 
+    /// <summary>The display; with none attached, a common laptop screen.</summary>
+    public class NSScreen : NSObject
+    {
+        public static NSScreen MainScreen { get; } = new NSScreen();
+        public CGRect Frame { get; set; } = new CGRect(0, 0, 1440, 900);
+        public nfloat BackingScaleFactor { get; set; } = 2;
+    }
+
     public class NSWindow : NSResponder
     {
         NSViewController contentViewController;
@@ -446,6 +472,8 @@ namespace AppKit
         public bool IsKeyWindow => NSApplication.SharedApplication.KeyWindow == this;
         public NSWindowController WindowController { get; internal set; }
         public CGSize MinSize { get; set; }
+        public NSResponder FirstResponder { get; private set; }
+        public bool MakeFirstResponder(NSResponder responder) { FirstResponder = responder; return true; }
 
         public NSView ContentView
         {

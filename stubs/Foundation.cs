@@ -108,7 +108,9 @@ namespace Foundation
     {
         public NSUrl(string url) { AbsoluteString = url; }
         public static NSUrl FromString(string url) => url == null ? null : new NSUrl(url);
+        public static NSUrl FromFilename(string path) => new NSUrl("file://" + path) { Path = path };
         public string AbsoluteString { get; }
+        public string Path { get; private set; }
         public override string ToString() => AbsoluteString;
     }
 
@@ -161,6 +163,32 @@ namespace Foundation
             foreach (var kv in values) { more.Add(new NSString(kv.Key)); more.Add(kv.Value); }
             return more.Count == 0 ? new NSDictionary() : new NSDictionary(more[0], more[1], more.GetRange(2, more.Count - 2).ToArray());
         }
+    }
+
+    public enum NSSearchPathDirectory : ulong { ApplicationSupportDirectory = 14, DocumentDirectory = 9, CachesDirectory = 13 }
+    [Flags]
+    public enum NSSearchPathDomain : ulong { None = 0, User = 1, Local = 2, Network = 4, System = 8, All = 0xffff }
+
+    /// <summary>The user's folders are those of the machine's home folder, as on a Mac.</summary>
+    public class NSFileManager : NSObject
+    {
+        public static NSFileManager DefaultManager { get; } = new NSFileManager();
+        public NSUrl[] GetUrls(NSSearchPathDirectory directory, NSSearchPathDomain domains)
+        {
+            var library = System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), "Library");
+            var path = directory switch
+            {
+                NSSearchPathDirectory.ApplicationSupportDirectory => System.IO.Path.Combine(library, "Application Support"),
+                NSSearchPathDirectory.CachesDirectory => System.IO.Path.Combine(library, "Caches"),
+                _ => System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), "Documents"),
+            };
+            return new[] { NSUrl.FromFilename(path) };
+        }
+    }
+
+    public class NSLocale : NSObject
+    {
+        public static string[] PreferredLanguages => new[] { System.Globalization.CultureInfo.CurrentUICulture.Name.Length > 0 ? System.Globalization.CultureInfo.CurrentUICulture.Name : "en" };
     }
 
     /// <summary>The application's bundle: its resources are the files beside the program.</summary>

@@ -33,5 +33,10 @@ namespace jalrofen.system
             lockable.withLock(() => { wasRaised = _flag != 0; _flag = 0; _lowerers++; });
             return wasRaised;
         }
+
+        public bool isRaised => _flag != 0;
+        public bool isLowered => _flag == 0;
+        public void raise() => MarkNeedsWork();
+        public void lower() => ConsumeNeedsWorkFlag();
     }
 }

@@ -15,6 +15,8 @@ namespace jalrofen.app
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static void bootstrap(App app)
         {
+            app.mobileApp = new MobileApp();
+            app.JalrofenServices.wireUp();
         }
     }
 }

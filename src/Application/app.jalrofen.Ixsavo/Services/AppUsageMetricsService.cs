@@ -7,7 +7,7 @@ using jalrofen.system;
 
 namespace jalrofen.services
 {
-    class AppUsageMetrics : ixsavo.model.PersistedModel
+    class AppUsageMetrics : global::ixsavo.model.PersistedModel
     {
         public new const string currentVersion = "1.0";
 
@@ -21,14 +21,14 @@ namespace jalrofen.services
         string _lastVersionAskedForReview;
         int _appLoadedTimes;
 
-        public new string version { set => _version = value; }
-        public new string id { set => _id = value; }
-        public new string revision { set => _revision = value; }
-        public new string previous { set => _previous = value; }
-        public new long createdOn { set => _createdOn = value; }
-        public new long updatedOn { set => _updatedOn = value; }
-        public new bool isDeleted { set => _isDeleted = value; }
-        public string lastVersionAskedForReview { set => _lastVersionAskedForReview = value; }
+        public new string version { get => _version; set => _version = value; }
+        public new string id { get => _id; set => _id = value; }
+        public new string revision { get => _revision; set => _revision = value; }
+        public new string previous { get => _previous; set => _previous = value; }
+        public new long createdOn { get => _createdOn; set => _createdOn = value; }
+        public new long updatedOn { get => _updatedOn; set => _updatedOn = value; }
+        public new bool isDeleted { get => _isDeleted; set => _isDeleted = value; }
+        public string lastVersionAskedForReview { get => _lastVersionAskedForReview; set => _lastVersionAskedForReview = value; }
         public int appLoadedTimes { get => _appLoadedTimes; set => _appLoadedTimes = value; }
     }
 

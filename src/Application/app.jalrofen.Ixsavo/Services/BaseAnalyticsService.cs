@@ -12,6 +12,12 @@ namespace jalrofen.services
         private readonly IxtaroAnalyticsClient client;
         private readonly QueuingCallbackThrottle executorQueue;
 
+        public BaseAnalyticsService()
+        {
+            client = new IxtaroAnalyticsClient();
+            executorQueue = new QueuingCallbackThrottle("analytics", 100) { sleepPeriodBetweenRequests = PASSIVE_REST_REQUEST_INTERVAL };
+        }
+
         static bool _disableSending;
         static public bool disableSending { set => _disableSending = value; }
 
@@ -19,28 +25,28 @@ namespace jalrofen.services
         {
             if (_disableSending) return;
 
-            executorQueue.addCallback(300, () => client.sendHandshake(userContext));
+            executorQueue.push(() => client.sendHandshake(userContext));
         }
 
         public void pushEvent(string eventName, object eventObject = null, user_context? userContext = null)
         {
             if (_disableSending) return;
 
-            executorQueue.addCallback(300, () => client.sendEvent(eventObject, eventName, userContext));
+            executorQueue.push(() => client.sendEvent(eventObject, eventName, userContext));
         }
 
         protected void pushInstall(install_event install)
         {
             if (_disableSending) return;
 
-            executorQueue.addCallback(300, () => client.sendInstall(install));
+            executorQueue.push(() => client.sendInstall(install));
         }
 
         protected void pushLicense(license_event license)
         {
             if (_disableSending) return;
 
-            executorQueue.addCallback(300, () => client.sendLicense(license));
+            executorQueue.push(() => client.sendLicense(license));
         }
 
         public void waitForEventsToBeProcessed()

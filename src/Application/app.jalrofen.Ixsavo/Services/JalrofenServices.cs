@@ -15,6 +15,7 @@ namespace jalrofen.services
 
         public void wireUp()
         {
+            AnalyticsService = AnalyticsService.Current;
         }
     }
 }

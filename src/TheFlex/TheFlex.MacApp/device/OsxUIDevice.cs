@@ -17,15 +17,15 @@ namespace jalrofen.app
         string _userIp;
         L? _language;
 
-        public string installIdBase64 { set => _installIdBase64 = value; }
+        public string installIdBase64 { get => _installIdBase64; set => _installIdBase64 = value; }
 
-        public string installId { set => _installId = value; }
+        public string installId { get => _installId; set => _installId = value; }
 
-        public string sessionId { set => _sessionId = value; }
+        public string sessionId { get => _sessionId; set => _sessionId = value; }
 
-        public string userIp { set => _userIp = value; }
+        public string userIp { get => _userIp; set => _userIp = value; }
 
-        public L? language { set => _language = value; }
+        public L? language { get => _language; set => _language = value; }
     }
 }
 
@@ -59,7 +59,13 @@ namespace jalrofen.app
 		public OsxUIDevice ()
 		{
 			hasKeyboard = true;
-			this.platform = DevicePlatform.MacOS;
+			this.platform = DevicePlatform.o;
+			this.type = DeviceType.desktop;
+			this.isInterfaceHorizontal = true;
+			SystemPreferredLanguages = NSLocale.PreferredLanguages;
+			var screenFrame = NSScreen.MainScreen.Frame;
+			setScreenSize(new Vector(screenFrame.Width, screenFrame.Height));
+			updateDeviceScale();
 
 			_analyticsAttributes = new hardware_analytics_attributes {
 				screenWidth = (uint)this.MainScreenWidth,
@@ -71,12 +77,13 @@ namespace jalrofen.app
 
 		internal void setScreenSize(Vector dimensions)
 		{
-			this.MainScreenWidth = dimensions.x;
-			this.MainScreenHeight = dimensions.y;
+			this.MainScreenWidth = (float)dimensions.x;
+			this.MainScreenHeight = (float)dimensions.y;
 		}
 
 		public void updateDeviceScale()
 		{
+			DeviceScreenScale = (float)NSScreen.MainScreen.BackingScaleFactor;
 		}
 
 		public bool isDarkMode { get; }

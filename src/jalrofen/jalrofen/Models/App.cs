@@ -16,9 +16,9 @@ namespace jalrofen.app
         string _scheme;
         string _appLinkHostname;
 
-        public string scheme { [MethodImpl(MethodImplOptions.NoInlining)]set { } }
+        public string scheme { [MethodImpl(MethodImplOptions.NoInlining)]get => _scheme; [MethodImpl(MethodImplOptions.NoInlining)]set { _scheme = value; } }
 
-        public string appLinkHostname { [MethodImpl(MethodImplOptions.NoInlining)]set { } }
+        public string appLinkHostname { [MethodImpl(MethodImplOptions.NoInlining)]get => _appLinkHostname; [MethodImpl(MethodImplOptions.NoInlining)]set { _appLinkHostname = value; } }
 
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -36,20 +36,20 @@ namespace jalrofen.app
         string _appstoreUrlFragment;
         DevicePlatform _platform;
 
-        public string jalrofenAppCode { [MethodImpl(MethodImplOptions.NoInlining)]set { } }
+        public string jalrofenAppCode { [MethodImpl(MethodImplOptions.NoInlining)]get => _jalrofenAppCode; [MethodImpl(MethodImplOptions.NoInlining)]set { _jalrofenAppCode = value; } }
 
-        public string compatJalrofenAppCode { [MethodImpl(MethodImplOptions.NoInlining)]set { } }
+        public string compatJalrofenAppCode { [MethodImpl(MethodImplOptions.NoInlining)]get => _compatJalrofenAppCode; [MethodImpl(MethodImplOptions.NoInlining)]set { _compatJalrofenAppCode = value; } }
 
-        public app_tier tier { [MethodImpl(MethodImplOptions.NoInlining)]set { } }
+        public app_tier tier { [MethodImpl(MethodImplOptions.NoInlining)]get => _tier; [MethodImpl(MethodImplOptions.NoInlining)]set { _tier = value; } }
 
-        public string package { [MethodImpl(MethodImplOptions.NoInlining)]set { } }
+        public string package { [MethodImpl(MethodImplOptions.NoInlining)]get => _package; [MethodImpl(MethodImplOptions.NoInlining)]set { _package = value; } }
 
-        public string appstoreId { [MethodImpl(MethodImplOptions.NoInlining)]set { } }
+        public string appstoreId { [MethodImpl(MethodImplOptions.NoInlining)]get => _appstoreId; [MethodImpl(MethodImplOptions.NoInlining)]set { _appstoreId = value; } }
 
-        public string vendor_id { [MethodImpl(MethodImplOptions.NoInlining)]set { } }
-        public string appstoreUrlFragment { [MethodImpl(MethodImplOptions.NoInlining)]set { } }
+        public string vendor_id { [MethodImpl(MethodImplOptions.NoInlining)]get => _vendorId; [MethodImpl(MethodImplOptions.NoInlining)]set { _vendorId = value; } }
+        public string appstoreUrlFragment { [MethodImpl(MethodImplOptions.NoInlining)]get => _appstoreUrlFragment; [MethodImpl(MethodImplOptions.NoInlining)]set { _appstoreUrlFragment = value; } }
 
-        public DevicePlatform platform { [MethodImpl(MethodImplOptions.NoInlining)]set { } }
+        public DevicePlatform platform { [MethodImpl(MethodImplOptions.NoInlining)]get => _platform; [MethodImpl(MethodImplOptions.NoInlining)]set { _platform = value; } }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public IxtaroProduct() { }
@@ -58,40 +58,40 @@ namespace jalrofen.app
     internal static class IxtaroProducts
     {
             public static IxtaroProduct[] all
-            { [MethodImpl(MethodImplOptions.NoInlining)]get; }
+            { [MethodImpl(MethodImplOptions.NoInlining)]get => new[] { LandaraFullIos, LandaraLiteIos, BeamerFullIos, LandaraPlusUwp, LandaraPlusDroid, LandaraFullDroid, LandaraLiteDroid, LandaraPlusIos, LandaraPlusOsx, LandaraFullWeb }; }
 
         public static IxtaroProduct[] allITunesApps
-        { [MethodImpl(MethodImplOptions.NoInlining)]get; }
+        { [MethodImpl(MethodImplOptions.NoInlining)]get => new[] { LandaraFullIos, LandaraLiteIos, BeamerFullIos, LandaraPlusIos, LandaraPlusOsx }; }
         public static IxtaroProduct[] allIosApps
-        { [MethodImpl(MethodImplOptions.NoInlining)]get; }
+        { [MethodImpl(MethodImplOptions.NoInlining)]get => new[] { LandaraFullIos, LandaraLiteIos, BeamerFullIos, LandaraPlusIos }; }
 
         public static IxtaroProduct LandaraFullIos
-        { [MethodImpl(MethodImplOptions.NoInlining)]get; }
+        { [MethodImpl(MethodImplOptions.NoInlining)]get; } = new IxtaroProduct { tier = app_tier.full, platform = DevicePlatform.i };
         public static IxtaroProduct LandaraLiteIos
-        { [MethodImpl(MethodImplOptions.NoInlining)]get; }
+        { [MethodImpl(MethodImplOptions.NoInlining)]get; } = new IxtaroProduct { tier = app_tier.lite, platform = DevicePlatform.i };
         public static IxtaroProduct BeamerFullIos
-        { [MethodImpl(MethodImplOptions.NoInlining)]get; }
+        { [MethodImpl(MethodImplOptions.NoInlining)]get; } = new IxtaroProduct { tier = app_tier.full, platform = DevicePlatform.i };
 
         public static IxtaroProduct LandaraPlusUwp
-        { [MethodImpl(MethodImplOptions.NoInlining)]get; }
+        { [MethodImpl(MethodImplOptions.NoInlining)]get; } = new IxtaroProduct { tier = app_tier.plus, platform = DevicePlatform.u };
 
         public static IxtaroProduct LandaraPlusDroid
-        { [MethodImpl(MethodImplOptions.NoInlining)]get; }
+        { [MethodImpl(MethodImplOptions.NoInlining)]get; } = new IxtaroProduct { tier = app_tier.plus, platform = DevicePlatform.d };
 
         public static IxtaroProduct LandaraFullDroid
-        { [MethodImpl(MethodImplOptions.NoInlining)]get; }
+        { [MethodImpl(MethodImplOptions.NoInlining)]get; } = new IxtaroProduct { tier = app_tier.full, platform = DevicePlatform.d };
 
         public static IxtaroProduct LandaraLiteDroid
-        { [MethodImpl(MethodImplOptions.NoInlining)]get; }
+        { [MethodImpl(MethodImplOptions.NoInlining)]get; } = new IxtaroProduct { tier = app_tier.lite, platform = DevicePlatform.d };
 
         public static IxtaroProduct LandaraPlusIos
-        { [MethodImpl(MethodImplOptions.NoInlining)]get; }
+        { [MethodImpl(MethodImplOptions.NoInlining)]get; } = new IxtaroProduct { tier = app_tier.plus, platform = DevicePlatform.i };
 
         public static IxtaroProduct LandaraPlusOsx
-        { [MethodImpl(MethodImplOptions.NoInlining)]get; }
+        { [MethodImpl(MethodImplOptions.NoInlining)]get; } = new IxtaroProduct { tier = app_tier.plus, platform = DevicePlatform.o };
 
         public static IxtaroProduct LandaraFullWeb
-        { [MethodImpl(MethodImplOptions.NoInlining)]get; }
+        { [MethodImpl(MethodImplOptions.NoInlining)]get; } = new IxtaroProduct { tier = app_tier.full, platform = DevicePlatform.w };
     }
 
 
@@ -117,6 +117,13 @@ namespace jalrofen.app
         /// </summary>
         public static App Current { get; [MethodImpl(MethodImplOptions.NoInlining)]private set; }
 
+        public static App shared { [MethodImpl(MethodImplOptions.NoInlining)]get => Current; }
+
+        /// <summary>
+        /// Makes the platform's native views.
+        /// </summary>
+        public jalrofen.view.INativeViewFactory viewFactory { get; set; }
+
 
         jalrofen.services.JalrofenServices _jalrofenServices;
 
@@ -125,11 +132,11 @@ namespace jalrofen.app
 
         static readonly long _timestamp;
 
-        public static long timestamp { [MethodImpl(MethodImplOptions.NoInlining)]get; }
+        public static long timestamp { [MethodImpl(MethodImplOptions.NoInlining)]get => _timestamp; }
 
-        public MobileApp mobileApp { [MethodImpl(MethodImplOptions.NoInlining)]set { } }
+        public MobileApp mobileApp { [MethodImpl(MethodImplOptions.NoInlining)]get => _mobileApp; [MethodImpl(MethodImplOptions.NoInlining)]set { _mobileApp = value; } }
 
-        public UserSettings UserSettings { [MethodImpl(MethodImplOptions.NoInlining)]get; }
+        public UserSettings UserSettings { [MethodImpl(MethodImplOptions.NoInlining)]get => _mobileApp != null ? _mobileApp.UserSettings : headlessAppUserSettings; }
 
         /// <summary>
         /// Equivalent of <see cref="Jalrofen.isPlus"/> here.
@@ -141,12 +148,15 @@ namespace jalrofen.app
 
         public JalrofenServices JalrofenServices { get; [MethodImpl(MethodImplOptions.NoInlining)]protected set; }
 
-        internal static Action<Func<string>, string, string, Action, Action> dialogHandler { [MethodImpl(MethodImplOptions.NoInlining)]set { } }
+        internal static Action<Func<string>, string, string, Action, Action> dialogHandler { [MethodImpl(MethodImplOptions.NoInlining)]get => _dialogHandler; [MethodImpl(MethodImplOptions.NoInlining)]set { _dialogHandler = value; } }
 
-        internal static string sharedString { [MethodImpl(MethodImplOptions.NoInlining)]set { } }
+        internal static string sharedString { [MethodImpl(MethodImplOptions.NoInlining)]get => _sharedString; [MethodImpl(MethodImplOptions.NoInlining)]set { _sharedString = value; } }
 
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        protected App() { }
+        static App() { _timestamp = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds(); }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        protected App() { Current = this; JalrofenServices = new JalrofenServices(); }
     }
 }

@@ -4,6 +4,8 @@ using Foundation;
 using ixtaro.jalrofen.common.server_side_models;
 using System.Linq;
 using System;
+using jalrofen.localization;
+using Newtonsoft.Json;
 using jalrofen.app;
 using System.Runtime.CompilerServices;
 
@@ -24,7 +26,7 @@ namespace jalrofen.app
         System.Guid _legacyId;
 
 
-        internal System.Guid jalrofenDeviceId { [MethodImpl(MethodImplOptions.NoInlining)]set { } }
+        internal System.Guid jalrofenDeviceId { [MethodImpl(MethodImplOptions.NoInlining)]get => _jalrofenDeviceId; [MethodImpl(MethodImplOptions.NoInlining)]set { _jalrofenDeviceId = value; } }
 
         /// <summary>
         /// This doesn't seem to be useful, because we can have multiple of them on the same device.
@@ -34,7 +36,7 @@ namespace jalrofen.app
 
         long? _installationTimestamp;
 
-        public long? installationTimestamp { get; [MethodImpl(MethodImplOptions.NoInlining)]private set; }
+        public long? installationTimestamp { get => _installationTimestamp; [MethodImpl(MethodImplOptions.NoInlining)]private set { _installationTimestamp = value; } }
 
         // Don't bother trying to initialize this from elsewhere.
         readonly UserSettings _userSettings;
@@ -46,28 +48,54 @@ namespace jalrofen.app
         /// </summary>
         internal readonly Guid sessionId;
 
-        public UserSettings UserSettings { [MethodImpl(MethodImplOptions.NoInlining)]get; }
+        public UserSettings UserSettings { [MethodImpl(MethodImplOptions.NoInlining)]get => _userSettings; }
 
-        public user_context userContext { [MethodImpl(MethodImplOptions.NoInlining)]get; }
+        public user_context userContext { [MethodImpl(MethodImplOptions.NoInlining)]get => new user_context {
+            installId = _jalrofenDeviceId.ToString(),
+            installIdBase64 = Convert.ToBase64String(_jalrofenDeviceId.ToByteArray()),
+            sessionId = sessionId.ToString(),
+            language = Enum.TryParse(Platform.Current.Device.SystemPreferredLanguages.FirstOrDefault()?.Split('-')[0], out L language) ? language : (L?)null,
+        }; }
+
+        const string deviceIdKey = "jalrofenDeviceId";
+        const string installationTimestampKey = "appFirstLaunchDate";
 
         /// <summary>
         /// Guarantees that the most recent user settings can be read from this model.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public void storeSettings() { }
+        public void storeSettings() {
+            Platform.Current.IS.StoreString(Configuration.UserSettingsKey, JsonConvert.SerializeObject(_userSettings.persistedSettings));
+        }
 
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public MobileApp() { }
+        public MobileApp() {
+            _userSettings = new UserSettings();
+            sessionId = Guid.NewGuid();
+            initUserSettings();
+            ensureDeviceIds();
+        }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void loadDeviceId() { }
+        private void loadDeviceId() {
+            Guid.TryParse(Platform.Current.IS.LoadString(deviceIdKey), out _jalrofenDeviceId);
+            _installationTimestamp = long.TryParse(Platform.Current.IS.LoadString(installationTimestampKey), out long timestamp) ? timestamp : (long?)null;
+        }
 
         /// <summary>
         /// At the moment, this will initialize all deviceId if null.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        void ensureDeviceIds() { }
+        void ensureDeviceIds() {
+            loadDeviceId();
+            if (_jalrofenDeviceId == Guid.Empty) {
+                jalrofenDeviceId = Guid.NewGuid();
+                installationTimestamp = App.timestamp;
+                Platform.Current.IS.StoreString(deviceIdKey, _jalrofenDeviceId.ToString());
+                Platform.Current.IS.StoreString(installationTimestampKey, _installationTimestamp.ToString());
+            }
+        }
 
         /// <summary>
         /// <see cref="kvpersist.getInstance"/> has a race condition. A new settings object should be
@@ -79,6 +107,10 @@ namespace jalrofen.app
         /// MobileApp per se.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        void initUserSettings() { }
+        void initUserSettings() {
+            var stored = Platform.Current.IS.LoadString(Configuration.UserSettingsKey);
+            if (stored != null)
+                _userSettings.persistedSettings = JsonConvert.DeserializeObject<jalrofen.config.PersistedAppSettings>(stored);
+        }
     }
 }

@@ -118,6 +118,8 @@ namespace jalrofen.app
 
 	interface PersistenceService
 	{
+		static PersistenceService Default { get; set; }
+
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		void configure(in string endpoint, in string bucket);
 

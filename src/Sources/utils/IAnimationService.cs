@@ -1,0 +1,10 @@
+using System;
+
+namespace jalrofen.utils {
+    /// <summary>
+    /// Runs an object's animation, replacing the one it already has.
+    /// </summary>
+    internal interface IAnimationService {
+        void ensureAnimation(object animatedObject, double time, Action before, Action<ITransitionController> tick, Action after);
+    }
+}

@@ -1,0 +1,10 @@
+namespace jalrofen.utils
+{
+	/// <summary>
+	/// A running transition, as its tick callbacks see it.
+	/// </summary>
+	internal interface ITransitionController
+	{
+		double Fraction { get; }
+	}
+}
