@@ -17,22 +17,22 @@ namespace jalrofen.services
         private string _lastVersionAskedForReview;
         private int _appLoadedTimes;
 
-        public string version { set { } }
+        public string version { get => _version; set { _version = value; } }
 
-        public string id { set { } }
+        public string id { get => _id; set { _id = value; } }
 
-        public string revision { set { } }
+        public string revision { get => _revision; set { _revision = value; } }
 
-        public string previous { set { } }
+        public string previous { get => _previous; set { _previous = value; } }
 
-        public long createdOn { set { } }
+        public long createdOn { get => _createdOn; set { _createdOn = value; } }
 
-        public long updatedOn { set { } }
+        public long updatedOn { get => _updatedOn; set { _updatedOn = value; } }
 
-        public bool isDeleted { set { } }
+        public bool isDeleted { get => _isDeleted; set { _isDeleted = value; } }
 
-        public string lastVersionAskedForReview { set { } }
+        public string lastVersionAskedForReview { get => _lastVersionAskedForReview; set { _lastVersionAskedForReview = value; } }
 
-        public int appLoadedTimes { set { } }
+        public int appLoadedTimes { get => _appLoadedTimes; set { _appLoadedTimes = value; } }
     }
 }

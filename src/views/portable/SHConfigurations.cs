@@ -8,14 +8,14 @@ namespace ixtaro.ixsavo.view.app
 {
     class SHConfigurations
     {
-        public Configuration legacyConfiguration { set => legacy_configuration = value; }
+        public Configuration legacyConfiguration { get => legacy_configuration; set => legacy_configuration = value; }
         Configuration legacy_configuration;
 
         UnitSettingsConfiguration unit_settings_configuration;
-        public UnitSettingsConfiguration unitSettingsConfiguration { set => unit_settings_configuration = value; }
+        public UnitSettingsConfiguration unitSettingsConfiguration { get => unit_settings_configuration; set => unit_settings_configuration = value; }
 
         CrossSectionLibraryConfiguration cross_section_library_configuration;
-        public CrossSectionLibraryConfiguration crossSectionLibraryConfiguration { set => cross_section_library_configuration = value; }
+        public CrossSectionLibraryConfiguration crossSectionLibraryConfiguration { get => cross_section_library_configuration; set => cross_section_library_configuration = value; }
 
 
         public static SHConfigurations shf { get; } = new SHConfigurations();

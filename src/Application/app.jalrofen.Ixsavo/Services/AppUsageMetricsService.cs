@@ -34,7 +34,9 @@ namespace jalrofen.services
 
     class AppUsageMetricsService
     {
-        static public AppUsageMetricsService Current { get; }
+        static public AppUsageMetricsService Current { get; } = new AppUsageMetricsService();
+
+        const string collection = "app_usage_metrics";
 
         public PersistenceService persistenceService = PersistenceService.Default;
 
@@ -43,10 +45,15 @@ namespace jalrofen.services
 
         public void load(user_context userContext)
         {
+            metrics = persistenceService.loadObject<AppUsageMetrics>(userContext, collection, userContext.installId, null)
+                ?? new AppUsageMetrics { id = userContext.installId, version = AppUsageMetrics.currentVersion, createdOn = App.timestamp };
         }
 
         public void record(user_context userContext, Func<AppUsageMetrics, AppUsageMetrics> transaction)
         {
+            metrics = transaction(metrics);
+            metrics.updatedOn = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
+            persistenceService.storeObject(userContext, collection, metrics, false, true);
         }
     }
 }

@@ -1,3 +1,6 @@
+using System.Net.Http;
+using System.Text;
+using System.Threading;
 using Newtonsoft.Json;
 
 using jalrofen.app;
@@ -16,5 +19,39 @@ namespace jalrofen.services
         string platformCode => "1";
 
         static bool isTestDevice => false;
+
+        static readonly HttpClient http = new HttpClient();
+
+        public void sendHandshake(user_context? userContext)
+        {
+            send("handshake", new { context = userContext });
+        }
+
+        public void sendEvent(object eventObject, string eventName, user_context? userContext)
+        {
+            send("event", new { name = eventName, data = eventObject, context = userContext });
+        }
+
+        public void sendInstall(install_event install)
+        {
+            send("install", install);
+        }
+
+        public void sendLicense(license_event license)
+        {
+            send("license", license);
+        }
+
+        /// <summary>
+        /// Posts one numbered message to the analytics service (the platform's analytics endpoint), if one is set.
+        /// </summary>
+        void send(string kind, object body)
+        {
+            var endpoint = Platform.Current?.thirdPartyAnalytics?.endpoint;
+            if (string.IsNullOrEmpty(endpoint)) return;
+            var message = new { v = API_VERSION, vv, p = platformCode, test = isTestDevice, n = Interlocked.Increment(ref eventCount), body };
+            var content = new StringContent(JsonConvert.SerializeObject(message), Encoding.UTF8, "application/json");
+            http.PostAsync(endpoint + kind, content).Wait();
+        }
     }
 }

@@ -1,0 +1,12 @@
+namespace ixsavo.view.app
+{
+    /// <summary>
+    /// Which unit semantics the unit settings let the user configure.
+    /// </summary>
+    public class UnitSettingsConfiguration
+    {
+        public static UnitSettingsConfiguration current { get; set; }
+
+        public string[] configurableUnitSemantics { get; set; }
+    }
+}
