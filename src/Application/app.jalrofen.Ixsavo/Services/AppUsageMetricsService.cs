@@ -7,7 +7,7 @@ using jalrofen.system;
 
 namespace jalrofen.services
 {
-    class AppUsageMetrics : ixsavo.model.PersistedModel
+    class AppUsageMetrics : global::ixsavo.model.PersistedModel
     {
         public new const string currentVersion = "1.0";
 
@@ -21,20 +21,22 @@ namespace jalrofen.services
         string _lastVersionAskedForReview;
         int _appLoadedTimes;
 
-        public new string version { set => _version = value; }
-        public new string id { set => _id = value; }
-        public new string revision { set => _revision = value; }
-        public new string previous { set => _previous = value; }
-        public new long createdOn { set => _createdOn = value; }
-        public new long updatedOn { set => _updatedOn = value; }
-        public new bool isDeleted { set => _isDeleted = value; }
-        public string lastVersionAskedForReview { set => _lastVersionAskedForReview = value; }
+        public new string version { get => _version; set => _version = value; }
+        public new string id { get => _id; set => _id = value; }
+        public new string revision { get => _revision; set => _revision = value; }
+        public new string previous { get => _previous; set => _previous = value; }
+        public new long createdOn { get => _createdOn; set => _createdOn = value; }
+        public new long updatedOn { get => _updatedOn; set => _updatedOn = value; }
+        public new bool isDeleted { get => _isDeleted; set => _isDeleted = value; }
+        public string lastVersionAskedForReview { get => _lastVersionAskedForReview; set => _lastVersionAskedForReview = value; }
         public int appLoadedTimes { get => _appLoadedTimes; set => _appLoadedTimes = value; }
     }
 
     class AppUsageMetricsService
     {
-        static public AppUsageMetricsService Current { get; }
+        static public AppUsageMetricsService Current { get; } = new AppUsageMetricsService();
+
+        const string collection = "app_usage_metrics";
 
         public PersistenceService persistenceService = PersistenceService.Default;
 
@@ -43,10 +45,15 @@ namespace jalrofen.services
 
         public void load(user_context userContext)
         {
+            metrics = persistenceService.loadObject<AppUsageMetrics>(userContext, collection, userContext.installId, null)
+                ?? new AppUsageMetrics { id = userContext.installId, version = AppUsageMetrics.currentVersion, createdOn = App.timestamp };
         }
 
         public void record(user_context userContext, Func<AppUsageMetrics, AppUsageMetrics> transaction)
         {
+            metrics = transaction(metrics);
+            metrics.updatedOn = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
+            persistenceService.storeObject(userContext, collection, metrics, false, true);
         }
     }
 }
