@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
+using System.Threading;
 using System.Threading.Tasks;
 using jalrofen.util.logging;
 using Action = System.Action;
@@ -25,6 +26,102 @@ namespace jalrofen.system
             queueAccess = new Lockable(nickname);
             inFlight = new FlagDebouncer(nickname + ".InFlight");
             this.maxQueueSize = maxQueueSize;
+        }
+
+        private readonly int _delayMilliseconds;
+        private Task tail = Task.CompletedTask;
+        private Timer delayTimer;
+        private Action delayedCallback;
+        private int delayGeneration;
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public QueuingCallbackThrottle(string nickname) : this(nickname, int.MaxValue) { }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public QueuingCallbackThrottle(int delayMilliseconds) : this(nameof(QueuingCallbackThrottle), int.MaxValue)
+        {
+            _delayMilliseconds = delayMilliseconds;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public QueuingCallbackThrottle() : this(0) { }
+
+        // Runs the callbacks one after another, in the order they were queued, off the calling thread.
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public Task enqueue(Action callback)
+        {
+            Task queued = null;
+            queueAccess.mutex(() =>
+            {
+                queued = tail = tail.ContinueWith(_ =>
+                {
+                    try { callback(); }
+                    catch (Exception e) { SystemLogger.logger.warning(e, "Exception occurred in queued callback."); }
+                }, TaskScheduler.Default);
+            });
+            return queued;
+        }
+
+        // Runs the callback once the delay has passed, after the callbacks queued before it.
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void addCallback(int delayMilliseconds, Action callback)
+        {
+            Task.Delay(delayMilliseconds).ContinueWith(_ => enqueue(callback));
+        }
+
+        public bool isTimerDelaying => delayedCallback != null;
+
+        // (Re)starts the delay; when it has passed with no newer event, the last callback queued runs.
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void queueEvent(Action callback)
+        {
+            queueAccess.mutex(() =>
+            {
+                int generation = ++delayGeneration;
+                delayedCallback = callback;
+                delayTimer?.Dispose();
+                delayTimer = new Timer(_ => fireDelayed(generation), null, _delayMilliseconds, Timeout.Infinite);
+            });
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void throttledInvoke(Action callback) => queueEvent(callback);
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void queue(Action callback) => queueEvent(callback);
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void cancelQueuedEvent() => fireImmediate();
+
+        // Drops the delayed callback; tells whether one was waiting, for the caller to act now.
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public bool fireImmediate()
+        {
+            bool wasWaiting = false;
+            queueAccess.mutex(() =>
+            {
+                wasWaiting = delayedCallback != null;
+                ++delayGeneration;
+                delayedCallback = null;
+                delayTimer?.Dispose();
+                delayTimer = null;
+            });
+            return wasWaiting;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void fireDelayed(int generation)
+        {
+            Action callback = null;
+            queueAccess.mutex(() =>
+            {
+                if (generation != delayGeneration) return;
+                callback = delayedCallback;
+                delayedCallback = null;
+                delayTimer?.Dispose();
+                delayTimer = null;
+            });
+            if (callback != null) enqueue(callback);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

@@ -33,5 +33,15 @@ namespace jalrofen.system
             lockable.withLock(() => { wasRaised = _flag != 0; _flag = 0; _lowerers++; });
             return wasRaised;
         }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void raise() => MarkNeedsWork();
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void lower() => ConsumeNeedsWorkFlag();
+
+        public bool isRaised => System.Threading.Interlocked.Read(ref _flag) != 0;
+
+        public bool isLowered => !isRaised;
     }
 }

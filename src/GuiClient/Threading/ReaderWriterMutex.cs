@@ -13,12 +13,13 @@ namespace jalrofen.system
         [MethodImpl(MethodImplOptions.NoInlining)]
         public ReaderWriterMutex() {
             _lock = new ReaderWriterLockSlim();
+            TimeOutMillisecondsPrivate = Timeout.Infinite;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void read(Action a) {
+            queueImplicitLockOrThrow(() => _lock.TryEnterReadLock(TimeOutMillisecondsPrivate));
             try {
-                queueImplicitLockOrThrow(() => _lock.TryEnterReadLock(TimeOutMillisecondsPrivate));
                 a();
             }
             finally {
@@ -28,13 +29,37 @@ namespace jalrofen.system
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void write(Action a) {
+            queueImplicitLockOrThrow(() => _lock.TryEnterWriteLock(TimeOutMillisecondsPrivate));
             try {
-                queueImplicitLockOrThrow(() => _lock.TryEnterWriteLock(TimeOutMillisecondsPrivate));
                 a();
             }
             finally {
                 _lock.ExitWriteLock();
             }
+        }
+
+        // Takes the lock with the given attempt; throws when it cannot be had within the timeout.
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        void queueImplicitLockOrThrow(Func<bool> tryEnter) {
+            if (!tryEnter()) {
+                throw new TimeoutException($"lock not obtained within {TimeOutMillisecondsPrivate} ms");
+            }
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void performReadSynchronously(Action a) {
+            if (_lock.IsReadLockHeld || _lock.IsWriteLockHeld) a();
+            else read(a);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void performWriteSynchronously(Action a) => write(a);
+
+        // Runs under the write lock, or directly when this thread already holds it.
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void performWriteSynchronouslyIfLocked(Action a) {
+            if (_lock.IsWriteLockHeld) a();
+            else write(a);
         }
     }
 }
