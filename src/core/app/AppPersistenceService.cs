@@ -13,7 +13,10 @@ using System.IO;
 using System.Linq;
 using System.Runtime.CompilerServices;
 using System.Threading;
+using System.Threading.Tasks;
 using ixsavo.local_store.Library;
+using ixsavo.model.design;
+using ixsavo.persistence;
 
 namespace jalrofen.core.app
 {
@@ -37,6 +40,23 @@ namespace jalrofen.core.app
 
         private readonly QueuingCallbackThrottle executorQueue = new QueuingCallbackThrottle("localPersistence");
 
+        // The last write queued; reads wait for it, so they see what was stored before them.
+        private Task pending = Task.CompletedTask;
+
+        public const string designCollection = "design";
+        public const string sectionCollection = "cross-section";
+        public const string userUnitsCollection = "user-units";
+
+        public PersistedFileIO<BeamAnalysisModel> ModelFileIO { get; }
+        public PersistedFileIO<PersistedCrossSectionModel> SectionFileIO { get; }
+        public PersistedFileIO<PersistedUserUnitsModel> UserUnitsFileIO { get; }
+
+        public AppPersistenceService() {
+            ModelFileIO = new PersistedFileIO<BeamAnalysisModel>(this, designCollection, id => loadObject<BeamAnalysisFile>(default, designCollection, id, null));
+            SectionFileIO = new PersistedFileIO<PersistedCrossSectionModel>(this, sectionCollection, id => loadObject<PersistedCrossSectionModel>(default, sectionCollection, id, null));
+            UserUnitsFileIO = new PersistedFileIO<PersistedUserUnitsModel>(this, userUnitsCollection, id => loadObject<PersistedUserUnitsModel>(default, userUnitsCollection, id, null));
+        }
+
         private class LegacyDeletableObject : PersistedModel {
             public bool isDeleted { get; set; }
             public string version { get; set; }
@@ -52,16 +72,16 @@ namespace jalrofen.core.app
         public void configure(in string endpoint, in string bucket) {
             this.bucket = bucket;
             this.endpoint = endpoint;
+            PersistenceLayer.directory = $"{documentsDirectory}/{bucket}";
         }
 
         public void storeObject(user_context context, string collection, PersistedModel obj, bool storeRemotely, bool writeRevision) {
-            this.executorQueue.enqueue(() => ThreadPool.QueueUserWorkItem(_ => {
-                storeObject(context, collection, obj, storeRemotely, writeRevision, true, writeRevision);
-            }));
+            storeObject(context, collection, obj, storeRemotely, writeRevision, true, true);
         }
 
         public void deleteObject(user_context context, string collection, string id) {
-            PersistedModel obj = PersistenceLayer.GetObjectById(context, typeof(PersistedModel), id);
+            pending.Wait();
+            PersistedModel obj = PersistenceLayer.GetObjectById(context, typeof(PersistedModel), $"{collection}/{id}");
             string data = PersistenceLayer.Serialize(obj);
 
             string revisionKey = $"{collection}/{id}/{obj.revision}";
@@ -73,23 +93,60 @@ namespace jalrofen.core.app
                 PersistenceLayer.getStore(headStore).delete($"{collection}/{id}");
             }
 
-            this.executorQueue.enqueue(() => ThreadPool.QueueUserWorkItem(_ => offthread()));
+            pending = this.executorQueue.enqueue(offthread);
+        }
+
+        public T loadObject<T>(user_context context, string collection, string id, string maybeRevision) where T : class, PersistedModel {
+            pending.Wait();
+            string data = maybeRevision == null
+                ? PersistenceLayer.getStore(headStore).get($"{collection}/{id}")
+                : PersistenceLayer.getStore(revisionStore).get($"{collection}/{id}/{maybeRevision}");
+            return data == null ? null : PersistenceLayer.Deserialize<T>(data);
+        }
+
+        public T[] loadAllObjects<T>(user_context context, string collection) where T : class, PersistedModel {
+            return listAllKeysSortedByTime(context, collection).Select(id => loadObject<T>(context, collection, id, null)).ToArray();
+        }
+
+        // The ids of the heads of the collection, the latest written first.
+        public string[] listAllKeysSortedByTime(user_context context, string collection) {
+            pending.Wait();
+            return PersistenceLayer.getStore(headStore).files(collection).Select(file => file.Name).ToArray();
+        }
+
+        // Makes the revision the head (and latest) of the object.
+        public T setHead<T>(user_context context, string collection, string id, string revision, bool storeRemotely) where T : class, PersistedModel {
+            T obj = loadObject<T>(context, collection, id, revision);
+            if (obj != null) {
+                storeObject(context, collection, obj, storeRemotely, false, true, true);
+            }
+            return obj;
+        }
+
+        public BeamAnalysisModel getModelWithIdAndRevision(string id, int revision, user_context context) {
+            return loadObject<BeamAnalysisFile>(context, designCollection, id, revision.ToString());
+        }
+
+        public void saveModel(BeamAnalysisModel design, string transactionId) {
+            ModelFileIO.save(design);
         }
 
         private void storeObject(user_context context, string collection, PersistedModel obj, bool storeRemotely, bool writeRevision, bool writeHead, bool writeLatest) {
             string data = PersistenceLayer.Serialize(obj);
 
-            string revisionKey = $"{collection}/{obj._Id}/{obj.revision}";
+            string revisionKey = $"{collection}/{obj.id}/{obj.revision}";
 
             void offthread() {
-                writeStringToFile(revisionStore, revisionKey, data, obj.compressed);
+                if (writeRevision) {
+                    writeStringToFile(revisionStore, revisionKey, data, obj.compressed);
+                }
 
                 if (writeLatest) {
-                    writeStringToFile(headStore, $"{collection}/{obj._Id}", data, obj.compressed);
+                    writeStringToFile(headStore, $"{collection}/{obj.id}", data, obj.compressed);
                 }
             }
 
-            this.executorQueue.enqueue(() => ThreadPool.QueueUserWorkItem(_ => offthread()));
+            pending = this.executorQueue.enqueue(offthread);
         }
 
         private void writeStringToFile(in string store, in string relPath, in string data, bool compressed) {
@@ -109,7 +166,7 @@ namespace jalrofen.core.app
         public void migrateLegacyDeletedObjects(user_context context, string collection) {
             List<LegacyDeletableObject> objects = PersistenceLayer.GetAllObjects(context, typeof(LegacyDeletableObject), "isDeleted", true).OfType<LegacyDeletableObject>().ToList();
             objects.ForEach(a => {
-                moveHeadToDeletedStore(context, collection, a._Id);
+                moveHeadToDeletedStore(context, collection, a.id);
             });
         }
 
@@ -121,7 +178,7 @@ namespace jalrofen.core.app
                 SystemFiles.fileDelete(srcPath);
             }
 
-            this.executorQueue.enqueue(() => ThreadPool.QueueUserWorkItem(_ => offthread()));
+            pending = this.executorQueue.enqueue(offthread);
         }
     }
 }

@@ -7,9 +7,9 @@ namespace ixsavo.model.design
         private string _id;
         private string _nameKey;
         private bool? _autoSelected;
-        public string id { set { _id = value; } }
+        public string id { get { return _id; } set { _id = value; } }
         [Obsolete]
-        public string nameKey { set { _nameKey = value; } }
-        public bool? autoSelected { set { _autoSelected = value; } }
+        public string nameKey { get { return _nameKey; } set { _nameKey = value; } }
+        public bool? autoSelected { get { return _autoSelected; } set { _autoSelected = value; } }
     }
 }

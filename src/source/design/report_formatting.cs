@@ -10,9 +10,9 @@ namespace ixsavo.model.design
         private string _notation;
         private int? _significantFigures;
         private bool? _flipMomentDiagram;
-        public Dictionary<String, unit_info> units { set { _units = value; } }
-        public string notation { set { _notation = value; } }
-        public int? significantFigures { set { _significantFigures = value; } }
-        public bool? flipMomentDiagram { set { _flipMomentDiagram = value; } }
+        public Dictionary<String, unit_info> units { get { return _units; } set { _units = value; } }
+        public string notation { get { return _notation; } set { _notation = value; } }
+        public int? significantFigures { get { return _significantFigures; } set { _significantFigures = value; } }
+        public bool? flipMomentDiagram { get { return _flipMomentDiagram; } set { _flipMomentDiagram = value; } }
     }
 }

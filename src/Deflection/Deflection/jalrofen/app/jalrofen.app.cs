@@ -143,6 +143,18 @@ namespace jalrofen.app
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		void deleteObject(user_context context, string collection, string id);
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		global::ixsavo.model.design.BeamAnalysisModel getModelWithIdAndRevision(string id, int revision, user_context context);
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		void saveModel(global::ixsavo.model.design.BeamAnalysisModel design, string transactionId);
+
+		global::ixsavo.persistence.PersistedFileIO<global::ixsavo.model.design.BeamAnalysisModel> ModelFileIO { get; }
+
+		global::ixsavo.persistence.PersistedFileIO<global::ixsavo.model.design.PersistedCrossSectionModel> SectionFileIO { get; }
+
+		global::ixsavo.persistence.PersistedFileIO<global::ixsavo.model.design.PersistedUserUnitsModel> UserUnitsFileIO { get; }
 	}
 
 	static class NotationTypes

@@ -16,44 +16,52 @@ namespace ixsavo.model.design.loads
 
 		public string id
 		{
+			get => _id;
 			set => _id = value;
 		}
 
 		[JsonIgnore]
-		public value_with_units displayReferencePosition { get; }
+		public value_with_units displayReferencePosition => _position1;
 
 		public value_with_units position1
 		{
+			get => _position1;
 			set => _position1 = value;
 		}
 
 		public value_with_units magnitude1
 		{
+			get => _magnitude1;
 			set => _magnitude1 = value;
 		}
 
 		public value_with_units position2
 		{
+			get => _position2;
 			set => _position2 = value;
 		}
 
 		public value_with_units magnitude2
 		{
+			get => _magnitude2;
 			set => _magnitude2 = value;
 		}
 
 		public unit_info rightSideDisplayUnits
 		{
+			get => _rightSideDisplayUnits;
 			set => _rightSideDisplayUnits = value;
 		}
 
 		public string type
 		{
+			get => _type;
 			set => _type = value;
 		}
 
 		public string category
 		{
+			get => _category;
 			set => _category = value;
 		}
 	}
