@@ -29,6 +29,7 @@ namespace jalrofen.system.data
             public string previous { get; set; }
             public long createdOn { get; set; }
             public long updatedOn { get; set; }
+            public bool isDeleted { get; set; }
             [JsonExtensionData]
             public IDictionary<string, JToken> others { get; set; }
         }

@@ -14,6 +14,7 @@ namespace ixsavo.model.design
         private string _previous;
         private long _createdOn;
         private long _updatedOn;
+        private bool _isDeleted;
         private Dictionary<String, unit_info> _units;
         public string version { get { return _version; } set { _version = value; } }
         public string id { get { return _id; } set { _id = value; } }
@@ -21,6 +22,7 @@ namespace ixsavo.model.design
         public string previous { get { return _previous; } set { _previous = value; } }
         public long createdOn { get { return _createdOn; } set { _createdOn = value; } }
         public long updatedOn { get { return _updatedOn; } set { _updatedOn = value; } }
+        public bool isDeleted { get { return _isDeleted; } set { _isDeleted = value; } }
         public Dictionary<String, unit_info> units { get { return _units; } set { _units = value; } }
     }
 }

@@ -1,6 +1,8 @@
 namespace ixsavo.model
 {
-    // A document kept by the PersistenceService: keyed on its id, with a revision per write and the revision it came from.
+    /// <summary>
+    /// An object the persistence service stores: keyed on its id, written as revisions that chain to the previous one.
+    /// </summary>
     interface PersistedModel
     {
         string version { get; set; }
@@ -9,8 +11,9 @@ namespace ixsavo.model
         string previous { get; set; }
         long createdOn { get; set; }
         long updatedOn { get; set; }
+        bool isDeleted { get; set; }
 
-        // Whether the store writes the document gzip-compressed.
+        // Whether the store writes it gzip-compressed.
         bool compressed => false;
     }
 }
