@@ -1,20 +1,25 @@
-using System.Threading;
+using System;
+using AppKit;
 
 namespace jalrofen.system
 {
-    // Counts the events that queued work raises and the requests for a call once the queue is quiet.
+    /// <summary>
+    /// An event raised by the app's machinery (a queue got done with a callback); a call can also be asked for once the main loop is quiet.
+    /// </summary>
     class EventMimic
     {
         internal static readonly EventMimic system = new EventMimic();
 
-        private int _triggers;
-        private int _callOnQuietRequests;
+        public event Action triggered;
 
-        public int triggers => _triggers;
-        public int callOnQuietRequests => _callOnQuietRequests;
+        public void trigger()
+        {
+            triggered?.Invoke();
+        }
 
-        public void trigger() => Interlocked.Increment(ref _triggers);
-
-        public void requestCallOnQuiet() => Interlocked.Increment(ref _callOnQuietRequests);
+        public void requestCallOnQuiet()
+        {
+            NSApplication.SharedApplication.BeginInvokeOnMainThread(trigger);
+        }
     }
 }

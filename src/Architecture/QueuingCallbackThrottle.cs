@@ -62,13 +62,6 @@ namespace jalrofen.system
             return queued;
         }
 
-        // Runs the callback once the delay has passed, after the callbacks queued before it.
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        public void addCallback(int delayMilliseconds, Action callback)
-        {
-            Task.Delay(delayMilliseconds).ContinueWith(_ => enqueue(callback));
-        }
-
         public bool isTimerDelaying => delayedCallback != null;
 
         // (Re)starts the delay; when it has passed with no newer event, the last callback queued runs.

@@ -3,7 +3,9 @@ using System.Threading.Tasks;
 
 namespace jalrofen.system
 {
-    // A task that has already run, on the caller's thread, when it is constructed.
+    /// <summary>
+    /// A task that has run, on the caller's thread, by the time it is constructed.
+    /// </summary>
     class WaitableTask : Task
     {
         public WaitableTask(Action action) : base(action)

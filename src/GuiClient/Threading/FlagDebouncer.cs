@@ -34,14 +34,9 @@ namespace jalrofen.system
             return wasRaised;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
+        public bool isRaised => _flag != 0;
+        public bool isLowered => _flag == 0;
         public void raise() => MarkNeedsWork();
-
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void lower() => ConsumeNeedsWorkFlag();
-
-        public bool isRaised => System.Threading.Interlocked.Read(ref _flag) != 0;
-
-        public bool isLowered => !isRaised;
     }
 }
