@@ -5,12 +5,15 @@ namespace ixsavo.model
     /// </summary>
     interface PersistedModel
     {
-        string version { get; }
-        string id { get; }
-        string revision { get; }
-        string previous { get; }
-        long createdOn { get; }
-        long updatedOn { get; }
-        bool isDeleted { get; }
+        string version { get; set; }
+        string id { get; set; }
+        string revision { get; set; }
+        string previous { get; set; }
+        long createdOn { get; set; }
+        long updatedOn { get; set; }
+        bool isDeleted { get; set; }
+
+        // Whether the store writes it gzip-compressed.
+        bool compressed => false;
     }
 }
