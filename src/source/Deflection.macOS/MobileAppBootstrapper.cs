@@ -16,6 +16,7 @@ namespace jalrofen.app
         public static void bootstrap(App app)
         {
             app.mobileApp = new MobileApp();
+            app.viewFactory = new jalrofen.view.NativeOsxViewFactory();
             app.JalrofenServices.wireUp();
         }
     }
