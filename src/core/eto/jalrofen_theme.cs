@@ -45,6 +45,10 @@ namespace jalrofen.core.config
 				navigationButtonsThemeValue = value;
 			}
 		}
+
+		public string[] menuCustomizations { get; set; }
+
+		public bool menuAnimationsEnabled { get; set; }
 	}
 
 	struct color_scale

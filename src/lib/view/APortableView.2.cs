@@ -31,9 +31,11 @@ namespace jalrofen.view
 		}
 
 		/// <summary>
-		/// Called once a native view is given to this view.
+		/// Called once a native view is given to this view: joins the native view to it.
 		/// </summary>
 		protected virtual void onNativeViewAssigned(){
+			if (_nativeView != null)
+				_nativeView.portableView = this;
 		}
 
 		/// <summary>

@@ -129,6 +129,9 @@ namespace jalrofen.view
 		public bool isHidden { get { return _nativeView.hidden; } }
 
 		public virtual void onCreate(){
+			var factory = jalrofen.app.App.shared == null ? null : jalrofen.app.App.shared.viewFactory;
+			if (factory != null)
+				nativeView = factory.createView<N> (_nativeViewFactoryArguments);
 		}
 
 		public virtual void create(){

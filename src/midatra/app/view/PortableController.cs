@@ -29,6 +29,10 @@ namespace jalrofen.view
         V _view;
         public V view
         {
+            get
+            {
+                return _view;
+            }
             set
             {
                 _view = value;
@@ -53,9 +57,13 @@ namespace jalrofen.view
             }
         }
 
-        user_context _userContext;
+        protected user_context _userContext;
         public user_context userContext
         {
+            get
+            {
+                return _userContext;
+            }
             set
             {
                 _userContext = value;
