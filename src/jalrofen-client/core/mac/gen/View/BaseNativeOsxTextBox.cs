@@ -5,10 +5,11 @@ using Foundation;
 using jalrofen.drawing;
 using jalrofen.utils;
 using jalrofen.vectors;
+using jalrofen.nativeEvent;
 
 namespace jalrofen.view
 {
-    internal abstract class BaseNativeOsxTextBox : NSTextField
+    internal abstract class BaseNativeOsxTextBox : NSTextField, INativeView
     {
         [MethodImpl(MethodImplOptions.NoInlining)]
         public BaseNativeOsxTextBox()
@@ -24,21 +25,103 @@ namespace jalrofen.view
         [MethodImpl(MethodImplOptions.NoInlining)]
 		internal abstract void onValueChanging();
 
+        private IPortableView _portableView;
+        public IPortableView portableView
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get
+            {
+                return _portableView;
+            }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            set
+            {
+                _portableView = value;
+            }
+        }
+
+        public INativeView nativeSuperview
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get
+            {
+                return Superview as INativeView;
+            }
+        }
+
         public double alpha
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
-                
+                AlphaValue = value;
             }
         }
 
         public bool hidden
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
+            get
+            {
+                return Hidden;
+            }
+            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
-                
+                Hidden = value;
+            }
+        }
+
+        public rectangle frame
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get
+            {
+                return Frame.toNativeRectangle();
+            }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            set
+            {
+                Frame = ccg.CGRectFromRectGD(value);
+            }
+        }
+
+        private color _backgroundColor;
+        public color backgroundColor
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get
+            {
+                return _backgroundColor;
+            }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            set
+            {
+                _backgroundColor = value;
+                BackgroundColor = value.toNSColor();
+                DrawsBackground = value.A > 0;
+            }
+        }
+
+        private bool _userInteractionEnabled = true;
+        public bool userInteractionEnabled
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            set
+            {
+                _userInteractionEnabled = value;
+                Enabled = value;
+            }
+        }
+
+        public double cornerRadius
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            set
+            {
+                WantsLayer = true;
+                Layer ??= new CoreAnimation.CALayer();
+                Layer.CornerRadius = value;
             }
         }
 
@@ -83,7 +166,10 @@ namespace jalrofen.view
         public INativeView[] subviews
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
-            get;
+            get
+            {
+                return System.Linq.Enumerable.ToArray(System.Linq.Enumerable.OfType<INativeView>(Subviews));
+            }
         }
 
        [MethodImpl(MethodImplOptions.NoInlining)]
@@ -151,7 +237,7 @@ namespace jalrofen.view
        public void cancelOperation(NSObject sender)
        {
            endEditing();
-           Hide();
+           Hidden = true;
        }        
        
        [MethodImpl(MethodImplOptions.NoInlining)]
