@@ -22,13 +22,13 @@ namespace ixsavo.view.home
 
         public void show(Action callback)
         {
-            alert = jalrofenApp.NewInformationalYesNoActivity("WARNING!", "Are you sure?");
-            alert.setWindowStatus(false);
-            alert.OnEvaluation =accepted=>
+            alert = Platform.Current.UIFramework.createAlert();
+            alert.initialize("WARNING!\nAre you sure?", "No", "Yes");
+            alert.ButtonPressed =accepted=>
             {
-                alert.setWindowStatus(true);
                 if (accepted) callback();
             };
+            alert.show();
         }
     }
 }
