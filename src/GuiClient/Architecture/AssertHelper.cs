@@ -31,6 +31,27 @@ namespace jalrofen.system
         }
 
         [MethodImpl(MethodImplOptions.NoInlining | MethodImplOptions.AggressiveInlining)]
+        internal void notNull(object o,
+            string message = "Expected a value but found null",
+            int additionalStackAdjustment = 0,
+            string code = null)
+        {
+            if (o != null) return;
+            _throw(message, additionalStackAdjustment: additionalStackAdjustment + 1, code: code);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining | MethodImplOptions.AggressiveInlining)]
+        internal void equals<T>(T expected, T actual,
+            string message = "Expected {0} but found {1}",
+            int additionalStackAdjustment = 0,
+            string code = null)
+        {
+            if (EqualityComparer<T>.Default.Equals(expected, actual)) return;
+            _throw(string.Format(message, expected, actual),
+                additionalStackAdjustment: additionalStackAdjustment + 1, code: code);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining | MethodImplOptions.AggressiveInlining)]
         internal void equalsWithOrder<T>(IEnumerable<T> expected, IEnumerable<T> actual, IEqualityComparer<T> comparer)
         {
             if (expected.SequenceEqual(actual, comparer)) return;

@@ -15,6 +15,14 @@ internal abstract class AbstractLocalizableStringFactory
 		protected set => values[label] = value;
 	}
 
+	/// <summary>
+	/// Sets the string a label stands for, in the language the app's strings are written in.
+	/// </summary>
+	protected void setString(string label, string value)
+	{
+		this[label] = new LocalizableString { [L.en] = value };
+	}
+
 	public LocalizableString this[object label] {
 		get => this[label.ToString()];
 		protected set => this[label.ToString()] = value;

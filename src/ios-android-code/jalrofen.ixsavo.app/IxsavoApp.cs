@@ -17,6 +17,10 @@ namespace jalrofen.ixsavo.app
 			}
 		}
 
+		protected NLMobileImageLoader resourceLoader { get; set; }
+
+		protected MobileConfigurationManager configManager { get; set; }
+
 		internal static void wireUpControllers(global::ixsavo.view.design.controller.BeamDesignViewController controller)
 		{
 			controller.BeamCalculated += (SHBeamCalculationResult results) => {

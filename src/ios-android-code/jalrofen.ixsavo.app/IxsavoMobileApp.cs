@@ -1,6 +1,7 @@
 using jalrofen.ixsavo.app;
 using jalrofen.ixsavo.localization;
-using ixsavo.view.app;
+using ixtaro.ixsavo.view.app;
+using jalrofen.apps.nls;
 
 namespace jalrofen.ixsavo.app
 {
@@ -9,7 +10,7 @@ namespace jalrofen.ixsavo.app
 		public IxsavoMobileApp(SHConfigurations configs)
 		{
 			MagStringFactory.Factory = NLUnitsStringFactory.Current;
-			SHLocalizedStrings.Factory = NLLocalizedStringsFactory.Current;
+			SHLocalizedStrings.Factory = NLStrings.Current;
 			resourceLoader = new NLMobileImageLoader();
 			configManager = new MobileConfigurationManager(configs);
 		}

@@ -16,7 +16,7 @@ namespace jalrofen.util.logging {
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public void warning(Exception e, string message, bool enableRethrowing = false, bool loggingEnabled = true) {
+        public void warning(Exception e, string message, bool enableRethrowing = false, bool loggingEnabled = true, LoggingLevel? loglevel = null) {
             if (loggingEnabled) Console.Error.WriteLine($"warning: {message}\n{e}");
             if (enableRethrowing) throw e;
         }

@@ -1,0 +1,16 @@
+using System.IO;
+using jalrofen.app;
+
+namespace jalrofen.ixsavo.app
+{
+    /// <summary>
+    /// Loads the app's images from its bundled assets.
+    /// </summary>
+    class NLMobileImageLoader
+    {
+        public Stream openImage(string name)
+        {
+            return Platform.Current.IS.OpenAssetFileStream(name);
+        }
+    }
+}
