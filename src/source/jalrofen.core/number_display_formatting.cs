@@ -25,7 +25,7 @@ namespace jalrofen.app
     }
 
     public bool isEngineering {
-      [MethodImpl(MethodImplOptions.NoInlining)] get => type_v == "engineering";
+      [MethodImpl(MethodImplOptions.NoInlining)] get => type_v == NotationTypes.engineering;
     }
   }
 }
