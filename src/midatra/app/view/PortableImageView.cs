@@ -12,13 +12,13 @@ namespace jalrofen.view
     		set
     		{
 				_image = value;
-				graph.viewFor(cid).setNeedsDisplay();
+				invalidate();
     		}
     	}
 
         public override void paint(IGraphics g)
         {
-        	g.drawImage(_image, bounds, InterpolationMode.Bilinear);
+        	g.DrawImage(_image, new rectangle(0, 0, frame.Width, frame.Height));
         	base.paint(g);
         }
 	}
