@@ -17,5 +17,16 @@ namespace ixsavo.model.design
         {
             return $"{modelId}-copy-{DateTime.UtcNow:yyyyMMddHHmmssfff}";
         }
+
+        // Stores the design as a new revision of its id.
+        public void save() => jalrofen.app.PersistenceService.Default.ModelFileIO.save(this);
+
+        // Stores a design of the user's making (a stored kind), as the working design when it has no id yet.
+        public void saveIfCustom(jalrofen.app.user_context userContext)
+        {
+            if (!(this is PersistedModel)) return;
+            modelId ??= "recentModel";
+            save();
+        }
     }
 }

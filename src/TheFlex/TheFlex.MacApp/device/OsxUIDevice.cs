@@ -10,7 +10,7 @@ using jalrofen.vectors;
 
 namespace jalrofen.app
 {
-    internal struct user_context {
+    internal partial struct user_context {
         string _installIdBase64;
         string _installId;
         string _sessionId;
