@@ -27,5 +27,6 @@ namespace ixsavo.model.design
         public string renderHint { get { return _renderHint; } set { _renderHint = value; } }
         public double[][][] paths { get { return _paths; } set { _paths = value; } }
         public Dictionary<String, unit_info> unitHints { get { return _unitHints; } set { _unitHints = value; } }
+        public void save() => jalrofen.app.PersistenceService.Default.SectionFileIO.save(this);
     }
 }

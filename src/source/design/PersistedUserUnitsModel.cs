@@ -24,5 +24,6 @@ namespace ixsavo.model.design
         public long updatedOn { get { return _updatedOn; } set { _updatedOn = value; } }
         public bool isDeleted { get { return _isDeleted; } set { _isDeleted = value; } }
         public Dictionary<String, unit_info> units { get { return _units; } set { _units = value; } }
+        public void save() => jalrofen.app.PersistenceService.Default.UserUnitsFileIO.save(this);
     }
 }

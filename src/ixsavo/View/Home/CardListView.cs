@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 
 using jalrofen.view;
 using jalrofen.app;
@@ -31,6 +32,16 @@ namespace ixsavo.view.home
 
         public Func<string, (BeamAnalysisModel, PersistedCrossSectionModel)> onCopy { set => _onCopy = value; }
 
+        Action<string> _onClickRow;
+        public Action<string> onClickRow { set => _onClickRow = value; }
+
+        string[] _items = new string[0];
+
+        // The ids of the designs listed, in their order.
+        public string[] items { get => _items; set => _items = value; }
+
+        public int selectedIndex { get; set; }
+
         DeleteFileMessageView deleteFileMessageView;
 
         public static string selectedModelId;
@@ -38,7 +49,7 @@ namespace ixsavo.view.home
         public override void create()
         {
             base.create();
-            persistenceService = jalrofenApp.persistenceService;
+            persistenceService = PersistenceService.Default;
             deleteFileMessageView = new DeleteFileMessageView();
 
             Action<INativeView, BeamAnalysisModel> onCardOptionsButtonClicked = (sourceView, model) =>
@@ -52,6 +63,8 @@ namespace ixsavo.view.home
                     onHandleContextAction(command, selectedModelId);
                 });
             }
+
+            onRowClicked = (cell, id) => onClick(id);
 
             cellGenerator = new DesignCardCellView
             {
@@ -68,12 +81,11 @@ namespace ixsavo.view.home
                     break;
                 case "delete":
                     deleteFileMessageView.show(() => {
+                        _onDelete(id);
                         string modelId = id;
                         persistenceService.ModelFileIO.delete(modelId);
                         persistenceService.SectionFileIO.delete(modelId);
                         persistenceService.UserUnitsFileIO.delete(modelId);
-                        
-                        _onDelete(id);
                     });
                     break;
                 case "copy":
@@ -82,14 +94,24 @@ namespace ixsavo.view.home
                     if (maybeModel.hasOption && maybeSection.hasOption) 
                     {
                         var pair = _onCopy(id);
-                        _onDelete(pair.Item1.modelId);
-                        _onDelete("recentModel");
-                        onClick(pair.Item1);
+                        onClick(pair.Item1.modelId);
                         
                     }
                     break;
             }
 
+        }
+
+        // Opens the design with the id, as a click on its card does.
+        public void onClick(string id)
+        {
+            _onClickRow?.Invoke(id);
+        }
+
+        // Shows the cards of the listed ids again.
+        public void invalidateCells()
+        {
+            setSource(_items.Select(id => ((string)null, id, id)).ToArray());
         }
 
         void displayEllipsisMenu(INativeView sourceView, BeamAnalysisModel model)
@@ -100,7 +122,7 @@ namespace ixsavo.view.home
             DestroyContextMenusIfNecessary();
             cellGenerator.onGenerate = null;
             spec.submitContextMenu(model.analyticsContext);
-            Invalidate();
+            invalidate();
         }
 
         public override void wireEvents()

@@ -29,7 +29,11 @@ namespace ixsavo.view.home
 
         public Action<BeamAnalysisModel> onNewCardClicked
         {
-            set => _onNewCardClicked = value;
+            set
+            {
+                _onNewCardClicked = value;
+                foreach (var card in cards) card.onNewCardClicked = value;
+            }
         }
 
         public override void create()
@@ -116,8 +120,9 @@ namespace ixsavo.view.home
             int i = 0;
             foreach (var factory in newModelFactories)
             {
-                if (i >= cards.Count) break;
+                if (i >= cards.Count) cards.Add(new CardView());
                 var card = cards[i];
+                addSubviews(card);
                 card.setDesignModel(factory);
                 card.onNewCardClicked = _onNewCardClicked;
                 ++i;
@@ -126,13 +131,13 @@ namespace ixsavo.view.home
             {
                 var card = new CardView();
                 cards.Add(card);
-                AddChild(card);
+                addSubviews(card);
                 card.setDesignModel(() => previousModel);
                 card.onNewCardClicked = _onNewCardClicked;
             }
             foreach (var c in new List<CardView>(cards).GetRange(i, cards.Count - i))
                 wireViewForControlEvents(c);
-            Invalidate();
+            invalidate();
         }
 
     }

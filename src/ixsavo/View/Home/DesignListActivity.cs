@@ -31,7 +31,7 @@ namespace ixsavo.view.home
         public override void viewWillAppear()
         {
             initView();
-            Invalidate();
+            view.invalidate();
         }
 
         public override void initView()
@@ -90,31 +90,30 @@ namespace ixsavo.view.home
                         break;
                     default:
                         _userContext.setDesignStateSnapshotModel(null);
+                        view.openEditViewForModel(tagString);
                         break;
                 }
             };
             view.cardListView.onDelete = dataIndex => {
-                Optional<BeamAnalysisModel> model = g_persistenceService.ModelFileIO.get(dataIndex);
+                Optional<BeamAnalysisModel> model = PersistenceService.Default.ModelFileIO.get(dataIndex);
                 if (model.hasOption)
                 {
                     var cardListView = view.cardListView;
-                    g_persistenceService.ModelFileIO.invalidateFile(dataIndex);
+                    PersistenceService.Default.ModelFileIO.invalidateFile(dataIndex);
                     _userContext.BeamModels.Remove(model.option);
-                    model = g_persistenceService.ModelFileIO.get("recentModel");
-                    if (model.hasOption) _userContext.BeamModels.Remove(model.option);
 
                     cardListView.items = cardListView.items.Where(x => x != dataIndex).ToArray();
 
                     cardListView.selectedIndex = Math.Max(Math.Min(cardListView.selectedIndex, cardListView.items.Length - 1), 0);
 
                     cardListView.LayoutSubviews();
-                    cardListView.Invalidate();
+                    cardListView.invalidate();
                     cardListView.invalidateCells();
                 }
             };
             view.cardListView.onCopy = dataIndex =>
             {
-                Optional<BeamAnalysisModel> model = g_persistenceService.ModelFileIO.get(dataIndex);
+                Optional<BeamAnalysisModel> model = PersistenceService.Default.ModelFileIO.get(dataIndex);
                 if (model.hasOption)
                 {
                     var m = model.option;
@@ -122,17 +121,15 @@ namespace ixsavo.view.home
                     string copyName = BeamAnalysisModel.computedCopyNameOf(m.modelId);
 
                     var cardListView = view.cardListView;
-                    g_persistenceService.ModelFileIO.copyTo(copyName);
-                    m.modelId = copyName;
+                    PersistenceService.Default.ModelFileIO.copyTo(copyName);
+                    m = PersistenceService.Default.ModelFileIO.get(copyName).option;
                     
                     _userContext.BeamModels.Add(m);
 
                     cardListView.items = new List<string>(_userContext.BeamModels.Select(item => item.modelId)).ToArray();
 
-                    onClickRow(m);
-
                     cardListView.LayoutSubviews();
-                    cardListView.Invalidate();
+                    cardListView.invalidate();
                     cardListView.invalidateCells();
 
                     m.save();

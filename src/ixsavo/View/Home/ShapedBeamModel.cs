@@ -2,6 +2,7 @@ using System;
 using System.Linq.Expressions;
 using System.Reflection;
 using jalrofen.app;
+using ixsavo.persistence;
 
 namespace ixsavo.model.design
 {
@@ -16,6 +17,12 @@ namespace ixsavo.model.design
 
         // The dimension that sizes the section: its depth, or its outer diameter.
         public abstract double effectiveDimension { get; }
+
+        // The design's preferred units, stored beside it.
+        public PersistedUserUnitsModel userUnitsFacade { get; set; }
+
+        // The design's material, when it has one.
+        public Optional<material_model> resolveMaterialModel(user_context userContext) => Optional<material_model>.of(material);
 
         // Sets the dimension the expression names to the working value read from the preferences.
         protected void assign<T>(section_preferences preferences, Func<section_preferences, double> working, Expression<Func<T, double>> dimension)

@@ -25,14 +25,14 @@ namespace ixsavo.view.home
     partial class DesignListView : PortableGroupView
     {
         private HomeTopToolbar homeTopToolbar;
-        private CreateNewModelView createNewModelView;
-        private CardListView cardListView;
+        internal CreateNewModelView createNewModelView;
+        internal CardListView cardListView;
         private ReadOnlyDesignView previewDesignView;
         user_context _userContext;
 
-        public user_context userContext { set { } }
+        public user_context userContext { set { _userContext = value; } }
 
-        PersistenceService persistenceService => persistence_integration.s_persistenceService;
+        PersistenceService persistenceService => PersistenceService.Default;
 
         public override void create()
         {
@@ -44,7 +44,7 @@ namespace ixsavo.view.home
 
             cardListView = new CardListView();
             cardListView.fOnLayoutCell = layoutCell;
-            var allDesigns = persistenceService.getDesigns();
+            var allDesigns = _userContext.BeamModels.Select(m => m.modelId).ToArray();
             cardListView.addCells(allDesigns);
 
             previewDesignView = new ReadOnlyDesignView();
@@ -67,6 +67,7 @@ namespace ixsavo.view.home
             cardListView.selectedIds.onValueChanged += () =>
             {
                 if (cardListView.selectedIds.Length == 0) homeTopToolbar.editButton.isEnabled = false;
+                homeTopToolbar.displayEditButton = cardListView.selectedIds.Length != 0;
             };
 
             homeTopToolbar.editButton.onClick += (_) =>
@@ -78,7 +79,7 @@ namespace ixsavo.view.home
             previewDesignView.wireEvents();
         }
 
-        void openEditViewForModel(string id)
+        internal void openEditViewForModel(string id)
         {
             try
             {
@@ -155,10 +156,12 @@ namespace ixsavo.view.home
 
         private void handleDelete(string id)
         {
-            persistenceService.DeleteDesign(id);
+            var designsBefore = _userContext.BeamModels.Select(m => m.modelId).ToArray();
+            persistenceService.ModelFileIO.delete(id);
+            _userContext.BeamModels.RemoveAll(m => m.modelId == id);
             cardListView.removeCells(new[] {id});
 
-            var allDesigns = persistenceService.getDesigns();
+            var allDesigns = _userContext.BeamModels.Select(m => m.modelId).ToArray();
 
             if (allDesigns.Length == 0)
             {
@@ -170,11 +173,11 @@ namespace ixsavo.view.home
             }
             else
             {
-                var id_of_model_to_select = cardListView.indexOfCellByOffset(allDesigns, id, 1);
+                var id_of_model_to_select = cardListView.indexOfCellByOffset(designsBefore, id, 1);
 
                 if (string.IsNullOrEmpty(id_of_model_to_select))
                 {
-                    id_of_model_to_select = cardListView.indexOfCellByOffset(allDesigns, id, -1);
+                    id_of_model_to_select = cardListView.indexOfCellByOffset(designsBefore, id, -1);
                 }
 
                 selectAndSetPreviewModel(id_of_model_to_select);
@@ -189,7 +192,7 @@ namespace ixsavo.view.home
 
         public override void onUpdateViewModel()
         {
-            cardListView.reloadModels(persistenceService.getDesigns(), true);
+            cardListView.reloadModels(_userContext.BeamModels.Select(m => m.modelId).ToArray(), true);
         }
 
         void selectAndSetPreviewModel(string id)
@@ -203,7 +206,7 @@ namespace ixsavo.view.home
             }
             else
             {
-                var model = persistenceService.getDesign(id);
+                var model = persistenceService.ModelFileIO.get(id).option;
                 previewDesignView.contentScrollView.designData = new design_editor_model_data(model);
                 cardListView.selectCellsByIds(new[] { id }, true, true, true);
                 updateDesignEditorVisibility();
@@ -213,7 +216,7 @@ namespace ixsavo.view.home
 
         void layoutCell(PortableCellView cell, string id)
         {
-            ((SelectableModelItemCellView)cell).display(persistenceService.getDesign(id));
+            ((SelectableModelItemCellView)cell).display(persistenceService.ModelFileIO.get(id).option);
 
             ((SelectableModelItemCellView)cell).onDelete = handleDelete;
 
@@ -242,7 +245,7 @@ namespace ixsavo.view.home
             // Show currently loaded model
             if (isselected)
             {
-                var model = persistenceService.getDesign(id);
+                var model = persistenceService.ModelFileIO.get(id).option;
                 previewDesignView.contentScrollView.designData = new design_editor_model_data(model);
             }
         }
@@ -255,9 +258,10 @@ namespace ixsavo.view.home
 
         void saveAndSelectDesign(BeamAnalysisModel model)
         {
-            persistenceService.UpsertDesign(model);
+            persistenceService.ModelFileIO.save(model);
+            _userContext.RememberModel(model);
 
-            var allDesigns = persistenceService.getDesigns();
+            var allDesigns = _userContext.BeamModels.Select(m => m.modelId).ToArray();
             cardListView.reloadModels(allDesigns);
 
             var lastSelectedId = allDesigns.LastOrDefault();

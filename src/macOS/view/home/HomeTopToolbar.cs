@@ -29,14 +29,14 @@ namespace ixsavo.view.home
 
         public RoundRectangleButtonUIViewEx editButton;
 
-        public BeamDesignViewController designViewController { set { } }
+        public BeamDesignViewController designViewController { set { designController = value; } }
 
-        public user_context userContext { set { } }
+        public user_context userContext { set { _userContext = value; } }
 
         theme lightTheme => new theme_defn(theme_name.light).get_final_theme();
         theme blueTheme => new theme_defn(theme_name.blue).get_final_theme();
 
-        public bool displayEditButton { set { } }
+        public bool displayEditButton { set { isDesignSelected = value; } }
 
         bool isDesignSelected;
 
@@ -151,6 +151,8 @@ namespace ixsavo.view.home
 
             if (isDesignSelected)
             {
+                exportLinkButton.hidden = false;
+                exportPdfButton.hidden = false;
                 editButton.Frame = new rectangle(
                     exportPdfButton.frameMaxX + 10,
                     editButton.Frame.y,
@@ -165,7 +167,7 @@ namespace ixsavo.view.home
             }
 
             newFrameButton.Frame = new rectangle(
-                helpButton.Frame.minX - 10 - newFrameButton.Frame.width,
+                settingsButton.Frame.minX - 10 - newFrameButton.Frame.width,
                 editButton.Frame.y, newFrameButton.Frame.width, editButton.frameHeight);
 
             helpButton.toggleEnabled = !ViewFrame.isCurrentDeviceMobile;
