@@ -19,5 +19,7 @@ internal struct RationalNumber
 
 	public static RationalNumber operator /(RationalNumber a, RationalNumber b) => new RationalNumber(a.numerator * b.denominator, a.denominator * b.numerator);
 
+	public static double operator /(double a, RationalNumber b) => a * b.denominator / b.numerator;
+
 	public RationalNumber pow(int exponent) => new RationalNumber(System.Math.Pow(numerator, exponent), System.Math.Pow(denominator, exponent));
 }

@@ -17,18 +17,21 @@ struct value_with_units
 	unit_info? _displayUnits;
 
 	public double value {
+		get => _value;
 		set {
 			_value = value;
 		}
 	}
 
 	public unit_info units {
+		get => _units;
 		set {
 			_units = value;
 		}
 	}
 
 	public unit_info? displayUnits {
+		get => _displayUnits;
 		set {
 			_displayUnits = value;
 		}
@@ -49,7 +52,7 @@ struct value_with_units
 	[YamlIgnore]
 	public double ValueInDefaultUnits {
 		get {
-			return this._value/*value is normalized to internal units*/ / GlobalSettings.Calc.defaultUnits.value_data.ReferenceConversion;
+			return this._value/*value is normalized to internal units*/ / UnitConversions.unitsByType[_units.measurementType.Value].First().ReferenceConversion;
 		}
 	}
 
