@@ -169,7 +169,6 @@ namespace ixsavo.crosssection.library { }
 namespace ixsavo.crosssection.model.design { }
 namespace ixsavo.domain.control { }
 namespace ixsavo.domain.control.action { }
-namespace ixsavo.domain.conversion { }
 namespace ixsavo.domain.conversion.document_mode_conversions { }
 namespace ixsavo.domain.host_integration.feedback_service { }
 namespace ixsavo.drawing.widgets { }
