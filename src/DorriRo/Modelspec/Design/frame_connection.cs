@@ -8,11 +8,11 @@ namespace ixsavo.model.frame {
         private bool _hingeA;
         private bool _hingeB;
 
-        public string id { set { _id = value; } }
-        public string revision { set { _revision = value; } }
-        public string nodeA { set { _nodeA = value; } }
-        public string nodeB { set { _nodeB = value; } }
-        public bool hingeA { set { _hingeA = value; } }
-        public bool hingeB { set { _hingeB = value; } }
+        public string id { get { return _id; } set { _id = value; } }
+        public string revision { get { return _revision; } set { _revision = value; } }
+        public string nodeA { get { return _nodeA; } set { _nodeA = value; } }
+        public string nodeB { get { return _nodeB; } set { _nodeB = value; } }
+        public bool hingeA { get { return _hingeA; } set { _hingeA = value; } }
+        public bool hingeB { get { return _hingeB; } set { _hingeB = value; } }
     }
 }

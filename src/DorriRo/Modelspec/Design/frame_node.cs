@@ -9,10 +9,10 @@ namespace ixsavo.model.frame {
         private bool _constraintY;
         private bool _rotationConstraintZ;
 
-        public string id { set { _id = value; } }
-        public Vector location { set { _location = value; } }
-        public bool constraintX { set { _constraintX = value; } }
-        public bool constraintY { set { _constraintY = value; } }
-        public bool rotationConstraintZ { set { _rotationConstraintZ = value; } }
+        public string id { get { return _id; } set { _id = value; } }
+        public Vector location { get { return _location; } set { _location = value; } }
+        public bool constraintX { get { return _constraintX; } set { _constraintX = value; } }
+        public bool constraintY { get { return _constraintY; } set { _constraintY = value; } }
+        public bool rotationConstraintZ { get { return _rotationConstraintZ; } set { _rotationConstraintZ = value; } }
     }
 }
