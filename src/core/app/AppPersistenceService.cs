@@ -43,6 +43,10 @@ namespace jalrofen.core.app
         // The last write queued; reads wait for it, so they see what was stored before them.
         private Task pending = Task.CompletedTask;
 
+        // Writes made inside a transaction, queued together when the outermost transaction ends.
+        private readonly List<Action> transactionWrites = new List<Action>();
+        private int transactionDepth;
+
         public const string designCollection = "design";
         public const string sectionCollection = "cross-section";
         public const string userUnitsCollection = "user-units";
@@ -93,7 +97,7 @@ namespace jalrofen.core.app
                 PersistenceLayer.getStore(headStore).delete($"{collection}/{id}");
             }
 
-            pending = this.executorQueue.enqueue(offthread);
+            queueWrite(offthread);
         }
 
         public T loadObject<T>(user_context context, string collection, string id, string maybeRevision) where T : class, PersistedModel {
@@ -127,6 +131,34 @@ namespace jalrofen.core.app
             return loadObject<BeamAnalysisFile>(context, designCollection, id, revision.ToString());
         }
 
+        public void begin_transaction() {
+            lock (transactionWrites) {
+                transactionDepth++;
+            }
+        }
+
+        public void end_transaction() {
+            Action[] writes;
+            lock (transactionWrites) {
+                if (--transactionDepth > 0) return;
+                writes = transactionWrites.ToArray();
+                transactionWrites.Clear();
+            }
+            if (writes.Length > 0) {
+                pending = this.executorQueue.enqueue(() => Array.ForEach(writes, write => write()));
+            }
+        }
+
+        private void queueWrite(Action write) {
+            lock (transactionWrites) {
+                if (transactionDepth > 0) {
+                    transactionWrites.Add(write);
+                    return;
+                }
+                pending = this.executorQueue.enqueue(write);
+            }
+        }
+
         public void saveModel(BeamAnalysisModel design, string transactionId) {
             ModelFileIO.save(design);
         }
@@ -146,7 +178,7 @@ namespace jalrofen.core.app
                 }
             }
 
-            pending = this.executorQueue.enqueue(offthread);
+            queueWrite(offthread);
         }
 
         private void writeStringToFile(in string store, in string relPath, in string data, bool compressed) {
@@ -178,7 +210,7 @@ namespace jalrofen.core.app
                 SystemFiles.fileDelete(srcPath);
             }
 
-            pending = this.executorQueue.enqueue(offthread);
+            queueWrite(offthread);
         }
     }
 }

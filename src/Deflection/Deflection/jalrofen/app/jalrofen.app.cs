@@ -150,6 +150,12 @@ namespace jalrofen.app
 		global::ixsavo.model.design.BeamAnalysisModel getModelWithIdAndRevision(string id, int revision, user_context context);
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
+		void begin_transaction();
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		void end_transaction();
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
 		void saveModel(global::ixsavo.model.design.BeamAnalysisModel design, string transactionId);
 
 		global::ixsavo.persistence.PersistedFileIO<global::ixsavo.model.design.BeamAnalysisModel> ModelFileIO { get; }
