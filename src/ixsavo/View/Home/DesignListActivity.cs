@@ -147,7 +147,7 @@ namespace ixsavo.view.home
                 _userContext.RememberModel(model);
                 _userContext.setDesignStateSnapshotModel(model);
                 var maybeMat = (model as ShapedBeamModel)?.resolveMaterialModel(_userContext);
-                if (maybeMat?.hasOption ?? false) { _userContext.setEditModelMaterialName(maybeMat.option.materialName); }
+                if (maybeMat?.hasOption ?? false) { _userContext.setEditModelMaterialName(maybeMat.option.reference?.id); }
                 model.saveIfCustom(_userContext);
                 jalrofenApp.instance().nextActivity = new ProtoFileActivity();
             };
