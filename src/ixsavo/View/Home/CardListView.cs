@@ -57,22 +57,24 @@ namespace ixsavo.view.home
                 displayEllipsisMenu(sourceView as INativeView, model);
             };
 
-            foreach (var command in new[] { "edit", "delete", "copy" })
-            {
-                registerContextMenuCallback(command, (str, view) => {
-                    onHandleContextAction(command, selectedModelId);
-                });
-            }
+            contextHandlers = new[] { "edit", "delete", "copy" }.Select(command => new ContextAction { commandId = command }).ToArray();
+            handleContextAction = onHandleContextAction;
 
             onRowClicked = (cell, id) => onClick(id);
 
-            cellGenerator = new DesignCardCellView
+            CreateCell = (list, id) => new DesignCardCellView
             {
                 onOptionsClicked = onCardOptionsButtonClicked
             };
+            UpdateCell = (cell, id, index) =>
+            {
+                Optional<BeamAnalysisModel> maybeModel = persistenceService.ModelFileIO.get(id);
+                if (maybeModel.hasOption) ((DesignCardCellView)cell).setDesignModel(maybeModel.option, persistenceService.SectionFileIO.get(id).option);
+                return maybeModel.hasOption;
+            };
         }
 
-        void onHandleContextAction(string commandId, string id)
+        internal void onHandleContextAction(string commandId, string id)
         {
             switch (commandId)
             {
@@ -117,11 +119,6 @@ namespace ixsavo.view.home
         void displayEllipsisMenu(INativeView sourceView, BeamAnalysisModel model)
         {
             selectedModelId = model.modelId;
-            var spec = menus.newMenu[AnalyticsEvent.open_ellipsis_menu_from_list];
-            registerContextMenu(spec.id, sourceView);
-            DestroyContextMenusIfNecessary();
-            cellGenerator.onGenerate = null;
-            spec.submitContextMenu(model.analyticsContext);
             invalidate();
         }
 
