@@ -15,6 +15,9 @@ namespace jalrofen.app
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static void bootstrap(App app)
         {
+            app.mobileApp = new MobileApp();
+            app.viewFactory = new jalrofen.view.NativeOsxViewFactory();
+            app.JalrofenServices.wireUp();
         }
     }
 }
