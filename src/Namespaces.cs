@@ -376,6 +376,7 @@ namespace ixsavo.viewbinding { }
 namespace ixtaro.ixsavo.api { }
 namespace ixtaro.ixsavo.api.legacy { }
 namespace ixtaro.ixsavo.view.app { }
+namespace ixtaro.ixsavo.view.client { }
 namespace ixtaro.jalrofen.common.server_side_models { }
 namespace ixtaro.jalrofen.core.app { }
 namespace ixtaro.scale { }
