@@ -1,13 +1,25 @@
 using Foundation;
 using AppKit;
 using ixsavo.osx.view;
+using jalrofen.app;
+using jalrofen.core.osx.app;
+using jalrofen.view;
 using System.Runtime.CompilerServices;
 
 namespace ixsavo.osx.app {
 	[Register("AppDelegate")]
 	public class OsxAppDelegate : NSApplicationDelegate {
+        MainWindowController mainWindowController;
+        static bool notificationsScheduled;
+
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override void DidFinishLaunching(NSNotification notification) {
+            OsxPlatform.init(IxtaroProducts.LandaraPlusOsx);
+            var navigationController = new CustomNavigationController();
+            var window = new CustomWindow { ContentViewController = navigationController };
+            mainWindowController = new MainWindowController { Window = window };
+            mainWindowController.ShowWindow(this);
+            load(navigationController);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -16,6 +28,19 @@ namespace ixsavo.osx.app {
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override void WillTerminate(NSNotification notification) {
+            App.Current?.mobileApp?.storeSettings();
+        }
+
+        /// <summary>Delivers, once on the main thread after the current layout, the changes views reported to their parents.</summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static void scheduleNotifications() {
+            if (notificationsScheduled)
+                return;
+            notificationsScheduled = true;
+            NSApplication.SharedApplication.BeginInvokeOnMainThread(() => {
+                notificationsScheduled = false;
+                NativeOsxView.deliverNotifications();
+            });
         }
     }
 }

@@ -5,6 +5,7 @@ using jalrofen.drawing;
 using jalrofen.numerics;
 using jalrofen.polyfill;
 using jalrofen.system;
+using ixsavo.osx.app;
 using AppKit;
 using CoreGraphics;
 using _mi = System.Runtime.CompilerServices.MethodImplOptions;
