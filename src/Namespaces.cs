@@ -169,7 +169,6 @@ namespace ixsavo.crosssection.library { }
 namespace ixsavo.crosssection.model.design { }
 namespace ixsavo.domain.control { }
 namespace ixsavo.domain.control.action { }
-namespace ixsavo.domain.conversion { }
 namespace ixsavo.domain.conversion.document_mode_conversions { }
 namespace ixsavo.domain.host_integration.feedback_service { }
 namespace ixsavo.drawing.widgets { }
@@ -318,6 +317,7 @@ namespace ixsavo.view.design.editor.diagrams.rendering.components { }
 namespace ixsavo.view.design.geometry { }
 namespace ixsavo.view.design.loadcard { }
 namespace ixsavo.view.design.loading.incidentalload { }
+namespace ixsavo.view.design.loadpanel { }
 namespace ixsavo.view.design.loads { }
 namespace ixsavo.view.design.m_mode_enums { }
 namespace ixsavo.view.design.modeselector { }
@@ -553,6 +553,7 @@ namespace jalrofen.view.Constraints { }
 namespace jalrofen.view.account.dialogs { }
 namespace jalrofen.view.animation { }
 namespace jalrofen.view.cells { }
+namespace jalrofen.view.components { }
 namespace jalrofen.view.constraints { }
 namespace jalrofen.view.controller { }
 namespace jalrofen.view.controls { }
