@@ -30,7 +30,6 @@ namespace NativeInterface.Bridge.gesture { }
 namespace Polarified.Targets { }
 namespace Quartz { }
 namespace RaldaRio.Deflection { }
-namespace StoreKit { }
 namespace System.Web.Services.Description { }
 namespace UI.Controller { }
 namespace UI.Controller.Core { }
@@ -78,7 +77,6 @@ namespace beamer.crosssection.api { }
 namespace beamer.crosssection.compose { }
 namespace beamer.crosssection.dao { }
 namespace beamer.crosssection.data { }
-namespace beamer.crosssection.info { }
 namespace beamer.crosssection.materials { }
 namespace beamer.crosssection.model { }
 namespace beamer.crosssection.rendering { }
@@ -110,7 +108,6 @@ namespace beamer.model.graph.diagram { }
 namespace beamer.model.graph.document { }
 namespace beamer.model.load { }
 namespace beamer.model.loads { }
-namespace beamer.model.material { }
 namespace beamer.model.method { }
 namespace beamer.model.parser.sections { }
 namespace beamer.model.primitives { }
@@ -152,8 +149,6 @@ namespace framework_data { }
 namespace heroicons.views { }
 namespace ixsavo.GISYDesignMetadata { }
 namespace ixsavo.api.legacy { }
-namespace ixsavo.app { }
-namespace ixsavo.app.mediator { }
 namespace ixsavo.app.services.firebase_services { }
 namespace ixsavo.app.solver { }
 namespace ixsavo.app.view { }
@@ -176,7 +171,6 @@ namespace ixsavo.expressible.attributes { }
 namespace ixsavo.geometry_ext { }
 namespace ixsavo.lang { }
 namespace ixsavo.limitstate { }
-namespace ixsavo.local_store { }
 namespace ixsavo.local_store.Library { }
 namespace ixsavo.log { }
 namespace ixsavo.mapping.yo { }
@@ -217,7 +211,6 @@ namespace ixsavo.model.design.convert { }
 namespace ixsavo.model.design.fire { }
 namespace ixsavo.model.design.list.filters { }
 namespace ixsavo.model.design.loads.load_types { }
-namespace ixsavo.model.design.loads.support { }
 namespace ixsavo.model.design.material { }
 namespace ixsavo.model.design.ratios { }
 namespace ixsavo.model.design.section { }
@@ -270,7 +263,6 @@ namespace ixsavo.model.units { }
 namespace ixsavo.model.worksheet { }
 namespace ixsavo.osx.view.main { }
 namespace ixsavo.osx.view.main.page.welcome { }
-namespace ixsavo.persistence { }
 namespace ixsavo.services { }
 namespace ixsavo.solve { }
 namespace ixsavo.system.app { }
@@ -328,7 +320,6 @@ namespace ixsavo.view.design.panel { }
 namespace ixsavo.view.design.presets { }
 namespace ixsavo.view.design.results { }
 namespace ixsavo.view.design.right_toolbar { }
-namespace ixsavo.view.design.ruler { }
 namespace ixsavo.view.design.sidepanel.marquee { }
 namespace ixsavo.view.design.structureview { }
 namespace ixsavo.view.design.toprightpanel { }
@@ -375,9 +366,6 @@ namespace ixsavo.view.whats_new.dialog { }
 namespace ixsavo.viewbinding { }
 namespace ixtaro.ixsavo.api { }
 namespace ixtaro.ixsavo.api.legacy { }
-namespace ixtaro.ixsavo.view.app { }
-namespace ixtaro.ixsavo.view.client { }
-namespace ixtaro.jalrofen.common.server_side_models { }
 namespace ixtaro.jalrofen.core.app { }
 namespace ixtaro.scale { }
 namespace ixtaro.scale.mire { }
@@ -471,10 +459,8 @@ namespace jalrofen.localization.strings { }
 namespace jalrofen.log { }
 namespace jalrofen.logger { }
 namespace jalrofen.macos { }
-namespace jalrofen.magnitude { }
 namespace jalrofen.manifolddimensions.views { }
 namespace jalrofen.manipulation { }
-namespace jalrofen.math { }
 namespace jalrofen.messaging.dialog { }
 namespace jalrofen.mode.view { }
 namespace jalrofen.model { }
@@ -485,7 +471,6 @@ namespace jalrofen.models { }
 namespace jalrofen.mvc { }
 namespace jalrofen.mvc.framework { }
 namespace jalrofen.nat { }
-namespace jalrofen.nativeEvent { }
 namespace jalrofen.numerics.ex.display { }
 namespace jalrofen.numerics.function { }
 namespace jalrofen.numerics.number_formatting { }
@@ -524,8 +509,6 @@ namespace jalrofen.strings { }
 namespace jalrofen.structures { }
 namespace jalrofen.style.internal_state.views { }
 namespace jalrofen.synchronize { }
-namespace jalrofen.system.data { }
-namespace jalrofen.system.disk { }
 namespace jalrofen.text { }
 namespace jalrofen.threading { }
 namespace jalrofen.tools { }
@@ -544,11 +527,9 @@ namespace jalrofen.util.hashing { }
 namespace jalrofen.util.optional { }
 namespace jalrofen.util.testing { }
 namespace jalrofen.utility { }
-namespace jalrofen.utils { }
 namespace jalrofen.value { }
 namespace jalrofen.values { }
 namespace jalrofen.vector { }
-namespace jalrofen.vectors { }
 namespace jalrofen.view.Constraints { }
 namespace jalrofen.view.account.dialogs { }
 namespace jalrofen.view.animation { }
@@ -568,7 +549,6 @@ namespace jalrofen.view.math { }
 namespace jalrofen.view.misc { }
 namespace jalrofen.view.modals { }
 namespace jalrofen.view.popovermenus { }
-namespace jalrofen.view.structuredtext { }
 namespace jalrofen.view.table { }
 namespace jalrofen.view.tools { }
 namespace jalrofen.view.util { }
