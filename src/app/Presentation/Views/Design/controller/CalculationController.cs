@@ -19,6 +19,7 @@ using ixsavo.model.solver.sizing;
 using ixsavo.model.solver.unknowns;
 using ixsavo.view.design.controller;
 using ixsavo.view.design.ruler;
+using limitstate;
 
 namespace ixsavo.view.design.controller {
     partial class CalculationController {
@@ -33,6 +34,17 @@ namespace ixsavo.view.design.controller {
             else {
                 fullComputationThrottle.throttledInvoke(FullAnalysisComputation);
             }
+        }
+
+        public void recalculate(bool forceImmediate) => triggerFullComputation(forceImmediate);
+
+        /// <summary>Calculates the design the screen holds and hands the results to the results panels.</summary>
+        void FullAnalysisComputation() {
+            IBeamSetupModel design = null;
+            controller.modelReadWrite.performReadSynchronously(() => design = controller.model.design as IBeamSetupModel);
+            if(design == null) return;
+            var results = FullAnalysisComputation(design);
+            controller.resultsBroadcastController.onFullCalculationUpdate((design, results), rulerResults, new (load_combination, full_results, IBeamSetupModel)[0]);
         }
 
         static int calculationDelayMilliseconds => 280;
