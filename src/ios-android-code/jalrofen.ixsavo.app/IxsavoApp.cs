@@ -19,7 +19,7 @@ namespace jalrofen.ixsavo.app
 
 		internal static void wireUpControllers(global::ixsavo.view.design.controller.BeamDesignViewController controller)
 		{
-			controller.BeamCalculated += (SHBeamCalculationResult results) => {
+			controller.calculationController.BeamCalculated += (SHBeamCalculationResult results) => {
 				var section_calc_controller = new IxsavoCalculationsController(results,null);
 				return;
 			};

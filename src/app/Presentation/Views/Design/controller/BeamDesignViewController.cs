@@ -276,6 +276,9 @@ namespace ixsavo.view.design.controller {
 		public void beamViewModelChanging() {
 			this.recalculate(forceImmediate: false);
 		}
+		public void recalculate(bool forceImmediate) {
+			this.calculationController.recalculate(forceImmediate);
+		}
 		[MethodImpl(MethodImplOptions.NoInlining)]	public void triggerStartOrTransferNumpadMode(APortableView viewWithinScrollview, rectangle? rectWithinView,BindableLabelController controller, FocusableView excludedView) {
     	if(!readOnlyMode) {
 			if (controller!=null) {
