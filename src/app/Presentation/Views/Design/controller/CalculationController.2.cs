@@ -35,7 +35,8 @@ namespace ixsavo.view.design.controller {
 
         /// <summary>Solves the design, keeps the results, reads the rulers on them and raises <see cref="BeamCalculated"/>.</summary>
         public full_results FullAnalysisComputation(IBeamSetupModel design) {
-            var results = this.calculator.solve(design.toSolverInput());
+            full_results results;
+            lock (this.calculator) results = this.calculator.solve(design.toSolverInput()); // it keeps the last run's notes
             lock (resultsLock) {
                 this.calculatedModel_ = design;
                 this.fullResults_ = results;
