@@ -7,6 +7,7 @@ using jalrofen.animation;
 using jalrofen.core.utils;
 using jalrofen.drawing;
 using jalrofen.view;
+using jalrofen.app;
 using ixsavo.model.design;
 using ixsavo.view.design.controller;
 using ixsavo.view.design.editor;
