@@ -93,7 +93,7 @@ namespace ixsavo.view.home
         void populateAllCards()
         {
             var newModelFactories = new Func<BeamAnalysisModel>[] {
-                () => new BeamAnalysisModel(),
+                () => new BeamAnalysisFile(),
                 () => new UShape("recentModel")
                 .set(_userContext.preferences_section,
                         cs=>cs.ushape_workingFlangeWidth, ym=>ym.flangeWidth,
