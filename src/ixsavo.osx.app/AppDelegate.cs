@@ -2,6 +2,7 @@ using Foundation;
 using AppKit;
 using ixsavo.osx.view;
 using jalrofen.app;
+using jalrofen.core.app;
 using jalrofen.core.osx.app;
 using jalrofen.view;
 using System.Runtime.CompilerServices;
@@ -15,6 +16,10 @@ namespace ixsavo.osx.app {
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override void DidFinishLaunching(NSNotification notification) {
             OsxPlatform.init(IxtaroProducts.LandaraPlusOsx);
+            Configuration.Current = new Configuration();
+            var persistenceService = new AppPersistenceService();
+            persistenceService.configure(Configuration.persistenceServiceEndpoint, Configuration.DefaultBucket);
+            PersistenceService.Default = persistenceService;
             var navigationController = new CustomNavigationController();
             var window = new CustomWindow { ContentViewController = navigationController };
             mainWindowController = new MainWindowController { Window = window };

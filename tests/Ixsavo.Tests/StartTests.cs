@@ -28,6 +28,7 @@ namespace Ixsavo.Tests
             Assert.IsType<CustomNavigationControllerView>(window.ContentView);
             Assert.IsType<OsxPlatform>(Platform.Current);
             Assert.StartsWith(home, Platform.Current.configuration.appDataPath);
+            Assert.IsType<jalrofen.core.app.AppPersistenceService>(PersistenceService.Default);
         }
     }
 }
