@@ -298,6 +298,7 @@ namespace ixsavo.view.core { }
 namespace ixsavo.view.crosssections.fullview { }
 namespace ixsavo.view.design.bendingresult { }
 namespace ixsavo.view.design.bottomruler { }
+namespace ixsavo.view.design.bracingcard { }
 namespace ixsavo.view.design.cantileveredloadscard { }
 namespace ixsavo.view.design.casespanel { }
 namespace ixsavo.view.design.causerulelibrary { }
@@ -319,6 +320,7 @@ namespace ixsavo.view.design.loadcard { }
 namespace ixsavo.view.design.loading.incidentalload { }
 namespace ixsavo.view.design.loads { }
 namespace ixsavo.view.design.m_mode_enums { }
+namespace ixsavo.view.design.materialcard { }
 namespace ixsavo.view.design.modeselector { }
 namespace ixsavo.view.design.monopile { }
 namespace ixsavo.view.design.numpad.diagrams { }
@@ -326,8 +328,8 @@ namespace ixsavo.view.design.onboardinghints { }
 namespace ixsavo.view.design.panel { }
 namespace ixsavo.view.design.presets { }
 namespace ixsavo.view.design.results { }
+namespace ixsavo.view.design.resultspanel { }
 namespace ixsavo.view.design.right_toolbar { }
-namespace ixsavo.view.design.ruler { }
 namespace ixsavo.view.design.sidepanel.marquee { }
 namespace ixsavo.view.design.structureview { }
 namespace ixsavo.view.design.toprightpanel { }
@@ -401,6 +403,7 @@ namespace jalrofen.app.session { }
 namespace jalrofen.app.units { }
 namespace jalrofen.app.view { }
 namespace jalrofen.app_mode.view { }
+namespace jalrofen.appkit.@internal { }
 namespace jalrofen.application.codecs { }
 namespace jalrofen.available { }
 namespace jalrofen.base_type.ex { }
@@ -487,6 +490,7 @@ namespace jalrofen.nat { }
 namespace jalrofen.nativeEvent { }
 namespace jalrofen.numerics.ex.display { }
 namespace jalrofen.numerics.function { }
+namespace jalrofen.numerics.math { }
 namespace jalrofen.numerics.number_formatting { }
 namespace jalrofen.numerics.quantity { }
 namespace jalrofen.numerics.text.units { }
