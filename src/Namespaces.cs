@@ -465,7 +465,6 @@ namespace jalrofen.images { }
 namespace jalrofen.interfaces { }
 namespace jalrofen.io { }
 namespace jalrofen.iui { }
-namespace jalrofen.ixsavo.controller { }
 namespace jalrofen.laf { }
 namespace jalrofen.library { }
 namespace jalrofen.linq.extensions { }
