@@ -67,6 +67,29 @@ using channelshoe.transportbrace;
 namespace ixsavo.view.design.controller {
     partial class BeamDesignViewController:GlobalNumpadController {
         public BeamDesignViewController() {
+            this.model = new DesignViewModel();
+            this.modelReadWrite = new ReaderWriterMutex();
+            this.calculationController = new CalculationController { controller = this };
+            this.undoHistoryController = new UndoHistoryController { designViewController = this };
+            this.keyHandlerController = new KeyHandlerController { designViewController = this };
+            this.resultsBroadcastController = new ResultsBroadcastController { controller = this };
+            this.editController = new DesignEditController { controller = this };
+            this.viewModelController = new DesignViewModelController { controller = this };
+            this.beamInteractionController = new BeamInteractionController();
+            this.rulerModel = new RulerPseudoModel();
+            this.verticalRulerModel = new RulerPseudoModel();
+            this.propagateToMaterialCard = new ThrottledAction<BeamAnalysisModel>(diagramThrottleDelay);
+            this.propagateRangeToResultsPanel = new ThrottledAction<PlotsBottomRulerViewModel>(diagramThrottleDelay) { callback = _ => this._propagateRangeToResultsPanel() };
+            this.onDocumentReloaded = new ThrottledAction<object>(diagramThrottleDelay);
+            this.rightPanelMaterialAndCrossSectionReceiveProps = new ThrottledAction<object>(diagramThrottleDelay);
+            this.onDatabaseListsNeedRefresh = new ThrottledAction<object>(diagramThrottleDelay);
+            this.propagateToLoadsPanel = new ThrottledAction<object>(diagramThrottleDelay);
+            this.propagateVerticalDiagramRulerToResultsPanel = new ThrottledAction<vertical_pointer_results?>(diagramThrottleDelay);
+        }
+        /// <summary>Raised after each full calculation of the design (see <see cref="CalculationController"/>).</summary>
+        public event Action<SHBeamCalculationResult> BeamCalculated {
+            add => this.calculationController.BeamCalculated += value;
+            remove => this.calculationController.BeamCalculated -= value;
         }
         public CalculationController calculationController;
         public UndoHistoryController undoHistoryController;
@@ -274,7 +297,7 @@ namespace ixsavo.view.design.controller {
 			}
 		}
 		public void beamViewModelChanging() {
-			this.recalculate(forceImmediate: false);
+			this.calculationController.recalculate(forceImmediate: false);
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]	public void triggerStartOrTransferNumpadMode(APortableView viewWithinScrollview, rectangle? rectWithinView,BindableLabelController controller, FocusableView excludedView) {
     	if(!readOnlyMode) {
