@@ -398,10 +398,10 @@ namespace ixsavo.view.design.controller {
 
 		public void _propagateRangeToResultsPanel() {
 			var r = model.propagatedPlantRight ?? new PlantRightPanel(userUnits);
-			if(equationsSelectedRangeController.maybeInterpolatedLeft!=this.saveFileLoadController.maybeCurrentRemoteVersion?.rangeFrom)
+			if(equationsSelectedRangeController.interpolatedLeft!=this.saveFileLoadController.maybeCurrentRemoteVersion?.rangeFrom)
 				this.modelReadWrite.performWriteSynchronouslyIfLocked(() => this.saveFileLoadController.offerNewRemoteVersionWithTitle(null, userUnits, force: true));
-			r.snippingRangeStart = equationsSelectedRangeController.maybeInterpolatedLeft;
-			r.snippingRangeEnd = equationsSelectedRangeController.maybeInterpolatedRight;
+			r.snippingRangeStart = equationsSelectedRangeController.interpolatedLeft;
+			r.snippingRangeEnd = equationsSelectedRangeController.interpolatedRight;
 			r.shearDiagramLabelSetting = shearDiagramLabelSetting;
 			r.momentDiagramLabelSetting = momentDiagramLabelSetting;
 			r.deflectionDiagramLabelSetting = deflectionDiagramLabelSetting;

@@ -1,3 +1,4 @@
+using System;
 using System.Runtime.CompilerServices;
 using ixsavo.model.db;
 using ixsavo.model;
@@ -22,11 +23,12 @@ namespace ixsavo.view.design.controller {
 				currentPageBacking_=value;
 			}
 		}
-		public double interpolatedLeft { [MethodImpl(MethodImplOptions.NoInlining)] set {
+		public Action propagateVisibleEquationPageIndex, syncNumpadWithTouchUpdate;
+		public double interpolatedLeft { [MethodImpl(MethodImplOptions.NoInlining)] get => interpolatedLeftBacking_; [MethodImpl(MethodImplOptions.NoInlining)] set {
     	this.interpolatedLeftBacking_=value;
 		this.propagateVisibleEquationPageIndex?.Invoke();
     }}
-		public double interpolatedRight { [MethodImpl(MethodImplOptions.NoInlining)] set {
+		public double interpolatedRight { [MethodImpl(MethodImplOptions.NoInlining)] get => interpolatedRightBacking_; [MethodImpl(MethodImplOptions.NoInlining)] set {
     	this.interpolatedRightBacking_=value;
 		this.propagateVisibleEquationPageIndex?.Invoke();
     }}
@@ -41,7 +43,7 @@ namespace ixsavo.view.design.controller {
 				syncNumpadWithTouchUpdate?.Invoke();
 				return;
 			}
-			var (horizontalPoint, verticalPoint) = appController.horizontalRulerModel.locations();
+			var (horizontalPoint, verticalPoint) = appController.rulerModel.locations();
 			var horizontal = horizontalPoint.asPositiveNumeric;
 			dynamic actionsv = null;
 			var newCurrentPage = NextCurrentPage(ref actionsv, horizontal, equations, currentPage);
