@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 
 using jalrofen.view;
 using jalrofen.app;
@@ -31,6 +32,16 @@ namespace ixsavo.view.home
 
         public Func<string, (BeamAnalysisModel, PersistedCrossSectionModel)> onCopy { set => _onCopy = value; }
 
+        Action<string> _onClickRow;
+        public Action<string> onClickRow { set => _onClickRow = value; }
+
+        string[] _items = new string[0];
+
+        // The ids of the designs listed, in their order.
+        public string[] items { get => _items; set => _items = value; }
+
+        public int selectedIndex { get; set; }
+
         DeleteFileMessageView deleteFileMessageView;
 
         public static string selectedModelId;
@@ -38,7 +49,7 @@ namespace ixsavo.view.home
         public override void create()
         {
             base.create();
-            persistenceService = jalrofenApp.persistenceService;
+            persistenceService = PersistenceService.Default;
             deleteFileMessageView = new DeleteFileMessageView();
 
             Action<INativeView, BeamAnalysisModel> onCardOptionsButtonClicked = (sourceView, model) =>
@@ -46,20 +57,24 @@ namespace ixsavo.view.home
                 displayEllipsisMenu(sourceView as INativeView, model);
             };
 
-            foreach (var command in new[] { "edit", "delete", "copy" })
-            {
-                registerContextMenuCallback(command, (str, view) => {
-                    onHandleContextAction(command, selectedModelId);
-                });
-            }
+            contextHandlers = new[] { "edit", "delete", "copy" }.Select(command => new ContextAction { commandId = command }).ToArray();
+            handleContextAction = onHandleContextAction;
 
-            cellGenerator = new DesignCardCellView
+            onRowClicked = (cell, id) => onClick(id);
+
+            CreateCell = (list, id) => new DesignCardCellView
             {
                 onOptionsClicked = onCardOptionsButtonClicked
             };
+            UpdateCell = (cell, id, index) =>
+            {
+                Optional<BeamAnalysisModel> maybeModel = persistenceService.ModelFileIO.get(id);
+                if (maybeModel.hasOption) ((DesignCardCellView)cell).setDesignModel(maybeModel.option, persistenceService.SectionFileIO.get(id).option);
+                return maybeModel.hasOption;
+            };
         }
 
-        void onHandleContextAction(string commandId, string id)
+        internal void onHandleContextAction(string commandId, string id)
         {
             switch (commandId)
             {
@@ -68,12 +83,11 @@ namespace ixsavo.view.home
                     break;
                 case "delete":
                     deleteFileMessageView.show(() => {
+                        _onDelete(id);
                         string modelId = id;
                         persistenceService.ModelFileIO.delete(modelId);
                         persistenceService.SectionFileIO.delete(modelId);
                         persistenceService.UserUnitsFileIO.delete(modelId);
-                        
-                        _onDelete(id);
                     });
                     break;
                 case "copy":
@@ -82,9 +96,7 @@ namespace ixsavo.view.home
                     if (maybeModel.hasOption && maybeSection.hasOption) 
                     {
                         var pair = _onCopy(id);
-                        _onDelete(pair.Item1.modelId);
-                        _onDelete("recentModel");
-                        onClick(pair.Item1);
+                        onClick(pair.Item1.modelId);
                         
                     }
                     break;
@@ -92,15 +104,22 @@ namespace ixsavo.view.home
 
         }
 
+        // Opens the design with the id, as a click on its card does.
+        public void onClick(string id)
+        {
+            _onClickRow?.Invoke(id);
+        }
+
+        // Shows the cards of the listed ids again.
+        public void invalidateCells()
+        {
+            setSource(_items.Select(id => ((string)null, id, id)).ToArray());
+        }
+
         void displayEllipsisMenu(INativeView sourceView, BeamAnalysisModel model)
         {
             selectedModelId = model.modelId;
-            var spec = menus.newMenu[AnalyticsEvent.open_ellipsis_menu_from_list];
-            registerContextMenu(spec.id, sourceView);
-            DestroyContextMenusIfNecessary();
-            cellGenerator.onGenerate = null;
-            spec.submitContextMenu(model.analyticsContext);
-            Invalidate();
+            invalidate();
         }
 
         public override void wireEvents()
