@@ -150,6 +150,8 @@ namespace AppKit
         public NSViewResizingMask AutoresizingMask { get; set; }
         public nfloat FrameRotation { get; set; }
         public string ToolTip { get; set; }
+        /// <summary>The menu a right click on the view opens.</summary>
+        public virtual NSMenu Menu { get; set; }
 
         public virtual void AddSubview(NSView aView)
         {
@@ -210,6 +212,28 @@ namespace AppKit
             changes?.Invoke();
             completion?.Invoke();
         }
+    }
+
+    public class NSMenu : NSObject
+    {
+        readonly List<NSMenuItem> items = new List<NSMenuItem>();
+        public NSMenu() { }
+        public NSMenu(string title) { Title = title; }
+        public string Title { get; set; }
+        public NSMenuItem[] Items => items.ToArray();
+        public void AddItem(NSMenuItem newItem) => items.Add(newItem);
+        public void RemoveAllItems() => items.Clear();
+        /// <summary>Chooses the item at the index, as a click on it does.</summary>
+        public void PerformActionForItem(nint index) => items[(int)index].activate();
+    }
+
+    public class NSMenuItem : NSObject
+    {
+        public NSMenuItem() { }
+        public NSMenuItem(string title, EventHandler handler) { Title = title; Activated += handler; }
+        public string Title { get; set; }
+        public event EventHandler Activated;
+        internal void activate() => Activated?.Invoke(this, EventArgs.Empty);
     }
 
     public class NSClipView : NSView

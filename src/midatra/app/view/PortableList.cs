@@ -17,6 +17,10 @@ namespace jalrofen.view
 		System.Action<PortableCellView, T> _onRowClicked;
 		public System.Action<PortableCellView, T> onRowClicked
 		{
+			get
+			{
+				return _onRowClicked;
+			}
 			set
 			{
 				_onRowClicked = value;
@@ -44,6 +48,10 @@ namespace jalrofen.view
 		System.Func<CATEGORY, IPortableStrongReferenceView> _headerGenerator = (CATEGORY category) => null;
 		public System.Func<CATEGORY, IPortableStrongReferenceView> HeaderGenerator
 		{
+			get
+			{
+				return _headerGenerator;
+			}
 			set
 			{
 				_headerGenerator = value;
@@ -62,6 +70,10 @@ namespace jalrofen.view
 		System.Func<PortableListView<CATEGORY, T>, T, IPortableStrongReferenceView> _createCell;
 		public System.Func<PortableListView<CATEGORY, T>, T, IPortableStrongReferenceView> CreateCell
 		{
+			get
+			{
+				return _createCell;
+			}
 			set
 			{
 				_createCell = value;
@@ -71,6 +83,10 @@ namespace jalrofen.view
 		System.Func<IPortableStrongReferenceView, T, int, bool> _updateCell;
 		public System.Func<IPortableStrongReferenceView, T, int, bool> UpdateCell
 		{
+			get
+			{
+				return _updateCell;
+			}
 			set
 			{
 				_updateCell = value;
@@ -80,6 +96,10 @@ namespace jalrofen.view
 		System.Action<string /*the action*/, T /*the item clicked that the action was selected for*/> _handleContextAction;
 		public System.Action<string /*the action*/, T /*the item clicked that the action was selected for*/> handleContextAction
 		{
+			get
+			{
+				return _handleContextAction;
+			}
 			set
 			{
 				_handleContextAction = value;
@@ -89,6 +109,10 @@ namespace jalrofen.view
 		ContextAction[] _contextHandlers;
 		public ContextAction[] contextHandlers
 		{
+			get
+			{
+				return _contextHandlers;
+			}
 			set
 			{
 				_contextHandlers = value;

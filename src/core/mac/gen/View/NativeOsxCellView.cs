@@ -373,6 +373,8 @@ namespace jalrofen.view
         [MethodImpl(MethodImplOptions.NoInlining)]
         static void _touchesEnded(NSView self, NSEvent evt, bool isMouse)
         {
+            if (self is NativeOsxCellView cell && cell._userInteractionEnabled && cell._portableView is PortableCellView portableCell)
+                portableCell.trigger();
         }
         
         [MethodImpl(MethodImplOptions.NoInlining)]

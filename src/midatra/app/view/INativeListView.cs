@@ -1,0 +1,12 @@
+namespace jalrofen.view
+{
+	/// <summary>
+	/// The native side of a list: it shows one cell per entry, grouped under their categories, made and
+	/// filled by its PortableListView.
+	/// </summary>
+	interface INativeListView<CATEGORY, T> : INativeView
+	{
+		void submitData(System.ValueTuple<CATEGORY, string, T>[] src);
+		void scrollToRow(string key, bool animated);
+	}
+}
