@@ -36,6 +36,30 @@ namespace jalrofen.view
 		protected virtual void onNativeViewAssigned(){
 			if (_nativeView != null)
 				_nativeView.portableView = this;
+			if (_nativeView != null && maybeQueuedActions != null) {
+				var queued = maybeQueuedActions;
+				maybeQueuedActions = null;
+				foreach (var action in queued)
+					action ();
+			}
+		}
+
+		/// <summary>
+		/// The arguments the native view is made with.
+		/// </summary>
+		public INativeViewFactoryArguments auguments { get { return _nativeViewFactoryArguments; } }
+
+		/// <summary>
+		/// Runs the action on the native view, on the main thread: at once when the view has it, else
+		/// once it is given (the last value set then reaches the native view made later).
+		/// </summary>
+		public void foreachNativeView(INativeViewFactoryArguments args, Action<IPortableView, native_view_args<N>> action){
+			async (()=>{
+				if (_nativeView != null)
+					action (this, new native_view_args<N> (_nativeView, args));
+				else
+					(maybeQueuedActions ??= new List<Action> ()).Add (()=>action (this, new native_view_args<N> (_nativeView, args)));
+			});
 		}
 
 		/// <summary>

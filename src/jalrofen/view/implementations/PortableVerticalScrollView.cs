@@ -9,27 +9,42 @@ namespace jalrofen.view
 	class PortableVerticalScrollView : APortableView<INativeScrollView> , PortableScrollView
 	{
 		private bool _isDocument;
-		public bool isDocument { set{this.foreachNativeView(auguments, (_, vargs) => interceptForNativeOnly(()=> vargs._nativeView.isDocument = value, value));
+		public bool isDocument { set{_isDocument = value; this.foreachNativeView(auguments, (_, vargs) => vargs._nativeView.isDocument = value);
 		}}
 		
-		public bool adjustForKeyboard { set{this.foreachNativeView(auguments, (_, vargs) =>interceptForNativeOnly(()=>vargs._nativeView.adjustForKeyboard = value, value));
+		public bool adjustForKeyboard { set{this.foreachNativeView(auguments, (_, vargs) =>vargs._nativeView.adjustForKeyboard = value);
 		}}
 		
 		private Action<IPortableView> _scrolled;
 		public Action<IPortableView> Scrolled { set{
-				this.foreachNativeView(auguments, (_, vargs) => {
 				_scrolled = value;
-				vargs._nativeView.Scrolled = delegate(IPortableView sender){
-					OffsetY = sender.OffsetY;
-					invalidate();
-					
-					_scrolled(sender);
-				};
-			});
 		}}
 		
-		public Vector contentSize { set{this.foreachNativeView(auguments, (_, vargs) => vargs._nativeView.contentSize = value);}
+		Vector _contentOffset;
+		public Vector contentOffset { get{return _contentOffset;} }
+		
+		/// <summary>
+		/// The native view scrolled: the view keeps the offset, redraws and tells Scrolled.
+		/// </summary>
+		public void onScrolled(Vector offset){
+			_contentOffset = offset;
+			invalidate();
+			
+			if (_scrolled != null)
+				_scrolled(this);
 		}
+		
+		Vector _contentSize;
+		public Vector contentSize { get{return _contentSize;} set{_contentSize = value; this.foreachNativeView(auguments, (_, vargs) => vargs._nativeView.contentSize = value);}
+		}
+		
+		public int? updateLimit { get; set; }
+		public int updateStep { get; set; }
+		public Action<int> updateHandler { get; set; }
+		public Action<int, Action, Action<NativeReloader>> updateLoader { get; set; }
+
+		NativeReloader _reloader;
+		public NativeReloader reloader { set{_reloader = value;} }
 
 	}
 }
