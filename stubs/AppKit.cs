@@ -300,6 +300,8 @@ namespace AppKit
         public NSTextViewDelegate Delegate { get; set; }
         public CGSize TextContainerInset { get; set; }
         public CGPoint TextContainerOrigin => new CGPoint(TextContainerInset.Width, TextContainerInset.Height);
+        public bool AutomaticTextReplacementEnabled { get; set; }
+        public bool AutomaticQuoteSubstitutionEnabled { get; set; }
     }
 
     public class NSControl : NSView

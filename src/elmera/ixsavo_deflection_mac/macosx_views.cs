@@ -7,7 +7,6 @@ using jalrofen.view;
 using jalrofen.projection.render;
 using jalrofen.vector;
 using jalrofen.core.config;
-using static jalrofen.core.util;
 
 namespace ixtaro.osx.view
 {
@@ -20,11 +19,34 @@ namespace ixtaro.osx.view
 
         public PortableTextView portableView
         {
+            get { return portableText; }
             set { portableText = value; }
         }
         IPortableView INativeView.portableView
         {
+            get { return portableText; }
             set { portableView = (PortableTextView)value; }
+        }
+
+        public INativeView nativeSuperview
+        {
+            get { return Superview as INativeView; }
+        }
+
+        bool _userInteractionEnabled = true;
+        public bool userInteractionEnabled
+        {
+            set { _userInteractionEnabled = value; textView.Selectable = value; }
+        }
+
+        public double cornerRadius
+        {
+            set
+            {
+                WantsLayer = true;
+                Layer ??= new CoreAnimation.CALayer();
+                Layer.CornerRadius = value;
+            }
         }
 
         public double alpha
@@ -37,40 +59,46 @@ namespace ixtaro.osx.view
 
         public bool hidden
         {
+            get { return Hidden; }
             set
             {
                 Hidden = value;
             }
         }
 
-        public jalrofen.drawing.rectangle frame
+        public global::jalrofen.drawing.rectangle frame
         {
+            get { return Frame.toNativeRectangle(); }
             set
             {
-                Frame = value.MacOSXRectangle;
+                Frame = global::jalrofen.drawing.ccg.CGRectFromRectGD(value);
             }
         }
 
-        public jalrofen.drawing.color backgroundColor
+        global::jalrofen.drawing.color _backgroundColor;
+        public global::jalrofen.drawing.color backgroundColor
         {
+            get { return _backgroundColor; }
             set
             {
-                BackgroundColor = value.NSColor;
+                _backgroundColor = value;
+                BackgroundColor = value.toNSColor();
             }
         }
         public string text
         {
+            get { return textView.Value; }
             set
             {
                 textView.Value = value;
             }
         }
 
-        public virtual jalrofen.drawing.color foreground
+        public virtual global::jalrofen.drawing.color foreground
         {
             set
             {
-                textView.TextColor = value.NSColor;
+                textView.TextColor = value.toNSColor();
             }
         }
 
@@ -82,7 +110,7 @@ namespace ixtaro.osx.view
             }
         }
 
-        public jalrofen.drawing.color placeholderColor
+        public global::jalrofen.drawing.color placeholderColor
         {
             set
             {
@@ -90,12 +118,11 @@ namespace ixtaro.osx.view
             }
         }
 
-        public jalrofen.drawing.Font font
+        public global::jalrofen.drawing.Font font
         {
             set
             {
-                textView.TextColor = value.fontColor.AsNSColor;
-                textView.Font = (NSFont) value.nsFont.nativeObject;
+                textView.Font = NSFont.FromFontName(value.FontFamily, value.Size);
             }
         }
 
@@ -188,7 +215,7 @@ namespace ixtaro.osx.view
 
         public void removeSubview(INativeView view)
         {
-            view.nativeSuperview = null;
+            ((NSView) view).RemoveFromSuperview();
         }
 
         public void invalidate()
@@ -234,6 +261,11 @@ namespace ixtaro.osx.view
             }
         }
 
+        internal void onEditingBegan()
+        {
+            portableText.emitFocused();
+        }
+
         internal void onEditingEnded()
         {
             portableText.emitBlurred();
@@ -242,14 +274,14 @@ namespace ixtaro.osx.view
         class CustomTextView : NSTextView
         {
             string placeholderTextValue;
-            jalrofen.drawing.color placeholderColorValue;
+            global::jalrofen.drawing.color placeholderColorValue;
 
             public string placeholderText
             {
                 set { placeholderTextValue = value; }
             }
 
-            public jalrofen.drawing.color placeholderColor
+            public global::jalrofen.drawing.color placeholderColor
             {
                 set { placeholderColorValue = value; }
             }
@@ -267,11 +299,11 @@ namespace ixtaro.osx.view
                     base.DrawRect(dirtyRect);
                     return;
                 }
-                placeholderColorValue.NSColor.Set();
+                placeholderColorValue.toNSColor().Set();
                 NSString placeholderString = new NSString(placeholderTextValue);
                 placeholderString.DrawString(new CoreGraphics.CGRect(TextContainerOrigin.X, TextContainerOrigin.Y, Bounds.Size.Width + 10.0, Bounds.Size.Height + 10.0), new NSDictionary(
                 NSAttributedString.FontAttributeName, Font,
-                NSAttributedString.ForegroundColorAttributeName, placeholderColorValue.NSColor
+                NSAttributedString.ForegroundColorAttributeName, placeholderColorValue.toNSColor()
                 ));
             }
         }
@@ -279,6 +311,9 @@ namespace ixtaro.osx.view
         class CustomDelegate : NSTextViewDelegate
         {
             internal NativeOsxTextView maybeParent;
+            public override void TextDidBeginEditing (NSNotification notification) {
+                maybeParent.onEditingBegan();
+            }
             public override void TextDidEndEditing (NSNotification notification) {
                 maybeParent.onEditingEnded();
             }
