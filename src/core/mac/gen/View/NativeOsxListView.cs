@@ -161,10 +161,14 @@ namespace jalrofen.view
                     lastCategory = category;
                     var header = list.HeaderGenerator == null ? null : list.HeaderGenerator(category);
                     if (header != null)
+                    {
+                        header.create();
                         views.Add(header);
+                    }
                 }
 
                 var cell = list.CreateCell(list, item);
+                cell.create();
                 if (list.UpdateCell != null)
                     list.UpdateCell(cell, item, i);
                 if (cell is APortableView<INativeCellView> clickable)
