@@ -1,6 +1,3 @@
-using System;
-using System.IO;
-using System.Reflection;
 using AppKit;
 using ixsavo.osx.view;
 using jalrofen.app;
@@ -14,12 +11,8 @@ namespace Ixsavo.Tests
         [Fact]
         public void MainOpensTheMainWindowWithItsNavigationControllerAndSetsThePlatformUp()
         {
-            var home = Path.Combine(Path.GetTempPath(), "ixsavo-tests-" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(home);
-            Environment.SetEnvironmentVariable("HOME", home);
-
-            typeof(ixsavo.full.osx.MainClass).GetMethod("Main", BindingFlags.Static | BindingFlags.NonPublic)
-                .Invoke(null, new object[] { new string[0] });
+            var home = TestProgram.newHome();
+            TestProgram.start(home);
 
             var window = Assert.IsType<CustomWindow>(NSApplication.SharedApplication.KeyWindow);
             Assert.True(window.IsVisible);
