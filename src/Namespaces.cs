@@ -272,7 +272,6 @@ namespace ixsavo.util.graphics { }
 namespace ixsavo.util.text { }
 namespace ixsavo.utils.math { }
 namespace ixsavo.value { }
-namespace ixsavo.view.Belvotor { }
 namespace ixsavo.view.Belvotor.f32_manager { }
 namespace ixsavo.view.analytics { }
 namespace ixsavo.view.appearance { }

@@ -15,5 +15,7 @@ namespace ixsavo.view.beam {
 		public abstract void Draw(IGraphics g);
 		public virtual void beginDraggingState(Vector location, Vector velocity) {}
 		public virtual void endDraggingState() {}
+		public virtual bool UpdateDrag(Vector location, Vector velocity) { return false; }
+		public rectangle[] getPrimaryHitRegions() { return new [] { new rectangle(Location.x, Location.y, Size.x, Size.y) }; }
 	}
 }
