@@ -18,5 +18,9 @@ namespace beamer.common.render
         public Vector textLine;
         public Vector shear;
         public bool disableIcon;
+
+        public color errorFrameColor => colors.Red;
+        public Font defaultFont => Font;
+        public Pen lintFontPen => new Pen(colors.White, 1);
     }
 }

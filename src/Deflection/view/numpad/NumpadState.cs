@@ -68,6 +68,8 @@ namespace ixsavo.view.numpad
 				else
 				{
 					isNull = false;
+					var factor = (_units ?? value.Value.units).data.Value.ReferenceConversion;
+					_controller.initialize((decimal)(value.Value.value * factor.denominator / factor.numerator));
 				}
 			}
 		}
@@ -75,13 +77,13 @@ namespace ixsavo.view.numpad
 		public void setValue(decimal _value)
 		{
 			isNull = false;
-			value = new value_with_units(_value, _units.Value);
+			value = new value_with_units((double)_value, _units.Value);
 		}
 
 		public void setValue(double _value)
 		{
 			isNull = false;
-			value = new value_with_units((decimal)_value, _units.Value);
+			value = new value_with_units(_value, _units.Value);
 		}
 
 		public value_with_units? ComputedValueWithUnits
@@ -94,28 +96,29 @@ namespace ixsavo.view.numpad
 				}
 				else
 				{
-					var wholePartValue = 0;
-					jalrofen.numerics.Math.ForEach(_controller.model.wholePart, (d, i) =>
-						{
-							wholePartValue += d.value * (int)jalrofen.numerics.Math.Ten4D(i);
-						});
-
-					var decimalPartValue = 0.0D;
-					if (_controller.model.decimalPart != null)
+					decimal wholePartValue = 0;
+					foreach (var d in _controller.model.wholePart)
 					{
-						jalrofen.numerics.Math.ForEach(_controller.model.decimalPart, (d, i) =>
-							{
-								decimalPartValue += d.value * jalrofen.numerics.Math.Ten(-1 + -i);
-							});
+						wholePartValue = wholePartValue * 10 + d.value;
 					}
 
-					decimal amount = (decimal)((double)wholePartValue + decimalPartValue);
+					decimal decimalPartValue = 0, weight = 0.1M;
+					if (_controller.model.decimalPart != null)
+					{
+						foreach (var d in _controller.model.decimalPart)
+						{
+							decimalPartValue += d.value * weight;
+							weight /= 10;
+						}
+					}
+
+					decimal amount = wholePartValue + decimalPartValue;
 					if (!_controller.model.isPositive)
 					{
 						amount *= -1.0M;
 					}
 
-					return new value_with_units(amount, _units.Value);
+					return new value_with_units((double)amount, _units.Value);
 				}
 			}
 		}

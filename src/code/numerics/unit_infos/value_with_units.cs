@@ -120,4 +120,7 @@ struct value_with_units
 	}
 
 	public value_with_units(value_with_units src) : this(src._value, src._units, src._displayUnits) { }
+
+	public static bool operator ==(value_with_units a, value_with_units b) => a.Equals(b);
+	public static bool operator !=(value_with_units a, value_with_units b) => !a.Equals(b);
 }

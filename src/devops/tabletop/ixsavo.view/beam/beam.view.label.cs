@@ -24,6 +24,11 @@ namespace ixsavo.view.beam
 		readonly public LabelViewState nextState;
         public string textOverrideLeft = null;
         public string textOverrideRight = null;
+        public string graphemeLeft = null;
+        public string graphemeRight = null;
+        Vector locationTopLeft;
+        Vector measuredTextSize;
+        label_model textModel;
 		
 		
 		public bool cursorDisplayState = false;
@@ -82,7 +87,7 @@ namespace ixsavo.view.beam
                 rightPartWidth = nextState.rightPartWidth
             };
             measuredTextSize = ixsavo.model.design.beam.external_beam_drawing_model_link.beam_external_label.measureLabel(textModel, nextState.labelRenderInfo.spec);
-            maxSize = measuredTextSize.x > maxSize.x
+            maxSize = maxSize == null ? measuredTextSize : measuredTextSize.x > maxSize.x
               ? new Vector(measuredTextSize.x, maxSize.y)
               : maxSize;
       
@@ -100,7 +105,7 @@ namespace ixsavo.view.beam
 
 			if (iconRenderingDelegate != null)
 			{
-				var iconHeight = Math.Min(11, measuredTextSize.x);
+				var iconHeight = Math.Min(11, measuredTextSize.y);
 				iconRenderingDelegate(g, layout_settings, locationTopLeft, new Vector(measuredTextSize.x, iconHeight));
 			}
 
@@ -109,7 +114,7 @@ namespace ixsavo.view.beam
 
 			if (nextState.DisplayErrorState) {
 				var g_size = new Vector(textModel.width, textModel.height);
-				g.fillRect(locationTopLeft, g_size, new Brush(layout_settings.errorFrameColor));
+				g.fillRect(locationTopLeft, g_size, new SolidBrush(layout_settings.errorFrameColor));
 				g.drawRect(locationTopLeft, g_size, new Pen { stroke = layout_settings.errorFrameColor, strokeWidth = 2 });
 
 
@@ -117,7 +122,7 @@ namespace ixsavo.view.beam
 					var lint_label_size = g.layoutText(nextState.labelRenderInfo.ErrorMessage, layout_settings.defaultFont);
 					var label_x = Math.Max(0.0, Math.Min(g.width - lint_label_size.x, nextState.labelRenderInfo.adjustedCenter.x - lint_label_size.x / 2));
 					var label_location = new Vector(label_x, locationTopLeft.y + textModel.height + 3);
-					g.fillRect(label_location, lint_label_size, new Brush(layout_settings.errorFrameColor));
+					g.fillRect(label_location, lint_label_size, new SolidBrush(layout_settings.errorFrameColor));
 					g.drawText(nextState.labelRenderInfo.ErrorMessage, layout_settings.defaultFont, label_location, layout_settings.lintFontPen);
 				}
 

@@ -14,6 +14,9 @@ namespace jalrofen.drawing {
 
 
 
+        public color stroke { get => Color; set => Color = value; }
+        public double strokeWidth { get => Width; set => Width = value; }
+
         public LineJoin LineJoin {
             [MethodImpl(MethodImplOptions.NoInlining)]
             get {

@@ -12,6 +12,9 @@ namespace ixsavo.view.numpad
         _6,
         _7,
         _8,
-        _9
+        _9,
+        Separator,
+        Back,
+        Zero = _0
     }
 }
