@@ -122,6 +122,7 @@ namespace CoreGraphics
         public void SetLineWidth(double width) { }
         public void SetLineCap(CGLineCap cap) { }
         public void SetLineJoin(CGLineJoin join) { }
+        public void SetMiterLimit(double limit) { }
         public void SetLineDash(double phase, nfloat[] lengths) { }
         public void SetStrokeColor(CGColor color) { }
         public void SetFillColor(CGColor color) { }

@@ -349,6 +349,8 @@ public void ApplyBlur(double? blurRadius, double? saturationDeltaFactor)
 				style += ";stroke-linecap:" + (pen.StartCap == LineCap.Round ? "round" : pen.StartCap == LineCap.Square ? "square" : "butt");
 			if (pen.LineJoin != defaultLineJoin)
 				style += ";stroke-linejoin:" + (pen.LineJoin == LineJoin.Round ? "round" : pen.LineJoin == LineJoin.Bevel ? "bevel" : "miter");
+			if (pen.miterLimit > 0)
+				style += $";stroke-miterlimit:{n(pen.miterLimit)}";
 			if (pen.DashStyle == DashStyle.Dash)
 				style += ";stroke-dasharray:" + (pen.DashLineLengths != null ? string.Join(" ", pen.DashLineLengths.Select(l => n(l))) : $"{n(pen.Width * 3)} {n(pen.Width)}");
 			return style;

@@ -282,6 +282,7 @@ void setPen(Pen pen)
             NativeGraphics.SetLineWidth(pen.Width);
             setCap(pen);
             NativeGraphics.SetLineJoin(pen.LineJoin == LineJoin.Round ? CGLineJoin.Round : pen.LineJoin == LineJoin.Bevel ? CGLineJoin.Bevel : CGLineJoin.Miter);
+            if (pen.miterLimit > 0) NativeGraphics.SetMiterLimit(pen.miterLimit);
             NativeGraphics.SetLineDash(0, pen.DashStyle != DashStyle.Dash ? null
                 : pen.DashLineLengths != null ? pen.DashLineLengths.Select(l => (nfloat)l).ToArray()
                 : new nfloat[] { pen.Width * 3, pen.Width });

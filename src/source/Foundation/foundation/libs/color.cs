@@ -21,6 +21,8 @@ namespace jalrofen.drawing
 			this.B = B;
 		}
 
+		public color(in int grey) : this(0xFF, grey, grey, grey) { }
+
 		public color(in int R, in int G, in int B) : this(0xFF, R, G, B)
 		{
 		}

@@ -7,6 +7,7 @@ namespace jalrofen.drawing {
         public double Width;
         public DashStyle DashStyle;
         public float[] DashLineLengths;
+        public double miterLimit;
         string[] classNames = { };
         LineCap startCap;
         LineCap endCap;
@@ -14,7 +15,7 @@ namespace jalrofen.drawing {
 
 
 
-        public color stroke { get => Color; set => Color = value; }
+        public color? stroke { get => Color; set => Color = value ?? default; }
         public double strokeWidth { get => Width; set => Width = value; }
 
         public LineJoin LineJoin {
@@ -63,6 +64,7 @@ namespace jalrofen.drawing {
             Width = clone.Width;
             this.StartCap = clone.StartCap;
             this.EndCap = clone.EndCap;
+            this.miterLimit = clone.miterLimit;
         }
         public LineCap StartCap {
             [MethodImpl(MethodImplOptions.NoInlining)]
