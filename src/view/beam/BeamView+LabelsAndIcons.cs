@@ -24,12 +24,14 @@ namespace ixsavo.view.beam {
 		controller.IThingOnABeamInteractionController viewModelController_;
 		Action currentDisabledCallback;
 		public MarkerType MarkerType {
+			get { return markerType; }
 			set {
 				markerType = value;
 			}
 		}
 		
 		public controller.IThingOnABeamInteractionController viewModelController {
+			get { return viewModelController_; }
 			set {
 				this.viewModelController_ = value;
 			}
@@ -63,6 +65,12 @@ namespace ixsavo.view.beam {
 					throw new InvalidOperationException ();
 			}
 		}
+		public override ixsavo.view.numpad.NumpadState readFromModel() {
+			var value = beamLength;
+			var state = new ixsavo.view.numpad.NumpadState { units = value.displayUnits ?? value.units };
+			state.value = value;
+			return state;
+		}
 		public override void invalidate() {
 			Action cb = currentDisabledCallback;
 			if (cb != null)
@@ -82,7 +90,7 @@ namespace ixsavo.view.beam {
 					break;
 				case MarkerType.LOAD_OR_SUPPORT:
 					var modelValue = viewModelController_.viewObject;
-					modelValue.beam.value = value;
+					modelValue.beam.value = new jalrofen.numerics.value_with_units(value, units, units);
 					viewModelController_.writeToModel (value);
 					break;
 			}

@@ -7,6 +7,8 @@ namespace ixsavo.view.beam
         Magnitude2,
         Position1,
         Position2,
-        PositionZ
+        PositionZ,
+        BEAM_ANCHOR,
+        LOAD_OR_SUPPORT
     }
 }

@@ -8,5 +8,7 @@ namespace ixsavo.view.beam.controller
         IThingOnABeam Model { get; }
         value_with_units beamLength { get; }
         void onLabelValueChange();
+        ThingOnABeamViewObject viewObject { get; }
+        void writeToModel(double value);
     }
 }
