@@ -12,7 +12,7 @@ namespace ixsavo.view.beam.icons
 	/// <summary>
 	/// Renders a load icon: a longitudinal arrow for a distributed force, at the given screen position, and scaled by screen scale
 	/// </summary>
-	internal class DistributedForceIcon : IconRenderer
+	internal class DistributedForceIcon : LoadIconRenderer, IconRenderer
 	{
 		public void draw(IGraphics g, Vector Location, Vector Size, double? sign1, double? sign2, double screenScale, Pen basePen, double screenLoadHeight, double screenBeamHalfThickness)
 		{
@@ -39,18 +39,18 @@ namespace ixsavo.view.beam.icons
 			};
 			draw_arrow_for_force(g,
 				new Vector (Location.getX(), 0 + Location.getY()),
-				Vector.Unit.Scale(leftDegrees),
-				Vector.Unit.Scale(leftDegrees),
+				Vector.fromDegrees(leftDegrees),
+				Vector.fromDegrees(leftDegrees),
 				screenScale,
 				Location.getY(),
-				new StretchMath(new Vector (), Vector.Unit.Scale(leftDegrees), screenScale)
+				new StretchMath(new Vector (), Vector.fromDegrees(leftDegrees), screenScale)
 			);
 
-			g.setPenColor(Color.Black);
+			g.setPenColor(colors.Black);
 			var screenSign = sign1 >= 0 ? 1 : -1;
-			g.setPenColor(Color.Black);
+			g.setPenColor(colors.Black);
 			var s = 1;
-			float hs = 1 / 2;
+			float hs = 1f / 2;
 			var maxX = Size.getX() - s;
 			if (screenSign > 0) {
 				maxX = s;

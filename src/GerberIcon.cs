@@ -10,7 +10,7 @@ namespace ixsavo.view.beam.icons
 	/// <summary>
 	/// Renders a Gerber support icon at the given screen position, and scaled by screen scale
 	/// </summary>
-	internal class GerberIcon : IconRenderer
+	internal class GerberIcon : LoadIconRenderer, IconRenderer
 	{
 		public void draw(IGraphics g, Vector Location, Vector Size, double? sign1, double? sign2, double screenScale, Pen basePen, double screenLoadHeight, double screenBeamHalfThickness)
 		{
@@ -29,12 +29,12 @@ namespace ixsavo.view.beam.icons
 			leftDegrees *= Math.Sign(mag);
 			draw_arrow_for_force(g,
 				new Vector (Location.getX(), 0 + Location.getY()),
-				Vector.Unit.Scale(leftDegrees),
-				Vector.Unit.Scale(leftDegrees),
+				Vector.fromDegrees(leftDegrees),
+				Vector.fromDegrees(leftDegrees),
 				screenScale,
 				Location.getY());
-			g.setPenColor(Color.Black);
-			g.setPenColor(Color.Black);
+			g.setPenColor(colors.Black);
+			g.setPenColor(colors.Black);
 			g.drawRectA(new Vector(0,0), new Vector(Size.getX(), 3));
 			g.undoLineScale();
 		}

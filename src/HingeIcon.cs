@@ -11,14 +11,14 @@ namespace ixsavo.view.beam.icons
 	/// <summary>
 	/// Renders a hinge support icon with its state text, at the given screen position, and scaled by screen scale
 	/// </summary>
-	internal class HingeIcon : IconRenderer
+	internal class HingeIcon : LoadIconRenderer, IconRenderer
 	{
 		public void draw(IGraphics g, Vector Location, Vector Size, double? sign1, double? sign2, double screenScale, Pen basePen, double screenLoadHeight, double screenBeamHalfThickness)
 		{
 			var screenSign = sign1 >= 0 ? 1 : -1;
 
 			var s = 3;
-			float hs = 1 / 2;
+			float hs = 1f / 2;
 
 			var maxX = Size.getX() - s;
 			if (screenSign > 0) {
@@ -27,7 +27,7 @@ namespace ixsavo.view.beam.icons
 
 			g.setLineScale(new Vector (0, 0), Size); // get rid of label scale
 			
-			g.drawCircle(hs + maxX, 8 + Location.getY(), 3/2, new Pen(Color.Black, 0.5f));
+			g.drawCircle(hs + maxX, 8 + Location.getY(), 3.0/2, new Pen(colors.Black, 0.5f));
 			g.closeCircle();
 			
 			string[] states = {
@@ -41,20 +41,20 @@ namespace ixsavo.view.beam.icons
 
 			if (String.IsNullOrEmpty(loadDelegate.magnitudeRenderLabel)) {
 				g.godspeed();
-				g.withColor(Color.Black, 255, () => {
+				g.withColor(colors.Black, 255, () => {
 					ixsavo.view.render.NativeDrawing.drawStringAtPoint(
 						"",
-						new PointF((float)(hs + maxX), (float)(8 + Location.getY())),
+						new point((float)(hs + maxX), (float)(8 + Location.getY())),
 						g.nativeObject);
 				});
 				g.gofast();
 			} else {
 				g.godspeed();
-				g.withColor(Color.Black, 255, () => {
+				g.withColor(colors.Black, 255, () => {
 					ixsavo.view.render.NativeDrawing.drawStringAtPoint(
 						(IsBoundIteration) ? 
 							states[BindingIndex < states.Length ? BindingIndex : states.Length - 1] ?? "" : "",
-						new PointF((float)(hs + maxX), (float)(8 + Location.getY())),
+						new point((float)(hs + maxX), (float)(8 + Location.getY())),
 						g.nativeObject);
 				});
 				g.gofast();

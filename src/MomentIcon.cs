@@ -10,7 +10,7 @@ namespace ixsavo.view.beam.icons
 	/// <summary>
 	/// Renders a moment load icon at the given screen position, and scaled by screen scale
 	/// </summary>
-	internal class MomentIcon : IconRenderer
+	internal class MomentIcon : LoadIconRenderer, IconRenderer
 	{
 		public void draw(IGraphics g, Vector Location, Vector Size, double? sign1, double? sign2, double screenScale, Pen basePen, double screenLoadHeight, double screenBeamHalfThickness)
 		{
@@ -25,7 +25,7 @@ namespace ixsavo.view.beam.icons
 			};
 
 			var s = 3;
-			float hs = 1 / 2;
+			float hs = 1f / 2;
 
 			var maxX = Size.getX() - s;
 			if (screenSign > 0) {

@@ -10,16 +10,16 @@ namespace ixsavo.view.beam.icons
 	/// <summary>
 	/// Renders a simple support icon with its result numbering, at the given screen position, and scaled by screen scale
 	/// </summary>
-	internal class SimpleIcon : IconRenderer
+	internal class SimpleIcon : LoadIconRenderer, IconRenderer
 	{
 		public void draw(IGraphics g, Vector Location, Vector Size, double? sign1, double? sign2, double screenScale, Pen basePen, double screenLoadHeight, double screenBeamHalfThickness)
 		{
 			g.setLineScale(new Vector (0, 0), Size); // get rid of label scale
 
-			g.setPenColor(Color.Black);
+			g.setPenColor(colors.Black);
 			
 			var s = 3;
-			float hs = 1 / 2;
+			float hs = 1f / 2;
 			
 			var maxX = Size.getX() - s;
 
@@ -56,31 +56,31 @@ namespace ixsavo.view.beam.icons
 
 			if (String.IsNullOrEmpty(loadDelegate.magnitudeRenderLabel)) {
 				g.godspeed();
-				g.withColor(Color.Black, 255, () => {
+				g.withColor(colors.Black, 255, () => {
 					ixsavo.view.render.NativeDrawing.drawStringAtPoint(
 						"",
-						new PointF((float)(maxX - 8), (float)(0 + Location.getY() - 8)),
+						new point((float)(maxX - 8), (float)(0 + Location.getY() - 8)),
 						g.nativeObject);
 					ixsavo.view.render.NativeDrawing.drawStringAtPoint(
 						"",
-						new PointF((float)(maxX - 8), (float)(0 + Location.getY() + 24)),
+						new point((float)(maxX - 8), (float)(0 + Location.getY() + 24)),
 						g.nativeObject);
 				});
 				g.gofast();
 			} else {
 				g.godspeed();
-				g.withColor(Color.Black, 255, () => {
+				g.withColor(colors.Black, 255, () => {
 					ixsavo.view.render.NativeDrawing.drawStringAtPoint(
 						(IsBoundIteration) ?
 							BindingIndex < 2 
 								? "1.1" : "2.1" : "",
-						new PointF((float)(maxX - 8), (float)(0 + Location.getY() - 8)),
+						new point((float)(maxX - 8), (float)(0 + Location.getY() - 8)),
 						g.nativeObject);
 					ixsavo.view.render.NativeDrawing.drawStringAtPoint(
 						(IsBoundIteration) ?
 							BindingIndex < 2 
 								? "1.2" : "2.2" : "",
-						new PointF((float)(maxX + 0 - 8), (float)(0 + Location.getY() + 24)),
+						new point((float)(maxX + 0 - 8), (float)(0 + Location.getY() + 24)),
 						g.nativeObject);
 				});
 				g.gofast();

@@ -13,7 +13,7 @@ namespace ixsavo.view.beam.icons
 	/// <summary>
 	/// Renders a spring support icon with its sign, at the given screen position, and scaled by screen scale
 	/// </summary>
-	internal class SpringIcon : IconRenderer
+	internal class SpringIcon : LoadIconRenderer, IconRenderer
 	{
 		public void draw(IGraphics g, Vector Location, Vector Size, double? sign1, double? sign2, double screenScale, Pen basePen, double screenLoadHeight, double screenBeamHalfThickness)
 		{
@@ -25,36 +25,36 @@ namespace ixsavo.view.beam.icons
 
 			var maxX = Size.getX() - s;
 
-			g.setPenColor(Color.Black);
+			g.setPenColor(colors.Black);
 			if (screenSign < 0) {
 				g.godspeed();
-				g.withColor(Color.Black, 255, () => {
-					NativeDrawing.drawStringAtPoint("-", new PointF((float)maxX, (float)(4 + Location.getY() - 2)), g.nativeObject);
+				g.withColor(colors.Black, 255, () => {
+					NativeDrawing.drawStringAtPoint("-", new point((float)maxX, (float)(4 + Location.getY() - 2)), g.nativeObject);
 				});
 				g.gofast();
 			} else {
 				g.godspeed();
-				g.withColor(Color.Black, 255, () => {
-					NativeDrawing.drawStringAtPoint("-", new PointF(0, (float)(4 + Location.getY() - 2)), g.nativeObject);
+				g.withColor(colors.Black, 255, () => {
+					NativeDrawing.drawStringAtPoint("-", new point(0, (float)(4 + Location.getY() - 2)), g.nativeObject);
 				});
 				g.gofast();
 			}
 			
 			if (String.IsNullOrEmpty(loadDelegate.magnitudeRenderLabel)) {
 				g.godspeed();
-				g.withColor(Color.Black, 255, () => {
+				g.withColor(colors.Black, 255, () => {
 					NativeDrawing.drawStringAtPoint(
 						"",
-						new PointF((float)(maxX - (screenSign < 0 ? 8 : 0)), (float)(0 + Location.getY() + 15)),
+						new point((float)(maxX - (screenSign < 0 ? 8 : 0)), (float)(0 + Location.getY() + 15)),
 						g.nativeObject);
 				});
 				g.gofast();
 			} else {
 				g.godspeed();
-				g.withColor(Color.Black, 255, () => {
+				g.withColor(colors.Black, 255, () => {
 					NativeDrawing.drawStringAtPoint(
 							"",
-							new PointF((float)(maxX - (screenSign < 0 ? 8 : 0)), (float)(0 + Location.getY() + 8)),
+							new point((float)(maxX - (screenSign < 0 ? 8 : 0)), (float)(0 + Location.getY() + 8)),
 							g.nativeObject);
 				});
 				g.gofast();

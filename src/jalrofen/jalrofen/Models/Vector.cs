@@ -288,6 +288,9 @@ namespace jalrofen.vectors
         /// <summary>
         /// The 2d origin.
         /// </summary>
+        /// <summary>The unit vector at <paramref name="degrees"/> from the x axis, towards y.</summary>
+        public static Vector fromDegrees(double degrees) => new Vector(Math.Cos(degrees * Math.PI / 180), Math.Sin(degrees * Math.PI / 180));
+
         public static Vector Zero { [MethodImpl(MethodImplOptions.NoInlining)]get => new Vector(0.0, 0.0); }
 
         #endregion

@@ -1,4 +1,6 @@
+using System;
 using System.Linq;
+using System.Runtime.CompilerServices;
 using jalrofen.vectors;
 
 namespace jalrofen.drawing {
@@ -6,8 +8,52 @@ namespace jalrofen.drawing {
     /// The short drawing calls the beam view, its labels and icons make, on the IGraphics members.
     /// </summary>
     internal static class GraphicsShorthands {
+        // What the icon calls keep per graphics: the pen they draw with and the circle being drawn.
+        class icon_state {
+            public Pen pen = new Pen(colors.Black, 1);
+            public GraphicsPath circle;
+            public Pen circlePen;
+        }
+        static readonly ConditionalWeakTable<IGraphics, icon_state> iconStates = new ConditionalWeakTable<IGraphics, icon_state>();
+        static icon_state state(IGraphics g) => iconStates.GetOrCreateValue(g);
+
         extension(IGraphics g) {
             public double width => g.LogicalWidth ?? 0;
+            // The object text is drawn onto directly (NativeDrawing): the graphics itself.
+            public object nativeObject => g;
+            public color penColor => state(g).pen.Color;
+        }
+
+        // Draws what follows with origin at <paramref name="origin"/>, in the units of the icon's own size, until undoLineScale.
+        public static void setLineScale(this IGraphics g, Vector origin, Vector size) { g.StoreTransform(); g.TranslateTransform(origin.x, origin.y); }
+        public static void undoLineScale(this IGraphics g) => g.ResetTransform();
+        public static void setPenColor(this IGraphics g, color color) { var s = state(g); s.pen = new Pen(s.pen) { Color = color }; }
+        public static void drawlineBetter(this IGraphics g, Vector a, Vector b) => g.DrawLine(state(g).pen, a.x, a.y, b.x, b.y);
+        public static void drawRectA(this IGraphics g, Vector topLeft, Vector size) => g.DrawRectangle(state(g).pen, topLeft.x, topLeft.y, size.x, size.y);
+        // Starts a circle about (x, y); closeCircle closes its outline and strokes it.
+        public static void drawCircle(this IGraphics g, double x, double y, double radius, Pen pen) {
+            var s = state(g);
+            s.circle = new GraphicsPath();
+            s.circlePen = pen;
+            const int segments = 24;
+            s.circle.AddLines(Enumerable.Range(0, segments).Select(i => new point(x + radius * Math.Cos(2 * Math.PI * i / segments), y + radius * Math.Sin(2 * Math.PI * i / segments))).ToArray());
+        }
+        public static void closeCircle(this IGraphics g) {
+            var s = state(g);
+            if (s.circle == null) return;
+            s.circle.CloseFigure();
+            g.DrawPath(s.circlePen, s.circle);
+            s.circle = null;
+        }
+        // Text drawn straight onto the native object: the graphics' state is kept from godspeed to gofast.
+        public static void godspeed(this IGraphics g) => g.StoreTransform();
+        public static void gofast(this IGraphics g) => g.ResetTransform();
+        // Runs <paramref name="draw"/> with the pen in <paramref name="color"/> at <paramref name="alpha"/> (0-255), then restores the pen.
+        public static void withColor(this IGraphics g, color color, int alpha, Action draw) {
+            var s = state(g);
+            var before = s.pen;
+            s.pen = new Pen(before) { Color = color.FromArgb(alpha, color) };
+            try { draw(); } finally { s.pen = before; }
         }
 
         public static void fillRect(this IGraphics g, Vector topLeft, Vector size, Brush brush) => g.FillRectangle(brush, topLeft.x, topLeft.y, size.x, size.y);
