@@ -23,7 +23,7 @@ namespace ixsavo.view.beam.labelicon
 
 			g.setLineScale(new Vector (0, 0), size); // get rid of label scale
 
-			var s = 1;
+			var s = 1.0;
 			var maxX = size.getX() - s;
 			if (screenSign > 0) {
 				maxX = s;
