@@ -226,7 +226,6 @@ namespace ixsavo.model.geometry { }
 namespace ixsavo.model.gravity { }
 namespace ixsavo.model.intro { }
 namespace ixsavo.model.ixsavo.design { }
-namespace ixsavo.model.ixsavo.physics { }
 namespace ixsavo.model.lateral { }
 namespace ixsavo.model.limitchecks.evaluation { }
 namespace ixsavo.model.limitchecks.metasummary { }

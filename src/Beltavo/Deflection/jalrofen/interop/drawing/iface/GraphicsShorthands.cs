@@ -58,6 +58,7 @@ namespace jalrofen.drawing {
 
         public static void fillRect(this IGraphics g, Vector topLeft, Vector size, Brush brush) => g.FillRectangle(brush, topLeft.x, topLeft.y, size.x, size.y);
         public static void fillRect(this IGraphics g, rectangle rect, color color) => g.FillRectangle(new SolidBrush(color), rect.X, rect.Y, rect.B.x - rect.A.x, rect.B.y - rect.A.y);
+        public static void drawLine(this IGraphics g, Vector a, Vector b, Pen pen) => g.DrawLine(pen, a.x, a.y, b.x, b.y);
         public static void drawRect(this IGraphics g, Vector topLeft, Vector size, Pen pen) => g.DrawRectangle(pen, topLeft.x, topLeft.y, size.x, size.y);
         public static void drawText(this IGraphics g, string text, Font font, Vector topLeft, Pen pen) => g.DrawString(text, font, new SolidBrush(pen.Color), topLeft.x, topLeft.y);
 

@@ -1,0 +1,7 @@
+namespace ixsavo.model.ixsavo.physics
+{
+    // The calculation helpers the beam length view names (using static).
+    internal static class AbstractCalculation
+    {
+    }
+}
