@@ -99,6 +99,10 @@ namespace ixsavo.view.beam {
 			invalidate ();
 		}
 		
+		protected BindableLabelController() {
+			label = new Label();
+		}
+
 		void onCursorTimerTick(object state) {
 			cursorVisible = !cursorVisible;
 			invalidate ();
