@@ -24,7 +24,7 @@ namespace jalrofen.drawing {
             public color penColor => state(g).pen.Color;
         }
 
-        // Draws what follows with origin at <paramref name="origin"/>, in the units of the icon's own size, until undoLineScale.
+        // Draws what follows with its origin at <paramref name="origin"/> (an icon of <paramref name="size"/> at 1:1), until undoLineScale.
         public static void setLineScale(this IGraphics g, Vector origin, Vector size) { g.StoreTransform(); g.TranslateTransform(origin.x, origin.y); }
         public static void undoLineScale(this IGraphics g) => g.ResetTransform();
         public static void setPenColor(this IGraphics g, color color) { var s = state(g); s.pen = new Pen(s.pen) { Color = color }; }
