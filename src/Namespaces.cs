@@ -491,7 +491,6 @@ namespace jalrofen.plot { }
 namespace jalrofen.plot.abstractions { }
 namespace jalrofen.plot.impl { }
 namespace jalrofen.plot.interfaces { }
-namespace jalrofen.polyfill { }
 namespace jalrofen.project { }
 namespace jalrofen.projection.render { }
 namespace jalrofen.quack { }

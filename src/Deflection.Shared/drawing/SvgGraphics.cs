@@ -251,6 +251,36 @@ public void Stroke(Pen pen)
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
+public void beginPath()
+		{
+			pendingPathCommands.Clear();
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+public void moveTo(double x, double y)
+		{
+			pendingPathCommands.Add($"M{n(x)} {n(y)}");
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+public void lineTo(double x, double y)
+		{
+			pendingPathCommands.Add($"L{n(x)} {n(y)}");
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+public void closePath()
+		{
+			pendingPathCommands.Add("Z");
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+public void stroke(Brush brush)
+		{
+			Stroke(new Pen(brush is SolidBrush solid ? solid.Color : colors.Black, 1));
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
 public void BeginClip(rectangle rect)
 		{
 			var id = $"clip{svgStatements.Count}";

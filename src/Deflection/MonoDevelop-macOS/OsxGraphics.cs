@@ -311,6 +311,31 @@ public void Stroke(Pen pen)
             NativeGraphics.StrokePath();
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
+public void beginPath()
+        {
+            NativeGraphics.BeginPath();
+        }
+        [MethodImpl(MethodImplOptions.NoInlining)]
+public void moveTo(double x, double y)
+        {
+            NativeGraphics.MoveTo(x, y);
+        }
+        [MethodImpl(MethodImplOptions.NoInlining)]
+public void lineTo(double x, double y)
+        {
+            NativeGraphics.AddLineToPoint(x, y);
+        }
+        [MethodImpl(MethodImplOptions.NoInlining)]
+public void closePath()
+        {
+            NativeGraphics.ClosePath();
+        }
+        [MethodImpl(MethodImplOptions.NoInlining)]
+public void stroke(Brush brush)
+        {
+            Stroke(new Pen(brush is SolidBrush solid ? solid.Color : colors.Black, 1));
+        }
+        [MethodImpl(MethodImplOptions.NoInlining)]
 public void BeginClip(rectangle rect)
         {
             NativeGraphics.SaveState();

@@ -4,6 +4,9 @@ namespace jalrofen.drawing {
     internal class Font {
         public double Size;
         public string FontFamily;
+
+        public string fontName { [MethodImpl(MethodImplOptions.NoInlining)] get { return FontFamily; } }
+        public double fontSize { [MethodImpl(MethodImplOptions.NoInlining)] get { return Size; } }
         public FontStyle fontStyle;
         public string fileName;
 

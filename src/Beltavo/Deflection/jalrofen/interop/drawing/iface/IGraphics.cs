@@ -46,9 +46,18 @@ namespace jalrofen.drawing {
         void EndClip();
         void ApplyBlur(double? blurRadius, double? saturationDeltaFactor);
 
+        void beginPath();
+        void moveTo(double x, double y);
+        void lineTo(double x, double y);
+        void closePath();
+        void stroke(Brush brush);
+
+        void drawText(string text, Font font, Brush brush, double x, double y, double width, double height) => DrawString(text, font, brush, x, y, width, height);
+        void drawText(string text, Font font, Brush brush, point topleft, double width, double height) => DrawString(text, font, brush, topleft.x, topleft.y, width, height);
         void pushMatrix() => StoreTransform();
         void popMatrix() => ResetTransform();
         void translate(double x, double y) => TranslateTransform(x, y);
+        void translate(point p) => TranslateTransform(p.x, p.y);
         void scale(double x, double y) => ScaleTransform(x, y);
     }
 }

@@ -23,5 +23,27 @@ namespace jalrofen.drawing {
                 return Y;
             }
         }
+    
+        /// <summary>A vector read as the point it leads to from the origin.</summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static implicit operator point(jalrofen.vectors.Vector v) {
+            return new point(v.x, v.y);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static point operator +(point p, jalrofen.vectors.Vector v) {
+            return new point(p.X + v.x, p.Y + v.y);
+        }
+
+        /// <summary>The distance along x from a to b.</summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static double distxBetween(point a, point b) {
+            return System.Math.Abs(b.X - a.X);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public point clone() {
+            return new point(X, Y);
+        }
     }
 }
