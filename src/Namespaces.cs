@@ -162,8 +162,6 @@ namespace ixsavo.core.config { }
 namespace ixsavo.crosssection.info { }
 namespace ixsavo.crosssection.library { }
 namespace ixsavo.crosssection.model.design { }
-namespace ixsavo.domain.control { }
-namespace ixsavo.domain.control.action { }
 namespace ixsavo.domain.conversion.document_mode_conversions { }
 namespace ixsavo.domain.host_integration.feedback_service { }
 namespace ixsavo.drawing.widgets { }
@@ -260,7 +258,6 @@ namespace ixsavo.model.solver.unknowns { }
 namespace ixsavo.model.torsion { }
 namespace ixsavo.model.unit.preferences { }
 namespace ixsavo.model.units { }
-namespace ixsavo.model.worksheet { }
 namespace ixsavo.osx.view.main { }
 namespace ixsavo.osx.view.main.page.welcome { }
 namespace ixsavo.services { }
@@ -393,6 +390,7 @@ namespace jalrofen.app.units { }
 namespace jalrofen.app.view { }
 namespace jalrofen.app_mode.view { }
 namespace jalrofen.application.codecs { }
+namespace jalrofen.appkit.@internal { }
 namespace jalrofen.available { }
 namespace jalrofen.base_type.ex { }
 namespace jalrofen.beamer.model.designation { }

@@ -14,7 +14,7 @@ namespace ixsavo.view.design.controller {
     	this.controller_=value;
     }}
 
-		public void onFullCalculationUpdate((IBeamSetupModel model, full_results full_results) r, ruler_results rr, (limitstate.load_combination situation_loads, full_results individual_load_results, IBeamSetupModel individual_load_model)[] loadSituations) {
+		public void onFullCalculationUpdate((IBeamSetupModel model, full_results full_results) r, ruler_results rr, (global::limitstate.load_combination situation_loads, full_results individual_load_results, IBeamSetupModel individual_load_model)[] loadSituations) {
 		}
 		public void onHorizontalRulerUpdate(horizontal_pointer_results? r, internal_stress_horizontal_plots? h, max_internal_stress_vertical_plots? internal_stress_vertical_max) {
 			AnalysisModel m = this.controller.model.design;
