@@ -419,7 +419,6 @@ namespace jalrofen.core.taxonomy { }
 namespace jalrofen.core.utils { }
 namespace jalrofen.data { }
 namespace jalrofen.data.xml { }
-namespace jalrofen.desktop { }
 namespace jalrofen.diagnostics { }
 namespace jalrofen.diagram { }
 namespace jalrofen.drawing.attrib { }

@@ -26,6 +26,14 @@ namespace ixsavo.view.design.resultspanel
 {
 	class ResultsPanel : PortableGroupView
 	{
+		LightweightUserUnitsFacade userUnits_;
+		jalrofen.app.number_display_formatting notation_;
+		/// <summary>Takes the user's units and number notation and restyles the panel.</summary>
+		public void style(LightweightUserUnitsFacade userUnits, jalrofen.app.number_display_formatting notation) {
+			this.userUnits_ = userUnits;
+			this.notation_ = notation;
+			style();
+		}
 		BeamDesignViewController beamDesignViewController;
 
 		public ShearPage shear;

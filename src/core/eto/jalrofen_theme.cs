@@ -102,6 +102,8 @@ namespace jalrofen.core.config
 
 	struct theme
 	{
+		/// <summary>The categories of plot label styles (PlotsBottomRulerView names it as caption_style).</summary>
+		public enum plot_label_style_category { }
 		private stylesheet baseStyleValue;
 		private stylesheet iconStyleValue;
 		private color solidBackgroundValue;

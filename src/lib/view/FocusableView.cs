@@ -7,5 +7,8 @@ namespace jalrofen.view
 	internal interface FocusableView
 	{
 		void triggerClearInteractionConditionally(FocusableView excludedView);
+
+		/// <summary>Gives up the focus (clears the interaction, excluding no view).</summary>
+		void clearFocus() => triggerClearInteractionConditionally(null);
 	}
 }

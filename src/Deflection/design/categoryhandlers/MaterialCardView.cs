@@ -25,6 +25,15 @@ namespace ixsavo.view.design.materialcard
 {
     class MaterialCardView : APortableView
     {
+        LightweightUserUnitsFacade userUnits_;
+        number_display_formatting notation_;
+        /// <summary>Takes the user's units and number notation and restyles the card.</summary>
+        public void style(LightweightUserUnitsFacade userUnits, number_display_formatting notation)
+        {
+            this.userUnits_ = userUnits;
+            this.notation_ = notation;
+            style();
+        }
         private bool _touched;
         private RoundButtonUIViewEx openMaterialLibraryButton;
         private PortableLabelView materialLabel;

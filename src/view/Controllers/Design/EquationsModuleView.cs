@@ -24,6 +24,14 @@ namespace ixsavo.view.design.equations
     /// </summary>
     class EquationsModuleView : APortableView
     {
+        ixsavo.view.beam.BindableLabelController boundToNumpad;
+        /// <summary>The value the numpad now edits (the page marks it).</summary>
+        public void notifyPrimarySelectableValueWasBoundUsingNumpad(ixsavo.view.beam.BindableLabelController controller)
+        {
+            this.boundToNumpad = controller;
+            invalidate();
+        }
+
         BeamDesignViewController _designViewController;
 
         LabelButtonUIViewEx useAbsoluteCoordsButton;

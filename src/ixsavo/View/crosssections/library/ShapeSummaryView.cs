@@ -8,6 +8,9 @@ using jalrofen.view;
 
 namespace ixsavo.view.crosssections.library {
     partial class ShapeSummaryView : PortableGroupView {
+        /// <summary>Takes the user's units and number notation and shows the properties in them.</summary>
+        public void style(LightweightUserUnitsFacade units, number_display_formatting notation) => receivePropsAndRefreshView(notation, units);
+
         user_context? currentUserContext;
         ShapeInfo? currentShape;
         

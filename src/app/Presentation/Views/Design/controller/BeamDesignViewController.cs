@@ -64,6 +64,7 @@ using ixsavo.view.design.transportation;
 using ixsavo.view.design.channelshoe;
 using ixsavo.view.design.diagrams.foundations;
 using channelshoe.transportbrace;
+using PlantRightPanel = ixsavo.view.design.controller.OtherProductPanel;
 namespace ixsavo.view.design.controller {
     partial class BeamDesignViewController:GlobalNumpadController {
         public BeamDesignViewController() {
@@ -122,8 +123,8 @@ namespace ixsavo.view.design.controller {
 
 
 
-		user_context userContext_;
-		public user_context userContext { [MethodImpl(MethodImplOptions.NoInlining)] get => userContext_; [MethodImpl(MethodImplOptions.NoInlining)] set {
+		user_context? userContext_;
+		public user_context userContext { [MethodImpl(MethodImplOptions.NoInlining)] get => userContext_ ?? default; [MethodImpl(MethodImplOptions.NoInlining)] set {
     	this.userContext_=value;
     }}
 		bool readOnlyMode_;

@@ -18,6 +18,8 @@ namespace ixsavo.view.design.controller {
 		public BeamAnalysisModel design { [MethodImpl(MethodImplOptions.NoInlining)] get => design_; [MethodImpl(MethodImplOptions.NoInlining)] set {
     	this.design_=value;
     }}
+		/// <summary>The range and label settings last handed to the right panel (null before the first).</summary>
+		public OtherProductPanel propagatedPlantRight;
 		public PersistedCrossSectionModel maybeCrossSectionModel { [MethodImpl(MethodImplOptions.NoInlining)] set {
     	this.maybeCrossSectionModel_=value;
     }}

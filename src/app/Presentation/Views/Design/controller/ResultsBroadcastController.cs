@@ -16,6 +16,13 @@ namespace ixsavo.view.design.controller {
 
 		public void onFullCalculationUpdate((IBeamSetupModel model, full_results full_results) r, ruler_results rr, (global::limitstate.load_combination situation_loads, full_results individual_load_results, IBeamSetupModel individual_load_model)[] loadSituations) {
 		}
+		/// <summary>The range selected on the rulers and the diagrams' label settings, as last sent to the results panel.</summary>
+		public OtherProductPanel sentRange { get; private set; }
+		/// <summary>Sends the selected range to the results panel at once (see BeamDesignViewController.propagateRangeToResultsPanel).</summary>
+		public void sendRangeChangesImmediate(OtherProductPanel range) {
+			this.sentRange = range;
+			this.controller.model.propagatedPlantRight = range;
+		}
 		public void onHorizontalRulerUpdate(horizontal_pointer_results? r, internal_stress_horizontal_plots? h, max_internal_stress_vertical_plots? internal_stress_vertical_max) {
 			AnalysisModel m = this.controller.model.design;
             this.controller.left.stressAndAreaHorizontalResultsPanelController.applyFirstPassResults(

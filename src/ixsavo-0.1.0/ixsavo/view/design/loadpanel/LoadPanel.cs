@@ -25,6 +25,12 @@ namespace ixsavo.view.design.loadpanel
 
     class LoadPanel : APortableView
     {
+        LightweightUserUnitsFacade userUnits_;
+        /// <summary>The number notation the loads are shown in.</summary>
+        public jalrofen.app.number_display_formatting notation { get; set; }
+        /// <summary>Takes the user's units.</summary>
+        public void setUserUnits(LightweightUserUnitsFacade userUnits) => this.userUnits_ = userUnits;
+
         LoadListView listView;
         BeamDesignViewController _designViewController;
 

@@ -6,7 +6,7 @@ using jalrofen.vectors;
 using ixsavo.view.eurocodes;
 using ixsavo.view.design.diagrams;
 
-using caption_style=jalrofen.config.theme.plot_label_style_category;
+using caption_style=jalrofen.core.config.theme.plot_label_style_category;
 
 namespace ixsavo.view.design.bottomruler
 {

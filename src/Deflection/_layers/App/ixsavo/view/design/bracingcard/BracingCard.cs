@@ -45,6 +45,14 @@ namespace ixsavo.view.design.bracingcard
 	class BracingCard : APortableView
 
 	{		
+		LightweightUserUnitsFacade userUnits_;
+		number_display_formatting notation_;
+		/// <summary>Takes the user's units and number notation and restyles the card.</summary>
+		public void style(LightweightUserUnitsFacade userUnits, number_display_formatting notation) {
+			this.userUnits_ = userUnits;
+			this.notation_ = notation;
+			style();
+		}
 		BeamDesignViewController controller;
 		public BeamDesignViewController designViewController { [MethodImpl(MethodImplOptions.NoInlining)] set { } }
 		

@@ -28,6 +28,20 @@ namespace ixsavo.view.design.editor
 
 		public bool isReadOnly { set => _isReadOnly = value; }
 
+		protected jalrofen.config.LightweightUserUnitsFacade userUnits;
+
+		protected jalrofen.app.number_display_formatting notation;
+
+		/// <summary>Takes the user's units and number notation and restyles the diagram.</summary>
+		public void style(jalrofen.config.LightweightUserUnitsFacade userUnits, jalrofen.app.number_display_formatting notation)
+		{
+			this.userUnits = userUnits;
+
+			this.notation = notation;
+
+			style();
+		}
+
 
 		public override void style()
 		{

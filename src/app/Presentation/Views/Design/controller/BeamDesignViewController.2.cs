@@ -1,0 +1,93 @@
+using System;
+using System.Collections.Generic;
+using jalrofen.drawing;
+using jalrofen.view;
+using ixsavo.view.beam;
+using ixsavo.view.crosssections.library;
+using ixsavo.view.design.bracingcard;
+using ixsavo.view.design.editor;
+using ixsavo.view.design.editor.diagrams.components;
+using ixsavo.view.design.equations;
+using ixsavo.view.design.loadpanel;
+using ixsavo.view.design.materialcard;
+using ixsavo.view.design.numpad;
+using ixsavo.view.design.resultspanel;
+
+namespace ixsavo.view.design.controller {
+	partial class BeamDesignViewController {
+		/// <summary>
+		/// False until the design view has built its views and handed them to this controller (its first frame is out).
+		/// Until then the units and notation setters only keep their values, which the views read as they are built.
+		/// </summary>
+		public bool isNextFrame { get; set; }
+
+		// This program's views on the design screen: the design view builds them and hands them over here.
+		public LoadPanel selectedLoadPanel;
+		public readonly List<LoadPanel> additionalLoadPanels = new List<LoadPanel>();
+		public ShearDiagramView shearDiagram;
+		public MomentDiagramView momentDiagram, maxMomentDiagram;
+		public DeflectionDiagramView deflectionDiagram;
+		public ShapeSummaryView crossSectionProperties;
+		public ResultsPanel sectionStresses;
+		public MaterialCardView steelProperties;
+		public BracingCard latLTB;
+		public EquationsModuleView equationsView;
+		public HookableNumpadView numpadView;
+		/// <summary>The label whose value the numpad edits; null outside a numpad session.</summary>
+		public BindableLabelController numpadController;
+
+		// The panels of other products (see OtherProductPanel); nothing in this program builds them, so they are made here.
+		public readonly OtherProductPanel beamSizingPanel = new OtherProductPanel(), beamPropertiesPanel = new OtherProductPanel(),
+			concreteProperties = new OtherProductPanel(), timberBracingAllowables = new OtherProductPanel(), diaphragmProperties = new OtherProductPanel(),
+			actionValuesPanel = new OtherProductPanel(), resistanceValuesPanel = new OtherProductPanel(), securityFactorValuesPanel = new OtherProductPanel(),
+			plasticBendingPanel = new OtherProductPanel(), newControlsModule = new OtherProductPanel(),
+			loadSituationResults = new OtherProductPanel(), load_situation_summary_results = new OtherProductPanel(),
+			bendingResultsSituation = new OtherProductPanel(), compressionResultsSituation = new OtherProductPanel(), muR = new OtherProductPanel(),
+			alpha = new OtherProductPanel(), beta = new OtherProductPanel(), Cb = new OtherProductPanel(), buckling_coefficient = new OtherProductPanel(),
+			Cy = new OtherProductPanel(), outOfPlaneResultsSituation = new OtherProductPanel(), stresses = new OtherProductPanel(),
+			shear_results = new OtherProductPanel(), straight_resultant_tension = new OtherProductPanel(), knuckled_resultant_compression = new OtherProductPanel(),
+			weldResultsSituation = new OtherProductPanel(), diaphragmResults = new OtherProductPanel(),
+			connectionDesignRightPanelController = new OtherProductPanel(), connectionDesignLegsPanelController = new OtherProductPanel(),
+			connectionResultsPanelController = new OtherProductPanel(), designObjectsRightPanelController = new OtherProductPanel(),
+			plantRightPanelController = new OtherProductPanel(), saveFileLoadController = new OtherProductPanel();
+
+		/// <summary>Which labels the shear, moment and deflection diagrams show; handed to the results panel with the range.</summary>
+		public string shearDiagramLabelSetting, momentDiagramLabelSetting, deflectionDiagramLabelSetting;
+
+		// What the design view does for this controller: it sets these.
+		/// <summary>Pins or unpins the card at the screen's right edge (the tool and results panels show in it).</summary>
+		public (Action pin, Action unpin) jalrofenCard3 = (() => { }, () => { });
+		public Action<bool> setRightPanelVisible = visible => { };
+		/// <summary>Whether the design view highlights its tool icon; it reads this as it paints.</summary>
+		public readonly ToolIconHighlight toolIconHighlightView = new ToolIconHighlight();
+		public sealed class ToolIconHighlight { public bool isHighlighted; }
+
+		/// <summary>Ends the numpad session and unpins the card that held it.</summary>
+		public void dismissCardAndNumpad() {
+			this.numpadController = null;
+			this.isNumpadMode = false;
+			this.unwireSelectionFromNumpadCallback();
+			this.jalrofenCard3.unpin();
+			this.updateNumpadLayout();
+		}
+
+		/// <summary>Back to the plain editing state after the read-only flag changed: no numpad session; the undo buttons follow.</summary>
+		public void resetMode() {
+			this.dismissCardAndNumpad();
+			this.updateUndoState();
+		}
+
+		/// <summary>Scrolls the design screen so that the view (or the part of it given, in its own coordinates) shows.</summary>
+		public void scrollToView(APortableView viewWithinScrollview, rectangle? rectWithinView) {
+			if(viewWithinScrollview == null) return;
+			var frame = viewWithinScrollview.frame;
+			if(rectWithinView is rectangle r) frame = new rectangle(frame.x + r.x, frame.y + r.y, r.width, r.height);
+			this.scrollFrameIntoView(frame);
+		}
+
+		/// <summary>Binds the numpad to the label being edited (the design view wires its numpad in <see cref="wireUpSelectionToNumpadCallback"/>).</summary>
+		void wireUpSelectedView(APortableView view, BindableLabelController controller) {
+			this.wireUpSelectionToNumpadCallback?.Invoke(controller, this.userUnits);
+		}
+	}
+}
