@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
+using jalrofen.drawing;
 using jalrofen.vectors;
 
 namespace jalrofen.view
@@ -43,6 +44,11 @@ namespace jalrofen.view
 					action ();
 			}
 		}
+
+		/// <summary>
+		/// The frame, in the form the screens name it.
+		/// </summary>
+		public rectangle Frame { get { return frame; } set { frame = value; } }
 
 		/// <summary>
 		/// The arguments the native view is made with.

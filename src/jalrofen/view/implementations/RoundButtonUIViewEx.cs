@@ -9,10 +9,9 @@ namespace jalrofen.view
 		
 		protected override void drawBackgroundHandler (IGraphics g)
 		{
-			var gf = (CoreGraphicsGraphics)g;
-			if(gf.disabled)
+			if(!isEnabled)
 			return;
-			gf.FillRects(gf.color * 1.0, new rectangle(circlePadding, circlePadding, Frame.Width - (2* circlePadding), Frame.Height - (2* circlePadding)));
+			g.FillRectangle(new SolidBrush(currentBackgroundColor), circlePadding, circlePadding, Frame.Width - (2* circlePadding), Frame.Height - (2* circlePadding));
 		}
 	}
 }

@@ -10,11 +10,10 @@ namespace jalrofen.view
 		
 		protected override void drawBackgroundHandler (IGraphics g)
 		{
-			var gf = (CoreGraphicsGraphics)g;
-			if(gf.disabled)
+			if(!isEnabled)
 			return;
 			
-			gf.FillPathRoundRect(gf.color * 1.0, Frame, _radius);
+			g.FillRoundedRectangle(new SolidBrush(currentBackgroundColor), 0, 0, Frame.Width, Frame.Height, _radius);
 		}
 	}
 }

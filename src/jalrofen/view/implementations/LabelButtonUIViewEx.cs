@@ -1,0 +1,84 @@
+using System;
+using jalrofen.drawing;
+
+namespace jalrofen.view
+{
+	/// <summary>
+	/// A button drawn by the portable layer: its background (drawBackgroundHandler), then its image or its text
+	/// in the middle. A click on it, while enabled, calls onClick.
+	/// </summary>
+	class LabelButtonUIViewEx : APortableView
+	{
+		public Action<IPortableView> onClick;
+
+		string _text;
+		public string Text { get{return _text;} set{_text = value; invalidate();} }
+
+		Font _textFont = new Font("", 13);
+		public Font TextFont { get{return _textFont;} set{_textFont = value; invalidate();} }
+
+		color _textColor = colors.Black;
+		public color TextColor { get{return _textColor;} set{_textColor = value; invalidate();} }
+
+		color _backgroundColor = colors.Transparent;
+		public color BackgroundColor { get{return _backgroundColor;} set{_backgroundColor = value; invalidate();} }
+
+		color? _selected_TextColor;
+		public color selected_TextColor { set{_selected_TextColor = value; invalidate();} }
+
+		color? _selected_BackgroundColor;
+		public color selected_BackgroundColor { set{_selected_BackgroundColor = value; invalidate();} }
+
+		bool _isEnabled = true;
+		public bool isEnabled { get{return _isEnabled;} set{_isEnabled = value; invalidate();} }
+
+		Bitmap _image;
+		public Bitmap Image { set{setImage(value);} }
+
+		public void setImage(Bitmap image)
+		{
+			_image = image;
+			invalidate();
+		}
+
+		/// <summary>
+		/// The color the background is filled with now: the selected one while selected.
+		/// </summary>
+		protected color currentBackgroundColor { get{return isSelected && _selected_BackgroundColor != null ? _selected_BackgroundColor.Value : _backgroundColor;} }
+
+		protected color currentTextColor { get{return isSelected && _selected_TextColor != null ? _selected_TextColor.Value : _textColor;} }
+
+		public override void trigger()
+		{
+			if (!_isEnabled)
+				return;
+			if (onClick != null)
+				onClick(this);
+			base.trigger();
+		}
+
+		public override void paint(IGraphics g)
+		{
+			drawBackgroundHandler(g);
+
+			var w = frame.Width;
+			var h = frame.Height;
+			if (_image != null)
+			{
+				var side = Math.Min(Math.Min(w, h), Math.Min(_image.logicalWidth, _image.logicalHeight));
+				g.DrawImage(_image, new rectangle((w - side) / 2, (h - side) / 2, side, side));
+			}
+			else if (!string.IsNullOrEmpty(_text))
+			{
+				g.DrawString(_text, _textFont, new SolidBrush(currentTextColor), w / 2, h / 2, HorizontalAlignment.Center, VerticalAlignment.Center);
+			}
+
+			base.paint(g);
+		}
+
+		protected virtual void drawBackgroundHandler(IGraphics g)
+		{
+			g.FillRectangle(new SolidBrush(currentBackgroundColor), 0, 0, frame.Width, frame.Height);
+		}
+	}
+}
