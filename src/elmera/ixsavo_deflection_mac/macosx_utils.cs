@@ -20,6 +20,10 @@ namespace ixtaro.core.osx.view
     class NativeOsxPageControl : NativeOsxView, INativePageControl
     {
         int pageCount=0;
+        int _currentPage;
+        color _color;
+        color _currentPageColor;
+        Action _valueChanged;
         
         public int pages
         {
@@ -37,21 +41,21 @@ namespace ixtaro.core.osx.view
 
         public color color
         {
-            set { }
+            set { _color = value; }
         }
 
         public color currentPageColor
         {
-            set { }
+            set { _currentPageColor = value; }
         }
 
         public Action valueChanged
         {
-            set {  }
+            set { _valueChanged = value; }
         }
         public int currentPage
         {
-            set { }
+            set { _currentPage = value; }
         }
     }
     class NativeOsxShareMenu

@@ -7,6 +7,7 @@ using jalrofen.view;
 using jalrofen.projection.render;
 using jalrofen.vector;
 using jalrofen.core.config;
+using static jalrofen.core.util;
 
 namespace ixtaro.osx.view
 {
