@@ -28,6 +28,10 @@ namespace jalrofen.view
 		IEnumerable<IPortableView> getSubviewsForDFS();
 		void setModel(object model);
 		bool onKeyDown(string characters, SpecialKey? key);
+		void TouchesBegan(touch_args args);
+		void TouchesMoved(touch_args args);
+		void TouchesEnded(touch_args args);
+		void TouchesCancelled(touch_args args);
 	}
 
 	internal interface IPortableView<N> : IPortableView

@@ -13,7 +13,7 @@ namespace jalrofen.view
 	struct touch_args
 	{
 		Vector _location;
-		public Vector location { set { _location = value; } }
+		public Vector location { get { return _location; } set { _location = value; } }
 		Vector _velocity;
 		public Vector velocity { set { _velocity = value; } }
 		bool _isMouse;

@@ -13,58 +13,60 @@ namespace jalrofen.view
 
 		protected override void touchesBegan(touch_args args)
 		{
-			subviews.filter((IPortableView subview) => 
-				{
-					var locationInView = subview.locationInView(new Vector(args.location[0]));
-					return locationInView[0] && subview.parentScrollView == null;
-				}).forEver((IPortableView subview, Vector locationInView) =>
-				{
-					subview.touchesBegan(args.with((args1) => { args1.location = subview.coords(new Vector(args.location[0])).asArray(); }));
-				},(IPortableView subview, Vector locationInView) => {
-					subview.touchesBegan(args.with((args1) => { args1.location = new float?[0]; }));
-				});
+			forEachSubview(args, (subview, subviewArgs) => subview.TouchesBegan(subviewArgs));
 		}
 
 		protected override void touchesMoved(touch_args args)
 		{
-			subviews.filter((IPortableView subview) => 
-				{
-					var locationInView = subview.locationInView(new Vector(args.location[0]));
-					return locationInView[0] && subview.parentScrollView == null;
-				}).forEver((IPortableView subview, Vector locationInView) =>
-				{
-					subview.touchesMoved(args.with((args1) => { args1.location = subview.coords(new Vector(args.location[0])).asArray(); }));
-				},(IPortableView subview, Vector locationInView) => {
-					subview.touchesMoved(args.with((args1) => { args1.location = new float?[0]; }));
-				});
+			forEachSubview(args, (subview, subviewArgs) => subview.TouchesMoved(subviewArgs));
 		}
 
 		public override void TouchesEnded(touch_args args)
 		{
-			subviews.filter((IPortableView subview) => 
-				{
-					var locationInView = subview.locationInView(new Vector(args.location[0]));
-					return locationInView[0] && subview.parentScrollView == null;
-				}).forEver((IPortableView subview, Vector locationInView) =>
-				{
-					subview.TouchesEnded(args.with((args1) => { args1.location = subview.coords(new Vector(args.location[0])).asArray(); }));
-				},(IPortableView subview, Vector locationInView) => {
-					subview.TouchesEnded(args.with((args1) => { args1.location = new float?[0]; }));
-				});
+			forEachSubview(args, (subview, subviewArgs) => subview.TouchesEnded(subviewArgs));
 		}
 
 		protected override void touchesCancelled(touch_args args)
 		{
-			subviews.filter((IPortableView subview) => 
+			forEachSubview(args, (subview, subviewArgs) => subview.TouchesCancelled(subviewArgs));
+		}
+
+		/// <summary>
+		/// Hands the touch on to each subview: the subviews under it (unless a scroll view holds this one, and
+		/// takes the drags) get it in their own coordinates, the others get it with no location.
+		/// </summary>
+		void forEachSubview(touch_args args, System.Action<IPortableView, touch_args> touch)
+		{
+			var location = args.location;
+			var inScrollView = parentScrollView() != null;
+			foreach (var subview in subviews.ToArray())
+			{
+				var subviewArgs = args;
+				var f = subview.frame;
+				if (location != null && !inScrollView && location.x >= f.x && location.y >= f.y && location.x <= f.x + f.width && location.y <= f.y + f.height)
 				{
-					var locationInView = subview.locationInView(new Vector(args.location[0]));
-					return locationInView[0] &&  subview.parentScrollView == null;
-				}).forEver((IPortableView subview, Vector locationInView) =>
+					subviewArgs.location = new Vector(location.x - f.x, location.y - f.y);
+					lastInteracted = subview;
+				}
+				else
 				{
-					subview.touchesCancelled(args.with((args1) => { args1.location = subview.coords(new Vector(args.location[0])).asArray(); }));
-				},(IPortableView subview, Vector locationInView) => {
-					subview.touchesCancelled(args.with((args1) => { args1.location = new float?[0]; }));
-				});
+					subviewArgs.location = null;
+				}
+				touch(subview, subviewArgs);
+			}
+		}
+
+		/// <summary>
+		/// The nearest scroll view that holds this view, if any.
+		/// </summary>
+		PortableScrollView parentScrollView()
+		{
+			for (var v = superview(); v != null; v = v.superview())
+			{
+				if (v is PortableScrollView scrollView)
+					return scrollView;
+			}
+			return null;
 		}
 	}
 }
