@@ -11,7 +11,6 @@ namespace Core.Base.Drawing { }
 namespace Core.Data { }
 namespace Core.Renderer { }
 namespace Core.Texture { }
-namespace CoreImage { }
 namespace FormsKit { }
 namespace Ixsavo.Components { }
 namespace Ixsavo.MacOS_Binder.NativeUtility { }

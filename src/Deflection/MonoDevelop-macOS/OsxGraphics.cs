@@ -14,7 +14,7 @@ namespace jalrofen.drawing
     internal class OsxGraphics : IGraphics
     {
         public CGContext NativeGraphics;
-        CGLayer NativeLayer;
+        internal CGLayer NativeLayer;
         byte[] data;
         public int? LogicalWidth { [MethodImpl(MethodImplOptions.NoInlining)]
 get; [MethodImpl(MethodImplOptions.NoInlining)]
@@ -354,6 +354,7 @@ public void Dispose()
         [MethodImpl(MethodImplOptions.NoInlining)]
 public void ApplyBlur(double? blurRadius, double? saturationDeltaFactor)
         {
+            jalrofen.view.OsxUIImageEffects.ApplyBlur(this, blurRadius, saturationDeltaFactor);
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
 public OsxGraphics()

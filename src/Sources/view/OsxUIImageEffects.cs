@@ -24,6 +24,15 @@ namespace jalrofen.view {
 
         [MethodImpl(_mi.NoInlining)]
         public static void ApplyBlur(OsxGraphics g, double? blurRadius, double? saturationDeltaFactor){
+            // Only an offscreen bitmap can be read back; a window's context is drawn straight to the screen.
+            var layer = g.NativeLayer;
+            if (layer == null)
+                return;
+
+            var input = new CoreImage.CIImage(layer);
+            var blur = new CIGaussianBlur { InputImage = input, Radius = (float)(blurRadius ?? 0) };
+            var saturation = new CIColorControls { InputImage = blur.OutputImage, Saturation = (float)(saturationDeltaFactor ?? 1) };
+            CIContext.FromContext(g.NativeGraphics).DrawImage(saturation.OutputImage, input.Extent, input.Extent);
         }
     }
 }
