@@ -12,6 +12,23 @@ namespace jalrofen.system
         private static readonly Dictionary<object, Tuple<int, string>> pendingLockRequests = new Dictionary<object, Tuple<int, string>>();
         private static readonly Dictionary<object, Tuple<int, string>> locksInFlight = new Dictionary<object, Tuple<int, string>>();
         private static readonly object staticLockObject = new object();
+        private static readonly Lockable procLock = new Lockable("lockproc");
+
+        /// <summary>Runs the procedure under the shared procedure lock.</summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static void lockproc(Action action) => mutex(procLock, action);
+
+        /// <summary>Reads under the shared procedure lock.</summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static void lockpread(Action read) => mutex(procLock, read);
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static T lockpread<T>(Func<T> read)
+        {
+            T value = default(T);
+            mutex(procLock, () => value = read());
+            return value;
+        }
 
         [MethodImpl(MethodImplOptions.NoInlining | MethodImplOptions.AggressiveInlining)]
         public static void mutex(Lockable o, Action action)

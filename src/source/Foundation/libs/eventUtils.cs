@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Concurrent;
 using System.Runtime.CompilerServices;
+using static jalrofen.system.LockUtils;
 
 namespace jalrofen.utils
 {

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
+using static jalrofen.system.LockUtils;
 
 namespace jalrofen.utils
 {
@@ -53,7 +54,7 @@ namespace jalrofen.utils
 
 					for(int i = 0; i < exp; i++){value *= 10;}
 					value = Math.Round(value);
-					for(int i = 1; i < exp; i++){value /= 10;}
+					for(int i = 0; i < exp; i++){value /= 10;}
 
 					var v = value.ToString("R");
 					exp = (v.Length-2) - (1-v[0].ToString().Length);
