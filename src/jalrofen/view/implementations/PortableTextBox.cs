@@ -7,22 +7,34 @@ namespace jalrofen.view
 	class PortableTextBox : APortableView<INativeTextBox> , LabelView
 	{
 		private Action<string> _onValueChanged;
-		public string Text { set{this.foreachNativeView(auguments, (_, vargs) => {vargs.setValueOnAllArgs(value); vargs._nativeView.Text = value;});}
+		public string Text { set{this.foreachNativeView(auguments, (_, vargs) => {_text = value; vargs.setValueOnAllArgs(value); vargs._nativeView.text = value;});}
 		}
 		
-		public color TextColor { set{this.foreachNativeView(auguments, (_, vargs) => vargs._nativeView.TextColor = value);}
+		public color TextColor { set{this.foreachNativeView(auguments, (_, vargs) => vargs._nativeView.foreground = value);}
 		}
 		
-		public Font Font { set{this.foreachNativeView(auguments, (_, vargs) => vargs._nativeView.Font = value);}
+		public Font Font { set{this.foreachNativeView(auguments, (_, vargs) => vargs._nativeView.font = value);}
 		}
 		
-		public string placeholder { set{this.foreachNativeView(auguments, (_, vargs) => vargs._nativeView.Placeholder = value);}
+		public string placeholder { set{this.foreachNativeView(auguments, (_, vargs) => vargs._nativeView.placeholder = value);}
 		}
 		
-		public color placeholderColor { set{this.foreachNativeView(auguments, (_, vargs) => vargs._nativeView.PlaceholderColor = value);}
+		public color placeholderColor { set{this.foreachNativeView(auguments, (_, vargs) => vargs._nativeView.placeholderColor = value);}
 		}
 		
 		public Action<string> onValueChanged { set{this._onValueChanged = value;}
+		}
+		
+		string _text;
+		/// <summary>
+		/// The user edited the text: onValueChanged gets it if it changed.
+		/// </summary>
+		public void emitValueChanged(string value){
+			if (value == _text)
+				return;
+			_text = value;
+			if (_onValueChanged != null)
+				_onValueChanged(value);
 		}
 
 	}
