@@ -36,7 +36,7 @@ namespace jalrofen.view
 				};
 			}
 			
-			btn.Frame = new jalrofen.drawing.rectangle(0, 0, btn.intrinsicContentHeight, btn.intrinsicContentWidth);
+			btn.Frame = new jalrofen.drawing.rectangle(0, 0, btn.intrinsicContentWidth, btn.intrinsicContentHeight);
 		}
 	}
 }
@@ -444,7 +444,7 @@ namespace jalrofen.view
 					return null;
 				}
 				
-				return (int?)Math.Round(scrollView.contentOffset.y / scrollView.frame.Height);
+				return (int?)Math.Round(scrollView.contentOffset.x / scrollView.frame.Width);
 			}
 		}
 		
@@ -457,7 +457,7 @@ namespace jalrofen.view
 					return 0;
 				}
 				
-				return scrollView.contentOffset.y / scrollView.frame.Height;
+				return scrollView.contentOffset.x / scrollView.frame.Width;
 			}
 		}
 
@@ -815,7 +815,6 @@ namespace jalrofen.view
 				
 				var currentStyle_Bg = this.CurrentStyle.Bg;
 				
-				this.drawBackgroundHandler(graphics);
 
 
 				#region Paint Shadow
@@ -864,6 +863,8 @@ namespace jalrofen.view
 				#endregion
 
 				graphics.Clear(taperColor);
+
+				this.drawBackgroundHandler(graphics);
 
 				graphics.Transform = new jalrofen.drawing.matrix();
 
