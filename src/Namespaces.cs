@@ -289,6 +289,7 @@ namespace ixsavo.view.core { }
 namespace ixsavo.view.crosssections.fullview { }
 namespace ixsavo.view.design.bendingresult { }
 namespace ixsavo.view.design.bottomruler { }
+namespace ixsavo.view.design.bracingcard { }
 namespace ixsavo.view.design.cantileveredloadscard { }
 namespace ixsavo.view.design.casespanel { }
 namespace ixsavo.view.design.causerulelibrary { }
@@ -311,6 +312,7 @@ namespace ixsavo.view.design.loading.incidentalload { }
 namespace ixsavo.view.design.loadpanel { }
 namespace ixsavo.view.design.loads { }
 namespace ixsavo.view.design.m_mode_enums { }
+namespace ixsavo.view.design.materialcard { }
 namespace ixsavo.view.design.modeselector { }
 namespace ixsavo.view.design.monopile { }
 namespace ixsavo.view.design.numpad.diagrams { }
@@ -318,6 +320,7 @@ namespace ixsavo.view.design.onboardinghints { }
 namespace ixsavo.view.design.panel { }
 namespace ixsavo.view.design.presets { }
 namespace ixsavo.view.design.results { }
+namespace ixsavo.view.design.resultspanel { }
 namespace ixsavo.view.design.right_toolbar { }
 namespace ixsavo.view.design.sidepanel.marquee { }
 namespace ixsavo.view.design.structureview { }
@@ -450,7 +453,6 @@ namespace jalrofen.images { }
 namespace jalrofen.interfaces { }
 namespace jalrofen.io { }
 namespace jalrofen.iui { }
-namespace jalrofen.ixsavo.controller { }
 namespace jalrofen.laf { }
 namespace jalrofen.library { }
 namespace jalrofen.linq.extensions { }
@@ -472,6 +474,7 @@ namespace jalrofen.mvc.framework { }
 namespace jalrofen.nat { }
 namespace jalrofen.numerics.ex.display { }
 namespace jalrofen.numerics.function { }
+namespace jalrofen.numerics.math { }
 namespace jalrofen.numerics.number_formatting { }
 namespace jalrofen.numerics.quantity { }
 namespace jalrofen.numerics.text.units { }
