@@ -30,6 +30,8 @@ namespace jalrofen.view
                 return (N)(INativeView)new VerticalNativeOsxScrollView();
             if (type == typeof(INativePageControl))
                 return (N)(INativeView)new ixtaro.core.osx.view.NativeOsxPageControl();
+            if (type == typeof(INativeViewPagerView))
+                return (N)(INativeView)new NativeOsxViewPagerView();
             if (type == typeof(INativeTextBox))
                 return (N)(INativeView)new NativeOsxTextBox();
             if (type == typeof(INativeTextView))
