@@ -27,6 +27,8 @@ namespace ixsavo.view.design.numpad
             {
                 view._onValueChanged?.Invoke(_value is double value ? new value_with_units(value, units) : (value_with_units?)null);
             }
+
+            public override ixsavo.view.numpad.NumpadState readFromModel() => view._onReadValue?.Invoke() ?? view._value;
         }
 
         private user_context _userContext;

@@ -73,6 +73,21 @@ namespace ixsavo.view.beam {
 		}
 		
 		public abstract void invalidate();
+
+		// What a numpad session shows of the label (see BeamDesignViewController.triggerStartOrTransferNumpadMode).
+		/// <summary>Names the numpad settings (sign, decimals, limits, fractions) for this kind of label.</summary>
+		public virtual string settingsId => GetType().Name;
+		/// <summary>The value as the label shows it (in its display units when it has them), and those units' label.</summary>
+		public virtual string displayValue => (labelValue.displayUnits != null ? labelValue.ValueInUserUnits : labelValue.value).ToString(System.Globalization.CultureInfo.InvariantCulture);
+		public virtual string displayUnits => (labelValue.displayUnits ?? labelValue.units).data?.Display;
+		/// <summary>Shown while the field is empty; taken when it is left empty; the texts before and after the value.</summary>
+		public string placeholder, defaultValue, prefix, suffix;
+		/// <summary>Widest the prefix, the suffix and the whole line may be drawn (pixels; null: no limit).</summary>
+		public double? prefixMaxWidthPx, suffixMaxWidthPx, uncutMaxWidthPx;
+		/// <summary>Formats a value as the label shows it (null: plain number).</summary>
+		public Func<double, string> format;
+		/// <summary>Whether the numpad is editing this label.</summary>
+		public bool hasFocus { get; set; }
 		
 		public abstract void writeToModel(double? value, jalrofen.numerics.unit_info units);
 		public abstract NumpadState readFromModel();
