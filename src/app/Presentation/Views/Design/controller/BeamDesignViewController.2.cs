@@ -2,6 +2,8 @@ using System;
 using System.Collections.Generic;
 using jalrofen.drawing;
 using jalrofen.view;
+using ixsavo.model.equations;
+using ixsavo.model.solver;
 using ixsavo.view.beam;
 using ixsavo.view.crosssections.library;
 using ixsavo.view.design.bracingcard;
@@ -61,6 +63,22 @@ namespace ixsavo.view.design.controller {
 		/// <summary>Whether the design view highlights its tool icon; it reads this as it paints.</summary>
 		public readonly ToolIconHighlight toolIconHighlightView = new ToolIconHighlight();
 		public sealed class ToolIconHighlight { public bool isHighlighted; }
+
+		/// <summary>The equations of the last calculation, range by range (null before the first).</summary>
+		public Func<(SubProblem, EquationPartition)[]> to_equations => () => (this.calculationController.fullResults?.analysis)?.flattenedEquations;
+
+		/// <summary>Hands the units and notation to the views and controllers again (after a design was loaded into the view model).</summary>
+		public void copyModelSettingsToControllers() {
+			this.userUnits = this.userUnits_;
+			this.notation = this.notation_;
+		}
+
+		/// <summary>The design in the view model changed: the views show it anew and it is recalculated.</summary>
+		public void viewModelChanged() {
+			this.refreshAnnotationViews();
+			this.updateUndoState();
+			this.recalculate(forceImmediate: false);
+		}
 
 		/// <summary>Ends the numpad session and unpins the card that held it.</summary>
 		public void dismissCardAndNumpad() {
