@@ -279,6 +279,7 @@ namespace ixsavo.view.beam.mouse { }
 namespace ixsavo.view.benchmark { }
 namespace ixsavo.view.client.dao { }
 namespace ixsavo.view.contexts.db { }
+namespace ixsavo.view.components { }
 namespace ixsavo.view.controller { }
 namespace ixsavo.view.controller.edit { }
 namespace ixsavo.view.core { }
