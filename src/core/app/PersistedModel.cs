@@ -15,5 +15,16 @@ namespace ixsavo.model
 
         // Whether the store writes it gzip-compressed.
         bool compressed => false;
+
+        // The collection the store keeps it in (null for a kind it keeps in none).
+        string collection => this switch {
+            global::ixsavo.model.design.BeamAnalysisModel => jalrofen.core.app.AppPersistenceService.designCollection,
+            global::ixsavo.model.design.PersistedCrossSectionModel => jalrofen.core.app.AppPersistenceService.sectionCollection,
+            global::ixsavo.model.design.PersistedUserUnitsModel => jalrofen.core.app.AppPersistenceService.userUnitsCollection,
+            _ => null
+        };
+
+        // The newest revision known of it, as (id, revision): itself as last written.
+        (string, string) latest => (id, revision);
     }
 }
