@@ -278,8 +278,8 @@ namespace ixsavo.view.beam.loads { }
 namespace ixsavo.view.beam.mouse { }
 namespace ixsavo.view.benchmark { }
 namespace ixsavo.view.client.dao { }
-namespace ixsavo.view.contexts.db { }
 namespace ixsavo.view.components { }
+namespace ixsavo.view.contexts.db { }
 namespace ixsavo.view.controller { }
 namespace ixsavo.view.controller.edit { }
 namespace ixsavo.view.core { }
@@ -390,7 +390,6 @@ namespace jalrofen.app.units { }
 namespace jalrofen.app.view { }
 namespace jalrofen.app_mode.view { }
 namespace jalrofen.application.codecs { }
-namespace jalrofen.appkit.@internal { }
 namespace jalrofen.available { }
 namespace jalrofen.base_type.ex { }
 namespace jalrofen.beamer.model.designation { }
