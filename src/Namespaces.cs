@@ -11,7 +11,6 @@ namespace Core.Base.Drawing { }
 namespace Core.Data { }
 namespace Core.Renderer { }
 namespace Core.Texture { }
-namespace CoreImage { }
 namespace FormsKit { }
 namespace Ixsavo.Components { }
 namespace Ixsavo.MacOS_Binder.NativeUtility { }
@@ -162,8 +161,6 @@ namespace ixsavo.core.config { }
 namespace ixsavo.crosssection.info { }
 namespace ixsavo.crosssection.library { }
 namespace ixsavo.crosssection.model.design { }
-namespace ixsavo.domain.control { }
-namespace ixsavo.domain.control.action { }
 namespace ixsavo.domain.conversion.document_mode_conversions { }
 namespace ixsavo.domain.host_integration.feedback_service { }
 namespace ixsavo.drawing.widgets { }
@@ -259,7 +256,6 @@ namespace ixsavo.model.solver.unknowns { }
 namespace ixsavo.model.torsion { }
 namespace ixsavo.model.unit.preferences { }
 namespace ixsavo.model.units { }
-namespace ixsavo.model.worksheet { }
 namespace ixsavo.osx.view.main { }
 namespace ixsavo.osx.view.main.page.welcome { }
 namespace ixsavo.services { }
@@ -281,6 +277,7 @@ namespace ixsavo.view.beam.loads { }
 namespace ixsavo.view.beam.mouse { }
 namespace ixsavo.view.benchmark { }
 namespace ixsavo.view.client.dao { }
+namespace ixsavo.view.components { }
 namespace ixsavo.view.contexts.db { }
 namespace ixsavo.view.controller { }
 namespace ixsavo.view.controller.edit { }
@@ -420,7 +417,6 @@ namespace jalrofen.core.taxonomy { }
 namespace jalrofen.core.utils { }
 namespace jalrofen.data { }
 namespace jalrofen.data.xml { }
-namespace jalrofen.desktop { }
 namespace jalrofen.diagnostics { }
 namespace jalrofen.diagram { }
 namespace jalrofen.drawing.attrib { }
@@ -492,7 +488,6 @@ namespace jalrofen.plot { }
 namespace jalrofen.plot.abstractions { }
 namespace jalrofen.plot.impl { }
 namespace jalrofen.plot.interfaces { }
-namespace jalrofen.polyfill { }
 namespace jalrofen.project { }
 namespace jalrofen.projection.render { }
 namespace jalrofen.quack { }

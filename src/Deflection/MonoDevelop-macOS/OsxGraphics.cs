@@ -14,7 +14,7 @@ namespace jalrofen.drawing
     internal class OsxGraphics : IGraphics
     {
         public CGContext NativeGraphics;
-        CGLayer NativeLayer;
+        internal CGLayer NativeLayer;
         byte[] data;
         public int? LogicalWidth { [MethodImpl(MethodImplOptions.NoInlining)]
 get; [MethodImpl(MethodImplOptions.NoInlining)]
@@ -312,6 +312,31 @@ public void Stroke(Pen pen)
             NativeGraphics.StrokePath();
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
+public void beginPath()
+        {
+            NativeGraphics.BeginPath();
+        }
+        [MethodImpl(MethodImplOptions.NoInlining)]
+public void moveTo(double x, double y)
+        {
+            NativeGraphics.MoveTo(x, y);
+        }
+        [MethodImpl(MethodImplOptions.NoInlining)]
+public void lineTo(double x, double y)
+        {
+            NativeGraphics.AddLineToPoint(x, y);
+        }
+        [MethodImpl(MethodImplOptions.NoInlining)]
+public void closePath()
+        {
+            NativeGraphics.ClosePath();
+        }
+        [MethodImpl(MethodImplOptions.NoInlining)]
+public void stroke(Brush brush)
+        {
+            Stroke(new Pen(brush is SolidBrush solid ? solid.Color : colors.Black, 1));
+        }
+        [MethodImpl(MethodImplOptions.NoInlining)]
 public void BeginClip(rectangle rect)
         {
             NativeGraphics.SaveState();
@@ -330,6 +355,7 @@ public void Dispose()
         [MethodImpl(MethodImplOptions.NoInlining)]
 public void ApplyBlur(double? blurRadius, double? saturationDeltaFactor)
         {
+            jalrofen.view.OsxUIImageEffects.ApplyBlur(this, blurRadius, saturationDeltaFactor);
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
 public OsxGraphics()
