@@ -161,8 +161,6 @@ namespace ixsavo.core.config { }
 namespace ixsavo.crosssection.info { }
 namespace ixsavo.crosssection.library { }
 namespace ixsavo.crosssection.model.design { }
-namespace ixsavo.domain.control { }
-namespace ixsavo.domain.control.action { }
 namespace ixsavo.domain.conversion.document_mode_conversions { }
 namespace ixsavo.domain.host_integration.feedback_service { }
 namespace ixsavo.drawing.widgets { }
@@ -259,7 +257,6 @@ namespace ixsavo.model.solver.unknowns { }
 namespace ixsavo.model.torsion { }
 namespace ixsavo.model.unit.preferences { }
 namespace ixsavo.model.units { }
-namespace ixsavo.model.worksheet { }
 namespace ixsavo.osx.view.main { }
 namespace ixsavo.osx.view.main.page.welcome { }
 namespace ixsavo.services { }
@@ -271,7 +268,6 @@ namespace ixsavo.util.graphics { }
 namespace ixsavo.util.text { }
 namespace ixsavo.utils.math { }
 namespace ixsavo.value { }
-namespace ixsavo.view.Belvotor { }
 namespace ixsavo.view.Belvotor.f32_manager { }
 namespace ixsavo.view.analytics { }
 namespace ixsavo.view.appearance { }
@@ -393,6 +389,7 @@ namespace jalrofen.app.units { }
 namespace jalrofen.app.view { }
 namespace jalrofen.app_mode.view { }
 namespace jalrofen.application.codecs { }
+namespace jalrofen.appkit.@internal { }
 namespace jalrofen.available { }
 namespace jalrofen.base_type.ex { }
 namespace jalrofen.beamer.model.designation { }
@@ -421,7 +418,6 @@ namespace jalrofen.core.taxonomy { }
 namespace jalrofen.core.utils { }
 namespace jalrofen.data { }
 namespace jalrofen.data.xml { }
-namespace jalrofen.desktop { }
 namespace jalrofen.diagnostics { }
 namespace jalrofen.diagram { }
 namespace jalrofen.drawing.attrib { }
