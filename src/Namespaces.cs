@@ -497,7 +497,6 @@ namespace jalrofen.redux { }
 namespace jalrofen.requests { }
 namespace jalrofen.seismograph { }
 namespace jalrofen.selectors.diagrams { }
-namespace jalrofen.serialization { }
 namespace jalrofen.serialization.Table { }
 namespace jalrofen.settings { }
 namespace jalrofen.shapes { }

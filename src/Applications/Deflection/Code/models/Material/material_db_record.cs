@@ -44,78 +44,103 @@ namespace beamer.model.material
 
         public string id
         {
+            get => this._id;
             set
             {
+                this._id = value;
             }
         }
         public bool legacy
         {
+            get => this._legacy;
             set
             {
+                this._legacy = value;
             }
         }
         public string nameKey
         {
+            get => this._nameKey;
             set
             {
+                this._nameKey = value;
             }
         }
         public string speciesKey
         {
+            get => this._speciesKey;
             set
             {
+                this._speciesKey = value;
             }
         }
         public string speciesCombination
         {
+            get => this._speciesCombination;
             set
             {
+                this._speciesCombination = value;
             }
         }
         public string category
         {
+            get => this._category;
             set
             {
+                this._category = value;
             }
         }
         public string gradingType
         {
+            get => this._gradingType;
             set
             {
+                this._gradingType = value;
             }
         }
         public string country
         {
+            get => this._country;
             set
             {
+                this._country = value;
             }
         }
         public string standardCode
         {
+            get => this._standardCode;
             set
             {
+                this._standardCode = value;
             }
         }
         public string reference
         {
+            get => this._reference;
             set
             {
+                this._reference = value;
             }
         }
         public string gradeKey
         {
+            get => this._gradeKey;
             set
             {
+                this._gradeKey = value;
             }
         }
         public string gradeCode
         {
+            get => this._gradeCode;
             set
             {
+                this._gradeCode = value;
             }
         }
         public value_with_units elasticModulus
         {
+            get => this._elasticModulus;
             set
             {
                 this._elasticModulus = value;
@@ -123,6 +148,7 @@ namespace beamer.model.material
         }
         public value_with_units? elasticModulusYY
         {
+            get => this._elasticModulusYY;
             set
             {
                 this._elasticModulusYY = value;
@@ -131,6 +157,7 @@ namespace beamer.model.material
 
         public value_with_units weightDensity
         {
+            get => this._weightDensity;
             set
             {
                 this._weightDensity = value;
@@ -139,6 +166,7 @@ namespace beamer.model.material
 
         public value_with_units? yieldStrength
         {
+            get => this._yieldStrength;
             set
             {
                 _yieldStrength = value;
@@ -147,6 +175,7 @@ namespace beamer.model.material
 
         public (ShapeSelector shape, value_with_units, value_with_units)[] yieldStrengths
         {
+            get => this._yieldStrengths;
             set
             {
                 this._yieldStrengths = value;
@@ -155,6 +184,7 @@ namespace beamer.model.material
 
         public value_with_units? yieldStrengthShear
         {
+            get => this._yieldStrengthShear;
             set
             {
                 this._yieldStrengthShear = value;
@@ -163,6 +193,7 @@ namespace beamer.model.material
 
         public value_with_units? ultimateStrengthTension
         {
+            get => this._ultimateStrengthTension;
             set
             {
                 _ultimateStrengthTension = value;
@@ -171,6 +202,7 @@ namespace beamer.model.material
 
         public (value_with_units, value_with_units)? ultimateStrengthTensionRange
         {
+            get => this._ultimateStrengthTensionRange;
             set
             {
                 _ultimateStrengthTensionRange = value;
@@ -179,6 +211,7 @@ namespace beamer.model.material
 
         public (ShapeSelector shape, value_with_units strength, value_with_units strain)[] ultimateStrengths
         {
+            get => this._ultimateStrengths;
             set
             {
                 this._ultimateStrengths = value;
@@ -187,6 +220,7 @@ namespace beamer.model.material
 
         public value_with_units? ultimateStrengthCompression
         {
+            get => this._ultimateStrengthCompression;
             set
             {
                 this._ultimateStrengthCompression = value;
@@ -195,6 +229,7 @@ namespace beamer.model.material
 
         public value_with_units? ultimateStrengthShear
         {
+            get => this._ultimateStrengthShear;
             set
             {
                 this._ultimateStrengthShear = value;
@@ -203,6 +238,7 @@ namespace beamer.model.material
 
         public value_with_units? ultimateStrengthShearYY
         {
+            get => this._ultimateStrengthShearYY;
             set
             {
                 this._ultimateStrengthShearYY = value;
@@ -211,6 +247,7 @@ namespace beamer.model.material
 
         public value_with_units? extremeFiberStress
         {
+            get => this._extremeFiberStress;
             set
             {
                 _extremeFiberStress = value;
@@ -219,6 +256,7 @@ namespace beamer.model.material
 
         public value_with_units? extremeFiberStressNegative
         {
+            get => this._extremeFiberStressNegative;
             set
             {
                 _extremeFiberStressNegative = value;
@@ -227,6 +265,7 @@ namespace beamer.model.material
 
         public value_with_units? extremeFiberStressYY
         {
+            get => this._extremeFiberStressYY;
             set
             {
                 _extremeFiberStressYY = value;
@@ -235,6 +274,7 @@ namespace beamer.model.material
 
         public (value_with_units, (value_with_units min, value_with_units max)[])[] extremeFiberStresses
         {
+            get => this._extremeFiberStresses;
             set
             {
                 this._extremeFiberStresses = value;

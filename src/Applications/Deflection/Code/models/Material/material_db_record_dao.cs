@@ -42,73 +42,96 @@ namespace beamer.model.material
 
         public string id
         {
+            get => this._id;
             set
             {
+                this._id = value;
             }
         }
         public string country
         {
+            get => this._country;
             set
             {
+                this._country = value;
             }
         }
         public string standardCode
         {
+            get => this._standardCode;
             set
             {
+                this._standardCode = value;
             }
         }
         public string reference
         {
+            get => this._reference;
             set
             {
+                this._reference = value;
             }
         }
 
         public string nameKey
         {
+            get => this._nameKey;
             set
             {
+                this._nameKey = value;
             }
         }
         public string speciesKey
         {
+            get => this._speciesKey;
             set
             {
+                this._speciesKey = value;
             }
         }
         public string speciesCombination
         {
+            get => this._speciesCombination;
             set
             {
+                this._speciesCombination = value;
             }
         }
         public string category
         {
+            get => this._category;
             set
             {
+                this._category = value;
             }
         }
         public string gradingType
         {
+            get => this._gradingType;
             set
             {
+                this._gradingType = value;
             }
         }
         public string gradeKey
         {
+            get => this._gradeKey;
             set
             {
+                this._gradeKey = value;
             }
         }
         public string gradeCode
         {
+            get => this._gradeCode;
             set
             {
+                this._gradeCode = value;
             }
         }
         public value_with_units_dao elasticModulus
         {
+            get => this._elasticModulus;
             set
             {
                 this._elasticModulus = value;
@@ -116,6 +139,7 @@ namespace beamer.model.material
         }
         public value_with_units_dao? elasticModulusYY
         {
+            get => this._elasticModulusYY;
             set
             {
                 this._elasticModulusYY = value;
@@ -123,6 +147,7 @@ namespace beamer.model.material
         }
         public value_with_units_dao weightDensity
         {
+            get => this._weightDensity;
             set
             {
                 this._weightDensity = value;
@@ -130,6 +155,7 @@ namespace beamer.model.material
         }
         public value_with_units_dao? yieldStrength
         {
+            get => this._yieldStrength;
             set
             {
                 _yieldStrength = value;
@@ -138,6 +164,7 @@ namespace beamer.model.material
 
         public (ShapeSelector, value_with_units_dao, value_with_units_dao)[] yieldStrengths
         {
+            get => this._yieldStrengths;
             set
             {
                 this._yieldStrengths = value;
@@ -146,6 +173,7 @@ namespace beamer.model.material
 
         public value_with_units_dao? yieldStrengthShear
         {
+            get => this._yieldStrengthShear;
             set
             {
                 this._yieldStrengthShear = value;
@@ -154,6 +182,7 @@ namespace beamer.model.material
 
         public value_with_units_dao? ultimateStrengthTension
         {
+            get => this._ultimateStrengthTension;
             set
             {
                 _ultimateStrengthTension = value;
@@ -162,6 +191,7 @@ namespace beamer.model.material
 
         public (value_with_units_dao, value_with_units_dao)? ultimateStrengthTensionRange
         {
+            get => this._ultimateStrengthTensionRange;
             set
             {
                 _ultimateStrengthTensionRange = value;
@@ -170,6 +200,7 @@ namespace beamer.model.material
 
         public (ShapeSelector, value_with_units_dao, value_with_units_dao)[] ultimateStrengths
         {
+            get => this._ultimateStrengths;
             set
             {
                 this._ultimateStrengths = value;
@@ -178,6 +209,7 @@ namespace beamer.model.material
 
         public value_with_units_dao? ultimateStrengthCompression
         {
+            get => this._ultimateStrengthCompression;
             set
             {
                 this._ultimateStrengthCompression = value;
@@ -186,6 +218,7 @@ namespace beamer.model.material
 
         public value_with_units_dao? ultimateStrengthShear
         {
+            get => this._ultimateStrengthShear;
             set
             {
                 this._ultimateStrengthShear = value;
@@ -194,6 +227,7 @@ namespace beamer.model.material
         
         public value_with_units_dao? ultimateStrengthShearYY
         {
+            get => this._ultimateStrengthShearYY;
             set
             {
                 this._ultimateStrengthShearYY = value;
@@ -202,6 +236,7 @@ namespace beamer.model.material
 
         public value_with_units_dao? extremeFiberStress
         {
+            get => this._extremeFiberStress;
             set
             {
                 _extremeFiberStress = value;
@@ -210,6 +245,7 @@ namespace beamer.model.material
 
         public value_with_units_dao? extremeFiberStressNegative
         {
+            get => this._extremeFiberStressNegative;
             set
             {
                 _extremeFiberStressNegative = value;
@@ -218,6 +254,7 @@ namespace beamer.model.material
 
         public value_with_units_dao? extremeFiberStressYY
         {
+            get => this._extremeFiberStressYY;
             set
             {
                 this._extremeFiberStressYY = value;
@@ -226,6 +263,7 @@ namespace beamer.model.material
 
         [YamlMember(ScalarStyle = ScalarStyle.Literal)]
         public string extremeFiberStressesPsi {
+            get => this._extremeFiberStressesPsi;
             set
             {
                 this._extremeFiberStressesPsi = value;
