@@ -554,6 +554,7 @@ namespace limitstate.core { }
 namespace limitstate.eurocode.ratios { }
 namespace limitstate.i_should_be_in_common { }
 namespace limitstate.processing { }
+namespace limitstate.resistance { }
 namespace limitstate.resistance_execution { }
 namespace mac.views.misc { }
 namespace macos_drawing { }
