@@ -109,8 +109,9 @@ namespace ixsavo.view.design.limitscard
         [MethodImpl (MethodImplOptions.NoInlining)]
         public override void wireEvents()
         {
-            deflectionLimitDenominatorInput.onValueChanged += value =>
+            deflectionLimitDenominatorInput.onValueChanged = value =>
             {
+                _designViewController?.editController.handleDeflectionLimitDenominatorWrite(value?.value);
             };
         }
 
@@ -142,7 +143,7 @@ namespace ixsavo.view.design.limitscard
             }
             else
             {
-                deflectionLimitDenominatorInput.setValue(model.serviceability_denominator);
+                deflectionLimitDenominatorInput.setValue(model.deflectionLimitDenominator is decimal d ? new value_with_units((double)d, DimensionlessUnits.Dimensionless.key) : (value_with_units?)null);
             }
 
             style();
