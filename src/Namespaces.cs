@@ -496,7 +496,6 @@ namespace jalrofen.redux { }
 namespace jalrofen.requests { }
 namespace jalrofen.seismograph { }
 namespace jalrofen.selectors.diagrams { }
-namespace jalrofen.serialization { }
 namespace jalrofen.serialization.Table { }
 namespace jalrofen.settings { }
 namespace jalrofen.shapes { }
@@ -554,6 +553,7 @@ namespace limitstate.core { }
 namespace limitstate.eurocode.ratios { }
 namespace limitstate.i_should_be_in_common { }
 namespace limitstate.processing { }
+namespace limitstate.resistance { }
 namespace limitstate.resistance_execution { }
 namespace mac.views.misc { }
 namespace macos_drawing { }
