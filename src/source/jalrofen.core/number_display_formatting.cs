@@ -27,5 +27,9 @@ namespace jalrofen.app
     public bool isEngineering {
       [MethodImpl(MethodImplOptions.NoInlining)] get => type_v == NotationTypes.engineering;
     }
+
+    /// <summary>The value in this notation with these significant figures.</summary>
+    [MethodImpl(MethodImplOptions.NoInlining)]
+    public string format(double value) => jalrofen.utils.SigFigUtils.format(value, significantFigures_v, isEngineering);
   }
 }

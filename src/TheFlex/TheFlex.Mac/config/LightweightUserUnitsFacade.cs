@@ -34,5 +34,20 @@ namespace jalrofen.config
 				dataRef[semantic] = value;
 			}
 		}
+
+		/// <summary>The unit the user prefers for a measurement type (kept under the type's name), else the type's internal unit.</summary>
+		public unit_info unitFor(MeasurementType type)
+		{
+			var units = this[type.ToString()];
+			return units.nameId != null ? units : UnitConversions.unitsByType[type].First().key;
+		}
+
+		/// <summary>A value kept in internal units, in the user's unit for its type; a moment negated when the sign convention is inverted.</summary>
+		public double displayValue(double internalValue, MeasurementType type, bool flipMoment) =>
+			(flipMoment && type == MeasurementType.Moment ? -1 : 1) * UnitConversions.fromInternalUnits(internalValue, unitFor(type));
+
+		/// <summary>A value kept in internal units as shown: the display value in the notation, then its unit.</summary>
+		public string format(double internalValue, MeasurementType type, jalrofen.app.number_display_formatting notation, bool flipMoment) =>
+			notation.format(displayValue(internalValue, type, flipMoment)) + " " + unitFor(type).nameId;
 	}
 }

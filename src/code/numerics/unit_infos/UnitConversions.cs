@@ -19,4 +19,7 @@ static class UnitConversions
 		var factor = units.data.Value.ReferenceConversion;
 		return value * factor.numerator / factor.denominator;
 	}
+
+	/// <summary>A value in internal units in <paramref name="units"/>.</summary>
+	public static double fromInternalUnits(double value, unit_info units) => value / units.data.Value.ReferenceConversion;
 }

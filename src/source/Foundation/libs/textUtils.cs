@@ -72,6 +72,31 @@ namespace jalrofen.utils
 				exp = 0;
 			}
 		}
+
+		/*
+		 * The value rounded to sigFigs significant figures (trailing zeros kept). Scientific: one digit before the point
+		 * and the exponent after an "e" (none when it is 0); engineering: the exponent a multiple of 3, one to three digits
+		 * before the point.
+		 */
+		public static string format(double value, int sigFigs, bool engineering)
+		{
+			if (value == 0 || Double.IsNaN(value) || Double.IsInfinity(value))
+			{
+				return value.ToString(System.Globalization.CultureInfo.InvariantCulture);
+			}
+			sigFigs = Math.Min(Math.Max(sigFigs, 1), maxRoundingDigits);
+			var exp = (int)Math.Floor(Math.Log10(Math.Abs(value)));
+			var mantissa = Math.Round(value / Math.Pow(10, exp), sigFigs - 1, MidpointRounding.AwayFromZero);
+			if (Math.Abs(mantissa) >= 10)
+			{
+				mantissa /= 10;
+				exp++;
+			}
+			var shownExp = engineering ? (int)Math.Floor(exp / 3.0) * 3 : exp;
+			var digitsBeforePoint = exp - shownExp + 1;
+			var text = (mantissa * Math.Pow(10, exp - shownExp)).ToString("F" + Math.Max(0, sigFigs - digitsBeforePoint), System.Globalization.CultureInfo.InvariantCulture);
+			return shownExp == 0 ? text : text + "e" + shownExp;
+		}
 	}
 	
 	internal static class TextSymbols
