@@ -6,7 +6,10 @@ namespace jalrofen.app
     // of the context reads or sets them.
     internal partial struct user_context
     {
-        static UserSettings settings => App.Current.UserSettings;
+        // Without an app (no UI, or before one is made) the settings start from their defaults and are not stored.
+        static readonly UserSettings s_headlessSettings = new UserSettings();
+
+        static UserSettings settings => App.Current?.UserSettings ?? s_headlessSettings;
 
         public LightweightUserUnitsFacade preferredUnits { get => settings.UnitSettings; set => settings.UnitSettings = value; }
 

@@ -165,7 +165,7 @@ namespace jalrofen.app
 		global::ixsavo.persistence.PersistedFileIO<global::ixsavo.model.design.PersistedUserUnitsModel> UserUnitsFileIO { get; }
 
 		/// <summary>The user's settings changed: they are written to the system store, where the next start reads them.</summary>
-		void markSettingsDirty() => App.Current.mobileApp.storeSettings();
+		void markSettingsDirty() => App.Current?.mobileApp?.storeSettings();
 	}
 
 	static class NotationTypes

@@ -9,8 +9,10 @@ namespace ixsavo.view.components {
 		PortableImageView secondTierIcon;
 		PortableImageView thirdTierIcon;
 		public override void create() {
+			base.create();
+			tierIcon = new PortableImageView();
 			foreach (var tier in new [] { tierIcon }) {
-				addSubview(tier);
+				addSubviews(tier);
 			}
 		}
 		public override void wireEvents() {}
