@@ -80,7 +80,11 @@ namespace jalrofen.utils
 		 */
 		public static string format(double value, int sigFigs, bool engineering)
 		{
-			if (value == 0 || Double.IsNaN(value) || Double.IsInfinity(value))
+			if (value == 0)
+			{
+				return "0";
+			}
+			if (Double.IsNaN(value) || Double.IsInfinity(value))
 			{
 				return value.ToString(System.Globalization.CultureInfo.InvariantCulture);
 			}
