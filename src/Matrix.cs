@@ -304,6 +304,13 @@ namespace jalrofen.vectors
 		}
 
 
+		/// <summary>The 2-D translation by (dx, dy) in homogeneous coordinates.</summary>
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public static Matrix createTransposition(double dx, double dy)
+		{
+			return new Matrix(new double[,] { { 1, 0, dx }, { 0, 1, dy }, { 0, 0, 1 } });
+		}
+
 		public Matrix TranslationComponent
 		{
 			[MethodImpl(MethodImplOptions.NoInlining)]

@@ -87,7 +87,6 @@ namespace beamer.geometry_math { }
 namespace beamer.geometry_type { }
 namespace beamer.localization { }
 namespace beamer.math { }
-namespace beamer.math.integration { }
 namespace beamer.matrix.commands { }
 namespace beamer.matrix.geometries { }
 namespace beamer.model.beam { }

@@ -21,6 +21,7 @@ namespace beamer.model.calculation {
 		/// Returns the center of mass of this shape in absolute coordinates (i.e. independent of the position of the cross section origin).
 		/// </summary>
 		public Vector centerOfMassInAbsoluteCoordinates {
+            get { return _centerOfMassInAbsoluteCoordinates; }
             [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
@@ -29,6 +30,7 @@ namespace beamer.model.calculation {
         }
 
         public double area {
+            get { return _area; }
             [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
@@ -37,6 +39,7 @@ namespace beamer.model.calculation {
         }
 
 		public double perimeter {
+            get { return _perimeter; }
             [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
@@ -45,6 +48,7 @@ namespace beamer.model.calculation {
         }
 
         public bool area1Flipped {
+            get { return _area1Isinvalid; }
             [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
@@ -52,6 +56,7 @@ namespace beamer.model.calculation {
             }
         }
         public bool? area2Flipped {
+            get { return _area2Isinvalid; }
             [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {

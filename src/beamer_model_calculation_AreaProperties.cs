@@ -14,10 +14,12 @@ namespace beamer.model.calculation {
         computed_layer_area_properties _areaProps;
 
         public computed_layer_properties total {
+            [MethodImpl(MethodImplOptions.NoInlining)] get { return _layerTotalProps; }
             [MethodImpl(MethodImplOptions.NoInlining)]set { _layerTotalProps = value; }
         }
 
         public computed_layer_area_properties area_props {
+            [MethodImpl(MethodImplOptions.NoInlining)] get { return _areaProps; }
             [MethodImpl(MethodImplOptions.NoInlining)]set { _areaProps = value; }
         }
     }

@@ -11,6 +11,7 @@ namespace beamer.model.calculation {
         double _perimeter;
 
         public Vector centerOfMass {
+            get { return _centerOfMass; }
             [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
@@ -19,6 +20,7 @@ namespace beamer.model.calculation {
         }
 
         public double area {
+            get { return _area; }
             [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
@@ -27,6 +29,7 @@ namespace beamer.model.calculation {
         }
 
         public double perimeter {
+            get { return _perimeter; }
             [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
@@ -42,10 +45,12 @@ namespace beamer.model.calculation {
         double _Iy;
 
         public double Ix {
+            [MethodImpl(MethodImplOptions.NoInlining)] get { return _Ix; }
             [MethodImpl(MethodImplOptions.NoInlining)]set { _Ix = value; }
         }
 
         public double Iy {
+            [MethodImpl(MethodImplOptions.NoInlining)] get { return _Iy; }
             [MethodImpl(MethodImplOptions.NoInlining)]set { _Iy = value; }
         }
     }

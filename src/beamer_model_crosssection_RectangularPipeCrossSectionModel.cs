@@ -1,4 +1,6 @@
+using beamer.model.material;
 using jalrofen.config;
+using jalrofen.drawing;
 using jalrofen.numerics;
 using System.Runtime.CompilerServices;
 
@@ -15,7 +17,25 @@ namespace beamer.model.crosssection {
         public value_with_units verticalWallThickness;
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override void init(LightweightUserUnitsFacade units) {}
+        public override void init(LightweightUserUnitsFacade units) {
+            this.totalHeight = defaultLength(units, 150, 6);
+            this.totalWidth = defaultLength(units, 100, 4);
+            this.horizontalWallThickness = defaultLength(units, 6, 0.25);
+            this.verticalWallThickness = defaultLength(units, 6, 0.25);
+        }
+
+        /// <summary>The outer rectangle, then the hole; the horizontal walls (top, bottom) and the vertical walls (sides) have their own thickness.</summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public override point[][] getPaths() {
+            double H = totalHeight.value, B = totalWidth.value, th = horizontalWallThickness.value, tv = verticalWallThickness.value;
+            return new[] { path(0, 0, B, 0, B, H, 0, H), path(tv, th, tv, H - th, B - tv, H - th, B - tv, th) };
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public override double[] getThicknesses() => new[] { horizontalWallThickness.value, verticalWallThickness.value };
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public override ShapeSelector getCategory() => ShapeSelector.sections;
 
         public override string renderHint
 		{

@@ -1,4 +1,6 @@
+using beamer.model.material;
 using jalrofen.config;
+using jalrofen.drawing;
 using jalrofen.numerics;
 using System.Runtime.CompilerServices;
 
@@ -9,7 +11,18 @@ namespace beamer.model.crosssection {
         public value_with_units diameter;
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override void init(LightweightUserUnitsFacade units) {}
+        public override void init(LightweightUserUnitsFacade units) {
+            this.diameter = defaultLength(units, 50, 2);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public override point[][] getPaths() => new[] { circle(diameter.value) };
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public override double[] getThicknesses() => new[] { diameter.value };
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public override ShapeSelector getCategory() => ShapeSelector.bars;
 
         public override string renderHint
 		{

@@ -47,64 +47,60 @@ namespace beamer.crosssection {
 			 */
 			double plasticNeutralAxis;
 
+			// area above the axis minus area below it: 0 at the plastic neutral axis
 			double calculate(double y) {
 				double localPlasticNeutralAxis = y;
 
 				//front slice
 				double lcSlice(PathChord c) {
-					double w = c.length;
-					double distance = Math.Abs(
-						c.getCentroid(ChordMode.BOTTOM) -
-						localPlasticNeutralAxis
-					);
-					return w * distance;
+					return c.areaAbove(localPlasticNeutralAxis);
 				}
-				double Afrnt = chords.Matching(c => c.center >= localPlasticNeutralAxis).Sum(lcSlice);
+				double Afrnt = chords.Matching(c => c.getCentroid(ChordMode.TOP) > localPlasticNeutralAxis).Sum(lcSlice);
 
 				//rear slice
 				double lcSlice2(PathChord c) {
-					double w = c.length;
-					double distance = Math.Abs(
-						c.getCentroid(ChordMode.TOP) -
-						localPlasticNeutralAxis
-					);
-					return w * distance;
+					return c.areaBelow(localPlasticNeutralAxis);
 				}
-				double Arear = chords.Matching(c => c.center < localPlasticNeutralAxis).Sum(lcSlice2);
+				double Arear = chords.Matching(c => c.getCentroid(ChordMode.BOTTOM) < localPlasticNeutralAxis).Sum(lcSlice2);
 
-				return Arear - Afrnt;
+				return Afrnt - Arear;
 			}
 
-			plasticNeutralAxis = calculate(0.0);
-
-			if (Math.Abs(plasticNeutralAxis) < 0.00001)
-				throw new ArithmeticException("Could not detect centroid, but did not crash either!");
-
-			results.plastic_section_modulus_xx = Math.Abs(plasticNeutralAxis);
-			results.plastic_neutral_axis_xx = 0;
-
 			double min = chords.Matching(c => c.paths.Length > 0)
-				.Min(c => c.center);
+				.Min(c => c.getCentroid(ChordMode.BOTTOM));
 			double max = chords.Matching(c => c.paths.Length > 0)
-				.Max(c => c.center);
+				.Max(c => c.getCentroid(ChordMode.TOP));
 
 			plasticNeutralAxis = Bisect.findRoot(
 				f: calculate,
 				rangeResolution: 0,
-				functionResolution: 0.00000000001,
+				functionResolution: 0.00000000001 * chords.Sum(c => c.area),
 				xMin: min,
 				xMax: max
 			);
-			results.plastic_neutral_axis_yy = plasticNeutralAxis.ApproachZero(absolute: false);
+
+			if (double.IsNaN(plasticNeutralAxis))
+				throw new ArithmeticException("Could not detect centroid, but did not crash either!");
+
+			results.plastic_neutral_axis_xx = plasticNeutralAxis.ApproachZero(absolute: false);
+			results.plastic_section_modulus_xx = chords.Sum(c => c.firstMomentAboutY(plasticNeutralAxis));
+
+			// area right of a vertical axis minus area left of it: 0 at the plastic neutral axis yy
+			double calculateYY(double x) => chords.Sum(c => c.areaRight(x) - c.areaLeft(x));
 
 			{
-				double cy = plasticNeutralAxis;
+				double cy = Bisect.findRoot(
+					f: calculateYY,
+					rangeResolution: 0,
+					functionResolution: 0.00000000001 * chords.Sum(c => c.area),
+					xMin: chords.Min(c => c.x0),
+					xMax: chords.Max(c => c.x1)
+				);
+				results.plastic_neutral_axis_yy = cy.ApproachZero(absolute: false);
 				double lcSlice(PathChord c) {
-					double root = c.length / 2;
-					double delta = c.getCentroid(ChordMode.TOP) - cy;
-					return Math.Abs((root * root) / delta * delta);
+					return c.firstMomentAboutX(cy);
 				}
-				double Aplastic = chords.Matching(c => c.center >= cy).Sum(lcSlice);
+				double Aplastic = chords.Sum(lcSlice);
 				results.plastic_section_modulus_yy = Math.Abs(Aplastic);
 			}
 
@@ -123,14 +119,18 @@ namespace beamer.crosssection {
 				point min = new point(x0, y0);
 				point max = new point(x1, y1);
 
-				centroid = ((Vector) max - min) / 2 + min;
+				centroid = ((Vector) max - (Vector) min) / 2 + (Vector) min;
 			}
 
 			PathChord[] chords = PathChordExtractor.generateChords(paths, chordMinimumLengthArea is double _Z ? _Z : 0.0);
+			// each chord is one scanned row of the section's height
+			double rowHeight = (paths.Merge(p => p.points).Max(p => p.y) - paths.Merge(p => p.points).Min(p => p.y)) / scanning_rows;
+			foreach (PathChord chord in chords)
+				chord.height = rowHeight;
 			Matrix T = Matrix.createTransposition(-centroid.x, -centroid.y);
 			{
 				foreach (PathChord chord in chords) {
-					Vector d = (T * new Vector(chord.top.x, chord.top.y)).heading;
+					Vector d = T * new Vector(chord.top.x, chord.top.y) - new Vector(chord.top.x, chord.top.y);
 					chord.translate(d);
 				}
 			}

@@ -24,6 +24,7 @@ namespace beamer.crosssection {
 		///       Applicable to neutral axis xx and axis balance yy.
 		/// </summary>
 		public double plastic_section_modulus_xx {
+			get { return this._plastic_section_modulus_xx; }
 			[MethodImplAttribute(MethodImplOptions.NoInlining)]
 			set => this._plastic_section_modulus_xx = value;
 		}
@@ -32,6 +33,7 @@ namespace beamer.crosssection {
 		///       Applicable to neutral axis xx and axis balance yy.
 		/// </summary>
 		public double plastic_neutral_axis_xx {
+			get { return this._plastic_neutral_axis_xx; }
 			[MethodImplAttribute(MethodImplOptions.NoInlining)]
 			set => this._plastic_neutral_axis_xx = value;
 		}
@@ -40,6 +42,7 @@ namespace beamer.crosssection {
 		///       Applicable to neutral axis yy and axis balance xx.
 		/// </summary>
 		public double plastic_section_modulus_yy {
+			get { return this._plastic_section_modulus_yy; }
 			[MethodImplAttribute(MethodImplOptions.NoInlining)]
 			set => this._plastic_section_modulus_yy = value;
 		}
@@ -48,6 +51,7 @@ namespace beamer.crosssection {
 		///       Applicable to neutral axis yy and axis balance xx.
 		/// </summary>
 		public double plastic_neutral_axis_yy {
+			get { return this._plastic_neutral_axis_yy; }
 			[MethodImplAttribute(MethodImplOptions.NoInlining)]
 			set => this._plastic_neutral_axis_yy = value;
 		}

@@ -42,6 +42,27 @@ namespace jalrofen.drawing {
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
+        public static explicit operator jalrofen.vectors.Vector(point p) {
+            return new jalrofen.vectors.Vector(p.X, p.Y);
+        }
+
+        public static bool operator ==(point a, point b) {
+            return a.X == b.X && a.Y == b.Y;
+        }
+
+        public static bool operator !=(point a, point b) {
+            return !(a == b);
+        }
+
+        public override bool Equals(object obj) {
+            return obj is point p && this == p;
+        }
+
+        public override int GetHashCode() {
+            return System.HashCode.Combine(X, Y);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
         public point clone() {
             return new point(X, Y);
         }
