@@ -16,6 +16,7 @@ namespace ixsavo.view.beam {
 			get;
 		}
 		value_with_units MarkerValue {
+			get;
 			set;
 		}
 		bool isHooked {
@@ -52,6 +53,9 @@ namespace ixsavo.view.beam {
 			private set;
 		}
 		public jalrofen.numerics.value_with_units MarkerValue {
+			get {
+				return labelValue;
+			}
 			set {
 				if (labelValue != value) {
 					labelValue = value;
