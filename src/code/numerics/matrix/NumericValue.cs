@@ -26,6 +26,10 @@ internal readonly struct NumericValue : IComparable<NumericValue>, IEquatable<Nu
 	/// <summary>Absolute error estimate of <see cref="value"/>.</summary>
 	public readonly double errorReference;
 	public double ErrorEstimate { get => errorReference; }
+	// The forms the equations range controller reads (through dynamic, so members): the value, its size, and as a plain double.
+	public NumericValue asNumeric => this;
+	public NumericValue asPositiveNumeric => WithAbsoluteError(Math.Abs(value), errorReference);
+	public double asDecimal => value;
 
 	/// <summary>A value whose size of reference (the magnitude of the numbers it was made from) is
 	/// <paramref name="errorReference"/>; its error estimate is that magnitude times <see cref="ERROR_REFERENCE_CONVERSION"/>.</summary>

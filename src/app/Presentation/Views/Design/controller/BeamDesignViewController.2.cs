@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using jalrofen.drawing;
 using jalrofen.view;
+using ixsavo.model.design;
 using ixsavo.model.equations;
 using ixsavo.model.solver;
 using ixsavo.view.beam;
@@ -51,7 +52,8 @@ namespace ixsavo.view.design.controller {
 			weldResultsSituation = new OtherProductPanel(), diaphragmResults = new OtherProductPanel(),
 			connectionDesignRightPanelController = new OtherProductPanel(), connectionDesignLegsPanelController = new OtherProductPanel(),
 			connectionResultsPanelController = new OtherProductPanel(), designObjectsRightPanelController = new OtherProductPanel(),
-			plantRightPanelController = new OtherProductPanel(), saveFileLoadController = new OtherProductPanel();
+			plantRightPanelController = new OtherProductPanel(), saveFileLoadController = new OtherProductPanel(),
+			left = new OtherProductPanel(), top = new OtherProductPanel();
 
 		/// <summary>Which labels the shear, moment and deflection diagrams show; handed to the results panel with the range.</summary>
 		public string shearDiagramLabelSetting, momentDiagramLabelSetting, deflectionDiagramLabelSetting;
@@ -78,6 +80,20 @@ namespace ixsavo.view.design.controller {
 			this.refreshAnnotationViews();
 			this.updateUndoState();
 			this.recalculate(forceImmediate: false);
+		}
+
+		/// <summary>The stored cross-section of the design being edited (kept under the design's id; null when there is none).
+		/// With copyToUI the right panel's material and cross-section cards are told to show it.</summary>
+		public PersistedCrossSectionModel loadCrossSectionProperties(bool copyToUI) {
+			var persistence = this.userContext_?.persistenceService;
+			var modelId = this.model.design?.modelId;
+			PersistedCrossSectionModel section = null;
+			if(persistence != null && modelId != null) {
+				var maybeSection = persistence.SectionFileIO.get(modelId);
+				if(maybeSection.hasOption) section = maybeSection.option;
+			}
+			if(copyToUI) this.rightPanelMaterialAndCrossSectionReceiveProps.invoke(section);
+			return section;
 		}
 
 		/// <summary>Ends the numpad session and unpins the card that held it.</summary>

@@ -59,6 +59,19 @@ namespace ixsavo.view.design.controller {
 			syncNumpadWithTouchUpdate?.Invoke();
 			appController._propagateRangeToResultsPanel();
 		}
+
+		/// <summary>The equation page (range) the ruler at x stands in: the current one while x is still in it, else the one holding x
+		/// (the current one when x is off the beam). actions gets plus, the range from x rightwards: its left end (location) and ends (location_range); null off the beam.</summary>
+		static int NextCurrentPage(ref dynamic actions, NumericValue x, (SubProblem subproblem, EquationPartition partition)[] equations, int currentPage) {
+			var page = currentPage >= 0 && currentPage < equations.Length && equations[currentPage].partition.contains(x.value) ? currentPage : ixsavo.plots.EquationBeamPlotServices.indexAt(equations, x.value);
+			if(page < 0) {
+				actions = null;
+				return currentPage;
+			}
+			var partition = equations[page].partition;
+			actions = new { plus = new { location = partition.left, location_range = new { left_position = partition.left, right_position = partition.right } } };
+			return page;
+		}
 		
 		public EquationsSelectedRangeController() {
 		}

@@ -34,6 +34,18 @@ namespace ixsavo.view.design.controller {
 			this.limits = limits_model;
 		}
 
+		// As the left and top panel groups (BeamDesignViewController.left, top) and their panels: the stress and area results,
+		// the wood design details, the equations; a results panel keeps the first pass of results it was handed.
+		public OtherProductPanel stressAndAreaHorizontalResultsPanelController => field ??= new OtherProductPanel();
+		public OtherProductPanel stressAndAreaResultsController => field ??= new OtherProductPanel();
+		public OtherProductPanel awc_details_controller => field ??= new OtherProductPanel();
+		public OtherProductPanel equationsView => field ??= new OtherProductPanel();
+		public (limits_model loadSetSummaryFirstPass, BeamAnalysisModel analysisModelFirstPass, ixsavo.model.calculation.horizontal_pointer_results? pointer) firstPassResults { get; private set; }
+		public void applyFirstPassResults((limits_model loadSetSummaryFirstPass, BeamAnalysisModel analysisModelFirstPass, ixsavo.model.calculation.horizontal_pointer_results? pointer) universal,
+				OtherProductPanel maybeHost, OtherProductPanel maybeAWC, OtherProductPanel equationsView) {
+			this.firstPassResults = universal;
+		}
+
 		// As the store of the design's remote versions: the version last offered, and the range it was offered with.
 		public OtherProductPanel maybeCurrentRemoteVersion { get; private set; }
 		public double rangeFrom => snippingRangeStart;

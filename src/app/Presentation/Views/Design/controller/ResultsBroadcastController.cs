@@ -24,9 +24,9 @@ namespace ixsavo.view.design.controller {
 			this.controller.model.propagatedPlantRight = range;
 		}
 		public void onHorizontalRulerUpdate(horizontal_pointer_results? r, internal_stress_horizontal_plots? h, max_internal_stress_vertical_plots? internal_stress_vertical_max) {
-			AnalysisModel m = this.controller.model.design;
+			BeamAnalysisFile m = this.controller.model.design as BeamAnalysisFile;
             this.controller.left.stressAndAreaHorizontalResultsPanelController.applyFirstPassResults(
-				universal:		(loadSetSummaryFirstPass: m?.limits_model.summary, analysisModelFirstPass: m, pointer: r?.stress_results), 
+				universal:		(loadSetSummaryFirstPass: m?.limits, analysisModelFirstPass: m, pointer: r), 
 				maybeHost: 		this.controller.top.stressAndAreaResultsController, 
 				maybeAWC: 		this.controller.left.awc_details_controller, 
 				equationsView:	   this.controller.left.equationsView

@@ -33,5 +33,8 @@ namespace ixsavo.view.design.ruler
         }
 
         public string type { get; } = "studMarker";
+
+        /// <summary>Where the ruler stands along the beam, and the point its displayed values are measured from.</summary>
+        public (value_with_units position, value_with_units reference) locations() => (position, displayReferencePosition);
     }
 }
