@@ -87,7 +87,6 @@ namespace beamer.geometry_math { }
 namespace beamer.geometry_type { }
 namespace beamer.localization { }
 namespace beamer.math { }
-namespace beamer.math.integration { }
 namespace beamer.matrix.commands { }
 namespace beamer.matrix.geometries { }
 namespace beamer.model.beam { }
@@ -388,6 +387,7 @@ namespace jalrofen.app.session { }
 namespace jalrofen.app.units { }
 namespace jalrofen.app.view { }
 namespace jalrofen.app_mode.view { }
+namespace jalrofen.appkit.@internal { }
 namespace jalrofen.application.codecs { }
 namespace jalrofen.available { }
 namespace jalrofen.base_type.ex { }
