@@ -36,5 +36,16 @@ struct unit_info
 
 	public static unit_info _null => default;
 
+	/// <summary>The unit of values divided by their plot's range (plot_view_model's paths).</summary>
+	public static unit_info NORMALIZED => DimensionlessUnits.Dimensionless.key;
+
+	/// <summary>This unit, marked as standing for values of the measurement type named <paramref name="semantic"/>.</summary>
+	public unit_info withTreatment(string semantic)
+	{
+		var u = this;
+		u.measurementTypeHint = Enum.TryParse(semantic, out MeasurementType t) ? t : (MeasurementType?)null;
+		return u;
+	}
+
 	public override string ToString() => _nameId;
 }
