@@ -11,5 +11,7 @@ namespace jalrofen.vectors
 		protected Bector() { }
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public Bector(Bector v) { values = (bool[])v.values.Clone(); }
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public Bector(params bool[] v) { values = (bool[])v.Clone(); }
 	}
 }

@@ -21,14 +21,14 @@ namespace ixsavo.view.design.diagrams
 		string positiveSuffixText, negativeSuffixText;
 		color subcaptionColorValue;
 
-		public bool lineFillTextureEnabled {[MethodImpl(MethodImplOptions.NoInlining)] set {  } }
-		public bool lineFillTexturePositive {[MethodImpl(MethodImplOptions.NoInlining)] set {  } }
-		public bool lineFillTextureNegative {[MethodImpl(MethodImplOptions.NoInlining)] set {  } }
-		public bool lineFillTextureArrowHeads {[MethodImpl(MethodImplOptions.NoInlining)] set {  } }
+		public bool lineFillTextureEnabled {[MethodImpl(MethodImplOptions.NoInlining)] get { return textureEnabled; } [MethodImpl(MethodImplOptions.NoInlining)] set { textureEnabled = value; } }
+		public bool lineFillTexturePositive {[MethodImpl(MethodImplOptions.NoInlining)] get { return texturePositive; } [MethodImpl(MethodImplOptions.NoInlining)] set { texturePositive = value; } }
+		public bool lineFillTextureNegative {[MethodImpl(MethodImplOptions.NoInlining)] get { return textureNegative; } [MethodImpl(MethodImplOptions.NoInlining)] set { textureNegative = value; } }
+		public bool lineFillTextureArrowHeads {[MethodImpl(MethodImplOptions.NoInlining)] get { return textureArrowHeads; } [MethodImpl(MethodImplOptions.NoInlining)] set { textureArrowHeads = value; } }
 
-		public string positiveSuffix {[MethodImpl(MethodImplOptions.NoInlining)] set {  } }
-		public string negativeSuffix {[MethodImpl(MethodImplOptions.NoInlining)] set {  } }
+		public string positiveSuffix {[MethodImpl(MethodImplOptions.NoInlining)] get { return positiveSuffixText; } [MethodImpl(MethodImplOptions.NoInlining)] set { positiveSuffixText = value; } }
+		public string negativeSuffix {[MethodImpl(MethodImplOptions.NoInlining)] get { return negativeSuffixText; } [MethodImpl(MethodImplOptions.NoInlining)] set { negativeSuffixText = value; } }
 
-		public color subcaptionColor {[MethodImpl(MethodImplOptions.NoInlining)] set {  } }
+		public color subcaptionColor {[MethodImpl(MethodImplOptions.NoInlining)] get { return subcaptionColorValue; } [MethodImpl(MethodImplOptions.NoInlining)] set { subcaptionColorValue = value; } }
 	}
 }

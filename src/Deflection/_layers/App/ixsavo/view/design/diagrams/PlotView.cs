@@ -1,4 +1,6 @@
+using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Runtime.CompilerServices;
 
 using jalrofen.app;
@@ -37,7 +39,12 @@ namespace ixsavo.view.design.diagrams
 		public bool invertedAxis;
 		public double? abs;
 
-		public (plot_model, plot_view_model)? plot {[MethodImpl(MethodImplOptions.NoInlining)] set {  } }
+		(plot_model, plot_view_model)? _plot;
+
+		public (plot_model, plot_view_model)? plot { [MethodImpl(MethodImplOptions.NoInlining)] get { return _plot; } [MethodImpl(MethodImplOptions.NoInlining)] set { _plot = value; } }
+
+		/// <summary>The screen y of the value 0.</summary>
+		public double axisY;
 	}
 
 	class PlotView
@@ -45,9 +52,16 @@ namespace ixsavo.view.design.diagrams
 		PlotViewRenderState renderState;
 		Vector TopLeft, Size;
 
-		public ((NumericValue, NumericValue)[], (NumericValue, NumericValue)[])? specialMarkers { [MethodImpl(MethodImplOptions.NoInlining)] set { } }
+		public ((NumericValue, NumericValue)[], (NumericValue, NumericValue)[])? specialMarkers { [MethodImpl(MethodImplOptions.NoInlining)] set { maybeSetSpecialValues(value == null ? null : value.Value.Item1.Concat(value.Value.Item2).ToArray()); } }
 
-		public PlotViewRenderState state { get { return renderState; } [MethodImpl(MethodImplOptions.NoInlining)] private set { } }
+		public PlotViewRenderState state { get { return renderState; } [MethodImpl(MethodImplOptions.NoInlining)] private set { renderState = value; } }
+
+		(NumericValue, NumericValue)? rulerValue;
+		(NumericValue, NumericValue)[] specialValues;
+		bool bendingStressArrows;
+
+		/// <summary>Where the plot is drawn: its paths and labels are laid out in it.</summary>
+		public rectangle frame { [MethodImpl(MethodImplOptions.NoInlining)] set { TopLeft = new Vector(value.x, value.y); Size = new Vector(value.width, value.height); relayout(); } }
 
 		color fill, tickLine;
 		Pen axis, line;
@@ -59,17 +73,17 @@ namespace ixsavo.view.design.diagrams
 		PlotSettings plotSettings = new PlotSettings();
 		label_settings labelSet;
 
-		public color fillColor { [MethodImpl(MethodImplOptions.NoInlining)] set { } }
-		public color tickLineColor { [MethodImpl(MethodImplOptions.NoInlining)] set { } }
-		public Pen axisPen { [MethodImpl(MethodImplOptions.NoInlining)] set { } }
-		public Pen linePen { [MethodImpl(MethodImplOptions.NoInlining)] set { } }
-		public double diagramSpacing { [MethodImpl(MethodImplOptions.NoInlining)] set { } }
-		public string caption { [MethodImpl(MethodImplOptions.NoInlining)] set { } }
-		public string subcaption { [MethodImpl(MethodImplOptions.NoInlining)] set { } }
-		public bool enableZeroes { [MethodImpl(MethodImplOptions.NoInlining)] set { } }
-		public bool enableLabels { [MethodImpl(MethodImplOptions.NoInlining)] set { } }
-		public PlotSettings settings { [MethodImpl(MethodImplOptions.NoInlining)] set { } }
-		public label_settings labelSettings { [MethodImpl(MethodImplOptions.NoInlining)] set { } }
+		public color fillColor { [MethodImpl(MethodImplOptions.NoInlining)] set { fill = value; } }
+		public color tickLineColor { [MethodImpl(MethodImplOptions.NoInlining)] set { tickLine = value; } }
+		public Pen axisPen { [MethodImpl(MethodImplOptions.NoInlining)] set { axis = value; } }
+		public Pen linePen { [MethodImpl(MethodImplOptions.NoInlining)] set { line = value; } }
+		public double diagramSpacing { [MethodImpl(MethodImplOptions.NoInlining)] set { spacing = value; } }
+		public string caption { [MethodImpl(MethodImplOptions.NoInlining)] set { captionText = value; } }
+		public string subcaption { [MethodImpl(MethodImplOptions.NoInlining)] set { subcaptionText = value; } }
+		public bool enableZeroes { [MethodImpl(MethodImplOptions.NoInlining)] set { zeroesEnabled = value; } }
+		public bool enableLabels { [MethodImpl(MethodImplOptions.NoInlining)] set { labelsEnabled = value; } }
+		public PlotSettings settings { [MethodImpl(MethodImplOptions.NoInlining)] set { plotSettings = value; } }
+		public label_settings labelSettings { [MethodImpl(MethodImplOptions.NoInlining)] set { labelSet = value; } }
 
 		label_settings rulerLabelSettings { [method:MethodImpl (MethodImplOptions.NoInlining)] get; }
 		label_settings loadLabelSettings { [method:MethodImpl(MethodImplOptions.NoInlining)] get; }
@@ -84,50 +98,247 @@ namespace ixsavo.view.design.diagrams
 			double? absArrow=null,
 			double? abs=null)
 		{
-		
+			var s = new PlotViewRenderState { userUnits = userUnits, notation = notation, invertedAxis = inverted, abs = abs };
+			if (model is plot_model m && m.x != null && m.y != null && m.x.Length > 1 && m.x.Length == m.y.Length)
+			{
+				s.plot = (m, viewModelOf(m, rangeY));
+			}
+			renderState = s;
+			bendingStressArrows = absArrow != null;
+			relayout();
+		}
+
+		/// <summary>The curve normalized to [0, 1] on both axes (y over the range given, else over its values and 0), and its extremes.</summary>
+		static plot_view_model viewModelOf(plot_model m, (double, double)? rangeY)
+		{
+			double xMin = m.x.Min.value, xMax = m.x.Max.value;
+			double yMin = rangeY?.Item1 ?? Math.Min(0, m.y.Min.value), yMax = rangeY?.Item2 ?? Math.Max(0, m.y.Max.value);
+			var xscale = xMax > xMin ? 1 / (xMax - xMin) : 1;
+			var yscale = yMax > yMin ? 1 / (yMax - yMin) : 1;
+			int iMax = 0, iMin = 0;
+			for (var i = 1; i < m.y.Length; i++)
+			{
+				if (m.y[i] > m.y[iMax]) iMax = i;
+				if (m.y[i] < m.y[iMin]) iMin = i;
+			}
+			var axisN = (0 - yMin) * yscale;
+			return new plot_view_model
+			{
+				_xscale = xscale,
+				_yscale = yscale,
+				xMin = xMin,
+				xMax = xMax,
+				ymin = yMin,
+				unitSemantic = m.measurementType.ToString(),
+				autoCriticalPoints = new[] { new NumericVector(new[] { m.x[iMax], m.y[iMax] }), new NumericVector(new[] { m.x[iMin], m.y[iMin] }) },
+				normalizedXPath = new Vector(m.x.Length, i => (m.x[i].value - xMin) * xscale),
+				normalizedYPath = new Vector(m.y.Length, i => (m.y[i].value - yMin) * yscale),
+				normalizedAxis = new Vector(0, axisN, 1, axisN),
+				plotXEndPoints = new Vector(0, (m.y[0].value - yMin) * yscale, 1, (m.y[m.y.Length - 1].value - yMin) * yscale),
+			};
+		}
+
+		void relayout()
+		{
+			if (renderState == null || Size == null)
+			{
+				return;
+			}
+			layoutPaths(renderState, TopLeft, Size, bendingStressArrows);
+			renderState.plotLabels = labelsAt(renderState, renderState.plot?.Item2.autoCriticalPoints?.Select(p => (p[0], p[1])).Distinct().ToArray(), labelSet, false);
+			renderState.rulerLabels = labelsAt(renderState, rulerValue == null ? null : new[] { rulerValue.Value }, rulerLabelSettings, true);
+			renderState.otherSpecialLabels = labelsAt(renderState, specialValues, loadLabelSettings, true);
+		}
+
+		/// <summary>A label for each (x, value): the value in the user's unit and notation, just beyond the curve at x.</summary>
+		static PlotLabelViewModel[] labelsAt(PlotViewRenderState state, (NumericValue, NumericValue)[] points, label_settings settings, bool special)
+		{
+			if (points == null || state.plot == null)
+			{
+				return new PlotLabelViewModel[0];
+			}
+			var vm = state.plot.Value.Item2;
+			return points.Select(p => {
+				var sx = state.xaxisPointsX[0] + (p.Item1.value - vm.xMin) * state.viewXScale;
+				var sy = state.axisY - (state.invertedAxis ? -1 : 1) * p.Item2.value * state.viewYScale;
+				var above = sy <= state.axisY;
+				return new PlotLabelViewModel
+				{
+					Text = valueText(state, p.Item2.value, state.plot.Value.Item1.measurementType),
+					screenPoint = new Vector(sx, sy),
+					frame = new rectangle(sx - 40, above ? sy - 16 : sy + 2, 80, 14),
+					isZero = p.Item2.value == 0,
+					IsSpecial = special,
+					labelSettings = settings,
+					layoutOnTop = above,
+				};
+			}).ToArray();
+		}
+
+		/// <summary>A value kept in internal units, in the user's unit for its measurement type, with the unit's label.</summary>
+		static string valueText(PlotViewRenderState state, double value, MeasurementType type)
+		{
+			if (state.userUnits == null)
+			{
+				return state.notation.format(value);
+			}
+			var units = state.userUnits.unitFor(type);
+			return state.notation.format(state.userUnits.displayValue(value, type, false)) + " " + state.userUnits.labelFor(units);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void maybeSetRulerValue ((NumericValue, NumericValue)? ruler)
 		{
-		
+			rulerValue = ruler;
+			relayout();
 		}
 		
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void maybeSetSpecialValues ((NumericValue, NumericValue)[] others)
 		{
-			
+			specialValues = others;
+			relayout();
 		}
 		        
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public void drawFill (PlotViewRenderState _state, IGraphics g) { }
+		public void drawFill (PlotViewRenderState _state, IGraphics g) { renderFill(_state, g); }
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public void drawTexture(PlotViewRenderState _state, IGraphics g) { }
+		public void drawTexture(PlotViewRenderState _state, IGraphics g)
+		{
+			if (_state?.plot == null || _state.arrowGridX == null || !plotSettings.lineFillTextureEnabled)
+			{
+				return;
+			}
+			var pen = new Pen(tickLine, 1);
+			for (var i = 0; i < _state.arrowGridX.Length; i++)
+			{
+				var positive = _state.arrowGridSign[i];
+				if (positive ? !plotSettings.lineFillTexturePositive : !plotSettings.lineFillTextureNegative)
+				{
+					continue;
+				}
+				g.DrawLine(pen, _state.arrowGridX[i], _state.axisY, _state.arrowGridX[i], _state.arrowGridY[i]);
+			}
+			if (plotSettings.lineFillTextureArrowHeads)
+			{
+				drawBendingStressArrows(g, _state);
+			}
+		}
 		
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void drawLabels(PlotViewRenderState _state, IG graphicsFactory, IGraphics g, HashSet<string> labeledZeros, bool drawRightSideCaption)
 		{
-			
+			if (_state == null)
+			{
+				return;
+			}
+			if (labelSet.Font == null && graphicsFactory != null)
+			{
+				labelSet.Font = new Font(graphicsFactory.FontFamily, 11);
+			}
+			if (labelsEnabled)
+			{
+				drawLabelVerticalLineOverlays(_state, g, _state.plotLabels, false);
+				drawLabelViews(g, _state.plotLabels, labeledZeros);
+			}
+			drawLabelVerticalLineOverlays(_state, g, _state.rulerLabels, true);
+			drawSpecialLabelViews(g, _state.rulerLabels, labeledZeros);
+			drawSpecialLabelViews(g, _state.otherSpecialLabels, labeledZeros);
+			if (TopLeft != null)
+			{
+				renderCaptions(g, captionText, drawRightSideCaption, TopLeft.Y - spacing, TopLeft.X, TopLeft.X + Size.X, subcaptionText, _state.abs == null ? null : valueText(_state, _state.abs.Value, _state.plot?.Item1.measurementType ?? MeasurementType.None));
+			}
 		}
 		
 		
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		static void layoutPaths (PlotViewRenderState state, Vector _topLeft, Vector Size, bool bendingStressArrows)
 		{
+			if (state.plot == null)
+			{
+				state.vpathX = state.vpathY = null;
+				return;
+			}
+			var (m, vm) = state.plot.Value;
+			var yRange = 1 / vm._yscale;
+			state.viewXScale = Size.X * vm._xscale;
+			state.viewYScale = Size.Y * vm._yscale;
+			// y grows downwards on screen; an inverted axis draws positive values below it
+			Func<double, double> screenY = n => _topLeft.Y + (state.invertedAxis ? n : 1 - n) * Size.Y;
+			state.vpathX = new Vector(vm.normalizedXPath.Length, i => _topLeft.X + vm.normalizedXPath[i] * Size.X);
+			state.vpathY = new Vector(vm.normalizedYPath.Length, i => screenY(vm.normalizedYPath[i]));
+			state.axisY = screenY(vm.normalizedAxis[1]);
+			state.xaxisPointsX = new Vector(_topLeft.X, _topLeft.X + Size.X);
+			state.xaxisPointsY = new Vector(state.axisY, state.axisY);
 
+			// the texture's grid: one tick every ARROW_GRID_SIZE points (or 20 arrows when they show bending stress), at the curve's value there
+			var count = bendingStressArrows ? 20 : Math.Max(2, (int)(Size.X / 20));
+			var xs = new double[count + 1];
+			var ys = new double[count + 1];
+			var signs = new bool[count + 1];
+			for (var k = 0; k <= count; k++)
+			{
+				var n = (double)k / count;
+				var j = 1;
+				while (j < vm.normalizedXPath.Length - 1 && vm.normalizedXPath[j] < n) j++;
+				var x0 = vm.normalizedXPath[j - 1]; var x1 = vm.normalizedXPath[j];
+				var t = x1 > x0 ? Math.Min(1, Math.Max(0, (n - x0) / (x1 - x0))) : 1;
+				var ny = vm.normalizedYPath[j - 1] + (vm.normalizedYPath[j] - vm.normalizedYPath[j - 1]) * t;
+				xs[k] = _topLeft.X + n * Size.X;
+				ys[k] = screenY(ny);
+				signs[k] = ny >= vm.normalizedAxis[1];
+			}
+			state.arrowGridX = new Vector(xs);
+			state.arrowGridY = new Vector(ys);
+			state.arrowGridSign = new Bector(signs);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void renderCaptions (IGraphics g, string text, bool drawRightSideCaption, double yCenterline, double xCenterline, double xCenterline2, string subcaption=null, string textRight=null)
 		{
-			
+			var font = labelSet.Font ?? new Font("Helvetica", 11);
+			var brush = new SolidBrush(labelSet.Foreground);
+			if (text != null)
+			{
+				g.DrawString(text, font, brush, xCenterline, yCenterline, HorizontalAlignment.Left, VerticalAlignment.Center);
+			}
+			if (subcaption != null)
+			{
+				g.DrawString(subcaption, font, new SolidBrush(plotSettings.subcaptionColor), xCenterline, yCenterline + font.Size + 2, HorizontalAlignment.Left, VerticalAlignment.Center);
+			}
+			if (drawRightSideCaption && textRight != null)
+			{
+				g.DrawString(textRight, font, brush, xCenterline2, yCenterline, HorizontalAlignment.Right, VerticalAlignment.Center);
+			}
 		}
 
 		
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		void renderFill (PlotViewRenderState _state, IGraphics g)
 		{
-			
+			if (_state?.vpathX == null)
+			{
+				return;
+			}
+			var n = _state.vpathX.Length;
+			var points = Enumerable.Range(0, n).Select(i => new point(_state.vpathX[i], _state.vpathY[i])).ToArray();
+			var area = new GraphicsPath();
+			area.AddLines(new point(_state.vpathX[0], _state.axisY));
+			area.AddLines(points);
+			area.AddLines(new point(_state.vpathX[n - 1], _state.axisY));
+			area.CloseFigure();
+			g.FillPath(new SolidBrush(fill), area);
+
+			if (axis != null)
+			{
+				g.DrawLine(axis, _state.xaxisPointsX[0], _state.xaxisPointsY[0], _state.xaxisPointsX[1], _state.xaxisPointsY[1]);
+			}
+			if (line != null)
+			{
+				var curve = new GraphicsPath();
+				curve.AddLines(points);
+				g.DrawPath(line, curve);
+			}
 		}
 		
 
@@ -136,19 +347,72 @@ namespace ixsavo.view.design.diagrams
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		void drawLabelViews(IGraphics g, PlotLabelViewModel[] labels, HashSet<string> labeledZeros)
 		{
-			
+			if (labels == null)
+			{
+				return;
+			}
+			foreach (var label in labels)
+			{
+				if (label.isZero && (!zeroesEnabled || (labeledZeros != null && !labeledZeros.Add(label.Text))))
+				{
+					continue;
+				}
+				drawLabel(g, label);
+			}
+		}
+
+		void drawLabel(IGraphics g, PlotLabelViewModel label)
+		{
+			var settings = label.labelSettings;
+			var font = settings.Font ?? labelSet.Font ?? new Font("Helvetica", 11);
+			if (settings.Background != null)
+			{
+				g.FillRoundedRectangle(settings.Background, label.frame.x, label.frame.y, label.frame.width, label.frame.height, settings.cornerRadius);
+			}
+			if (settings.Border != null)
+			{
+				g.DrawRoundedRectangle(settings.Border, label.frame.x, label.frame.y, label.frame.width, label.frame.height, settings.cornerRadius);
+			}
+			g.DrawString(label.Text, font, new SolidBrush(settings.Foreground), label.frame.x + label.frame.width / 2, label.frame.y + label.frame.height / 2, HorizontalAlignment.Center, VerticalAlignment.Center);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		void drawSpecialLabelViews (IGraphics g, PlotLabelViewModel[] labels, HashSet<string> labeledZeros)
 		{
+			if (labels == null)
+			{
+				return;
+			}
+			foreach (var label in labels)
+			{
+				if (labeledZeros != null && label.isZero)
+				{
+					labeledZeros.Add(label.Text);
+				}
+				drawLabel(g, label);
+			}
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		void drawLabelVerticalLineOverlays (PlotViewRenderState state, IGraphics g, PlotLabelViewModel[] labels, bool drawBackgroundLine)
 		{
-
-	
+			if (labels == null || TopLeft == null)
+			{
+				return;
+			}
+			var pen = new Pen(tickLine, 1);
+			foreach (var label in labels)
+			{
+				var x = label.screenPoint.X;
+				if (drawBackgroundLine)
+				{
+					g.DrawLine(pen, x, TopLeft.Y, x, TopLeft.Y + Size.Y);
+				}
+				else
+				{
+					g.DrawLine(pen, x, state.axisY, x, label.screenPoint.Y);
+				}
+			}
 		}
 
 		#endregion
@@ -156,6 +420,19 @@ namespace ixsavo.view.design.diagrams
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		void drawBendingStressArrows (IGraphics g, PlotViewRenderState _state)
 		{
+			var pen = new Pen(tickLine, 1);
+			for (var i = 0; i < _state.arrowGridX.Length; i++)
+			{
+				var x = _state.arrowGridX[i];
+				var y = _state.arrowGridY[i];
+				if (Math.Abs(y - _state.axisY) < 4)
+				{
+					continue;
+				}
+				var d = y > _state.axisY ? -3 : 3; // the head points at the curve
+				g.DrawLine(pen, x - 3, y + d, x, y);
+				g.DrawLine(pen, x + 3, y + d, x, y);
+			}
 	    }
 	}
 }
