@@ -35,6 +35,15 @@ namespace ixsavo.view.design.editor.diagrams.components
 
         #region Update Methods
 
+		decimal? _limitDenominator;
+
+		/// <summary>The deflection limit L/denominator the diagram is checked against (none when null); redrawn.</summary>
+		public void set_limit(decimal? value)
+		{
+			_limitDenominator = value;
+			invalidate();
+		}
+
 		protected override void receiveProps(horizontal_pointer_results? update)
 		{
         }

@@ -57,10 +57,10 @@ namespace ixsavo.view.design.diagrams
         public double rangeLeft { set { this._rangeLeft = value; calculateMetrics(); } }
         public double rangeRight { set { this._rangeRight = value; calculateMetrics(); } }
 
-        Pen selectedVerticalLinesPen;
-        Pen otherVerticalLinesPen;
+        Pen selectedVerticalLinesPen = new Pen();
+        Pen otherVerticalLinesPen = new Pen();
 
-        public Pen rulerPen { set { foreach (var p in new Pen[] { otherVerticalLinesPen, selectedVerticalLinesPen }) { p.lineCap = LineCap.Round; p.color = value.color; p.width = value.width; } } }
+        public Pen rulerPen { set { foreach (var p in new Pen[] { otherVerticalLinesPen, selectedVerticalLinesPen }) { p.StartCap = p.EndCap = LineCap.Round; p.Color = value.Color; p.Width = value.Width; } } }
 
         #endregion
 

@@ -153,7 +153,7 @@ namespace ixsavo.view.design.resultspanel
         public void receiveProps((internal_stress_vertical_plots?, max_internal_stress_vertical_plots?, limit_plot_vectors?, (limitchecks.deflection_checks, limitchecks.stress_checks)?) update)
         {
             diagramsView.shearStressPlotView.handleModelUpdate(update.Item2, update.Item3, update.Item4, _designViewController.userUnits, _designViewController.userUnits.notation);
-            diagramsView.bendingStressPlotView.handleModelUpdate(update.Item2, update.Item3, update.Item4?.Item1, _designViewController.userUnits, _designViewController.userUnits.notation);
+            diagramsView.bendingStressPlotView.handleModelUpdate(update.Item2, update.Item3, update.Item4?.Item2, _designViewController.userUnits, _designViewController.userUnits.notation);
         }
 
         public void receiveProps(ixsavo.model.calculation.vertical_pointer_results? update)

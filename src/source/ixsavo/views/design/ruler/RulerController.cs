@@ -84,6 +84,22 @@ namespace ixsavo.view.design.ruler
             touchOffset = 0;
         }
 
+        /// <summary>Moves the ruler with the pointer (no snapping while dragging).</summary>
+        public bool UpdateDrag(jalrofen.vectors.Vector location, Vector velocity)
+        {
+            if (originalPositionForCancel == null) return false;
+
+            applyScreenLocation(location.x, false);
+            return true;
+        }
+
+        /// <summary>The ruler's line, widened by the labels' height, is where a press picks it up.</summary>
+        public rectangle[] getPrimaryHitRegions()
+        {
+            var f = rulerView.frame;
+            return new[] { new rectangle(rulerView.rulerScreenLocation - rulerView.rowHeight / 2, f.y, rulerView.rowHeight, f.height) };
+        }
+
         public void setModelLocation(double beamLocationX, bool snapToGrid)
         {
             var modelLocationForScreen = diagramsInteractionController.translateScreenHorizontalToWorld(beamLocationX);

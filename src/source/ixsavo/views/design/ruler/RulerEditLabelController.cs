@@ -31,6 +31,15 @@ namespace ixsavo.view.design.ruler
             _onInvalidate?.Invoke();
         }
 
+        /// <summary>The numpad starts from the value the label shows (measured from the right end where writeToModel measures so), between 0 and the span.</summary>
+        public override ixsavo.view.numpad.NumpadState readFromModel()
+        {
+            var shown = unitDimension == unit_dimension.length || _isRightSideLabel ? _maxValue - value : value;
+            var state = new ixsavo.view.numpad.NumpadState { units = shown.displayUnits ?? shown.units, MinValue = new value_with_units(0, _maxValue.units), MaxValue = _maxValue };
+            state.value = shown;
+            return state;
+        }
+
         public override void writeToModel(double? _value, unit_info units)
         {
             if (_value == null)

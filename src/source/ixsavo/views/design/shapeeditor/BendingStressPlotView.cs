@@ -28,7 +28,7 @@ namespace ixsavo.view.design.shapeeditor
             group.rangeAbsBottom(origin);
         }
 
-        public void handleModelUpdate(max_internal_stress_vertical_plots? v, limit_plot_vectors? limitPlots, deflection_checks? limitChecks, LightweightUserUnitsFacade userUnits, number_display_formatting notation)
+        public void handleModelUpdate(max_internal_stress_vertical_plots? v, limit_plot_vectors? limitPlots, stress_checks? limitChecks, LightweightUserUnitsFacade userUnits, number_display_formatting notation)
         {
             if (v == null)
             {
