@@ -22,6 +22,9 @@ namespace ixsavo.view.design.editor
 
 		protected abstract string resultsPageName { get; }
 
+		/// <summary>Shows the results read at the horizontal ruler (none: no results) and runs the diagram's limit check.</summary>
+		protected abstract void receiveProps(horizontal_pointer_results? update);
+
 		protected double? limitCheck;
 
 		bool _isReadOnly;
