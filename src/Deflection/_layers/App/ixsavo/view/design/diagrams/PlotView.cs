@@ -60,6 +60,34 @@ namespace ixsavo.view.design.diagrams
 		(NumericValue, NumericValue)[] specialValues;
 		bool bendingStressArrows;
 
+		MeasurementType dataMeasurementType;
+
+		/// <summary>What the values given as <see cref="data"/> measure (their unit on the labels).</summary>
+		public MeasurementType measurementType { [MethodImpl(MethodImplOptions.NoInlining)] set { dataMeasurementType = value; } }
+
+		/// <summary>The values to plot (empty: none), in the units and notation already given; the y range takes in the limit, and the symbol captions the plot when it has no caption.</summary>
+		public PlotData data
+		{
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			set
+			{
+				if (value == null || value.isEmpty)
+				{
+					setModel(null, renderState?.userUnits, renderState?.notation ?? default);
+					return;
+				}
+				var x = value.places;
+				var y = value.y.Select(v => (double)v).ToArray();
+				(double, double)? rangeY = null;
+				if (value.limit is decimal l)
+				{
+					rangeY = (Math.Min(Math.Min(0, y.Min()), (double)l), Math.Max(Math.Max(0, y.Max()), (double)l));
+				}
+				captionText = captionText ?? value.symbol;
+				setModel(new plot_model { x = new NumericVector(x.Take(y.Length).ToArray()), y = new NumericVector(y), measurementType = dataMeasurementType }, renderState?.userUnits, renderState?.notation ?? default, rangeY, value.inverted);
+			}
+		}
+
 		/// <summary>Where the plot is drawn: its paths and labels are laid out in it.</summary>
 		public rectangle frame { [MethodImpl(MethodImplOptions.NoInlining)] set { TopLeft = new Vector(value.x, value.y); Size = new Vector(value.width, value.height); relayout(); } }
 
@@ -178,7 +206,7 @@ namespace ixsavo.view.design.diagrams
 		/// <summary>A value kept in internal units, in the user's unit for its measurement type, with the unit's label.</summary>
 		static string valueText(PlotViewRenderState state, double value, MeasurementType type)
 		{
-			if (state.userUnits == null)
+			if (state.userUnits == null || !UnitConversions.unitsByType.ContainsKey(type))
 			{
 				return state.notation.format(value);
 			}
