@@ -17,6 +17,7 @@ namespace ixsavo.view.design.editor.diagrams.components
         protected override string resultsPageName { get { return "deflection"; } }
         protected override string caption { get { return "Deflection"; } }
         protected override string subcaption { get { return "Y neg\nZ neg"; } }
+        protected override diagram_props props { get { return diagram_props.deflection; } }
 		#endregion
 
 		#region Style, Layout

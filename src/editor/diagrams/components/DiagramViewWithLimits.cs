@@ -35,10 +35,19 @@ namespace ixsavo.view.design.editor.diagrams.components
         protected abstract string caption { get; }
         protected abstract string subcaption { get; }
         protected virtual ixsavo.view.design.diagrams.PlotSettings settings { get; }
+        /// <summary>Which diagram this is: it picks the limits and data the plot takes from an update.</summary>
+        protected abstract diagram_props props { get; }
         #endregion
 
         #region User Interface Elements
         protected PlotViewGroupHelper groupHelper;
+
+        /// <summary>The caption and subcaption above the plot.</summary>
+        protected readonly PortableLabelView headerLabelView = new PortableLabelView(), subcaptionLabelView = new PortableLabelView();
+        protected readonly PortableGroupView headerLabelCell = new PortableGroupView();
+
+        /// <summary>The diagram's plot.</summary>
+        protected ixsavo.view.design.diagrams.PlotView plot => groupHelper.plot;
         #endregion
 
         #region Style, Layout
@@ -46,7 +55,9 @@ namespace ixsavo.view.design.editor.diagrams.components
         public override void create()
         {
             base.create();
-            plot.plotSettings = settings;
+            headerLabelCell.addSubviews(headerLabelView, subcaptionLabelView);
+            addSubviews(headerLabelCell);
+            plot.settings = settings;
         }
 
         public override void style()
@@ -75,11 +86,14 @@ namespace ixsavo.view.design.editor.diagrams.components
 
     internal class PlotViewGroupHelper
     {
-        public readonly ixsavo.view.design.diagrams.PlotView plot;
-        public readonly ixsavo.view.design.diagrams.PlotView plot2;
-        readonly ixsavo.view.design.diagrams.PlotView limitPos, limitNeg;
-        readonly ixsavo.view.design.diagrams.PlotView excessPos, excessNeg;
-        readonly ixsavo.view.design.diagrams.PlotView excessPos2, excessNeg2;
+        public readonly ixsavo.view.design.diagrams.PlotView plot = new ixsavo.view.design.diagrams.PlotView();
+        public readonly ixsavo.view.design.diagrams.PlotView plot2 = new ixsavo.view.design.diagrams.PlotView();
+        readonly ixsavo.view.design.diagrams.PlotView limitPos = new ixsavo.view.design.diagrams.PlotView(), limitNeg = new ixsavo.view.design.diagrams.PlotView();
+        readonly ixsavo.view.design.diagrams.PlotView excessPos = new ixsavo.view.design.diagrams.PlotView(), excessNeg = new ixsavo.view.design.diagrams.PlotView();
+        readonly ixsavo.view.design.diagrams.PlotView excessPos2 = new ixsavo.view.design.diagrams.PlotView(), excessNeg2 = new ixsavo.view.design.diagrams.PlotView();
+
+        /// <summary>The colours of the plots' background and axis.</summary>
+        public (color bgColor, color axisColor) curveData;
 
         // Method: Style
         // Style these PlotView members and wire up color usage.

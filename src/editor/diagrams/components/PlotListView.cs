@@ -57,6 +57,17 @@ namespace ixsavo.view.design.diagrams
         public double rangeLeft { set { this._rangeLeft = value; calculateMetrics(); } }
         public double rangeRight { set { this._rangeRight = value; calculateMetrics(); } }
 
+        double _xScale;
+
+        /// <summary>Points per unit of x over the range shown (the plots' horizontal scale).</summary>
+        public double xScale { get { return _xScale; } }
+
+        void calculateMetrics()
+        {
+            var span = _rangeRight - _rangeLeft;
+            _xScale = span > 0 ? Width / span : 0;
+        }
+
         Pen selectedVerticalLinesPen = new Pen();
         Pen otherVerticalLinesPen = new Pen();
 

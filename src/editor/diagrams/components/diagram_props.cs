@@ -14,5 +14,7 @@ namespace ixsavo.view.design.editor.diagrams.components
         gravity,
         torsion,
         shear,
+        /// <summary>The slope diagram: it has no limit.</summary>
+        slope,
     }
 }

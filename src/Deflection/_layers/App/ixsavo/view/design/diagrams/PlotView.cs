@@ -62,6 +62,17 @@ namespace ixsavo.view.design.diagrams
 
 		MeasurementType dataMeasurementType;
 
+		color background;
+
+		/// <summary>The colour behind the plot (drawn with the fill).</summary>
+		public color bgColorUV { [MethodImpl(MethodImplOptions.NoInlining)] set { background = value; } }
+
+		/// <summary>The colour of the zero axis.</summary>
+		public color axisColorUV { [MethodImpl(MethodImplOptions.NoInlining)] set { axis = new Pen(value, axis?.Width ?? 1); } }
+
+		/// <summary>Lays the labels out again (after a change of units, notation or style).</summary>
+		public bool shouldRealignLabels { [MethodImpl(MethodImplOptions.NoInlining)] set { if (value) relayout(); } }
+
 		/// <summary>What the values given as <see cref="data"/> measure (their unit on the labels).</summary>
 		public MeasurementType measurementType { [MethodImpl(MethodImplOptions.NoInlining)] set { dataMeasurementType = value; } }
 
@@ -344,6 +355,10 @@ namespace ixsavo.view.design.diagrams
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		void renderFill (PlotViewRenderState _state, IGraphics g)
 		{
+			if (background.A > 0 && TopLeft != null)
+			{
+				g.FillRectangle(new SolidBrush(background), TopLeft.X, TopLeft.Y, Size.X, Size.Y);
+			}
 			if (_state?.vpathX == null)
 			{
 				return;

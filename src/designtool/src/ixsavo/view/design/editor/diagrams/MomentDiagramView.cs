@@ -16,6 +16,8 @@ namespace ixsavo.view.design.editor
 
 		protected override string subcaption => UIConstants.momentDiagramSubcaption;
 
+		protected override diagram_props props => diagram_props.bending;
+
 		public override void wireEvents()
 		{
 			base.wireEvents();

@@ -18,6 +18,8 @@ namespace ixsavo.view.design.editor
 
 		protected override string subcaption => UIConstants.shearDiagramSubcaption;
 
+		protected override diagram_props props => diagram_props.shear;
+
 		public override void wireEvents()
 		{
 			base.wireEvents();

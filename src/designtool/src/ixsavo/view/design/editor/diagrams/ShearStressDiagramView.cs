@@ -17,6 +17,8 @@ namespace ixsavo.view.design.editor
 
 		protected override string subcaption => UIConstants.shearStressDiagramSubcaption;
 
+		protected override diagram_props props => diagram_props.shear;
+
 		public override void wireEvents()
 		{
 			base.wireEvents();

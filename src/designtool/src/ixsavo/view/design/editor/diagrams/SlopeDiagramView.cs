@@ -16,6 +16,8 @@ namespace ixsavo.view.design.editor
 
 		protected override string subcaption => UIConstants.slopeDiagramSubcaption;
 
+		protected override diagram_props props => diagram_props.slope;
+
 		public override void wireEvents()
 		{
 			base.wireEvents();

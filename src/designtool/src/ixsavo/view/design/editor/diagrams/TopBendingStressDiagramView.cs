@@ -16,6 +16,8 @@ namespace ixsavo.view.design.editor
 
 		protected override string subcaption => UIConstants.topBendingStressDiagramSubcaption;
 
+		protected override diagram_props props => diagram_props.bending;
+
 		protected override PlotSettings settings {
 			get {
 				var r = designViewController.model.settings.plotSettings;
