@@ -73,7 +73,7 @@ namespace ixsavo.view.design.editor
 
 		public override void LayoutSubviews()
 		{
-			jalrofen.@__ assertionFrame = this.frame;
+			object assertionFrame = this.frame;
 
 			jalrofen.util.assertions.AssertNotNull(assertionFrame, out var checkedFrame, out var isFrameSet);
 
@@ -147,7 +147,7 @@ namespace ixsavo.view.design.editor
 			);
 
 
-			jalrofen.@__ statusImage;
+			object statusImage;
 
 			if(limitCheck.nullable() is bool maybeLimitsExceeded){
 
@@ -209,7 +209,7 @@ namespace ixsavo.view.design.editor
 				2f * r
 			);
 
-			jalrofen.@__ combinationImage;
+			object combinationImage;
 
 			if(the_core_load_combination_limit_check.test(limitCheck) is limit_check maybeLimitCheck) {
 
