@@ -6,7 +6,7 @@ namespace jalrofen.util
 	internal static class assertions
 	{
 		/// <summary>checkedValue is the value; isSet whether it is not null.</summary>
-		public static void AssertNotNull(object value, out object checkedValue, out bool isSet)
+		public static void AssertNotNull<T>(T value, out T checkedValue, out bool isSet)
 		{
 			checkedValue = value;
 			isSet = value != null;

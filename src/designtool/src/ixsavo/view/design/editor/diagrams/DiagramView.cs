@@ -259,6 +259,17 @@ namespace ixsavo.view.design.editor
 		{
 		}
 
+		/// <summary>1: assertions say what they found (debug builds); 0: plain.</summary>
+#if DEBUG
+		const int GLK_DESCRIPTIVE_ASSERTIONS = 1;
+#else
+		const int GLK_DESCRIPTIVE_ASSERTIONS = 0;
+#endif
+
+		static double min(double a, double b) => System.Math.Min(a, b);
+
+		static double ratio(double part, double whole) => part / whole;
+
 		void onCancelTap(jalrofen.view.IPortableView a)
 		{
 			rootController.present(new PlotDetailViewController(_designViewController.model, this.resultsPageName));
