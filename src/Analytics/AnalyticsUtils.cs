@@ -81,7 +81,36 @@ namespace jalrofen.analytics
 
         public static void wireUpAndTriggerAnalytics()
         {
+            wireUpExceptionReporters();
             listenForUnhandledExceptions();
+        }
+
+        // the exception flows and the conditions report what they catch to the crash-report service
+        private static void wireUpExceptionReporters()
+        {
+            var reporter = new ExceptionReporter();
+            ExceptionFlow.system.exceptionReporter = reporter;
+            ExceptionFlow.userwrapper.exceptionReporter = reporter;
+            ExceptionFlow.ui.exceptionReporter = reporter;
+            ExceptionFlow.analytics.exceptionReporter = reporter;
+            ExceptionFlow.delayed.exceptionReporter = reporter;
+            Conditions.assert.exceptionReporter = reporter;
+            Conditions.defensive.exceptionReporter = reporter;
+            Conditions.sanity.exceptionReporter = reporter;
+            Conditions.delayed.exceptionReporter = reporter;
+        }
+
+        // runs an entry, exit or interface point; what it throws is reported, not passed on
+        private static void wrapExceptions(Action action)
+        {
+            try
+            {
+                action();
+            }
+            catch (Exception e)
+            {
+                tryReportUnhandledException(e, nameof(wrapExceptions));
+            }
         }
 
         private static void listenForUnhandledExceptions()

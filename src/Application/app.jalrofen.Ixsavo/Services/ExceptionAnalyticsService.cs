@@ -16,6 +16,10 @@ namespace jalrofen.services
 
         internal void trySendException(string eventName, excrep eventObject)
         {
+            // the crash-report service is the analytics service (the IXSAVO_ANALYTICS_ENDPOINT setting); none: nothing is sent
+            var endpoint = Platform.Current?.thirdPartyAnalytics?.endpoint;
+            if (string.IsNullOrEmpty(endpoint)) return;
+
             // the first attempt and one retry
             for (var attempt = 0; attempt < 2; attempt++)
             {
@@ -23,7 +27,7 @@ namespace jalrofen.services
 
                 try
                 {
-                    request = WebRequest.Create("https://events.example:55443/stage/events/" + eventName);
+                    request = WebRequest.Create(endpoint + "stage/events/" + eventName);
                 }
                 catch (Exception)
                 {
