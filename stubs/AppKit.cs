@@ -576,3 +576,29 @@ namespace AppKit
         public void Close() => window?.Close();
     }
 }
+
+namespace AppKit
+{
+    /// <summary>The pasteboard keeps what was last put on it, by type.</summary>
+    public class NSPasteboard : NSObject
+    {
+        public static NSPasteboard GeneralPasteboard { get; } = new NSPasteboard();
+        public static string NSPasteboardTypeString => "public.utf8-plain-text";
+
+        readonly Dictionary<string, string> contents = new Dictionary<string, string>();
+
+        public nint ClearContents()
+        {
+            contents.Clear();
+            return 1;
+        }
+
+        public bool SetStringForType(string str, string type)
+        {
+            contents[type] = str;
+            return true;
+        }
+
+        public string GetStringForType(string type) => contents.TryGetValue(type, out var str) ? str : null;
+    }
+}

@@ -32,10 +32,10 @@ namespace jalrofen.util.net {
             if (payload != null) {
                 byte[] arr;
                 if (payload is string) {
-                    arr = UTF8Encoding.ASCII.GetBytes((string)payload);
+                    arr = Encoding.UTF8.GetBytes((string)payload);
                     req.ContentType = "text/plain";
                 } else {
-                    arr = UTF8Encoding.ASCII.GetBytes(JsonConvert.SerializeObject(payload));
+                    arr = Encoding.UTF8.GetBytes(JsonConvert.SerializeObject(payload));
                     req.ContentType = "application/json";
                 }
                 req.ContentLength = arr.Length;
