@@ -17,6 +17,20 @@ namespace jalrofen.app
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static void requestReviewWrapper(Action nativeRequestReviewInvoke)
         {
+            // once a version, and not before the app has been in use for the days the configuration waits
+            var metrics = AppUsageMetricsService.Current.metrics;
+            var mobileApp = App.Current?.mobileApp;
+            if (metrics == null || mobileApp == null)
+                return;
+            var version = Platform.Current.productVersion;
+            if (metrics.lastVersionAskedForReview == version)
+                return;
+            if (DateTimeOffset.UtcNow.ToUnixTimeMilliseconds() - metrics.createdOn < TimeSpan.FromDays(Configuration.daysToWaitBeforeReviewRequest).TotalMilliseconds)
+                return;
+
+            nativeRequestReviewInvoke();
+            AppUsageMetricsService.Current.record(mobileApp.userContext, m => { m.lastVersionAskedForReview = version; return m; });
+            AnalyticsService.Current.reviewRequested();
         }
     }
 

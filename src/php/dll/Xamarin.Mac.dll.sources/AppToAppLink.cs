@@ -56,9 +56,49 @@ namespace jalrofen.view
 			}
         }
 	
+		/// <summary>
+		/// The link as set, else built for its target: scheme://host/path?query, placement and campaign.
+		/// </summary>
 		public string url
 		{
-			get;
+			get
+			{
+				if (this._url != null)
+					return this._url;
+				var parameters = new List<string>();
+				if (this._query != null)
+					foreach (var item in this._query.data)
+						parameters.Add(Uri.EscapeDataString(item.Key) + "=" + Uri.EscapeDataString(item.Value ?? ""));
+				if (this._placement != null)
+					parameters.Add("placement=" + Uri.EscapeDataString(this._placement));
+				if (this._campaignName != null)
+					parameters.Add("campaign=" + Uri.EscapeDataString(this._campaignName));
+				var link = this._target.scheme + "://" + this._target.appLinkHostname + "/" + (this._path ?? "").TrimStart('/');
+				return parameters.Count == 0 ? link : link + "?" + string.Join("&", parameters);
+			}
+		}
+
+		public string url_
+		{
+			get
+			{
+				return this.url;
+			}
+			set
+			{
+				this._url = value;
+			}
+		}
+
+		/// <summary>
+		/// The target's page in the App Store: the link as set, else from the product's App Store id.
+		/// </summary>
+		public string appStoreURL()
+		{
+			if (this._url != null)
+				return this._url;
+			var product = this._target as jalrofen.app.IxtaroProduct;
+			return "https://apps.apple.com/app/" + product?.appstoreUrlFragment + "/id" + product?.appstoreId;
 		}
 		
 		// Variables
@@ -71,6 +111,7 @@ namespace jalrofen.view
 		private jalrofen.util.QueryStringCollection _query;
 		private string _placement;
 		private string _campaignName;
+		private string _url;
 		public AppToAppLink()
 		{
 		}
