@@ -277,7 +277,6 @@ namespace ixsavo.view.beam.loads { }
 namespace ixsavo.view.beam.mouse { }
 namespace ixsavo.view.benchmark { }
 namespace ixsavo.view.client.dao { }
-namespace ixsavo.view.components { }
 namespace ixsavo.view.contexts.db { }
 namespace ixsavo.view.controller { }
 namespace ixsavo.view.controller.edit { }
@@ -388,7 +387,6 @@ namespace jalrofen.app.session { }
 namespace jalrofen.app.units { }
 namespace jalrofen.app.view { }
 namespace jalrofen.app_mode.view { }
-namespace jalrofen.application.codecs { }
 namespace jalrofen.available { }
 namespace jalrofen.base_type.ex { }
 namespace jalrofen.beamer.model.designation { }
