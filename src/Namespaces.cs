@@ -223,7 +223,6 @@ namespace ixsavo.model.geometry { }
 namespace ixsavo.model.gravity { }
 namespace ixsavo.model.intro { }
 namespace ixsavo.model.ixsavo.design { }
-namespace ixsavo.model.ixsavo.physics { }
 namespace ixsavo.model.lateral { }
 namespace ixsavo.model.limitchecks.evaluation { }
 namespace ixsavo.model.limitchecks.metasummary { }
@@ -278,6 +277,7 @@ namespace ixsavo.view.beam.loads { }
 namespace ixsavo.view.beam.mouse { }
 namespace ixsavo.view.benchmark { }
 namespace ixsavo.view.client.dao { }
+namespace ixsavo.view.components { }
 namespace ixsavo.view.contexts.db { }
 namespace ixsavo.view.controller { }
 namespace ixsavo.view.controller.edit { }
@@ -389,7 +389,6 @@ namespace jalrofen.app.units { }
 namespace jalrofen.app.view { }
 namespace jalrofen.app_mode.view { }
 namespace jalrofen.application.codecs { }
-namespace jalrofen.appkit.@internal { }
 namespace jalrofen.available { }
 namespace jalrofen.base_type.ex { }
 namespace jalrofen.beamer.model.designation { }

@@ -24,7 +24,7 @@ namespace jalrofen.drawing {
             public color penColor => state(g).pen.Color;
         }
 
-        // Draws what follows with origin at <paramref name="origin"/>, in the units of the icon's own size, until undoLineScale.
+        // Draws what follows with its origin at <paramref name="origin"/> (an icon of <paramref name="size"/> at 1:1), until undoLineScale.
         public static void setLineScale(this IGraphics g, Vector origin, Vector size) { g.StoreTransform(); g.TranslateTransform(origin.x, origin.y); }
         public static void undoLineScale(this IGraphics g) => g.ResetTransform();
         public static void setPenColor(this IGraphics g, color color) { var s = state(g); s.pen = new Pen(s.pen) { Color = color }; }
@@ -58,6 +58,7 @@ namespace jalrofen.drawing {
 
         public static void fillRect(this IGraphics g, Vector topLeft, Vector size, Brush brush) => g.FillRectangle(brush, topLeft.x, topLeft.y, size.x, size.y);
         public static void fillRect(this IGraphics g, rectangle rect, color color) => g.FillRectangle(new SolidBrush(color), rect.X, rect.Y, rect.B.x - rect.A.x, rect.B.y - rect.A.y);
+        public static void drawLine(this IGraphics g, Vector a, Vector b, Pen pen) => g.DrawLine(pen, a.x, a.y, b.x, b.y);
         public static void drawRect(this IGraphics g, Vector topLeft, Vector size, Pen pen) => g.DrawRectangle(pen, topLeft.x, topLeft.y, size.x, size.y);
         public static void drawText(this IGraphics g, string text, Font font, Vector topLeft, Pen pen) => g.DrawString(text, font, new SolidBrush(pen.Color), topLeft.x, topLeft.y);
 
