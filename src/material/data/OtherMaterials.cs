@@ -4,7 +4,7 @@ using static beamer.material.data.MaterialDataUnits;
 
 namespace beamer.material.data {
 	internal static class OtherMaterials {
-		// Hibbeler, Mechanics of Materials: average properties (wood: tension and shear across the grain, compression along it).
+		// Hibbeler, Mechanics of Materials: average properties (wood: tension across the grain, compression and shear along it).
 		public static material_db_record[] list = {
 			new material_db_record { id = "wrought-aluminum-2014-t6", nameKey = NLMaterialStrings.wrought_aluminum, category = MaterialCategory.Aluminum, standardCode = "Wrought Aluminum", gradeCode = "2014 T6", elasticModulus = GPa(73.1), weightDensity = kgPerM3(2790), yieldStrength = MPa(414), ultimateStrengthTension = MPa(469), ultimateStrengthShear = MPa(290) },
 			new material_db_record { id = "wrought-aluminum-6061-t6", nameKey = NLMaterialStrings.wrought_aluminum, category = MaterialCategory.Aluminum, standardCode = "Wrought Aluminum", gradeCode = "6061 T6", elasticModulus = GPa(68.9), weightDensity = kgPerM3(2710), yieldStrength = MPa(255), ultimateStrengthTension = MPa(290), ultimateStrengthShear = MPa(186) },
