@@ -87,7 +87,6 @@ namespace beamer.geometry_math { }
 namespace beamer.geometry_type { }
 namespace beamer.localization { }
 namespace beamer.math { }
-namespace beamer.math.integration { }
 namespace beamer.matrix.commands { }
 namespace beamer.matrix.geometries { }
 namespace beamer.model.beam { }
@@ -494,7 +493,6 @@ namespace jalrofen.redux { }
 namespace jalrofen.requests { }
 namespace jalrofen.seismograph { }
 namespace jalrofen.selectors.diagrams { }
-namespace jalrofen.serialization { }
 namespace jalrofen.serialization.Table { }
 namespace jalrofen.settings { }
 namespace jalrofen.shapes { }
@@ -552,6 +550,7 @@ namespace limitstate.core { }
 namespace limitstate.eurocode.ratios { }
 namespace limitstate.i_should_be_in_common { }
 namespace limitstate.processing { }
+namespace limitstate.resistance { }
 namespace limitstate.resistance_execution { }
 namespace mac.views.misc { }
 namespace macos_drawing { }
