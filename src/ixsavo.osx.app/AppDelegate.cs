@@ -34,6 +34,7 @@ namespace ixsavo.osx.app {
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override void WillTerminate(NSNotification notification) {
             App.Current?.mobileApp?.storeSettings();
+            jalrofen.services.AnalyticsService.Current.appTerminated();
         }
 
         /// <summary>Delivers, once on the main thread after the current layout, the changes views reported to their parents.</summary>

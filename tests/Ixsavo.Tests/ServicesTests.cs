@@ -1,0 +1,68 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using ixsavo.api;
+using ixsavo.model.design;
+using ixsavo.osx.view;
+using ixsavo.standins;
+using jalrofen.system;
+using Xunit;
+
+namespace Ixsavo.Tests
+{
+    /// <summary>The services the program talks to, each a stand-in on this machine that a setting points at.</summary>
+    public class ServicesTests : IDisposable
+    {
+        readonly StandInServices services;
+
+        public ServicesTests()
+        {
+            var port = new TcpListener(IPAddress.Loopback, 0);
+            port.Start();
+            int free = ((IPEndPoint)port.LocalEndpoint).Port;
+            port.Stop();
+            services = StandInServices.start(free);
+            Environment.SetEnvironmentVariable("IXSAVO_ANALYTICS_ENDPOINT", services.analyticsEndpoint);
+            Environment.SetEnvironmentVariable("IXSAVO_WEBAPP_ENDPOINT", services.shareEndpoint);
+            TestProgram.start(TestProgram.newHome());
+        }
+
+        public void Dispose()
+        {
+            Environment.SetEnvironmentVariable("IXSAVO_ANALYTICS_ENDPOINT", null);
+            Environment.SetEnvironmentVariable("IXSAVO_WEBAPP_ENDPOINT", null);
+            services.Dispose();
+        }
+
+        [Fact]
+        public void AnExceptionCaughtByTheProgramIsReportedToTheCrashReportService()
+        {
+            ExceptionFlow.ui.doTrySilent(() => throw new InvalidOperationException("crash-report-probe"));
+            ExceptionReporter.flushRequests();
+            var report = Assert.Single(services.analytics.received, m => m.body.Contains("crash-report-probe"));
+            Assert.StartsWith("stage/events/", report.path);
+        }
+
+        [Fact]
+        public void AShareLinkServesTheDesignBack()
+        {
+            var link = new ExportLinkService().createLink(new BeamAnalysisFile { id = "shared", title = "Shared beam" }).Result;
+            Assert.StartsWith(services.shareEndpoint, link);
+            using var client = new System.Net.Http.HttpClient();
+            Assert.Contains("Shared beam", client.GetStringAsync(link).Result);
+        }
+
+        [Fact]
+        public void TheHelpMenuOpensTheHelpPage()
+        {
+            var printed = new StringWriter();
+            var console = Console.Out;
+            Console.SetOut(printed);
+            try { new MainWindowController().openSupportHelpPage(null); }
+            finally { Console.SetOut(console); }
+            Assert.Contains("NSWorkspace.OpenUrl: " + Strings.HELP_URL, printed.ToString());
+        }
+    }
+}
