@@ -53,7 +53,6 @@ namespace beamer.cantilever { }
 namespace beamer.cantilever.analysis { }
 namespace beamer.charts { }
 namespace beamer.cloud { }
-namespace beamer.common.Constants { }
 namespace beamer.common.commands { }
 namespace beamer.common.format { }
 namespace beamer.common.math { }

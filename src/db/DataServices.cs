@@ -31,7 +31,17 @@ namespace beamer.db {
 			set => _sectionTableLoadingService = value;
 		}
 
+		/// <summary>Creates the database services and joins them.</summary>
 		public void wireUp() {
+			this.SectionInfoDatabaseService = new SectionInfoDatabaseService();
+			this.ReferenceShapeService = new ReferenceShapeService { sectionInfoDatabaseService = this._SectionInfoDatabaseService };
+			this.SectionInfoParsingService = new SectionInfoParsingService();
+			this.SectionTableLoadingService = new SectionTableLoadingService { sectionInfoParsingService = this._sectionInfoParsingService };
+			this.DataLoadingService = new DataLoadingService {
+				sectionInfoDatabaseService = this._SectionInfoDatabaseService,
+				referenceShapeService = this._referenceShapeService,
+				sectionTableLoadingService = this._sectionTableLoadingService,
+			};
 		}
 	}
 }

@@ -26,17 +26,16 @@ namespace beamer.db {
 
 			HashSet<string> encounteredColumns = new HashSet<string>();
 			void consume_row(string[] cells) {
+				encounteredColumns.Clear();
 				void process_column(TableColumnInfo<String> info) {
 					if (!encounteredColumns.Contains(info.name)) {
-						foreach (TableColumnInfo<String> col in stringColumns) {
-							this.sectionInfoParsingService.info.put(col.name, "");
-							encounteredColumns.Add(col.name);
-						}
+						this.sectionInfoParsingService.info.put(info.name, "");
+						encounteredColumns.Add(info.name);
 					} else {
 						Console.WriteLine($"Duplicate column: '{info.name}'");
 					}
 
-					this.sectionInfoParsingService.info.put(info.name, cells[info.index]);
+					this.sectionInfoParsingService.info.put(info.name, info.index < cells.Length ? cells[info.index] : "");
 				}
 
 				stringColumns.Do(process_column);
@@ -101,7 +100,7 @@ namespace beamer.db {
 			columnName = tokens[0];
 
 			arguments = tokens.Count > 1
-				? tokens[1].Split(',').Select(s => s.Trim()).ToList()
+				? tokens.Skip(1).Select(s => s.Trim()).ToList()
 				: new List<string>();
 		}
 	}

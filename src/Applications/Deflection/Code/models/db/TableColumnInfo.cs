@@ -14,5 +14,10 @@ namespace beamer.model.db
         public ColumnInfo columnConfig;
         public bool isParsedInfo;
         public bool isDisabled;
+
+        /// <summary>The column's name in the table header.</summary>
+        public string name => key?.ToString();
+
+        public System.Type type => typeof(T);
     }
 }

@@ -10,7 +10,7 @@ using beamer.model.parser;
 
 namespace beamer.crosssection.info {
 	internal class RectangularPipeFlangeSectionInfo : ShapeInfo {
-		public value_with_units WallThickness { [MethodImplAttribute(MethodImplOptions.NoInlining)] get; }
+		public value_with_units WallThickness { [MethodImplAttribute(MethodImplOptions.NoInlining)] get => this.getValue(shape_property_key.thickness); }
 
 		[MethodImplAttribute(MethodImplOptions.NoInlining)]
 		public RectangularPipeFlangeSectionInfo() {

@@ -50,41 +50,73 @@ namespace beamer.crosssection.info {
 			set => this._standards = value;
 		}
 
-		public string[] dbDisplayString { [MethodImplAttribute(MethodImplOptions.NoInlining)] get; }
+		public string[] dbDisplayString { [MethodImplAttribute(MethodImplOptions.NoInlining)] get => new[] { this.designationFPS ?? this.designationSI ?? "", this.getText(shape_property_key.standard) ?? "" }; }
 
-		public string designationId { [MethodImplAttribute(MethodImplOptions.NoInlining)] get; }
+		public string designationId { [MethodImplAttribute(MethodImplOptions.NoInlining)] get => $"{this.sectionType}:{this.designationFPS ?? this.designationSI}"; }
 
 		[Obsolete]
-		public string designationUS { [MethodImplAttribute(MethodImplOptions.NoInlining)] get; }
+		public string designationUS { [MethodImplAttribute(MethodImplOptions.NoInlining)] get => this.designationFPS; }
 
-		public string designationFPS { [MethodImplAttribute(MethodImplOptions.NoInlining)] get; }
+		public string designationFPS { [MethodImplAttribute(MethodImplOptions.NoInlining)] get => this.getText(shape_property_key.designation_fps); }
 
-		public string designationFPSAlt { [MethodImplAttribute(MethodImplOptions.NoInlining)] get; }
+		public string designationFPSAlt { [MethodImplAttribute(MethodImplOptions.NoInlining)] get => this.getText(shape_property_key.designation_fps_alt); }
 
 		public string designationSI {
-			[MethodImplAttribute(MethodImplOptions.NoInlining)] get;
+			[MethodImplAttribute(MethodImplOptions.NoInlining)] get => this.getText(shape_property_key.designation_si);
 		}
 
-		public string designationSIAlt { [MethodImplAttribute(MethodImplOptions.NoInlining)] get; }
+		public string designationSIAlt { [MethodImplAttribute(MethodImplOptions.NoInlining)] get => this.getText(shape_property_key.designation_si_alt); }
 
 		[Obsolete]
-		public string designationEU { [MethodImplAttribute(MethodImplOptions.NoInlining)] get; }
+		public string designationEU { [MethodImplAttribute(MethodImplOptions.NoInlining)] get => this.designationSI; }
 
-		public string material { [MethodImplAttribute(MethodImplOptions.NoInlining)] get; }
+		public string material { [MethodImplAttribute(MethodImplOptions.NoInlining)] get => this.getText(shape_property_key.material); }
 
-		public virtual value_with_units Width { [MethodImplAttribute(MethodImplOptions.NoInlining)] get; }
+		public virtual value_with_units Width { [MethodImplAttribute(MethodImplOptions.NoInlining)] get => this.getValue(shape_property_key.width); }
 
-		public virtual value_with_units Height { [MethodImplAttribute(MethodImplOptions.NoInlining)] get; }
+		public virtual value_with_units Height { [MethodImplAttribute(MethodImplOptions.NoInlining)] get => this.getValue(shape_property_key.depth); }
 
-		public value_with_units CentroidX { [MethodImplAttribute(MethodImplOptions.NoInlining)] get; }
+		public value_with_units CentroidX { [MethodImplAttribute(MethodImplOptions.NoInlining)] get => this.getValue(shape_property_key.centroid_x); }
 
-		public value_with_units CentroidY { [MethodImplAttribute(MethodImplOptions.NoInlining)] get; }
+		public value_with_units CentroidY { [MethodImplAttribute(MethodImplOptions.NoInlining)] get => this.getValue(shape_property_key.centroid_y); }
 
-		public value_with_units Ix { [MethodImplAttribute(MethodImplOptions.NoInlining)] get; }
-		public value_with_units Iy { [MethodImplAttribute(MethodImplOptions.NoInlining)] get; }
+		public value_with_units Ix { [MethodImplAttribute(MethodImplOptions.NoInlining)] get => this.getValue(shape_property_key.inertia_xx); }
+		public value_with_units Iy { [MethodImplAttribute(MethodImplOptions.NoInlining)] get => this.getValue(shape_property_key.inertia_yy); }
 
-		public value_with_units? Weight { [MethodImplAttribute(MethodImplOptions.NoInlining)] get; }
-		public value_with_units Area { [MethodImplAttribute(MethodImplOptions.NoInlining)] get; }
+		public value_with_units? Weight { [MethodImplAttribute(MethodImplOptions.NoInlining)] get => this.getOptionalValue(shape_property_key.weight); }
+		public value_with_units Area { [MethodImplAttribute(MethodImplOptions.NoInlining)] get => this.getValue(shape_property_key.area); }
+
+		/// <summary>
+		///       The text of a property: the first of its columns that holds a value in this section's row, or null.
+		/// </summary>
+		[MethodImplAttribute(MethodImplOptions.NoInlining)]
+		public string getText(shape_property_key key) {
+			PropertyInfo info = PropertyToColumnMappingService.instance.forProperty(key);
+			ColumnInfo column = info?.columns.FirstOrDefault(c => this.StringValues.TryGetValue(c.column, out string v) && v.Trim().Length > 0);
+			return column == null ? null : this.StringValues[column.column].Trim();
+		}
+
+		/// <summary>
+		///       The value of a property in internal units, read from the first of its columns that holds a number, or null.
+		/// </summary>
+		[MethodImplAttribute(MethodImplOptions.NoInlining)]
+		public value_with_units? getOptionalValue(shape_property_key key) {
+			PropertyInfo info = PropertyToColumnMappingService.instance.forProperty(key);
+			if (info == null)
+				return null;
+			foreach (ColumnInfo column in info.columns)
+				if (this.StringValues.TryGetValue(column.column, out string text)
+					&& TryParse(text, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out double number))
+					return new value_with_units(number, column.unitType.Value);
+			return null;
+		}
+
+		/// <summary>
+		///       The value of a property in internal units; NaN when the row has none.
+		/// </summary>
+		[MethodImplAttribute(MethodImplOptions.NoInlining)]
+		public value_with_units getValue(shape_property_key key) =>
+			this.getOptionalValue(key) ?? new value_with_units(NaN, PropertyToColumnMappingService.instance.forProperty(key)?.measurementType ?? MeasurementType.Length);
 
 		[MethodImplAttribute(MethodImplOptions.NoInlining)]
 		public void put(string col, string value) {
