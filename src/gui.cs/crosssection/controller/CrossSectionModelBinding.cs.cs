@@ -33,6 +33,14 @@ namespace beamer.crosssection.controller
 
 		private T _boundModel;
 
+		/// <summary>A binding that reads a dimension of a <typeparamref name="T"/> with <paramref name="getter"/> and writes it with <paramref name="setter"/>.</summary>
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public CrossSectionModelBinding(Func<T, value_with_units> getter, Action<T, value_with_units> setter)
+		{
+			unboundedGetter = getter;
+			unboundedSetter = setter;
+		}
+
 		internal T _defaultContext
 		{
 			[MethodImpl(MethodImplOptions.NoInlining)]
@@ -63,7 +71,7 @@ namespace beamer.crosssection.controller
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public override void write(CrossSectionShapeModel model, value_with_units value)
 		{
-			_unboundedSetter(_boundModel, value);
+			_unboundedSetter(model as T ?? _boundModel, value);
 		}
 	}
 }

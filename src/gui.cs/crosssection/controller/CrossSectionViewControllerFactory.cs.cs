@@ -31,11 +31,41 @@ namespace beamer.crosssection.controller
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private CrossSectionViewControllerFactory()
 		{
+			CrossSectionInfos = new List<SectionViewMapping>
+			{
+				new SectionViewMapping(beamer.model.db.SectionTypes.i_beam, typeof(IBeamCrossSectionController), typeof(IBeamCrossSectionModel)),
+				new SectionViewMapping(beamer.model.db.SectionTypes.c_channel, typeof(CChannelCrossSectionController), typeof(CChannelCrossSectionModel)),
+				new SectionViewMapping(beamer.model.db.SectionTypes.lipped_c_channel, typeof(LippedCChannelCrossSectionController), typeof(LippedCChannelCrossSectionModel)),
+				new SectionViewMapping(beamer.model.db.SectionTypes.angle, typeof(AngleCrossSectionController), typeof(AngleCrossSectionModel)),
+				new SectionViewMapping(beamer.model.db.SectionTypes.lipped_angle, typeof(LippedAngleCrossSectionController), typeof(LippedAngleCrossSectionModel)),
+				new SectionViewMapping(beamer.model.db.SectionTypes.t_beam, typeof(TBeamCrossSectionController), typeof(TBeamCrossSectionModel)),
+				new SectionViewMapping(beamer.model.db.SectionTypes.round_solid, typeof(RoundSolidCrossSectionController), typeof(RoundSolidCrossSectionModel)),
+				new SectionViewMapping(beamer.model.db.SectionTypes.round_pipe, typeof(RoundPipeCrossSectionController), typeof(RoundPipeCrossSectionModel)),
+				new SectionViewMapping(beamer.model.db.SectionTypes.rectangular_pipe, typeof(RectangularPipeCrossSectionController), typeof(RectangularPipeCrossSectionModel)),
+				new SectionViewMapping(beamer.model.db.SectionTypes.rectangular_solid, typeof(RectangularSolidCrossSectionController), typeof(RectangularSolidCrossSectionModel)),
+				new SectionViewMapping(beamer.model.db.SectionTypes.lipped_z, typeof(LippedZCrossSectionController), typeof(LippedZCrossSectionModel)),
+			};
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		static CrossSectionViewControllerFactory()
 		{
+			Instance = new CrossSectionViewControllerFactory();
+		}
+
+		/// <summary>
+		/// A new shape model of the section type <paramref name="renderHint"/> with its default dimensions, and its
+		/// dimension controller bound to it.
+		/// </summary>
+		public (CrossSectionController controller, CrossSectionShapeModel model) create(string renderHint, jalrofen.config.LightweightUserUnitsFacade units)
+		{
+			SectionViewMapping mapping = CrossSectionInfos.Find(m => m.renderHint == renderHint)
+				?? throw new ArgumentException($"No cross-section editor for '{renderHint}'");
+			var model = (CrossSectionShapeModel)Activator.CreateInstance(mapping.modelType);
+			model.init(units);
+			var controller = (CrossSectionController)Activator.CreateInstance(mapping.controllerType);
+			controller.bind(model);
+			return (controller, model);
 		}
 	}
 }

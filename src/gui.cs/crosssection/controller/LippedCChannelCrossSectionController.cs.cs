@@ -12,6 +12,29 @@ namespace beamer.crosssection.controller
 		private readonly CrossSectionModelBinding<LippedCChannelCrossSectionModel> flange_width;
 		private readonly CrossSectionModelBinding<LippedCChannelCrossSectionModel> lip_length;
 
+		private LippedCChannelCrossSectionModel boundModel;
+
+		public LippedCChannelCrossSectionController()
+		{
+			depth = new CrossSectionModelBinding<LippedCChannelCrossSectionModel>(model => model.totalHeight, (model, value) => model.totalHeight = value) { key = "totalHeight" };
+			depth.configure(LabelSide.Left);
+			depth.labelAs(beamer.model.db.shape_property_key.depth);
+			thickness = new CrossSectionModelBinding<LippedCChannelCrossSectionModel>(model => model.thickness, (model, value) => model.thickness = value) { key = "thickness" };
+			thickness.configure(LabelSide.Right);
+			thickness.labelAs(beamer.model.db.shape_property_key.thickness);
+			flange_width = new CrossSectionModelBinding<LippedCChannelCrossSectionModel>(model => model.flange_width, (model, value) => model.flange_width = value) { key = "flange_width" };
+			flange_width.configure(LabelSide.Top);
+			flange_width.labelAs(beamer.model.db.shape_property_key.flange_width);
+			lip_length = new CrossSectionModelBinding<LippedCChannelCrossSectionModel>(model => model.lip_length, (model, value) => model.lip_length = value) { key = "lip_length" };
+			lip_length.configure(LabelSide.Right);
+			lip_length.labelAs(beamer.model.db.shape_property_key.lip_length);
+		}
+
+		/// <summary>The bound shape's outline.</summary>
+		public jalrofen.drawing.point[][] getDescriptionPath() => boundModel?.getPaths();
+
+		public CrossSectionModelBinding[] getBindings() => new CrossSectionModelBinding[] { depth, thickness, flange_width, lip_length };
+
 		public void bind(CrossSectionShapeModel _model)
 		{
 			var model = _model as LippedCChannelCrossSectionModel;
@@ -19,6 +42,7 @@ namespace beamer.crosssection.controller
 			{
 				throw new ArgumentException("expected CrossSectionModelType.LippedCChannel.  Got a " + _model.GetType().Name);
 			}
+			boundModel = model;
 			depth._defaultContext = model;
 			thickness._defaultContext = model;
 			flange_width._defaultContext = model;

@@ -278,5 +278,17 @@ namespace beamer.model.db {
         inner_hole_workable_gage,
         outer_inner_hole_bolt_spacing,
         length_of_stiff_bearing,
+
+        // the dimension names the custom shape editors label their dimensions with
+        height,
+        thickness_1,
+        thickness_2,
+        width_1,
+        width_2,
+        flange_length,
+        short_leg_length,
+        short_leg_thickness,
+        long_leg_length,
+        long_leg_thickness,
     }
 }

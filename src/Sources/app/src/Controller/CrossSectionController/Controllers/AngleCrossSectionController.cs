@@ -10,32 +10,43 @@ namespace beamer.crosssection.controller {
 	/// </summary>
 	internal class AngleCrossSectionController : CrossSectionController {
 		private readonly CrossSectionModelBinding<AngleCrossSectionModel> ShortLegLength
-			= new CrossSectionModelBinding<AngleCrossSectionModel> {
-				getter = (model) => model.ShortLegLength,
-				write = (model, a) => model.ShortLegLength = a
-			};
+			= new CrossSectionModelBinding<AngleCrossSectionModel>(
+				getter: (model) => model.shortLegLength,
+				setter: (model, a) => model.shortLegLength = a
+			);
 
 		private readonly CrossSectionModelBinding<AngleCrossSectionModel> ShortLegThickness
-			= new CrossSectionModelBinding<AngleCrossSectionModel> {
-				getter = (model) => model.ShortLegThickness,
-				write = (model, a) => model.ShortLegThickness = a
-			};
+			= new CrossSectionModelBinding<AngleCrossSectionModel>(
+				getter: (model) => model.shortLegThickness,
+				setter: (model, a) => model.shortLegThickness = a
+			);
 
 		private readonly CrossSectionModelBinding<AngleCrossSectionModel> LongLegLength
-			= new CrossSectionModelBinding<AngleCrossSectionModel> {
-				getter = (model) => model.LongLegLength,
-				write = (model, a) => model.LongLegLength = a
-			};
+			= new CrossSectionModelBinding<AngleCrossSectionModel>(
+				getter: (model) => model.longLegLength,
+				setter: (model, a) => model.longLegLength = a
+			);
 
 		private readonly CrossSectionModelBinding<AngleCrossSectionModel> LongLegThickness
-			= new CrossSectionModelBinding<AngleCrossSectionModel> {
-				getter = (model) => model.LongLegThickness,
-				write = (model, a) => model.LongLegThickness = a
-			};
+			= new CrossSectionModelBinding<AngleCrossSectionModel>(
+				getter: (model) => model.longLegThickness,
+				setter: (model, a) => model.longLegThickness = a
+			);
+
+		private AngleCrossSectionModel model;
+
+		/// <summary>The bound shape's outline.</summary>
+		public jalrofen.drawing.point[][] getDescriptionPath() => this.model?.getPaths();
+
+		public CrossSectionModelBinding[] getBindings() => new CrossSectionModelBinding[] { this.ShortLegLength, this.ShortLegThickness, this.LongLegLength, this.LongLegThickness };
 
 		[MethodImplAttribute(MethodImplOptions.NoInlining)]
 		public void bind(CrossSectionShapeModel _model) {
 			model = (AngleCrossSectionModel) _model;
+			this.ShortLegLength._defaultContext = model;
+			this.ShortLegThickness._defaultContext = model;
+			this.LongLegLength._defaultContext = model;
+			this.LongLegThickness._defaultContext = model;
 
 			this.ShortLegLength.configure(LabelSide.SIDE1);
 			this.ShortLegLength.labelAs(

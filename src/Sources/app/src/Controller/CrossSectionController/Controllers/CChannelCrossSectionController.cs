@@ -8,44 +8,57 @@ namespace beamer.crosssection.controller {
 	/// </summary>
 	internal class CChannelCrossSectionController : CrossSectionController {
 		private readonly CrossSectionModelBinding<CChannelCrossSectionModel> TotalHeight
-			= new CrossSectionModelBinding<CChannelCrossSectionModel> {
-				getter = (model) => model.TotalHeight,
-				write = (model, a) => model.TotalHeight = a
-			};
+			= new CrossSectionModelBinding<CChannelCrossSectionModel>(
+				getter: (model) => model.totalHeight,
+				setter: (model, a) => model.totalHeight = a
+			);
 
 		private readonly CrossSectionModelBinding<CChannelCrossSectionModel> MiddleSectionThickness
-			= new CrossSectionModelBinding<CChannelCrossSectionModel> {
-				getter = (model) => model.MiddleSectionThickness,
-				write = (model, a) => model.MiddleSectionThickness = a
-			};
+			= new CrossSectionModelBinding<CChannelCrossSectionModel>(
+				getter: (model) => model.middleSectionThickness,
+				setter: (model, a) => model.middleSectionThickness = a
+			);
 
 		private readonly CrossSectionModelBinding<CChannelCrossSectionModel> TopSectionThickness
-			= new CrossSectionModelBinding<CChannelCrossSectionModel> {
-				getter = (model) => model.TopSectionThickness,
-				write = (model, a) => model.TopSectionThickness = a
-			};
+			= new CrossSectionModelBinding<CChannelCrossSectionModel>(
+				getter: (model) => model.topSectionThickness,
+				setter: (model, a) => model.topSectionThickness = a
+			);
 
 		private readonly CrossSectionModelBinding<CChannelCrossSectionModel> TopSectionLength
-			= new CrossSectionModelBinding<CChannelCrossSectionModel> {
-				getter = (model) => model.TopSectionLength,
-				write = (model, a) => model.TopSectionLength = a
-			};
+			= new CrossSectionModelBinding<CChannelCrossSectionModel>(
+				getter: (model) => model.topSectionLength,
+				setter: (model, a) => model.topSectionLength = a
+			);
 
 		private readonly CrossSectionModelBinding<CChannelCrossSectionModel> BottomSectionThickness
-			= new CrossSectionModelBinding<CChannelCrossSectionModel> {
-				getter = (model) => model.BottomSectionThickness,
-				write = (model, a) => model.BottomSectionThickness = a
-			};
+			= new CrossSectionModelBinding<CChannelCrossSectionModel>(
+				getter: (model) => model.bottomSectionThickness,
+				setter: (model, a) => model.bottomSectionThickness = a
+			);
 
 		private readonly CrossSectionModelBinding<CChannelCrossSectionModel> BottomSectionLength
-			= new CrossSectionModelBinding<CChannelCrossSectionModel> {
-				getter = (model) => model.BottomSectionLength,
-				write = (model, a) => model.BottomSectionLength = a
-			};
+			= new CrossSectionModelBinding<CChannelCrossSectionModel>(
+				getter: (model) => model.bottomSectionLength,
+				setter: (model, a) => model.bottomSectionLength = a
+			);
+
+		private CChannelCrossSectionModel model;
+
+		/// <summary>The bound shape's outline.</summary>
+		public jalrofen.drawing.point[][] getDescriptionPath() => this.model?.getPaths();
+
+		public CrossSectionModelBinding[] getBindings() => new CrossSectionModelBinding[] { this.TotalHeight, this.MiddleSectionThickness, this.TopSectionThickness, this.TopSectionLength, this.BottomSectionThickness, this.BottomSectionLength };
 
 		[MethodImplAttribute(MethodImplOptions.NoInlining)]
 		public void bind(CrossSectionShapeModel _model) {
 			model = (CChannelCrossSectionModel) _model;
+			this.TotalHeight._defaultContext = model;
+			this.MiddleSectionThickness._defaultContext = model;
+			this.TopSectionThickness._defaultContext = model;
+			this.TopSectionLength._defaultContext = model;
+			this.BottomSectionThickness._defaultContext = model;
+			this.BottomSectionLength._defaultContext = model;
 
 			this.TotalHeight.configure(LabelSide.SIDE1);
 			this.TotalHeight.labelAs(

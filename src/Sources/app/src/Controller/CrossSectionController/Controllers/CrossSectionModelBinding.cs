@@ -23,7 +23,7 @@ namespace beamer.crosssection.controller {
 		private LabelSide _labelSide;
 		private int _screenPointAPath, _screenPointAIndex, _screenPointBPath, _screenPointBIndex;
 
-		public model.db.shape_property_key[] propertyKeys;
+		public beamer.model.db.shape_property_key[] propertyKeys;
 		private bool _omitInSummary;
 
 		public string key {
@@ -91,6 +91,6 @@ namespace beamer.crosssection.controller {
 		}
 
 		[MethodImplAttribute(MethodImplOptions.NoInlining)]
-		public void labelAs(params model.db.shape_property_key[] _columnTypes) => this.propertyKeys = _columnTypes;
+		public void labelAs(params beamer.model.db.shape_property_key[] _columnTypes) => this.propertyKeys = _columnTypes;
 	}
 }
