@@ -4,6 +4,7 @@ namespace ixsavo.view.crosssections.library
     {
         public string query
         {
+            get { return filterQuery; }
             set
             {
                 filterQuery = value;
@@ -11,6 +12,7 @@ namespace ixsavo.view.crosssections.library
         }
         public bool increasing
         {
+            get { return increasingFilter; }
             set
             {
                 increasingFilter = value;
@@ -18,6 +20,7 @@ namespace ixsavo.view.crosssections.library
         }
         public string sortColumn
         {
+            get { return sortColumnValue; }
             set
             {
                 sortColumnValue = value;
@@ -25,6 +28,7 @@ namespace ixsavo.view.crosssections.library
         }
         public string displayColumn
         {
+            get { return displayColumnValue; }
             set
             {
                 displayColumnValue = value;
@@ -32,6 +36,7 @@ namespace ixsavo.view.crosssections.library
         }
         public string selectedShapeId
         {
+            get { return selectedShapeIdValue; }
             set
             {
                 selectedShapeIdValue = value;
