@@ -159,8 +159,6 @@ namespace ixsavo.core.config { }
 namespace ixsavo.crosssection.info { }
 namespace ixsavo.crosssection.library { }
 namespace ixsavo.crosssection.model.design { }
-namespace ixsavo.domain.control { }
-namespace ixsavo.domain.control.action { }
 namespace ixsavo.domain.conversion.document_mode_conversions { }
 namespace ixsavo.domain.host_integration.feedback_service { }
 namespace ixsavo.drawing.widgets { }
@@ -223,7 +221,6 @@ namespace ixsavo.model.geometry { }
 namespace ixsavo.model.gravity { }
 namespace ixsavo.model.intro { }
 namespace ixsavo.model.ixsavo.design { }
-namespace ixsavo.model.ixsavo.physics { }
 namespace ixsavo.model.lateral { }
 namespace ixsavo.model.limitchecks.evaluation { }
 namespace ixsavo.model.limitchecks.metasummary { }
@@ -257,7 +254,6 @@ namespace ixsavo.model.solver.unknowns { }
 namespace ixsavo.model.torsion { }
 namespace ixsavo.model.unit.preferences { }
 namespace ixsavo.model.units { }
-namespace ixsavo.model.worksheet { }
 namespace ixsavo.osx.view.main { }
 namespace ixsavo.osx.view.main.page.welcome { }
 namespace ixsavo.services { }
@@ -269,7 +265,6 @@ namespace ixsavo.util.graphics { }
 namespace ixsavo.util.text { }
 namespace ixsavo.utils.math { }
 namespace ixsavo.value { }
-namespace ixsavo.view.Belvotor { }
 namespace ixsavo.view.Belvotor.f32_manager { }
 namespace ixsavo.view.analytics { }
 namespace ixsavo.view.appearance { }
@@ -390,7 +385,6 @@ namespace jalrofen.app.session { }
 namespace jalrofen.app.units { }
 namespace jalrofen.app.view { }
 namespace jalrofen.app_mode.view { }
-namespace jalrofen.application.codecs { }
 namespace jalrofen.available { }
 namespace jalrofen.base_type.ex { }
 namespace jalrofen.beamer.model.designation { }
@@ -419,7 +413,6 @@ namespace jalrofen.core.taxonomy { }
 namespace jalrofen.core.utils { }
 namespace jalrofen.data { }
 namespace jalrofen.data.xml { }
-namespace jalrofen.desktop { }
 namespace jalrofen.diagnostics { }
 namespace jalrofen.diagram { }
 namespace jalrofen.drawing.attrib { }
