@@ -123,7 +123,6 @@ namespace beamer.plot.cairo { }
 namespace beamer.render.renderers { }
 namespace beamer.scenarios { }
 namespace beamer.stresscalc { }
-namespace beamer.util { }
 namespace beamer.util.logging { }
 namespace beamer.ux { }
 namespace beamer.view.design { }
