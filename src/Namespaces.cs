@@ -53,7 +53,6 @@ namespace beamer.cantilever { }
 namespace beamer.cantilever.analysis { }
 namespace beamer.charts { }
 namespace beamer.cloud { }
-namespace beamer.common.Constants { }
 namespace beamer.common.commands { }
 namespace beamer.common.format { }
 namespace beamer.common.math { }
@@ -124,7 +123,6 @@ namespace beamer.plot.cairo { }
 namespace beamer.render.renderers { }
 namespace beamer.scenarios { }
 namespace beamer.stresscalc { }
-namespace beamer.util { }
 namespace beamer.util.logging { }
 namespace beamer.ux { }
 namespace beamer.view.design { }
@@ -276,7 +274,6 @@ namespace ixsavo.view.beam.loads { }
 namespace ixsavo.view.beam.mouse { }
 namespace ixsavo.view.benchmark { }
 namespace ixsavo.view.client.dao { }
-namespace ixsavo.view.components { }
 namespace ixsavo.view.contexts.db { }
 namespace ixsavo.view.controller { }
 namespace ixsavo.view.controller.edit { }
@@ -387,8 +384,6 @@ namespace jalrofen.app.session { }
 namespace jalrofen.app.units { }
 namespace jalrofen.app.view { }
 namespace jalrofen.app_mode.view { }
-namespace jalrofen.appkit.@internal { }
-namespace jalrofen.application.codecs { }
 namespace jalrofen.available { }
 namespace jalrofen.base_type.ex { }
 namespace jalrofen.beamer.model.designation { }

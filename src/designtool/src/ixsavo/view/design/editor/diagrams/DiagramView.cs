@@ -15,7 +15,7 @@ namespace ixsavo.view.design.editor
 	{
 		BeamDesignViewController _designViewController;
 
-		public BeamDesignViewController designViewController { set { _designViewController = value; } }
+		public BeamDesignViewController designViewController { get { return _designViewController; } set { _designViewController = value; } }
 
 
 		protected readonly PlotListView view;
