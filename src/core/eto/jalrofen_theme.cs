@@ -100,7 +100,7 @@ namespace jalrofen.core.config
 		}
 	}
 
-	struct theme
+	partial struct theme
 	{
 		/// <summary>The categories of plot label styles (PlotsBottomRulerView names it as caption_style).</summary>
 		public enum plot_label_style_category { }

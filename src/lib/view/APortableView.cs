@@ -605,6 +605,7 @@ namespace jalrofen.view
 		public Padding(double all) { top = all; bottom = all; left = all; right = all; }
 		[MethodImpl(MethodImplOptions.NoInlining)]
         public Padding(double vertical, double horizontal) { top = vertical; bottom = vertical; left = horizontal; right = horizontal; }
+        public Padding(double top, double right, double bottom, double left) { this.top = top; this.right = right; this.bottom = bottom; this.left = left; }
 
 		public double Vertical { [MethodImpl(MethodImplOptions.NoInlining)]get { return top + bottom; } }
         public double Horizontal { [MethodImpl(MethodImplOptions.NoInlining)]get { return left + right; } }

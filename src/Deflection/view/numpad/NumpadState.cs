@@ -23,6 +23,7 @@ namespace ixsavo.view.numpad
 
 		public unit_info? units
 		{
+			get => _units;
 			set => _units = value;
 		}
 
@@ -33,6 +34,7 @@ namespace ixsavo.view.numpad
 
 		public value_with_units? MinValue
 		{
+			get => _minValue;
 			set => _minValue = value;
 		}
 
@@ -43,6 +45,7 @@ namespace ixsavo.view.numpad
 
 		public value_with_units? MaxValue
 		{
+			get => _maxValue;
 			set => _maxValue = value;
 		}
 
@@ -133,5 +136,146 @@ namespace ixsavo.view.numpad
 			isNull = copy.isNull;
 			_onValidate = copy._onValidate;
 		}
+
+		// What the numpad view (NumpadEditPortableView) edits: the typed number in the state's units.
+		/// <summary>The number typed, in <see cref="units"/>; setting it starts the typing anew from that number.</summary>
+		public decimal Number
+		{
+			get
+			{
+				decimal number = 0;
+				foreach (var d in _controller.model.wholePart)
+					number = number * 10 + d.value;
+				decimal weight = 0.1M;
+				if (_controller.model.decimalPart != null)
+					foreach (var d in _controller.model.decimalPart)
+					{
+						number += d.value * weight;
+						weight /= 10;
+					}
+				return _controller.model.isPositive ? number : -number;
+			}
+			set
+			{
+				if (!isNull && value == Number)
+					return; // the same number: the digits stay as typed (a trailing separator or zeros)
+				isNull = false;
+				_controller.initialize(value);
+			}
+		}
+
+		/// <summary>Whether the typed number has a decimal separator.</summary>
+		public bool decimalSeparatorHasBeenPressed
+		{
+			get => _controller.model.decimalPart != null;
+			set
+			{
+				if (value)
+					_controller.addDecimalSeparator();
+				else if (_controller.model.decimalPart != null && _controller.model.decimalPart.Count == 0)
+					_controller.model.decimalPart = null;
+			}
+		}
+
+		/// <summary>How many digits may follow the separator (null: up to the numpad's limit).</summary>
+		public int? decimals;
+
+		/// <summary>Types a digit (or the separator, or Back); false if the typed number did not change.</summary>
+		public bool addOrUpdateDigit(Digit d)
+		{
+			var before = typedText;
+			if (d == Digit.Back)
+				_controller.backspace();
+			else if (d != Digit.Separator && decimals != null && _controller.model.decimalPart != null && _controller.model.decimalPart.Count >= decimals.Value)
+				return false;
+			else
+				_controller.append(d);
+			isNull = false;
+			return typedText != before;
+		}
+
+		/// <summary>Types the decimal separator; false if it was there already.</summary>
+		public bool pressDecimalSeparator()
+		{
+			if (decimals == 0)
+				return false;
+			return addOrUpdateDigit(Digit.Separator);
+		}
+
+		/// <summary>Takes the typed text as it stands: typing goes on at its end (in the decimals if it has a separator).</summary>
+		public void resetHistory()
+		{
+			retype(typedText);
+		}
+
+		void retype(string text)
+		{
+			_controller.clear();
+			foreach (var c in text)
+			{
+				if (c == '-')
+					_controller.flipSign();
+				else
+					_controller.append(Digit.ParseString(c.ToString()));
+			}
+		}
+
+		/// <summary>A copy: the same units, limits and typed text.</summary>
+		public NumpadState Clone()
+		{
+			var copy = new NumpadState();
+			copy.setValuesFrom(this);
+			copy.decimals = decimals;
+			copy.retype(typedText);
+			return copy;
+		}
+
+		/// <summary>The number as typed: sign, whole digits, separator and decimal digits.</summary>
+		public string typedText
+		{
+			get
+			{
+				var m = _controller.model;
+				var text = new System.Text.StringBuilder(m.isPositive ? "" : "-");
+				foreach (var d in m.wholePart)
+					text.Append(d.value);
+				if (m.decimalPart != null)
+				{
+					text.Append('.');
+					foreach (var d in m.decimalPart)
+						text.Append(d.value);
+				}
+				return text.ToString();
+			}
+		}
+
+		/// <summary>Why the number may not be taken (null: it may): below the minimum, above the maximum, or refused by <see cref="onValidate"/>.</summary>
+		public string validationError
+		{
+			get
+			{
+				var v = ComputedValueWithUnits;
+				if (v == null)
+					return null;
+				if (_minValue != null && (_minValueIsExclusive ? v.Value.value <= _minValue.Value.value : v.Value.value < _minValue.Value.value))
+					return "min";
+				if (_maxValue != null && v.Value.value > _maxValue.Value.value)
+					return "max";
+				if (_onValidate != null && !_onValidate(v.Value))
+					return "invalid";
+				return null;
+			}
+		}
+
+		/// <summary>A state showing the value, in its display units.</summary>
+		public static NumpadState fromVwu(value_with_units v)
+		{
+			var state = new NumpadState { units = v.displayUnits ?? v.units };
+			state.value = v;
+			return state;
+		}
+
+		/// <summary>A state with no value.</summary>
+		public static NumpadState unavailable() => new NumpadState { value = null };
 	}
 }

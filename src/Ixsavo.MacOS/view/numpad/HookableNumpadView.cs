@@ -25,7 +25,7 @@ using jalrofen.shapes;
 
 namespace ixsavo.view.design.numpad
 {
-    class HookableNumpadView : NumpadEditPortableView
+    partial class HookableNumpadView : NumpadEditPortableView
     {
 		Action relayoutRequestHandler;
 		public System.Action relayoutRequest
@@ -55,8 +55,8 @@ namespace ixsavo.view.design.numpad
 
         public void valuesWereChangedThroughTouchHandler()
         {
-            g.LogDebug("valueWereChangedThroughTouchHandler");
-            variablesEditor?.copyValuefromLinkedControllerToSubscriber(this, userUnits);
+            LoggingAndStats.shared.debugPrint("valueWereChangedThroughTouchHandler");
+            variablesEditor?.copyValuefromLinkedControllerToSubscriber(this, unitSettings);
         }
     }
 }

@@ -18,29 +18,45 @@ namespace ixsavo.view.design.numpad
     class NumpadButton : LabelButtonUIViewEx
     {
         public Digit? DigitValue;
+        float outerCornerRadius;
+        color? borderColorSource;
+        double borderWidth = 1;
+        stylesheet labelStyle, labelStyleDisabled;
+
+        /// <summary>A disabled button takes no click and shows its caption in the disabled style.</summary>
+        public bool disabled
+        {
+            set
+            {
+                isEnabled = !value;
+                var style = value ? labelStyleDisabled : labelStyle;
+                if (style.ForegroundColor != null)
+                    TextColor = style.ForegroundColor.Value;
+            }
+        }
 
         public NumpadButton(string caption, Digit? digitValue, NumpadStyles stylesheet)
         {
             if (stylesheet != null)
             {
-                textLabel.style = NumpadStyles.numpadLabelTextStyle;
-                contentPadding = new Padding(top: 15, right: 12, bottom: 0, left: 12);
+                TextFont = NumpadStyles.numpadLabelTextStyle.Font;
+                padding = new Padding(top: 15, right: 12, bottom: 0, left: 12);
             }
             else
             {
-                BackgroundColorSource = palss.numpad_button_background_color;
+                BackgroundColor = NumpadStyles.numpadButtonBackgroundColor;
 
-                contentPadding = new Padding(10, 6);
+                padding = new Padding(10, 6);
                 outerCornerRadius = 3f;
 
-                outerPaddingSource = dimss.border;
+                margin = new Padding(NumpadStyles.numpadButtonBorder);
 
                 borderColorSource = NumpadStyles.numpadButtonBorderColorSource;
-                labelStyle = model.styles.numpad_button_label;
-                focusedTextColorSource = NumpadStyles.numpadButtonTextActive;
-                labelStyleDisabled = model.styles.numpad_button_label_disabled;
+                labelStyle = NumpadStyles.numpadButtonLabel;
+                selected_TextColor = NumpadStyles.numpadButtonTextActive;
+                labelStyleDisabled = NumpadStyles.numpadButtonLabelDisabled;
             }
-            this.caption = caption;
+            this.Text = caption;
             DigitValue = digitValue;
         }
 
@@ -53,7 +69,7 @@ namespace ixsavo.view.design.numpad
             base.drawBackgroundHandler(g);
             if (borderWidth > 0 && borderColorSource != null)
             {
-                g.DrawRoundedRect(bounds.NSInsetBy(2, 2).ToCGRect(), outerCornerRadius, borderColorSource.Get(), borderWidth);
+                g.DrawRoundedRectangle(new Pen { Color = borderColorSource.Value, Width = borderWidth }, 2, 2, frame.width - 4, frame.height - 4, outerCornerRadius);
             }
         }
     }

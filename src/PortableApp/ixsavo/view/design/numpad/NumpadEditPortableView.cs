@@ -13,7 +13,7 @@ using ixsavo.view.beam;
 namespace ixsavo.view.design.numpad {
 	internal abstract partial class NumpadEditPortableView : PortableDraggableTouchContainer {
 		#region Layout Styles
-			readonly protected NumpadStyles styles;
+			readonly protected NumpadStyles styles = new NumpadStyles();
 		#endregion
 
 		#region View State
@@ -21,9 +21,9 @@ namespace ixsavo.view.design.numpad {
 
 			// Shadow of the model state that does not affect anything
 			// outside of the view
-			protected readonly NumpadState ViewState;
+			protected readonly NumpadState ViewState = new NumpadState();
 
-			readonly NumpadState OriginalState;
+			readonly NumpadState OriginalState = new NumpadState();
 		#endregion
 
 		private INativeAlert alert;
@@ -35,8 +35,8 @@ namespace ixsavo.view.design.numpad {
 		protected abstract bool IsHorizontalNumpadMode { get; }
 
 		public bool useDesktopWorkflow { get; protected set; }
-		protected BindableLabelController labelBinding { set; private get; }
-		public LightweightUserUnitsFacade unitSettings { set; private get; }
+		protected BindableLabelController labelBinding { set; get; }
+		public LightweightUserUnitsFacade unitSettings { set; protected get; }
 
 		RulerScroller rulerScroller;
 
@@ -49,57 +49,58 @@ namespace ixsavo.view.design.numpad {
 			get { return focusedLabel; }
 			set {
 				focusedLabel = value;
-				labelBinding.FocusedLabel = value;
+				labelBinding.hasFocus = value != null;
 		} }
 
 		private static double paddingAtBottomOfScreen { get; }
 
 		public override void create() {
-			alert = getNativeView().makeAlert();
+			alert = jalrofen.app.Platform.Current?.UIFramework.createAlert();
 
-			button0 = new NumpadButton(this, "0");
-			button1 = new NumpadButton(this, "1");
-			button2 = new NumpadButton(this, "2");
-			button3 = new NumpadButton(this, "3");
-			button4 = new NumpadButton(this, "4");
-			button5 = new NumpadButton(this, "5");
-			button6 = new NumpadButton(this, "6");
-			button7 = new NumpadButton(this, "7");
-			button8 = new NumpadButton(this, "8");
-			button9 = new NumpadButton(this, "9");
-			buttonDot = new NumpadButton(this, ".");
-			buttonFlipSign = new NumpadButton(this, "");
-			buttonBack = new NumpadButton(this, "");
+			button0 = new NumpadButton("0", Digit._0);
+			button1 = new NumpadButton("1", Digit._1);
+			button2 = new NumpadButton("2", Digit._2);
+			button3 = new NumpadButton("3", Digit._3);
+			button4 = new NumpadButton("4", Digit._4);
+			button5 = new NumpadButton("5", Digit._5);
+			button6 = new NumpadButton("6", Digit._6);
+			button7 = new NumpadButton("7", Digit._7);
+			button8 = new NumpadButton("8", Digit._8);
+			button9 = new NumpadButton("9", Digit._9);
+			buttonDot = new NumpadButton(".", Digit.Separator);
+			buttonFlipSign = new NumpadButton("±", null);
+			buttonBack = new NumpadButton("⌫", Digit.Back);
 
+			addSubviews(button0, button1, button2, button3, button4, button5, button6, button7, button8, button9, buttonDot, buttonBack, buttonFlipSign);
 			_createUnitButtons();
 
 			rulerScroller = new RulerScroller();
-			addSubview(rulerScroller);
+			addSubviews(rulerScroller);
 		}
 
 		public override void wireEvents() {
 			wireUnitButtonEvents();
 
-			button0.click += onNumberClick;
-			button1.click += onNumberClick;
-			button2.click += onNumberClick;
-			button3.click += onNumberClick;
-			button4.click += onNumberClick;
-			button5.click += onNumberClick;
-			button6.click += onNumberClick;
-			button7.click += onNumberClick;
-			button8.click += onNumberClick;
-			button9.click += onNumberClick;
-			buttonDot.click += _ => onDecimalSeparator();
-			buttonFlipSign.click += _ => onFlipSign();
-			buttonBack.click += _ => onBackButton();
+			button0.onClick += onNumberClick;
+			button1.onClick += onNumberClick;
+			button2.onClick += onNumberClick;
+			button3.onClick += onNumberClick;
+			button4.onClick += onNumberClick;
+			button5.onClick += onNumberClick;
+			button6.onClick += onNumberClick;
+			button7.onClick += onNumberClick;
+			button8.onClick += onNumberClick;
+			button9.onClick += onNumberClick;
+			buttonDot.onClick += _ => onDecimalSeparator();
+			buttonFlipSign.onClick += _ => onFlipSign();
+			buttonBack.onClick += _ => onBackButton();
 
 			wireRulerScroller();
 		}
 
 		private void wireUnitButtonEvents() {
 			foreach( UnitsNumpadButton ubutton in unitButtons )
-				ubutton.click += _ => unitButtonClick(ubutton);
+				ubutton.onClick += _ => unitButtonClick(ubutton);
 		}
 
 		private void wireRulerScroller() {
@@ -125,22 +126,22 @@ namespace ixsavo.view.design.numpad {
 		public override void unwireEvents() {
 			unwireUnitButtonEvents();
 
-			button0.click -= onNumberClick;
-			button1.click -= onNumberClick;
-			button2.click -= onNumberClick;
-			button3.click -= onNumberClick;
-			button4.click -= onNumberClick;
-			button5.click -= onNumberClick;
-			button6.click -= onNumberClick;
-			button7.click -= onNumberClick;
-			button8.click -= onNumberClick;
-			button9.click -= onNumberClick;
+			button0.onClick -= onNumberClick;
+			button1.onClick -= onNumberClick;
+			button2.onClick -= onNumberClick;
+			button3.onClick -= onNumberClick;
+			button4.onClick -= onNumberClick;
+			button5.onClick -= onNumberClick;
+			button6.onClick -= onNumberClick;
+			button7.onClick -= onNumberClick;
+			button8.onClick -= onNumberClick;
+			button9.onClick -= onNumberClick;
 			unwireRulerScroller();
 		}
 
 		private void unwireUnitButtonEvents() {
 			foreach( UnitsNumpadButton ubutton in unitButtons )
-				ubutton.click = null;
+				ubutton.onClick = null;
 		}
 
 		private void unwireRulerScroller() {
@@ -155,12 +156,12 @@ namespace ixsavo.view.design.numpad {
 			double paddingAtTop = realBounds.y;
 
 			var renderWidthCandidates = new List<double>();
-			renderWidthCandidates.Add(View.getContainingFrame(this).renderSize.x);
-			renderWidthCandidates.Add(View.getContainingFrame(this.getNativeView()).renderSize.x);
-			renderWidthCandidates.Add(View.getContainingFrame(this.getNativeView().superview).renderSize.x);
-			renderWidthCandidates.Add(View.getContainingFrame(View.getTopmost(this)).renderSize.x);
+			renderWidthCandidates.Add(frame.width);
+			renderWidthCandidates.Add(renderFrame.width);
+			renderWidthCandidates.Add(superview()?.frame.width ?? frame.width);
+			renderWidthCandidates.Add(topmost().frame.width);
 			renderWidthCandidates.Sort();
-			var availableRealSpaceWidth = renderWidthCandidates[0] - paddingAtTop * 2;
+			var availableRealSpaceWidth = renderWidthCandidates[0] - paddingAtLeft * 2;
 
 			double targetNumpadWidth = Math.Round(IsHorizontalNumpadMode ?
 				availableRealSpaceWidth / 2  :
@@ -175,7 +176,7 @@ namespace ixsavo.view.design.numpad {
 
 
 			// Don't place the numpad off-screen, even if the screen is smaller than we expected
-			if(row_y + buttonSize * (IsHorizontalNumpadMode ? 4 : 5) > View.getContainingFrame(this).renderSize.y - 10)
+			if(row_y + buttonSize * (IsHorizontalNumpadMode ? 4 : 5) > frame.height - 10)
 				buttonSize = Math.Round( (availableRealSpaceWidth - (row_y + buttonSize) / 5) / 6);
 
 			layoutGridButtons(row_x, buttonSize, targetNumpadWidth);
@@ -187,10 +188,10 @@ namespace ixsavo.view.design.numpad {
 
 			// Position the flyout numpad such that it won't appear at the bottom of the screen.
 			if((row_y + buttonSize * (IsHorizontalNumpadMode ? 4 : 5)) >
-					View.getContainingFrame(this.getSuperview()).height -
+					(superview()?.frame.height ?? frame.height) -
 					paddingAtBottomOfScreen)
 			{
-				translate(0, Math.Min(0, View.getContainingFrame(this.getSuperview()).height -
+				translate(0, Math.Min(0, (superview()?.frame.height ?? frame.height) -
 					paddingAtBottomOfScreen - (row_y + buttonSize * (IsHorizontalNumpadMode ? 4 : 5))
 				));
 				paddingAtTop = realBounds.y + buttonSize / 2;
@@ -198,20 +199,20 @@ namespace ixsavo.view.design.numpad {
 
 
 			if(rulerScroller != null) {
-				var labelFrame = labelBinding.labelFrame;
-				paddingAtLeft = labelFrame.x + labelFrame.sizex;
+				var labelFrame = labelBinding.Label?.maybeHitRegion ?? default(rectangle);
+				paddingAtLeft = labelFrame.x + labelFrame.width;
 				row_x = paddingAtLeft;
 				var numpadGridButtonWidth = 3 * buttonSize;
-				var rulerScrollerTotalWidth = realFrame.sizex - row_x - numpadGridButtonWidth;
-				rulerScroller.setBounds(row_x, paddingAtTop,
+				var rulerScrollerTotalWidth = frame.width - row_x - numpadGridButtonWidth;
+				rulerScroller.frame = new rectangle(row_x, paddingAtTop,
 					rulerScrollerTotalWidth, row_y - paddingAtTop);
 
 				rulerScroller.setValue(ViewState.Number,
-					 labelBinding.MinValue,
-					 labelBinding.MaxValue,
-					 unitSettings.metric &&
-					 FocusedLabel.initialMode.value.type == MeasurementType.distinterval &&
-					 FocusedLabel.initialMode.value.METRIC_subtype == MetricDistintervalType.si_inverse);
+					 inViewUnits(ModelState?.MinValue),
+					 inViewUnits(ModelState?.MaxValue),
+					 showStandardFractions &&
+					 ViewState.units?.data?.Family == UnitFamily.Imperial &&
+					 ViewState.units?.measurementType == MeasurementType.Length);
 			}
 		}
 
@@ -225,12 +226,12 @@ namespace ixsavo.view.design.numpad {
 			while(r < unitsBar.Count) {
 				var ub = unitsBar[r];
 				if( r + x / buttonSize < unitsBar.Count ) {
-					ub.frame = new jalrofen.vectors.Vector(left + x, realBounds.y, buttonSize, buttonSize);
+					ub.frame = new rectangle(left + x, realBounds.y, buttonSize, buttonSize);
 					ub.prepareForMirroring();
 					gridLocations.Add(new GridDescription { x = x + left, y = buttonSize, paddingX = 0, paddingY = buttonSize});
-					ub.visible = true;
+					ub.hidden = false;
 				} else
-					ub.visible = false;
+					ub.hidden = true;
 				x += (int)buttonSize;
 				++r;
 			}
@@ -246,7 +247,7 @@ namespace ixsavo.view.design.numpad {
 					new GridDescription { x = buttonSize * 2, y = 0, paddingX = 0, paddingY = 0},
 					new GridDescription { x = buttonSize * 2, y = buttonSize, paddingX = 0, paddingY = 0},
 					new GridDescription { x = buttonSize * 2, y = buttonSize * 2, paddingX = 0, paddingY = 0}
-				}).Map(_ => {
+				}).Select(_ => {
 					_.x += Math.Round(targetNumpadWidth / 2 - buttonSize);
 					_.y += Math.Round(buttonSize * 2);
 					return _;
@@ -272,7 +273,7 @@ namespace ixsavo.view.design.numpad {
 					new GridDescription { x = buttonSize * 4, y = buttonSize * 0, paddingX = buttonSize, paddingY = buttonSize * 3},
 					new GridDescription { x = buttonSize * 4, y = buttonSize * 1, paddingX = buttonSize, paddingY = buttonSize * 3},
 					new GridDescription { x = buttonSize * 4, y = buttonSize * 2, paddingX = buttonSize, paddingY = buttonSize * 3},
-				}).Map(_ => {
+				}).Select(_ => {
 					_.x += left;
 					return _;
 				}));
@@ -288,9 +289,9 @@ namespace ixsavo.view.design.numpad {
 			) {
 				var g = gridLocations[i];
 				++i;
-				keypadButton.frame = new Vector(g.x, g.y, buttonSize, buttonSize);
-				keypadButton.deltaPadding.x = g.paddingX;
-				keypadButton.deltaPadding.y = g.paddingY;
+				keypadButton.frame = new rectangle(g.x, g.y, buttonSize, buttonSize);
+				((APortableView)keypadButton).margin = new Padding(0, g.paddingX,
+					g.paddingY, 0);
 				keypadButton.prepareForMirroring();
 			}
 
@@ -312,7 +313,7 @@ namespace ixsavo.view.design.numpad {
 				rulerScroller.setValue(value, 
 					minValue,
 					maxValue,
-					unitSettings.metric && usingFps);
+					unitSettings?.lengthDisplayMode == 0 && usingFps);
 
 			if(clearPicker)
 				rulerScroller.setCurrentValue(0, true);
@@ -320,7 +321,7 @@ namespace ixsavo.view.design.numpad {
 
 		protected void unsetFocusedLabel() {
 			if(FocusedLabel != null) {
-				FocusedLabel.focused = false;
+				FocusedLabel.cursorDisplayState = false;
 				FocusedLabel = null;
 			}
 		}
@@ -334,21 +335,22 @@ namespace ixsavo.view.design.numpad {
 
 		private void applyStylesToUnitButtons() {
 			foreach( var unitButton in unitButtons ) {
-				unitButton.style = unitButton.unitInfo.system == UnitSystem.none ?
+				unitButton.style = unitButton.unitInfo.data?.Family == null ?
 					null : styles.NumpadIconButtonStyle;
-				unitButton.highlightStyle = unitButton.unitInfo.system == UnitSystem.none ?
+				unitButton.highlightStyle = unitButton.unitInfo.data?.Family == null ?
 					null : styles.NumpadIconHighlightedButtonStyle;
 			}
 		}
 
 		protected void updateViewStateFromModelState(bool clearPicker = true, bool preferCurrentViewState = false, bool animated = true) {
-			if( labelBinding.FocusedLabel == null )
+			if( FocusedLabel == null )
 				return;
 
 			ModelState = labelBinding.value;
+			ViewState.setValuesFrom(ModelState);
 			var orgViewState = ViewState;
 			if( !preferCurrentViewState )
-				orgViewState = labelBinding.Clone();
+				orgViewState = labelBinding.value.Clone();
 			ViewState.resetHistory();
 			// Set the view state first as the model state is live.
 			ViewState.Number = orgViewState.Number;
@@ -358,20 +360,20 @@ namespace ixsavo.view.design.numpad {
 			if( !clearPicker )
 				return;
 
-			var pickerValue = ModelState.value;
-			if( ModelState.mode.value.type == MeasurementType.fractional ||
-				ModelState.mode.value.type == MeasurementType.stops ||
+			var pickerValue = ModelState.Number;
+			if( ModelState.units?.measurementType == MeasurementType.fractional ||
+				ModelState.units?.measurementType == MeasurementType.stops ||
 				!preferCurrentViewState ) {
 				setPickerValue(pickerValue,
-					labelBinding.MinValue,
-					labelBinding.MaxValue,
+					inViewUnits(ModelState.MinValue),
+					inViewUnits(ModelState.MaxValue),
 					true,
 					false);
 			}
 
 			updateUnitButtons();
 
-			View.animate( .25 * 0, delegate() {
+			animate( .25 * 0, delegate() {
 				updateFlipSignButtonVisibility();
 			});
 		}
@@ -380,7 +382,7 @@ namespace ixsavo.view.design.numpad {
 			_removeUnitButtons();
 			toFront(rulerScroller);
 			_createUnitButtons();
-			layout();
+			relayout();
 		}
 
 		private void _removeUnitButtons() {
@@ -390,18 +392,20 @@ namespace ixsavo.view.design.numpad {
 		}
 
 		private void _createUnitButtons() {
-			LabelState state = labelBinding.value;
+			NumpadState state = labelBinding?.value;
+			if( state?.units == null )
+				return;
 
 			IEnumerable<unit_info> primaryUnitsToDisplay =
-				unit_info.getUnitsToDisplayInNumpadForMode( state.mode.value, unitSettings.subtype );
+				unit_info.getUnitsToDisplayInNumpadForMode( state.units.Value.measurementType.Value, unitSettings?.unitFor(state.units.Value.measurementType.Value).data?.Family );
 			
 			foreach( var unit_info in primaryUnitsToDisplay ) {
-				var unitButton = new UnitsNumpadButton(this, unit_info);
-				if( unit_info.ID == state.unit.ID ) {
+				var unitButton = new UnitsNumpadButton(unit_info);
+				if( unit_info.Equals(state.units.Value) ) {
 					unitButton.highlighted = true;
 				}
 				this.unitButtons.Add(unitButton);
-				addSubview(unitButton);
+				addSubviews(unitButton);
 			}
 			wireUnitButtonEvents();
 
@@ -410,19 +414,19 @@ namespace ixsavo.view.design.numpad {
 
 		private void unitButtonClick(UnitsNumpadButton b) {
 			decimal oldValue;
-			var oldUnit = ModelState.unit;
-			var oldMode = ModelState.mode.value;
-			decimal newValue = ModelState.unit.convert(ViewState.Number, b.unitInfo, out oldValue);
+			var oldUnit = ModelState.units;
+			var oldMode = ModelState.units?.measurementType;
+			decimal newValue = ModelState.units.Value.convert(ViewState.Number, b.unitInfo, out oldValue);
 
 			// Update the view state first.
 			try {
-				ViewState.unit = b.unitInfo;
+				ViewState.units = b.unitInfo;
 				ViewState.Number = newValue;
 				commitUserValue(true);
 				updateUnitButtons();
 			} catch(Exception) {
-				ViewState.unit = oldUnit;
-				ViewState.mode.value = oldMode;
+				ViewState.units = oldUnit;
+				ViewState.Number = oldValue;
 			}
 		}
 
@@ -436,13 +440,14 @@ namespace ixsavo.view.design.numpad {
 		/// Apply change from the view state to the model
 		/// </summary>
 		protected void updateModelUsingViewState() {
-			var obj = labelBinding.FocusedLabel;
+			var obj = FocusedLabel;
 			if( obj == null )
 				return;
 
 			ModelState = labelBinding.value;
 			ModelState.Number = ViewState.Number;
-			ModelState.unit = ViewState.unit;
+			ModelState.units = ViewState.units;
+			writeViewStateToLabel();
 		}
 
 		protected void updateModelStateUsingModel() {
@@ -458,9 +463,9 @@ namespace ixsavo.view.design.numpad {
 			if(FocusedLabel == null)
 				return;
 
-			var so = FocusedLabel.value;
-			so.Shake(); // an AxisState with no value restriction will allow (briefly) an invalid value (negative).
-			FocusedLabel.set(so);
+			var so = FocusedLabel.nextState;
+			so.DisplayErrorState = true; // an AxisState with no value restriction will allow (briefly) an invalid value (negative).
+			labelBinding.invalidate();
 		}
 
 		private void enableFlipSignButton() {
@@ -475,7 +480,7 @@ namespace ixsavo.view.design.numpad {
 		private void onBackButton() {
 			int oldValue = (int)ViewState.Number;
 
-			Provider.current.haptic.tap();
+			nativeView?.performHapticFeedback();
 			if( !ViewState.addOrUpdateDigit(Digit.Back) )
 				return;
 
@@ -486,7 +491,7 @@ namespace ixsavo.view.design.numpad {
 		}
 
 		private void onDecimalSeparator() {
-			Provider.current.haptic.tap();
+			nativeView?.performHapticFeedback();
 			if( !ViewState.pressDecimalSeparator() )
 				return;
 
@@ -495,13 +500,14 @@ namespace ixsavo.view.design.numpad {
 
 		private void onNumberClick(IPortableView _button) {
 			var btn = (NumpadButton)_button;
-			this._onDigitInput((Digit)int.Parse(btn.caption));
+			this._onDigitInput((Digit)int.Parse(btn.Text));
 		}
 
 		private void _onDigitInput(Digit d) {
 			decimal oldValue = ViewState.Number;
 
-			Provider.current.haptic.tap();
+			nativeView?.performHapticFeedback();
+			replaceSelection();
 			if( !ViewState.addOrUpdateDigit(d) )
 				return;
 
@@ -514,8 +520,8 @@ namespace ixsavo.view.design.numpad {
 		private void onFlipSign() {
 			var oldValue = (int)ViewState.Number;
 
-			Provider.current.haptic.tap();
-			ViewState.FlipSign();
+			nativeView?.performHapticFeedback();
+			ViewState.controller.flipSign();
 
 			commitUserValue(false);
 
@@ -524,7 +530,7 @@ namespace ixsavo.view.design.numpad {
 		}
 
 		private void raiseViewStateChangedEvent() {
-			var newLabelState = LabelState.fromAxisState(ViewState);
+			var newLabelState = ViewState.Clone();
 			labelBinding.value = newLabelState;
 		}
 		#endregion
@@ -548,6 +554,15 @@ namespace ixsavo.view.design.numpad {
 		public stylesheet rulerStylesheet {get;}
 		public stylesheet rulerStylesheet2 {get;}
 		public stylesheet rulerStylesheetDark {get;}
+
+		// The keys' look (NumpadButton): caption font and colors, background, border.
+		public static stylesheet numpadLabelTextStyle => new stylesheet { Font = new Font("", 22), ForegroundColor = colors.Black };
+		public static stylesheet numpadButtonLabel => new stylesheet { Font = new Font("", 17), ForegroundColor = colors.Black };
+		public static stylesheet numpadButtonLabelDisabled => new stylesheet { Font = new Font("", 17), ForegroundColor = colors.LightGray };
+		public static color numpadButtonBackgroundColor => colors.WhiteSmoke;
+		public static color numpadButtonBorderColorSource => colors.LightGray;
+		public static color numpadButtonTextActive => colors.DodgerBlue;
+		public static double numpadButtonBorder => 1;
 
 		static theme darkTheme { get {
 			dimension iconFontSize = 2.0f;

@@ -8,22 +8,40 @@ using jalrofen.vectors;
 namespace ixsavo.view.design.numpad {
 	class RulerScroller : APortableView<IPlainNativeView> {
 		stylesheet inheritedStyleSheet, accentStyleSheet, darkStyleSheet;
+		readonly RulerScrollerContents contents = new RulerScrollerContents();
+
+		/// <summary>Called with the value at the ruler's centre when a drag moves it past a whole number.</summary>
+		public Action<decimal> EdgeNumberChange;
+		decimal currentValueAtTouchStart;
+
+		/// <summary>Moves the ruler by <paramref name="offset"/> from the value it shows; while dragged, reports crossing a whole number.</summary>
+		public void setCurrentValue(decimal offset, bool animated) {
+			var before = contents.value + contents.getCurrentValue();
+			contents.setCurrentValue(offset, animated);
+			var after = contents.value + contents.getCurrentValue();
+			if (isTracking && Math.Floor(after) != Math.Floor(before))
+				EdgeNumberChange?.Invoke(Math.Floor(after));
+			invalidate();
+		}
+
+		/// <summary>The ruler's offset: while dragged, the offset at the touch plus one unit per minor tick dragged.</summary>
+		decimal getCurrentValue() => isTracking ? currentValueAtTouchStart + (decimal)Math.Round(screenYShift / minorTickScreenSpacing) : contents.getCurrentValue();
 
 		public stylesheet style {set {
 			inheritedStyleSheet = value;
-			getNativeView().inheritedStyle = value; }}
+			contents.inheritedStyle = value; }}
 		public stylesheet accentStyle {set {
 			accentStyleSheet = value;
-			getNativeView().accentStyle = value; }}
+			contents.accentStyle = value; }}
 		public stylesheet darkStyle {set {
 			darkStyleSheet = value;
-			getNativeView().darkStyle = value; }}
+			contents.darkStyle = value; }}
 
-		public bool compactLayout {set { getNativeView().compactLayout = value; }}
+		public bool compactLayout {set { contents.compactLayout = value; }}
 
 		bool usePowersOf2 {set { 
 			powersOf2 = value;
-			getNativeView().usePowersOf2 = value ? incrementPower : 0;
+			contents.usePowersOf2 = value ? incrementPower : 0;
 		}}
 
 		/// <summary>
@@ -31,7 +49,7 @@ namespace ixsavo.view.design.numpad {
 		/// </summary>
 		int incrementPow {set {
 			incrementPower = value;
-			getNativeView().incrementPow = value; }}
+			contents.incrementPow = value; }}
 
 		/// <summary>
 		/// What N should be in Power of N.
@@ -46,14 +64,15 @@ namespace ixsavo.view.design.numpad {
 		/// How many one's place digits should appear in a medium-sized tick mark?
 		/// </summary>
 		int minorTickCount { get { return Math.Abs((int)Math.Pow(rulerBase, incrementPower)); } }
-		decimal? MinScrollerValue {set { getNativeView().minScrollerValue = value.HasValue ? (double?) value.Value : null; }}
-		decimal? MaxScrollerValue {set { getNativeView().maxScrollerValue = value.HasValue ? (double?) value.Value : null; }}
+		decimal? MinScrollerValue {set { contents.minScrollerValue = value.HasValue ? (double?) value.Value : null; }}
+		decimal? MaxScrollerValue {set { contents.maxScrollerValue = value.HasValue ? (double?) value.Value : null; }}
 
 		public void setValue(in decimal initialScrollerValue,
 							 in decimal? MinScrollerValue,
 							 in decimal? MaxScrollerValue,
 							 in bool usePowersOf2)
 		{
+			contents.value = initialScrollerValue;
 			this.MinScrollerValue = MinScrollerValue;
 			this.MaxScrollerValue = MaxScrollerValue;
 			this.usePowersOf2 = usePowersOf2;
@@ -73,7 +92,7 @@ namespace ixsavo.view.design.numpad {
 		}
 
 		public override void LayoutSubviews() {
-			getNativeView().setBounds(0, 0, realBounds.x, realBounds.y );
+			contents.setBounds(0, 0, frame.width, frame.height );
 		}
 
 		public override void paint(IGraphics g) {
@@ -81,13 +100,16 @@ namespace ixsavo.view.design.numpad {
 			base.paint(g);
 			
 			/// Don't paint the box shadow for the ruler scroller.
-			getNativeView().renderContentsToGraphics(g);
+			contents.renderContentsToGraphics(g, minorTickScreenSpacing, minorTickCount);
 		}
 
 		protected override void touchesBegan(touch_args args) {
+			if(args.location == null)
+				return;
 			isTracking = true;
-			initialLocation = args.touches[0].frameContainerLocation;
-			screenYCenter = args.touches[0].frameContainerLocation.y;
+			initialLocation = args.location;
+			screenYCenter = args.location.y;
+			currentValueAtTouchStart = contents.getCurrentValue();
 			screenYShift = 0;
 			clampVerticalShift();
 		}
@@ -96,14 +118,24 @@ namespace ixsavo.view.design.numpad {
 			// Make sure we don't continue a move when we're not supposed to.
 			if(!isTracking)
 				return;
-			var newLocation = args.touches[0].frameContainerLocation;
+			var newLocation = args.location;
+			if(newLocation == null)
+				return;
 			screenYShift = -(newLocation.y - initialLocation.y);
-			getNativeView().setCurrentValue(getNativeView().getCurrentValue(),true);
+			setCurrentValue(getCurrentValue(),true);
+		}
+
+		protected override void touchesEnded(touch_args args) {
+			isTracking = false;
+		}
+
+		protected override void touchesCancelled(touch_args args) {
+			isTracking = false;
 		}
 
 		private void clampVerticalShift() {
-			var mainRender = View.getContainingFrame(this).renderSize;
-			var localMainRender = View.getContainingFrame(this).renderSize;
+			var mainRender = superview() is IPortableView container ? new Vector(container.frame.width, container.frame.height) : new Vector(frame.width, frame.height);
+			var localMainRender = new Vector(frame.width, frame.height);
 			var delta = mainRender - localMainRender;
 			
 			// Clamp up to no stroke
