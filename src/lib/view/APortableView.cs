@@ -111,7 +111,8 @@ namespace jalrofen.view
 		public Padding padding{set{
 			AssertForceMainQueue.perform(()=>{
 				_padding = value;
-				setFrameWithPadding (_nativeView.frame);
+				if (_nativeView != null)
+					setFrameWithPadding (_nativeView.frame);
 			});
 		}}
 
@@ -286,7 +287,7 @@ namespace jalrofen.view
 		{
 			AssertForceMainQueue.perform (()=>{
 
-				if (ignoreInvalidate) {
+				if (ignoreInvalidate || _nativeView == null) {
 					return;
 				}
 

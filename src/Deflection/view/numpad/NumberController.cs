@@ -10,6 +10,9 @@ namespace ixsavo.view.numpad
 		internal readonly NumberModel model = new NumberModel();
 		private EditingState editingState;
 
+		/// <summary>Whether digits typed go after the separator.</summary>
+		internal bool isEditingDecimals => editingState == EditingState.Fractional;
+
 		public void initialize(decimal value)
 		{
 			clear();

@@ -167,13 +167,13 @@ namespace ixsavo.view.numpad
 		/// <summary>Whether the typed number has a decimal separator.</summary>
 		public bool decimalSeparatorHasBeenPressed
 		{
-			get => _controller.model.decimalPart != null;
+			get => _controller.model.decimalPart != null && (_controller.model.decimalPart.Count > 0 || _controller.isEditingDecimals);
 			set
 			{
 				if (value)
 					_controller.addDecimalSeparator();
-				else if (_controller.model.decimalPart != null && _controller.model.decimalPart.Count == 0)
-					_controller.model.decimalPart = null;
+				else if (typedText.EndsWith(".", StringComparison.Ordinal))
+					retype(typedText.TrimEnd('.'));
 			}
 		}
 
@@ -239,7 +239,7 @@ namespace ixsavo.view.numpad
 				var text = new System.Text.StringBuilder(m.isPositive ? "" : "-");
 				foreach (var d in m.wholePart)
 					text.Append(d.value);
-				if (m.decimalPart != null)
+				if (decimalSeparatorHasBeenPressed)
 				{
 					text.Append('.');
 					foreach (var d in m.decimalPart)

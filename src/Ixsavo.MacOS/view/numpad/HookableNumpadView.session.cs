@@ -62,6 +62,7 @@ namespace ixsavo.view.design.numpad
             var trimmed = (text ?? "").Trim();
             value = trimmed;
             var unit = Units.UnitInfoDataByUnit.Values
+                .Select(u => { u.Display ??= u.key.nameId; return u; })
                 .Where(u => !string.IsNullOrEmpty(u.Display) && trimmed.EndsWith(u.Display, StringComparison.Ordinal))
                 .OrderByDescending(u => u.Display.Length)
                 .Select(u => (unit_info_data?)u).FirstOrDefault();
@@ -133,7 +134,7 @@ namespace ixsavo.view.design.numpad
                     shown = formatPlaceholderFromValue != null ? formatPlaceholderFromValue(d) : notation.format(d);
                 else
                     shown = formattedValue ?? "";
-                var text = string.Join(" ", new[] { prefix.showingOnly, shown, unitsLabel, suffix.showingOnly }.Where(t => !string.IsNullOrEmpty(t)));
+                var text = string.Join(" ", new[] { prefix.showingOnly, shown, ViewState.units is unit_info u ? u.data?.Display ?? u.nameId : unitsLabel, suffix.showingOnly }.Where(t => !string.IsNullOrEmpty(t)));
                 return text;
             }
         }

@@ -50,14 +50,20 @@ namespace ixsavo.view.design.numpad {
 		protected bool writeViewStateToLabel() {
 			if (labelBinding == null || ViewState.units == null)
 				return false;
-			if (configureMinAndMax && ViewState.validationError != null) {
-				Shake();
+			if (ViewState.typedText.TrimStart('-').Length == 0 || (configureMinAndMax && ViewState.validationError != null)) {
+				if (configureMinAndMax && ViewState.validationError != null)
+					Shake();
+				labelBinding.value = ViewState.Clone(); // kept as typed until it may be taken
 				return false;
 			}
 			if (FocusedLabel != null)
 				FocusedLabel.nextState.DisplayErrorState = false;
 			labelBinding.writeToModel(ViewState.isNull ? null : (double?)ViewState.Number, ViewState.units.Value);
-			labelBinding.value = labelBinding.readFromModel();
+			// The label's value is the number as typed (separator, trailing zeros) unless the model took another one.
+			var fromModel = labelBinding.readFromModel();
+			var taken = fromModel.ComputedValueWithUnits?.value;
+			var typed = ViewState.ComputedValueWithUnits?.value;
+			labelBinding.value = taken != null && typed != null && Math.Abs(taken.Value - typed.Value) <= 1e-9 * Math.Max(1, Math.Abs(typed.Value)) ? ViewState.Clone() : fromModel;
 			return true;
 		}
 

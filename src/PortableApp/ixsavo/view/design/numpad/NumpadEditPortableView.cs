@@ -54,7 +54,8 @@ namespace ixsavo.view.design.numpad {
 
 		private static double paddingAtBottomOfScreen { get; }
 
-		public override void create() {
+		public override void onCreate() {
+			base.onCreate();
 			alert = jalrofen.app.Platform.Current?.UIFramework.createAlert();
 
 			button0 = new NumpadButton("0", Digit._0);
