@@ -106,12 +106,35 @@ namespace ixsavo.view.design.numpad
 
         public override void paint(IGraphics g)
         {
-
+            var state = _onReadValue?.Invoke() ?? _value;
+            var style = _adapter != null && _adapter.hasFocus ? _editingStyle : _style;
+            string text;
+            if (state == null || state.isNull || state.units == null)
+            {
+                text = "—";
+                style = _subtleStyle;
+            }
+            else
+            {
+                text = (useInputSigFigs ? state.typedText : notation.format((double)state.Number)) + " " + userUnits.labelFor(state.units);
+            }
+            if (_labelFormatter != null)
+                text = _labelFormatter(text);
+            g.DrawString(text, style.Font ?? new Font("", 13), new SolidBrush(style.ForegroundColor ?? colors.Black), 0, 0);
+            base.paint(g);
         }
 
         protected override void touchesEnded(touch_args args)
         {
-
+            if (_isReadOnly || args.location == null)
+                return;
+            _adapter ??= new BindableLabelControllerAdapter();
+            _adapter.view = this;
+            var state = _onReadValue?.Invoke() ?? _value;
+            if (state?.ComputedValueWithUnits is value_with_units v)
+                _adapter.MarkerValue = new value_with_units(v.value, v.units, state.units);
+            _onEditStarted?.Invoke();
+            _numpadController?.triggerStartOrTransferNumpadMode(_viewWithinScroll ?? this, _viewWithinScroll != null ? frame : (rectangle?)null, _adapter, null);
         }
 
         public void receiveProps(ixsavo.view.numpad.NumpadState value)

@@ -7,7 +7,7 @@ using jalrofen.numerics;
 
 namespace jalrofen.config
 {
-	internal class LightweightUserUnitsFacade
+	internal partial class LightweightUserUnitsFacade
 	{
 		internal readonly Dictionary<string, unit_info> dataRef;
 		public static LightweightUserUnitsFacade _default { get; } = new LightweightUserUnitsFacade(new Dictionary<string, unit_info>());
