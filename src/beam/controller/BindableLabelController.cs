@@ -123,6 +123,7 @@ namespace ixsavo.view.beam {
 
 		void onCursorTimerTick(object state) {
 			cursorVisible = !cursorVisible;
+			label.cursorDisplayState = cursorVisible;
 			invalidate ();
 		}
 	}

@@ -137,6 +137,9 @@ namespace ixsavo.view.design.numpad {
 			button7.onClick -= onNumberClick;
 			button8.onClick -= onNumberClick;
 			button9.onClick -= onNumberClick;
+			buttonDot.onClick = null;
+			buttonFlipSign.onClick = null;
+			buttonBack.onClick = null;
 			unwireRulerScroller();
 		}
 
