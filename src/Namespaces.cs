@@ -53,7 +53,6 @@ namespace beamer.cantilever { }
 namespace beamer.cantilever.analysis { }
 namespace beamer.charts { }
 namespace beamer.cloud { }
-namespace beamer.common.Constants { }
 namespace beamer.common.commands { }
 namespace beamer.common.format { }
 namespace beamer.common.math { }
@@ -87,7 +86,6 @@ namespace beamer.geometry_math { }
 namespace beamer.geometry_type { }
 namespace beamer.localization { }
 namespace beamer.math { }
-namespace beamer.math.integration { }
 namespace beamer.matrix.commands { }
 namespace beamer.matrix.geometries { }
 namespace beamer.model.beam { }
@@ -125,7 +123,6 @@ namespace beamer.plot.cairo { }
 namespace beamer.render.renderers { }
 namespace beamer.scenarios { }
 namespace beamer.stresscalc { }
-namespace beamer.util { }
 namespace beamer.util.logging { }
 namespace beamer.ux { }
 namespace beamer.view.design { }
@@ -277,7 +274,6 @@ namespace ixsavo.view.beam.loads { }
 namespace ixsavo.view.beam.mouse { }
 namespace ixsavo.view.benchmark { }
 namespace ixsavo.view.client.dao { }
-namespace ixsavo.view.components { }
 namespace ixsavo.view.contexts.db { }
 namespace ixsavo.view.controller { }
 namespace ixsavo.view.controller.edit { }
@@ -388,7 +384,6 @@ namespace jalrofen.app.session { }
 namespace jalrofen.app.units { }
 namespace jalrofen.app.view { }
 namespace jalrofen.app_mode.view { }
-namespace jalrofen.application.codecs { }
 namespace jalrofen.available { }
 namespace jalrofen.base_type.ex { }
 namespace jalrofen.beamer.model.designation { }
@@ -496,7 +491,6 @@ namespace jalrofen.redux { }
 namespace jalrofen.requests { }
 namespace jalrofen.seismograph { }
 namespace jalrofen.selectors.diagrams { }
-namespace jalrofen.serialization { }
 namespace jalrofen.serialization.Table { }
 namespace jalrofen.settings { }
 namespace jalrofen.shapes { }
@@ -554,6 +548,7 @@ namespace limitstate.core { }
 namespace limitstate.eurocode.ratios { }
 namespace limitstate.i_should_be_in_common { }
 namespace limitstate.processing { }
+namespace limitstate.resistance { }
 namespace limitstate.resistance_execution { }
 namespace mac.views.misc { }
 namespace macos_drawing { }
