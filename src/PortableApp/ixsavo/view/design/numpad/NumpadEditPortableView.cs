@@ -203,7 +203,7 @@ namespace ixsavo.view.design.numpad {
 
 
 			if(rulerScroller != null) {
-				var labelFrame = labelBinding.Label?.maybeHitRegion ?? default(rectangle);
+				var labelFrame = labelBinding?.Label?.maybeHitRegion ?? new rectangle(0, 0, 0, 0);
 				paddingAtLeft = labelFrame.x + labelFrame.width;
 				row_x = paddingAtLeft;
 				var numpadGridButtonWidth = 3 * buttonSize;
@@ -291,6 +291,10 @@ namespace ixsavo.view.design.numpad {
 				buttonDot, button0, buttonBack,
 				buttonFlipSign}.Reverse()
 			) {
+				// Keys without a place in the grid (before a label is bound there are no unit keys) are not shown.
+				((APortableView)keypadButton).hidden = i >= gridLocations.Count;
+				if( i >= gridLocations.Count )
+					continue;
 				var g = gridLocations[i];
 				++i;
 				keypadButton.frame = new rectangle(g.x, g.y, buttonSize, buttonSize);

@@ -13,14 +13,19 @@ namespace ixsavo.view.design.numpad {
 		/// <summary>Called with the value at the ruler's centre when a drag moves it past a whole number.</summary>
 		public Action<decimal> EdgeNumberChange;
 		decimal currentValueAtTouchStart;
+		bool reportingEdge;
 
 		/// <summary>Moves the ruler by <paramref name="offset"/> from the value it shows; while dragged, reports crossing a whole number.</summary>
 		public void setCurrentValue(decimal offset, bool animated) {
 			var before = contents.value + contents.getCurrentValue();
 			contents.setCurrentValue(offset, animated);
 			var after = contents.value + contents.getCurrentValue();
-			if (isTracking && Math.Floor(after) != Math.Floor(before))
-				EdgeNumberChange?.Invoke(Math.Floor(after));
+			if (isTracking && !reportingEdge && Math.Floor(after) != Math.Floor(before)) {
+				// what the numpad types in answer moves the ruler too: that is not reported again
+				reportingEdge = true;
+				try { EdgeNumberChange?.Invoke(Math.Floor(after)); }
+				finally { reportingEdge = false; }
+			}
 			invalidate();
 		}
 
