@@ -94,7 +94,7 @@ namespace ixsavo.view.beam {
 		public bool hasFocus { get; set; }
 		NumpadState editState;
 		/// <summary>The label's value as the numpad edits it: read from the model when first asked for, then what the numpad gives it.</summary>
-		public NumpadState value { get => editState ??= readFromModel(); set => editState = value; }
+		public NumpadState value { get => editState ??= readFromModel()?.Clone(); set => editState = value; }
 		
 		public abstract void writeToModel(double? value, jalrofen.numerics.unit_info units);
 		public abstract NumpadState readFromModel();

@@ -20,7 +20,7 @@ namespace ixsavo.view.design.numpad
         public void insertSubscriber(HookableNumpadView numpad, LightweightUserUnitsFacade userUnits)
         {
             subscriber = numpad;
-            controller.value = controller.readFromModel();
+            controller.value = controller.readFromModel()?.Clone();
             numpad.bind(controller, userUnits, this);
             controller.startBlinking();
         }
@@ -39,7 +39,7 @@ namespace ixsavo.view.design.numpad
         {
             if (subscriber != numpad)
                 return;
-            controller.value = controller.readFromModel();
+            controller.value = controller.readFromModel()?.Clone();
             numpad.bind(controller, userUnits, this);
         }
 

@@ -59,11 +59,8 @@ namespace ixsavo.view.design.numpad {
 			if (FocusedLabel != null)
 				FocusedLabel.nextState.DisplayErrorState = false;
 			labelBinding.writeToModel(ViewState.isNull ? null : (double?)ViewState.Number, ViewState.units.Value);
-			// The label's value is the number as typed (separator, trailing zeros) unless the model took another one.
-			var fromModel = labelBinding.readFromModel();
-			var taken = fromModel.ComputedValueWithUnits?.value;
-			var typed = ViewState.ComputedValueWithUnits?.value;
-			labelBinding.value = taken != null && typed != null && Math.Abs(taken.Value - typed.Value) <= 1e-9 * Math.Max(1, Math.Abs(typed.Value)) ? ViewState.Clone() : fromModel;
+			// The label's value while it is edited is the number as typed (separator, trailing zeros); the model's is read again when a session binds it or a drag changed it.
+			labelBinding.value = ViewState.Clone();
 			return true;
 		}
 
