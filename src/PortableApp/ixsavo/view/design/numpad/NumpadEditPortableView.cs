@@ -215,8 +215,8 @@ namespace ixsavo.view.design.numpad {
 					 inViewUnits(ModelState?.MinValue),
 					 inViewUnits(ModelState?.MaxValue),
 					 showStandardFractions &&
-					 ViewState.units?.data?.Family == UnitFamily.Imperial &&
-					 ViewState.units?.measurementType == MeasurementType.Length);
+					 ViewState.units is unit_info typing &&
+					 (typing.Equals(LengthUnits.Foot.key) || typing.Equals(LengthUnits.Inch.key) || typing.Equals(LengthUnits.Yard.key)));
 			}
 		}
 
