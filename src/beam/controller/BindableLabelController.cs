@@ -83,7 +83,7 @@ namespace ixsavo.view.beam {
 		public virtual string settingsId => GetType().Name;
 		/// <summary>The value as the label shows it (in its display units when it has them), and those units' label.</summary>
 		public virtual string displayValue => (labelValue.displayUnits != null ? labelValue.ValueInUserUnits : labelValue.value).ToString(System.Globalization.CultureInfo.InvariantCulture);
-		public virtual string displayUnits => (labelValue.displayUnits ?? labelValue.units).data?.Display;
+		public virtual string displayUnits => (labelValue.displayUnits ?? labelValue.units).data?.Display ?? (labelValue.displayUnits ?? labelValue.units).nameId;
 		/// <summary>Shown while the field is empty; taken when it is left empty; the texts before and after the value.</summary>
 		public string placeholder, defaultValue, prefix, suffix;
 		/// <summary>Widest the prefix, the suffix and the whole line may be drawn (pixels; null: no limit).</summary>
@@ -92,6 +92,9 @@ namespace ixsavo.view.beam {
 		public Func<double, string> format;
 		/// <summary>Whether the numpad is editing this label.</summary>
 		public bool hasFocus { get; set; }
+		NumpadState editState;
+		/// <summary>The label's value as the numpad edits it: read from the model when first asked for, then what the numpad gives it.</summary>
+		public NumpadState value { get => editState ??= readFromModel()?.Clone(); set => editState = value; }
 		
 		public abstract void writeToModel(double? value, jalrofen.numerics.unit_info units);
 		public abstract NumpadState readFromModel();
@@ -124,6 +127,7 @@ namespace ixsavo.view.beam {
 
 		void onCursorTimerTick(object state) {
 			cursorVisible = !cursorVisible;
+			label.cursorDisplayState = cursorVisible;
 			invalidate ();
 		}
 	}

@@ -111,7 +111,8 @@ namespace jalrofen.view
 		public Padding padding{set{
 			AssertForceMainQueue.perform(()=>{
 				_padding = value;
-				setFrameWithPadding (_nativeView.frame);
+				if (_nativeView != null)
+					setFrameWithPadding (_nativeView.frame);
 			});
 		}}
 
@@ -286,7 +287,7 @@ namespace jalrofen.view
 		{
 			AssertForceMainQueue.perform (()=>{
 
-				if (ignoreInvalidate) {
+				if (ignoreInvalidate || _nativeView == null) {
 					return;
 				}
 
@@ -605,6 +606,7 @@ namespace jalrofen.view
 		public Padding(double all) { top = all; bottom = all; left = all; right = all; }
 		[MethodImpl(MethodImplOptions.NoInlining)]
         public Padding(double vertical, double horizontal) { top = vertical; bottom = vertical; left = horizontal; right = horizontal; }
+        public Padding(double top, double right, double bottom, double left) { this.top = top; this.right = right; this.bottom = bottom; this.left = left; }
 
 		public double Vertical { [MethodImpl(MethodImplOptions.NoInlining)]get { return top + bottom; } }
         public double Horizontal { [MethodImpl(MethodImplOptions.NoInlining)]get { return left + right; } }
