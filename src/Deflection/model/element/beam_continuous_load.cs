@@ -5,7 +5,7 @@ namespace ixtaro.framer
 	class beam_continuous_load : FrameLoad
 	{
 		private beam _beam;
-		public beam beam {set => this._beam=value;}
+		public beam beam {get => this._beam; set => this._beam=value;}
 		private double _size;
 		public double size {set => this._size=value;}
 		private double _sizeChange;
@@ -17,18 +17,30 @@ namespace ixtaro.framer
 		private double _angle;
 		public double angle {set => this._angle=value;}
 		private double[] _localPrimaryForceVector;
-		public double[] localPrimaryForceVector {set => this._localPrimaryForceVector=value;}
+		public double[] localPrimaryForceVector {get => this._localPrimaryForceVector; set => this._localPrimaryForceVector=value;}
 
 		public void assemblePrimaryForceVector()
 		{
-			var xLoad=(this._size*this._sizeChange)/(1+this._sizeChange);
-			var xo=this._position/this._length;
-			var x1=(this._position+this._length)/this._length;
-			var f1=xLoad*(x1-Math.Pow(x1,2)/2);
-			var f2=xLoad*(xo-Math.Pow(xo,2)/2);
-			var m1=xLoad*(Math.Pow(x1,2)/2-Math.Pow(x1,3)/3);
-			var m2=xLoad*(Math.Pow(xo,2)/2- Math.Pow(xo,3)/3);
-			this.localPrimaryForceVector=new double[]{0,f1-f2,m1-m2,0,f2-f1,m2-m1};
+			/* Load per unit length size at position, size+sizeChange at position+length (fractions of the member length), at angle from the member axis.
+			   Fixed-end forces by 3-point Gauss quadrature of the load times each end's displacement field (exact: the integrand is a quartic). */
+			var gauss=new double[][]{new double[]{-Math.Sqrt(0.6),5.0/9},new double[]{0,8.0/9},new double[]{Math.Sqrt(0.6),5.0/9}};
+			var f=new double[6];
+			var half=this._length/2;
+			for(var g=0;g<gauss.Length;g++)
+			{
+				var t=(1+gauss[g][0])/2;
+				var n=this._beam.displacementShape(this._position+t*this._length);
+				var q=(this._size+this._sizeChange*t)*gauss[g][1]*half*this._beam.length;
+				var px=q*Math.Cos(this._angle);
+				var py=q*Math.Sin(this._angle);
+				f[0]-=px*n[0];
+				f[1]-=py*n[1];
+				f[2]-=py*n[2];
+				f[3]-=px*n[3];
+				f[4]-=py*n[4];
+				f[5]-=py*n[5];
+			}
+			this.localPrimaryForceVector=f;
 		}
 	}
 }

@@ -1,0 +1,9 @@
+namespace ixtaro.framer
+{
+	interface FrameLoad
+	{
+		beam beam { get; }
+		double[] localPrimaryForceVector { get; }
+		void assemblePrimaryForceVector();
+	}
+}
