@@ -115,6 +115,13 @@ namespace ixtaro.framer
 			this._stiffnessMatrix[2][2]=EI_L*(4-ks1_3);
 			this._stiffnessMatrix[2][4]=-this._stiffnessMatrix[1][2];
 			this._stiffnessMatrix[2][5]=EI_L*(2-ks1_3);
+			/*Fila 3*/
+			this._stiffnessMatrix[3][3]=this._stiffnessMatrix[0][0];
+			/*Fila 4*/
+			this._stiffnessMatrix[4][4]=this._stiffnessMatrix[1][1];
+			this._stiffnessMatrix[4][5]=-this._stiffnessMatrix[1][2];
+			/*Fila 5*/
+			this._stiffnessMatrix[5][5]=this._stiffnessMatrix[2][2];
 			/*Lower triangle*/
 			for(int i=0;i<6;i++)
 			{
@@ -124,13 +131,6 @@ namespace ixtaro.framer
 				}
 			}
 			this._fullStiffnessMatrix=copy(this._stiffnessMatrix);
-			/*Fila 3*/
-			this._stiffnessMatrix[3][3]=this._stiffnessMatrix[0][0];
-			/*Fila 4*/
-			this._stiffnessMatrix[4][4]=this._stiffnessMatrix[1][1];
-			this._stiffnessMatrix[4][5]=-this._stiffnessMatrix[1][2];
-			/*Fila 5*/
-			this._stiffnessMatrix[5][5]=this._stiffnessMatrix[2][2];
 		}
 
 		private void assembleTransformMatrix()

@@ -8,9 +8,9 @@ namespace ixtaro.framer
 		public double[] solve(double[][] matrix)
 		{
 			var n = matrix.Length;
-			var scale = 0.0;
+			var scale = new double[n];
 			for( int iRow = 0; iRow < n; ++iRow) {
-				scale = Math.Max(scale, Math.Abs(matrix[iRow][iRow]));
+				scale[iRow] = Math.Abs(matrix[iRow][iRow]);
 			}
 			this.forward(matrix);
 			var x = new double[n];
@@ -19,7 +19,7 @@ namespace ixtaro.framer
 				for( int iCol = iRow + 1; iCol < n; ++iCol) {
 					sum -= matrix[iRow][iCol] * x[iCol];
 				}
-				if (Math.Abs(matrix[iRow][iRow]) <= 1e-12 * scale)
+				if (Math.Abs(matrix[iRow][iRow]) <= 1e-12 * scale[iRow])
 				throw new InvalidOperationException("The frame is a mechanism: its stiffness matrix is singular.");
 				x[iRow] = sum / matrix[iRow][iRow];
 			}
