@@ -161,8 +161,6 @@ namespace ixsavo.core.config { }
 namespace ixsavo.crosssection.info { }
 namespace ixsavo.crosssection.library { }
 namespace ixsavo.crosssection.model.design { }
-namespace ixsavo.domain.control { }
-namespace ixsavo.domain.control.action { }
 namespace ixsavo.domain.conversion.document_mode_conversions { }
 namespace ixsavo.domain.host_integration.feedback_service { }
 namespace ixsavo.drawing.widgets { }
@@ -225,7 +223,6 @@ namespace ixsavo.model.geometry { }
 namespace ixsavo.model.gravity { }
 namespace ixsavo.model.intro { }
 namespace ixsavo.model.ixsavo.design { }
-namespace ixsavo.model.ixsavo.physics { }
 namespace ixsavo.model.lateral { }
 namespace ixsavo.model.limitchecks.evaluation { }
 namespace ixsavo.model.limitchecks.metasummary { }
@@ -259,7 +256,6 @@ namespace ixsavo.model.solver.unknowns { }
 namespace ixsavo.model.torsion { }
 namespace ixsavo.model.unit.preferences { }
 namespace ixsavo.model.units { }
-namespace ixsavo.model.worksheet { }
 namespace ixsavo.osx.view.main { }
 namespace ixsavo.osx.view.main.page.welcome { }
 namespace ixsavo.services { }
@@ -271,7 +267,6 @@ namespace ixsavo.util.graphics { }
 namespace ixsavo.util.text { }
 namespace ixsavo.utils.math { }
 namespace ixsavo.value { }
-namespace ixsavo.view.Belvotor { }
 namespace ixsavo.view.Belvotor.f32_manager { }
 namespace ixsavo.view.analytics { }
 namespace ixsavo.view.appearance { }
@@ -282,6 +277,7 @@ namespace ixsavo.view.beam.loads { }
 namespace ixsavo.view.beam.mouse { }
 namespace ixsavo.view.benchmark { }
 namespace ixsavo.view.client.dao { }
+namespace ixsavo.view.components { }
 namespace ixsavo.view.contexts.db { }
 namespace ixsavo.view.controller { }
 namespace ixsavo.view.controller.edit { }
@@ -421,7 +417,6 @@ namespace jalrofen.core.taxonomy { }
 namespace jalrofen.core.utils { }
 namespace jalrofen.data { }
 namespace jalrofen.data.xml { }
-namespace jalrofen.desktop { }
 namespace jalrofen.diagnostics { }
 namespace jalrofen.diagram { }
 namespace jalrofen.drawing.attrib { }
