@@ -259,7 +259,6 @@ namespace ixsavo.model.units { }
 namespace ixsavo.osx.view.main { }
 namespace ixsavo.osx.view.main.page.welcome { }
 namespace ixsavo.services { }
-namespace ixsavo.solve { }
 namespace ixsavo.system.app { }
 namespace ixsavo.util { }
 namespace ixsavo.util.geometry { }
