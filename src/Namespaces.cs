@@ -292,7 +292,6 @@ namespace ixsavo.view.design.channelshoe { }
 namespace ixsavo.view.design.checklayout { }
 namespace ixsavo.view.design.connections { }
 namespace ixsavo.view.design.constants { }
-namespace ixsavo.view.design.context { }
 namespace ixsavo.view.design.contextmenu { }
 namespace ixsavo.view.design.controller.edit { }
 namespace ixsavo.view.design.controller.selectedLoad { }

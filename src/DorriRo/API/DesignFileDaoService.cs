@@ -7,6 +7,7 @@ namespace ixsavo.api {
 
     internal static class DesignFileDaoService {
         public static void save(FrameDesignFile model, user_context userContext) {
+            userContext.persistenceService.storeObject(userContext, "frame-design", model, false, true);
         }
     }
 }
