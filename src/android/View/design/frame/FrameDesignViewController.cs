@@ -18,7 +18,7 @@ namespace ixsavo.view.design.frame {
   internal class FrameDesignViewController {
     private user_context userContextValue;
 
-    public string collection { get; }
+    public string collection { get; } = "frame-design";
 
     public user_context userContext {
       set => userContextValue = value;
@@ -45,6 +45,7 @@ namespace ixsavo.view.design.frame {
     private bool isNumpadModeValue;
 
     public void load(string id) {
+      model = userContextValue.persistenceService.loadObject<FrameDesignFile>(userContextValue, collection, id, null);
     }
 
     public void addConnection((string beam, Vector translation)a, (string beam, Vector translation)b) {
@@ -57,6 +58,8 @@ namespace ixsavo.view.design.frame {
     }
 
     public void commitAndSave(FrameDesignFile newModel) {
+      model = newModel;
+      ixsavo.api.DesignFileDaoService.save(newModel, userContextValue);
     }
 
     public void clearAllFocus() {
