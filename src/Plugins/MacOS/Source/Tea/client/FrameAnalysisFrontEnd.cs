@@ -55,10 +55,12 @@ namespace ixsavo.solve
                 {
                     if (l == null)
                         continue;
-                    if (l.type == LoadType.Moment)
-                        solverModel.loads.Add(new beam_moment_load { beam = member, size = l.magnitude.value, position = l.position.value / length });
-                    else
-                        solverModel.loads.Add(new beam_force_load { beam = member, size = l.magnitude.value, position = l.position.value / length, angle = Math.PI / 2 });
+                    switch (l.type)
+                    {
+                        case LoadType.Force: solverModel.loads.Add(new beam_force_load { beam = member, size = l.magnitude.value, position = l.position.value / length, angle = Math.PI / 2 }); break;
+                        case LoadType.Moment: solverModel.loads.Add(new beam_moment_load { beam = member, size = l.magnitude.value, position = l.position.value / length }); break;
+                        default: throw new ArgumentException("not a point load: " + l.type);
+                    }
                 }
                 foreach (var l in design.distributedLoads ?? new HashSet<LoadModelEx>())
                 {
