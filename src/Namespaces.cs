@@ -87,7 +87,6 @@ namespace beamer.geometry_math { }
 namespace beamer.geometry_type { }
 namespace beamer.localization { }
 namespace beamer.math { }
-namespace beamer.math.integration { }
 namespace beamer.matrix.commands { }
 namespace beamer.matrix.geometries { }
 namespace beamer.model.beam { }
@@ -276,7 +275,6 @@ namespace ixsavo.view.beam.loads { }
 namespace ixsavo.view.beam.mouse { }
 namespace ixsavo.view.benchmark { }
 namespace ixsavo.view.client.dao { }
-namespace ixsavo.view.components { }
 namespace ixsavo.view.contexts.db { }
 namespace ixsavo.view.controller { }
 namespace ixsavo.view.controller.edit { }
@@ -386,7 +384,6 @@ namespace jalrofen.app.session { }
 namespace jalrofen.app.units { }
 namespace jalrofen.app.view { }
 namespace jalrofen.app_mode.view { }
-namespace jalrofen.application.codecs { }
 namespace jalrofen.available { }
 namespace jalrofen.base_type.ex { }
 namespace jalrofen.beamer.model.designation { }
@@ -494,7 +491,6 @@ namespace jalrofen.redux { }
 namespace jalrofen.requests { }
 namespace jalrofen.seismograph { }
 namespace jalrofen.selectors.diagrams { }
-namespace jalrofen.serialization { }
 namespace jalrofen.serialization.Table { }
 namespace jalrofen.settings { }
 namespace jalrofen.shapes { }
@@ -552,6 +548,7 @@ namespace limitstate.core { }
 namespace limitstate.eurocode.ratios { }
 namespace limitstate.i_should_be_in_common { }
 namespace limitstate.processing { }
+namespace limitstate.resistance { }
 namespace limitstate.resistance_execution { }
 namespace mac.views.misc { }
 namespace macos_drawing { }
