@@ -256,7 +256,6 @@ namespace ixsavo.model.units { }
 namespace ixsavo.osx.view.main { }
 namespace ixsavo.osx.view.main.page.welcome { }
 namespace ixsavo.services { }
-namespace ixsavo.solve { }
 namespace ixsavo.system.app { }
 namespace ixsavo.util { }
 namespace ixsavo.util.geometry { }
@@ -289,7 +288,6 @@ namespace ixsavo.view.design.channelshoe { }
 namespace ixsavo.view.design.checklayout { }
 namespace ixsavo.view.design.connections { }
 namespace ixsavo.view.design.constants { }
-namespace ixsavo.view.design.context { }
 namespace ixsavo.view.design.contextmenu { }
 namespace ixsavo.view.design.controller.edit { }
 namespace ixsavo.view.design.controller.selectedLoad { }
