@@ -256,6 +256,7 @@ namespace ixsavo.model.units { }
 namespace ixsavo.osx.view.main { }
 namespace ixsavo.osx.view.main.page.welcome { }
 namespace ixsavo.services { }
+namespace ixsavo.solve { }
 namespace ixsavo.system.app { }
 namespace ixsavo.util { }
 namespace ixsavo.util.geometry { }
