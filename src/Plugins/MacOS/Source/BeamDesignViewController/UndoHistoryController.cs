@@ -15,7 +15,7 @@ namespace ixsavo.view.design.controller
             }
         }
         public PersistenceService persistenceService {
-            get;
+            get => userContext.persistenceService;
         }
 
         user_context userContext;
@@ -26,9 +26,17 @@ namespace ixsavo.view.design.controller
 
         public void pushToHistory(PersistedModel model)
         {
-            if(model.collection == "design") {
+            var automated = automatedEdit;
+            automatedEdit = false;
+            if(model.collection == "design" && !automated) {
                 reconstructRedoStack(model.revision, model.latest);
             }
+        }
+
+        bool automatedEdit;
+        /// <summary>The next design pushed comes from an edit the program made (a card propagating its values), not the user: it opens no redo branch.</summary>
+        public void automatedEditHappened() {
+            automatedEdit = true;
         }
 
         void reconstructRedoStack(string headRevision, (string, string) latest) {

@@ -1,4 +1,5 @@
 using beamer.util;
+using ixsavo.model;
 using ixsavo.model.design;
 using jalrofen.app;
 using jalrofen.config;
@@ -15,6 +16,26 @@ namespace ixsavo.view.client.dao
             }
             if(flipMoment != null) {
                 design.write_flip_moment((bool)flipMoment, true);
+            }
+        }
+
+        // The design's title, description and notes, stored as they are typed.
+        public static void writeTitle(PersistedModel design, string value) {
+            if(design is BeamAnalysisFile file) {
+                file.title = value;
+                file.save();
+            }
+        }
+        public static void writeDescription(PersistedModel design, string value) {
+            if(design is BeamAnalysisFile file) {
+                file.description = value;
+                file.save();
+            }
+        }
+        public static void writeNotes(PersistedModel design, string value) {
+            if(design is BeamAnalysisFile file) {
+                file.notes = value;
+                file.save();
             }
         }
     }

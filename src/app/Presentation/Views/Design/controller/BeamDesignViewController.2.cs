@@ -2,6 +2,8 @@ using System;
 using System.Collections.Generic;
 using jalrofen.drawing;
 using jalrofen.view;
+using jalrofen.app;
+using ixsavo.model;
 using ixsavo.model.design;
 using ixsavo.model.equations;
 using ixsavo.model.solver;
@@ -15,6 +17,7 @@ using ixsavo.view.design.loadpanel;
 using ixsavo.view.design.materialcard;
 using ixsavo.view.design.numpad;
 using ixsavo.view.design.resultspanel;
+using ixsavo.view.materiallibrary;
 
 namespace ixsavo.view.design.controller {
 	partial class BeamDesignViewController {
@@ -94,6 +97,28 @@ namespace ixsavo.view.design.controller {
 			}
 			if(copyToUI) this.rightPanelMaterialAndCrossSectionReceiveProps.invoke(section);
 			return section;
+		}
+
+		// What the design's edit handlers (DesignEditController) reach through the controller.
+		public UndoHistoryController history => this.undoHistoryController;
+		public UndoHistoryController historyController => this.undoHistoryController;
+		public PersistenceService persistenceService => this.userContext.persistenceService;
+		public DesignViewModel designViewModel => this.model;
+		/// <summary>The material library's list, while the design view shows it (its selected material is re-applied on request).</summary>
+		public MaterialListView materialListController;
+		/// <summary>The design model view of another product (its cross-section card's design-ish card).</summary>
+		public readonly OtherProductPanel designModelView = new OtherProductPanel();
+
+		/// <summary>An edited design becomes the head of its history: it is stored as the revision after previousRevision,
+		/// the undo history takes it and, with reload, the view model is loaded from it (without, the view model already shows the edit).</summary>
+		public void pushDesignToHistory(string previousRevision, BeamAnalysisFile design, bool reload) {
+			if(design == null) return;
+			design.previous = previousRevision;
+			design.revision = ((int.TryParse(previousRevision, out var r) ? r : 0) + 1).ToString();
+			design.updatedOn = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
+			this.persistenceService?.storeObject(this.userContext, ((PersistedModel)design).collection, design, false, true);
+			this.undoHistoryController.pushToHistory(design);
+			if(reload) this.viewModelController.load(design);
 		}
 
 		/// <summary>Ends the numpad session and unpins the card that held it.</summary>

@@ -1,6 +1,11 @@
 using System.Diagnostics.CodeAnalysis;
 using System.Runtime.CompilerServices;
+using System.Collections.Generic;
+using beamer.model.material;
+using jalrofen.config;
+using jalrofen.numerics;
 using ixsavo.model.design;
+using ixsavo.model.design.loads;
 
 namespace ixsavo.view.design.controller {
 	/// <summary>
@@ -17,11 +22,61 @@ namespace ixsavo.view.design.controller {
     }}
 		public BeamAnalysisModel design { [MethodImpl(MethodImplOptions.NoInlining)] get => design_; [MethodImpl(MethodImplOptions.NoInlining)] set {
     	this.design_=value;
+    	this.readEditedValues();
     }}
 		/// <summary>The range and label settings last handed to the right panel (null before the first).</summary>
 		public OtherProductPanel propagatedPlantRight;
 		public PersistedCrossSectionModel maybeCrossSectionModel { [MethodImpl(MethodImplOptions.NoInlining)] set {
     	this.maybeCrossSectionModel_=value;
     }}
+
+		// The design's values as the cards edit them (DesignEditController): typed by the user or calculated from the design.
+		/// <summary>The design as stored (null while none is loaded).</summary>
+		public BeamAnalysisFile file => design_ as BeamAnalysisFile;
+		public int getRotationDegreesClockwiseIntValue() => file?.getRotationDegreesClockwiseIntValue() ?? 0;
+		public invalidable<value_with_units> beamLength, elasticModulusInvalidable, densityInvalidable;
+		public invalidable<value_with_units?> unbracedLength, bendingStrengthInvalidable, negativeBendingStrengthInvalidable, shearStrengthInvalidable;
+		public invalidable<double?> deflectionLimitDenominator;
+		/// <summary>The largest moment gradient factor Cb the bracing takes (AISC 360 caps Cb at 3.0).</summary>
+		public double maximumCbValue => 3.0;
+		/// <summary>What another product's cross-section card computes (its auto-selection) and shows.</summary>
+		public readonly OtherProductPanel crossSectionCardComputedConstraints = new OtherProductPanel(), dynamicDesignIshCardProps = new OtherProductPanel();
+
+		void readEditedValues() {
+			var f = file;
+			var m = f?.material;
+			beamLength = new invalidable<value_with_units>(f?.beamLength ?? default);
+			unbracedLength = new invalidable<value_with_units?>(f?.maxUnbracedLength);
+			elasticModulusInvalidable = new invalidable<value_with_units>(m?.elasticModulus ?? default);
+			densityInvalidable = new invalidable<value_with_units>(m?.weightDensity ?? default);
+			bendingStrengthInvalidable = new invalidable<value_with_units?>(m?.bendingStrength);
+			negativeBendingStrengthInvalidable = new invalidable<value_with_units?>(m?.negativeBendingStrength);
+			shearStrengthInvalidable = new invalidable<value_with_units?>(m?.shearStrength);
+			deflectionLimitDenominator = new invalidable<double?>((double?)f?.limits?.deflectionLimitDenominator);
+		}
+
+		/// <summary>The library material's values become the cards' (its stiffness, weight and strengths), as the file takes them (BeamAnalysisFile.applyMaterial).</summary>
+		public void applyMaterial0(material_db_record record, LightweightUserUnitsFacade units) {
+			var applied = new BeamAnalysisFile();
+			applied.applyMaterial(record, units);
+			var m = applied.material;
+			elasticModulusInvalidable.write(m.elasticModulus);
+			densityInvalidable.write(m.weightDensity);
+			bendingStrengthInvalidable.write(m.bendingStrength);
+			negativeBendingStrengthInvalidable.write(m.negativeBendingStrength);
+			shearStrengthInvalidable.write(m.shearStrength);
+		}
+
+		/// <summary>The beam took the length the card shows: loads and supports past its end move to the end.</summary>
+		public void applyWidthAndLocationToLoadLocations() {
+			var f = file;
+			if(f == null) return;
+			var length = beamLength.value_unchecked();
+			f.beamLength = length;
+			value_with_units onBeam(value_with_units p) { if(p.value > length.value) p.value = length.value; return p; }
+			foreach(var l in f.pointLoads ?? new HashSet<LoadModel>()) l.position = onBeam(l.position);
+			foreach(var l in f.distributedLoads ?? new HashSet<LoadModelEx>()) { l.position1 = onBeam(l.position1); l.position2 = onBeam(l.position2); }
+			foreach(var s in f.supports ?? new HashSet<ConstraintModel>()) s.position = onBeam(s.position);
+		}
     }
 }

@@ -46,6 +46,21 @@ namespace ixsavo.view.design.controller {
 			this.firstPassResults = universal;
 		}
 
+		// As another product's cross-section card (the design model view's crossSectionCard and its dynamicDesignIshCard) and what it
+		// computes (its auto-selection constraints, potentialSettings): it keeps the state it was last told.
+		public OtherProductPanel crossSectionCard => field ??= new OtherProductPanel();
+		public OtherProductPanel dynamicDesignIshCard => field ??= new OtherProductPanel();
+		public OtherProductPanel potentialSettings => field ??= new OtherProductPanel();
+		public string componentType { get; set; }
+		public bool isAutoSelectable { get; set; }
+		public OtherProductPanel props { get; private set; }
+		public void updateCalculatedState(bool isAutoSelectable, LightweightUserUnitsFacade userUnits, string componentType) {
+			this.isAutoSelectable = isAutoSelectable;
+			this.userUnits = userUnits;
+			this.componentType = componentType;
+		}
+		public void invalidate(bool animated, OtherProductPanel props) => this.props = props;
+
 		// As the store of the design's remote versions: the version last offered, and the range it was offered with.
 		public OtherProductPanel maybeCurrentRemoteVersion { get; private set; }
 		public double rangeFrom => snippingRangeStart;

@@ -1,0 +1,13 @@
+namespace ixsavo.model
+{
+    /// <summary>A value that may be absent (the stored model an edit started from).</summary>
+    readonly struct Maybe<T>
+    {
+        public readonly bool hasValue;
+        public readonly T value;
+
+        Maybe(T value, bool hasValue) { this.value = value; this.hasValue = hasValue; }
+
+        public static Maybe<T> of(T maybeValue) => maybeValue == null ? default : new Maybe<T>(maybeValue, true);
+    }
+}
