@@ -2,15 +2,13 @@ using System;
 using System.Collections.Generic;
 using beamer.model.constraints;
 using beamer.model.loads;
-using beamer.model.material;
-using jalrofen.config;
 using jalrofen.numerics;
 using Newtonsoft.Json;
 using ixsavo.model.design.loads;
 
 namespace ixsavo.model.design
 {
-    // What the design's edit handlers (DesignEditController, DesignFileEditClient) read and write of a design file.
+    // What the design's edit handlers (DesignEditController) read and write of a design file.
     partial class BeamAnalysisFile
     {
         public BeamAnalysisFile() { }
@@ -72,20 +70,5 @@ namespace ixsavo.model.design
         public invalidable<value_with_units?> negativeBendingStrengthInvalidable => new invalidable<value_with_units?>(_material?.negativeBendingStrength, v => _material = (_material ?? new material_model()) with { negativeBendingStrength = v });
         [JsonIgnore]
         public invalidable<value_with_units?> shearStrengthInvalidable => new invalidable<value_with_units?>(_material?.shearStrength, v => _material = (_material ?? new material_model()) with { shearStrength = v });
-
-        /// <summary>The material of the library record becomes the design's (its stiffness, weight and strengths).</summary>
-        public void applyMaterial(material_db_record record, LightweightUserUnitsFacade units)
-        {
-            if (record == null) return;
-            _material = new material_model {
-                reference = new material_reference { id = record.id, nameKey = record.nameKey, autoSelected = false },
-                elasticModulus = record.elasticModulus,
-                weightDensity = record.weightDensity,
-                bendingStrength = record.extremeFiberStress ?? record.yieldStrength,
-                negativeBendingStrength = record.extremeFiberStressNegative ?? record.extremeFiberStress ?? record.yieldStrength,
-                shearStrength = record.yieldStrengthShear ?? record.ultimateStrengthShear,
-                yieldStrength = record.yieldStrength,
-            };
-        }
     }
 }
