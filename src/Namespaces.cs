@@ -53,7 +53,6 @@ namespace beamer.cantilever { }
 namespace beamer.cantilever.analysis { }
 namespace beamer.charts { }
 namespace beamer.cloud { }
-namespace beamer.common.Constants { }
 namespace beamer.common.commands { }
 namespace beamer.common.format { }
 namespace beamer.common.math { }
@@ -124,7 +123,6 @@ namespace beamer.plot.cairo { }
 namespace beamer.render.renderers { }
 namespace beamer.scenarios { }
 namespace beamer.stresscalc { }
-namespace beamer.util { }
 namespace beamer.util.logging { }
 namespace beamer.ux { }
 namespace beamer.view.design { }
