@@ -33,6 +33,11 @@ namespace ixsavo.view.design.controller
             }
         }
 
+        /// <summary>An edited design becomes the head of the history (see BeamDesignViewController.pushDesignToHistory).</summary>
+        public void pushEdit(string previousRevision, BeamAnalysisFile design) {
+            viewController.pushDesignToHistory(previousRevision, design, true);
+        }
+
         bool automatedEdit;
         /// <summary>The next design pushed comes from an edit the program made (a card propagating its values), not the user: it opens no redo branch.</summary>
         public void automatedEditHappened() {
