@@ -490,7 +490,6 @@ namespace jalrofen.quack { }
 namespace jalrofen.reaction { }
 namespace jalrofen.redux { }
 namespace jalrofen.requests { }
-namespace jalrofen.seismograph { }
 namespace jalrofen.selectors.diagrams { }
 namespace jalrofen.serialization.Table { }
 namespace jalrofen.settings { }
