@@ -387,7 +387,6 @@ namespace jalrofen.app_mode.view { }
 namespace jalrofen.appkit.@internal { }
 namespace jalrofen.available { }
 namespace jalrofen.base_type.ex { }
-namespace jalrofen.beamer.model.designation { }
 namespace jalrofen.belvotor { }
 namespace jalrofen.bitmap { }
 namespace jalrofen.bitmap.impl { }

@@ -48,6 +48,10 @@ namespace ixsavo.model.design
         /// <summary>How far the cross-section is turned, in whole degrees clockwise.</summary>
         public int getRotationDegreesClockwiseIntValue() => (int)Math.Round(_crossSection?.reference?.rotation ?? 0);
 
+        /// <summary>The section's properties (area, second moments, moduli), turned by the design's rotation.</summary>
+        [JsonIgnore]
+        public beamer.model.calculation.computed_shape_property_results crossSectionPropertyResults => beamer.util.CrossSectionHelper.getCrossSectionPropertyResultsFromModelBasic(_crossSection, getRotationDegreesClockwiseIntValue(), null);
+
         public value_with_units getSpannedLength() => _beamLength;
         public invalidable<value_with_units> writeSpannedLength(value_with_units length) => new invalidable<value_with_units>(_beamLength, v => _beamLength = v).write(length);
 

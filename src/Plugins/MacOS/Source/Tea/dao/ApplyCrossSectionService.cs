@@ -25,6 +25,22 @@ namespace ixsavo.view.client.dao
             design.writeCrossSection(crossSection, rotation, userUnits);
         }
 
+        /// <summary>The design's section (as it keeps it) with the given properties: its moment of inertia and area are the computed ones, turned by rotation.</summary>
+        public static void setCrossSection(BeamAnalysisModel design, geometry_model crossSection, LightweightUserUnitsFacade userUnits, int rotation, computed_shape_property_results props) {
+            if(!(design is BeamAnalysisFile file) || crossSection == null) return;
+            var reference = crossSection.reference;
+            if(reference != null) {
+                var turned = reference.Value;
+                turned.rotation = rotation;
+                reference = turned;
+            }
+            file.crossSection = crossSection with {
+                reference = reference,
+                momentOfInertia = new value_with_units(props.total.Ix, MeasurementType.MomentOfInertia),
+                area = new value_with_units(props.area_props.area, MeasurementType.Area),
+            };
+        }
+
         public static void setCustomMomentOfInertia(BeamAnalysisModel design, value_with_units value) {
             design.writeCustomMomentOfInertia(value);
         }

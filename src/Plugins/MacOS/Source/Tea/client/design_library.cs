@@ -1,0 +1,28 @@
+using System;
+using jalrofen.app;
+
+namespace beamer.model.crosssection
+{
+    /// <summary>The sections a design can start from.</summary>
+    static class design_library
+    {
+        static readonly Func<CrossSectionShapeModel>[] shapeModels = {
+            () => new IBeamCrossSectionModel(), () => new CChannelCrossSectionModel(), () => new TBeamCrossSectionModel(),
+            () => new AngleCrossSectionModel(), () => new LippedAngleCrossSectionModel(), () => new LippedCChannelCrossSectionModel(),
+            () => new LippedZCrossSectionModel(), () => new RectangularPipeCrossSectionModel(), () => new RectangularSolidCrossSectionModel(),
+            () => new RoundPipeCrossSectionModel(), () => new RoundSolidCrossSectionModel(),
+        };
+
+        /// <summary>The custom section of that kind (its render hint) with its default dimensions in the user's units; null for an unknown kind.</summary>
+        public static CrossSectionShapeModel try_get_cross_section_template(string renderHint)
+        {
+            foreach (var make in shapeModels) {
+                var model = make();
+                if (model.renderHint != renderHint) continue;
+                model.init(default(user_context).units);
+                return model;
+            }
+            return null;
+        }
+    }
+}
