@@ -244,6 +244,14 @@ namespace AppKit
         public void ScrollToPoint(CGPoint newOrigin) => origin = newOrigin;
     }
 
+    public enum NSScrollElasticity : long { Automatic = 0, None = 1, Allowed = 2 }
+
+    public struct NSEdgeInsets
+    {
+        public nfloat Top, Left, Bottom, Right;
+        public NSEdgeInsets(nfloat top, nfloat left, nfloat bottom, nfloat right) { Top = top; Left = left; Bottom = bottom; Right = right; }
+    }
+
     public class NSScrollView : NSView
     {
         public NSScrollView() { ContentView = new NSClipView(); AddSubview(ContentView); }
@@ -256,6 +264,9 @@ namespace AppKit
         }
         public bool HasVerticalScroller { get; set; }
         public bool HasHorizontalScroller { get; set; }
+        public NSScrollElasticity VerticalScrollElasticity { get; set; }
+        public bool AutomaticallyAdjustsContentInsets { get; set; } = true;
+        public NSEdgeInsets ContentInsets { get; set; }
         public bool DrawsBackground { get; set; }
         public NSColor BackgroundColor { get; set; }
         public NSBorderType BorderType { get; set; }

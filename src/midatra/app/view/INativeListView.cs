@@ -8,5 +8,13 @@ namespace jalrofen.view
 	{
 		void submitData(System.ValueTuple<CATEGORY, string, T>[] src);
 		void scrollToRow(string key, bool animated);
+
+		// How the list scrolls: whether it does, shows its scroller, bounces at its ends; the space around its rows; where it stands.
+		bool ScrollEnabled { set; }
+		bool ScrollIndicatorVisible { set; }
+		bool AlwaysBounceVertical { set; }
+		bool Bounces { set; }
+		Thickness ContentInset { set; }
+		void SetContentScrollPosition(double y);
 	}
 }

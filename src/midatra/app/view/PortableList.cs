@@ -119,6 +119,12 @@ namespace jalrofen.view
 			}
 		}
 
+		/// <summary>The corner radius of the rows' drag grips.</summary>
+		public double gripCornerRadius { get; set; }
+
+		/// <summary>The native list the rows scroll in.</summary>
+		protected INativeListView<CATEGORY, T> collectionView => nativeView;
+
 		public void scrollToRow(string key, bool animated)
 		{
 			async(() =>

@@ -238,6 +238,49 @@ namespace jalrofen.view
             NSView.Animate(animated ? 0.25 : 0, () => ContentView.ScrollToPoint(new CGPoint(0, row.frame.Y)));
         }
 
+        bool scrollEnabled = true, bounces = true, alwaysBounceVertical;
+
+        /// <summary>A list that does not scroll shows no scroller and does not bounce.</summary>
+        public bool ScrollEnabled
+        {
+            set { scrollEnabled = value; HasVerticalScroller = value; applyElasticity(); }
+        }
+
+        public bool ScrollIndicatorVisible
+        {
+            set { HasVerticalScroller = value && scrollEnabled; }
+        }
+
+        public bool AlwaysBounceVertical
+        {
+            set { alwaysBounceVertical = value; applyElasticity(); }
+        }
+
+        public bool Bounces
+        {
+            set { bounces = value; applyElasticity(); }
+        }
+
+        void applyElasticity()
+        {
+            VerticalScrollElasticity = !scrollEnabled || !bounces ? NSScrollElasticity.None
+                : alwaysBounceVertical ? NSScrollElasticity.Allowed : NSScrollElasticity.Automatic;
+        }
+
+        public Thickness ContentInset
+        {
+            set
+            {
+                AutomaticallyAdjustsContentInsets = false;
+                ContentInsets = new NSEdgeInsets((nfloat)value.Top, (nfloat)value.Left, (nfloat)value.Bottom, (nfloat)value.Right);
+            }
+        }
+
+        public void SetContentScrollPosition(double y)
+        {
+            ContentView.ScrollToPoint(new CGPoint(0, y));
+        }
+
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void wireEvents()
         {

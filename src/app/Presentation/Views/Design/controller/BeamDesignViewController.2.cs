@@ -99,6 +99,9 @@ namespace ixsavo.view.design.controller {
 			return section;
 		}
 
+		/// <summary>The design being edited, as stored (its length, section, material, loads and supports); null while none is loaded.</summary>
+		public BeamAnalysisFile beamModel => this.model.design as BeamAnalysisFile;
+
 		// What the design's edit handlers (DesignEditController) reach through the controller.
 		public UndoHistoryController history => this.undoHistoryController;
 		public UndoHistoryController historyController => this.undoHistoryController;

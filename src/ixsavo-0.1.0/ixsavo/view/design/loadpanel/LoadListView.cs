@@ -62,6 +62,12 @@ namespace ixsavo.view.design.loadpanel
             makeViewModels(_designViewController.beamModel.loads);
         }
 
+        /// <summary>One row per load, under its kind, keyed by its id.</summary>
+        void makeViewModels(System.Collections.Generic.IEnumerable<IThingOnABeam> loads)
+        {
+            setSource(System.Linq.Enumerable.ToArray(System.Linq.Enumerable.Select(loads ?? new IThingOnABeam[0], load => (load.type, load.id, load))));
+        }
+
         [MethodImpl (MethodImplOptions.NoInlining)]
         void handleCreateNewLoad()
         {
