@@ -27,7 +27,13 @@ namespace ixsavo.model.design
             /// <summary>The design takes a section of its own drawn from a shape model: the outline is stored as the design's section file.</summary>
             public void setCrossSection(beamer.model.crosssection.CrossSectionShapeModel shape)
             {
-                if (!(design is BeamAnalysisFile file) || shape == null) return;
+                if (design is BeamAnalysisFile file) design.getAndSetCrossSection(shape, file.getRotationDegreesClockwiseIntValue(), null);
+            }
+
+            /// <summary>As setCrossSection, turned by rotation; the section the design now has (null when it keeps none).</summary>
+            public geometry_model getAndSetCrossSection(beamer.model.crosssection.CrossSectionShapeModel shape, int rotation, LightweightUserUnitsFacade userUnits)
+            {
+                if (!(design is BeamAnalysisFile file) || shape == null) return null;
                 var section = new PersistedCrossSectionModel {
                     version = PersistedCrossSectionModel.currentVersion,
                     id = file.id,
@@ -35,7 +41,8 @@ namespace ixsavo.model.design
                     paths = shape.getPaths().Select(path => path.Select(p => new[] { p.X, p.Y }).ToArray()).ToArray(),
                 };
                 section.save();
-                design.writeCrossSection(section, file.getRotationDegreesClockwiseIntValue(), null);
+                design.writeCrossSection(section, rotation, userUnits);
+                return file.crossSection;
             }
 
             /// <summary>The user's own moment of inertia: the section is the design's own from now on (no section file behind it).</summary>
