@@ -15,12 +15,15 @@ namespace ixsavo.view.design.editor
 	{
 		BeamDesignViewController _designViewController;
 
-		public BeamDesignViewController designViewController { set { _designViewController = value; } }
+		public BeamDesignViewController designViewController { get { return _designViewController; } set { _designViewController = value; } }
 
 
 		protected readonly PlotListView view;
 
 		protected abstract string resultsPageName { get; }
+
+		/// <summary>Shows the results read at the horizontal ruler (none: no results) and runs the diagram's limit check.</summary>
+		protected abstract void receiveProps(horizontal_pointer_results? update);
 
 		protected double? limitCheck;
 
@@ -70,7 +73,7 @@ namespace ixsavo.view.design.editor
 
 		public override void LayoutSubviews()
 		{
-			jalrofen.@__ assertionFrame = this.frame;
+			object assertionFrame = this.frame;
 
 			jalrofen.util.assertions.AssertNotNull(assertionFrame, out var checkedFrame, out var isFrameSet);
 
@@ -144,7 +147,7 @@ namespace ixsavo.view.design.editor
 			);
 
 
-			jalrofen.@__ statusImage;
+			object statusImage;
 
 			if(limitCheck.nullable() is bool maybeLimitsExceeded){
 
@@ -206,7 +209,7 @@ namespace ixsavo.view.design.editor
 				2f * r
 			);
 
-			jalrofen.@__ combinationImage;
+			object combinationImage;
 
 			if(the_core_load_combination_limit_check.test(limitCheck) is limit_check maybeLimitCheck) {
 
@@ -255,6 +258,17 @@ namespace ixsavo.view.design.editor
 		protected DiagramView()
 		{
 		}
+
+		/// <summary>1: assertions say what they found (debug builds); 0: plain.</summary>
+#if DEBUG
+		const int GLK_DESCRIPTIVE_ASSERTIONS = 1;
+#else
+		const int GLK_DESCRIPTIVE_ASSERTIONS = 0;
+#endif
+
+		static double min(double a, double b) => System.Math.Min(a, b);
+
+		static double ratio(double part, double whole) => part / whole;
 
 		void onCancelTap(jalrofen.view.IPortableView a)
 		{
