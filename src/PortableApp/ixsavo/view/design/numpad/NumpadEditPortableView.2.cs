@@ -50,14 +50,17 @@ namespace ixsavo.view.design.numpad {
 		protected bool writeViewStateToLabel() {
 			if (labelBinding == null || ViewState.units == null)
 				return false;
-			if (configureMinAndMax && ViewState.validationError != null) {
-				Shake();
+			if (ViewState.typedText.TrimStart('-').Length == 0 || (configureMinAndMax && ViewState.validationError != null)) {
+				if (configureMinAndMax && ViewState.validationError != null)
+					Shake();
+				labelBinding.value = ViewState.Clone(); // kept as typed until it may be taken
 				return false;
 			}
 			if (FocusedLabel != null)
 				FocusedLabel.nextState.DisplayErrorState = false;
 			labelBinding.writeToModel(ViewState.isNull ? null : (double?)ViewState.Number, ViewState.units.Value);
-			labelBinding.value = labelBinding.readFromModel();
+			// The label's value while it is edited is the number as typed (separator, trailing zeros); the model's is read again when a session binds it or a drag changed it.
+			labelBinding.value = ViewState.Clone();
 			return true;
 		}
 

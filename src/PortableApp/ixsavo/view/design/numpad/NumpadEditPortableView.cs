@@ -54,7 +54,8 @@ namespace ixsavo.view.design.numpad {
 
 		private static double paddingAtBottomOfScreen { get; }
 
-		public override void create() {
+		public override void onCreate() {
+			base.onCreate();
 			alert = jalrofen.app.Platform.Current?.UIFramework.createAlert();
 
 			button0 = new NumpadButton("0", Digit._0);
@@ -136,6 +137,9 @@ namespace ixsavo.view.design.numpad {
 			button7.onClick -= onNumberClick;
 			button8.onClick -= onNumberClick;
 			button9.onClick -= onNumberClick;
+			buttonDot.onClick = null;
+			buttonFlipSign.onClick = null;
+			buttonBack.onClick = null;
 			unwireRulerScroller();
 		}
 
@@ -199,7 +203,7 @@ namespace ixsavo.view.design.numpad {
 
 
 			if(rulerScroller != null) {
-				var labelFrame = labelBinding.Label?.maybeHitRegion ?? default(rectangle);
+				var labelFrame = labelBinding?.Label?.maybeHitRegion ?? new rectangle(0, 0, 0, 0);
 				paddingAtLeft = labelFrame.x + labelFrame.width;
 				row_x = paddingAtLeft;
 				var numpadGridButtonWidth = 3 * buttonSize;
@@ -211,8 +215,8 @@ namespace ixsavo.view.design.numpad {
 					 inViewUnits(ModelState?.MinValue),
 					 inViewUnits(ModelState?.MaxValue),
 					 showStandardFractions &&
-					 ViewState.units?.data?.Family == UnitFamily.Imperial &&
-					 ViewState.units?.measurementType == MeasurementType.Length);
+					 ViewState.units is unit_info typing &&
+					 (typing.Equals(LengthUnits.Foot.key) || typing.Equals(LengthUnits.Inch.key) || typing.Equals(LengthUnits.Yard.key)));
 			}
 		}
 
@@ -287,6 +291,10 @@ namespace ixsavo.view.design.numpad {
 				buttonDot, button0, buttonBack,
 				buttonFlipSign}.Reverse()
 			) {
+				// Keys without a place in the grid (before a label is bound there are no unit keys) are not shown.
+				((APortableView)keypadButton).hidden = i >= gridLocations.Count;
+				if( i >= gridLocations.Count )
+					continue;
 				var g = gridLocations[i];
 				++i;
 				keypadButton.frame = new rectangle(g.x, g.y, buttonSize, buttonSize);
