@@ -383,9 +383,9 @@ namespace jalrofen.app.session { }
 namespace jalrofen.app.units { }
 namespace jalrofen.app.view { }
 namespace jalrofen.app_mode.view { }
+namespace jalrofen.appkit.@internal { }
 namespace jalrofen.available { }
 namespace jalrofen.base_type.ex { }
-namespace jalrofen.beamer.model.designation { }
 namespace jalrofen.belvotor { }
 namespace jalrofen.bitmap { }
 namespace jalrofen.bitmap.impl { }
@@ -488,7 +488,6 @@ namespace jalrofen.quack { }
 namespace jalrofen.reaction { }
 namespace jalrofen.redux { }
 namespace jalrofen.requests { }
-namespace jalrofen.seismograph { }
 namespace jalrofen.selectors.diagrams { }
 namespace jalrofen.serialization.Table { }
 namespace jalrofen.settings { }
