@@ -100,7 +100,6 @@ namespace beamer.model.debugconfig { }
 namespace beamer.model.design { }
 namespace beamer.model.drivers.beamer { }
 namespace beamer.model.enums { }
-namespace beamer.model.geometry { }
 namespace beamer.model.graph.diagram { }
 namespace beamer.model.graph.document { }
 namespace beamer.model.load { }
@@ -292,7 +291,6 @@ namespace ixsavo.view.design.constants { }
 namespace ixsavo.view.design.contextmenu { }
 namespace ixsavo.view.design.controller.edit { }
 namespace ixsavo.view.design.controller.selectedLoad { }
-namespace ixsavo.view.design.crosssectioncard { }
 namespace ixsavo.view.design.diagrams.foundations { }
 namespace ixsavo.view.design.editor.diagrams.components.panning { }
 namespace ixsavo.view.design.editor.diagrams.rendering { }
@@ -383,6 +381,7 @@ namespace jalrofen.app.session { }
 namespace jalrofen.app.units { }
 namespace jalrofen.app.view { }
 namespace jalrofen.app_mode.view { }
+namespace jalrofen.appkit.@internal { }
 namespace jalrofen.available { }
 namespace jalrofen.base_type.ex { }
 namespace jalrofen.belvotor { }
@@ -532,7 +531,6 @@ namespace jalrofen.view.iview { }
 namespace jalrofen.view.labels { }
 namespace jalrofen.view.lists { }
 namespace jalrofen.view.materials { }
-namespace jalrofen.view.math { }
 namespace jalrofen.view.misc { }
 namespace jalrofen.view.modals { }
 namespace jalrofen.view.popovermenus { }

@@ -4,7 +4,11 @@ using beamer.model.material;
 using jalrofen.config;
 using jalrofen.drawing;
 using jalrofen.numerics;
+using System.Collections.Generic;
+using System.Linq;
 using System.Runtime.CompilerServices;
+using ixsavo.model;
+using jalrofen.view.math;
 
 namespace beamer.model.crosssection
 {
@@ -47,6 +51,17 @@ namespace beamer.model.crosssection
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public plastic_results calculatePlasticProperties(int degreesClockwise = 0) => ShapePropertiesCalculator.calculatePlastic(getPaths(), degreesClockwise);
+
+		/// <summary>The library section (its designation id) the shape was taken from, if any.</summary>
+		public Maybe<string> userComponents;
+
+		/// <summary>The points a view marks across the section: the corners of its outer boundary.</summary>
+		public List<ICoordinatesNonModel> intersectVectors {
+			[MethodImpl(MethodImplOptions.NoInlining)] get => getPaths()[0].Select(p => (ICoordinatesNonModel)new Coordinates(p)).ToList();
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public void accept(CrossSectionToShapeTypeVisitor visitor) => visitor.visit(this);
 
 		/// <summary>
 		/// A default dimension: <paramref name="mm"/> millimetres for metric users, <paramref name="inches"/> inches for imperial ones.

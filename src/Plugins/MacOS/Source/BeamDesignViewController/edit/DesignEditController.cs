@@ -91,7 +91,7 @@ namespace ixsavo.view.design.controller.edit
                 controller.pushDesignToHistory(model.file.getIdentifier().revision, prevUndoFile, false);
 
                 var info = highLevelModel.userComponents.flatMap(comp => design_library.try_get_designation_shape_info(comp));
-                if(info != null) {
+                if(info.hasValue) {
                     UserStory.libraryCrossSectionView(info.get());
                 }
             }
@@ -101,8 +101,8 @@ namespace ixsavo.view.design.controller.edit
             var visitor = new CrossSectionToShapeTypeVisitor(model.crossSectionView.intersectVectors, userUnits);
             highLevelModel.accept(visitor);
             visitor.intersectVectors.initWithCount(0);
-            visitor.intersectVectors.prependElements(highLevelModel.intersectVectors.map(v => (ICoordinatesNonModel)v.clone(new HashMap())));
-            var rotated = visitor.lowLevelModel.clone<PolygonModel>(new HashMap());
+            visitor.intersectVectors.prependElements(highLevelModel.intersectVectors.map(v => (ICoordinatesNonModel)v.clone(new Dictionary<object, object>())));
+            var rotated = visitor.lowLevelModel.clone<PolygonModel>(new Dictionary<object, object>());
             rotated.degreesClockwiseRotation = rotation;
             model.crossSectionLowLevelModel = rotated;
         }

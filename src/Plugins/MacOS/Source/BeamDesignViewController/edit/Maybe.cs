@@ -9,5 +9,11 @@ namespace ixsavo.model
         Maybe(T value, bool hasValue) { this.value = value; this.hasValue = hasValue; }
 
         public static Maybe<T> of(T maybeValue) => maybeValue == null ? default : new Maybe<T>(maybeValue, true);
+
+        public Maybe<R> flatMap<R>(System.Func<T, Maybe<R>> f) => hasValue ? f(value) : default;
+
+        public T get() => hasValue ? value : throw new System.InvalidOperationException("no value");
+
+        public T orNull() => value;
     }
 }

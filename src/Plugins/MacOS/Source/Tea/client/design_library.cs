@@ -1,5 +1,8 @@
 using System;
+using System.Linq;
 using jalrofen.app;
+using beamer.crosssection.info;
+using ixsavo.model;
 
 namespace beamer.model.crosssection
 {
@@ -24,5 +27,9 @@ namespace beamer.model.crosssection
             }
             return null;
         }
+
+        /// <summary>The library section of that designation id (ShapeInfo.designationId), if the section database has it.</summary>
+        public static Maybe<ShapeInfo> try_get_designation_shape_info(string designationId) =>
+            Maybe<ShapeInfo>.of(beamer.db.SectionSearchService.instance?.dataServices?.SectionInfoDatabaseService?.all?.FirstOrDefault(s => s.designationId == designationId));
     }
 }

@@ -51,6 +51,13 @@ namespace beamer.util
         /// <summary>The shape model of a library section, its dimensions taken from the section's row.</summary>
         public static CrossSectionShapeModel shapeModelFor(ShapeInfo info)
         {
+            var model = shapeModelOf(info);
+            model.userComponents = ixsavo.model.Maybe<string>.of(info.designationId);
+            return model;
+        }
+
+        static CrossSectionShapeModel shapeModelOf(ShapeInfo info)
+        {
             switch (info)
             {
                 case IBeamSectionInfo w:

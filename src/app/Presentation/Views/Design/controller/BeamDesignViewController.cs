@@ -362,6 +362,7 @@ namespace ixsavo.view.design.controller {
 							formatPlaceholderFromValue: controller.format
 						);
 						numpadView.updateValueWithoutResetting(numpadValue);
+						this.wireUpSelectedView(view: viewWithinScrollview, controller: controller);
 					}
 					this.numpadController = controller;
 					this.numpadController.hasFocus = true;

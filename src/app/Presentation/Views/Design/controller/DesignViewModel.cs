@@ -37,6 +37,10 @@ namespace ixsavo.view.design.controller {
 		public invalidable<value_with_units> beamLength, elasticModulusInvalidable, densityInvalidable;
 		public invalidable<value_with_units?> unbracedLength, bendingStrengthInvalidable, negativeBendingStrengthInvalidable, shearStrengthInvalidable;
 		public invalidable<double?> deflectionLimitDenominator;
+		/// <summary>The custom section as the card draws it (a polygon of its outline, turned) and the card's view of it.</summary>
+		public readonly invalidable<beamer.model.geometry.PolygonModel> crossSectionLowLevelModelInvalidable = new invalidable<beamer.model.geometry.PolygonModel>(null);
+		public beamer.model.geometry.PolygonModel crossSectionLowLevelModel { get => crossSectionLowLevelModelInvalidable; set => crossSectionLowLevelModelInvalidable.write(value); }
+		public readonly ixsavo.view.design.crosssectioncard.CrossSectionModelView crossSectionView = new ixsavo.view.design.crosssectioncard.CrossSectionModelView();
 		/// <summary>The largest moment gradient factor Cb the bracing takes (AISC 360 caps Cb at 3.0).</summary>
 		public double maximumCbValue => 3.0;
 		/// <summary>What another product's cross-section card computes (its auto-selection) and shows.</summary>
