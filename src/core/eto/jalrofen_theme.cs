@@ -301,6 +301,84 @@ namespace jalrofen.core.config
 				errorValue = value;
 			}
 		}
+
+		// The colours the diagram cards ask for (DiagramView): set ones win, else the program's own colours
+		// (the light theme's panel white, text grey and dark, the divider grey of the limit badge).
+		private color? secondaryBackgroundColorValue;
+		private color? inputLabelTextColorValue;
+		private color? inputTextColorValue;
+		private color? valueMissingColorValue;
+		private color? valueMissingTextColorValue;
+
+		public color secondaryBackgroundColor
+		{
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			get
+			{
+				return secondaryBackgroundColorValue ?? new color(253, 253, 253);
+			}
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			set
+			{
+				secondaryBackgroundColorValue = value;
+			}
+		}
+
+		public color inputLabelTextColor
+		{
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			get
+			{
+				return inputLabelTextColorValue ?? new color(105, 105, 105);
+			}
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			set
+			{
+				inputLabelTextColorValue = value;
+			}
+		}
+
+		public color inputTextColor
+		{
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			get
+			{
+				return inputTextColorValue ?? new color(51, 51, 51);
+			}
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			set
+			{
+				inputTextColorValue = value;
+			}
+		}
+
+		public color valueMissingColor
+		{
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			get
+			{
+				return valueMissingColorValue ?? new color(201, 201, 201);
+			}
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			set
+			{
+				valueMissingColorValue = value;
+			}
+		}
+
+		public color valueMissingTextColor
+		{
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			get
+			{
+				return valueMissingTextColorValue ?? new color(255, 255, 255);
+			}
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			set
+			{
+				valueMissingTextColorValue = value;
+			}
+		}
 	}
 
 	struct sub_theme

@@ -93,6 +93,8 @@ namespace ixsavo.view.design.diagrams
         public void fitToHeight(double height)
         {
         }
+
+        partial void cardFrame(ref rectangle r) => r = frame;
         #endregion
 
         #region Drawing

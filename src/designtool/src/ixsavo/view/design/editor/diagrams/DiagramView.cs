@@ -266,6 +266,9 @@ namespace ixsavo.view.design.editor
 		const int GLK_DESCRIPTIVE_ASSERTIONS = 0;
 #endif
 
+		/// <summary>The card's colours (the theme's own, see jalrofen_theme.cs).</summary>
+		protected jalrofen.core.config.theme theme => new jalrofen.core.config.theme();
+
 		static double min(double a, double b) => System.Math.Min(a, b);
 
 		static double ratio(double part, double whole) => part / whole;

@@ -1,0 +1,23 @@
+namespace ixsavo.view.design.editor
+{
+	/// <summary>The diagram cards' captions and their empty reading.</summary>
+	static class UIConstants
+	{
+		public const string shearDiagramCaption = "Shear", shearDiagramSubcaption = "V";
+		public const string momentDiagramCaption = "Moment", momentDiagramSubcaption = "M";
+		public const string slopeDiagramCaption = "Slope", slopeDiagramSubcaption = "θ";
+		public const string shearStressDiagramCaption = "Shear stress", shearStressDiagramSubcaption = "τ";
+		public const string topBendingStressDiagramCaption = "Bending stress (top)", topBendingStressDiagramSubcaption = "σ top";
+		public const string bottomBendingStressDiagramCaption = "Bending stress (bottom)", bottomBendingStressDiagramSubcaption = "σ bottom";
+
+		/// <summary>No reading at the ruler (no results).</summary>
+		public static readonly PlotShearResults emptyPointResultUpdate = new PlotShearResults();
+	}
+
+	/// <summary>The results panel's pages a diagram opens on.</summary>
+	static class ResultsTabID
+	{
+		public const string shearDiagram = "shear", momentDiagram = "moment", slopeDiagram = "slope",
+			shearStressDiagram = "shearStress", topStressDiagram = "topBendingStress", bottomStressDiagram = "bottomBendingStress";
+	}
+}

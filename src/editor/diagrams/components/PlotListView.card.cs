@@ -1,0 +1,79 @@
+using System;
+using jalrofen.drawing;
+using jalrofen.view;
+
+namespace ixsavo.view.design.diagrams
+{
+    /// <summary>What a diagram card shows: the plot, or its reading at the ruler.</summary>
+    static class PlotRenderView
+    {
+        public enum Mode { plot, result }
+    }
+
+    // The card a diagram (DiagramView) draws: caption, subcaption, title and the values read at the ruler, with the check's ratio.
+    partial class PlotListView
+    {
+        /// <summary>A line of text on the card, in its colour.</summary>
+        public sealed class card_text
+        {
+            public string text = "";
+            public color textColor = colors.Black;
+        }
+
+        public readonly card_text caption = new card_text(), subcaption = new card_text(), title = new card_text(), xyDataView = new card_text();
+
+        public color backgroundColor = colors.White;
+
+        /// <summary>Tapped while the card shows the ruler's reading: the diagram opens its page.</summary>
+        public event Action<IPortableView> cancelTap;
+
+        public void tapCancel(IPortableView sender) => cancelTap?.Invoke(sender);
+
+        public PlotRenderView.Mode visibleRender = PlotRenderView.Mode.plot;
+
+        /// <summary>Where the card's contents are drawn (set by the layout).</summary>
+        public rectangle resultsFrame;
+
+        double? _ratio;
+
+        /// <summary>Takes the limit check's ratio and the values read at the ruler (null values are not shown).</summary>
+        public void update(double? limitCheck, string label, ixsavo.view.design.editor.PlotShearResults results)
+        {
+            _ratio = limitCheck;
+            var parts = new System.Collections.Generic.List<string>();
+            if (results.shear is double v) parts.Add("V = " + v.ToString("G4"));
+            if (results.moment is double m) parts.Add("M = " + m.ToString("G4"));
+            if (results.slope is double s) parts.Add("θ = " + s.ToString("G4"));
+            if (results.topBendingStress is double t) parts.Add("σ top = " + t.ToString("G4"));
+            if (results.bottomBendingStress is double b) parts.Add("σ bottom = " + b.ToString("G4"));
+            xyDataView.text = parts.Count == 0 ? "" : string.Join("   ", parts);
+            title.text = label ?? (_ratio is double r ? "ratio " + r.ToString("0.00") : "");
+            visibleRender = parts.Count == 0 ? PlotRenderView.Mode.plot : PlotRenderView.Mode.result;
+        }
+
+        const double cardPadding = 8, cardLineHeight = 16;
+
+        /// <summary>The card's frame (kept with the list's layout).</summary>
+        partial void cardFrame(ref rectangle r);
+
+        rectangle currentCardFrame() { var r = resultsFrame; cardFrame(ref r); return r; }
+
+        /// <summary>The plot fills the card.</summary>
+        public void layoutForPlot() { var f = currentCardFrame(); resultsFrame = new rectangle(0, 0, f.width, f.height); }
+
+        /// <summary>The reading fills the card below its captions (they stay at the top).</summary>
+        public void layoutForResult() { var f = currentCardFrame(); resultsFrame = new rectangle(0, 0, f.width, f.height); }
+
+        /// <summary>Draws the card in the results frame: background, captions, and (showing a result) the reading.</summary>
+        public void paint(IGraphics g)
+        {
+            var font = new Font("", 12);
+            g.FillRectangle(new SolidBrush(backgroundColor), 0, 0, resultsFrame.width, resultsFrame.height);
+            g.DrawString(caption.text ?? "", font, new SolidBrush(caption.textColor), cardPadding, cardPadding);
+            g.DrawString(subcaption.text ?? "", font, new SolidBrush(subcaption.textColor), cardPadding, cardPadding + cardLineHeight);
+            g.DrawString(title.text ?? "", font, new SolidBrush(title.textColor), cardPadding, cardPadding + 2 * cardLineHeight);
+            if (visibleRender == PlotRenderView.Mode.result)
+                g.DrawString(xyDataView.text ?? "", font, new SolidBrush(xyDataView.textColor), cardPadding, cardPadding + 3 * cardLineHeight);
+        }
+    }
+}
