@@ -40,7 +40,7 @@ namespace ixsavo.view.design.editor.diagrams.components
         #endregion
 
         #region User Interface Elements
-        protected PlotViewGroupHelper groupHelper;
+        protected PlotViewGroupHelper groupHelper = new PlotViewGroupHelper();
 
         /// <summary>The caption and subcaption above the plot.</summary>
         protected readonly PortableLabelView headerLabelView = new PortableLabelView(), subcaptionLabelView = new PortableLabelView();

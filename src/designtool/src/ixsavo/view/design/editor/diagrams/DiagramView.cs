@@ -18,7 +18,7 @@ namespace ixsavo.view.design.editor
 		public BeamDesignViewController designViewController { get { return _designViewController; } set { _designViewController = value; } }
 
 
-		protected readonly PlotListView view;
+		protected readonly PlotListView view = new PlotListView();
 
 		protected abstract string resultsPageName { get; }
 
