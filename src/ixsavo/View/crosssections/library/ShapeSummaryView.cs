@@ -4,6 +4,7 @@ using jalrofen.core.config;
 using jalrofen.drawing;
 using beamer.crosssection.controller;
 using beamer.crosssection.info;
+using beamer.model.db;
 using jalrofen.view;
 
 namespace ixsavo.view.crosssections.library {
