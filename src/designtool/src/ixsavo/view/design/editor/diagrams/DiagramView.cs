@@ -18,7 +18,7 @@ namespace ixsavo.view.design.editor
 		public BeamDesignViewController designViewController { get { return _designViewController; } set { _designViewController = value; } }
 
 
-		protected readonly PlotListView view;
+		protected readonly PlotListView view = new PlotListView();
 
 		protected abstract string resultsPageName { get; }
 
@@ -265,6 +265,9 @@ namespace ixsavo.view.design.editor
 #else
 		const int GLK_DESCRIPTIVE_ASSERTIONS = 0;
 #endif
+
+		/// <summary>The card's colours (the theme's own, see jalrofen_theme.cs).</summary>
+		protected jalrofen.core.config.theme theme => new jalrofen.core.config.theme();
 
 		static double min(double a, double b) => System.Math.Min(a, b);
 
