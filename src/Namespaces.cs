@@ -524,7 +524,6 @@ namespace jalrofen.view.cells { }
 namespace jalrofen.view.components { }
 namespace jalrofen.view.constraints { }
 namespace jalrofen.view.controller { }
-namespace jalrofen.view.controls { }
 namespace jalrofen.view.data { }
 namespace jalrofen.view.design { }
 namespace jalrofen.view.input { }

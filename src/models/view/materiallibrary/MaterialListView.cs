@@ -23,9 +23,9 @@ namespace ixsavo.view.materiallibrary
         public jalrofen.drawing.color headerBackgroundColor {set{}}
         public material_activity_context context {set{}}
         public jalrofen.app.user_context userContext {set{}}
-        public ixsavo.view.design.controller.DesignViewController designViewController {set{}}
+        public ixsavo.view.design.controller.BeamDesignViewController designViewController {set{}}
 
-        public (ixsavo.model.design.PersistedBeamAnalysisModel, ixsavo.model.design.PersistedCrossSectionModel) _model {set{}}
+        public (ixsavo.model.design.BeamAnalysisFile, ixsavo.model.design.PersistedCrossSectionModel) _model {set{}}
 
         public override void create() { }
 
