@@ -18,6 +18,9 @@ namespace beamer.material {
 		/// <summary>The list section a record is shown under: its category and its country (steels by region).</summary>
 		public static (string category, string country) sectionOf(material_db_record r) => (r.category, r.country);
 
+		/// <summary>The record with the given id (a design's material reference), or null.</summary>
+		public static material_db_record find(string id) => id == null ? null : MaterialInfoDatabase.data.FirstOrDefault(r => r.id == id);
+
 		static string[] fields(material_db_record r) => new[] { r.nameKey?.Replace('_', ' '), r.category, r.country, r.standardCode, r.gradeCode, r.speciesKey, r.gradeKey };
 	}
 }

@@ -11,11 +11,13 @@ using jalrofen.view;
 using jalrofen.view.cells;
 using beamer.common.model.distance;
 using beamer.compiled.extensions;
+using beamer.material;
+using jalrofen.numerics;
 
 namespace ixsavo.view.materiallibrary {
     class MaterialCell : PortableCellView {
         readonly theme defaultTheme = Themes.ColorSchemeDefault;
-        color unselectedBackground = color.White;
+        color unselectedBackground = colors.White;
         string id = "";
 
         theme theme => defaultTheme;
@@ -29,33 +31,33 @@ namespace ixsavo.view.materiallibrary {
         }
 
         public override void paint(IGraphics g) {
-            subjectViews_paint(g);
+            base.paint(g);
         }
 
         public void receiveProps(int index, string id, string label, bool _isSelected) {
         }
 
         public void receiveProps(material_model model, material_strength_db_lookup strength, (double?, double?, double?) scores, LightweightUserUnitsFacade userUnits, number_display_formatting notation) {
-            material_strength_db_record? record = strength.find(model.category_enum(), model.species_enum(), model.grade_enum());
-            material_db_record? mrecord = material_strength_db_lookup.Shared.find(model.category_enum()).get(model.species());
+            material_db_record? record = MaterialService.find(model.reference?.id);
+            material_db_record? mrecord = record;
 
             string stiffnessText = "E = ".UserFacingLabel() + "--";
             string bendingText = "Fb = ".UserFacingLabel() + "--";
             string strengthText = "Fc = ".UserFacingLabel() + "--";
 
             if (record != null) {
-                stiffnessText = "E = ".UserFacingLabel() + record.EString(notation);
+                stiffnessText = "E = ".UserFacingLabel() + userUnits.format(record.elasticModulus.value, MeasurementType.Pressure, notation, false);
             }
 
             if (mrecord != null) {
-                var val = mrecord.Fb;
-                if (val != null && val > 0) {
-                    bendingText = "Fb = ".UserFacingLabel() + val.Value.to_dist_pressure().format(units: userUnits, notation: notation);
+                var val = mrecord.extremeFiberStress;
+                if (val != null && val.Value.value > 0) {
+                    bendingText = "Fb = ".UserFacingLabel() + userUnits.format(val.Value.value, MeasurementType.Pressure, notation, false);
                 }
 
-                val = mrecord.Fc;
-                if (val != null && val > 0) {
-                    strengthText = "Fc = ".UserFacingLabel() + val.Value.to_dist_pressure().format(units: userUnits, notation: notation);
+                val = mrecord.ultimateStrengthCompression;
+                if (val != null && val.Value.value > 0) {
+                    strengthText = "Fc = ".UserFacingLabel() + userUnits.format(val.Value.value, MeasurementType.Pressure, notation, false);
                 }
             }
 
@@ -84,9 +86,9 @@ namespace ixsavo.view.materiallibrary {
 
         public override void style() {
             if (isSelected) {
-                backgroundColor = theme.@base.unit_active;
+                backgroundColor = theme.bgActive;
             } else {
-                backgroundColor = theme.content.panel;
+                backgroundColor = theme.bg;
             }
         }
     }
