@@ -21,39 +21,54 @@ namespace ixsavo.view.materiallibrary
     class MaterialListView : PortableListView<(string, string), beamer.model.material.material_db_record>
     {
         public jalrofen.drawing.color headerBackgroundColor {set{}}
-        public material_activity_context context {set{}}
+        material_activity_context? _context;
+        public material_activity_context context {set{ _context = value; }}
         public jalrofen.app.user_context userContext {set{}}
         public ixsavo.view.design.controller.BeamDesignViewController designViewController {set{}}
 
         public (ixsavo.model.design.BeamAnalysisFile, ixsavo.model.design.PersistedCrossSectionModel) _model {set{}}
 
+        /// <summary>The material picked in the list (the design takes it on: DesignEditController).</summary>
+        public beamer.model.material.material_db_record selectedItem { get; set; }
+
+        /// <summary>The section the picked material is listed under (its category and country).</summary>
+        (string, string)? selectedSection => selectedItem == null ? null : beamer.material.MaterialService.sectionOf(selectedItem);
+
+        /// <summary>The rows the list shows, by section, and where each section starts.</summary>
+        readonly material_list_content contentSource = new material_list_content();
+
         public override void create() { }
 
 
-        public override void wireEvents() { }
+        public override void wireEvents() { onRowClicked = (cell, record) => selectedItem = record; _context?.subject.addChangeListener(updateView); }
 
 
-        public override void unwireEvents() { }
+        public override void unwireEvents() { onRowClicked = null; _context?.subject.removeListener(updateView); }
 
 
         public void receiveProps(string designId, string materialId)
         {
+            selectedItem = beamer.material.MaterialService.find(materialId);
+            updateView();
+            scrollToSelection();
         }
 
         public void updateView()
         {
+            var records = _context?.subject.results ?? beamer.material.MaterialService.search("");
+            setSource(contentSource.fill(records));
         }
 
         public void scrollToSelection()
         {
-            portableThreadSynchronizer.execute(() =>
+            async(() =>
             {
                 if (selectedSection != null)
                 {
                     var vecPos = contentSource.getPosition(selectedSection);
 
                     if (vecPos != null)
-                        contentView.visualFrame.scrollTo(vecPos.Item3);
+                        collectionView.SetContentScrollPosition(vecPos.Item3);
                 }
             });
         }
