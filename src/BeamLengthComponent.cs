@@ -39,7 +39,7 @@ namespace ixsavo.view.beam.length
 		}
 		public void draw(IGraphics g) {
 			if ( isVisible ) {
-				g.setPenColor(Color.Black);
+				g.setPenColor(colors.Black);
 				g.draw(beamLengthLine.inRect(new rectangle(Vector.Zero, g.getClipBounds().size)));
 				beamLengthLabelController.draw(g);
 			}

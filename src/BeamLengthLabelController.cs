@@ -5,5 +5,39 @@ namespace ixsavo.view.beam.length
 	internal partial class BeamLengthLabelController : BindableLabelController, IBeamViewLabelController, IBindableLabelController, ISelectableController
 	{
 		private BeamView boundBeamView;
+
+		public BeamView beamView {
+			set { boundBeamView = value; }
+		}
+
+		// The beam's length is edited on this label.
+		public bool allowEditing => true;
+
+		public override void invalidate() => boundBeamView.invalidate();
+
+		// Lays the label out centred at (x, y), its text of the size (scale is half of it).
+		public void getScreenCentered(double x, double y, jalrofen.vectors.Vector scale)
+		{
+			LabelLayout = LabelLayout.getScreenCentered(x, y, scale.y, 0, allowDrift: false, nudgeDirectionUp: false);
+			updateScreenPosition();
+		}
+
+		public void draw(jalrofen.drawing.IGraphics g) => Label.draw(g);
+
+		public override ixsavo.view.numpad.NumpadState readFromModel()
+		{
+			var length = boundBeamView.designModel.beamLength;
+			var state = new ixsavo.view.numpad.NumpadState { units = length.displayUnits ?? length.units };
+			state.value = length;
+			return state;
+		}
+
+		public override void writeToModel(double? value, jalrofen.numerics.unit_info units)
+		{
+			if (value == null)
+				return;
+			boundBeamView.controller.writeBeamLength?.Invoke(new jalrofen.numerics.value_with_units(value.Value, units));
+			invalidate();
+		}
 	}
 }

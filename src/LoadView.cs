@@ -60,8 +60,10 @@ namespace ixsavo.view.beam.loads
 
 		public abstract void layoutMagnitudeLabels (IG graphicsFactory, double largeLabelBaseline, LabelLayout stringLineLayout);
 
-		private AbstractLoadOrSupportInteractionController controller {
+		public AbstractLoadOrSupportInteractionController controller {
+			get { return interactionController; }
 			set {
+				interactionController = value;
 				beamView = value.beamView;
 			}
 		}
@@ -208,7 +210,7 @@ namespace ixsavo.view.beam.loads
 			var render = new Vector (modelXToScreen (modelPosition.getX ()), beamView.getScreenCenterY ()) +
 				touchLocationAdjustment + beamView.screenTotalBeamCorrection;
 
-			IGraphics stretchyg = (new StretchyGraphics (g, new StretchMath (render, Vector.Unit, stretchyF)));
+			IGraphics stretchyg = (new StretchyGraphics (g, new StretchMath (render, new Vector (0, 1), stretchyF)));
 
 			var loadPen = basePen;
 
@@ -250,7 +252,7 @@ namespace ixsavo.view.beam.loads
 				magnitudeLabelController.alignPivot = RenderText.pivot.LEFT;
 			} else if (isAtRightEnd) {
 				var width = spacePerBeamLengthUnit * 0.75;
-				magnitudeLabelController.rightOffset = new Vector (width, 0 * spacePerBeamLengthUnit).Reverse ();
+				magnitudeLabelController.rightOffset = new Vector (width, 0 * spacePerBeamLengthUnit).Reverse;
 				magnitudeLabelController.alignPivot = RenderText.pivot.RIGHT;
 			}
 		}

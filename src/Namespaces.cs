@@ -274,6 +274,7 @@ namespace ixsavo.view.beam.loads { }
 namespace ixsavo.view.beam.mouse { }
 namespace ixsavo.view.benchmark { }
 namespace ixsavo.view.client.dao { }
+namespace ixsavo.view.components { }
 namespace ixsavo.view.contexts.db { }
 namespace ixsavo.view.controller { }
 namespace ixsavo.view.controller.edit { }

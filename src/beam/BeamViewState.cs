@@ -50,5 +50,10 @@ namespace ixsavo.view.beam {
 			get {return maybeConstraintResults_;}
 			set {maybeConstraintResults_=value;}
 		}
+		// Whether the deflection lines are drawn strong (the deflection is what the user is looking at).
+		public bool highlightReq;
+		public OpenCloseMode mode = OpenCloseMode.NOT_CLOSED;
+		// The deflection lines are shown once there are results.
+		public bool showsCenterline() => resultsSummary != null;
 	}
 }

@@ -19,6 +19,17 @@ namespace ixsavo.controllers {
             }
         }
 
+        // The thing as a new one of the design: a fresh id.
+        public ixsavo.model.design.loads.IThingOnABeam initFreshModel(ixsavo.model.design.loads.IThingOnABeam thing) {
+            var id = Guid.NewGuid().ToString();
+            switch (thing) {
+                case ixsavo.model.design.loads.LoadModel load: load.id = id; break;
+                case ixsavo.model.design.loads.LoadModelEx load: load.id = id; break;
+                case ixsavo.model.design.loads.ConstraintModel support: support.id = id; break;
+            }
+            return thing;
+        }
+
         LightweightUserUnitsFacade userUnits {
             [MethodImpl(MethodImplOptions.NoInlining)]
             get {

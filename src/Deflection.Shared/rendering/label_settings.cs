@@ -21,6 +21,7 @@ namespace beamer.common.render
 
         public color errorFrameColor => colors.Red;
         public Font defaultFont => Font;
+        public Pen lineStyle => Border ?? new Pen(Foreground, 1);
         public Pen lintFontPen => new Pen(colors.White, 1);
     }
 }

@@ -38,5 +38,11 @@ namespace jalrofen.system
         public bool isLowered => _flag == 0;
         public void raise() => MarkNeedsWork();
         public void lower() => ConsumeNeedsWorkFlag();
+
+        /// <summary>Told when the value changes (the flag is raised).</summary>
+        public System.Action onFlipState { get; set; }
+        public void valueChanged() { raise(); onFlipState?.Invoke(); }
+        public bool haveFlippedState() => isRaised;
+        public void flipState() => lower();
     }
 }

@@ -125,6 +125,44 @@ namespace ixsavo.view.beam {
 			label = new Label();
 		}
 
+		// Where the label is laid out on the beam view; updateScreenPosition moves the label there.
+		LabelLayout labelLayout_;
+		public LabelLayout LabelLayout {
+			get {return labelLayout_;}
+			set {labelLayout_ = value;}
+		}
+		public LabelLayout labelLayout {
+			get {return labelLayout_;}
+			set {labelLayout_ = value;}
+		}
+		int rowOffsetIndex;
+		public void setInitialRowOffsetIndex(int row, bool nudgeDirectionUp) {
+			rowOffsetIndex = row;
+			if (labelLayout_ != null)
+				labelLayout_.nudgeDirectionUp = nudgeDirectionUp;
+		}
+		public void updateScreenPosition() {
+			if (labelLayout_ == null)
+				return;
+			var center = labelLayout_.center;
+			label.nextState.labelRenderInfo.location = center + new jalrofen.vectors.Vector(0, rowOffsetIndex * labelLayout_.SpacingBetweenLabels * (labelLayout_.nudgeDirectionUp ? -1 : 1));
+		}
+		public bool hidden {
+			get {return !label.isVisible;}
+			set {label.isVisible = !value;}
+		}
+		// The style class of the label: "RM" for a result of its own object, "RR" for a reaction.
+		public string svg { get; set; } = "RM";
+		public string draggableSVG { get; set; } = "RM";
+		public bool isCommitted => labelLayout_ != null;
+		public Label displayedLabel => label;
+		public Action<IBeamObjectLabelController> interactionDelegate { get; set; }
+		// The label shows its value and is not edited.
+		public void switchToStaticLabel() {
+			label.isClickable = false;
+			onStopEditing ();
+		}
+
 		void onCursorTimerTick(object state) {
 			cursorVisible = !cursorVisible;
 			label.cursorDisplayState = cursorVisible;

@@ -8,7 +8,7 @@ namespace beamer.common.render
     /// </summary>
     internal class StretchMath
     {
-        readonly Vector origin;
+        public readonly Vector origin;
         readonly Vector direction;
         readonly double factor;
 

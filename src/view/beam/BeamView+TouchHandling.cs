@@ -40,6 +40,7 @@ namespace ixsavo.view.beam {
 		}
 		
 		public controller.BeamInteractionController controller {
+			get {return this.controller_;}
 			set {
 				this.controller_ = value;
 

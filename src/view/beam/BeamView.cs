@@ -1,6 +1,7 @@
 using CoreGraphics;
 using Foundation;
 using System.Threading;
+using System.Linq;
 using jalrofen.vectors;
 using jalrofen.extensions;
 using jalrofen.app.mode.view;
@@ -61,6 +62,7 @@ namespace ixsavo.view.beam {
 		
 		ixsavo.model.design.IBeamSetupModel designModel_;
 		public ixsavo.model.design.IBeamSetupModel designModel {
+			get {return designModel_;}
 			set {
 				designModel_ = value;
 				loadViewModelController.designModel = value;
@@ -69,6 +71,7 @@ namespace ixsavo.view.beam {
 		
 		beam_view_stylesheet stylesheet_;
 		public beam_view_stylesheet stylesheet {
+			get {return stylesheet_;}
 			set {
 				stylesheet_ = value;
 				loadViewModelController.stylesheet = value;
@@ -155,7 +158,7 @@ namespace ixsavo.view.beam {
 		
 		double beamLength {
 			[MethodImpl (MethodImplOptions.NoInlining)]
-			get {return designModel_.CurrentDesscription.mainBeamLength;}
+			get {return designModel_.beamLength.value;}
 		}
 		
 		double ScreenToWorldTransform {
@@ -167,7 +170,7 @@ namespace ixsavo.view.beam {
 		public double beamScreenWidth {
 			[MethodImpl (MethodImplOptions.NoInlining)]
 			get {
-				var value = ScreenSize.X / beamLength * designModel_.CurrentDesscription.mainBeamLength;
+				var value = ScreenSize.X / beamLength * designModel_.beamLength.value;
 				
 				return value;
 			}
@@ -222,7 +225,7 @@ namespace ixsavo.view.beam {
 			loadViewModelController.onBeamAnchorInteractionControllerWillEndDraggingState = currentBeamAnchorModelObject => {
 				queueDirtyViewRedraw ();
 			};
-			changeConstraintTypeButtons = new ixsavo.view.beam.buttons.ChangeConstraintTypeButtons {
+			changeConstraintTypeButtons = new ixsavo.view.beam.buttons.ChangeConstraintTypeButtons (this) {
 				controller = loadViewModelController,
 				onStateChange = newStateInputLocked => {
 					loadViewModelController.unlockState = newStateInputLocked;
@@ -239,11 +242,11 @@ namespace ixsavo.view.beam {
 			distributedForceLabelService.markersDidInvalidate = ()=>queueFrontLayerRedraw();
 			distributedForceLabelService.markerIsControlledStateDidChange = ()=>queueFrontLayerRedraw();
 			distributedForceLabelService.initialize ();
-			distributedForceLabelService.references.PushA(distributedForceLabelService);
+			distributedForceLabelService.references.Add(distributedForceLabelService);
 
-			loadViewModelController.references.PushA(loadViewModelController);
+			loadViewModelController.references.Add(loadViewModelController);
 
-			rootView.addSubview(changeConstraintTypeButtons);
+			buttonRows.Add(changeConstraintTypeButtons);
 		}
 		
 		
@@ -271,7 +274,7 @@ namespace ixsavo.view.beam {
 				showFrontLayer ();
 				var loads = allLoadsSorted;
 				using (g.IG.save_restore ()) {
-					g.IG.push_clip_region (loadViewModelController.clipPath (fontSize: 18));
+					g.IG.push_clip_region (new rectangle (0, 0, view_width, view_height));
 					drawBeam (graphicsFactory, g);
 					drawLoads (g, loads);
 					var selectedController = loadViewModelController.selectedLoadController;
@@ -282,7 +285,7 @@ namespace ixsavo.view.beam {
 				updateHitRegions ();
 
 				var bendingCurve = readState.maybeBendingCurve;
-				foreach (var bendingCurve_ in bendingCurve) {
+				foreach (var bendingCurve_ in new[] { bendingCurve }.Where (c => c != null)) {
 					var bendingCurvePreRendered = global::ixsavo.view.beam.BeamViewCurveRenderer.shared.curveForBeam(rootView, beamA-beamB, BeamHeight, bendingCurve_);
 					bendingCurvePreRendered.draw(beamA, g);
 					break;
@@ -313,37 +316,27 @@ namespace ixsavo.view.beam {
 		#endregion
 		
 		void drawSelectedLoad(IGraphics g, ixsavo.view.beam.controller.AbstractLoadOrSupportInteractionController a) {
-			var kind = (kind_of_load)a.badge.data_.kind.or_first_value_();
-			Vector location = trimmedLoadLocationLeft + new Vector (a.viewModel.model.location.value_in_meters_with_no_units * beamScreenWidth, screenBeamHalfThickness);
-			var model = (beam_load)a.viewModel.model;
-			var modelId = a.viewModel.modelId;
+			var kind = a.Model.type;
+			Vector location = trimmedLoadLocationLeft + new Vector (a.Model.displayReferencePosition.value * screenPerModelLength, screenBeamHalfThickness);
+			var model = a.Model;
+			var modelId = loadViewList.IndexOf (a.loadView);
 			guardOfFatalCondition (modelId>=0);
 			var point = a.point;
 			if (a.isVertical) {
-				var c = new drawing_context_ (g.IGraphics, g.IG.PushA ());
-				new load_drawer () {
-					direction = model.direction_updown (),
-					total_applied_force = model.total_applied_force ().magnitude,
-					modelID = (uint)modelId,
-					group_id = GroupModelId,
-				}.draw(c: c, location: location, d: g);
+				a.loadView.render (g);
 				
 				if (a.stalkState == Stalk.State.CLICKED) {
 					var w = stylesheet_.loadFolloWMarkerHeightLessThenHalfOfCoordinateBar;
 					
 					var size = stylesheet_.loadFolloWMarkerWidth;
 					var _ = trimmedLoadLocationLeft + new Vector (point.x, 0);
-					new rectangle (_ + new Vector (-(size / 2), -w), size, w).draw_(g, ForegroundColor);
+					g.fillRect (new rectangle (_ + new Vector (-(size / 2), -w), new Vector (size, w)), ForegroundColor);
 				} else {
-					horizontal_bar_drawer hbd;
-					hbd = new horizontal_bar_drawer ();
-					hbd.draw(point: location, bar_location: trimmedLoadLocationLeft + new Vector (point.x, 0), height_of_load_bottom: screenLoadHeight_ + 1, g: g);
+					g.line (PLine.make (new Vector (location.x, screenLoadHeight_ + 1), trimmedLoadLocationLeft + new Vector (point.x, 0)), stylesheet_.indicatorLineColor);
 				}
 				
 			} else {
-				var angle = model.moment;
-				var isClockwise = angle >= 0;
-				loadViewModelController.momentDrawer.draw(location, (uint)buttonRowHeight, radius: buttonRowHeight / 2.0, angle: angle.value_in_newton_meters.compute_the_magnitude (), clockwise: isClockwise, style: kind, scale: 1, g: g);
+				a.loadView.render (g);
 			}
 			
 		}
@@ -364,7 +357,7 @@ namespace ixsavo.view.beam {
 				d_ = (beamB - beamA).direction,
 				beam_length = beamWidth,
 				beam_height = beamHeight,
-				beam_weight = state.renderBeamWeight && !state.resultsSummary.maybe_constraint_result_is_stale_while_asking_for_results_summary(stateConstraintResults_),
+				beam_weight = state.renderBeamWeight && !(state.resultsSummary == null || stateConstraintResults_ == null),
 				scale = 1,
 				style = state.mode == OpenCloseMode.NOT_CLOSED ? beam_view_style.beamWeight : beam_view_style.noBeamWeight,
 			};
@@ -394,7 +387,7 @@ namespace ixsavo.view.beam {
 						guardOfFatalCondition (new jalrofen.Error("Screen areas for Beam Loads overlap each other."), false);
 				}
 
-				item.stalkBoundingBox = item.point == Vector.Zero ? default(maybe<rectangle>) : new rectangle (point_and_size (trimmedLoadLocationLeft + new Vector (item.point.X, item.loadBoundingBox.origin.Y), item.uiSize));
+				item.stalkBoundingBox = item.point == Vector.Zero ? default(rectangle?) : new rectangle (trimmedLoadLocationLeft + new Vector (item.point.X, item.loadBoundingBox.origin.Y), item.uiSize);
 			}
 		}
 		
@@ -426,7 +419,7 @@ namespace ixsavo.view.beam {
 				var stalkBoundingBox = item.stalkBoundingBox;
 				if (stalkBoundingBox == null) 
 					continue;
-				g.fillRect (stalkBoundingBox.maybe_value.translate_by_offset (rootView.frame.origin), beam_view_stylesheet.loadAreaMarkerColor);
+				g.fillRect (stalkBoundingBox.Value.translate_by_offset (rootView.frame.origin), beam_view_stylesheet.loadAreaMarkerColor);
 			}
 		}
 		
@@ -451,7 +444,7 @@ namespace ixsavo.view.beam {
 				var stalkState = controller.stalkState;
 				var responderState = controller.responderState;
 				if (stalkState != Stalk.State.HIDDEN && (responderState == Button.ResponderState.IDLE || responderState == Button.ResponderState.DRAGGING)) {
-					var color2 = controller.model.constraint.constraint_load_is_on.data_.errored.has_value ? stylesheet_.errorColor : color;
+					var color2 = !controller.enableInteraction ? stylesheet_.errorColor : color;
 					var l = _ + new Vector (controller.intersectBeamPoint (beamScreenWidth).X, 0);
 					var drawer = new vertical_line_drawer() {
 						punch_out = backgroundColor,
@@ -467,7 +460,7 @@ namespace ixsavo.view.beam {
 
 		void drawHorizontalOriginLine(IGraphics g) {
 			var _ = trimmedLoadLocationLeft;
-			g.line(PLine.make(_ + new Vector (-beamWidth / 2, 0), _ + new Vector (beamWidth / 2, 0)), stylesheet_.reactionLineColor);
+			g.line(PLine.make(_ + new Vector (-beamScreenWidth / 2, 0), _ + new Vector (beamScreenWidth / 2, 0)), stylesheet_.reactionLineColor);
 
 		}
 	}

@@ -48,6 +48,9 @@ namespace ixsavo.view.beam {
 			[System.Runtime.CompilerServices.MethodImpl (System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			get {return beam_view_stylesheet.deflectionLineLightColor;}
 		}
+		// Drawn when there are results to mark.
+		public bool enabled => beamView.state?.showsCenterline () == true;
+
 		public void layout() {
 		}
 		
@@ -61,7 +64,7 @@ namespace ixsavo.view.beam {
 			if (!isEnabled)
 				return;
 			
-			var lightStrongColor = Color.WHITE.withAlpha(0.5);
+			var lightStrongColor = colors.White.withAlpha(0.5f);
 
 			if (displayLoadIndex == (int)Columns.BEAM_DEFLECTION) {
 				var minPY = minDeflectionScreenY;

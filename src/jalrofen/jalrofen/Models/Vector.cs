@@ -291,6 +291,11 @@ namespace jalrofen.vectors
         /// <summary>The unit vector at <paramref name="degrees"/> from the x axis, towards y.</summary>
         public static Vector fromDegrees(double degrees) => new Vector(Math.Cos(degrees * Math.PI / 180), Math.Sin(degrees * Math.PI / 180));
 
+        public Vector plusY(double dy) => new Vector(X, Y + dy);
+
+        public static Vector right => new Vector(1.0, 0.0);
+        public Vector direction => Unit;
+
         public static Vector Zero { [MethodImpl(MethodImplOptions.NoInlining)]get => new Vector(0.0, 0.0); }
 
         #endregion

@@ -24,8 +24,31 @@ namespace ixsavo.view.beam.buttons
         public string loadOrSupportType { set => this.loadOrSupportTypeName = value; }
         public Pen pen { get => this.buttonPen; set => this.buttonPen = value; }
         public AbstractLoadOrSupportInteractionController loadController { get => this.interactionController; set => this.interactionController = value; }
-        public Func<LoadButton, (Vector location, Vector offset), AbstractLoadOrSupportInteractionController> onBeginDraggingState { set => this.beginLoadDragging = value; }
+        public Func<LoadButton, (Vector location, Vector offset), AbstractLoadOrSupportInteractionController> onBeginDraggingState { set => this.beginDragging = value; }
         public Action onClick { set => this.clickAction = value; }
+        Func<LoadButton, (Vector location, Vector offset), AbstractLoadOrSupportInteractionController> beginDragging;
+
+        // Where the button stands in the beam view, and what its glyph shares with the beam's.
+        public rectangle frame
+        {
+            get => new rectangle(this.Location.x, this.Location.y, this.Size.x, this.Size.y);
+            set { this.Location = new Vector(value.X, value.Y); this.Size = new Vector(value.Width, value.Height); }
+        }
+        public beam_view_shared_data sharedData;
+        // Half the length of a distributed load's glyph on the button.
+        protected double size => this.frame.Width / 4;
+
+        // Starts dragging a new load off the button: the controller of the load it made (none when the button only changes a type).
+        public AbstractLoadOrSupportInteractionController beginLoadDragging(Vector location, Vector offset) => this.beginDragging?.Invoke(this, (location, offset));
+
+        // The button's face: its frame, in its pen.
+        public override void Draw(IGraphics g)
+        {
+            var f = this.frame;
+            g.DrawRoundedRectangle(this.pen ?? new Pen(colors.Black, 1), f.X, f.Y, f.Width, f.Height, f.Width / 8);
+        }
+
+        public void draw(IGraphics g) => this.Draw(g);
 
         public override void beginDraggingState(Vector location, Vector velocity)
         {
@@ -35,7 +58,7 @@ namespace ixsavo.view.beam.buttons
             loadDragController.loadController = this.loadController;
             loadDragController.createLoad(this.beamView, location, velocity);
             var selectionPath = this.loadController.loadView.BindableController.selectionPath();
-            loadDragController.touchStart(location - selectionPath.point_position.location);
+            loadDragController.touchStart(location - (Vector)selectionPath.point_position.location);
 
             beamView.modelChanged?.Invoke();
             this.loadController.loadView.BindableController.flushStateToViewModel();

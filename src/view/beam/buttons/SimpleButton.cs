@@ -19,7 +19,7 @@ namespace ixsavo.view.beam.buttons
             double yValue = this.frame.y + this.frame.height - (this.frame.height * 0.45);
             glyph.location = new PointInRange();
             glyph.location.location = new point(this.frame.x, yValue).Midpoint(new point(this.frame.get_x2(), yValue));
-            glyph.location.SetBounds(this.frame.x, this.frame.get_x2(), this.frame.width, 0);
+            glyph.location.SetBounds(this.frame.x, this.frame.get_y2(), this.frame.width, 0);
             glyph.DrawLoadIcon(g, sharedData);
         
         }

@@ -10,7 +10,7 @@ using jalrofen.vectors;
 
 namespace ixsavo.view.beam.controller
 {
-    abstract class AbstractLoadOrSupportInteractionController : IThingOnABeamInteractionController, ITouchableController, ISelectableController
+    abstract partial class AbstractLoadOrSupportInteractionController : IThingOnABeamInteractionController, ITouchableController, ISelectableController
     {
         public BeamView beamView;
         public LoadView loadView;
@@ -26,11 +26,11 @@ namespace ixsavo.view.beam.controller
 
         public virtual bool enableInteraction => beamView.supported_constraint_available(this.model);
         public bool IsSelected => beamView.Selection == this;
-        public value_with_units beamLength => beamView.view_width_as_feet * this.loadView.glyph.pathForDistanceMarker().end.x;
+        public value_with_units beamLength => new value_with_units(beamView.view_width_as_feet.value * this.loadView.glyph.pathForDistanceMarker().end.x, beamView.view_width_as_feet.units, beamView.view_width_as_feet.displayUnits);
 
         public virtual void updatePositionMarkerValues()
         {
-            this.loadView.positionMarker.setLinearAscii(this.beamView.model.length).value_0 = this.beamLength;
+            this.loadView.positionMarker.setLinearAscii(this.beamView.designModel.beamLength).value_0 = this.beamLength;
         }
 
         public virtual void beginDraggingState(Vector fingerLocation, Vector velocity)
@@ -47,7 +47,7 @@ namespace ixsavo.view.beam.controller
 
         public void onLabelValueChange()
         {
-            if (this.beamView.minimumBeamLength != null && this.loadView.positionMarker.value_0 < this.beamView.minimumBeamLength)
+            if (this.beamView.minimumBeamLength != null && this.loadView.positionMarker.value_0.value < this.beamView.minimumBeamLength.Value.value)
             {
                 this.loadView.positionMarker.value_0 = this.beamView.minimumBeamLength.Value;
             }

@@ -1,6 +1,7 @@
 using beamer.model.drivers.beamer;
 using beamer.model.render;
 using jalrofen.app;
+using jalrofen.config;
 using jalrofen.drawing;
 using jalrofen.numerics;
 using jalrofen.system;
@@ -93,7 +94,7 @@ namespace ixsavo.view.beam.controller
 
         public IThingOnABeam thingOnABeamModel => this.fallingLoadController.Model;
         public AbstractLoadOrSupportInteractionController selectionAsLoadController => this.view.Selection as AbstractLoadOrSupportInteractionController;
-        public IBeamSetupModel designModel => itself.domain.load_model();
+        public IBeamSetupModel designModel => this.view.designModel;
 
         public Action invalidateFrontLayer
         {
@@ -142,11 +143,11 @@ namespace ixsavo.view.beam.controller
                 }
             }
 
-            base.TouchStart(args);
+            this.selectTouched(args);
             if (this.Selection is LoadButton btn)
             {
                 this.addLoadMode = !this.enableAddLoadButton;
-                var load = btn.beginLoadDragging(args.points[0].location, args.points[0].distance_from_origin);
+                var load = btn.beginLoadDragging(args.location, args.velocity);
                 if (this.addLoadMode)
                 {
                     this.selection = load;
@@ -158,7 +159,7 @@ namespace ixsavo.view.beam.controller
             }
             else if (this.Selection is AbstractLoadOrSupportInteractionController loadController)
             {
-                loadController.beginDraggingState(args.points[0].location, args.points[0].distance_from_origin);
+                loadController.beginDraggingState(args.location, args.velocity);
                 this.Preselection = loadController;
                 this.isDragging = true;
                 this.triggerFullComputation?.Invoke();
@@ -174,8 +175,8 @@ namespace ixsavo.view.beam.controller
         {
             if (this.selection != null)
             {
-                var location = args.points[0].location;
-                var velocity = args.points[0].distance_from_origin;
+                var location = args.location;
+                var velocity = args.velocity;
 
                 if (this.selection is LoadButton button)
                 {
@@ -198,7 +199,7 @@ namespace ixsavo.view.beam.controller
 
                     this.isDragging = true;
 #if DEBUG
-                    using (itself.domain.use_new_shared_stopwatch_for_calculations())
+                    using (Perf.Measure("beam drag calculations"))
                     {
 #endif
                     this.triggerFullComputation?.Invoke();
@@ -214,7 +215,7 @@ namespace ixsavo.view.beam.controller
 
         public void TouchEnd(touch_args args)
         {
-            base.TouchEnd(args);
+            this.Preselection = null;
 
             if (this.changeLoadTypeMode)
             {
@@ -249,7 +250,7 @@ namespace ixsavo.view.beam.controller
 
         public void deleteLoad(string id)
         {
-            var load = this.view.controller.getLoadControllerByUniqueId(id);
+            var load = this.getLoadControllerByUniqueId(id);
             this.removeLoadFromViewAndModel(load);
         }
 
@@ -266,7 +267,7 @@ namespace ixsavo.view.beam.controller
         {
             if (src != null)
             {
-                var l = modelInitUtils.initFreshModel(src.copy());
+                var l = this.view.addLoadView(modelInitUtils.initFreshModel(src.copy()));
                 beamViewModelController.addLoadToViewAndModel(designModel, l);
                 triggerFullComputation();
             }
@@ -308,7 +309,7 @@ namespace ixsavo.view.beam.controller
 
         public void selectPreviousModel()
         {
-            var models = this.fallingLoadController.physicsModels.containers.FindAll(a => !a.controller.waivePhysics);
+            var models = this.fallingLoadController.physicsModels.containers.FindAll(a => !a.waivePhysics);
 
             if (this.Selection is AbstractLoadOrSupportInteractionController loadController)
             {
@@ -319,12 +320,12 @@ namespace ixsavo.view.beam.controller
                     triggerClearInteractionConditionally(null);
                     return;
                 }
-                var load = models[next].controller;
+                var load = models[next].loadController;
                 selectLoad(load, true);
             }
             else if (models.Count > 0)
             {
-                selectLoad(models[models.Count - 1].controller, true);
+                selectLoad(models[models.Count - 1].loadController, true);
             }
 
             
@@ -332,7 +333,7 @@ namespace ixsavo.view.beam.controller
 
         public void selectNextModel()
         {
-            var models = this.fallingLoadController.physicsModels.containers.FindAll(a => !a.controller.waivePhysics);
+            var models = this.fallingLoadController.physicsModels.containers.FindAll(a => !a.waivePhysics);
             int next;
 
             if (this.Selection is AbstractLoadOrSupportInteractionController loadController)
@@ -351,7 +352,7 @@ namespace ixsavo.view.beam.controller
             }
             else
             {
-                var load = models[next].controller;
+                var load = models[next].loadController;
                 selectLoad(load, true);
             }
         }
@@ -360,7 +361,7 @@ namespace ixsavo.view.beam.controller
         {
             this.selectionChanged?.Invoke();
             this.view.Selection = load;
-            load.beginDraggingState(new point(1001, 1001), default);
+            load.beginDraggingState(new Vector(1001, 1001), default);
             this.view.addLoadMode = false;
             this.isDragging = true;
 
@@ -382,11 +383,11 @@ namespace ixsavo.view.beam.controller
                     this.addLoadMode = true;
                     this.isDragging = true;
                     this.view.Selection = loadView.controller;
-                    this.view.Selection.beginDraggingState(new point(1001, 1001), default);
+                    this.view.Selection.beginDraggingState(new Vector(1001, 1001), default);
                 }
             }
 
-            view.Selection?.onLabelValueChange();
+            view.selection?.onLabelValueChange();
             this.invalidateFrontLayer?.Invoke();
             this.invalidateBackLayer?.Invoke();
             this.view.invalidate();
@@ -396,7 +397,7 @@ namespace ixsavo.view.beam.controller
         {
             triggerClearInteractionConditionally(this);
 
-            var load = this.view.controller.getLoadControllerByUniqueId(id);
+            var load = this.getLoadControllerByUniqueId(id);
             selectLoad(load, triggerEvents);
         }
 
@@ -405,13 +406,13 @@ namespace ixsavo.view.beam.controller
             this.view.invalidate();
 
             callback();
-            this.triggerStartOrUpdateNumpadMode?.Invoke(this.view.controller.beamFrame);
+            this.triggerStartOrUpdateNumpadMode?.Invoke(this.beamFrame);
         }
 
 
         public void draw(IGraphics g, rectangle frame)
         {
-            this.view.draw(g, frame);
+            this.view._layout(frame); this.view.draw(g);
         }
 
 
@@ -420,7 +421,7 @@ namespace ixsavo.view.beam.controller
             var physicsViews = this.view.loadViewList.FindAll(a => a.BindableController != null && !a.BindableController.PhysicsController.waivePhysics);
             if (physicsViews.Count > 0)
             {
-                var globalX2 = physicsViews.Max(a => (a.location - a.default_frame.Midpoint()).x + a.touchTargetFrame().get_x2());
+                var globalX2 = physicsViews.Max(a => a.touchRectangle.get_x2());
                 if ((this.beamView.displayLeftRightButtons && Math.Abs(globalX2 - beamView.view_width) < 3) || globalX2 > beamView.view_width)
                 {
                     this.beamView.displayLeftRightButtons = false;
@@ -466,7 +467,7 @@ namespace ixsavo.view.beam.controller
             this.view.controller = this;
 
             this.fallingLoadController.designModel = model;
-            model.feed_input_into(this.view, this);
+            this.view.constructViewFromModel((IBeamSetupModel)model);
             this.resyncViewWithModel();
 
             this.invalidateBackLayer.Invoke();
@@ -482,23 +483,23 @@ namespace ixsavo.view.beam.controller
         public void transferCalculationResultsToDataModelAndView(solver_input? input, reactions_solution? reactions, beam_analysis_output? analysis, (rasterized_path[], (point, point)[])? maybeRasterizedCrossSection, value_with_units? minimumBeamLength)
         {
             var view = this.view;
-            view.design_model.compress_bar_safety_factor = new value_with_units((float)analysis.Value.compressive_safety_factor, "");
-            view.design_model.tension_bar_safety_factor = new value_with_units((float)analysis.Value.tensile_safety_factor, "");
-            view.design_model.beam_configuration_is_valid = analysis.Value.beam_configuration_is_valid;
-            view.maximum_shear_stress_in_beam = analysis.Value.maximum_shear_stress_in_beam;
-            view.design_model.airc_warning_message = analysis.Value.warning_text;
+            view.design_model.compress_bar_safety_factor = new value_with_units((float)OtherProductResults.none.compressive_safety_factor, MeasurementType.Dimensionless);
+            view.design_model.tension_bar_safety_factor = new value_with_units((float)OtherProductResults.none.tensile_safety_factor, MeasurementType.Dimensionless);
+            view.design_model.beam_configuration_is_valid = reactions?.solutionFound == true;
+            view.design_model.maximum_shear_stress_in_beam = OtherProductResults.none.maximum_shear_stress_in_beam;
+            view.design_model.airc_warning_message = OtherProductResults.none.warning_text;
 
             view.design_model.minimum_beam_length = minimumBeamLength;
 
             BeamViewResultsController.applyResultsToViewModelAndView(view, input, reactions, analysis, maybeRasterizedCrossSection);
 
-            if (analysis.Value.beam_configuration_is_valid)
+            if (reactions?.solutionFound == true)
             {
-                view.whyIsottonReadOnly = Enumerable.Empty<ValueTuple<string, string>>();
+                view.design_model.whyIsottonReadOnly = Enumerable.Empty<ValueTuple<string, string>>();
             }
             else
             {
-                view.whyIsottonReadOnly = analysis.Value.why_is_ottonE0[(int)analysis.Value.why_is_atn2pi];
+                view.design_model.whyIsottonReadOnly = OtherProductResults.none.why_is_ottonE0[(int)OtherProductResults.none.why_is_atn2pi];
             }
         }
 
@@ -527,10 +528,10 @@ namespace ixsavo.view.beam.controller
             this.triggerClearInteractionConditionally(null);
             var oldConstraint = selectedLoad.Model.constraint;
 
-            var selectedConstraint = itself.io_schema.load_for_name(constraintType);
+            var selectedConstraint = ThingsOnABeam.paletteFor(constraintType);
             selectedConstraint.fillWith(oldConstraint);
             selectedLoad.Model.constraint = selectedConstraint;
-            selectedLoad.loadView.update_for_model(selectedConstraint, selectedLoad.beamLength);
+            this.view.removeLoadFromView(selectedLoad); this.view.addLoadView(selectedLoad.Model);
 
             this.modelChanged?.Invoke();
             this.syncNumpadWithTouchUpdate?.Invoke();
@@ -539,6 +540,54 @@ namespace ixsavo.view.beam.controller
         public void setEnableAddLoadButton(bool value)
         {
             enableAddLoadButton = value;
+        }
+
+        // Selects what the touch is on: a palette button, else a load or support.
+        void selectTouched(touch_args args)
+        {
+            var buttons = this.addLoadMode && this.view.addLoadButtons != null ? this.view.addLoadButtons.Buttons.Cast<ITouchableController>() : Enumerable.Empty<ITouchableController>();
+            var touchables = buttons.Concat(this.view.loadViewList.Select(v => (ITouchableController)v.controller));
+            this.Selection = touchables.FirstOrDefault(t => t.getPrimaryHitRegions().Any(r => r.contains(args.location.x, args.location.y)));
+            this.view.Selection = this.Selection;
+        }
+
+        public AbstractLoadOrSupportInteractionController getLoadControllerByUniqueId(string id) => this.view.loadViewList.Select(v => v.controller).FirstOrDefault(c => c.Model.id == id);
+
+        // The beam view's place, where the numpad opens beside.
+        public rectangle beamFrame => new rectangle(this.view.bounds[0], this.view.bounds[1], this.view.bounds[2], this.view.bounds[3]);
+
+        // Whether the metric values are shown on the right: the palette buttons are then smaller.
+        public bool display_option_metric_on_right;
+
+        #endregion
+
+        #region What the design screen reads and sets (BeamDesignViewController)
+
+        LightweightUserUnitsFacade userUnits_;
+        public LightweightUserUnitsFacade userUnits
+        {
+            get => this.userUnits_;
+            set
+            {
+                this.userUnits_ = value;
+                if (this.view != null)
+                    this.view.userUnits = value;
+            }
+        }
+
+        // The label being edited, if any.
+        public BindableLabelController maybeSelectedController => this.selectedMarker;
+
+        public BeamViewModelController overViewModel => this.beamViewModelController;
+
+        // Closes the numpad of a dragged load once the drag is committed.
+        public void dismissControlPointDialog() => this.hideNumpadAndClearExternalInteractions?.Invoke();
+
+        // Takes the selection's position label as the label being edited.
+        public void handleSelectionChanged()
+        {
+            this.selectedMarker = this.view?.selection?.loadView?.leftPositionLabelController;
+            this.invalidateFrontLayer?.Invoke();
         }
 
 

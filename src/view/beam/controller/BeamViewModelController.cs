@@ -11,6 +11,9 @@ namespace ixsavo.view.beam.controller
         BeamView beamView;
         public BeamView view { get => this.beamView; set => this.beamView = value; }
 
+        // The range of the beam the overview has selected (none: null).
+        public ixsavo.model.solver.Range selectedRange;
+
         public void removeLoadFromView(AbstractLoadOrSupportInteractionController loadController)
         {
             this.view.loadViewList.RemoveAll(view => view.controller == loadController);
@@ -33,10 +36,10 @@ namespace ixsavo.view.beam.controller
             switch (l.loadView.controller.Model.constraint.model_name_02)
             {
                 case LoadModelNames.SPRING_SUPPORT:
-                    model.spring_supports.Add(l.loadView.controller.Model.constraint as SpringSupport);
+                    addThing(model, l.loadView.controller.Model);
                     break;
                 case LoadModelNames.GERBER:
-                    model.gerber_supports.Add(l.loadView.controller.Model.constraint as GerberSupport);
+                    addThing(model, l.loadView.controller.Model);
                     break;
                 case LoadModelNames.FIXED:
                     break;
@@ -44,11 +47,22 @@ namespace ixsavo.view.beam.controller
                     break;
                 case LoadModelNames.SIMPLE:
                 default:
-                    model.loads.Add(l.loadView.controller.Model.constraint as SimpleLoad);
+                    addThing(model, l.loadView.controller.Model);
                     break;
             }
             this.view.controller.invalidateFrontLayer = frontLayerInvalidator;
             this.view.controller.invalidateBackLayer = backLayerInvalidator;
+        }
+
+        // Adds the thing to the model's set of its kind.
+        static void addThing(IBeamSetupModel model, IThingOnABeam thing)
+        {
+            switch (thing)
+            {
+                case LoadModel load: model.pointLoads.Add(load); break;
+                case LoadModelEx load: model.distributedLoads.Add(load); break;
+                case ConstraintModel support: model.supports.Add(support); break;
+            }
         }
     }
 }

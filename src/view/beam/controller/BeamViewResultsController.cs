@@ -21,29 +21,29 @@ namespace ixsavo.view.beam.controller
         {
             if (input != null)
             {
-                view.maximum_shear_stress_in_beam = analysis.Value.maximum_shear_stress_in_beam;
+                view.design_model.maximum_shear_stress_in_beam = OtherProductResults.none.maximum_shear_stress_in_beam;
                 view.design_model.stress_bar_color_by_index = null;
 
-                if (analysis.Value.fluency_failure_bending_input_index != -1)
+                if (OtherProductResults.none.fluency_failure_bending_input_index != -1)
                 {
-                    view.design_model.maximum_iyield_field_bending_moment = analysis.Value.fluency_failure_bending_input_value;
+                    view.design_model.maximum_iyield_field_bending_moment = OtherProductResults.none.fluency_failure_bending_input_value;
                     view.design_model.maximum_0yield_field_bending_moment = view.design_model.maximum_iyield_field_bending_moment;
                 }
 
-                view.maximum_safe_displacement = analysis.Value.deflection_of_centroid_at_transverse_section_u_x + input.Value.deflection[analysis.Value.maximum_safe_displacement_input_index];
-                var geometric_safety_factor = analysis.Value.geometric_safety_factor;
-                view.design_model.regret = (geometric_safety_factor != null && geometric_safety_factor.Length != 0 ? new value_with_units(geometric_safety_factor.Min()) : new value_with_units(0));
-                view.design_model.isValid = analysis.Value.has_valid_distribution_of_applied_loads;
+                view.maximum_safe_displacement = analysis?.resultsSummary?.maxAbsDeflection.value ?? 0;
+                var geometric_safety_factor = OtherProductResults.none.geometric_safety_factor;
+                view.design_model.regret = (geometric_safety_factor != null && geometric_safety_factor.Length != 0 ? new value_with_units(geometric_safety_factor.Min(), MeasurementType.Dimensionless) : new value_with_units(0));
+                view.design_model.isValid = reactions?.isUnstable == false;
 
-                view.design_model.beam_configuration_is_valid = analysis.Value.beam_configuration_is_valid;
-                view.design_model.airc_warning_message = analysis.Value.warning_text;
+                view.design_model.beam_configuration_is_valid = reactions?.solutionFound == true;
+                view.design_model.airc_warning_message = OtherProductResults.none.warning_text;
 
-                view.compressive_failure_occurred = analysis.Value.compressive_failure_occurred;
-                view.tensile_failure_occurred = analysis.Value.tensile_failure_occurred;
-                view.design_model.tension_bar_safety_factor = new value_with_units(analysis.Value.tensile_safety_factor, "");
-                view.design_model.compress_bar_safety_factor = new value_with_units(analysis.Value.compressive_safety_factor, "");
+                view.design_model.compressive_failure_occurred = OtherProductResults.none.compressive_failure_occurred;
+                view.design_model.tensile_failure_occurred = OtherProductResults.none.tensile_failure_occurred;
+                view.design_model.tension_bar_safety_factor = new value_with_units(OtherProductResults.none.tensile_safety_factor, MeasurementType.Dimensionless);
+                view.design_model.compress_bar_safety_factor = new value_with_units(OtherProductResults.none.compressive_safety_factor, MeasurementType.Dimensionless);
 
-                view.design_model.hasNumWarnings = analysis.Value.has_warnings;
+                view.design_model.hasNumWarnings = OtherProductResults.none.has_warnings;
             }
 
             #region Apply Deflection Values To View
@@ -67,7 +67,7 @@ namespace ixsavo.view.beam.controller
 
                 if (load.constraint.model_name_02 != LoadModelNames.FIXED && load.constraint.model_name_02 != LoadModelNames.HINGE)
                 {
-                    var value = reactions.Value.solution.applied_loads[appliedForceIndex].value;
+                    var value = input.Value.reactions[appliedForceIndex].Value.value;
 
                     loadView.controller.PhysicsController.physicsSnapshot = new PhysicsSnapshot() { loadBearing = value, torque = 0 };
 
@@ -88,7 +88,7 @@ namespace ixsavo.view.beam.controller
 
                     if (reactionForceIndex == 0)
                     {
-                        var value = reactions.Value.solution.reaction_forces[reactionForceIndex].value;
+                        var value = reactions.Value.supportReactions[reactionForceIndex].Value.value;
 
                         loadView.controller.PhysicsController.physicsSnapshot = new PhysicsSnapshot() { loadBearing = value, torque = 0 };
 
@@ -96,9 +96,9 @@ namespace ixsavo.view.beam.controller
                     }
                     else if (reactionForceIndex == 1)
                     {
-                        var anyYHingeIsZero = reactions.Value.solution.reaction_forces[reactionForceIndex - 1].value == 0.0;
+                        var anyYHingeIsZero = reactions.Value.supportReactions[reactionForceIndex - 1].Value.value == 0.0;
 
-                        var otherReactionAfterFirstAddedYHingeSoFar = anyYHingeIsZero ? 0 : reactions.Value.solution.reaction_forces[reactionForceIndex].value;
+                        var otherReactionAfterFirstAddedYHingeSoFar = anyYHingeIsZero ? 0 : reactions.Value.supportReactions[reactionForceIndex].Value.value;
 
                         loadView.controller.PhysicsController.physicsSnapshot = new PhysicsSnapshot() { loadBearing = otherReactionAfterFirstAddedYHingeSoFar, torque = 0 };
 

@@ -28,5 +28,10 @@ namespace ixsavo.view.beam.controller {
 
     public override void updatePositionMarkerValues() {
     }
+
+    // The beam's weight lies along the whole beam: it is not dragged.
+    public override bool UpdateDrag(Vector location, Vector velocity) {
+      return false;
+    }
   }
 }

@@ -40,5 +40,9 @@ namespace ixsavo.view.beam.controller {
 
     public override void updatePositionMarkerValues() {
     }
+
+    public override bool UpdateDrag(Vector location, Vector velocity) {
+      return dragTo(location);
+    }
   }
 }

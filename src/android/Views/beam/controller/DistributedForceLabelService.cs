@@ -7,6 +7,18 @@ using static ixsavo.app.color;
 
 namespace ixsavo.view.beam.controller {
   internal class DistributedForceLabelService {
+    // Told when the markers must be laid out again, and when one starts or stops being controlled by the finger.
+    public System.Action markersDidInvalidate;
+    public System.Action markerIsControlledStateDidChange;
+    public jalrofen.app.number_display_formatting numberDisplayFormatting;
+    // What keeps the service alive while the view is.
+    public readonly System.Collections.Generic.List<object> references = new System.Collections.Generic.List<object>();
+
+    // Starts with the markers invalid, so that they are laid out on the first drawing.
+    public void initialize() {
+      markersDidInvalidate?.Invoke();
+    }
+
     public void readFromModel(NumpadState ModelState, LoadModelEx m, MarkerType viewMode, value_with_units beamLengthWUnits, bool isFlippedState) {
       var value = markerValue(m, viewMode, beamLengthWUnits, isFlippedState);
       ModelState.units = value.displayUnits ?? value.units;

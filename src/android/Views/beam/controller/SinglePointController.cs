@@ -19,5 +19,9 @@ namespace ixsavo.view.beam.controller {
 
     public void setButtonSpriteAtScreenLocation(Vector location) {
     }
+
+    public override bool UpdateDrag(Vector location, Vector velocity) {
+      return dragTo(location);
+    }
   }
 }

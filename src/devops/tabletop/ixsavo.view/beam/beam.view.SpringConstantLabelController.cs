@@ -22,26 +22,37 @@ namespace ixsavo.view.beam
 
 		Action invalidateCallback;
 
-		public MarkerType MarkerType { set => switchingOnMarkerType = value; }
-		public IThingOnABeamInteractionController viewModelController { set => material_controller = value; }
+		public MarkerType MarkerType { get => switchingOnMarkerType; set => switchingOnMarkerType = value; }
+		public IThingOnABeamInteractionController viewModelController { get => material_controller; set => material_controller = value; }
 
 		public bool allowEditing => material_controller.isRubberband || boundBeamEndpoint;
 
 		public Action onInvalidate { set => invalidateCallback = value; }
 
+		// Whether the label belongs to a support on the beam, whose spring constant it shows.
+		bool boundBeamEndpoint => model != null;
+
 		private ConstraintModel model
 		{
 			get
 			{
-				return material_controller.beamModel as ConstraintModel;
+				return material_controller.Model as ConstraintModel;
 			}
+		}
+
+		public override ixsavo.view.numpad.NumpadState readFromModel()
+		{
+			var k = model?.springConstantY ?? ConstraintModel.zeroSpringConstant;
+			var state = new ixsavo.view.numpad.NumpadState { units = k.displayUnits ?? k.units };
+			state.value = k;
+			return state;
 		}
 
 		public override void writeToModel(double? _value, jalrofen.numerics.unit_info units)
 		{
 			if (model != null)
 			{
-				model.material.writeValue(_value ?? 0, units);
+				model.springConstantY = new jalrofen.numerics.value_with_units(_value ?? 0, units);
 			}
 		}
         public override void invalidate()

@@ -48,6 +48,21 @@ namespace ixsavo.view.beam
 			}
 			lineMarkers.Clear ();
 		}
+
+		// The label the length line is laid out under (null: no line).
+		public void updateWithPrimaryLabelLayout(LabelLayout layout) {
+			lengthLabelLayout = layout;
+		}
+
+		// Lays the length line out beneath the primary label.
+		public void layout() {
+			if (lengthLabelLayout == null)
+				return;
+			labelHeight = lengthLabelLayout.SpacingBetweenLabels;
+			width = 2 * labelHeight;
+			left = lengthLabelLayout.center.x - width / 2;
+			lineMarkers.Add (new LineMarker { y = lengthLabelLayout.center.y + labelHeight / 2 + top, x1 = left, x2 = left + width, pen = linePen });
+		}
         
     }
 
@@ -57,6 +72,16 @@ namespace ixsavo.view.beam
 		Pen markerPen;
 
 		public Pen pen{ set { markerPen = value; }}
+
+		public Vector start { set { x1 = value.x; y = value.y; } }
+		public Vector finish { set { x2 = value.x; y = value.y; } }
+
+		// The line as a path, kept within the rectangle.
+		public Path inRect(rectangle r) {
+			var left = System.Math.Max (System.Math.Min (x1, x2), r.X);
+			var right = System.Math.Min (System.Math.Max (x1, x2), r.X + r.Width);
+			return new Path { points = new Vector[] { new Vector (left, y), new Vector (System.Math.Max (left, right), y) } };
+		}
 
 		public void draw(IGraphics g){
 			if (markerPen == null)

@@ -26,6 +26,8 @@ namespace ixsavo.view.beam
     class Range
     {
         readonly double A, B;
+        public double a => A;
+        public double b => B;
 
 
         public Range(double a, double b)

@@ -74,6 +74,7 @@ namespace ixsavo.view.beam
 
 		public stylesheet enlargedPreselectedLabelStyling
 		{
+			get => enlargedPreselectedLabelStyle;
 			set
 			{
 				enlargedPreselectedLabelStyle = value;
@@ -81,6 +82,7 @@ namespace ixsavo.view.beam
 		}
 
 		public stylesheet enlargedUnselectedLabelStyling {
+			get { return enlargedUnselectedLabelStyle; }
 			set {
 				enlargedUnselectedLabelStyle = value;
 			}
@@ -132,6 +134,19 @@ namespace ixsavo.view.beam
             } }
 		public Pen horizontalLine { set { supportPen = value;
                 supportPen.miterLimit = 10; } }
+
+		// The colours of the beam view's marks: load areas, deflection lines, a load's vertical line (stalk),
+		// the selected load's indicator line, a load in error, and the reactions' line.
+		public static color loadAreaMarkerColor => new color (40, 0, 120, 255);
+		public static color deflectionLineStrongColor => new color (255, 30, 90, 200);
+		public static color deflectionLineLightColor => new color (120, 30, 90, 200);
+		public color stalkColor => new color (191, 62, 74, 81);
+		public color indicatorLineColor => draggedColorValue;
+		public color errorColor => colors.Red;
+		public color reactionLineColor => supportColorValue;
+		// The size of the marker that follows a selected load along the coordinate bar.
+		public double loadFolloWMarkerHeightLessThenHalfOfCoordinateBar => 6;
+		public double loadFolloWMarkerWidth => 2 * iconThickness + 4;
 	}
 
     class DistanceToBeam {

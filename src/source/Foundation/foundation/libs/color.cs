@@ -23,6 +23,8 @@ namespace jalrofen.drawing
 
 		public color(in int grey) : this(0xFF, grey, grey, grey) { }
 
+		public static color blackColor => colors.Black;
+
 		public color(in int R, in int G, in int B) : this(0xFF, R, G, B)
 		{
 		}

@@ -32,16 +32,16 @@ namespace ixsavo.view.beam.loads
             ClickType = ClickTypes.notADirectlyClickableThingCheckTheBeam;
             isFlipped = true;
             doNotAdjustPen = true;
-            magnitudeLabel.isClickable = false;
-            previousMagnitudeLabel.isClickable = false;
-            clearHookedState();
+            magnitudeLabelController.Label.isClickable = false;
+            forceLabelController2.Label.isClickable = false;
+            magnitudeLabelController.Label.clearHookedState();
         }
 
         internal override void drawBoundingBox(IGraphics g)
         {
             base.drawBoundingBox(g);
             //  in an isolated function because weight can come with deep nested labels, that we may want to suppress
-            labels_on_beam.debugRenderDeepLabels(g);
+            lengthLabelLayoutView.drawLineMarkers(g);
         }
 
     }
@@ -54,7 +54,7 @@ namespace ixsavo.view.beam.loads
         public bool isFlipped = false;
         public bool doNotAdjustPen = false;
 
-        protected override IBeamObjectLabelController[] PositionMarkers { get { return new IBeamObjectLabelController[] { labels_on_beam.beamPositionLabelController, middlePositionLabelController }; } }
+        protected override IBeamObjectLabelController[] PositionMarkers { get { return new IBeamObjectLabelController[] { leftPositionLabelController, middlePositionLabelController }; } }
 
         private readonly IBeamObjectLabelController middlePositionLabel;
 
@@ -68,7 +68,7 @@ namespace ixsavo.view.beam.loads
         }
 
         public override rectangle renderRectangle{get{
-            var is_from_edge = touchState.touch_rectangle_offset_x.axialOrientation==axial_orientation.from_end;
+            var is_from_edge = loadState.touch_rectangle_offset_x.axialOrientation==axial_orientation.from_end;
                 var edge_multiplier = is_from_edge ? -1 : 1;
                 var x1 =  (ox.x + edge_multiplier * jalrofen_view_settings.forceXTouchRectangleMargin);
                 var x2 =  (ox2.x - edge_multiplier * jalrofen_view_settings.forceXTouchRectangleMargin);
@@ -99,7 +99,7 @@ namespace ixsavo.view.beam.loads
             base.bindToController(controller, beamView);
 
             middlePositionLabelController.viewModelController = controller;
-            middlePositionLabelController.MarkerType = TMarkerType.flush;
+            middlePositionLabelController.MarkerType = MarkerType.LOAD_OR_SUPPORT;
             middlePositionLabelController.interactionDelegate = labelInteraction;
         }
 
@@ -113,7 +113,7 @@ namespace ixsavo.view.beam.loads
 
         protected override void renderInTouchRectangle(IGraphics g, Pen pen)
         {
-            var is_from_edge = magnitudeLabel.offset.axialOrientation==axial_orientation.from_end;
+            var is_from_edge = loadState.touch_rectangle_offset_x.axialOrientation==axial_orientation.from_end;
 
             var edge_multiplier = is_from_edge ? -1 : 1;
             var x1 =  (ox.x + edge_multiplier * jalrofen_view_settings.forceXTouchRectangleMargin);
@@ -134,14 +134,14 @@ namespace ixsavo.view.beam.loads
             }
 
 
-            if (magnitudeLabel.isCommitted){
+            if (magnitudeLabelController.isCommitted){
 				if (isPreselected) {
-						magnitudeLabel.labelStyle = loadState.enlargedPreselectedLabelStyling;
+						magnitudeLabelController.Label.nextState.apply(beamView.stylesheet.enlargedPreselectedLabelStyling);
 				} else {
-					magnitudeLabel.labelStyle = loadState.enlargedUnselectedLabelStyling;
+					magnitudeLabelController.Label.nextState.apply(beamView.stylesheet.enlargedUnselectedLabelStyling);
 				}
-                magnitudeLabel.adjustedCenterX = (ox.x + ox2.x) / 2;
-                magnitudeLabel.adjustedCenterY = largeLabelBaseline -5;
+                magnitudeLabelController.Label.adjustedCenterX = (ox.x + ox2.x) / 2;
+                magnitudeLabelController.Label.adjustedCenterY = largeLabelBaseline -5;
             }
         }
 
@@ -198,7 +198,7 @@ namespace ixsavo.view.beam.loads
         {
             get
             {
-                var is_from_edge = touchState.touch_rectangle_offset_x.axialOrientation == axial_orientation.from_end;
+                var is_from_edge = loadState.touch_rectangle_offset_x.axialOrientation == axial_orientation.from_end;
 
                 var edge_multiplier = is_from_edge ? -1 : 1;
                 var x1 = (ox.x + edge_multiplier * jalrofen_view_settings.forceXTouchRectangleMargin);
@@ -216,14 +216,14 @@ namespace ixsavo.view.beam.loads
         public override void setReadOnlyProperties()
         {
             ClickType = ClickTypes.supportResult;
-            magnitudeLabel.switchToStaticLabel();
-            clearHookedState();
+            magnitudeLabelController.switchToStaticLabel();
+            magnitudeLabelController.Label.clearHookedState();
         }
 
 
         protected override void renderInTouchRectangle(IGraphics g, Pen pen)
         {
-            var is_from_edge = magnitudeLabel.offset.axialOrientation == axial_orientation.from_end;
+            var is_from_edge = loadState.touch_rectangle_offset_x.axialOrientation == axial_orientation.from_end;
 
             var edge_multiplier = is_from_edge ? -1 : 1;
 

@@ -37,7 +37,7 @@ namespace ixsavo.view.beam.loads
             var a_edge = Vector.right * (loadState.pointingForward ? jalrofen_view_settings.forceXTouchRectangleMargin : -jalrofen_view_settings.forceXTouchRectangleMargin);
 
             
-            return new rectangle(left_edge - a_edge, loadState.scaledArrowHeight);
+            return new rectangle(left_edge - a_edge, new Vector(System.Math.Abs(2 * a_edge.x), loadState.scaledArrowHeight));
             }
         }
 
@@ -54,8 +54,8 @@ namespace ixsavo.view.beam.loads
         public override void setReadOnlyProperties()
         {
             ClickType = ClickTypes.concentratedForce;
-            magnitudeLabel.switchToStaticLabel();
-            magnitudeLabel.clearHookedState();
+            magnitudeLabelController.switchToStaticLabel();
+            magnitudeLabelController.Label.clearHookedState();
         }
 
 

@@ -44,7 +44,7 @@ namespace ixsavo.view.beam.buttons
             this.Buttons.Add(new GerberButton()
             {
                 loadController = new GerberInteractionController(),
-                onBeginDraggingState = (button, vector) => newShellLoadController(this.beamView, button.pen, new GerberLoad()
+                onBeginDraggingState = (button, vector) => newShellLoadController(this.beamView, button.pen, new GerberSupport()
                 {
                     beam_length_percent = 100,
                     value_after_username = -100,
@@ -103,7 +103,7 @@ namespace ixsavo.view.beam.buttons
 
         public override void draw(jalrofen.drawing.IGraphics g)
         {
-            this.skipIndex = this.beamView.model.loads.Count;
+            this.skipIndex = this.beamView.loadViewList.Count;
             layout(beamView.view_height / 2);
             base.draw(g);
         }

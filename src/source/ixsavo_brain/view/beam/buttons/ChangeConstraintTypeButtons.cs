@@ -1,11 +1,17 @@
 using jalrofen.drawing;
 using ixsavo.controllers;
 using ixsavo.model.design.loads;
+using ixsavo.view.beam.controller;
 
 namespace ixsavo.view.beam.buttons
 {
     class ChangeConstraintTypeButtons : ButtonView
     { 
+        public LoadViewModelController controller;
+        // Told when the buttons lock or unlock the selection's state.
+        public System.Action<bool> onStateChange;
+        public jalrofen.app.number_display_formatting numberFormatting;
+
         public ChangeConstraintTypeButtons(BeamView beamView)
         {
             

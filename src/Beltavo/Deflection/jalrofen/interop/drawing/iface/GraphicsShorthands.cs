@@ -11,6 +11,8 @@ namespace jalrofen.drawing {
         // What the icon calls keep per graphics: the pen they draw with and the circle being drawn.
         class icon_state {
             public Pen pen = new Pen(colors.Black, 1);
+            public bool fill;
+            public int clips;
             public GraphicsPath circle;
             public Pen circlePen;
         }
@@ -22,7 +24,32 @@ namespace jalrofen.drawing {
             // The object text is drawn onto directly (NativeDrawing): the graphics itself.
             public object nativeObject => g;
             public color penColor => state(g).pen.Color;
+            // The graphics state helper the beam view draws through.
+            public IG IG => new graphics_IG(g);
         }
+
+        // The pen and the fill of what the beam's buttons draw next.
+        public static void setPen(this IGraphics g, Pen pen) => state(g).pen = pen;
+        public static void setBrush(this IGraphics g, bool fill) => state(g).fill = fill;
+        public static void DrawPath(this IGraphics g, global::ixsavo.view.beam.Path path) {
+            var s = state(g);
+            if (s.fill) g.FillPath(new SolidBrush(s.pen.Color), path.toGraphicsPath());
+            g.DrawPath(s.pen, path.toGraphicsPath());
+        }
+        public static void draw(this IGraphics g, global::ixsavo.view.beam.Path path) => g.DrawPath(path);
+        public static void fillPath(this IGraphics g, global::ixsavo.view.beam.Path[] paths, color? color) {
+            foreach (var path in paths) g.FillPath(new SolidBrush(color ?? state(g).pen.Color), path.toGraphicsPath());
+        }
+        public static void line(this IGraphics g, global::ixsavo.view.beam.PLine line, color color) => g.DrawLine(new Pen(color, 1), line.x1, line.y1, line.x2, line.y2);
+        public static rectangle getClipBounds(this IGraphics g) => new rectangle(0, 0, g.LogicalWidth ?? 0, g.LogicalHeight ?? 0);
+        // Clips to the region until ResetClip.
+        public static void pushClip(this IGraphics g, rectangle region) { g.BeginClip(region); state(g).clips++; }
+        public static void ResetClip(this IGraphics g) { var s = state(g); for (; s.clips > 0; s.clips--) g.EndClip(); }
+        // The load views' transform block: store, back to the stored transform (restore), end the stretch.
+        public static void store(this IGraphics g) => g.StoreTransform();
+        public static void restore(this IGraphics g) { g.ResetTransform(); g.StoreTransform(); }
+        public static void undoStretch(this IGraphics g) => g.ResetTransform();
+        public static void translate(this IGraphics g, Vector by) => g.TranslateTransform(by.x, by.y);
 
         // Draws what follows with its origin at <paramref name="origin"/> (an icon of <paramref name="size"/> at 1:1), until undoLineScale.
         public static void setLineScale(this IGraphics g, Vector origin, Vector size) { g.StoreTransform(); g.TranslateTransform(origin.x, origin.y); }
@@ -60,7 +87,10 @@ namespace jalrofen.drawing {
         public static void fillRect(this IGraphics g, rectangle rect, color color) => g.FillRectangle(new SolidBrush(color), rect.X, rect.Y, rect.B.x - rect.A.x, rect.B.y - rect.A.y);
         public static void drawLine(this IGraphics g, Vector a, Vector b, Pen pen) => g.DrawLine(pen, a.x, a.y, b.x, b.y);
         public static void drawRect(this IGraphics g, Vector topLeft, Vector size, Pen pen) => g.DrawRectangle(pen, topLeft.x, topLeft.y, size.x, size.y);
+        public static void drawRect(this IGraphics g, double x, double y, double width, double height, Pen pen) => g.DrawRectangle(pen, x, y, width, height);
         public static void drawText(this IGraphics g, string text, Font font, Vector topLeft, Pen pen) => g.DrawString(text, font, new SolidBrush(pen.Color), topLeft.x, topLeft.y);
+
+        public static Vector toVector(this size s) => new Vector(s.Width, s.Height);
 
         /// <summary>The size <paramref name="text"/> takes set in <paramref name="font"/>, one line per '\n'.</summary>
         public static Vector layoutText(this IGraphics g, string text, Font font) => measureText(text, font);

@@ -15,6 +15,7 @@ namespace jalrofen.drawing {
 
 
 
+        public Pen Clone() => new Pen(this);
         public color? stroke { get => Color; set => Color = value ?? default; }
         public double strokeWidth { get => Width; set => Width = value; }
 

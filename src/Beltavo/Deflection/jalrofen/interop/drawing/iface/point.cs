@@ -5,6 +5,8 @@ namespace jalrofen.drawing {
         public readonly double X, Y;
 
         [MethodImpl(MethodImplOptions.NoInlining)]
+        public point Midpoint(point other) => new point((X + other.X) / 2, (Y + other.Y) / 2);
+
         public point(double X, double Y) {
             this.X = X;
             this.Y = Y;

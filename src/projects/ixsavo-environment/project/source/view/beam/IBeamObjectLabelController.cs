@@ -10,5 +10,16 @@ namespace ixsavo.view.beam
     {
         IThingOnABeamInteractionController viewModelController { get; set; }
         MarkerType MarkerType { get; set; }
+        bool hidden { get; set; }
+        LabelLayout LabelLayout { get; set; }
+        LabelLayout labelLayout { get; set; }
+        void setInitialRowOffsetIndex(int row, bool nudgeDirectionUp);
+        void updateScreenPosition();
+        string svg { get; set; }
+        string draggableSVG { get; set; }
+        bool isCommitted { get; }
+        Label displayedLabel { get; }
+        System.Action<IBeamObjectLabelController> interactionDelegate { get; set; }
+        void switchToStaticLabel();
     }
 }

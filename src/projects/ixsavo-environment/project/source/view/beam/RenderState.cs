@@ -4,6 +4,8 @@ namespace ixsavo.view.beam
     {
         GrayedOut,
         Normal,
-        Enlarged
+        Enlarged,
+        // Drawn at its full size, filling its touch rectangle.
+        InTouchRectangle
     }
 }

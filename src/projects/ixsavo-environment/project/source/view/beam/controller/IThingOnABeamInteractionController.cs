@@ -10,5 +10,9 @@ namespace ixsavo.view.beam.controller
         void onLabelValueChange();
         ThingOnABeamViewObject viewObject { get; }
         void writeToModel(double value);
+        // Whether the thing is being dragged.
+        bool isRubberband { get; }
+        // Shows the thing's spring constant again, after it changed.
+        void updateDisplayedK(MarkerType markerType);
     }
 }

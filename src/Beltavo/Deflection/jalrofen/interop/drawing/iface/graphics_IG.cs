@@ -1,0 +1,40 @@
+using System;
+
+namespace jalrofen.drawing {
+    /// <summary>
+    /// The graphics service bound to one graphics: the platform's fonts, and the graphics state the beam view
+    /// saves and clips through.
+    /// </summary>
+    internal class graphics_IG : IG {
+        public readonly IGraphics g;
+
+        public graphics_IG(IGraphics g) {
+            this.g = g;
+        }
+
+        public string FontFamily => jalrofen.app.Platform.Current?.IG?.FontFamily;
+        public string FontFamilyBold => jalrofen.app.Platform.Current?.IG?.FontFamilyBold;
+    }
+
+    internal static class graphics_IG_extensions {
+        static IGraphics graphicsOf(IG ig) => (ig as graphics_IG)?.g ?? throw new InvalidOperationException("not bound to a graphics");
+
+        // Saves the transform and clip until disposed.
+        public static IDisposable save_restore(this IG ig) {
+            var g = graphicsOf(ig);
+            g.StoreTransform();
+            return new restore_on_dispose(() => { g.ResetClip(); g.ResetTransform(); });
+        }
+
+        public static void push_clip_region(this IG ig, rectangle region) => graphicsOf(ig).pushClip(region);
+
+        // A fresh state level for a drawing context.
+        public static IG PushA(this IG ig) => new graphics_IG(graphicsOf(ig));
+
+        class restore_on_dispose : IDisposable {
+            Action restore;
+            public restore_on_dispose(Action restore) { this.restore = restore; }
+            public void Dispose() { restore?.Invoke(); restore = null; }
+        }
+    }
+}

@@ -1,0 +1,26 @@
+using jalrofen.vectors;
+
+namespace ixsavo.view.beam.loads
+{
+    // Where a force's touch rectangle stands: its offset along the beam, the way its arrow points, and its height.
+    struct load_touch_state
+    {
+        public axial_offset touch_rectangle_offset_x;
+        public bool pointingForward;
+        public double scaledArrowHeight;
+        public Vector normalVector;
+    }
+
+    // A place along the beam, counted from its start or from its end.
+    struct axial_offset
+    {
+        public axial_orientation axialOrientation;
+        public double value;
+    }
+
+    enum axial_orientation
+    {
+        from_start,
+        from_end
+    }
+}

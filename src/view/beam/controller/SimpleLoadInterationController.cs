@@ -1,0 +1,9 @@
+using ixsavo.view.beam.controller;
+
+namespace ixsavo.controllers
+{
+    // Drags a simple support along the beam (the palette button's and the beam's controller of its kind).
+    class SimpleLoadInterationController : SinglePointController
+    {
+    }
+}
