@@ -47,7 +47,31 @@ namespace ixsavo.view.design.editor.diagrams.components
 
 		protected override void receiveProps(horizontal_pointer_results? update)
 		{
+			if(update == null) view.update(limitCheck, null, UIConstants.emptyPointResultUpdate);
+
+			else {
+
+				var results = update.some();
+
+				limitCheck = diagram_limit_checks.deflectionRatio(designViewController?.beamModel, results.deflection, _limitDenominator);
+
+				view.update(limitCheck, null, new PlotShearResults {
+					deflection = results.deflection
+				});
+
+			}
         }
+
+		/// <summary>The overlay (the second direction's deflection) came or went: the diagram is redrawn.</summary>
+		void deflectionBase_onHasResultsForOverlayChanged(bool hasResultsForOverlay)
+		{
+			invalidate();
+		}
+
+		public DeflectionDiagramView()
+		{
+			groupHelper = new PlotViewGroupHelper(new DeflectionDiagramUIView());
+		}
 
         #endregion
 	}

@@ -86,7 +86,7 @@ namespace ixsavo.view.design.editor.diagrams.components
 
     internal class PlotViewGroupHelper
     {
-        public readonly ixsavo.view.design.diagrams.PlotView plot = new ixsavo.view.design.diagrams.PlotView();
+        public readonly ixsavo.view.design.diagrams.PlotView plot;
         public readonly ixsavo.view.design.diagrams.PlotView plot2 = new ixsavo.view.design.diagrams.PlotView();
         readonly ixsavo.view.design.diagrams.PlotView limitPos = new ixsavo.view.design.diagrams.PlotView(), limitNeg = new ixsavo.view.design.diagrams.PlotView();
         readonly ixsavo.view.design.diagrams.PlotView excessPos = new ixsavo.view.design.diagrams.PlotView(), excessNeg = new ixsavo.view.design.diagrams.PlotView();
@@ -94,6 +94,16 @@ namespace ixsavo.view.design.editor.diagrams.components
 
         /// <summary>The colours of the plots' background and axis.</summary>
         public (color bgColor, color axisColor) curveData;
+
+        public PlotViewGroupHelper() : this(new ixsavo.view.design.diagrams.PlotView())
+        {
+        }
+
+        /// <summary>A group drawing its main data in the given plot (a diagram's own kind of plot).</summary>
+        public PlotViewGroupHelper(ixsavo.view.design.diagrams.PlotView plot)
+        {
+            this.plot = plot;
+        }
 
         // Method: Style
         // Style these PlotView members and wire up color usage.
@@ -171,6 +181,7 @@ namespace ixsavo.view.design.editor.diagrams.components
                     excessPos2.data = new PlotData();
                     plot.data = new PlotData(false, true, update.xAxis, null).withLabels(update.deflectionYData, update.deflectionYUnusedCapacity, "υy");
                     plot2.data = new PlotData(false, true, update.xAxis, null).withLabels(update.deflectionZData, update.deflectionZUnusedCapacity, "υz");
+                    if (plot is DeflectionDiagramUIView deflectionPlot) deflectionPlot.hasResultsForOverlay = update.deflectionZData?.Length > 0;
                     break;
                 case diagram_props.lateral:
                     excessNeg.data = update.lateralExcessNeg;

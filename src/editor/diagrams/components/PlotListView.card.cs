@@ -44,6 +44,7 @@ namespace ixsavo.view.design.diagrams
             if (results.shear is double v) parts.Add("V = " + v.ToString("G4"));
             if (results.moment is double m) parts.Add("M = " + m.ToString("G4"));
             if (results.slope is double s) parts.Add("θ = " + s.ToString("G4"));
+            if (results.deflection is double d) parts.Add("υ = " + d.ToString("G4"));
             if (results.topBendingStress is double t) parts.Add("σ top = " + t.ToString("G4"));
             if (results.bottomBendingStress is double b) parts.Add("σ bottom = " + b.ToString("G4"));
             xyDataView.text = parts.Count == 0 ? "" : string.Join("   ", parts);

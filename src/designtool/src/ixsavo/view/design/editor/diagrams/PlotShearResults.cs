@@ -6,6 +6,7 @@ namespace ixsavo.view.design.editor
 		public double? shear;
 		public double? moment;
 		public double? slope;
+		public double? deflection;
 		public double? topBendingStress;
 		public double? bottomBendingStress;
 	}

@@ -10,7 +10,7 @@ namespace ixsavo.view.design.editor
 	/// <summary>
 	/// The diagrams' checks at the ruler, made as this program's strength checks are (stress_checks): the moment's
 	/// extreme-fibre stress M/S against the bending strength (sagging) or the negative bending strength (hogging; else
-	/// the bending strength), without one the yield strength; the average shear stress V/A against the shear strength.
+	/// the bending strength), without one the yield strength; the average shear stress V/A against the shear strength; the deflection against L/denominator.
 	/// S is the section's elastic modulus from the section tables, else I over half its depth. Internal units.
 	/// Ratios (demand / capacity, above 1 fails); null where the design gives nothing to check against.
 	/// </summary>
@@ -33,6 +33,14 @@ namespace ixsavo.view.design.editor
 			double? area = design?.crossSection?.area.value;
 			if (!(strength > 0) || !(area > 0)) return null;
 			return Math.Abs(shear) / area.Value / strength.Value;
+		}
+
+		/// <summary>The deflection at a point against the limit L/denominator (as deflection_checks does for the largest).</summary>
+		public static double? deflectionRatio(BeamAnalysisFile design, double deflection, decimal? denominator)
+		{
+			double? length = design?.beamLength.value;
+			if (!(denominator > 0) || !(length > 0)) return null;
+			return Math.Abs(deflection) / (length.Value / (double)denominator.Value);
 		}
 
 		static double? sectionModulus(BeamAnalysisFile design)
