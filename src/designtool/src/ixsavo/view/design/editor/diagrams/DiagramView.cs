@@ -273,6 +273,16 @@ namespace ixsavo.view.design.editor
 
 		static double ratio(double part, double whole) => part / whole;
 
+		/// <summary>Where a diagram's detail opens: the design screen, which shows it in its results panel.</summary>
+		DiagramView rootController => this;
+
+		void present(PlotDetailViewController detail)
+		{
+			_designViewController.setRightPanelVisible(true);
+
+			_designViewController.sectionStresses?.displayPage(detail.resultsPageName);
+		}
+
 		void onCancelTap(jalrofen.view.IPortableView a)
 		{
 			rootController.present(new PlotDetailViewController(_designViewController.model, this.resultsPageName));
