@@ -87,7 +87,7 @@ namespace ixsavo.view.design.diagrams
 
 		public bool interactiveReadOnlyMode { get; }
 
-		public ixsavo.view.design.ruler.RulerPseudoModel rulerModel { set { _rulerModel = value; rulerController.model = value; } }
+		public ixsavo.view.design.ruler.RulerPseudoModel rulerModel { set { _rulerModel = value; rulerController.initModel(value); } }
 
 		public double xMin { get { return _xMin; } private set { _xMin = value; } }
 		public value_with_units xSpan { get { return _xSpan; } private set { _xSpan = value; } }
@@ -133,6 +133,69 @@ namespace ixsavo.view.design.diagrams
 
 		#endregion
 
+		// The ruler is the one thing on the diagrams a press picks up and drags.
+		void _uiTouchStart(touch_args args)
+		{
+			wasSelectionSetInTouchDown = false;
+			if (rulerController == null || interactiveReadOnlyMode) return;
+
+			foreach (var r in rulerController.getPrimaryHitRegions())
+			{
+				if (args.location.x < r.x || args.location.x > r.x + r.width || args.location.y < r.y || args.location.y > r.y + r.height) continue;
+
+				Selection = rulerController;
+				Preselection = rulerController;
+				wasSelectionSetInTouchDown = true;
+				rulerController.beginDraggingState(args.location, args.velocity);
+				isDragging = true;
+				triggerHapticResponse();
+				invalidate();
+				return;
+			}
+		}
+
+		void _uiTouchMove(touch_args args)
+		{
+			if (!isDragging || _selection == null) return;
+
+			if (_selection.UpdateDrag(args.location, args.velocity))
+			{
+				setRulerDirty();
+				syncNumpadWithTouchUpdate?.Invoke();
+				invalidate();
+			}
+		}
+
+		void _uiTouchEnd(touch_args args)
+		{
+			if (!isDragging || _selection == null) return;
+
+			isDragging = false;
+			_selection.endDraggingState();
+			onUpdateEquationRange();
+			syncNumpadWithTouchUpdate?.Invoke();
+			invalidate();
+		}
+
+		void _uiTouchCancel()
+		{
+			if (!isDragging) return;
+
+			isDragging = false;
+			rulerController?.cancelDraggingState();
+			invalidate();
+		}
+
+		void _uiPresetTouchCancel()
+		{
+			Preselection = null;
+		}
+
+		public DiagramsInteractionController()
+		{
+			rulerThrottle = new ixsavo.view.design.controller.ThrottledAction<object>(rulerDelayMilliseconds) { callback = _ => invalidate() };
+		}
+
 		#region APIs to communicate with the editor
 
 		/// <summary>
@@ -148,7 +211,7 @@ namespace ixsavo.view.design.diagrams
 		/// </summary>
 		public void setRulerDirty()
 		{
-			rulerThrottle.schedule(null);
+			rulerThrottle.invoke();
 		}
 
 		public void setRange(double xMin, value_with_units xSpan)

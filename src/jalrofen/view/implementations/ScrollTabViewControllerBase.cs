@@ -15,7 +15,7 @@ namespace jalrofen.view
 		Vector _location;
 		public Vector location { get { return _location; } set { _location = value; } }
 		Vector _velocity;
-		public Vector velocity { set { _velocity = value; } }
+		public Vector velocity { get { return _velocity; } set { _velocity = value; } }
 		bool _isMouse;
 		public bool isMouse { set { _isMouse = value; } }
 	}

@@ -62,8 +62,13 @@ namespace ixsavo.view.design.ruler
             clearDrag();
         }
 
+        /// <summary>Reads the results at the ruler's place (set by the diagrams' controller).</summary>
+        public Action calculateRulerValues { get; set; }
+
         void propagateUpdate()
         {
+            calculateRulerValues?.Invoke();
+            diagramsInteractionController.setRulerDirty();
         }
 
         void applyScreenLocation(double screenLocation, bool snapToGrid)
