@@ -93,6 +93,9 @@ namespace ixsavo.view.design.diagrams
 		public value_with_units xSpan { get { return _xSpan; } private set { _xSpan = value; } }
 		public bool inFocus { get { return _designViewController.beamPanelController_viewInFocus; } }
 
+		/// <summary>The user's units (the design screen's).</summary>
+		public jalrofen.config.LightweightUserUnitsFacade userUnits { get { return _designViewController.userUnits; } }
+
 		#endregion
 
         #region Event Wire Up
@@ -212,6 +215,40 @@ namespace ixsavo.view.design.diagrams
 		public void setRulerDirty()
 		{
 			rulerThrottle.invoke();
+		}
+
+		// Screen x and the place along the beam: the plots span xMin..xMin+xSpan over their width.
+		double plotLeft => _view?.plotsView?.Left ?? 0;
+
+		double plotWidth => _view?.plotsView?.Width ?? 0;
+
+		public value_with_units translateScreenToWorldX(double screenX)
+		{
+			var worldPerScreen = plotWidth > 0 ? xSpan.value / plotWidth : 0;
+			return new value_with_units(xMin + (screenX - plotLeft) * worldPerScreen, xSpan.units);
+		}
+
+		public value_with_units translateScreenHorizontalToWorld(double screenX) => translateScreenToWorldX(screenX);
+
+		public double translateWorldToScreen(RulerPseudoModel model)
+		{
+			if (!(plotWidth > 0) || !(xSpan.value > 0)) return plotLeft;
+			return plotLeft + (model.position.value - xMin) / xSpan.value * plotWidth;
+		}
+
+		/// <summary>The ruler's values are measured against the span shown (its right end).</summary>
+		public void translateScreenToWorldHorizontal(RulerPseudoModel model)
+		{
+			model.displayReferencePosition = new value_with_units(xMin + xSpan.value, xSpan.units);
+		}
+
+		/// <summary>A place along the beam, kept on the span and on a grid of a hundredth of it.</summary>
+		public value_with_units snapToGrid(value_with_units x)
+		{
+			if (!(xSpan.value > 0)) return x;
+			var step = xSpan.value / 100;
+			var snapped = xMin + System.Math.Round((x.value - xMin) / step) * step;
+			return new value_with_units(System.Math.Min(System.Math.Max(snapped, xMin), xMin + xSpan.value), x.units);
 		}
 
 		public void setRange(double xMin, value_with_units xSpan)
