@@ -87,6 +87,9 @@ namespace ixsavo.view.design.diagrams
 
 		public bool interactiveReadOnlyMode { get; }
 
+		/// <summary>Which way the ruler's labels go (set as the ruler lays them out).</summary>
+		public SelectableController.Direction direction { get; set; }
+
 		public ixsavo.view.design.ruler.RulerPseudoModel rulerModel { set { _rulerModel = value; rulerController.initModel(value); } }
 
 		public double xMin { get { return _xMin; } private set { _xMin = value; } }

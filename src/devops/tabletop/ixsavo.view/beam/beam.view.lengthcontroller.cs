@@ -42,6 +42,19 @@ namespace ixsavo.view.beam
 		public Pen pen { set { linePen = value; } }
 
 
+		/// <summary>The box the widest length label takes at the current settings: a signed number of the notation's
+		/// significant figures with its units (the selected marker's own label when it shows a wider one).</summary>
+		public rectangle measureLabelsSpansUsingCurrentSettings(SelectableController controller, IG graphicsFactory, number_display_formatting notation){
+			var size = labelHeight > 0 ? labelHeight : 12;
+			var sample = "-" + new string('8', System.Math.Max(notation.significantFigures, 3)) + ".e+88 mm";
+			var marker = controller?.selectedMarker;
+			if (marker != null && (marker.displayValue + " " + marker.displayUnits).Length > sample.Length)
+				sample = marker.displayValue + " " + marker.displayUnits;
+			var measure = jalrofen.drawing.svg.SvgGraphics.normalFontMeasureService;
+			var width = measure != null ? measure.measureWidth(sample, size) : sample.Length * size * 0.55;
+			return new rectangle(0, 0, width, size);
+		}
+
 		public  void drawLineMarkers(IGraphics g){
 			foreach (var marker in lineMarkers) {
 				marker.draw (g);

@@ -45,7 +45,7 @@ namespace ixsavo.view.design.ruler
             this.frame = frame;
         }
 
-        public void layoutDuringDraw(IG graphicsFactory, double xSpan, SelectableController controller, number_display_formatting notation, double x)
+        public void layoutDuringDraw(IG graphicsFactory, double xSpan, ixsavo.view.design.diagrams.DiagramsInteractionController controller, number_display_formatting notation, double x)
         {
             double alignmentExpansion = 0;
 

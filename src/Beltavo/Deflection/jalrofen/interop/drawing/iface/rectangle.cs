@@ -213,6 +213,13 @@ namespace jalrofen.drawing
         [JsonIgnore]
         public double height { [MethodImpl(MethodImplOptions.NoInlining)] get { return Height; } }
 
+        /// <summary>The width and height under the short names the ruler and plot views use.</summary>
+        [JsonIgnore]
+        public double w { [MethodImpl(MethodImplOptions.NoInlining)] get { return Width; } }
+
+        [JsonIgnore]
+        public double h { [MethodImpl(MethodImplOptions.NoInlining)] get { return Height; } }
+
         [JsonIgnore]
         public Vector origin { [MethodImpl(MethodImplOptions.NoInlining)] get { return new Vector(v1.x, v1.y); } }
 

@@ -4,5 +4,8 @@ namespace ixsavo.view.beam
     {
         ISelectableController Preselection { get; }
         BindableLabelController selectedMarker { get; }
+
+        /// <summary>Which way a controller's labels go from its marker (the ruler's, on the diagrams).</summary>
+        enum Direction { left, right, leftSelected, rightSelected }
     }
 }
