@@ -48,6 +48,8 @@ namespace ixsavo.view.design.ruler
             rulerModel.position = diagramsInteractionController.snapToGrid(rulerModel.position);
             rulerView.rulerScreenLocation = diagramsInteractionController.translateWorldToScreen(rulerModel);
             updateViewModel();
+
+            clearDrag();
         }
 
         public void cancelDraggingState()
@@ -64,6 +66,12 @@ namespace ixsavo.view.design.ruler
 
         /// <summary>Reads the results at the ruler's place (set by the diagrams' controller).</summary>
         public Action calculateRulerValues { get; set; }
+
+        /// <summary>The drag is over: nothing to go back to on cancel.</summary>
+        void clearDrag()
+        {
+            originalPositionForCancel = null;
+        }
 
         void propagateUpdate()
         {
@@ -94,7 +102,11 @@ namespace ixsavo.view.design.ruler
         {
             if (originalPositionForCancel == null) return false;
 
-            applyScreenLocation(location.x, false);
+            var screenLocation = location.x - touchOffset;
+            rulerModel.position = diagramsInteractionController.translateScreenToWorldX(screenLocation);
+            rulerView.rulerScreenLocation = screenLocation;
+            propagateUpdate();
+            updateViewModel();
             return true;
         }
 

@@ -33,7 +33,7 @@ namespace ixsavo.view.design.ruler
 
         public void draw(IG graphicsFactory, IGraphics g)
         {
-            layoutDuringDraw(graphicsFactory, frame.w, _rightPositionLabelController.parentController, _rightPositionLabelController.parentController.userUnits.notation, rulerPosition);
+            layoutDuringDraw(graphicsFactory, frame.w, _rightPositionLabelController.parentController, _rightPositionLabelController.parentController.userUnits.numberNotation(), rulerPosition);
             _leftPositionLabelController.layout(this.frame);
             _leftPositionLabelController.paint(g);
             _rightPositionLabelController.layout(this.frame);
