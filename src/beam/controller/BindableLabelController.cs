@@ -76,7 +76,8 @@ namespace ixsavo.view.beam {
 			}
 		}
 		
-		public abstract void invalidate();
+		/// <summary>The label is to be redrawn: its kinds add their own redraws (and call this).</summary>
+		public virtual void invalidate() { }
 
 		// What a numpad session shows of the label (see BeamDesignViewController.triggerStartOrTransferNumpadMode).
 		/// <summary>Names the numpad settings (sign, decimals, limits, fractions) for this kind of label.</summary>

@@ -220,7 +220,7 @@ namespace ixsavo.view.design.diagrams
 			rulerThrottle.invoke();
 		}
 
-		// Screen x and the place along the beam: the plots span xMin..xMin+xSpan over their width.
+		// Screen x and the place along the beam (internal units): the plots span xMin..xMin+xSpan over their width.
 		double plotLeft => _view?.plotsView?.Left ?? 0;
 
 		double plotWidth => _view?.plotsView?.Width ?? 0;
@@ -228,7 +228,7 @@ namespace ixsavo.view.design.diagrams
 		public value_with_units translateScreenToWorldX(double screenX)
 		{
 			var worldPerScreen = plotWidth > 0 ? xSpan.value / plotWidth : 0;
-			return new value_with_units(xMin + (screenX - plotLeft) * worldPerScreen, xSpan.units);
+			return new value_with_units(xMin + (screenX - plotLeft) * worldPerScreen, xSpan.units, xSpan.displayUnits);
 		}
 
 		public value_with_units translateScreenHorizontalToWorld(double screenX) => translateScreenToWorldX(screenX);
@@ -242,7 +242,7 @@ namespace ixsavo.view.design.diagrams
 		/// <summary>The ruler's values are measured against the span shown (its right end).</summary>
 		public void translateScreenToWorldHorizontal(RulerPseudoModel model)
 		{
-			model.displayReferencePosition = new value_with_units(xMin + xSpan.value, xSpan.units);
+			model.displayReferencePosition = new value_with_units(xMin + xSpan.value, xSpan.units, xSpan.displayUnits);
 		}
 
 		/// <summary>A place along the beam, kept on the span and on a grid of a hundredth of it.</summary>
@@ -251,7 +251,7 @@ namespace ixsavo.view.design.diagrams
 			if (!(xSpan.value > 0)) return x;
 			var step = xSpan.value / 100;
 			var snapped = xMin + System.Math.Round((x.value - xMin) / step) * step;
-			return new value_with_units(System.Math.Min(System.Math.Max(snapped, xMin), xMin + xSpan.value), x.units);
+			return new value_with_units(System.Math.Min(System.Math.Max(snapped, xMin), xMin + xSpan.value), x.units, x.displayUnits);
 		}
 
 		public void setRange(double xMin, value_with_units xSpan)

@@ -123,4 +123,10 @@ struct value_with_units
 
 	public static bool operator ==(value_with_units a, value_with_units b) => a.Equals(b);
 	public static bool operator !=(value_with_units a, value_with_units b) => !a.Equals(b);
+
+	/// <summary>The difference of two values of a kind (internal units), in the first one's units.</summary>
+	public static value_with_units operator -(value_with_units a, value_with_units b) => new value_with_units(a._value - b._value, a._units, a._displayUnits);
+
+	/// <summary>The value in internal units.</summary>
+	public static explicit operator double(value_with_units v) => v._value;
 }

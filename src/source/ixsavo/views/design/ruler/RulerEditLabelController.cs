@@ -24,6 +24,62 @@ namespace ixsavo.view.design.ruler
         public value_with_units maxValue { set { _maxValue = value; } }
         public bool isRightSideLabel { set { _isRightSideLabel = value; } }
 
+        /// <summary>The distance the label shows (internal units).</summary>
+        public new value_with_units value { get; set; }
+
+        value_with_units _displayValue;
+
+        /// <summary>Whether the label shows a length (from the far end) or a position.</summary>
+        public unit_dimension unitDimension = unit_dimension.position;
+
+        /// <summary>Whether the value typed was negative, or zero (the ruler keeps off both ends).</summary>
+        public bool includeNegative, includeZero;
+
+        /// <summary>What the label is of (the ruler's pseudo model) and the name of its units' kind.</summary>
+        public object beamOnWhichThisExists;
+        public string unitSemantic;
+
+        public jalrofen.config.LightweightUserUnitsFacade lightweightUserUnits;
+
+        /// <summary>The units the label shows its value in.</summary>
+        public unit_info userUnits => _displayValue.displayUnits ?? _maxValue.displayUnits ?? _maxValue.units;
+
+        public override string displayValue
+        {
+            get
+            {
+                var shown = _displayValue.displayUnits != null ? _displayValue.ValueInUserUnits : _displayValue.value;
+                return lightweightUserUnits != null ? lightweightUserUnits.numberNotation().format(shown) : shown.ToString(System.Globalization.CultureInfo.InvariantCulture);
+            }
+        }
+
+        // The label's box beside the ruler (set by RulerView as it lays the ruler out).
+        public double adjustedLabelWidthExpansion, labelHeightOffset, height;
+        public vec4 labelPadding, touchTargetOffset;
+        public string currentLabel;
+
+        rectangle _labelFrame;
+
+        public rectangle labelFrame => _labelFrame;
+
+        /// <summary>The box: left of the ruler's line for the left label, right of it for the right one, at the bottom of the ruler's frame.</summary>
+        public void layout(rectangle rulerFrame)
+        {
+            var rulerX = _parentController?.rulerController?.rulerView?.rulerScreenLocation ?? rulerFrame.x;
+            var w = 23 + adjustedLabelWidthExpansion + labelPadding.left + labelPadding.right;
+            var h = height > 0 ? System.Math.Min(height, rulerFrame.height) : 20;
+            var x = _isRightSideLabel ? rulerX : rulerX - w;
+            _labelFrame = new rectangle(x, rulerFrame.y + rulerFrame.height - h + labelHeightOffset, w, h);
+        }
+
+        public void paint(IGraphics g)
+        {
+            var f = _labelFrame;
+            g.FillRoundedRectangle(new SolidBrush(colors.White), f.x, f.y, f.width, f.height, f.height / 4);
+            g.DrawRoundedRectangle(new Pen(colors.Gray, 1), f.x, f.y, f.width, f.height, f.height / 4);
+            g.DrawString(currentLabel ?? "", new Font("", 12), new SolidBrush(colors.Black), f.x + f.width / 2, f.y + f.height / 2, HorizontalAlignment.Center, VerticalAlignment.Center);
+        }
+
         public override void invalidate()
         {
             base.invalidate();
@@ -51,7 +107,7 @@ namespace ixsavo.view.design.ruler
 
                 includeZero = false;
 
-                value = _maxValue - (value_with_units)_value;
+                value = _maxValue - new value_with_units(_value.Value, units);
                 if ((double)value < 0) value = new value_with_units(0.000, _maxValue.units);
                 if ((double)value == 0) value = new value_with_units(0.001, _maxValue.units);
                 _displayValue = value;
@@ -63,9 +119,9 @@ namespace ixsavo.view.design.ruler
 
                 includeZero = false;
 
-                if (_isRightSideLabel) _value = _maxValue - (value_with_units)_value;
+                if (_isRightSideLabel) _value = new value_with_units((double)(_maxValue - new value_with_units(_value.Value, units)), _maxValue.units, units).ValueInUserUnits;
 
-                value = (value_with_units)_value;
+                value = new value_with_units(_value.Value, units);
                 if ((double)value < 0) value = new value_with_units(0.000, _maxValue.units);
                 if ((double)value == 0) value = new value_with_units(0.001, _maxValue.units);
                 _displayValue = value;
