@@ -33,7 +33,7 @@ namespace ixsavo.view.design.ruler
 
         public void draw(IG graphicsFactory, IGraphics g)
         {
-            layoutDuringDraw(graphicsFactory, frame.w, _rightPositionLabelController.parentController, _rightPositionLabelController.parentController.userUnits.notation, rulerPosition);
+            layoutDuringDraw(graphicsFactory, frame.w, _rightPositionLabelController.parentController, _rightPositionLabelController.parentController.userUnits.numberNotation(), rulerPosition);
             _leftPositionLabelController.layout(this.frame);
             _leftPositionLabelController.paint(g);
             _rightPositionLabelController.layout(this.frame);
@@ -45,7 +45,7 @@ namespace ixsavo.view.design.ruler
             this.frame = frame;
         }
 
-        public void layoutDuringDraw(IG graphicsFactory, double xSpan, SelectableController controller, number_display_formatting notation, double x)
+        public void layoutDuringDraw(IG graphicsFactory, double xSpan, ixsavo.view.design.diagrams.DiagramsInteractionController controller, number_display_formatting notation, double x)
         {
             double alignmentExpansion = 0;
 
