@@ -70,6 +70,7 @@ namespace ixsavo.view.design.numpad
         private number_display_formatting notation => userUnits.numberNotation();
 
         public ixsavo.view.numpad.NumpadState value {
+            get => _value;
             set => _value = value;
         }
         public Func<ixsavo.view.numpad.NumpadState> onReadValue { set { _onReadValue = value; } }

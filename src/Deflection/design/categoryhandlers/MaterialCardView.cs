@@ -20,6 +20,8 @@ using system.extensions;
 using jalrofen.core.config.device.iphone;
 using jalrofen.core.config.device.iphone.coordinates;
 using jalrofen.vectors;
+using beamer.material;
+using ixsavo.view.design.controller.edit;
 
 namespace ixsavo.view.design.materialcard
 {
@@ -52,8 +54,8 @@ namespace ixsavo.view.design.materialcard
         {
             set
             {
-                openMaterialLibraryButton.enabled = !value;
-                enableWeightButton.enabled = !value;
+                openMaterialLibraryButton.isEnabled = !value;
+                enableWeightButton.isEnabled = !value;
                 elasticModulusInput.isReadOnly = value;
                 densityInput.isReadOnly = value;
                 bendingStrengthInput.isReadOnly = value;
@@ -72,7 +74,15 @@ namespace ixsavo.view.design.materialcard
 
         public BeamDesignViewController designViewController { set { _designViewController = value; } }
 
-        private BeamAnalysisModel model { get { return _designViewController.model; } }
+        private BeamAnalysisFile model { get { return _designViewController.beamModel; } }
+
+        /// <summary>The strengths the card holds (bending, negative bending, shear), as DesignEditController writes them to the design.</summary>
+        public material_model properties => new material_model
+        {
+            bendingStrength = bendingStrengthInput.value?.ComputedValueWithUnits,
+            negativeBendingStrength = negativeBendingStrengthInput.value?.ComputedValueWithUnits,
+            shearStrength = shearStrengthInput.value?.ComputedValueWithUnits,
+        };
 
         public override void create()
         {
@@ -106,8 +116,8 @@ namespace ixsavo.view.design.materialcard
 
         public override void wireEvents()
         {
-            openMaterialLibraryButton.onTouchUpInside += openMaterialLibrary;
-            enableWeightButton.onTouchUpInside += toggleSelfWeight;
+            openMaterialLibraryButton.onClick += openMaterialLibrary;
+            enableWeightButton.onClick += toggleSelfWeight;
             elasticModulusInput.onValueChanged = onElasticModulusChanged;
             densityInput.onValueChanged = onDensityChanged;
             bendingStrengthInput.onValueChanged = onBendingStrengthChanged;
@@ -117,8 +127,8 @@ namespace ixsavo.view.design.materialcard
 
         public override void unwireEvents()
         {
-            openMaterialLibraryButton.onTouchUpInside -= openMaterialLibrary;
-            enableWeightButton.onTouchUpInside -= toggleSelfWeight;
+            openMaterialLibraryButton.onClick -= openMaterialLibrary;
+            enableWeightButton.onClick -= toggleSelfWeight;
             elasticModulusInput.onValueChanged = null;
             densityInput.onValueChanged = null;
             bendingStrengthInput.onValueChanged = null;
@@ -134,56 +144,41 @@ namespace ixsavo.view.design.materialcard
         public override void paint(IGraphics g)
         {
             base.paint(g);
-            var separatorColor = theme.enabledColors().PuckColor.colorWithAlpha(0.16);
+            var separatorColor = theme.enabledColors().PuckColor.withAlpha(0.16f);
 
             // Separator lines
-            var width = Coordinates.CoordinateWidth * 0.6;
+            var width = (frame.B.x - frame.A.x) * 0.6;
             for (var i = 0; i < (displayStrengthRows ? 10 : 4); i++)
             {
-                var separatorLine = Rectangle.makeWithCoords(16, 24 + i * rowHeight + rowHeight, width, 1);
+                var separatorLine = new rectangle(16, 24 + i * rowHeight + rowHeight, width, 1);
                 g.fillRect(separatorLine, separatorColor);
             }
         }
 
         public void receiveProps(BeamAnalysisModel model)
         {
-            materialLabel.viewModel = model.material.shortName;
-            elasticModulusInput.value = model.beam.material.elasticModulus;
-            densityInput.value = model.experimentalSelfWeightEnabled()
-            ? NumpadState.fromVwu(_designViewController._sf(new value_with_units(model.beam.material.Density.value_in_kilograms_per_square_cubic_meter(), Mass.kgf_s2_per_Meter_4)).Item1)
+            if (model is not BeamAnalysisFile file || file.material == null)
+            {
+                return;
+            }
+            var material = file.material;
+            var record = MaterialService.find(material.reference?.id);
+            materialLabel.Text = record?.gradeCode ?? "";
+            elasticModulusInput.value = NumpadState.fromVwu(material.elasticModulus);
+            densityInput.value = file.applyBeamWeight
+            ? NumpadState.fromVwu(material.weightDensity)
             : NumpadState.unavailable();
-            bendingStrengthInput.value = NumpadState.fromVwu(model.material.bendingStrengthComputed);
-            negativeBendingStrengthInput.value = NumpadState.fromVwu(model.material.negativeBendingStrengthComputed);
-            shearStrengthInput.value = NumpadState.fromVwu(model.material.shearStrengthComputed);
-            enableWeightButton.on = model.experimentalSelfWeightEnabled();
-            var maybeBendingOverride = model.material.overrides.switch_value(
-                _ => none<override_description>.inst, 
-                none<override_description>.inst,
-                some(_ror.inst),
-                _ => none<override_description>.inst,
-                _ => none<override_description>.inst,
-                _ => none<override_description>.inst,
-                _ => none<override_description>.inst,
-                _ => none<override_description>.inst,
-                _ => none<override_description>.inst,
-                _ => none<override_description>.inst
-            );
-            materialLabel.style = maybeBendingOverride is some<override_description> _ && app_context.configurationsFacade.isCareerModeEnabled() ? theme.careerAttention : theme.puckUI;
-            bendingLabel.viewModel = maybeBendingOverride is some<override_description>(var _override) ? $"Bending Strength (Overridden! Exp: {_override._ox})" : "Bending Strength";
+            bendingStrengthInput.value = material.bendingStrength is value_with_units fb ? NumpadState.fromVwu(fb) : NumpadState.unavailable();
+            negativeBendingStrengthInput.value = material.negativeBendingStrength is value_with_units fbn ? NumpadState.fromVwu(fbn) : NumpadState.unavailable();
+            shearStrengthInput.value = material.shearStrength is value_with_units fv ? NumpadState.fromVwu(fv) : NumpadState.unavailable();
+            enableWeightButton.on = file.applyBeamWeight;
+            // The bending strength is overridden when the user typed it (the library's value is the expected one).
+            var bendingOverridden = _designViewController?.designViewModel.bendingStrengthInvalidable?.calculatedState == invalidable_calculated_state.CalculatedWithInputDisplayed;
+            applyStyle(materialLabel, bendingOverridden && app_context.configurationsFacade.isCareerModeEnabled() ? theme.careerAttention : theme.puckUI);
+            bendingLabel.Text = bendingOverridden ? $"Bending Strength (Overridden! Exp: {expectedText(record?.extremeFiberStress)})" : "Bending Strength";
 
             var oldGrayOutNegativeBendingStrength = _grayOutNegativeBendingStrength;
-            _grayOutNegativeBendingStrength = !model.material.canOverrideNegativeBendingStrength() || model.material.overrides.switch_value(
-                _ => false,
-                false,
-                _ => false,
-                _ => false,
-                _ => false,
-                _ => false,
-                _ => false,
-                _ => false,
-                _ => false,
-                _ => false
-            );
+            _grayOutNegativeBendingStrength = material.negativeBendingStrength == null;
             if (!_grayOutNegativeBendingStrength && oldGrayOutNegativeBendingStrength)
             {
                 base.invalidate();
@@ -193,11 +188,36 @@ namespace ixsavo.view.design.materialcard
 
         public override void style()
         {
-            style(theme, Theme => materialLabel.style = Theme.puckUI);
-            style(theme, Theme => openMaterialLibraryButton.image = Theme.PuckColor.image($"{Assets.Root}/sidebar/open-material-library.png"));
-            style(theme, Theme => bendingLabel.style = Theme.puckUI);
-            style(theme, Theme => shearLabel.style = Theme.puckUI);
-            style(theme, Theme => enableWeightButton.image = Theme.puckColor().image(Assets.Root + "/sidebar/self-weight.png"));
+            style(theme, Theme => applyStyle(materialLabel, Theme.puckUI));
+            style(theme, Theme => openMaterialLibraryButton.TextColor = Theme.PuckColor);
+            style(theme, Theme => applyStyle(bendingLabel, Theme.puckUI));
+            style(theme, Theme => applyStyle(shearLabel, Theme.puckUI));
+            style(theme, Theme => enableWeightButton.TextColor = Theme.puckColor());
+        }
+
+        /// <summary>Styles the card's parts with the theme.</summary>
+        void style(theme theme, System.Action<theme> apply)
+        {
+            apply(theme);
+        }
+
+        /// <summary>A label takes a style's text color and font.</summary>
+        static void applyStyle(PortableLabelView label, stylesheet style)
+        {
+            if (style.ForegroundColor is color c)
+            {
+                label.TextColor = c;
+            }
+            if (style.Font != null)
+            {
+                label.Font = style.Font;
+            }
+        }
+
+        /// <summary>The library's value of a strength, in the user's units and notation.</summary>
+        string expectedText(value_with_units? value)
+        {
+            return value is value_with_units v && userUnits_ != null ? userUnits_.format(v.value, MeasurementType.Pressure, notation_, false) : "--";
         }
 
         protected override void touchesEnded(touch_args args)
@@ -251,7 +271,8 @@ namespace ixsavo.view.design.materialcard
 
         private void toggleSelfWeight(IPortableView _uc)
         {
-            model.setExperimentalSelfWeightEnabled(!enableWeightButton.on);
+            model.applyBeamWeight = !enableWeightButton.on;
+            Material.applyEnableWeightToggle(_designViewController, this);
             invalidate();
         }
 
@@ -261,7 +282,7 @@ namespace ixsavo.view.design.materialcard
             {
                 return;
             }
-            _designViewController.modifyModel(context => _ => _._oc(x.value));
+            Material.applyElasticModulus(_designViewController, x, this);
         }
 
         private void onDensityChanged(value_with_units? value)
@@ -270,7 +291,7 @@ namespace ixsavo.view.design.materialcard
             {
                 return;
             }
-            _designViewController.modifyModel(context => _ => _._nn(_designViewController._of(value.Value)));
+            Material.applyWeightDensity(_designViewController, x, this);
         }
 
         private void onBendingStrengthChanged(value_with_units? value)
@@ -279,7 +300,7 @@ namespace ixsavo.view.design.materialcard
             {
                 return;
             }
-            _designViewController.modifyModel(context => _ => _._oe(x.value, n => n.recalculateBendingStrength(_designViewController.catalog)));
+            Material.applyBendingStrength(_designViewController, x, this);
         }
 
         private void onNegativeBendingStrengthChanged(value_with_units? value)
@@ -288,7 +309,7 @@ namespace ixsavo.view.design.materialcard
             {
                 return;
             }
-            _designViewController.modifyModel(context => _ => _._oi(x.value, n => n.recalculateBendingStrength(_designViewController.catalog)));
+            Material.applyNegativeBendingStrength(_designViewController, x, this);
         }
 
         private void onShearStrengthChanged(value_with_units? value)
@@ -297,7 +318,7 @@ namespace ixsavo.view.design.materialcard
             {
                 return;
             }
-            _designViewController.modifyModel(context => _ => _._oj(x.value, n => n.recalculateBendingStrength(_designViewController.catalog)));
+            Material.applyShearStrength(_designViewController, x, this);
         }
 
         private void onFirstTouch(IPortableView view)

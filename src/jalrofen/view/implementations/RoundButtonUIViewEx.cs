@@ -6,6 +6,10 @@ namespace jalrofen.view
 	class RoundButtonUIViewEx : LabelButtonUIViewEx
 	{
 		private readonly double circlePadding = 6;
+
+		bool _on;
+		/// <summary>Whether the button is toggled on (the material card's self-weight button).</summary>
+		public bool on { get { return _on; } set { _on = value; invalidate(); } }
 		
 		protected override void drawBackgroundHandler (IGraphics g)
 		{
