@@ -95,6 +95,21 @@ namespace ixsavo.view.design.numpad
 
         }
 
+        /// <summary>An input for the value its semantic names (its units are the user's for it).</summary>
+        public ValueWithUnitsInputView(string semantic) : this()
+        {
+            _semantic = semantic;
+        }
+
+        /// <summary>Which of its editor's values the input edits.</summary>
+        public InputValueTag EditorField { get; set; }
+
+        /// <summary>Shows the value (none: an empty input).</summary>
+        public void setValue(value_with_units? value)
+        {
+            this.value = value is value_with_units v ? ixsavo.view.numpad.NumpadState.fromVwu(v) : ixsavo.view.numpad.NumpadState.unavailable();
+        }
+
         public override void wireEvents()
         {
 

@@ -149,5 +149,13 @@ namespace ixsavo.view.design.limitscard
             style();
             wireEvents();
         }
+
+        /// <summary>Starts the card's next section under its title.</summary>
+        void next(string title)
+        {
+            var header = new PortableLabelView();
+            header.Text = title;
+            add(header);
+        }
     }
 }

@@ -15,6 +15,9 @@ namespace jalrofen.core.config
 		/// <summary>The colors of a card's numeric fields.</summary>
 		public stylesheet numeric_text_field_color_scheme1 { get; set; }
 
+		/// <summary>The font of an editable card's labels (the limits card).</summary>
+		public Font editableFont { get; set; }
+
 		/// <summary>The style of the material card's labels and inputs.</summary>
 		public stylesheet puckUI { get; set; }
 
