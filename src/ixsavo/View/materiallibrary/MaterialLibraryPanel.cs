@@ -55,7 +55,8 @@ namespace ixsavo.view.materiallibrary {
         readonly QueuingCallbackThrottle searchQueue = new QueuingCallbackThrottle();
 
         public override void create() {         
-            searchBar = AddPortableView(tag: "searchBar");
+            searchBar = new PortableSearchBar { Tag = "searchBar" };
+            addSubviews(searchBar);
 
             base.create();
         }
@@ -64,7 +65,7 @@ namespace ixsavo.view.materiallibrary {
             base.wireEvents();
             
             if (searchBar != null) {
-                searchBar.onSearchTermChanged = onSearchTermChanged;
+                searchBar.searchTextChanged = onSearchTermChanged;
             }
             
             activityContext?.subject.addChangeListener(initializeFromCurrentState);
@@ -74,19 +75,20 @@ namespace ixsavo.view.materiallibrary {
             base.unwireEvents();
             
             if (searchBar != null) {
-                searchBar.onSearchTermChanged = null;
+                searchBar.searchTextChanged = null;
             }
             
             activityContext?.subject.removeListener(initializeFromCurrentState);
         }
 
         public override void LayoutSubviews() {
-            var w = isInSplitPanelView ? bounds.width / 2 - 25:bounds.width -25;
-            var h = bounds.height;
+            var w = isInSplitPanelView ? frame.width / 2 - 25:frame.width -25;
+            var h = frame.height;
 
-            var searchBarHeight = (float)searchBar.height;
+            var searchBarHeight = (float)searchBar.frame.height;
 
-            softKeyboarding.position(searchBar, 0, 0, width: w, height: searchBarHeight);
+            searchBar.frame = new rectangle(0, 0, w, searchBarHeight);
+            layoutList(w, h, searchBarHeight);
             
             base.LayoutSubviews();
         }
@@ -94,10 +96,52 @@ namespace ixsavo.view.materiallibrary {
         void onSearchTermChanged(string filter) {
             searchQueue.cancelQueuedEvent();
             searchQueue.queueEvent(delegate {
-                currentUserContext.main_queue.async((() => {
+                AssertForceMainQueue.perform((() => {
                     activityContext?.subject.setFilter(filter);
                 }));
             });
+        }
+
+        MaterialListView materialListView;
+
+        /// <summary>Whether the panel shares the screen with another (it then takes half the width).</summary>
+        public bool isInSplitPanelView { get; set; }
+
+        /// <summary>The materials the panel lists (the design screen reads the one picked).</summary>
+        public MaterialListView listView => materialListView;
+
+        /// <summary>The panel takes its context (the design and material it is opened for, the search).</summary>
+        public void initialize(material_activity_context? context) {
+            if (context is material_activity_context c) {
+                this.context = c;
+            }
+        }
+
+        /// <summary>Makes the list for the context and puts it under the search bar.</summary>
+        void createHierarchy() {
+            if (materialListView == null) {
+                materialListView = new MaterialListView();
+                addSubviews(materialListView);
+            }
+            if (activityContext is material_activity_context c) {
+                materialListView.context = c;
+            }
+            materialListView.designViewController = beamDesignViewController;
+        }
+
+        /// <summary>The list shows the search's results with the context's material picked.</summary>
+        public void initializeFromCurrentState() {
+            if (materialListView == null || activityContext is not material_activity_context c) {
+                return;
+            }
+            materialListView.receiveProps(c.designId.Item1, c.materialId);
+        }
+
+        /// <summary>The list fills the panel below the search bar.</summary>
+        void layoutList(double w, double h, double top) {
+            if (materialListView != null) {
+                materialListView.frame = new rectangle(0, top, w, System.Math.Max(0, h - top));
+            }
         }
     }
 
