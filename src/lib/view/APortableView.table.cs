@@ -17,13 +17,17 @@ namespace jalrofen.view
 	{
 		readonly List<List<table_cell>> tableRows = new List<List<table_cell>>();
 
-		/// <summary>The cell of <paramref name="view"/> (made and added as a subview if not yet there), inset from the left, showing <paramref name="content"/>.</summary>
+		/// <summary>The cell of <paramref name="view"/> (made and added as a subview, this view made first, if not yet there), inset from the left, showing <paramref name="content"/>.</summary>
 		protected table_cell new_horizontal_cell_with_content<V>(ref V view, double inset, string content = null) where V : IPortableView, new()
 		{
 			if (view == null)
 				view = new V();
 			if (!subviews.Contains(view))
+			{
+				// This view is made before its first child is added (a card's create() may build its table before base.create()).
+				nativeInit(() => { });
 				addSubviews(view);
+			}
 			return new table_cell { view = view, inset = inset, content = content };
 		}
 
