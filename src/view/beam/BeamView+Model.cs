@@ -106,13 +106,20 @@ namespace ixsavo.view.beam {
 
 		public void removeLoadFromView(AbstractLoadOrSupportInteractionController load) {
 			loadViewList.RemoveAll (v => v.controller == load);
+			loadViewsChanged ();
+		}
+
+		// Takes the view list's controllers as the loads drawn, left to right.
+		void loadViewsChanged() {
 			loadControllers = loadViewList.Select (v => v.controller).ToArray ();
+			allLoadsSorted = loadViewModelController.exportSortedControllers (Vector.Zero);
 			queueDirtyViewRedraw ();
 		}
 
 		// Makes a controller and view for each load and support of the model.
 		public void constructViewFromModel(IBeamSetupModel model) {
 			designModel = model;
+			state ??= new BeamViewState ();
 			loadViewList.Clear ();
 			foreach (var load in model.pointLoads)
 				addLoadView (load);
@@ -120,8 +127,7 @@ namespace ixsavo.view.beam {
 				addLoadView (load);
 			foreach (var support in model.supports)
 				addLoadView (support);
-			loadControllers = loadViewList.Select (v => v.controller).ToArray ();
-			queueDirtyViewRedraw ();
+			loadViewsChanged ();
 		}
 
 		public AbstractLoadOrSupportInteractionController addLoadView(IThingOnABeam thing) {
@@ -130,7 +136,9 @@ namespace ixsavo.view.beam {
 			controller.Model = thing;
 			controller.loadView = LoadViewFactory.viewFor (thing);
 			controller.loadView.bindToController (controller, this);
+			controller.loadView.BasePen = (thing is ConstraintModel ? stylesheet.supportIconPen : stylesheet.loadIconPen) ?? new Pen (colors.Black, 1);
 			loadViewList.Add (controller.loadView);
+			loadViewsChanged ();
 			return controller;
 		}
 

@@ -41,7 +41,13 @@ namespace ixsavo.view.beam.controller
         public rectangle? stalkBoundingBox;
         public Vector uiSize => new Vector(2, this.beamView.screenBeamCenter - this.loadBoundingBox.origin.y);
 
-        public void draw(IGraphics g) => this.loadView.render(g);
+        // Draws the view, leaving the graphics' transform as it found it.
+        public void draw(IGraphics g)
+        {
+            g.StoreTransform();
+            this.loadView.render(g);
+            g.ResetTransform();
+        }
 
         public bool isRubberband => this.loadView?.currentState == LoadView.LoadViewState.BeingDragged;
         public void updateDisplayedK(MarkerType markerType) => this.loadView?.setLabelValues();

@@ -30,7 +30,7 @@ namespace ixsavo.view.beam.controller
         public FallingLoadMasterController fallingLoadController = new FallingLoadMasterController();
 
         BeamView beamView;
-        public BeamView view { get => this.beamView; private set => this.beamView = value; }
+        public BeamView view { get => this.beamView; set => this.beamView = value; }
 
         public ModelInitUtils modelInitUtils = new ModelInitUtils();
 

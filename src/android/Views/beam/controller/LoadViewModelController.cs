@@ -24,7 +24,7 @@ namespace ixsavo.view.beam.controller {
     public AbstractLoadOrSupportInteractionController selectedLoadController => System.Linq.Enumerable.FirstOrDefault(loadControllers, c => c.IsSelected);
 
     // The loads and supports from left to right.
-    public AbstractLoadOrSupportInteractionController[] exportSortedControllers(Vector origin) => System.Linq.Enumerable.ToArray(System.Linq.Enumerable.OrderBy(loadControllers, c => c.point.x));
+    public AbstractLoadOrSupportInteractionController[] exportSortedControllers(Vector origin) => System.Linq.Enumerable.ToArray(System.Linq.Enumerable.OrderBy(loadControllers, c => c.Model.displayReferencePosition.value));
 
     public void updateNextViewStateDueToFingerUpdate(Vector touchLocation, Vector touchLocationAdjustment, ixsavo.view.beam.loads.LoadView loadView, SinglePointThingOnABeam singlePointModel, BeamView beamView) {
     }

@@ -45,10 +45,11 @@ namespace jalrofen.drawing {
         // Clips to the region until ResetClip.
         public static void pushClip(this IGraphics g, rectangle region) { g.BeginClip(region); state(g).clips++; }
         public static void ResetClip(this IGraphics g) { var s = state(g); for (; s.clips > 0; s.clips--) g.EndClip(); }
-        // The load views' transform block: store, back to the stored transform (restore), end the stretch.
+        // The load views' transform block: store, back to the stored transform (restore), end the stretch (drawn
+        // through a StretchyGraphics, it leaves nothing to undo on the graphics).
         public static void store(this IGraphics g) => g.StoreTransform();
         public static void restore(this IGraphics g) { g.ResetTransform(); g.StoreTransform(); }
-        public static void undoStretch(this IGraphics g) => g.ResetTransform();
+        public static void undoStretch(this IGraphics g) { }
         public static void translate(this IGraphics g, Vector by) => g.TranslateTransform(by.x, by.y);
 
         // Draws what follows with its origin at <paramref name="origin"/> (an icon of <paramref name="size"/> at 1:1), until undoLineScale.
