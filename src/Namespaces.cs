@@ -269,12 +269,9 @@ namespace ixsavo.view.analytics { }
 namespace ixsavo.view.appearance { }
 namespace ixsavo.view.appearance.buttons { }
 namespace ixsavo.view.beam.controller.selection { }
-namespace ixsavo.view.beam.glyphs { }
-namespace ixsavo.view.beam.loads { }
 namespace ixsavo.view.beam.mouse { }
 namespace ixsavo.view.benchmark { }
 namespace ixsavo.view.client.dao { }
-namespace ixsavo.view.components { }
 namespace ixsavo.view.contexts.db { }
 namespace ixsavo.view.controller { }
 namespace ixsavo.view.controller.edit { }
