@@ -1,0 +1,80 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using beamer.material;
+using beamer.material.data;
+using ixsavo.limitchecks;
+using ixsavo.model.design;
+using ixsavo.model.design.loads;
+using ixsavo.view.design.controller;
+using jalrofen.app;
+using jalrofen.numerics;
+using Xunit;
+
+namespace Ixsavo.Tests
+{
+    /// <summary>The material library: its records in internal units, its search, its paid list, and a material taken into a design.</summary>
+    public class MaterialTests
+    {
+        static value_with_units m(double v) => new value_with_units(v, LengthUnits.Meter.key);
+
+        static string[] grades(string filter) => MaterialService.search(filter).Select(r => r.gradeCode).ToArray();
+
+        [Fact]
+        public void AMaterialFoundInTheLibraryGivesTheDesignItsStiffnessSelfWeightAndStrengths()
+        {
+            double L = 4, I = 8e-6, A = 0.002, S = 8e-6 / 0.05, Av = 0.001;
+            var d = new BeamAnalysisFile {
+                id = "t", beamLength = m(L), applyBeamWeight = true,
+                crossSection = new geometry_model { momentOfInertia = new value_with_units(I, InertiaUnits.Meter.key), area = new value_with_units(A, AreaUnits.Meter.key) },
+                pointLoads = new HashSet<LoadModel>(), distributedLoads = new HashSet<LoadModelEx>(),
+                supports = new HashSet<ConstraintModel> {
+                    new ConstraintModel { id = "A", type = "simple_support", position = m(0) },
+                    new ConstraintModel { id = "B", type = "hinge_support", position = m(L) },
+                },
+            };
+            d.applyMaterial(MaterialService.search("aluminum 6061").Single(), null);
+            Assert.Equal("wrought-aluminum-6061-t6", d.material.reference.Value.id);
+            var s = new CalculationController().FullAnalysisComputation(d).summary.Value;
+            double w = 2710 * 9.80665 * A, EI = 68.9e9 * I;
+            Assert.Equal(-5 * w * Math.Pow(L, 4) / (384 * EI), s.minDeflection.value, 9);
+            var check = stress_checks.check(s, d.material, S, S, Av);
+            Assert.Equal(w * L * L / 8 / S / 255e6, check.topRatio.Value, 9);
+            Assert.Equal(w * L / 2 / Av / 186e6, check.shearRatio.Value, 9);
+        }
+
+        [Fact]
+        public void TheRecordsAreInInternalUnits()
+        {
+            var a36 = MaterialInfoDatabase.A36;
+            Assert.Equal(29000 * 6.894757e6, a36.elasticModulus.value, 0.001e9);
+            Assert.Equal(36 * 6.894757e6, a36.yieldStrength.Value.value, 0.1e6);
+            Assert.Equal(490 * 16.018463 * 9.80665, a36.weightDensity.value, 1);
+            Assert.Equal(360 * 9.80665, MaterialInfoDatabase.LegacyWhiteSpruce.weightDensity.value, 0.1);
+            Assert.Equal(MaterialInfoDatabase.data.Length, MaterialInfoDatabase.data.Select(r => r.id).Distinct().Count());
+        }
+
+        [Fact]
+        public void SearchMatchesEveryWordInAnyCaseAndGroupsSteelsByRegion()
+        {
+            Assert.Equal(MaterialInfoDatabase.data.Length, MaterialService.search("").Length);
+            Assert.Equal(new[] { "S355", "S355H" }, grades("s355"));
+            Assert.Equal(new[] { "Douglas Fir", "Spruce" }, grades("WOOD"));
+            Assert.Equal(new[] { "6061 T6" }, grades("aluminum 6061"));
+            Assert.Empty(grades("aluminum S355"));
+            Assert.Equal(("steel", "JP"), MaterialService.sectionOf(MaterialService.search("SS400").Single()));
+        }
+
+        [Fact]
+        public void ThePaidSteelListStaysClosedWithoutAPaidLicence()
+        {
+            TestProgram.start(TestProgram.newHome());
+            Assert.False(App.Current?.isPlus ?? false);
+            MaterialInfoDatabase.init(App.Current?.isPlus ?? false);
+            foreach (var paid in USSteels.advancedList)
+                Assert.DoesNotContain(paid.id, MaterialInfoDatabase.data.Select(r => r.id));
+            Assert.Empty(grades("A913"));
+            Assert.Empty(grades("A588"));
+        }
+    }
+}
