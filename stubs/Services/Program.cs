@@ -50,7 +50,11 @@ namespace ixsavo.standins
                 try { context = listener.GetContext(); }
                 catch (HttpListenerException) { return; }
                 catch (ObjectDisposedException) { return; }
-                ThreadPool.QueueUserWorkItem(_ => answer(context));
+                ThreadPool.QueueUserWorkItem(_ => {
+                    // a reply cut short because the stand-in was closed meanwhile has no one left to read it
+                    try { answer(context); }
+                    catch (Exception e) when (e is HttpListenerException || e is ObjectDisposedException || e is InvalidOperationException || e is IOException) { }
+                });
             }
         }
 
