@@ -26,7 +26,6 @@ namespace LegacyDataTypes { }
 namespace Model { }
 namespace MoreLinq { }
 namespace NativeInterface.Bridge.gesture { }
-namespace Polarified.Targets { }
 namespace Quartz { }
 namespace RaldaRio.Deflection { }
 namespace System.Web.Services.Description { }

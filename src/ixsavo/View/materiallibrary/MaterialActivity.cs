@@ -7,7 +7,7 @@ using jalrofen.view;
 
 namespace ixsavo.view.materiallibrary {
     class MaterialActivity : PortableController<MaterialActivityView> {
-        PersistenceService persistenceService => userContext.GetService<PersistenceService>();
+        PersistenceService persistenceService => userContext.persistenceService;
 
         public override void create() {
             view = new MaterialActivityView();
@@ -53,7 +53,7 @@ namespace ixsavo.view.materiallibrary {
         }
 
         void onBack() {
-            dismiss();
+            pop();
         }
     }
 }

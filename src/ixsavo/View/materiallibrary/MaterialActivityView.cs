@@ -15,7 +15,7 @@ namespace ixsavo.view.materiallibrary {
 
         System.Action? backHandler;
         bool useLooseBackground;
-        color headerBackground = color.clear;
+        color headerBackground = colors.Transparent;
 
         public material_activity_context? context {
             set {
@@ -31,7 +31,7 @@ namespace ixsavo.view.materiallibrary {
             }
         }
 
-        PersistenceService persistenceService => currentUserContext.GetService<PersistenceService>();
+        PersistenceService persistenceService => currentUserContext.persistenceService;
 
         public System.Action? onBack {
             set {
@@ -47,7 +47,7 @@ namespace ixsavo.view.materiallibrary {
             }
         }
 
-        theme theme => currentUserContext.user_theme ?? Themes.ColorSchemeDefault;
+        theme theme => jalrofen.view.controls.Singleton.inst.ixsavoTheme;
 
         public color headerBackgroundColor {
             set {
@@ -58,18 +58,20 @@ namespace ixsavo.view.materiallibrary {
         IPortableView[]? children => new IPortableView?[] { toolbar, materialLibraryPanel }.filter_isNotNull();
 
         public override void create() {
-            toolbar = AddPortableView(tag: "toolbar");
+            toolbar = new SimpleNavigationTopToolbar { Tag = "toolbar" };
+            addSubviews(toolbar);
 
-            materialLibraryPanel = AddPortableView(tag: "materialLibraryPanel");
+            materialLibraryPanel = new MaterialLibraryPanel { Tag = "materialLibraryPanel" };
+            addSubviews(materialLibraryPanel);
 
             base.create();
         }
 
         public override void style() {
-            backgroundColor = useLooseBackground ? theme.looseBackground : headerBackground;
-            background(color.black.withAlpha(0.1));
+            backgroundColor = useLooseBackground ? theme.bg : headerBackground;
+            background(colors.Black.withAlpha(0.1f));
             child(toolbar, c => {
-                c.tintColor = theme.actionablesEnabled;
+                c.tintColor = theme.accentColor;
             });
             base.style();
         }
@@ -92,8 +94,8 @@ namespace ixsavo.view.materiallibrary {
 
         public override void LayoutSubviews() {
             safeAreaInsetForId(Target.PrinterUuid, c => c.bottom = 0);
-            var w = bounds.width;
-            var h = bounds.height;
+            var w = frame.width;
+            var h = frame.height;
             
             var width = (float)0.1 * w;
             
@@ -103,11 +105,11 @@ namespace ixsavo.view.materiallibrary {
 
             if (materialLibraryPanel != null) {
                 if (toolbar != null) {
-                    toolbar?.set_bounds(new Rect(width: w, height: 40));
-                    materialLibraryPanel.set_bounds(softKeyboarding.relative_bounds(((float)width / 2), toolbar.height + 20, panelWidth, (float)(h - 100)));
+                    toolbar.frame = new rectangle(0, 0, w, 40);
+                    materialLibraryPanel.frame = new rectangle(((float)width / 2), toolbar.height + 20, panelWidth, (float)(h - 100));
 
                 } else {
-                    materialLibraryPanel.set_bounds(softKeyboarding.relative_bounds(((float)width / 2), 20, panelWidth, (float)(h - 100)));
+                    materialLibraryPanel.frame = new rectangle(((float)width / 2), 20, panelWidth, (float)(h - 100));
 
                 }
                 materialLibraryPanel.isInSplitPanelView = isInSplitPanelView;
@@ -122,6 +124,33 @@ namespace ixsavo.view.materiallibrary {
 
         void buttonSelected(IPortableView a) {
             back();
+        }
+
+        color? tint;
+        /// <summary>A tint laid over the view's background.</summary>
+        void background(color tint) {
+            this.tint = tint;
+            invalidate();
+        }
+
+        public override void paint(IGraphics g) {
+            base.paint(g);
+            if (tint is color c) {
+                g.fillRect(new rectangle(0, 0, frame.width, frame.height), c);
+            }
+        }
+
+        /// <summary>Styles a child view, if there is one.</summary>
+        void child<T>(T view, System.Action<T> style) where T : class {
+            if (view != null) {
+                style(view);
+            }
+        }
+
+        readonly safe_area_insets safeAreaInsets = new safe_area_insets();
+        /// <summary>Edits the insets the view keeps free on the target (the window's safe area).</summary>
+        void safeAreaInsetForId(string target, System.Action<safe_area_insets> edit) {
+            edit(safeAreaInsets);
         }
     }
 }

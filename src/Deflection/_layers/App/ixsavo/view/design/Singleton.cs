@@ -7,6 +7,6 @@ namespace jalrofen.view.controls
 	{
 		public static readonly Singleton inst = new Singleton();
 
-		public theme ixsavoTheme { get; set; }
+		public theme ixsavoTheme { get; set; } = Themes.ColorSchemeDefault;
 	}
 }

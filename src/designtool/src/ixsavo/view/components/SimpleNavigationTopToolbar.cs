@@ -1,0 +1,42 @@
+using System;
+using jalrofen.drawing;
+using jalrofen.view;
+
+namespace ixsavo.view.components
+{
+	/// <summary>A screen's top bar with a back button (the material library's).</summary>
+	class SimpleNavigationTopToolbar : APortableView
+	{
+		/// <summary>The bar's back button: <see cref="onDown"/> runs when it is pressed.</summary>
+		public class back_button_view : RoundButtonUIViewEx
+		{
+			public Action onDown { set { onClick = value == null ? null : (Action<IPortableView>)(_ => value()); } }
+		}
+
+		public readonly back_button_view back_button = new back_button_view { Text = "<" };
+
+		bool _enableSafeArea;
+		/// <summary>Whether the bar leaves the window's safe area (its title bar) free above its button.</summary>
+		public bool enableSafeArea { set { _enableSafeArea = value; invalidate(); } }
+
+		/// <summary>The color of the bar's button.</summary>
+		public color tintColor { set { back_button.TextColor = value; } }
+
+		/// <summary>The bar's height.</summary>
+		public double height => frame.height;
+
+		public override void create()
+		{
+			addSubviews(back_button);
+			base.create();
+		}
+
+		public override void LayoutSubviews()
+		{
+			var top = _enableSafeArea ? 20 : 0;
+			var side = Math.Max(0, frame.height - top);
+			back_button.frame = new rectangle(0, top, side, side);
+			base.LayoutSubviews();
+		}
+	}
+}

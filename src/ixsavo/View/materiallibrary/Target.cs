@@ -1,0 +1,14 @@
+namespace Polarified.Targets {
+    /// <summary>The targets a screen keeps its safe area for.</summary>
+    static class Target {
+        /// <summary>The id of the printing target (a printed or exported page).</summary>
+        public const string PrinterUuid = "printer";
+    }
+}
+
+namespace ixsavo.view.materiallibrary {
+    static class TargetPlatformX {
+        /// <summary>Toolbars leave the window's safe area free: not on the desktop, whose windows keep their title bars apart.</summary>
+        public const bool show_toolbars_with_safe_area = false;
+    }
+}

@@ -1,0 +1,14 @@
+using System.Collections.Generic;
+using System.Linq;
+
+namespace ixsavo.view.materiallibrary {
+    /// <summary>The room a screen keeps free at its edges on a target (a window's title bar).</summary>
+    class safe_area_insets {
+        public double top, bottom, left, right;
+    }
+
+    static class PortableViewArrays {
+        /// <summary>The views that are there.</summary>
+        public static T[] filter_isNotNull<T>(this IEnumerable<T> views) where T : class => views.Where(v => v != null).ToArray();
+    }
+}
