@@ -26,7 +26,6 @@ namespace LegacyDataTypes { }
 namespace Model { }
 namespace MoreLinq { }
 namespace NativeInterface.Bridge.gesture { }
-namespace Polarified.Targets { }
 namespace Quartz { }
 namespace RaldaRio.Deflection { }
 namespace System.Web.Services.Description { }
@@ -524,7 +523,6 @@ namespace jalrofen.view.cells { }
 namespace jalrofen.view.components { }
 namespace jalrofen.view.constraints { }
 namespace jalrofen.view.controller { }
-namespace jalrofen.view.controls { }
 namespace jalrofen.view.data { }
 namespace jalrofen.view.design { }
 namespace jalrofen.view.input { }
