@@ -70,6 +70,7 @@ namespace ixsavo.view.design.numpad
         private number_display_formatting notation => userUnits.numberNotation();
 
         public ixsavo.view.numpad.NumpadState value {
+            get => _value;
             set => _value = value;
         }
         public Func<ixsavo.view.numpad.NumpadState> onReadValue { set { _onReadValue = value; } }
@@ -92,6 +93,21 @@ namespace ixsavo.view.design.numpad
         public ValueWithUnitsInputView()
         {
 
+        }
+
+        /// <summary>An input for the value its semantic names (its units are the user's for it).</summary>
+        public ValueWithUnitsInputView(string semantic) : this()
+        {
+            _semantic = semantic;
+        }
+
+        /// <summary>Which of its editor's values the input edits.</summary>
+        public InputValueTag EditorField { get; set; }
+
+        /// <summary>Shows the value (none: an empty input).</summary>
+        public void setValue(value_with_units? value)
+        {
+            this.value = value is value_with_units v ? ixsavo.view.numpad.NumpadState.fromVwu(v) : ixsavo.view.numpad.NumpadState.unavailable();
         }
 
         public override void wireEvents()
