@@ -127,6 +127,7 @@ namespace ixsavo.view.beam {
 				addLoadView (load);
 			foreach (var support in model.supports)
 				addLoadView (support);
+			bounds = bounds;
 			loadViewsChanged ();
 		}
 
@@ -144,9 +145,17 @@ namespace ixsavo.view.beam {
 
 		// What the home cards set: the design, the label visibility, and the size and place of the sketch.
 		public double[] preferredSize = new double[] { 0, 0 };
+		double[] bounds_ = { 0, 0, 0, 0 };
 		public double[] bounds {
-			get {var f = rootView.nativeView == null ? default : rootView.frame; return new[] { f.X, f.Y, f.Width, f.Height };}
-			set {_layout (new rectangle (value[0], value[1], value[2], value[3]));}
+			get {return bounds_;}
+			set {
+				bounds_ = value;
+				// The view is laid out once it is on screen and has a design to scale the beam by.
+				if (designModel_ == null || rootView.nativeView == null)
+					return;
+				frontLayerScreenSize = new Vector (value[2], value[3]);
+				_layout (new rectangle (value[0], value[1], value[2], value[3]));
+			}
 		}
 		public void setWidth(double width) => bounds = new[] { bounds[0], bounds[1], width, bounds[3] };
 		public void setHeight(double height) => bounds = new[] { bounds[0], bounds[1], bounds[2], height };
