@@ -26,7 +26,6 @@ namespace LegacyDataTypes { }
 namespace Model { }
 namespace MoreLinq { }
 namespace NativeInterface.Bridge.gesture { }
-namespace Polarified.Targets { }
 namespace Quartz { }
 namespace RaldaRio.Deflection { }
 namespace System.Web.Services.Description { }
@@ -268,12 +267,9 @@ namespace ixsavo.view.analytics { }
 namespace ixsavo.view.appearance { }
 namespace ixsavo.view.appearance.buttons { }
 namespace ixsavo.view.beam.controller.selection { }
-namespace ixsavo.view.beam.glyphs { }
-namespace ixsavo.view.beam.loads { }
 namespace ixsavo.view.beam.mouse { }
 namespace ixsavo.view.benchmark { }
 namespace ixsavo.view.client.dao { }
-namespace ixsavo.view.components { }
 namespace ixsavo.view.contexts.db { }
 namespace ixsavo.view.controller { }
 namespace ixsavo.view.controller.edit { }

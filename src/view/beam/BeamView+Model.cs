@@ -106,13 +106,20 @@ namespace ixsavo.view.beam {
 
 		public void removeLoadFromView(AbstractLoadOrSupportInteractionController load) {
 			loadViewList.RemoveAll (v => v.controller == load);
+			loadViewsChanged ();
+		}
+
+		// Takes the view list's controllers as the loads drawn, left to right.
+		void loadViewsChanged() {
 			loadControllers = loadViewList.Select (v => v.controller).ToArray ();
+			allLoadsSorted = loadViewModelController.exportSortedControllers (Vector.Zero);
 			queueDirtyViewRedraw ();
 		}
 
 		// Makes a controller and view for each load and support of the model.
 		public void constructViewFromModel(IBeamSetupModel model) {
 			designModel = model;
+			state ??= new BeamViewState ();
 			loadViewList.Clear ();
 			foreach (var load in model.pointLoads)
 				addLoadView (load);
@@ -120,8 +127,8 @@ namespace ixsavo.view.beam {
 				addLoadView (load);
 			foreach (var support in model.supports)
 				addLoadView (support);
-			loadControllers = loadViewList.Select (v => v.controller).ToArray ();
-			queueDirtyViewRedraw ();
+			bounds = bounds;
+			loadViewsChanged ();
 		}
 
 		public AbstractLoadOrSupportInteractionController addLoadView(IThingOnABeam thing) {
@@ -130,15 +137,25 @@ namespace ixsavo.view.beam {
 			controller.Model = thing;
 			controller.loadView = LoadViewFactory.viewFor (thing);
 			controller.loadView.bindToController (controller, this);
+			controller.loadView.BasePen = (thing is ConstraintModel ? stylesheet.supportIconPen : stylesheet.loadIconPen) ?? new Pen (colors.Black, 1);
 			loadViewList.Add (controller.loadView);
+			loadViewsChanged ();
 			return controller;
 		}
 
 		// What the home cards set: the design, the label visibility, and the size and place of the sketch.
 		public double[] preferredSize = new double[] { 0, 0 };
+		double[] bounds_ = { 0, 0, 0, 0 };
 		public double[] bounds {
-			get {var f = rootView.nativeView == null ? default : rootView.frame; return new[] { f.X, f.Y, f.Width, f.Height };}
-			set {_layout (new rectangle (value[0], value[1], value[2], value[3]));}
+			get {return bounds_;}
+			set {
+				bounds_ = value;
+				// The view is laid out once it is on screen and has a design to scale the beam by.
+				if (designModel_ == null || rootView.nativeView == null)
+					return;
+				frontLayerScreenSize = new Vector (value[2], value[3]);
+				_layout (new rectangle (value[0], value[1], value[2], value[3]));
+			}
 		}
 		public void setWidth(double width) => bounds = new[] { bounds[0], bounds[1], width, bounds[3] };
 		public void setHeight(double height) => bounds = new[] { bounds[0], bounds[1], bounds[2], height };
