@@ -72,6 +72,17 @@ namespace ixsavo.view.design.editor.diagrams.components
             headerLabelCell.LayoutSubviews();
         }
 
+        /// <summary>The plot fills the card below its captions: its fill, texture and the labels of its extremes.</summary>
+        protected override void paintPlot(IGraphics g, rectangle card)
+        {
+            const double captionsHeight = 56;
+            if (card.height <= captionsHeight) return;
+            plot.frame = new rectangle(0, captionsHeight, card.width, card.height - captionsHeight);
+            plot.drawFill(plot.state, g);
+            plot.drawTexture(plot.state, g);
+            plot.drawLabels(plot.state, null, g, new System.Collections.Generic.HashSet<string>(), true);
+        }
+
         #endregion
 
         #region Update Methods

@@ -122,6 +122,8 @@ namespace ixsavo.view.design.editor
 
 				view.paint(g);
 
+				paintPlot(g, resultsFrame);
+
 				if(displayLimitCheck) {
 
 					renderCheckIcon(g, _frame);
@@ -129,6 +131,11 @@ namespace ixsavo.view.design.editor
 				}
 
 			});
+		}
+
+		/// <summary>Draws the diagram's plot on its card (in the card's coordinates); diagrams with a plot draw it.</summary>
+		protected virtual void paintPlot(jalrofen.drawing.IGraphics g, jalrofen.drawing.rectangle card)
+		{
 		}
 
 		void renderCheckIcon(jalrofen.drawing.IGraphics g, jalrofen.drawing.rectangle _frame)
