@@ -21,6 +21,9 @@ namespace ixsavo.view.design.ruler
         }
 
         public RulerView rulerView;
+
+        /// <summary>Whether the ruler is picked up (the diagrams' selection); its labels are drawn as selected.</summary>
+        public bool selected { get; set; }
         public DiagramsInteractionController diagramsInteractionController;
 
         private Nullable<value_with_units> originalPositionForCancel;

@@ -76,7 +76,7 @@ namespace ixsavo.view.design.ruler
         {
             var f = _labelFrame;
             g.FillRoundedRectangle(new SolidBrush(colors.White), f.x, f.y, f.width, f.height, f.height / 4);
-            g.DrawRoundedRectangle(new Pen(colors.Gray, 1), f.x, f.y, f.width, f.height, f.height / 4);
+            g.DrawRoundedRectangle(new Pen(_parentController?.rulerController?.selected == true ? colors.Black : colors.Gray, 1), f.x, f.y, f.width, f.height, f.height / 4);
             g.DrawString(currentLabel ?? "", new Font("", 12), new SolidBrush(colors.Black), f.x + f.width / 2, f.y + f.height / 2, HorizontalAlignment.Center, VerticalAlignment.Center);
         }
 

@@ -13,5 +13,8 @@ namespace ixsavo.view.beam
         void beginDraggingState(Vector location, Vector velocity);
         void endDraggingState();
         bool UpdateDrag(Vector location, Vector velocity);
+        /// <summary>Whether the controller is the selection of its interaction controller (the diagrams set it on the ruler);
+        /// controllers whose view keeps its own selection (the beam's) take no note of it.</summary>
+        bool selected { set { } }
     }
 }
