@@ -151,8 +151,8 @@ namespace ixsavo.view.design.ruler
 
             rulerView.leftPositionLabelController.maxValue = rulerView.rightPositionLabelController.maxValue = rulerModel.displayReferencePosition;
 
-            rulerView.leftPositionLabelController.modelBinding = new beamer.crosssection.controller.CrossSectionModelBinding() { model = rulerModel, unit_dimension = unit_dimension.length };
-            rulerView.rightPositionLabelController.modelBinding = new beamer.crosssection.controller.CrossSectionModelBinding() { model = rulerModel, unit_dimension = unit_dimension.length };
+            rulerView.leftPositionLabelController.modelBinding = new RulerModelBinding() { model = rulerModel, unit_dimension = unit_dimension.length };
+            rulerView.rightPositionLabelController.modelBinding = new RulerModelBinding() { model = rulerModel, unit_dimension = unit_dimension.length };
 
             rulerModel.rightSideDisplayUnits = rulerView.rightPositionLabelController.userUnits;
         }

@@ -41,6 +41,16 @@ namespace ixsavo.view.design.ruler
 
         public jalrofen.config.LightweightUserUnitsFacade lightweightUserUnits;
 
+        /// <summary>Binds the label to what it measures: the label's model and kind take the binding's.</summary>
+        public RulerModelBinding modelBinding
+        {
+            set
+            {
+                beamOnWhichThisExists = value.model;
+                unitDimension = value.unit_dimension;
+            }
+        }
+
         /// <summary>The units the label shows its value in.</summary>
         public unit_info userUnits => _displayValue.displayUnits ?? _maxValue.displayUnits ?? _maxValue.units;
 
