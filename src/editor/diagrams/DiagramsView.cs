@@ -37,11 +37,11 @@ namespace ixsavo.view.design.diagrams
     {
         #region User Interface Elements
 
-        public readonly PlotListView plotsView;
-        public readonly RulerView rulerView;
+        public readonly PlotListView plotsView = new PlotListView();
+        public readonly RulerView rulerView = new RulerView();
         DiagramsInteractionController _controller;
 
-        public readonly PlotsBottomRulerView plotsBottomRulerView;
+        public readonly PlotsBottomRulerView plotsBottomRulerView = new PlotsBottomRulerView();
         ixsavo.view.beam.beam_view_stylesheet _stylesheet;
 
         #endregion
@@ -63,17 +63,26 @@ namespace ixsavo.view.design.diagrams
 
         public double requiredHeight { get; }
 
+        /// <summary>The plots over the frame less the bottom ruler's strip, the ruler over all of it.</summary>
         public void _layout(rectangle _frame)
         {
+            var plotsHeight = System.Math.Max(0, _frame.height - bottomRulerAllowance);
+            plotsView.layout(_frame.y, new rectangle(_frame.x, _frame.y, _frame.width, plotsHeight));
+            plotsBottomRulerView.frame = new rectangle(_frame.x, _frame.y + plotsHeight, _frame.width, _frame.height - plotsHeight);
+            rulerView.layout(_frame);
         }
 
         #endregion
 
         #region Draw
 
+        /// <summary>The plots, the bottom ruler, then the ruler and its labels on top.</summary>
         public void draw(IGraphics g)
         {
-
+            plotsView.draw(null, g, this);
+            plotsBottomRulerView.draw(g, this);
+            if (rulerView.leftPositionLabelController != null && rulerView.rightPositionLabelController != null)
+                rulerView.draw(null, g);
         }
 
         #endregion

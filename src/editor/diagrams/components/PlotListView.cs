@@ -99,8 +99,13 @@ namespace ixsavo.view.design.diagrams
 
         #region Drawing
 
+        /// <summary>The ruler's line down the plots (drawn as selected while the ruler is picked up).</summary>
         public void draw(IG graphicsFactory, IGraphics g, DiagramsView view)
         {
+            var x = view.rulerView.rulerScreenLocation;
+            if (x < Left || x > Left + Width) return;
+            var selected = view.rulerView.leftPositionLabelController?.parentController?.rulerController?.selected == true;
+            g.DrawLine(selected ? selectedVerticalLinesPen : otherVerticalLinesPen, x, frame.y, x, frame.y + frame.height);
         }
 
         #endregion

@@ -21,7 +21,7 @@ namespace ixsavo.view.design.ruler
 
 
         RulerEditLabelController _leftPositionLabelController, _rightPositionLabelController;
-        internal readonly LengthLabelLayoutView lengthLabelLayoutView;
+        internal readonly LengthLabelLayoutView lengthLabelLayoutView = new LengthLabelLayoutView();
 
         public RulerEditLabelController leftPositionLabelController { get { return _leftPositionLabelController; } set { _leftPositionLabelController = value; } }
         public RulerEditLabelController rightPositionLabelController { get { return _rightPositionLabelController; } set { _rightPositionLabelController = value; } }
