@@ -7,6 +7,10 @@ namespace ixsavo.view.design.editor
 	{
 		public static double? evaluateSingleSpanShearDiagram(this BeamDesignViewController controller, double shear) => diagram_limit_checks.shearRatio(controller.beamModel, shear);
 
+		public static double? evaluateSingleSpanShearStress(this BeamDesignViewController controller, double shear) => diagram_limit_checks.shearRatio(controller.beamModel, shear);
+
+		public static double? evaluateSingleSpanBendingStress(this BeamDesignViewController controller, double stress) => diagram_limit_checks.bendingStressRatio(controller.beamModel, stress);
+
 		public static double? evaluateSingleSpanMomentDiagram(this BeamDesignViewController controller, double moment) => diagram_limit_checks.momentRatio(controller.beamModel, moment);
 	}
 }

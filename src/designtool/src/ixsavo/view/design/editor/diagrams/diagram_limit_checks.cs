@@ -27,6 +27,17 @@ namespace ixsavo.view.design.editor
 			return Math.Abs(moment) / modulus.Value / strength.Value;
 		}
 
+		/// <summary>A bending stress (either fibre) against the bending strength (tension, compression: the negative one, else the bending strength).</summary>
+		public static double? bendingStressRatio(BeamAnalysisFile design, double stress)
+		{
+			var material = design?.material;
+			double? positive = (material?.bendingStrength ?? material?.yieldStrength)?.value;
+			double? negative = material?.negativeBendingStrength?.value ?? positive;
+			var strength = stress >= 0 ? positive : negative;
+			if (!(strength > 0)) return null;
+			return Math.Abs(stress) / strength.Value;
+		}
+
 		public static double? shearRatio(BeamAnalysisFile design, double shear)
 		{
 			double? strength = design?.material?.shearStrength?.value;

@@ -45,4 +45,14 @@ namespace limitstate
 	{
 		the_all_residual_load_combination_limit_check() : base(0) { }
 	}
+
+	class the_all_load_combinations_limit_check : limit_check
+	{
+		the_all_load_combinations_limit_check() : base(0) { }
+	}
+
+	class the_best_limit_check : limit_check
+	{
+		the_best_limit_check() : base(0) { }
+	}
 }
