@@ -41,6 +41,16 @@ namespace ixsavo.view.design.ruler
 
         public jalrofen.config.LightweightUserUnitsFacade lightweightUserUnits;
 
+        /// <summary>Binds the label to what it measures: the label's model and kind take the binding's.</summary>
+        public RulerModelBinding modelBinding
+        {
+            set
+            {
+                beamOnWhichThisExists = value.model;
+                unitDimension = value.unit_dimension;
+            }
+        }
+
         /// <summary>The units the label shows its value in.</summary>
         public unit_info userUnits => _displayValue.displayUnits ?? _maxValue.displayUnits ?? _maxValue.units;
 
@@ -76,7 +86,7 @@ namespace ixsavo.view.design.ruler
         {
             var f = _labelFrame;
             g.FillRoundedRectangle(new SolidBrush(colors.White), f.x, f.y, f.width, f.height, f.height / 4);
-            g.DrawRoundedRectangle(new Pen(colors.Gray, 1), f.x, f.y, f.width, f.height, f.height / 4);
+            g.DrawRoundedRectangle(new Pen(_parentController?.rulerController?.selected == true ? colors.Black : colors.Gray, 1), f.x, f.y, f.width, f.height, f.height / 4);
             g.DrawString(currentLabel ?? "", new Font("", 12), new SolidBrush(colors.Black), f.x + f.width / 2, f.y + f.height / 2, HorizontalAlignment.Center, VerticalAlignment.Center);
         }
 
