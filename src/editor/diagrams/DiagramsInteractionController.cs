@@ -87,11 +87,17 @@ namespace ixsavo.view.design.diagrams
 
 		public bool interactiveReadOnlyMode { get; }
 
-		public ixsavo.view.design.ruler.RulerPseudoModel rulerModel { set { _rulerModel = value; rulerController.model = value; } }
+		/// <summary>Which way the ruler's labels go (set as the ruler lays them out).</summary>
+		public SelectableController.Direction direction { get; set; }
+
+		public ixsavo.view.design.ruler.RulerPseudoModel rulerModel { set { _rulerModel = value; rulerController.initModel(value); } }
 
 		public double xMin { get { return _xMin; } private set { _xMin = value; } }
 		public value_with_units xSpan { get { return _xSpan; } private set { _xSpan = value; } }
 		public bool inFocus { get { return _designViewController.beamPanelController_viewInFocus; } }
+
+		/// <summary>The user's units (the design screen's).</summary>
+		public jalrofen.config.LightweightUserUnitsFacade userUnits { get { return _designViewController.userUnits; } }
 
 		#endregion
 
@@ -133,6 +139,69 @@ namespace ixsavo.view.design.diagrams
 
 		#endregion
 
+		// The ruler is the one thing on the diagrams a press picks up and drags.
+		void _uiTouchStart(touch_args args)
+		{
+			wasSelectionSetInTouchDown = false;
+			if (rulerController == null || interactiveReadOnlyMode) return;
+
+			foreach (var r in rulerController.getPrimaryHitRegions())
+			{
+				if (args.location.x < r.x || args.location.x > r.x + r.width || args.location.y < r.y || args.location.y > r.y + r.height) continue;
+
+				Selection = rulerController;
+				Preselection = rulerController;
+				wasSelectionSetInTouchDown = true;
+				rulerController.beginDraggingState(args.location, args.velocity);
+				isDragging = true;
+				triggerHapticResponse();
+				invalidate();
+				return;
+			}
+		}
+
+		void _uiTouchMove(touch_args args)
+		{
+			if (!isDragging || _selection == null) return;
+
+			if (_selection.UpdateDrag(args.location, args.velocity))
+			{
+				setRulerDirty();
+				syncNumpadWithTouchUpdate?.Invoke();
+				invalidate();
+			}
+		}
+
+		void _uiTouchEnd(touch_args args)
+		{
+			if (!isDragging || _selection == null) return;
+
+			isDragging = false;
+			_selection.endDraggingState();
+			onUpdateEquationRange();
+			syncNumpadWithTouchUpdate?.Invoke();
+			invalidate();
+		}
+
+		void _uiTouchCancel()
+		{
+			if (!isDragging) return;
+
+			isDragging = false;
+			rulerController?.cancelDraggingState();
+			invalidate();
+		}
+
+		void _uiPresetTouchCancel()
+		{
+			Preselection = null;
+		}
+
+		public DiagramsInteractionController()
+		{
+			rulerThrottle = new ixsavo.view.design.controller.ThrottledAction<object>(rulerDelayMilliseconds) { callback = _ => invalidate() };
+		}
+
 		#region APIs to communicate with the editor
 
 		/// <summary>
@@ -148,7 +217,41 @@ namespace ixsavo.view.design.diagrams
 		/// </summary>
 		public void setRulerDirty()
 		{
-			rulerThrottle.schedule(null);
+			rulerThrottle.invoke();
+		}
+
+		// Screen x and the place along the beam (internal units): the plots span xMin..xMin+xSpan over their width.
+		double plotLeft => _view?.plotsView?.Left ?? 0;
+
+		double plotWidth => _view?.plotsView?.Width ?? 0;
+
+		public value_with_units translateScreenToWorldX(double screenX)
+		{
+			var worldPerScreen = plotWidth > 0 ? xSpan.value / plotWidth : 0;
+			return new value_with_units(xMin + (screenX - plotLeft) * worldPerScreen, xSpan.units, xSpan.displayUnits);
+		}
+
+		public value_with_units translateScreenHorizontalToWorld(double screenX) => translateScreenToWorldX(screenX);
+
+		public double translateWorldToScreen(RulerPseudoModel model)
+		{
+			if (!(plotWidth > 0) || !(xSpan.value > 0)) return plotLeft;
+			return plotLeft + (model.position.value - xMin) / xSpan.value * plotWidth;
+		}
+
+		/// <summary>The ruler's values are measured against the span shown (its right end).</summary>
+		public void translateScreenToWorldHorizontal(RulerPseudoModel model)
+		{
+			model.displayReferencePosition = new value_with_units(xMin + xSpan.value, xSpan.units, xSpan.displayUnits);
+		}
+
+		/// <summary>A place along the beam, kept on the span and on a grid of a hundredth of it.</summary>
+		public value_with_units snapToGrid(value_with_units x)
+		{
+			if (!(xSpan.value > 0)) return x;
+			var step = xSpan.value / 100;
+			var snapped = xMin + System.Math.Round((x.value - xMin) / step) * step;
+			return new value_with_units(System.Math.Min(System.Math.Max(snapped, xMin), xMin + xSpan.value), x.units, x.displayUnits);
 		}
 
 		public void setRange(double xMin, value_with_units xSpan)

@@ -21,6 +21,9 @@ namespace ixsavo.view.design.ruler
         }
 
         public RulerView rulerView;
+
+        /// <summary>Whether the ruler is picked up (the diagrams' selection); its labels are drawn as selected.</summary>
+        public bool selected { get; set; }
         public DiagramsInteractionController diagramsInteractionController;
 
         private Nullable<value_with_units> originalPositionForCancel;
@@ -48,6 +51,8 @@ namespace ixsavo.view.design.ruler
             rulerModel.position = diagramsInteractionController.snapToGrid(rulerModel.position);
             rulerView.rulerScreenLocation = diagramsInteractionController.translateWorldToScreen(rulerModel);
             updateViewModel();
+
+            clearDrag();
         }
 
         public void cancelDraggingState()
@@ -62,8 +67,19 @@ namespace ixsavo.view.design.ruler
             clearDrag();
         }
 
+        /// <summary>Reads the results at the ruler's place (set by the diagrams' controller).</summary>
+        public Action calculateRulerValues { get; set; }
+
+        /// <summary>The drag is over: nothing to go back to on cancel.</summary>
+        void clearDrag()
+        {
+            originalPositionForCancel = null;
+        }
+
         void propagateUpdate()
         {
+            calculateRulerValues?.Invoke();
+            diagramsInteractionController.setRulerDirty();
         }
 
         void applyScreenLocation(double screenLocation, bool snapToGrid)
@@ -89,7 +105,11 @@ namespace ixsavo.view.design.ruler
         {
             if (originalPositionForCancel == null) return false;
 
-            applyScreenLocation(location.x, false);
+            var screenLocation = location.x - touchOffset;
+            rulerModel.position = diagramsInteractionController.translateScreenToWorldX(screenLocation);
+            rulerView.rulerScreenLocation = screenLocation;
+            propagateUpdate();
+            updateViewModel();
             return true;
         }
 
@@ -131,8 +151,8 @@ namespace ixsavo.view.design.ruler
 
             rulerView.leftPositionLabelController.maxValue = rulerView.rightPositionLabelController.maxValue = rulerModel.displayReferencePosition;
 
-            rulerView.leftPositionLabelController.modelBinding = new beamer.crosssection.controller.CrossSectionModelBinding() { model = rulerModel, unit_dimension = unit_dimension.length };
-            rulerView.rightPositionLabelController.modelBinding = new beamer.crosssection.controller.CrossSectionModelBinding() { model = rulerModel, unit_dimension = unit_dimension.length };
+            rulerView.leftPositionLabelController.modelBinding = new RulerModelBinding() { model = rulerModel, unit_dimension = unit_dimension.length };
+            rulerView.rightPositionLabelController.modelBinding = new RulerModelBinding() { model = rulerModel, unit_dimension = unit_dimension.length };
 
             rulerModel.rightSideDisplayUnits = rulerView.rightPositionLabelController.userUnits;
         }

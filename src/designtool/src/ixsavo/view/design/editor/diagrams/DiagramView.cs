@@ -18,7 +18,7 @@ namespace ixsavo.view.design.editor
 		public BeamDesignViewController designViewController { get { return _designViewController; } set { _designViewController = value; } }
 
 
-		protected readonly PlotListView view;
+		protected readonly PlotListView view = new PlotListView();
 
 		protected abstract string resultsPageName { get; }
 
@@ -122,6 +122,8 @@ namespace ixsavo.view.design.editor
 
 				view.paint(g);
 
+				paintPlot(g, resultsFrame);
+
 				if(displayLimitCheck) {
 
 					renderCheckIcon(g, _frame);
@@ -129,6 +131,11 @@ namespace ixsavo.view.design.editor
 				}
 
 			});
+		}
+
+		/// <summary>Draws the diagram's plot on its card (in the card's coordinates); diagrams with a plot draw it.</summary>
+		protected virtual void paintPlot(jalrofen.drawing.IGraphics g, jalrofen.drawing.rectangle card)
+		{
 		}
 
 		void renderCheckIcon(jalrofen.drawing.IGraphics g, jalrofen.drawing.rectangle _frame)
@@ -266,9 +273,22 @@ namespace ixsavo.view.design.editor
 		const int GLK_DESCRIPTIVE_ASSERTIONS = 0;
 #endif
 
+		/// <summary>The card's colours (the theme's own, see jalrofen_theme.cs).</summary>
+		protected jalrofen.core.config.theme theme => new jalrofen.core.config.theme();
+
 		static double min(double a, double b) => System.Math.Min(a, b);
 
 		static double ratio(double part, double whole) => part / whole;
+
+		/// <summary>Where a diagram's detail opens: the design screen, which shows it in its results panel.</summary>
+		DiagramView rootController => this;
+
+		void present(PlotDetailViewController detail)
+		{
+			_designViewController.setRightPanelVisible(true);
+
+			_designViewController.sectionStresses?.displayPage(detail.resultsPageName);
+		}
 
 		void onCancelTap(jalrofen.view.IPortableView a)
 		{
