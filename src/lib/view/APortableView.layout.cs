@@ -31,6 +31,24 @@ namespace jalrofen.view
 		/// <summary>Adds a child view.</summary>
 		public void add(IPortableView child) => addSubviews(child);
 
+		/// <summary>The frame as {x, y, width, height}, as the home cards set it: given to the native view once the view has one.</summary>
+		public double[] bounds
+		{
+			get { return _nativeView == null ? new double[4] : new[] { frame.x, frame.y, frame.width, frame.height }; }
+			set
+			{
+				var r = new jalrofen.drawing.rectangle(value[0], value[1], value[2], value[3]);
+				if (_nativeView != null)
+					frame = r;
+				else
+					(maybeQueuedActions ??= new System.Collections.Generic.List<System.Action>()).Add(() => frame = r);
+			}
+		}
+
+		/// <summary>Runs <paramref name="action"/> when the view is clicked (triggered); unwireAction takes it off again.</summary>
+		public void wireAction(System.Action<IPortableView> action) => Action = action;
+		public void unwireAction(System.Action<IPortableView> action) { if (_action == action) Action = null; }
+
 		/// <summary>Scrolls the view's content to <paramref name="y"/> from its top.</summary>
 		public void SetContentScrollPosition(double y)
 		{

@@ -63,7 +63,7 @@ namespace ixsavo.view.beam {
 		public AbstractLoadOrSupportInteractionController selection => selection_ as AbstractLoadOrSupportInteractionController;
 
 		public color backgroundColor => rootView.nativeView == null ? colors.White : rootView.backgroundColor;
-		public color ForegroundColor => colors.Black;
+		public color ForegroundColor { get; set; } = colors.Black;
 
 		public double view_width => rootView.nativeView == null ? 0 : rootView.frame.Width;
 		public double view_height => rootView.nativeView == null ? 0 : rootView.frame.Height;

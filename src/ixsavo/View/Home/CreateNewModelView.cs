@@ -12,6 +12,8 @@ using jalrofen.config;
 using System.Drawing;
 using jalrofen.core;
 using jalrofen.nat;
+using jalrofen.numerics;
+using static ixsavo.view.home.CardMetrics;
 
 namespace ixsavo.view.home
 {
@@ -66,20 +68,20 @@ namespace ixsavo.view.home
         {
             base.LayoutSubviews();
 
-            double boundsHeight = bounds[height];
+            double boundsHeight = frame.height;
 
-            double k = 10f * beamHeight / UserLengthUnits.Millimeters.data().conversion_factor;
-            int numPerView = (int)(boundsHeight / (cardPadding + beamWidth / cardAspectRatio + k));
+            double k = 10f * beamHeight / (1 / LengthUnits.Millimeter.ReferenceConversion);
+            int numPerView = Math.Max(1, (int)(boundsHeight / (cardPadding + beamWidth / cardAspectRatio + k)));
             double cardArea = (boundsHeight - cardPadding);
             double cardHeight = cardArea / (double)numPerView;
             double cardWidth = cardPadding + (double)cardHeight / cardAspectRatio;
             int i = 0;
 
             int totalCards = 1 + _userContext.BeamModels.Count;
-            documentArea = new SizeF((float)(totalCards * cardWidth), (float)boundsHeight);
-            var curScroll = scrollViewContentOffset;
-            float cardXOffset = (float)Math.Max(curScroll.x, 0);
-            float cardYOffset = (float)Math.Max(curScroll.y, 0);
+            contentSize = new jalrofen.vectors.Vector(totalCards * cardWidth, boundsHeight);
+            var curScroll = contentOffset;
+            float cardXOffset = (float)Math.Max(curScroll?.X ?? 0, 0);
+            float cardYOffset = (float)Math.Max(curScroll?.Y ?? 0, 0);
             foreach (var card in cards)
             {
                 double xLocation = cardXOffset + i * cardWidth;
@@ -136,7 +138,7 @@ namespace ixsavo.view.home
                 card.onNewCardClicked = _onNewCardClicked;
             }
             foreach (var c in new List<CardView>(cards).GetRange(i, cards.Count - i))
-                wireViewForControlEvents(c);
+                c.wireEvents();
             invalidate();
         }
 

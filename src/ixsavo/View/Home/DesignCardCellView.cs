@@ -15,6 +15,8 @@ using jalrofen.core.config;
 using jalrofen.app.environment;
 using ixsavo.view.analytics;
 using CoreGraphics;
+using jalrofen.drawing;
+using static ixsavo.view.home.CardMetrics;
 
 namespace ixsavo.view.home
 {
@@ -29,6 +31,8 @@ namespace ixsavo.view.home
 
         BeamAnalysisModel _model;
 
+        color beamBackground;
+
         RoundButtonUIViewEx ellipsisButton;
 
         BeamAnalysisModel model
@@ -36,10 +40,11 @@ namespace ixsavo.view.home
             set
             {
                 _model = value;
-                double effective_area = Math.Pow((value as ShapedBeamModel).effectiveDimension, 2);
-                double volume = new num(100 * _model.length * effective_area, new LengthUnits[] { LengthUnits.Meters, LengthUnits.Meters }).@as(theme.volumeUnits);
+                double effective_area = value is ShapedBeamModel shaped ? Math.Pow(shaped.effectiveDimension, 2) : (value as BeamAnalysisFile)?.crossSection?.area.value ?? 0;
+                double volume = 100 * ((_model as BeamAnalysisFile)?.beamLength.value ?? 0) * effective_area / theme.volumeUnits.ReferenceConversion;
                 double mass = volume * theme.materialDensity / 1000.0;
-                ellipsisButton.appearance.custom = new string[] { volume.ToString("F1") + " " + theme.volumeUnits.symbol, mass.ToString("F1") + " " + theme.massUnits.symbol };
+                Text = (_model as BeamAnalysisFile)?.title ?? _model.modelId;
+                DetailText = string.Join("  ", new string[] { volume.ToString("F1") + " " + theme.volumeUnits.legacyShortId, mass.ToString("F1") + " " + theme.massUnits.legacyShortId });
             }
         }
 
@@ -50,33 +55,33 @@ namespace ixsavo.view.home
 
         public DesignCardCellView()
         {
-            beamForeground = beamColors.foreground;
-            beamBackground = beamColors.black;
+            beamView.ForegroundColor = colors.White;
+            beamBackground = colors.Black;
         }
         public override void create()
         {
             base.create();
 
-            backgroundRoundCornerRadius = 8;
-            nativeControl.layer.masksToBounds = false;
+            PrimaryStyle = new stylesheet { cornerRadius = 8 };
+            nativeView.cornerRadius = 8;
 
             beamView.preferredSize = new double[] { 308, 180 };
             beamView.bounds = new double[] { 26, 20, beamView.preferredSize[0], beamView.preferredSize[1] };
             beamView.setLabelVisibility(LabelVisibility.Invisible);
 
             ellipsisButton = new RoundButtonUIViewEx();
-            ellipsisButton.img_realEstPct = 0.7;
-            ellipsisButton.appearance = new ButtonAppearance(beamView, width: 38, height: 38, isCircular: true, fontSize: 16);
+            ellipsisButton.TextFont = new Font("", 38 * 0.7);
+            ellipsisButton.selected_TextColor = colors.Gray;
 
-            ellipsisButton.imageClip = ButtonAppearance.EllipsisImageFactory().setDisplayStyle(
-                ButtonImageDisplayStyle.GRAY_UNLESS_HIGHLIGHTED).setShape(ButtonImageShape.CIRCULAR).setToButtonAppearance();
+            ellipsisButton.Text = "\u2026";
             ellipsisButton.bounds = new double[] { 14, 140, 38, 38 };
-            ellipsisButton.setForeground(sRGB.white.yettaFacade().withAlpha(255));
-            ellipsisButton.setBackground(sRGB.black.yettaFacade().withAlpha(85));
-            ellipsisButton.backgroundRoundCornerRadius = 19;
+            ellipsisButton.TextColor = color.FromArgb(255, colors.White);
+            ellipsisButton.BackgroundColor = color.FromArgb(85, colors.Black);
+            ellipsisButton.PrimaryStyle = new stylesheet { cornerRadius = 19 };
 
-            contentArea.Controls.Add(beamView);
-            contentArea.Controls.Add(ellipsisButton);
+            addSubviews(beamView.rootView);
+            beamView.rootView.backgroundColor = beamBackground;
+            addSubviews(ellipsisButton);
 
             beamView.setWidth( 308 );
             beamView.setHeight( 180 );
@@ -86,21 +91,21 @@ namespace ixsavo.view.home
         {
             base.style();
 
-            if (alwaysSelected)
+            if (isSelected)
             {
-                backgroundView.backgroundColor = sRGB.colorFromHex(theme.defaultGroupBoxStroke);
-                nativeControl.layer.cornerRadius = 8;
-                backgroundView.backgroundRoundCornerRadius = 8;
+                backgroundColor = theme.defaultGroupBoxStroke;
+                nativeView.cornerRadius = 8;
+                PrimaryStyle = new stylesheet { cornerRadius = 8 };
         
             }
             else
             {
-                backgroundView.backgroundColor = sRGB.colorFromHex(theme.defaultGroupBoxStroke);
-                nativeControl.layer.cornerRadius = 8;
-                backgroundView.backgroundRoundCornerRadius = 8;
+                backgroundColor = theme.defaultGroupBoxStroke;
+                nativeView.cornerRadius = 8;
+                PrimaryStyle = new stylesheet { cornerRadius = 8 };
             }
 
-            var insetBounds = jalrofen.measure.Bounds.withPadding(new JalrofenSize(width, 200), -5);
+            var insetBounds = new double[] { 5, 5, width - 2 * 5, 200 - 2 * 5 };
             beamView.bounds = insetBounds;
         }
 
@@ -121,10 +126,10 @@ namespace ixsavo.view.home
             base.LayoutSubviews();
 
             double gap = 3;
-            beamView.bounds = new double[] { 0, 0, bounds[width], bounds[height] * 0.67 };
-            double switcherHeight = bounds[height] - beamView.bounds[height] - 2 * gap;
+            beamView.bounds = new double[] { 0, 0, frame.width, frame.height * 0.67 };
+            double switcherHeight = frame.height - beamView.bounds[3] - 2 * gap;
 
-            ellipsisButton.bounds = new double[] { bounds[width] - switcherHeight, gap, switcherHeight, switcherHeight };
+            ellipsisButton.bounds = new double[] { frame.width - switcherHeight, gap, switcherHeight, switcherHeight };
 
         }
 
@@ -179,7 +184,7 @@ namespace ixsavo.view.home
                     }
                     break;
                 default:
-                    throw new Exception("wrong type");
+                    break;
             }
 
             beamView.setDesignModel(model);
@@ -189,7 +194,7 @@ namespace ixsavo.view.home
 
         public override void paint(IGraphics g)
         {
-            alwaysSelected = true;
+            isSelected = true;
         }
 
         void handleEllipsisClick(IPortableView sender)

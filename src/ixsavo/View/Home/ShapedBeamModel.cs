@@ -24,6 +24,16 @@ namespace ixsavo.model.design
         // The design's material, when it has one.
         public Optional<material_model> resolveMaterialModel(user_context userContext) => Optional<material_model>.of(material);
 
+        // Takes a stored section through the setter, then the working dimensions for those still unset.
+        public void set(sectionSetter setter, section_preferences working, PersistedCrossSectionModel section = null)
+        {
+            if (section != null) setter.set(this, section);
+            setUnset(working);
+        }
+
+        // Sets the dimensions still zero from the working ones.
+        protected abstract void setUnset(section_preferences working);
+
         // Sets the dimension the expression names to the working value read from the preferences.
         protected void assign<T>(section_preferences preferences, Func<section_preferences, double> working, Expression<Func<T, double>> dimension)
         {
@@ -43,6 +53,18 @@ namespace ixsavo.model.design
 
         public override double effectiveDimension => webDepth;
 
+        // The working flange width, flange thickness, web depth and web thickness for this shape.
+        protected abstract (double, double, double, double) workingOf(section_preferences working);
+
+        protected override void setUnset(section_preferences working)
+        {
+            var (fw, ft, wd, wt) = workingOf(working);
+            if (flangeWidth == 0) flangeWidth = fw;
+            if (flangeThickness == 0) flangeThickness = ft;
+            if (webDepth == 0) webDepth = wd;
+            if (webThickness == 0) webThickness = wt;
+        }
+
         public T set(section_preferences preferences,
             Func<section_preferences, double> flangeWidthOf, Expression<Func<T, double>> flangeWidth,
             Func<section_preferences, double> flangeThicknessOf, Expression<Func<T, double>> flangeThickness,
@@ -60,16 +82,25 @@ namespace ixsavo.model.design
     class UShape : FlangedBeamModel<UShape>
     {
         public UShape(string modelId) : base(modelId) { }
+
+        protected override (double, double, double, double) workingOf(section_preferences w) =>
+            (w.ushape_workingFlangeWidth, w.ushape_workingFlangeThickness, w.ushape_workingWebDepth, w.ushape_workingWebThickness);
     }
 
     class IShape : FlangedBeamModel<IShape>
     {
         public IShape(string modelId) : base(modelId) { }
+
+        protected override (double, double, double, double) workingOf(section_preferences w) =>
+            (w.ishape_workingFlangeWidth, w.ishape_workingFlangeThickness, w.ishape_workingWebDepth, w.ishape_workingWebThickness);
     }
 
     class TBeam : FlangedBeamModel<TBeam>
     {
         public TBeam(string modelId) : base(modelId) { }
+
+        protected override (double, double, double, double) workingOf(section_preferences w) =>
+            (w.tbeam_workingFlangeWidth, w.tbeam_workingFlangeThickness, w.tbeam_workingWebDepth, w.tbeam_workingWebThickness);
     }
 
     class CircularBeam : ShapedBeamModel
@@ -81,6 +112,12 @@ namespace ixsavo.model.design
 
         public override double effectiveDimension => outerDiameter;
 
+        protected override void setUnset(section_preferences working)
+        {
+            if (outerDiameter == 0) outerDiameter = working.circle_workingOuterDiameter;
+            if (wallThickness == 0) wallThickness = working.circle_workingWallThickness;
+        }
+
         public CircularBeam set(section_preferences preferences,
             Func<section_preferences, double> outerDiameterOf, Expression<Func<CircularBeam, double>> outerDiameter,
             Func<section_preferences, double> wallThicknessOf, Expression<Func<CircularBeam, double>> wallThickness)
@@ -89,5 +126,20 @@ namespace ixsavo.model.design
             assign(preferences, wallThicknessOf, wallThickness);
             return this;
         }
+    }
+
+    // How a template design takes a stored section's dimensions; none keeps its own.
+    class sectionSetter
+    {
+        public static readonly sectionSetter none = new sectionSetter(null);
+
+        readonly Action<ShapedBeamModel, PersistedCrossSectionModel> apply;
+
+        public sectionSetter(Action<ShapedBeamModel, PersistedCrossSectionModel> apply)
+        {
+            this.apply = apply;
+        }
+
+        public void set(ShapedBeamModel model, PersistedCrossSectionModel section) => apply?.Invoke(model, section);
     }
 }

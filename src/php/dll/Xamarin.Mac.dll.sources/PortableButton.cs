@@ -13,6 +13,9 @@ namespace jalrofen.view
 		public stylesheet NormalStyle;
 		public stylesheet HighlightedStyle;
 
+		/// <summary>The button's title.</summary>
+		public string text { get; set; }
+
 		private color? _shadowColor;
 		private bool _delayUnhighlight;
 		private Func<bool> _allowHoverHighlight;
