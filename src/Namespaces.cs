@@ -83,7 +83,6 @@ namespace beamer.crosssection.strength { }
 namespace beamer.crosssection.units { }
 namespace beamer.geometry_math { }
 namespace beamer.geometry_type { }
-namespace beamer.localization { }
 namespace beamer.math { }
 namespace beamer.matrix.commands { }
 namespace beamer.matrix.geometries { }

@@ -31,6 +31,14 @@ namespace jalrofen.view
 		/// <summary>Adds a child view.</summary>
 		public void add(IPortableView child) => addSubviews(child);
 
+		/// <summary>The frame's left and right edges and its height (the forms the home screen's views lay out by).</summary>
+		public double frameMinX => frame.x;
+		public double frameMaxX => frame.x + frame.width;
+		public double frameHeight => frame.height;
+
+		/// <summary>Adds the child views (the form the home screen's views use).</summary>
+		public void Add(params IPortableView[] children) => addSubviews(children);
+
 		/// <summary>The frame as {x, y, width, height}, as the home cards set it: given to the native view once the view has one.</summary>
 		public double[] bounds
 		{

@@ -42,6 +42,12 @@ namespace ixsavo.view.home
 
         public int selectedIndex { get; set; }
 
+        // The ids of the selected designs; onValueChanged tells when they change.
+        public SelectedIds selectedIds { get; } = new SelectedIds();
+
+        // What the home screen does with a card once it shows its design (its clicks, whether it shows as selected).
+        public Action<PortableCellView, string> fOnLayoutCell;
+
         DeleteFileMessageView deleteFileMessageView;
 
         public static string selectedModelId;
@@ -70,6 +76,7 @@ namespace ixsavo.view.home
             {
                 Optional<BeamAnalysisModel> maybeModel = persistenceService.ModelFileIO.get(id);
                 if (maybeModel.hasOption) ((DesignCardCellView)cell).setDesignModel(maybeModel.option, persistenceService.SectionFileIO.get(id).option);
+                if (maybeModel.hasOption) fOnLayoutCell?.Invoke((PortableCellView)cell, id);
                 return maybeModel.hasOption;
             };
         }
@@ -113,7 +120,47 @@ namespace ixsavo.view.home
         // Shows the cards of the listed ids again.
         public void invalidateCells()
         {
+            if (nativeView == null) return;
             setSource(_items.Select(id => ((string)null, id, id)).ToArray());
+        }
+
+        // Lists the designs with the ids after those listed.
+        public void addCells(string[] ids)
+        {
+            _items = _items.Concat(ids).ToArray();
+            invalidateCells();
+        }
+
+        // Takes the designs with the ids off the list (and off the selection).
+        public void removeCells(string[] ids)
+        {
+            _items = _items.Where(x => !ids.Contains(x)).ToArray();
+            selectedIds.set(selectedIds.Where(x => !ids.Contains(x)).ToArray());
+            invalidateCells();
+        }
+
+        // The id offset places from the id in ids, or null past either end.
+        public string indexOfCellByOffset(string[] ids, string id, int offset)
+        {
+            int i = Array.IndexOf(ids, id);
+            return i < 0 || i + offset < 0 || i + offset >= ids.Length ? null : ids[i + offset];
+        }
+
+        // Lists the designs with the ids in place of those listed; the selection keeps only those still listed.
+        public void reloadModels(string[] ids, bool keepSelection = false)
+        {
+            _items = ids;
+            selectedIds.set(keepSelection ? selectedIds.Where(ids.Contains).ToArray() : new string[0]);
+            invalidateCells();
+        }
+
+        // Selects the designs with the ids (added to the selection unless clearSelections); redraws the cards, tells the listeners.
+        public void selectCellsByIds(string[] ids, bool updateAllCells = true, bool notifyListeners = true, bool clearSelections = true)
+        {
+            var selected = clearSelections ? ids : selectedIds.Union(ids).ToArray();
+            selectedIds.set(selected, notifyListeners);
+            if (selected.Length != 0) selectedIndex = Math.Max(Array.IndexOf(_items, selected.Last()), 0);
+            if (updateAllCells) invalidateCells();
         }
 
         void displayEllipsisMenu(INativeView sourceView, BeamAnalysisModel model)

@@ -10,7 +10,7 @@ using jalrofen.core;
 using jalrofen.nat;
 using ixsavo.model.design;
 using ixsavo.view.beam;
-using static ixsavo.view.home.CardMetrics;
+using static ixsavo.view.home.BeamerViewDefn;
 
 namespace ixsavo.view.home
 {

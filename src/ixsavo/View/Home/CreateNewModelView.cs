@@ -13,7 +13,7 @@ using System.Drawing;
 using jalrofen.core;
 using jalrofen.nat;
 using jalrofen.numerics;
-using static ixsavo.view.home.CardMetrics;
+using static ixsavo.view.home.BeamerViewDefn;
 
 namespace ixsavo.view.home
 {

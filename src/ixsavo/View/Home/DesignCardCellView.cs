@@ -16,7 +16,7 @@ using jalrofen.app.environment;
 using ixsavo.view.analytics;
 using CoreGraphics;
 using jalrofen.drawing;
-using static ixsavo.view.home.CardMetrics;
+using static ixsavo.view.home.BeamerViewDefn;
 
 namespace ixsavo.view.home
 {

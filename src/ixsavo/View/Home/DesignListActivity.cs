@@ -149,7 +149,8 @@ namespace ixsavo.view.home
                 var maybeMat = (model as ShapedBeamModel)?.resolveMaterialModel(_userContext);
                 if (maybeMat?.hasOption ?? false) { _userContext.setEditModelMaterialName(maybeMat.option.reference?.id); }
                 model.saveIfCustom(_userContext);
-                jalrofenApp.instance().nextActivity = new ProtoFileActivity();
+                view.onUpdateViewModel();
+                view.openEditViewForModel(model.modelId);
             };
         }
     }

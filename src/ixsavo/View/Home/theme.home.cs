@@ -19,6 +19,14 @@ namespace jalrofen.core.config
             iconColor = colors.LightGray,
         };
 
+        public static theme blue => new theme {
+            bg = colors.White,
+            bgActive = colors.AliceBlue,
+            textColor = colors.DodgerBlue,
+            accentColor = colors.DodgerBlue,
+            iconColor = colors.SteelBlue,
+        };
+
         // The card's outline colour.
         public color defaultGroupBoxStroke => textColor.Equals(colors.White) ? new color(0x3A, 0x3A, 0x3C) : new color(0xD1, 0xD1, 0xD6);
 

@@ -40,7 +40,7 @@ namespace ixsavo.view.home
             homeTopToolbar.userContext = _userContext;
 
             createNewModelView = new CreateNewModelView();
-            createNewModelView.onModelTypeSelected += handleModelTypeSelected;
+            createNewModelView.onNewCardClicked = handleModelTypeSelected;
 
             cardListView = new CardListView();
             cardListView.fOnLayoutCell = layoutCell;
@@ -53,6 +53,7 @@ namespace ixsavo.view.home
             Add(homeTopToolbar, createNewModelView, cardListView, previewDesignView);
 
             LayoutSubviews();
+            base.create();
         }
 
         public override void style()
@@ -95,14 +96,14 @@ namespace ixsavo.view.home
         {
             homeTopToolbar.unwireEvents();
             cardListView.fOnLayoutCell = null;
-            createNewModelView.onModelTypeSelected = null;
+            createNewModelView.onNewCardClicked = null;
             previewDesignView.unwireEvents();
         }
 
         public override void LayoutSubviews()
         {
             var _frame = Frame;
-            homeTopToolbar.Frame = _frame.with_height(BeamerViewDefn.toolbarHeight);
+            homeTopToolbar.Frame = new rectangle(0, 0, _frame.width, BeamerViewDefn.toolbarHeight);
 
             if (ViewFrame.isCurrentDeviceMobile)
                 layoutMobileView(_frame);
@@ -114,19 +115,15 @@ namespace ixsavo.view.home
         {
             var cardListWidth = _frame.width;
 
-            createNewModelView.Frame = _frame
-                .left_top_aligned(
-                    size: (width: _frame.width, height: BeamerViewDefn.createNewModelViewHeightMobile))
-                .translate(dx: 0, dy: homeTopToolbar.Frame.height);
+            createNewModelView.Frame = new rectangle(0, homeTopToolbar.Frame.height,
+                    _frame.width, BeamerViewDefn.createNewModelViewHeightMobile);
 
-            cardListView.Frame = _frame
-                .left_bottom_aligned(
-                    size: (width: cardListWidth,
-                            height: _frame.height - createNewModelView.Frame.height - homeTopToolbar.Frame.height))
-                .translate(dx: 0, dy: homeTopToolbar.Frame.height + createNewModelView.Frame.height);
+            cardListView.Frame = new rectangle(0, homeTopToolbar.Frame.height + createNewModelView.Frame.height,
+                    cardListWidth,
+                    _frame.height - createNewModelView.Frame.height - homeTopToolbar.Frame.height);
 
-            previewDesignView.Frame = _frame.left_top_aligned(size: (width: 0, height: 0)).translate(dx: 0,
-                dy: homeTopToolbar.Frame.height);
+            previewDesignView.Frame = new rectangle(0,
+                homeTopToolbar.Frame.height, 0, 0);
         }
 
         void layoutDesktopView(rectangle _frame)
@@ -134,24 +131,20 @@ namespace ixsavo.view.home
             var _itemspadding = BeamerViewDefn.cardHeight;
             var cardListWidth = _frame.width / 2 - _itemspadding / 2 + BeamerViewDefn.cardSize.width / 2;
 
-            createNewModelView.Frame = _frame
-                .middle_top_aligned(
-                    size: (width: _frame.width, height: BeamerViewDefn.createNewModelViewHeightDesktop));
+            createNewModelView.Frame = new rectangle(0, homeTopToolbar.Frame.height,
+                    _frame.width, BeamerViewDefn.createNewModelViewHeightDesktop);
 
-            cardListView.Frame = _frame
-                .left_bottom_aligned(
-                    size: (width: cardListWidth,
-                            height: _frame.height - createNewModelView.Frame.height - homeTopToolbar.Frame.height
-                            - _itemspadding / 2))
-                .translate(dx: _itemspadding / 2 - BeamerViewDefn.cardSize.width / 2,
-                            dy: homeTopToolbar.Frame.height + createNewModelView.Frame.height);
+            cardListView.Frame = new rectangle(_itemspadding / 2 - BeamerViewDefn.cardSize.width / 2,
+                    homeTopToolbar.Frame.height + createNewModelView.Frame.height,
+                    cardListWidth,
+                    _frame.height - createNewModelView.Frame.height - homeTopToolbar.Frame.height
+                            - _itemspadding / 2);
 
-            previewDesignView.Frame = _frame
-                .right_bottom_aligned(size: (width: _frame.width - cardListView.frameMaxX,
-                    height: _frame.height - createNewModelView.Frame.height - homeTopToolbar.Frame.height
-                            - _itemspadding / 2))
-                .translate(dx: 0,
-                            dy: homeTopToolbar.Frame.height + createNewModelView.Frame.height);
+            previewDesignView.Frame = new rectangle(cardListView.frameMaxX,
+                    homeTopToolbar.Frame.height + createNewModelView.Frame.height,
+                    _frame.width - cardListView.frameMaxX,
+                    _frame.height - createNewModelView.Frame.height - homeTopToolbar.Frame.height
+                            - _itemspadding / 2);
         }
 
         private void handleDelete(string id)
@@ -214,11 +207,17 @@ namespace ixsavo.view.home
             }
         }
 
+        // Shows the selected design's preview beside the list, or no preview while none is selected.
+        void updateDesignEditorVisibility()
+        {
+            previewDesignView.hidden = cardListView.selectedIds.Length == 0;
+        }
+
         void layoutCell(PortableCellView cell, string id)
         {
-            ((SelectableModelItemCellView)cell).display(persistenceService.ModelFileIO.get(id).option);
+            ((DesignCardCellView)cell).setDesignModel(persistenceService.ModelFileIO.get(id).option, persistenceService.SectionFileIO.get(id).option);
 
-            ((SelectableModelItemCellView)cell).onDelete = handleDelete;
+            cardListView.onDelete = handleDelete;
 
             cell.onClick = () =>
             {
@@ -250,7 +249,7 @@ namespace ixsavo.view.home
             }
         }
 
-        void handleModelTypeSelected(IPortableView sender)
+        void handleModelTypeSelected(BeamAnalysisModel model)
         {
             var designController = new BeamDesignViewController();
             designController.CreateNewModel();

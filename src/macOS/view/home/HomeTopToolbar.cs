@@ -33,8 +33,8 @@ namespace ixsavo.view.home
 
         public user_context userContext { set { _userContext = value; } }
 
-        theme lightTheme => new theme_defn(theme_name.light).get_final_theme();
-        theme blueTheme => new theme_defn(theme_name.blue).get_final_theme();
+        theme lightTheme => theme.light;
+        theme blueTheme => theme.blue;
 
         public bool displayEditButton { set { isDesignSelected = value; } }
 
@@ -44,16 +44,14 @@ namespace ixsavo.view.home
 
         public override void create()
         {
-            BackgroundColor = lightTheme.BackgroundColor;
-
             settingsButton = new RoundButtonUIViewEx();
-            settingsButton.setImage(ImageConstants.settings18);
+            settingsButton.Text = "\uf013";
 
             helpButton = new RoundButtonUIViewEx();
-            helpButton.setImage(ImageConstants.help18);
+            helpButton.Text = "\uf059";
 
             newFrameButton = new RoundButtonUIViewEx();
-            newFrameButton.setImage(ImageConstants.new_frame_blue);
+            newFrameButton.Text = "\uf0fe";
 
             editButton = new RoundRectangleButtonUIViewEx();
             editButton.isEnabled = false;
@@ -72,6 +70,8 @@ namespace ixsavo.view.home
             exportPdfButton.SavePdfButton.Text = beamer.localization.Strings.SavePDF;
             exportPdfButton.SavePdfInAppButton.Text = beamer.localization.Strings.SaveInApp;
 
+            base.create();
+            backgroundColor = lightTheme.bg;
             Add(
                 newFrameButton,
                 editButton,
@@ -84,13 +84,13 @@ namespace ixsavo.view.home
 
         public override void style()
         {
-            newFrameButton.Image = ImageConstants.new_frame_blue;
-            editButton.BackgroundColor = UIColor.White;
-            editButton.enabled_BackgroundColor = lightTheme.TextColor;
-            editButton.disabled_BackgroundColor = lightTheme.TextInactiveColor;
-            editButton.setTitleColor(UIColor.White);
-            editButton.enabled_TextColor = blueTheme.CircleColor;
-            editButton.disabled_TextColor = lightTheme.DisabledColor;
+            newFrameButton.TextColor = blueTheme.textColor;
+            editButton.BackgroundColor = colors.White;
+            editButton.enabled_BackgroundColor = lightTheme.textColor;
+            editButton.disabled_BackgroundColor = lightTheme.iconColor;
+            editButton.setTitleColor(colors.White);
+            editButton.enabled_TextColor = blueTheme.accentColor;
+            editButton.disabled_TextColor = colors.LightGray;
 
             exportLinkButton.theme = blueTheme;
             exportPdfButton.theme = blueTheme;
@@ -161,25 +161,26 @@ namespace ixsavo.view.home
             }
             else
             {
-                editButton.Frame = editButton.Frame.translate_x(editButton.Frame.width * -1);
+                editButton.Frame = new rectangle(editButton.Frame.x - editButton.Frame.width, editButton.Frame.y, editButton.Frame.width, editButton.Frame.height);
                 exportLinkButton.hidden = true;
                 exportPdfButton.hidden = true;
             }
 
             newFrameButton.Frame = new rectangle(
-                settingsButton.Frame.minX - 10 - newFrameButton.Frame.width,
+                settingsButton.Frame.x - 10 - newFrameButton.Frame.width,
                 editButton.Frame.y, newFrameButton.Frame.width, editButton.frameHeight);
 
-            helpButton.toggleEnabled = !ViewFrame.isCurrentDeviceMobile;
-            settingsButton.toggleEnabled = helpButton.toggleEnabled;
-            newFrameButton.toggleTranslateX = !ViewFrame.isCurrentDeviceMobile;
+            helpButton.isEnabled = !ViewFrame.isCurrentDeviceMobile;
+            settingsButton.isEnabled = helpButton.isEnabled;
+            newFrameButton.isEnabled = !ViewFrame.isCurrentDeviceMobile;
 
             newFrameButton.hidden = !enableFrameButton;
         }
 
         void openSelectedModel(IPortableView sender)
         {
-            var selectedId = "wip";
+            var selectedId = CardListView.selectedModelId;
+            if (designController == null || selectedId == null) return;
             designController.openModel(selectedId, updateModelProperties: true);
         }
 

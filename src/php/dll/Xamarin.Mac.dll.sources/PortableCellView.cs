@@ -79,6 +79,24 @@ namespace jalrofen.view
 			}
 		}
 		
+		/// <summary>What a click and a double click (a second click within half a second) on the cell do; whether it shows as selected.</summary>
+		public Action onClick;
+		public Action onDoubleClick;
+		public bool isselected { get { return isSelected; } set { isSelected = value; invalidate(); } }
+
+		DateTime lastClick;
+
+		public override void trigger()
+		{
+			var now = DateTime.UtcNow;
+			if (onDoubleClick != null && (now - lastClick).TotalSeconds < 0.5)
+				onDoubleClick();
+			else if (onClick != null)
+				onClick();
+			lastClick = now;
+			base.trigger();
+		}
+
 		public override void create()
 		{
 			base.create();
