@@ -121,11 +121,12 @@ namespace ixsavo.view.beam {
 			designModel = model;
 			state ??= new BeamViewState ();
 			loadViewList.Clear ();
-			foreach (var load in model.pointLoads)
+			// A design with no loads or supports of a kind may hold no set for them.
+			foreach (var load in (IEnumerable<IThingOnABeam>)model.pointLoads ?? new IThingOnABeam[0])
 				addLoadView (load);
-			foreach (var load in model.distributedLoads)
+			foreach (var load in (IEnumerable<IThingOnABeam>)model.distributedLoads ?? new IThingOnABeam[0])
 				addLoadView (load);
-			foreach (var support in model.supports)
+			foreach (var support in (IEnumerable<IThingOnABeam>)model.supports ?? new IThingOnABeam[0])
 				addLoadView (support);
 			bounds = bounds;
 			loadViewsChanged ();

@@ -79,6 +79,7 @@ namespace ixsavo.view.home
                 if (maybeModel.hasOption) fOnLayoutCell?.Invoke((PortableCellView)cell, id);
                 return maybeModel.hasOption;
             };
+            invalidateCells();
         }
 
         internal void onHandleContextAction(string commandId, string id)
@@ -100,7 +101,7 @@ namespace ixsavo.view.home
                 case "copy":
                     Optional<BeamAnalysisModel> maybeModel = persistenceService.ModelFileIO.get(id);
                     Optional<PersistedCrossSectionModel> maybeSection = persistenceService.SectionFileIO.get(id);
-                    if (maybeModel.hasOption && maybeSection.hasOption) 
+                    if (maybeModel.hasOption) 
                     {
                         var pair = _onCopy(id);
                         onClick(pair.Item1.modelId);

@@ -44,7 +44,7 @@ namespace ixsavo.view.home
                 double volume = 100 * ((_model as BeamAnalysisFile)?.beamLength.value ?? 0) * effective_area / theme.volumeUnits.ReferenceConversion;
                 double mass = volume * theme.materialDensity / 1000.0;
                 Text = (_model as BeamAnalysisFile)?.title ?? _model.modelId;
-                DetailText = string.Join("  ", new string[] { volume.ToString("F1") + " " + theme.volumeUnits.legacyShortId, mass.ToString("F1") + " " + theme.massUnits.legacyShortId });
+                DetailText = string.Join("  ", new string[] { volume.ToString("F1") + " " + theme.volumeUnits.key.nameId, mass.ToString("F1") + " " + theme.massUnits.key.nameId });
             }
         }
 
@@ -60,10 +60,7 @@ namespace ixsavo.view.home
         }
         public override void create()
         {
-            base.create();
-
             PrimaryStyle = new stylesheet { cornerRadius = 8 };
-            nativeView.cornerRadius = 8;
 
             beamView.preferredSize = new double[] { 308, 180 };
             beamView.bounds = new double[] { 26, 20, beamView.preferredSize[0], beamView.preferredSize[1] };
@@ -78,6 +75,9 @@ namespace ixsavo.view.home
             ellipsisButton.TextColor = color.FromArgb(255, colors.White);
             ellipsisButton.BackgroundColor = color.FromArgb(85, colors.Black);
             ellipsisButton.PrimaryStyle = new stylesheet { cornerRadius = 19 };
+
+            base.create();
+            nativeView.cornerRadius = 8;
 
             addSubviews(beamView.rootView);
             beamView.rootView.backgroundColor = beamBackground;

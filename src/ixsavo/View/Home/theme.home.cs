@@ -32,7 +32,7 @@ namespace jalrofen.core.config
 
         public unit_info_data volumeUnits => VolumeUnits.Meter;
 
-        public unit_info_data massUnits => new unit_info_data { legacyLongId = "tonnes", legacyShortId = "t", ReferenceConversion = 1000 };
+        public unit_info_data massUnits => new unit_info_data { key = new unit_info { nameId = "t" }, legacyLongId = "tonnes", legacyShortId = "t", ReferenceConversion = 1000 };
 
         // The density (kg/m3) a design's mass is worked out with: steel's.
         public double materialDensity => 7850;
