@@ -23,8 +23,8 @@ namespace ixsavo.view.home
         LabelButtonUIViewEx rightButton;
         BeamDesignViewController _appController;
 
-        public user_context userContext { set { } }
-        public BeamDesignViewController appController { set { } }
+        public user_context userContext { set { _userContext = value; } }
+        public BeamDesignViewController appController { set { _appController = value; } }
 
         theme theme => _userContext.currentTheme;
 
@@ -42,6 +42,7 @@ namespace ixsavo.view.home
             styleLeftRightButton(rightButton);
             rightButton.Text = "Sensitivity";
 
+            base.create();
             Add(contentScrollView);
             Add(leftButton);
             Add(rightButton);
