@@ -293,6 +293,7 @@ namespace ixsavo.view.design.diagrams.foundations { }
 namespace ixsavo.view.design.editor.diagrams.components.panning { }
 namespace ixsavo.view.design.editor.diagrams.rendering { }
 namespace ixsavo.view.design.editor.diagrams.rendering.components { }
+namespace ixsavo.view.design.frame { }
 namespace ixsavo.view.design.geometry { }
 namespace ixsavo.view.design.loadcard { }
 namespace ixsavo.view.design.loading.incidentalload { }
