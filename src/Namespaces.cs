@@ -83,7 +83,6 @@ namespace beamer.crosssection.strength { }
 namespace beamer.crosssection.units { }
 namespace beamer.geometry_math { }
 namespace beamer.geometry_type { }
-namespace beamer.localization { }
 namespace beamer.math { }
 namespace beamer.matrix.commands { }
 namespace beamer.matrix.geometries { }
@@ -292,6 +291,7 @@ namespace ixsavo.view.design.diagrams.foundations { }
 namespace ixsavo.view.design.editor.diagrams.components.panning { }
 namespace ixsavo.view.design.editor.diagrams.rendering { }
 namespace ixsavo.view.design.editor.diagrams.rendering.components { }
+namespace ixsavo.view.design.frame { }
 namespace ixsavo.view.design.geometry { }
 namespace ixsavo.view.design.loadcard { }
 namespace ixsavo.view.design.loading.incidentalload { }

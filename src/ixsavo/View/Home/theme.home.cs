@@ -19,12 +19,20 @@ namespace jalrofen.core.config
             iconColor = colors.LightGray,
         };
 
+        public static theme blue => new theme {
+            bg = colors.White,
+            bgActive = colors.AliceBlue,
+            textColor = colors.DodgerBlue,
+            accentColor = colors.DodgerBlue,
+            iconColor = colors.SteelBlue,
+        };
+
         // The card's outline colour.
         public color defaultGroupBoxStroke => textColor.Equals(colors.White) ? new color(0x3A, 0x3A, 0x3C) : new color(0xD1, 0xD1, 0xD6);
 
         public unit_info_data volumeUnits => VolumeUnits.Meter;
 
-        public unit_info_data massUnits => new unit_info_data { legacyLongId = "tonnes", legacyShortId = "t", ReferenceConversion = 1000 };
+        public unit_info_data massUnits => new unit_info_data { key = new unit_info { nameId = "t" }, legacyLongId = "tonnes", legacyShortId = "t", ReferenceConversion = 1000 };
 
         // The density (kg/m3) a design's mass is worked out with: steel's.
         public double materialDensity => 7850;
