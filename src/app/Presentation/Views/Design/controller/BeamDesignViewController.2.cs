@@ -133,6 +133,24 @@ namespace ixsavo.view.design.controller {
 			this.updateNumpadLayout();
 		}
 
+		/// <summary>Opens a screen the cards ask for (the window's navigation sets it).</summary>
+		public Action<view_descriptor> openView = _ => { };
+		/// <summary>The material card opens the material library.</summary>
+		public void _ov(view_descriptor view) => this.openView(view);
+		/// <summary>The material card opens the flexural strength licence.</summary>
+		public void _or(view_descriptor view) => this.openView(view);
+		/// <summary>A card was touched for the first time: the numpad session ends.</summary>
+		public void _oq(IPortableView view) => this.dismissCardAndNumpad();
+		/// <summary>The beam's panel has the user's focus (the numpad does not).</summary>
+		public bool beamPanelController_viewInFocus => !this.isNumpadMode;
+		/// <summary>The equations page's absolute-coordinates switch.</summary>
+		public AbsoluteCoordsSwitch write_absolute => new AbsoluteCoordsSwitch(this);
+		public sealed class AbsoluteCoordsSwitch {
+			readonly BeamDesignViewController controller;
+			public AbsoluteCoordsSwitch(BeamDesignViewController controller) { this.controller = controller; }
+			public void toggle() => this.controller.usingAbsoluteCoords = !this.controller.usingAbsoluteCoords_;
+		}
+
 		/// <summary>Back to the plain editing state after the read-only flag changed: no numpad session; the undo buttons follow.</summary>
 		public void resetMode() {
 			this.dismissCardAndNumpad();

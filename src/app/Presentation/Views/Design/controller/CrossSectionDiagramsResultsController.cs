@@ -3,7 +3,7 @@ using jalrofen.drawing;
 using jalrofen.numerics;
 using jalrofen.system;
 using ixsavo.view.design.diagrams;
-using static ixsavo.model.units;
+using ixsavo.model.units;
 using ixsavo.view.design.utils;
 using beamer.common.unitscales;
 using jalrofen.config;

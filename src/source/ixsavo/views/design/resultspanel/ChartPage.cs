@@ -160,6 +160,11 @@ namespace ixsavo.view.design.resultspanel
         {
         }
 
+        /// <summary>The equations of the page's ranges (pages that show equations take them).</summary>
+        public virtual void receiveProps((ixsavo.model.solver.SubProblem, ixsavo.model.equations.EquationPartition)[] props, bool usingAbsoluteCoords)
+        {
+        }
+
         public void invalidateDiagrams()
         {
             foreach (var plot in diagramsView.topPlots.Concat(diagramsView.bottomPlots).Where(x => x is VerticalPlotView))

@@ -33,6 +33,17 @@ namespace ixsavo.view.design.shapeeditor
             _onInvalidate?.Invoke();
         }
 
+        /// <summary>The numpad starts from the dimension the label shows (its model binding's value).</summary>
+        public override ixsavo.view.numpad.NumpadState readFromModel()
+        {
+            var state = new ixsavo.view.numpad.NumpadState();
+            if (_modelBinding == null) return state;
+            var shown = _modelBinding.getter();
+            state.units = shown.displayUnits ?? shown.units;
+            state.value = shown;
+            return state;
+        }
+
         public override void writeToModel(double? _value, unit_info units)
         {
             if (_value == null)
