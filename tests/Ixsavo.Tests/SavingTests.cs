@@ -26,6 +26,7 @@ namespace Ixsavo.Tests
             var revised = design("d1", "second");
             revised.revision = "2";
             store.storeObject(default, "design", revised, false, true);
+            store.listAllKeysSortedByTime(default, "design"); // waits for the writes queued so far
             System.Threading.Thread.Sleep(50); // the file system's clock may not tell two quick writes apart
             store.storeObject(default, "design", design("d2", "other"), false, true);
 
