@@ -411,7 +411,6 @@ namespace jalrofen.diagram { }
 namespace jalrofen.drawing.attrib { }
 namespace jalrofen.drawing.ex { }
 namespace jalrofen.drawing.extensions { }
-namespace jalrofen.drawing.functions { }
 namespace jalrofen.drawing.plot { }
 namespace jalrofen.entities { }
 namespace jalrofen.error.ex { }
