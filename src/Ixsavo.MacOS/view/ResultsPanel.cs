@@ -21,10 +21,11 @@ using ixsavo.view.design.equations;
 using ixsavo.view.design.resultspanel.panels;
 using ixsavo.view.scrollview;
 using FixedSpaceLayout = ixsavo.util.geometry.FixedSpaceLayout;
+using RectangleF = jalrofen.drawing.rectangle;
 
 namespace ixsavo.view.design.resultspanel
 {
-	class ResultsPanel : PortableGroupView
+	partial class ResultsPanel : PortableGroupView
 	{
 		LightweightUserUnitsFacade userUnits_;
 		jalrofen.app.number_display_formatting notation_;

@@ -6,7 +6,7 @@ using ixsavo.view.design.diagrams;
 
 namespace ixsavo.view.design.controller
 {
-    internal struct diagrams_update
+    internal class diagrams_update
     {
         public value_with_units beamLength { get; set; }
         public number_display_formatting notation { get; set; }
