@@ -58,6 +58,9 @@ namespace jalrofen.view
 		public void unwireAction(System.Action<IPortableView> action) { if (_action == action) Action = null; }
 
 		/// <summary>Scrolls the view's content to <paramref name="y"/> from its top.</summary>
+		/// <summary>Whether the view takes touches (when not, they pass through to what is behind it).</summary>
+		public bool AllowsInteraction { set => clickThroughBackground = !value; }
+
 		public void SetContentScrollPosition(double y)
 		{
 			ContentScrollPosition = y;

@@ -23,7 +23,7 @@ using ixsavo.view.design.shapeeditor;
 
 namespace ixsavo.view.design.resultspanel
 {
-    internal abstract class ChartPage : PortableVerticalScrollView
+    internal abstract partial class ChartPage : PortableVerticalScrollView
     {
         protected SimpleNavigationTopToolbar topToolbar;
         protected DesignDiagramsView diagramsView;
