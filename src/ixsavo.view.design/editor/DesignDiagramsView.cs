@@ -11,7 +11,7 @@ namespace ixsavo.view.design.editor
     /// <summary>
     ///     A view that contains a collection of diagrams.
     /// </summary>
-    internal class DesignDiagramsView : APortableView, FocusableView
+    internal partial class DesignDiagramsView : APortableView, FocusableView
     {
         /// <summary>
         ///     The diagram interaction controller
@@ -111,6 +111,7 @@ namespace ixsavo.view.design.editor
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override void paint(IGraphics g)
         {
+            onViewDrawn?.Invoke();
         }
 
         #endregion

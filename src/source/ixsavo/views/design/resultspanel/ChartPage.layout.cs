@@ -18,6 +18,11 @@ namespace ixsavo.view.design.resultspanel
 		{
 			public double maxx => r.x + r.width;
 		}
+		extension(ixsavo.view.components.SimpleNavigationTopToolbar bar)
+		{
+			/// <summary>What the bar's back button does.</summary>
+			public System.Action onBack { set => bar.back_button.onDown = value; }
+		}
 		/// <summary>Lays the view out in <paramref name="frame"/>.</summary>
 		public static void layout(this IPortableView view, rectangle frame) => view.frame = frame;
 	}
@@ -29,5 +34,33 @@ namespace ixsavo.view.design.resultspanel
 		/// <summary>Where along the beam the user points (the diagrams mark it): kept, and the diagrams redrawn.</summary>
 		protected ixsavo.model.calculation.horizontal_pointer_results? pointer;
 		public void receiveProps(ixsavo.model.calculation.horizontal_pointer_results? update) { pointer = update; diagramsView?.invalidate(); }
+	}
+}
+
+namespace NativeInterface.Bridge.gesture
+{
+	/// <summary>A pinch: which way the fingers moved, and by how much (in percent steps of the scale).</summary>
+	class gesture_pinch
+	{
+		public enum direction { vertical, horizontal, both }
+		public direction pinchDirection;
+		public double focalPointDelta;
+	}
+}
+
+namespace ixsavo.view.design.editor
+{
+	/// <summary>What a result page reads and sets on its diagrams: the area they draw in and its margins, the units, the plots above and below the axis, the pointers' host, and its callbacks.</summary>
+	partial class DesignDiagramsView
+	{
+		public System.Action onViewDrawn { get; set; }
+		public System.Action<NativeInterface.Bridge.gesture.gesture_pinch> onSinglePinch { get; set; }
+		public double leftMarginWidth { get; set; }
+		public double rightMarginWidth { get; set; }
+		public rectangle diagramArea => new rectangle(leftMarginWidth, 0, System.Math.Max(0, frame.width - leftMarginWidth - rightMarginWidth), frame.height);
+		public jalrofen.config.LightweightUserUnitsFacade userUnits { get; private set; }
+		public void setUserUnits(jalrofen.config.LightweightUserUnitsFacade units) { userUnits = units; invalidate(); }
+		public readonly System.Collections.Generic.List<IPortableView> topPlots = new(), bottomPlots = new();
+		public FocusableView verifiedPointersViewsHost { get; set; }
 	}
 }
