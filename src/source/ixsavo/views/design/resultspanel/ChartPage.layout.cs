@@ -34,6 +34,9 @@ namespace ixsavo.view.design.resultspanel
 		/// <summary>Where along the beam the user points (the diagrams mark it): kept, and the diagrams redrawn.</summary>
 		protected ixsavo.model.calculation.horizontal_pointer_results? pointer;
 		public void receiveProps(ixsavo.model.calculation.horizontal_pointer_results? update) { pointer = update; diagramsView?.invalidate(); }
+		/// <summary>The panel's updates for the stress pages: the stress plots and their limits; the ruler with the vertical pointer.</summary>
+		public void receivePropsUpdate((ixsavo.model.plots.internal_stress_vertical_plots?, ixsavo.model.plots.max_internal_stress_vertical_plots?, ixsavo.model.plots.limit_plot_vectors?, (limitchecks.deflection_checks, limitchecks.stress_checks)?) update) => receiveProps(update);
+		public void receivePropsUpdate((ixsavo.view.design.bottomruler.PlotsBottomRulerViewModel ruler, ixsavo.model.calculation.vertical_pointer_results? pointer) update) { receiveProps(update.ruler); receiveProps(update.pointer); }
 	}
 }
 
