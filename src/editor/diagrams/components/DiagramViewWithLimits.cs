@@ -95,7 +95,7 @@ namespace ixsavo.view.design.editor.diagrams.components
         #endregion
     }
 
-    internal class PlotViewGroupHelper
+    internal partial class PlotViewGroupHelper
     {
         public readonly ixsavo.view.design.diagrams.PlotView plot;
         public readonly ixsavo.view.design.diagrams.PlotView plot2 = new ixsavo.view.design.diagrams.PlotView();

@@ -43,3 +43,20 @@ namespace ixsavo.view.design.editor
 		public FocusableView verifiedPointersViewsHost { get; set; }
 	}
 }
+
+namespace ixsavo.view.design.editor.diagrams.components
+{
+	/// <summary>A result page's group: the diagrams view it draws in, the units, and the zoom the page's pinches set (vertical: focal, horizontal: anchor).</summary>
+	partial class PlotViewGroupHelper
+	{
+		readonly ixsavo.view.design.editor.DesignDiagramsView diagrams;
+		public PlotViewGroupHelper(ixsavo.view.design.editor.DesignDiagramsView diagrams) : this() { this.diagrams = diagrams; }
+		public jalrofen.config.LightweightUserUnitsFacade userUnits { get; set; }
+		public double focalScale { get; private set; } = 1;
+		public double anchorScale { get; private set; } = 1;
+		/// <summary>Gives the group's colors to its plots.</summary>
+		public void cascadeProperties() => style();
+		public void adjustFocalScaleByPercentSteps(double steps) { focalScale *= 1 + steps / 100; diagrams?.invalidate(); }
+		public void adjustAnchorScaleByPercentSteps(double steps) { anchorScale *= 1 + steps / 100; diagrams?.invalidate(); }
+	}
+}
