@@ -60,3 +60,12 @@ namespace ixsavo.view.design.editor.diagrams.components
 		public void adjustAnchorScaleByPercentSteps(double steps) { anchorScale *= 1 + steps / 100; diagrams?.invalidate(); }
 	}
 }
+
+namespace jalrofen.config
+{
+	partial class LightweightUserUnitsFacade
+	{
+		/// <summary>A copy of the user's units (its own table), with their notation.</summary>
+		public LightweightUserUnitsFacade(LightweightUserUnitsFacade other) : this(new System.Collections.Generic.Dictionary<string, jalrofen.numerics.unit_info>(other.dataRef)) { notation = other.notation; }
+	}
+}
