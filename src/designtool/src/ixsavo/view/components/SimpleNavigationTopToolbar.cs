@@ -22,6 +22,17 @@ namespace ixsavo.view.components
 		/// <summary>The color of the bar's button.</summary>
 		public color tintColor { set { back_button.TextColor = value; } }
 
+		string _title;
+		/// <summary>The title the bar shows centered.</summary>
+		public string title { set { _title = value; invalidate(); } }
+
+		public override void paint(IGraphics g)
+		{
+			base.paint(g);
+			if (!string.IsNullOrEmpty(_title))
+				g.DrawString(_title, new Font("", 13), new SolidBrush(back_button.TextColor), frame.width / 2, frame.height / 2, HorizontalAlignment.Center, VerticalAlignment.Center);
+		}
+
 		/// <summary>The bar's height.</summary>
 		public double height => frame.height;
 
