@@ -41,6 +41,9 @@ namespace ixsavo.view.design.editor
 		public void setUserUnits(jalrofen.config.LightweightUserUnitsFacade units) { userUnits = units; invalidate(); }
 		public readonly System.Collections.Generic.List<IPortableView> topPlots = new(), bottomPlots = new();
 		public FocusableView verifiedPointersViewsHost { get; set; }
+		/// <summary>The cross-section's stress plots a stress page shows beside its diagrams.</summary>
+		public readonly ixsavo.view.design.shapeeditor.ShearStressPlotView shearStressPlotView = new();
+		public readonly ixsavo.view.design.shapeeditor.BendingStressPlotView bendingStressPlotView = new();
 	}
 }
 
