@@ -364,7 +364,6 @@ namespace jalrofen.Utility { }
 namespace jalrofen.account { }
 namespace jalrofen.activity { }
 namespace jalrofen.adts { }
-namespace jalrofen.appkit.@internal { }
 namespace jalrofen.animation { }
 namespace jalrofen.app.AppSeismograph { }
 namespace jalrofen.app.ServicesProvider { }
