@@ -10,7 +10,7 @@ namespace ixsavo.view.crosssections.library
             set
             {
                 designatedShapeInfo = value;
-                setNeedsDisplay();
+                invalidate();
             }
         }
         private beamer.crosssection.info.ShapeInfo designatedShapeInfo;
@@ -24,12 +24,12 @@ namespace ixsavo.view.crosssections.library
                 return;
             }
 
-            var designation = designatedShapeInfo.getPropertyScalar(beamer.model.db.shape_property_key.libraryDesignation);
+            var designation = designatedShapeInfo.designationFPS ?? designatedShapeInfo.designationSI ?? "";
 
-            var designationFont = Deflection.Scheme.BodyFont.descaledFont(0.75);
+            var designationFont = new Font(Deflection.Scheme.BodyFont.fontName, Deflection.Scheme.BodyFont.fontSize * 0.75);
             const int subscriptTransformAmount = 5;
-            var preferredX = (designation.text.Length - subscriptTransformAmount + 5) * designationFont.characterWidth;
-            g.drawStyledText(designation, new rectangle(preferredX, 3, width - preferredX - Deflection.Scheme.cellPadding, height - 6), TextJustification.right, false);
+            var preferredX = (designation.Length - subscriptTransformAmount + 5) * designationFont.fontSize * 0.6;
+            g.DrawString(designation, designationFont, new SolidBrush(colors.Black), preferredX, 3, frame.Width - preferredX - Deflection.Scheme.cellPadding, frame.Height - 6);
         }
     }
 
@@ -55,7 +55,7 @@ namespace ixsavo.view.crosssections.library
 
             if (StyleAsClickable)
             {
-                g.fillRect(new rectangle(2, 5, kBarWidth, height - 10).quickInset(1));
+                g.fillRect(new rectangle(3, 6, kBarWidth - 2, frame.Height - 12), colors.DodgerBlue);
             }
         }
     }

@@ -25,7 +25,7 @@ using static beamer.crosssection.info.ShapeInfo;
 
 namespace ixsavo.view.crosssections.library
 {
-    class PropertyView : PortableButton
+    partial class PropertyView : PortableButton
     {
         private StructuredText key;
         private string caption;
@@ -141,9 +141,9 @@ namespace ixsavo.view.crosssections.library
         {
             crossSectionView = new ReadOnlyCrossSectionView(true);
 
-            addSubview(crossSectionView);
+            addSubviews(crossSectionView);
 
-            shrinkableViewController.backdrop = crossSectionView;
+            shrinkableViewController?.updateForNoScrolling(crossSectionView.frame);
 
             wireEvents();
         }
@@ -171,7 +171,7 @@ namespace ixsavo.view.crosssections.library
         {
             this.model = model;
             rotation = degreesClockwise;
-            materialColor = MaterialColors.ColorForMaterial(model.getkey(shape_property_key.material_type)?.attemptMaterialProperty());
+            materialColor = MaterialColors.ColorForMaterial(materialHint);
 
             rasterizeModel();
         }
@@ -180,7 +180,7 @@ namespace ixsavo.view.crosssections.library
         {
             if (boundView != null)
             {
-                boundView.bindingIdentity = -1;
+                boundView.bind(model);
             }
         }
 
