@@ -101,7 +101,7 @@ namespace ixsavo.view.crosssections.library {
 
         }
 
-        public void receiveProps(ShapeInfo maybeModel, int? rotation, number_display_formatting notation, LightweightUserUnitsFacade units) {
+        public void receiveProps(ShapeInfo maybeModel, int? rotation, number_display_formatting? notation, LightweightUserUnitsFacade units) {
             this.model = maybeModel;
             this.userUnits = units ?? this.userUnits;
             this.displayNotation = notation ?? this.displayNotation;
@@ -265,7 +265,7 @@ namespace ixsavo.view.crosssections.library {
 
             var units = beamer.common.model.unit.UnitsU.caree2_default();
 
-            var m = model ?? new ShapeInfo();
+            var m = model ?? new NoShapeInfo();
 
             var shapeModelBinding = new CrossSectionModelBinding(m, null, m.HasPolarItems, rotation);
 

@@ -77,8 +77,8 @@ namespace ixsavo.view.crosssections.library {
         }
 
         public override void LayoutSubviews() {
-            var w = bounds.width;
-            var h = bounds.height;
+            var w = bounds[2];
+            var h = bounds[3];
 
             float closeButtonDimensions = renderHorizontalLayout ? 50 : 40;
 
@@ -96,36 +96,36 @@ namespace ixsavo.view.crosssections.library {
                 }
                 
                 if (renderHorizontalLayout) {
-                    propertiesView.set_bounds(new Rect(x: (float)(w * 0.5), y: 16, width: (float)(w * 0.45), height: (float)(h * 0.86)));
+                    propertiesView.bounds = new double[] { (float)(w * 0.5), 16, (float)(w * 0.45), (float)(h * 0.86) };
                     if (shapeSummaryDiagramView != null) {
-                        shapeSummaryDiagramView.set_bounds(new Rect(x: (float)(w * 0.05), y: 10, width: (float)(w * 0.45), height: (float)(h * 0.88)));
+                        shapeSummaryDiagramView.bounds = new double[] { (float)(w * 0.05), 10, (float)(w * 0.45), (float)(h * 0.88) };
                         shapeSummaryDiagramView.isLarge = true;
                     }
                 } else {
                     // At 131 the breakpoint of partial column shown to full column shown
                     if (w > 60 && w < 131) {
-                        propertiesView.set_bounds(new Rect(width: (float)(w * 0.925), height: (float)(h * 0.925)));
+                        propertiesView.bounds = new double[] { 0, 0, (float)(w * 0.925), (float)(h * 0.925) };
                         propertiesView.position(softKeyboarding, (float)(w * 0.5), (float)(h * 0.525));
                         if (shapeSummaryDiagramView != null) {
-                            shapeSummaryDiagramView.set_bounds(softKeyboarding.relative_bounds(0, 0, (float)(w * 0.925), (float)(h * 0.44)));
+                            shapeSummaryDiagramView.bounds = softKeyboarding.relative_bounds(0, 0, (float)(w * 0.925), (float)(h * 0.44));
                             shapeSummaryDiagramView.isLarge = w > 240;
                         }
                     // Full column shown all width
                     } else if (130 < w) {
-                        propertiesView.set_bounds(new Rect(width: (float)(w * 0.925), height: (float)(h * 0.465)));
+                        propertiesView.bounds = new double[] { 0, 0, (float)(w * 0.925), (float)(h * 0.465) };
                         propertiesView.position(softKeyboarding, (float)(w * 0.5), (float)(h * 0.1));
                         
 
                         if (shapeSummaryDiagramView != null) {
-                            shapeSummaryDiagramView.set_bounds(propertiesView.relative_bounds(0, (float)(h * -0.46), propertiesView.width, (float)height * 0.44));
+                            shapeSummaryDiagramView.bounds = propertiesView.relative_bounds(0, (float)(h * -0.46), propertiesView.width, (float)h * 0.44);
                             shapeSummaryDiagramView.isLarge = w > 330;
                         }
                     // Partial column shown, partial col missing
                     } else {
-                        propertiesView.set_bounds(new Rect(width: (float)(w * 0.8), height: (float)(h * 0.856)));
+                        propertiesView.bounds = new double[] { 0, 0, (float)(w * 0.8), (float)(h * 0.856) };
                         propertiesView.position(softKeyboarding, (float)(w * 0.5), (float)(h - (h * 0.428)));
                         if (shapeSummaryDiagramView != null) {
-                            shapeSummaryDiagramView.set_bounds(softKeyboarding.relative_bounds(0, 0, (float)(w * 0.8), (float)(h * 0.414)));
+                            shapeSummaryDiagramView.bounds = softKeyboarding.relative_bounds(0, 0, (float)(w * 0.8), (float)(h * 0.414));
                             shapeSummaryDiagramView.isLarge = false;
                         }
                     }
@@ -137,7 +137,7 @@ namespace ixsavo.view.crosssections.library {
 
         public virtual void receiveProps(ShapeInfo? maybeShape, int? degreesClockwise) {
             applyTheme(currentUserContext);
-            var shape = maybeShape ?? new ShapeInfo();
+            var shape = maybeShape ?? new NoShapeInfo();
             if (latestModel != shape) {
                 currentShape = shape;
                 latestModel = shape;

@@ -11,7 +11,7 @@ namespace ixsavo.view.crosssections.library
     {
         readonly bool rotatable;
         CrossSectionShapeModel _model;
-        int degrees;
+        public int degrees;
         public color outlineColor = colors.Black;
 
         public ReadOnlyCrossSectionView(bool rotatable) => this.rotatable = rotatable;
