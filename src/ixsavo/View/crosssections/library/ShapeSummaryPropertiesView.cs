@@ -150,7 +150,7 @@ namespace ixsavo.view.crosssections.library {
                 var interactiveProperties = new HashSet<shape_property_key> { shape_property_key.rX, shape_property_key.rY };
                 var SHLproperties = new HashSet<shape_property_key> { shape_property_key.rZ };
 
-                var shapeModelBinding = new CrossSectionModelBinding();
+                var shapeModelBinding = new ShapeSummaryBinding();
 
                 var xpv = addDetailsViewPropertyView(propertyViews, shape_property_key.rX, shapeModelBinding, allProperties);
                 var ypv = addDetailsViewPropertyView(propertyViews, shape_property_key.rY, shapeModelBinding, allProperties);
@@ -178,18 +178,18 @@ namespace ixsavo.view.crosssections.library {
                 propertyViewsCreated = true;
             }
             
-            var modelBinding = new CrossSectionModelBinding(ShapeInfo: bindingModel, design: null, bindingModel.HasPolarItems, rotation);
-            var units = new number_display_formatting(round_to: 3);
+            var modelBinding = new ShapeSummaryBinding(ShapeInfo: bindingModel, design: null, bindingModel.HasPolarItems, rotation);
+            var units = new number_display_formatting { significantFigures = 3 };
             
             if (displayNotation != null) {
-                units = displayNotation;
+                units = displayNotation.Value;
             }
 
             LightweightUserUnitsFacade tempUnits = new LightweightUserUnitsFacade(LengthUnits.inch, LengthMagnitudeUnits.inch, AreaMagnitudeUnits.inch2, ForceUnits.kip, MomentUnits.kipInch, StressUnits.ksi, TemperatureUnits.degF, WeightDensityUnits.kcfm);
             if (userUnits != null) {
                 tempUnits = userUnits;
             }
-            var controllerModel = CrossSectionModelBinding.FromModelBinding(model: modelBinding, rotationType: RotationType.Manual, cornerType: CornerModelType.Standard, units: units, userUnits: tempUnits, weldSize: 0.0);
+            var controllerModel = ShapeSummaryBinding.FromModelBinding(model: modelBinding, rotationType: RotationType.Manual, cornerType: CornerModelType.Standard, units: units, userUnits: tempUnits, weldSize: 0.0);
             var finder = new SummaryItemsFinder(controllerModel);
             model.AssignSidePropertiesForON(modelBinding.ShapeInfo);
             
@@ -225,8 +225,8 @@ namespace ixsavo.view.crosssections.library {
             var boxMin = 60.0;
             var boxMax = 85.0;
 
-            var w = bounds.width;
-            var h = bounds.height;
+            var w = bounds[2];
+            var h = bounds[3];
             var groupViewPaddingY = -6.0;
 
             if (model == null || userUnits == null) {
@@ -236,10 +236,10 @@ namespace ixsavo.view.crosssections.library {
             if (backgroundView != null) {
                 var propertyHeadersHeight = propertyRowOffset * 5.9;
                 var backgroundInset = 5.0;
-                backgroundView.set_bounds(new Rect(x: backgroundInset, y: propertyHeadersHeight,
-                                                       width: w - backgroundInset * 2.0,
-                                                   height: h - propertyHeadersHeight - backgroundInset));
-                backgroundView.paint = paintBackgroundView;
+                backgroundView.bounds = new double[] { backgroundInset, propertyHeadersHeight,
+                                                       w - backgroundInset * 2.0,
+                                                   h - propertyHeadersHeight - backgroundInset };
+                backgroundView.Paint = paintBackgroundView;
             }
 
             if (propertyViews == null) {
@@ -267,16 +267,16 @@ namespace ixsavo.view.crosssections.library {
 
             var m = model ?? new NoShapeInfo();
 
-            var shapeModelBinding = new CrossSectionModelBinding(m, null, m.HasPolarItems, rotation);
+            var shapeModelBinding = new ShapeSummaryBinding(m, null, m.HasPolarItems, rotation);
 
             firstRowPosition = yOffset + propertyRowOffset;
             
             for (int i = 0; i < propertyViews.Length; i++) {
                 if (i < 2) {
                     firstRowPosition = yOffset + propertyRowOffset;
-                    propertyViews[i].sendProps(new Rect(x: rowX, y: yOffset + (propertyRowOffset + groupViewPaddingY) * i, width: groupViewMaxWidth, height: propertyViewHeight), width: w);
+                    propertyViews[i].sendProps(new double[] { rowX, yOffset + (propertyRowOffset + groupViewPaddingY) * i, groupViewMaxWidth, propertyViewHeight }, width: w);
                 } else {
-                    propertyViews[i].sendProps(new Rect(x: 15, y: yOffset + (propertyRowOffset + groupViewPaddingY) * i, width: w - 30, height: propertyViewHeight), width: w);
+                    propertyViews[i].sendProps(new double[] { 15, yOffset + (propertyRowOffset + groupViewPaddingY) * i, w - 30, propertyViewHeight }, width: w);
                 }
                 propertyViews[i].opacity = propertyRowOpacity;
                 propertyViews[i].setNeedsLayout();
@@ -290,12 +290,12 @@ namespace ixsavo.view.crosssections.library {
                 drawGrouper(g: propertyViews[1].graphics, a: y1pv, b: y2pv, label: x1pv.descriptionSummary.name);
                 drawGrouper(g: propertyViews[2].graphics, a: z1pv, b: z2pv, label: z1pv.descriptionSummary.name);
 
-                x1pv.receiveProps(new PropertyViewProps(shapeModelBinding, x1pv.descriptionSummary, width: propertyColOffset, units: units, alignment: HAlign.center));
-                x2pv.receiveProps(new PropertyViewProps(shapeModelBinding, x2pv.descriptionSummary, width: propertyColOffset, units: units, alignment: HAlign.center));
-                y1pv.receiveProps(new PropertyViewProps(shapeModelBinding, y1pv.descriptionSummary, width: propertyColOffset, units: units, alignment: HAlign.center));
-                y2pv.receiveProps(new PropertyViewProps(shapeModelBinding, y2pv.descriptionSummary, width: propertyColOffset, units: units, alignment: HAlign.center));
-                z1pv.receiveProps(new PropertyViewProps(shapeModelBinding, z1pv.descriptionSummary, width: propertyColOffset, units: units, alignment: HAlign.center));
-                z2pv.receiveProps(new PropertyViewProps(shapeModelBinding, z2pv.descriptionSummary, width: propertyColOffset, units: units, alignment: HAlign.center));
+                x1pv.receiveProps(new PropertyViewProps(shapeModelBinding, x1pv.descriptionSummary, width: propertyColOffset, units: units, alignment: HorizontalAlignment.Center));
+                x2pv.receiveProps(new PropertyViewProps(shapeModelBinding, x2pv.descriptionSummary, width: propertyColOffset, units: units, alignment: HorizontalAlignment.Center));
+                y1pv.receiveProps(new PropertyViewProps(shapeModelBinding, y1pv.descriptionSummary, width: propertyColOffset, units: units, alignment: HorizontalAlignment.Center));
+                y2pv.receiveProps(new PropertyViewProps(shapeModelBinding, y2pv.descriptionSummary, width: propertyColOffset, units: units, alignment: HorizontalAlignment.Center));
+                z1pv.receiveProps(new PropertyViewProps(shapeModelBinding, z1pv.descriptionSummary, width: propertyColOffset, units: units, alignment: HorizontalAlignment.Center));
+                z2pv.receiveProps(new PropertyViewProps(shapeModelBinding, z2pv.descriptionSummary, width: propertyColOffset, units: units, alignment: HorizontalAlignment.Center));
 
 
                 var productOffset = propertyViewHeight + 2.0;
@@ -304,13 +304,13 @@ namespace ixsavo.view.crosssections.library {
                 firstRowPosition = firstRowPosition - (groupViewPaddingY + 1);
                 double propertyWidth = w - (rowX * 3);
 
-                y1pv.offsetPortableOrigin(new Point(rowX, (float)(firstRowPosition + productOffset)));
+                y1pv.offsetPortableOrigin(new point(rowX, (float)(firstRowPosition + productOffset)));
                 y1pv.setWidth(propertyWidth);
-                y1pv.setOrigin(new Point(rowX, (float)(firstRowPosition + productOffset)));
+                y1pv.setOrigin(new point(rowX, (float)(firstRowPosition + productOffset)));
 
-                y2pv.offsetPortableOrigin(new Point(rowX + propertyColOffsetFloat, (float)(firstRowPosition + productOffset)));
+                y2pv.offsetPortableOrigin(new point(rowX + propertyColOffsetFloat, (float)(firstRowPosition + productOffset)));
                 y2pv.setWidth(propertyWidth);
-                y2pv.setOrigin(new Point(rowX + propertyColOffsetFloat, (float)(firstRowPosition + productOffset)));
+                y2pv.setOrigin(new point(rowX + propertyColOffsetFloat, (float)(firstRowPosition + productOffset)));
             }
             
             x1pv.setNeedsLayout();
@@ -321,22 +321,22 @@ namespace ixsavo.view.crosssections.library {
             z2pv.setNeedsLayout();
             
             foreach (DetailsViewPropertyView view in propertyViews) {
-                view.paint = applyRowStyling;
+                view.Paint = g => applyRowStyling(view);
             }
         }
 
         void paintBackgroundView(jalrofen.drawing.IGraphics g) {
-            g.setFillColor(color.White);
+            g.setFillColor(colors.White);
             g.setStrokeWidth(1);
             g.setStrokeColor(colorScheme.list_separator);
-            g.fillRoundRect(new Point(0, 0), new Point((float)backgroundView.width, (float)backgroundView.height), 1, true);
+            g.fillRoundRect(new point(0, 0), new point((float)backgroundView.width, (float)backgroundView.height), 1, true);
         }
 
         void drawGrouper(IGraphics g, PropertyView a, PropertyView b, string label) {
             g.setFont(Fonts.Layout.design_properties_panel_label);
             g.setFillColor(colorScheme.headings);
-            g.setHorizontalTextAlignment(HAlign.left);
-            g.drawText(label, new Point(100, (float)a.y - 10));
+            g.setHorizontalTextAlignment(HorizontalAlignment.Left);
+            g.drawText(label, new point(100, (float)a.y - 10));
         }
 
         void applyRowStyling(IPortableView sender) {
@@ -346,15 +346,15 @@ namespace ixsavo.view.crosssections.library {
                 g.setFillColor(new color(245, 245, 250));
                 g.setStrokeColor(colorScheme.list_separator);
                 g.setStrokeWidth(1);
-                g.fillRoundRect(new Point(0, 5), new Point((float)sender.width, (float)(sender.height - 2.5)), 1, true);
+                g.fillRoundRect(new point(0, 5), new point((float)sender.width, (float)(sender.height - 2.5)), 1, true);
                 
                 return;
             }
             
-            g.setFillColor(color.White);
+            g.setFillColor(colors.White);
             g.setStrokeColor(colorScheme.list_separator);
             g.setStrokeWidth(1);
-            g.fillRoundRect(new Point(0, 5), new Point((float)sender.width, (float)(sender.height - 2.5)), 1, true);
+            g.fillRoundRect(new point(0, 5), new point((float)sender.width, (float)(sender.height - 2.5)), 1, true);
         }
     }
 }

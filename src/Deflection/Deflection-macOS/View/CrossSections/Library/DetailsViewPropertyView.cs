@@ -33,7 +33,7 @@ namespace ixsavo.view.crosssections.library
         }
     }
 
-    class DetailsViewPropertyView : PropertyView
+    partial class DetailsViewPropertyView : PropertyView
     {
         public beamer.model.db.shape_property_key propertyKey;
         public bool IsBold;

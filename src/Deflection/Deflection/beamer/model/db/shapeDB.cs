@@ -290,5 +290,10 @@ namespace beamer.model.db {
         short_leg_thickness,
         long_leg_length,
         long_leg_thickness,
+
+        // the shape summary's properties about the design axes: radii of gyration, elastic (S) and plastic (Z) moduli per side
+        rX, rY, rZ,
+        S1, S2, S3, S4,
+        Z1, Z2, Z3, Z4,
     }
 }
