@@ -111,6 +111,7 @@ namespace ixsavo.view.crosssections.library
         public Action<DetailsViewPropertyView> offlineTapHandler { set => Action = _ => { if (interactive) value?.Invoke(this); }; }
         public void receiveProps(SummaryItemsFinder finder, ShapeSummaryBinding binding) => receivePropertyInfo(finder.generatePropDescription(binding, propertyKey));
         public void sendProps(double[] frame, double width) { bounds = frame; HeightConstraint = frame[3]; }
-        public void removeFromParent() { }
+        internal Action detach;
+        public void removeFromParent() { detach?.Invoke(); detach = null; }
     }
 }

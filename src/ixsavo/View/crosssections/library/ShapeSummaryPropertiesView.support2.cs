@@ -104,6 +104,7 @@ namespace ixsavo.view.crosssections.library
             var free = System.Array.IndexOf(views, null);
             if (free >= 0) views[free] = view;
             addSubviews(view);
+            view.detach = () => removeSubview(view);
             return view;
         }
         DetailsViewPropertyView addDetailsViewPropertyView(DetailsViewPropertyView[] views, shape_property_key key, ShapeSummaryBinding binding, HashSet<shape_property_key> supported) =>
