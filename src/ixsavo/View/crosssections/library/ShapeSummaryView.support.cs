@@ -94,7 +94,13 @@ namespace ixsavo.view.crosssections.library
         public theme colorScheme { get => scheme; set { scheme = value; if (crossSectionView != null) crossSectionView.outlineColor = value.textColor; } }
         public int degreesClockwise { get => rotationDegrees; set { rotation = value; if (crossSectionView != null) { crossSectionView.degrees = value; crossSectionView.invalidate(); } } }
         public void autoAdjustShapeToFit() => crossSectionView?.invalidate();
-        public void receiveShapeOptions(ShapeInfo shape) { shapeInfo = shape; invalidate(); }
+        /// <summary>Shows the section: its shape model drawn when its type has one.</summary>
+        public void receiveShapeOptions(ShapeInfo shape)
+        {
+            shapeInfo = shape;
+            try { if (crossSectionView != null) crossSectionView.model = beamer.util.CrossSectionHelper.shapeModelFor(shape); } catch (ArgumentException) { crossSectionView.model = null; }
+            invalidate();
+        }
         protected override void touchesBegan(touch_args args) { base.touchesBegan(args); onDown?.Invoke(); }
     }
 }
