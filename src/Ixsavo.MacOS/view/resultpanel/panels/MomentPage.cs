@@ -16,6 +16,7 @@ using ixsavo.util.geometry;
 using ixsavo.view.design.controller;
 using ixsavo.view.design.equations;
 using ixsavo.view.scrollview;
+using number_display_formatting = jalrofen.app.number_display_formatting;
 
 namespace ixsavo.view.design.resultspanel.panels
 {

@@ -17,6 +17,7 @@ using ixsavo.view.design.controller;
 using ixsavo.view.design.equations;
 using ixsavo.view.scrollview;
 using ixsavo.base_type;
+using number_display_formatting = jalrofen.app.number_display_formatting;
 
 namespace ixsavo.view.design.resultspanel.panels
 {

@@ -169,5 +169,10 @@ namespace ixsavo.view.design.controller {
 		void wireUpSelectedView(APortableView view, BindableLabelController controller) {
 			this.wireUpSelectionToNumpadCallback?.Invoke(controller, this.userUnits);
 		}
+
+		/// <summary>A load or support was hit on a result page's ruler of loads: the beam selects it.</summary>
+		public void onHitTestSomethingSelected(ixsavo.model.design.loads.IThingOnABeam thing) => this.beamInteractionController.startSelectedLoadMode(thing.id, true);
+		/// <summary>An empty place of a result page's ruler of loads was hit: the numpad session ends.</summary>
+		public void onEmptyRulerRegionSelected() => this.dismissCardAndNumpad();
 	}
 }

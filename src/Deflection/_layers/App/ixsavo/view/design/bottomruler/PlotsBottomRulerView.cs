@@ -35,7 +35,7 @@ namespace ixsavo.view.design.bottomruler
 		}
 	}
 
-	class PlotsBottomRulerViewModel
+	partial class PlotsBottomRulerViewModel
 	{
 		string leftText, rightText, leftMostText, rightMostText;
 		bool absoluteScale;

@@ -2,6 +2,10 @@ using jalrofen.app;
 using jalrofen.config;
 using jalrofen.numerics;
 using ixsavo.model.calculation;
+using ixsavo.model.design.loads;
+using ixsavo.model.equations;
+using ixsavo.model.plots;
+using ixsavo.model.solver;
 using ixsavo.view.design.diagrams;
 
 namespace ixsavo.view.design.controller
@@ -29,5 +33,63 @@ namespace ixsavo.view.design.controller
         public decimal[] lateralData, accelerationStressData, gravityStressData, torsionData;
         public decimal? lateralStressLimit, accelerationStressLimit, gravityStressLimit, torsionStressLimit;
         public PlotData lateralExcessNeg, lateralExcessPos, accelerationExcessNeg, accelerationExcessPos, gravityExcessNeg, gravityExcessPos, torsionExcessNeg, torsionExcessPos;
+
+        // What the result pages (ChartPage and its pages) read, from the results above.
+        /// <summary>The shear and moment along the beam and, where they were worked out, the section's stresses and their limits.</summary>
+        public internal_stress_vectors max_int_stress_vec => field ??= internal_stress_vectors.of(this.results);
+        /// <summary>The calculation's equations, range by range.</summary>
+        public equation_rules rules => new equation_rules(this.results.analysis?.flattenedEquations);
+        /// <summary>The horizontal ruler's reading (null off the beam or before a calculation).</summary>
+        public horizontal_pointer_results? res => this.rulerResults.horizontal;
+        /// <summary>True when the update comes from a new calculation (its equations replaced the last ones).</summary>
+        public bool equationSystemReplaced;
+        /// <summary>What the diagrams draw: the calculation's results.</summary>
+        public full_results diagramsModel => this.results;
+        /// <summary>The loads and supports under the diagrams (null: no ruler of loads).</summary>
+        public loads_ruler bottomRuler;
+
+        public void Deconstruct(out internal_stress_vectors max_int_stress_vec, out equation_rules rules)
+        {
+            max_int_stress_vec = this.max_int_stress_vec;
+            rules = this.rules;
+        }
+    }
+
+    internal readonly record struct equation_rules((SubProblem, EquationPartition)[] equation_system);
+
+    /// <summary>The loads and supports on the beam, where the ruler under the diagrams shows them (each at its reference position).</summary>
+    internal class loads_ruler
+    {
+        public IThingOnABeam[] loadPositions;
+    }
+
+    /// <summary>A curve along the beam and the name of the variable it plots.</summary>
+    internal class variable_plot
+    {
+        public string name;
+        public plot_model plot;
+    }
+
+    /// <summary>
+    /// The curves of the result pages: shear (SX) and moment (MX) along the beam from the calculation, and the section's
+    /// stresses at the ruler, their envelopes and limits (null until they are worked out).
+    /// </summary>
+    internal class internal_stress_vectors
+    {
+        public variable_plot max_SX, max_MX;
+        public internal_stress_vertical_plots? internal_stress_vertical_plots;
+        public max_internal_stress_vertical_plots? max_internal_stress_vertical_plots;
+        public limit_plot_vectors? limit_plot_vectors;
+
+        public static internal_stress_vectors of(full_results results)
+        {
+            var v = new internal_stress_vectors();
+            if (results.analysis is beam_analysis_output a && a.resultantPlots.x != null)
+            {
+                v.max_SX = new variable_plot { name = "shear", plot = new plot_model { x = a.resultantPlots.x, y = a.resultantPlots.shear, measurementType = MeasurementType.Force } };
+                v.max_MX = new variable_plot { name = "moment", plot = new plot_model { x = a.resultantPlots.x, y = a.resultantPlots.moment, measurementType = MeasurementType.Moment } };
+            }
+            return v;
+        }
     }
 }
