@@ -555,3 +555,4 @@ namespace sectionproperties.utils { }
 namespace syneTra.calculation { }
 namespace system.extensions { }
 namespace truss.view.labels { }
+namespace jalrofen.appkit.@internal { }

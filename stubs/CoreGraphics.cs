@@ -116,6 +116,7 @@ namespace CoreGraphics
         public void ScaleCTM(double sx, double sy) { }
         public void RotateCTM(double angle) { }
         public void ClipToRect(CGRect rect) { }
+        public void EOClip() { }
         public void ConcatCTM(CGAffineTransform transform) { }
         public void SetShadow(CGSize offset, double blur, CGColor color) { }
         public void DrawLayer(CGLayer layer, CGRect rect) { }

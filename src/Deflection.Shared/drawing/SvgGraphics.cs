@@ -293,6 +293,13 @@ public void EndClip()
 		{
 			svgStatements.Add("</g>");
 		}
+public void beginMask(Func<IGraphics, IGraphicsPath> mask)
+		{
+			var id = $"clip{svgStatements.Count}";
+			svgStatements.Add($"<clipPath id=\"{id}\"><path d=\"{pathData(mask(this))}\"{transformAttr}/></clipPath>");
+			svgStatements.Add($"<g clip-path=\"url(#{id})\">");
+		}
+public void endMask() => EndClip();
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 public void Dispose()

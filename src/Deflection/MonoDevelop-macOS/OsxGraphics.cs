@@ -347,6 +347,13 @@ public void EndClip()
         {
             NativeGraphics.RestoreState();
         }
+public void beginMask(Func<IGraphics, IGraphicsPath> mask)
+        {
+            NativeGraphics.SaveState();
+            addLinesFromPath(mask(this));
+            NativeGraphics.EOClip();
+        }
+public void endMask() => EndClip();
         [MethodImpl(MethodImplOptions.NoInlining)]
 public void Dispose()
         {

@@ -71,6 +71,8 @@ namespace beamer.common.render
         public void EndShadow() => g.EndShadow();
         public void BeginClip(rectangle rect) { var p = map(rect.X, rect.Y); var s = box(rect.X, rect.Y, rect.Width, rect.Height); g.BeginClip(new rectangle(p.x, p.y, s.x, s.y)); }
         public void EndClip() => g.EndClip();
+        public void beginMask(System.Func<IGraphics, IGraphicsPath> mask) => g.beginMask(_ => mapPath(mask(this)));
+        public void endMask() => g.endMask();
         public void ApplyBlur(double? blurRadius, double? saturationDeltaFactor) => g.ApplyBlur(blurRadius, saturationDeltaFactor);
         public void beginPath() => g.beginPath();
         public void moveTo(double x, double y) { var p = map(x, y); g.moveTo(p.x, p.y); }

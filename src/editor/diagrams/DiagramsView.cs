@@ -33,7 +33,7 @@ using ixsavo.view.design.editor.diagrams.components.panning;
 
 namespace ixsavo.view.design.diagrams
 {
-    class DiagramsView
+    partial class DiagramsView
     {
         #region User Interface Elements
 

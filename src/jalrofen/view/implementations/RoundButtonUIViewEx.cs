@@ -3,7 +3,7 @@ using jalrofen.drawing;
 
 namespace jalrofen.view
 {
-	class RoundButtonUIViewEx : LabelButtonUIViewEx
+	partial class RoundButtonUIViewEx : LabelButtonUIViewEx
 	{
 		private readonly double circlePadding = 6;
 

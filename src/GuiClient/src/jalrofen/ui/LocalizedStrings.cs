@@ -4,5 +4,7 @@ namespace jalrofen.localization
     static class LocalizedStrings
     {
         public const string _0_SPAN = "{0} span", N_0 = "{0}";
+        /// <summary>The captions of the section's stress plots.</summary>
+        public const string BENDING_STRESS = "Bending stress", AVERAGE_SHEAR_STRESS = "Average shear stress";
     }
 }

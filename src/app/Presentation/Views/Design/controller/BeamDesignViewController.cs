@@ -415,5 +415,9 @@ namespace ixsavo.view.design.controller {
 			
 			this.resultsBroadcastController.sendRangeChangesImmediate(r);
 		}
+
+		/// <summary>The transition between the plots ribbon and the analysis ribbon (the section editor turns its shape through it), and what steps its value.</summary>
+		public RibbonTransitionController PlotsRibbonListAnalysisRibbonTransitionController { get; } = new RibbonTransitionController();
+		public RibbonTransitionValueInterpolator PlotsRibbonListAnalysisRibbonTransitionValueInterpolatorAccess { get; } = new RibbonTransitionValueInterpolator();
 	}
 }

@@ -12,6 +12,7 @@ using ixsavo.limitchecks;
 using jalrofen.app;
 using ixsavo.model.calculation;
 using ixsavo.view.design.editor.diagrams.components;
+using vertical_table = ixsavo.model.plots.plot_model;
 
 namespace ixsavo.view.design.controller {
 
@@ -20,9 +21,9 @@ namespace ixsavo.view.design.controller {
 
         readonly PlotView maxShearStressView, maxNegBendingStressView, maxPosBendingStressView;
 		
-		static Pen dashPen => Synchronized.userInterfacePen(new Pen(Color.blue, 1f, dashPattern:new []{8f,8f}, dashOffset: 4 , cap: Pen.lineCap.none)).frozen();
+		static Pen dashPen => new Pen(colors.Blue, 1f) { DashStyle = DashStyle.Dash, DashLineLengths = new []{8f,8f} };
 
-        static label_settings subtleLabel => default(label_settings).withColor(Color.graphiteGray03);
+        static label_settings subtleLabel => new label_settings { Foreground = colors.DimGray };
 
         public void style() {
 
@@ -38,7 +39,7 @@ namespace ixsavo.view.design.controller {
 			var plotViews = bending.plotViews;
 			var plots = bending.allPlots;
 			maxNegBendingStressView = plots[0].Välj(plotViews[0]).Med(labelSetting: subtleLabel, set_factor: x => x.toFootUnits(), set_limit: y => y.toKilopascalUnits());
-			maxPosBendingStressView = plots[0].Välj(plotViews[0]).Med(labelSetting: subtleLabel, set_factor: x => x.toFootUnits(), set_limit: y => y.toKilopascalUnits());
+			maxPosBendingStressView = plots[1].Välj(plotViews[1]).Med(labelSetting: subtleLabel, set_factor: x => x.toFootUnits(), set_limit: y => y.toKilopascalUnits());
 
 			
 		}
@@ -71,15 +72,15 @@ namespace ixsavo.view.design.controller {
                 }
 
                 // Unlike the other plots, this one reloads immediately.
-                stressMax("shear_parallel_XYZ", maxShearStressView, this.shear.plotLimitViews, internal_stress_vertical_max?.max_shear_stress ?? y_vectors_for(1), isMax ? "Max Stress, XYZ " : "Min Stress, XYZ");
-                stressMax("normal_compression_XYZ", maxNegBendingStressView, this.bending.plotLimitViews[isMax ? 1 : 0], internal_stress_vertical_max?.max_normal_negative ?? y_vectors_for(1), "Min Stress, XYZ ");
-                stressMax("straight_normal_tension_XYZ", maxPosBendingStressView, this.bending.plotLimitViews[isMax ? 0 : 1], internal_stress_vertical_max?.max_normal_positive ?? y_vectors_for(1), "Max Stress, XYZ ");
+                stressMax("shear_parallel_XYZ", maxShearStressView, this.shear.plotLimitViews[0], internal_stress_vertical_max?.crossSectionShearStressProfile ?? y_vectors_for(1), isMax ? "Max Stress, XYZ " : "Min Stress, XYZ");
+                stressMax("normal_compression_XYZ", maxNegBendingStressView, this.bending.plotLimitViews[isMax ? 1 : 0], internal_stress_vertical_max?.crossSectionNormalStressProfileNeg ?? y_vectors_for(1), "Min Stress, XYZ ");
+                stressMax("straight_normal_tension_XYZ", maxPosBendingStressView, this.bending.plotLimitViews[isMax ? 0 : 1], internal_stress_vertical_max?.crossSectionNormalStressProfilePos ?? y_vectors_for(1), "Max Stress, XYZ ");
             }
         }
 
         public void applyRulerResults(DiagramsView view, vertical_pointer_results? pointerValues, LightweightUserUnitsFacade userUnits, number_display_formatting notation) {
-            this.shear.applyResults(view, pointerValues?.stress_results?.area_actions?.plus?.vertical_force, userUnits, notation);
-            this.bending.applyResults(view, pointerValues?.stress_results?.normal_stress_majoraxis, userUnits, notation);
+            this.shear.applyResults(view, pointerValues?.shearStress, userUnits, notation);
+            this.bending.applyResults(view, pointerValues?.normalStress, userUnits, notation);
         }
     }
 

@@ -13,7 +13,7 @@ namespace ixsavo.view.design.shapeeditor
 {
     internal class BendingStressPlotView : VerticalPlotView
     {
-        PlotViewGroupHelper group;
+        PlotViewGroupHelper group = new PlotViewGroupHelper();
 
         public BendingStressPlotView()
         {
@@ -54,7 +54,7 @@ namespace ixsavo.view.design.shapeeditor
             var lineColor = limitChecks?.anyViolation == true ? theme.bendingStressPlotViolationColor : theme.bendingStressLineColor;
             var lineWidth = limitChecks?.anyViolation == true ? theme.plotViewViolatedLine : theme.plotViewLine;
             var fillColor = limitChecks?.anyViolation == true ? theme.bendingStressPlotFillViolationColor : theme.bendingStressPlotFillColor;
-            CustomPlotView.createUnitAsymmetricLines(datas, v, p => p.max_positive_compression.value, p => p.max_negative_compression.value, lineWidth, lineColor, fillColor);
+            CustomPlotView.createUnitAsymmetricLines(datas, v, p => p.crossSectionNormalStressProfilePos, p => p.crossSectionNormalStressProfileNeg, lineWidth, lineColor, fillColor);
             invalidate();
         }
     }

@@ -66,7 +66,7 @@ namespace ixsavo.view.design.shapeeditor
 
         public override void wireEvents()
         {
-            rotateButton.onTouchesDown = _ =>
+            rotateButton.onClick = _ =>
             {
                 if (_rotation == 0)
                 {
@@ -81,7 +81,7 @@ namespace ixsavo.view.design.shapeeditor
 
         public override void unwireEvents()
         {
-            rotateButton.onTouchesDown = null;
+            rotateButton.onClick = null;
         }
 
         public void handleModelChanged(APortableView sender)
@@ -142,7 +142,7 @@ namespace ixsavo.view.design.shapeeditor
         protected override void touchesEnded(touch_args args)
         {
             _selectedMarker?.touchesEnded(args);
-            rotateButton.touchesEnded(args);
+            rotateButton.TouchesEnded(args);
         }
 
         public void triggerClearInteractionConditionally(FocusableView excludedView)
@@ -210,7 +210,7 @@ namespace ixsavo.view.design.shapeeditor
             transitionValueInterpolatorAccess.interpolateTransition(transitionController, d2 =>
             {
                 animatedRotation = (int)d2;
-                setNeedsNormalDisplay();
+                invalidate();
             });
         }
 
@@ -220,7 +220,7 @@ namespace ixsavo.view.design.shapeeditor
             var rotationTarget = _rotation + 90;
 
             _rotation = (int)rotationTarget % 360;
-            highLevelModel.preferences.rotationOffset = new value_with_units(_rotation, value_with_units.DEGREE);
+            highLevelModel.preferences.rotationOffset = new value_with_units(_rotation, MeasurementType.Dimensionless);
 
             beamSpriteRotationAnimation(rotationStart, rotationTarget);
         }

@@ -11,7 +11,7 @@ using ixsavo.view.design.controller;
 
 namespace ixsavo.view.design.shapeeditor
 {
-    class CrossSectionLabelController : BindableLabelController
+    partial class CrossSectionLabelController : BindableLabelController
     {
         CrossSectionModelBinding _modelBinding;
         Action<value_with_units> _updateModel;

@@ -14,6 +14,8 @@ namespace ixsavo.view.design.shapeeditor
 		{
 			public unit_info user_unit => units;
 			public MeasurementType? dimension => units.measurementType;
+			/// <summary>The unit's label (its display symbol, else its id).</summary>
+			public string symbol => units.data?.Display ?? units.nameId;
 		}
 		/// <summary>Whether a value of the <paramref name="other"/> measurement converts to this one.</summary>
 		public static bool canConvert(this MeasurementType? dimension, MeasurementType? other) => dimension == null || dimension == other;

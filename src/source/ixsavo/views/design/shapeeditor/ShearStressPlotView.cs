@@ -14,7 +14,7 @@ namespace ixsavo.view.design.shapeeditor
 {
     internal class ShearStressPlotView : VerticalPlotView
     {
-        PlotViewGroupHelper group;
+        PlotViewGroupHelper group = new PlotViewGroupHelper();
 
         public ShearStressPlotView()
         {
@@ -53,7 +53,7 @@ namespace ixsavo.view.design.shapeeditor
             var lineColor = checks?.DoIt(static (deflection_checks d, stress_checks s) => s.anyViolation || d.anyViolation) == true ? theme.shearStressPlotViolationColor : theme.shearStressLineColor;
             var lineWidth = checks?.DoIt(static (deflection_checks d, stress_checks s) => s.anyViolation || d.anyViolation) == true ? theme.plotViewViolatedLine : theme.plotViewLine;
             var fillColor = checks?.DoIt(static (deflection_checks d, stress_checks s) => s.anyViolation || d.anyViolation) == true ? theme.shearStressPlotFillViolationColor : theme.shearStressPlotFillColor;
-            CustomPlotView.createUnitSymmetricLine(datas, v, p => p.average_shear_stress.value, lineWidth, lineColor, fillColor, notation);
+            CustomPlotView.createUnitSymmetricLine(datas, v, p => p.crossSectionShearStressProfile, lineWidth, lineColor, fillColor, notation);
             invalidate();
         }
     }

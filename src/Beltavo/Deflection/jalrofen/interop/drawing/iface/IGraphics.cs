@@ -44,6 +44,9 @@ namespace jalrofen.drawing {
         void EndShadow();
         void BeginClip(rectangle rect);
         void EndClip();
+        /// <summary>Draws only inside the path the function gives, until endMask.</summary>
+        void beginMask(Func<IGraphics, IGraphicsPath> mask);
+        void endMask();
         void ApplyBlur(double? blurRadius, double? saturationDeltaFactor);
 
         void beginPath();

@@ -47,7 +47,7 @@ namespace ixsavo.view.design.diagrams
 		public double axisY;
 	}
 
-	class PlotView
+	partial class PlotView
 	{
 		PlotViewRenderState renderState;
 		Vector TopLeft, Size;
