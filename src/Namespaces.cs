@@ -262,7 +262,6 @@ namespace ixsavo.util.text { }
 namespace ixsavo.utils.math { }
 namespace ixsavo.value { }
 namespace ixsavo.view.Belvotor.f32_manager { }
-namespace ixsavo.view.analytics { }
 namespace ixsavo.view.appearance { }
 namespace ixsavo.view.appearance.buttons { }
 namespace ixsavo.view.beam.controller.selection { }

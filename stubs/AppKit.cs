@@ -225,6 +225,12 @@ namespace AppKit
         public void RemoveAllItems() => items.Clear();
         /// <summary>Chooses the item at the index, as a click on it does.</summary>
         public void PerformActionForItem(nint index) => items[(int)index].activate();
+        /// <summary>Opens the menu at the location in the view: prints its title and items; with no one to choose, returns false.</summary>
+        public bool PopUpMenu(NSMenuItem positionItem, CGPoint location, NSView view)
+        {
+            Console.WriteLine($"Menu {Title}: {string.Join(", ", items.Select(i => i.Title))}");
+            return false;
+        }
     }
 
     public class NSMenuItem : NSObject

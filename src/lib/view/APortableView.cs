@@ -309,6 +309,9 @@ namespace jalrofen.view
 			});
 		}
 
+		/// <summary>Redraws the view: invalidate, as the home and settings screens spell it.</summary>
+		public void Invalidate() => invalidate();
+
 		protected void invalidateThisAndChildren()
 		{
 			AssertForceMainQueue.perform (()=>{

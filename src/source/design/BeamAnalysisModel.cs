@@ -12,6 +12,10 @@ namespace ixsavo.model.design
         [JsonIgnore]
         public virtual string modelId { get { return _modelId; } set { _modelId = value; } }
 
+        // What the analytics events about the design tell of it: its kind.
+        [JsonIgnore]
+        public object analyticsContext => new { kind = GetType().Name };
+
         // The id for a copy of the design with the given id.
         public static string computedCopyNameOf(string modelId)
         {

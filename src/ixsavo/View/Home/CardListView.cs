@@ -63,12 +63,16 @@ namespace ixsavo.view.home
                 displayEllipsisMenu(sourceView as INativeView, model);
             };
 
-            contextHandlers = new[] { "edit", "delete", "copy" }.Select(command => new ContextAction { commandId = command }).ToArray();
-            handleContextAction = onHandleContextAction;
+            foreach (var command in new[] { "edit", "delete", "copy" })
+            {
+                registerContextMenuCallback(command, (str, view) => {
+                    onHandleContextAction(command, selectedModelId);
+                });
+            }
 
             onRowClicked = (cell, id) => onClick(id);
 
-            CreateCell = (list, id) => new DesignCardCellView
+            cellGenerator = new DesignCardCellView
             {
                 onOptionsClicked = onCardOptionsButtonClicked
             };
@@ -167,7 +171,12 @@ namespace ixsavo.view.home
         void displayEllipsisMenu(INativeView sourceView, BeamAnalysisModel model)
         {
             selectedModelId = model.modelId;
-            invalidate();
+            var spec = menus.newMenu[AnalyticsEvent.open_ellipsis_menu_from_list];
+            registerContextMenu(spec.id, sourceView);
+            DestroyContextMenusIfNecessary();
+            cellGenerator.onGenerate = null;
+            spec.submitContextMenu(model.analyticsContext);
+            Invalidate();
         }
 
         public override void wireEvents()

@@ -199,7 +199,10 @@ namespace ixsavo.view.home
 
         void handleEllipsisClick(IPortableView sender)
         {
-            _onOptionsClicked?.Invoke(sender as INativeView, _model);
+            _onOptionsClicked?.Invoke(sender.nativeView, _model);
         }
+
+        // A new card with the same options handler.
+        protected override PortableCellView like() => new DesignCardCellView { onOptionsClicked = _onOptionsClicked };
     }
 }

@@ -1,4 +1,7 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
+using AppKit;
 using jalrofen.drawing;
 using jalrofen.image;
 using jalrofen.model;
@@ -116,6 +119,51 @@ namespace jalrofen.view
 			set
 			{
 				_contextHandlers = value;
+			}
+		}
+
+		PortableCellView _cellGenerator;
+		/// <summary>The cell the list's new cells are made after (PortableCellView.generate), for UpdateCell to fill.</summary>
+		public PortableCellView cellGenerator
+		{
+			get
+			{
+				return _cellGenerator;
+			}
+			set
+			{
+				_cellGenerator = value;
+				CreateCell = (list, item) => value.generate();
+			}
+		}
+
+		readonly Dictionary<string, System.Action<string, INativeView>> contextMenuCallbacks = new Dictionary<string, System.Action<string, INativeView>>();
+		readonly List<NSView> contextMenuViews = new List<NSView>();
+
+		/// <summary>Adds the command to the list's context menus: choosing it calls the callback with the command and the view the menu is on.</summary>
+		public void registerContextMenuCallback(string commandId, System.Action<string, INativeView> callback)
+		{
+			contextMenuCallbacks[commandId] = callback;
+		}
+
+		/// <summary>Gives the view a context menu of the registered commands, as the menu of the id (ContextMenuSpec opens it).</summary>
+		public void registerContextMenu(string id, INativeView sourceView)
+		{
+			var view = (NSView)sourceView;
+			view.Menu = new NSMenu(id);
+			foreach (var entry in contextMenuCallbacks)
+				view.Menu.AddItem(new NSMenuItem(entry.Key, (sender, e) => entry.Value(entry.Key, sourceView)));
+			ContextMenuSpec.views[id] = view;
+			contextMenuViews.Add(view);
+		}
+
+		/// <summary>Takes the context menus off the views given them before, which no id holds any more.</summary>
+		public void DestroyContextMenusIfNecessary()
+		{
+			foreach (var view in contextMenuViews.Except(ContextMenuSpec.views.Values).ToArray())
+			{
+				view.Menu = null;
+				contextMenuViews.Remove(view);
 			}
 		}
 

@@ -101,5 +101,19 @@ namespace jalrofen.view
 		{
 			base.create();
 		}
+
+		/// <summary>Told of each cell made after this one (generate).</summary>
+		public Action<PortableCellView> onGenerate { get; set; }
+
+		/// <summary>A new cell like this one (like()), for a list whose cellGenerator this is.</summary>
+		public PortableCellView generate()
+		{
+			var cell = like();
+			onGenerate?.Invoke(cell);
+			return cell;
+		}
+
+		/// <summary>A new cell of this one's class; a class with settings of its own copies them.</summary>
+		protected virtual PortableCellView like() => (PortableCellView)Activator.CreateInstance(GetType());
 	}
 }
