@@ -377,6 +377,7 @@ namespace jalrofen.app.session { }
 namespace jalrofen.app.units { }
 namespace jalrofen.app.view { }
 namespace jalrofen.app_mode.view { }
+namespace jalrofen.appkit.@internal { }
 namespace jalrofen.available { }
 namespace jalrofen.base_type.ex { }
 namespace jalrofen.belvotor { }
@@ -554,4 +555,3 @@ namespace sectionproperties.utils { }
 namespace syneTra.calculation { }
 namespace system.extensions { }
 namespace truss.view.labels { }
-namespace jalrofen.appkit.@internal { }

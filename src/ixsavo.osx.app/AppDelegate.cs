@@ -5,6 +5,9 @@ using jalrofen.app;
 using jalrofen.core.app;
 using jalrofen.core.osx.app;
 using jalrofen.view;
+using jalrofen.services;
+using jalrofen.ixsavo.app;
+using ixtaro.ixsavo.view.app;
 using System.Runtime.CompilerServices;
 
 namespace ixsavo.osx.app {
@@ -20,6 +23,12 @@ namespace ixsavo.osx.app {
             var persistenceService = new AppPersistenceService();
             persistenceService.configure(Configuration.persistenceServiceEndpoint, Configuration.DefaultBucket);
             PersistenceService.Default = persistenceService;
+            MobileAppBootstrapper.bootstrap(new IxsavoMobileApp(SHConfigurations.shf));
+            var userContext = App.Current.mobileApp.userContext;
+            AppUsageMetricsService.Current.load(userContext);
+            AppUsageMetricsService.Current.record(userContext, m => { m.appLoadedTimes++; return m; });
+            AnalyticsService.Current.pushSession(userContext);
+            AnalyticsService.Current.appLoaded();
             var navigationController = new CustomNavigationController();
             var window = new CustomWindow { ContentViewController = navigationController };
             mainWindowController = new MainWindowController { Window = window };

@@ -22,6 +22,8 @@ namespace Ixsavo.Tests
             Assert.IsType<OsxPlatform>(Platform.Current);
             Assert.StartsWith(home, Platform.Current.configuration.appDataPath);
             Assert.IsType<jalrofen.core.app.AppPersistenceService>(PersistenceService.Default);
+            Assert.IsType<jalrofen.ixsavo.app.IxsavoMobileApp>(App.Current);
+            Assert.IsType<jalrofen.view.NativeOsxViewFactory>(App.shared.viewFactory);
         }
     }
 }

@@ -144,7 +144,7 @@ namespace jalrofen.view
 				nativeInit (()=>{
 					wireEvents ();
 					foreach (var view in subviews) {
-						view.create ();
+						if (view.nativeView == null) view.create ();
 					}
 				});
 			});

@@ -53,6 +53,9 @@ namespace jalrofen.services
         {
             metrics = transaction(metrics);
             metrics.updatedOn = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
+            int.TryParse(metrics.revision, out int revision);
+            metrics.previous = metrics.revision;
+            metrics.revision = (revision + 1).ToString();
             persistenceService.storeObject(userContext, collection, metrics, false, true);
         }
     }

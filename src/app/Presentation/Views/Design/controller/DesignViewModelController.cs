@@ -64,7 +64,7 @@ namespace ixsavo.view.design.controller {
 		[MethodImpl(MethodImplOptions.NoInlining)]	void sendUpdatesAfterLoad() {
 			controller.relayoutScrollView();
             this.controller.modelReadWrite.performReadSynchronously(() => {
-                this.controller.deflectionDiagram.set_limit(value:(this.controller.model.design as BeamAnalysisFile)?.limits?.deflectionLimitDenominator);
+                this.controller.deflectionDiagram?.set_limit(value:(this.controller.model.design as BeamAnalysisFile)?.limits?.deflectionLimitDenominator);
             });
 
 			this.controller.viewModelChanged(); // load into views
