@@ -25,7 +25,7 @@ namespace ixsavo.view.design.editor
     ///     A view that contains the content for the scroll view in the Beam Design view.
     /// </summary>
     /// <seealso cref="jalrofen.view.PortableVerticalScrollView" />
-    internal class DesignContentScrollView : PortableVerticalScrollView
+    internal partial class DesignContentScrollView : PortableVerticalScrollView
     {
         /// <summary>
         /// Whether LTB is enabled.

@@ -7,6 +7,9 @@ namespace ixsavo.view
     {
         public readonly BeamAnalysisModel design;
 
+        // What is selected in the editor showing it.
+        public SelectionModel selectionModel;
+
         public design_editor_model_data() { }
 
         public design_editor_model_data(BeamAnalysisModel design)

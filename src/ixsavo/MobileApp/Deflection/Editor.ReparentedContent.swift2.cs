@@ -58,7 +58,7 @@ namespace ixsavo.view.design.editor
 
         private PortableTextView notesTextView { set => textView = value; }
 
-        private theme theme => AppTheme;
+        private theme theme => ThemeController.instance.currentTheme;
 
         private double textboxHeight => controller.isMobileDevice || textView.hasFocus ? 80 : 0;
 

@@ -12,6 +12,7 @@ using ixsavo.model.design;
 using ixsavo.view.design.controller;
 using ixsavo.view.design.editor;
 using ixsavo.view.util;
+using jalrofen.core.config;
 
 namespace ixsavo.view.home
 {
@@ -26,13 +27,15 @@ namespace ixsavo.view.home
         public user_context userContext { set { _userContext = value; } }
         public BeamDesignViewController appController { set { _appController = value; } }
 
-        theme theme => _userContext.currentTheme;
+        const double bottomHeight = 20;
+
+        theme theme => ixsavo.view.design.ThemeController.instance.currentTheme;
 
         public override void create()
         {
-            contentScrollView = new DesignContentScrollView(_userContext.app_preferences, DesignEditorLayoutDefn.s_grid_layout,  designEditorHits.create_if_intercepting_view_active);
-            contentScrollView.readOnlyModel = true;
-            contentScrollView.modelData.selectionModel = new SelectionModel();
+            contentScrollView = new DesignContentScrollView();
+            contentScrollView.isReadOnly = true;
+            contentScrollView.designData.selectionModel = new SelectionModel();
 
             leftButton = new LabelButtonUIViewEx();
             styleLeftRightButton(leftButton);
@@ -54,34 +57,34 @@ namespace ixsavo.view.home
 
         public override void wireEvents()
         {
-            contentScrollView.contentView.displayNodeLoadPlot();
+            contentScrollView.displayNodeLoadPlot();
 
             leftButton.onClick += (_) =>
             {
-                contentScrollView.contentView.leftPlotArea.showPlotType(PlotType.deflection);
+                contentScrollView.showPlotType(PlotType.deflection);
                 releaseFocus();
 
-                contentScrollView.contentView.LayoutSubviews();
+                contentScrollView.LayoutSubviews();
 
                 // Important: needed to register correct subview click positions
-                Window.layoutIfNeeded();
+                relayout();
             };
 
             rightButton.onClick += (_) =>
             {
-                contentScrollView.contentView.leftPlotArea.showPlotType(PlotType.sensitivity);
+                contentScrollView.showPlotType(PlotType.sensitivity);
                 releaseFocus();
 
-                contentScrollView.contentView.LayoutSubviews();
+                contentScrollView.LayoutSubviews();
 
                 // Important: needed to register correct subview click positions
-                Window.layoutIfNeeded();
+                relayout();
             };
         }
 
         public override void unwireEvents()
         {
-            contentScrollView.unWireEvents();
+            contentScrollView.unwireEvents();
         }
 
         public override void LayoutSubviews()
@@ -90,35 +93,35 @@ namespace ixsavo.view.home
 
             jalrofen_dispatch.sync(() =>
             {
-                contentScrollView.Frame = _frame.height_reduced_by(bottomHeight);
+                contentScrollView.Frame = new rectangle(0, 0, _frame.width, _frame.height - bottomHeight);
 
                 var buttonsHeight = 20;
                 var rectangleWidth = (_frame.width / 2) - 1; // Half the width minus the middle boundary
                 var bottomLeftRect = new rectangle(0, _frame.height - buttonsHeight,
                     rectangleWidth, buttonsHeight);
-                var bottomRightRect = bottomLeftRect.translate_x(rectangleWidth + 1); // Width of the boundary line
+                var bottomRightRect = bottomLeftRect.translate(new jalrofen.vectors.Vector(rectangleWidth + 1, 0)); // Width of the boundary line
 
                 leftButton.Frame = bottomLeftRect;
                 rightButton.Frame = bottomRightRect;
 
-                contentScrollView.contentView.LayoutSubviews();
+                contentScrollView.LayoutSubviews();
             });
         }
 
         public override void releaseFocus()
         {
-            contentScrollView.contentView.focusManager.ReleaseFocus();
+            contentScrollView.releaseFocus();
             enablePlotButtons();
         }
 
         void styleLeftRightButton(LabelButtonUIViewEx btn)
         {
             btn.isEnabled = false;
-            btn.TextFont = Font.Cached("", 12.0, true);
-            btn.BackgroundColor = theme.SecondaryBackgroundColor;
-            btn.TextColor = theme.SecondaryTextColor;
+            btn.TextFont = new Font("", 12.0, FontStyle.Bold, null);
+            btn.BackgroundColor = theme.secondaryBackgroundColor;
+            btn.TextColor = theme.inputLabelTextColor;
             btn.selected_TextColor = btn.TextColor;
-            btn.selected_BackgroundColor = theme.SecondaryBackgroundColor;
+            btn.selected_BackgroundColor = theme.secondaryBackgroundColor;
         }
 
         void enablePlotButtons()
@@ -129,7 +132,7 @@ namespace ixsavo.view.home
 
         private void handleFocusAcquired(FocusableView sender)
         {
-            contentScrollView.contentView.releaseControlsExcept(sender);
+            contentScrollView.releaseControlsExcept(sender);
             enablePlotButtons();
             LayoutSubviews();
         }
@@ -155,9 +158,9 @@ namespace ixsavo.view.home
 
         private void onLimitsChanged(limits_model _)
         {
-            contentScrollView.contentView.LayoutSubviews();
+            contentScrollView.LayoutSubviews();
 
-            contentScrollView.layoutSubviews();
+            contentScrollView.LayoutSubviews();
         }
 
         private void handleFocusAcquiredClick(IPortableView sender) => handleFocusAcquired((FocusableView)sender);

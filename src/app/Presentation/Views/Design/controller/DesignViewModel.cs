@@ -12,7 +12,7 @@ namespace ixsavo.view.design.controller {
 	/// Don't reference this, use DesignViewModelController instead.
 	/// If doing any mutation at all, this should happen in one actor (thread), and there shouldn't exist any references to it which aren't mutations within that actor.
 	/// </summary>
-	class DesignViewModel {
+	partial class DesignViewModel {
         string collection_ = null;
 		BeamAnalysisModel design_;
 		PersistedCrossSectionModel maybeCrossSectionModel_;

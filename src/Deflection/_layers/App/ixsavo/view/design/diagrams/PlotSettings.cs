@@ -15,7 +15,7 @@ using ixsavo.view.eurocodes;
 
 namespace ixsavo.view.design.diagrams
 {
-	class PlotSettings
+	partial class PlotSettings
 	{
 		bool textureEnabled, texturePositive, textureNegative, textureArrowHeads;
 		string positiveSuffixText, negativeSuffixText;

@@ -5,7 +5,7 @@ namespace ixsavo.model.calculation
     /// a value jumps (a point load, a support) the plain fields hold the value just right of x (just left at the
     /// right end of the beam), the *Left fields the value just left of x.
     /// </summary>
-    internal struct horizontal_pointer_results
+    internal partial struct horizontal_pointer_results
     {
         public double x;
         public double shear;
