@@ -4,7 +4,7 @@ using Newtonsoft.Json;
 namespace ixsavo.model.design
 {
     // A beam design as the screens hold it; BeamAnalysisFile is its stored form.
-    class BeamAnalysisModel
+    partial class BeamAnalysisModel
     {
         private string _modelId;
 

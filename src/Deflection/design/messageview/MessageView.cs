@@ -6,6 +6,7 @@ using jalrofen.drawing;
 using jalrofen.config.fonts;
 using jalrofen.core.config;
 using ixsavo.model.calculation;
+using ixsavo.view.design.materialcard;
 
 namespace ixsavo.view.design.messageview
 {
@@ -22,12 +23,12 @@ namespace ixsavo.view.design.messageview
             base.paint(g);
             if (_viewModel is message_view_view_model message)
             {
-                g.drawText(message.message, theme.enabledColors(true).FontColor, theme.bodyFont, jalrofen.core.config.device.iphone.coordinates.Rectangle.makeWithSize(
+                g.drawText(message.message, theme.enabledColors().textColor, theme.body_text_style, new rectangle(
                 message.margin, message.margin,
-                canvas_size() - message.margin * 3 - (message.icon.size.width + message.margin), canvas_size() - message.margin * 2
+                frame.width - message.margin * 3 - (message.icon.size.width + message.margin), frame.height - message.margin * 2
             ),
                 text_align.left, text_align.center, false);
-                g.drawImage(jalrofen.core.config.device.iphone.coordinates.Rectangle.makeWithCoords(message.margin, message.margin * 2, message.icon.size.width, message.icon.size.height), message.icon);
+                g.drawImage(new rectangle(message.margin, message.margin * 2, message.icon.size.width, message.icon.size.height), message.icon);
             }
         }
 

@@ -8,7 +8,8 @@ namespace ixsavo.view.design.editor
     using jalrofen.view;
     using ixsavo.model.design;
     using ixsavo.view.design.controller;
-    using static jalrofen.core.cs;
+    using hl = jalrofen.core.config.cs.US_Imperial_dark;
+    using static jalrofen.core.typealiases;
     using static jalrofen.drawing.functions.drawrect;
 
     /// <summary>
@@ -79,8 +80,8 @@ namespace ixsavo.view.design.editor
 
         void updateTimestampLabel() { }
 
-        void onDescriptionChanged(string value) => _designViewController?.updateDescription(value, newline_placement.optional);
+        void onDescriptionChanged(string value) => _designViewController?.editController.handleDescriptionChanged(value);
 
-        void onTitleChanged(string value) => _designViewController?.updateTitle(value);
+        void onTitleChanged(string value) => _designViewController?.editController.handleTitleChanged(value);
     }
 }

@@ -15,13 +15,13 @@ namespace ixsavo.view.design.editor
     using ixsavo.view.beam.controller;
     using ixsavo.view.design.controller;
     using ixsavo.view.design.structureview;
-    using static jalrofen.core.config.origin_line_style;
+    using static jalrofen.core.config.theme;
     using static ixsavo.view.design.controller.BeamDesignViewController;
 
     /// <summary>
     /// This view covers 3D manipulation of the beam. 
     /// </summary>
-    class DesignBeamView : APortableView
+    partial class DesignBeamView : APortableView
     {
         APortableView _maybeFrontLayerView;
 
@@ -65,7 +65,7 @@ namespace ixsavo.view.design.editor
 
         void zoomInClicked(IPortableView sender) => viewerTransform.zoom(10 / 9.0);
 
-        void closeFrontLayer() => _maybeFrontLayerView?.close();
+        void closeFrontLayer() => _maybeFrontLayerView?.destroy();
 
         void onAddClicked() => _designViewController.addClicked();
 

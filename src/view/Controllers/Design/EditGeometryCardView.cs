@@ -12,17 +12,17 @@ namespace ixsavo.view.design.geometrycard
     using ixsavo.model.plots;
     using ixsavo.view.design.controller;
     using ixsavo.view.design.shapeeditor;
-    using static jalrofen.core.app.app;
-    using static jalrofen.core.cs;
+    using static jalrofen.app.App;
+    using static jalrofen.core.config.cs.US_Imperial_dark;
     using static jalrofen.core.typealiases;
     using static jalrofen.drawing.functions.drawrect;
-    using static jalrofen.units.dynamics.pressure;
+    using static jalrofen.numerics.PressureUnits;
     using static jalrofen.vectors.functions.subtract;
-    using static ixsavo.limitchecks.check_each_load_case;
-    using static ixsavo.model.design.shape_editor.shape_editor_control;
-    using static ixsavo.model.plots.desmos_bending_stress_plot;
-    using static ixsavo.model.plots.live_max_bending_stress;
-    using static ixsavo.model.plots.live_max_shear_stress_at;
+    using static ixsavo.limitchecks.LimitChecks;
+    using static beamer.model.crosssection.CrossSectionShapeModel;
+    using static ixsavo.model.plots.internal_stress_vertical_plots;
+    using static ixsavo.model.plots.max_internal_stress_vertical_plots;
+    using static ixsavo.model.calculation.vertical_pointer_results;
 
     /// <summary>
     /// Edit the geometry (shape) of the beam.
@@ -39,6 +39,13 @@ namespace ixsavo.view.design.geometrycard
 
         BeamDesignViewController _designViewController;
 
+        // The results the card last showed (re-applied when the model updates).
+        max_internal_stress_vertical_plots? maxIsv;
+
+        limit_plot_vectors? limitPlotVectors;
+
+        (deflection_checks, stress_checks) shaftCheck;
+
         public bool isReadOnly { set {} }
 
         /// <summary>
@@ -46,7 +53,9 @@ namespace ixsavo.view.design.geometrycard
         /// </summary>
         public BeamDesignViewController designViewController { set {} }
 
-        bool displayShapeEditor => model.shapeEditor != null;
+        DesignViewModel model => _designViewController.model;
+
+        bool displayShapeEditor => model.crossSectionLowLevelModel != null;
 
         /// <summary>
         /// Create subviews and event handlers. Does not wire event handlers.
@@ -102,6 +111,9 @@ namespace ixsavo.view.design.geometrycard
 
         void drawChildRect(rectangle childRect) => drawRelative(childRect);
 
-        void removeCrossSectionEditView() => removeRelative(crossSectionEditView);
+        // Redraws the card where a child (its frame in the card) changed: the native view redraws the card whole.
+        void drawRelative(rectangle childRect) => invalidate();
+
+        void removeCrossSectionEditView() => removeSubview(crossSectionEditView);
     }
 }

@@ -4,7 +4,7 @@ using jalrofen.core.config;
 namespace jalrofen.core.config.cs
 {
     /// <summary>The US imperial dark style set the equations page names (hl, ks).</summary>
-    static class US_Imperial_dark { }
+    static partial class US_Imperial_dark { }
 }
 
 namespace jalrofen.core.config
@@ -20,7 +20,7 @@ namespace jalrofen.core.config
 namespace jalrofen.core
 {
     /// <summary>Short names the cards use (using static).</summary>
-    static class typealiases
+    static partial class typealiases
     {
         /// <summary>The theme the app styles its cards with.</summary>
         public static theme __theme => jalrofen.view.controls.Singleton.inst.ixsavoTheme;

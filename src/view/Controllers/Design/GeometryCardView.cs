@@ -11,7 +11,7 @@ namespace ixsavo.view.design.geometrycard
     using ixsavo.model.design;
     using ixsavo.view.design.controller;
     using ixsavo.view.design.numpad;
-    using static jalrofen.core.app.app;
+    using static jalrofen.core.typealiases;
     using static jalrofen.vectors.functions.add;
 
     class GeometryCardView : APortableView
@@ -42,7 +42,7 @@ namespace ixsavo.view.design.geometrycard
 
         public BeamDesignViewController designViewController { set {} }
 
-        BeamAnalysisModel model { get => _designViewController.model; }
+        BeamAnalysisModel model { get => _designViewController.model.design; }
 
         /// <summary>
         /// Create subviews and event handlers. Does not wire event handlers.
@@ -86,9 +86,9 @@ namespace ixsavo.view.design.geometrycard
         /// <param name="args"></param>
         protected override void touchesEnded(touch_args args) { }
 
-        void onMomentOfInertiaChanged(value_with_units? value) => momentOfInertiaValueEditView.applyUpdate();
+        void onMomentOfInertiaChanged(value_with_units? value) => momentOfInertiaValueEditView.invalidate();
 
-        void onAreaChanged(value_with_units? value) => areaValueEditView.applyUpdate();
+        void onAreaChanged(value_with_units? value) => areaValueEditView.invalidate();
 
         void onOpenCrossSectionLibrary(IPortableView sender) => _designViewController.open_cross_section_library();
     }

@@ -5,7 +5,7 @@ using jalrofen.ui;
 
 namespace jalrofen.drawing
 {
-	internal class Bitmap : Image
+	internal partial class Bitmap : Image
 	{
 		private int physicalWidthBacking, physicalHeightBacking;
 		private double logicalScaleBacking;
