@@ -13,7 +13,7 @@ namespace ixsavo.view.settings
 	internal class DeflectionSettingsActivity : PortableController<ApplicationSettingsView>
 	{
 		private PersistenceService persistenceService =>
-			DeflectionController.persistenceService();
+			PersistenceService.Default;
 
 		private document_settings_context? context
 		{
@@ -21,13 +21,17 @@ namespace ixsavo.view.settings
 			set;
 		}
 
+		/// <summary>Whether the settings show inside another screen (without the sign convention and back button).</summary>
+		public bool embedded { get; set; }
+
 		private theme theme
 		{
-			get => userContext.activeDocument.theme;
+			get => jalrofen.view.controls.Singleton.inst.ixsavoTheme;
 		}
 
 		public override void create()
 		{
+			UnitSettingsView.g_settingsActivity = this;
 			this.view.theme = theme;
 			this.view.panel.embedded = this.embedded;
 
@@ -38,13 +42,19 @@ namespace ixsavo.view.settings
 			else
 			{
 				this.view.userContext = userContext;
-				this.view.onGoBack = LaunchController.dispatchBannerWelcome;
+				this.view.onGoBack = this.pop;
 			}
 		}
 
 		public override void wireEvents()
 		{
-			this.view.panel.unitsView.onSettingsModified = flipMoment =>
+			this.view.panel.unitsView.settingsModified = units =>
+				{
+					persistenceService.markSettingsDirty();
+					setFormatting(units, null, null);
+				};
+
+			this.view.panel.signConventionSettingsView.onSettingsModified = flipMoment =>
 				{
 					persistenceService.markSettingsDirty();
 					setFormatting(view.panel.unitsView.userUnits, null, flipMoment);
@@ -59,7 +69,8 @@ namespace ixsavo.view.settings
 
 		public override void unwireEvents()
 		{
-			this.view.panel.unitsView.onSettingsModified = null;
+			this.view.panel.unitsView.settingsModified = null;
+			this.view.panel.signConventionSettingsView.onSettingsModified = null;
 			this.view.panel.numberFormattingSettingsView.onSettingsModified = null;
 		}
 
@@ -74,18 +85,21 @@ namespace ixsavo.view.settings
 			if (units != null)
 			{
 
-				userContext.preferredUnits = units;
+				_userContext.preferredUnits = units;
 			}
 
 			if (notation != null)
 			{
-				userContext.numberDisplayNotation = notation.Value;
+				_userContext.numberDisplayNotation = notation.Value;
 			}
 
 			if(flipMoment != null)
 			{
-				userContext.flipMomentSign = flipMoment.Value;
+				_userContext.flipMomentSign = flipMoment.Value;
 			}
 		}
+
+		/// <summary>The back button closes the settings again (after the units view is laid out anew).</summary>
+		public void registerCloseHandler() => this.view.onGoBack = this.pop;
 	}
 }

@@ -6,7 +6,7 @@ namespace jalrofen.numerics;
 using Newtonsoft.Json;
 using YamlDotNet.Serialization;
 
-struct unit_info
+partial struct unit_info
 {
 	string _nameId;
 

@@ -10,13 +10,14 @@ using jalrofen.numerics;
 using ixsavo.config;
 using jalrofen.drawing;
 using Ixsavo.View.Common;
+using num = jalrofen.vectors.Vector;
 
 namespace ixsavo.view.settings
 {
     /// <summary>
     /// A settings view for the unit-system sign convention.
     /// </summary>
-    internal class SignConventionSettingsView : PortableGroupView
+    internal partial class SignConventionSettingsView : PortableGroupView
     {
         user_context _userContext;
 
@@ -71,13 +72,14 @@ namespace ixsavo.view.settings
         private void handleMomentButtonSelected(IPortableView sender)
         {
             invertMomentSign = !invertMomentSign;
+            momentButton.flipped = invertMomentSign;
             _userContext.designConstraints.tryReadInvertMomentSignFromString(invertMomentSign ? "yes" : "no");
             _userContext.saveDesignConstraints();
 
             styleButtons();
 
             _onSettingsModified?.Invoke(invertMomentSign);
-            Invalidate();
+            invalidate();
         }
 
         public override void unwireEvents()
@@ -116,7 +118,7 @@ namespace ixsavo.view.settings
         }
 
 
-        class FlippedButton : LabelButtonUIViewEx
+        partial class FlippedButton : LabelButtonUIViewEx
         {
             public bool flipped;
 
@@ -126,7 +128,7 @@ namespace ixsavo.view.settings
 
                 if (flipped)
                 {
-                    g0.translate(btnWidth / 2, btnHeight / 2).scale(scale, -scale).translate(-btnWidth / 2, -btnHeight / 2);
+                    g0.translate(btnWidth / 2, btnHeight / 2); g0.scale(scale.x / scale.y, -scale.x / scale.y); g0.translate(-btnWidth / 2, -btnHeight / 2);
                 }
                 base.paint(g0);
             }

@@ -13,6 +13,19 @@ using jalrofen.core.config;
 using ixsavo.config;
 using jalrofen.drawing;
 using Ixsavo.View.Common;
+using AccelerationUnits = jalrofen.numerics.unit_info;
+using AngleUnits = jalrofen.numerics.unit_info;
+using AreaMomentUnits = jalrofen.numerics.unit_info;
+using DecimalDisplayFormat = jalrofen.numerics.unit_info;
+using EnergyDensityUnits = jalrofen.numerics.unit_info;
+using ForceUnits = jalrofen.numerics.unit_info;
+using ForcePerLengthUnits = jalrofen.numerics.unit_info;
+using LengthUnits = jalrofen.numerics.unit_info;
+using MassUnits = jalrofen.numerics.unit_info;
+using PressureUnits = jalrofen.numerics.unit_info;
+using StrainUnits = jalrofen.numerics.unit_info;
+using TorqueUnits = jalrofen.numerics.unit_info;
+using UnitSystem = jalrofen.numerics.unit_info;
 
 namespace ixsavo.view.settings
 {
@@ -23,13 +36,13 @@ namespace ixsavo.view.settings
             public bool isSubtype;
             public string unitSemantic;
             public IPortableView label;
-            public readonly List<LabelButtonUIViewEx> buttons = new List<LabelButtonUIViewEx>();
+            public readonly List<PortableButton> buttons = new List<PortableButton>();
         }
 
         LightweightUserUnitsFacade _userUnits;
         readonly Dictionary<string, List<PortableButton>> UnitTypeToButtons = new Dictionary<string, List<PortableButton>>();
 
-        public LightweightUserUnitsFacade userUnits { set => _userUnits = value; }
+        public LightweightUserUnitsFacade userUnits { get => _userUnits; set => _userUnits = value; }
 
         PortableLabelView title;
         readonly List<UnitRowView> unitRows = new List<UnitRowView>();
@@ -81,7 +94,7 @@ namespace ixsavo.view.settings
 
         void initializeControls()
         {
-            void setPreferredWidth(LabelButtonUIViewEx button, int width)
+            void setPreferredWidth(PortableButton button, int width)
             {
                 button.preferredWidth = width;
             }
@@ -105,7 +118,7 @@ namespace ixsavo.view.settings
                 Controls.Add(unitRow.label);
 
                 // buttons
-                LabelButtonUIViewEx firstButton = null;
+                PortableButton firstButton = null;
                 bool first = true;
                 foreach (var y in x.Value)
                 {
@@ -120,13 +133,13 @@ namespace ixsavo.view.settings
                     else if (first)
                     {
                         btn = new PortableToggleRightButton();
-                        (btn as PortableButton).text = y.Key.name;
+                        (btn as PortableButton).text = y.Key.nameId;
                         setPreferredWidth(btn, 66);
                     }
-                    else if (y.Key == _userUnits.preferredUnits[x.Key].Last().Key)
+                    else if (y.Key.Equals(_userUnits.preferredUnits[x.Key].Last().Key))
                     {
                         btn = new PortableToggleLeftButton();
-                        (btn as PortableButton).text = y.Key.name;
+                        (btn as PortableButton).text = y.Key.nameId;
                         btn.alignment = Alignment.MIDDLE_LEFT;
                         setPreferredWidth(btn, 90);
                         buttonWidth = 90;
@@ -134,7 +147,7 @@ namespace ixsavo.view.settings
                     else
                     {
                         btn = new PortableToggleMidButton();
-                        (btn as PortableButton).text = y.Key.name;
+                        (btn as PortableButton).text = y.Key.nameId;
                         setPreferredWidth(btn, 70);
                         buttonWidth = 70;
                     }
@@ -287,10 +300,10 @@ namespace ixsavo.view.settings
             var unitType = btn.text.BestMatch<unit_info>();
             var unitSubtype = buttonDesc.BestMatch<MeasurementType>();
             if (unitSubtype != MeasurementType.None) unitType = unitSubtype.GetInfo().unitType;
-            var groupedButtons = UnitTypeToButtons[unitType.name];
+            var groupedButtons = UnitTypeToButtons[unitType.measurementType.ToString()];
             
 
-            switch (unitType)
+            switch (unitType.measurementType.ToString())
             {
                 case unit_info.Acceleration:
                     _userUnits.SetAcceleration(buttonDesc.BestMatch<AccelerationUnits>());
@@ -346,7 +359,7 @@ namespace ixsavo.view.settings
             _settingsModified?.Invoke(_userUnits);
             onUpdateViewModel();
             LayoutSubviews();
-            Invalidate();
+            invalidate();
 
             _userUnits.setSettingsActivityBounds(bounds);
             g_settingsActivity?.registerCloseHandler();
@@ -360,7 +373,7 @@ namespace ixsavo.view.settings
                 {
                     foreach (var btn in UnitTypeToButtons[sel.Key.ToString()])
                     {
-                        bool isTarget = btn.text == subtype.Key.name;
+                        bool isTarget = btn.text == _userUnits.getUnitSubtype(sel.Key).nameId;
                         _theme.styleButton(btn, isTarget);
 
                     }

@@ -6,11 +6,14 @@ using ixsavo.model.api;
 using ixsavo.view.components;
 using jalrofen.view;
 using jalrofen.core;
+using numeric_rect = jalrofen.drawing.rectangle;
+using numeric_point = jalrofen.vectors.Vector;
+using numeric_size = jalrofen.vectors.Vector;
 
 
 namespace ixsavo.view.settings
 {
-	internal class ApplicationSettingsPanel : PortableVerticalScrollView
+	internal partial class ApplicationSettingsPanel : PortableVerticalScrollView
 	{
 		private user_context _userContext;
 		public NumberFormattingSettingsView numberFormattingSettingsView;
@@ -74,9 +77,9 @@ namespace ixsavo.view.settings
 		{
 			var width = frame.width - scrollView.rightPadding - scrollView.leftPadding - scrollView.verticalScrollBar.width;
 			var y = 100.0;
-			Math.ForEach(this.children, child =>
+			System.Array.ForEach(this.children, child =>
 				{
-					child.frame = new numeric_rect(numeric_point.zero, width, child.measure().height_at_width(width));
+					child.frame = new numeric_rect(numeric_point.Zero, width, child.measure().height_at_width(width));
 					PortablePosition.relativeToPositionInParent(child, child.frame, anchor.CENTER_TOP, new numeric_point(width / 2, y));
 					scrollView.addSubview(child);
 					y = y + (double)child.frame.height;

@@ -6,6 +6,8 @@ using ixsavo.controller;
 using ixsavo.model.api;
 using ixsavo.view.components;
 using jalrofen.view;
+using numeric_rect = jalrofen.drawing.rectangle;
+using numeric_point = jalrofen.vectors.Vector;
 
 
 namespace ixsavo.view.settings
@@ -63,7 +65,7 @@ namespace ixsavo.view.settings
 			PortablePosition.relativeToPositionInParent(topToolbar, topToolbar.frame, anchor.LEFT_TOP, new numeric_point(0, y));
 			y = y + (int)this.topToolbar.frame.height;
 
-			panel.frame = new numeric_rect(numeric_point.zero, frame.width, frame.height - y);
+			panel.frame = new numeric_rect(numeric_point.Zero, frame.width, frame.height - y);
 			PortablePosition.relativeToPositionInParent(panel, panel.frame, anchor.LEFT_TOP, new numeric_point(0, y));
 
 			base.LayoutSubviews();

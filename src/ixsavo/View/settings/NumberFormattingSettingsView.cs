@@ -7,7 +7,7 @@ using jalrofen.view;
 
 namespace ixsavo.view.settings
 {
-	internal class NumberFormattingSettingsView : PortableGroupView
+	internal partial class NumberFormattingSettingsView : PortableGroupView
 	{
 		private const int MIN_SIG_FIGS = 3;
 		private const int MAX_SIG_FIGS = 8;
@@ -58,7 +58,7 @@ namespace ixsavo.view.settings
 		{
 			engineeringButton.onRelease = (view) =>
 				{
-					notation = number_display_formatting.engineering;
+					notation.type = NotationTypes.engineering;
 					_onSettingsModified(notation);
 
 					scientificButton.stylesheet.backgroundColor = _theme.textFieldColor;
@@ -69,7 +69,7 @@ namespace ixsavo.view.settings
 
 			scientificButton.onRelease = (view) =>
 				{
-					notation = number_display_formatting.scientific;
+					notation.type = NotationTypes.scientific;
 					_onSettingsModified(notation);
 
 					scientificButton.stylesheet.backgroundColor = _theme.brandBackgroundColor;
@@ -89,17 +89,17 @@ namespace ixsavo.view.settings
 		{
 			clearFooter();
 			hasFooter = false;
-			switch (notation)
+			switch (notation.type)
 			{
-				case number_display_formatting.engineering:
+				case NotationTypes.engineering:
 					appendToFooterColumns(new[] { engineeringButton, scientificButton });
 					break;
-				case number_display_formatting.scientific:
+				case NotationTypes.scientific:
 					appendToFooterColumns(new[] { scientificButton, engineeringButton });
 					break;
 			}
 
-			title1.stylesheet.font = PortableApplication.instance().fontManager.regularFontName;
+			title1.stylesheet.font = Platform.Current?.IG?.FontFamily;
 			title1.stylesheet.color= _theme.textColor;
 			title1.stylesheet.size = _theme.bodyFontPixels;
 			title1.textContent = "Number Format";
@@ -114,18 +114,18 @@ namespace ixsavo.view.settings
 
 			var numberFormatter = _userContext.preferredNumberFormatter();
 			var exampleNumber = 12345.6789;
-			switch (notation)
+			switch (notation.type)
 			{
-				case number_display_formatting.engineering:
-					title2.textContent = $"Engineering format, {numberFormatter.sigFigs} sigfigs, '{numberFormatter.format(exampleNumber)}'";
+				case NotationTypes.engineering:
+					title2.textContent = $"Engineering format, {numberFormatter.significantFigures} sigfigs, '{numberFormatter.format(exampleNumber)}'";
 					break;
-				case number_display_formatting.scientific:
-					title2.textContent = $"Scientific format, {numberFormatter.sigFigs} sigfigs, '{numberFormatter.format(exampleNumber)}'";
+				case NotationTypes.scientific:
+					title2.textContent = $"Scientific format, {numberFormatter.significantFigures} sigfigs, '{numberFormatter.format(exampleNumber)}'";
 					break;
 			}
 			refreshFooterMeasure();
 
-			if(notation == number_display_formatting.scientific)
+			if(notation.type == NotationTypes.scientific)
 			{
 				scientificButton.stylesheet.backgroundColor = _theme.brandBackgroundColor;
 				scientificButton.stylesheet.color = _theme.embossedInverted().color;
@@ -143,7 +143,7 @@ namespace ixsavo.view.settings
 
 		private void styleButtons()
 		{
-			jalrofen.numerics.Math.ForEach(jalrofen.numerics.Math.ArrayWithIndexesFrom(new[] { scientificButton, engineeringButton }), (item) =>
+			System.Array.ForEach(new[] { (0, scientificButton), (1, engineeringButton) }, (item) =>
 				{
 					if (item.Item1 == 1)
 					{

@@ -3,7 +3,7 @@ using jalrofen.model;
 
 namespace jalrofen.view
 {
-	class PortableLabelView : APortableView<INativeLabel>, LabelView, IPortableView
+	partial class PortableLabelView : APortableView<INativeLabel>, LabelView, IPortableView
 	{
     	public string Text
     	{

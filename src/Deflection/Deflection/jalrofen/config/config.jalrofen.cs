@@ -1,7 +1,7 @@
 using jalrofen.drawing;
 
 namespace jalrofen.config {
-    struct stylesheet {
+    partial struct stylesheet {
         public color? BackgroundColor;
 		public color? ForegroundColor;
 		public color? SoftForegroundColor;

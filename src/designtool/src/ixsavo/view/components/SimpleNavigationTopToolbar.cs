@@ -5,7 +5,7 @@ using jalrofen.view;
 namespace ixsavo.view.components
 {
 	/// <summary>A screen's top bar with a back button (the material library's).</summary>
-	class SimpleNavigationTopToolbar : APortableView
+	partial class SimpleNavigationTopToolbar : APortableView
 	{
 		/// <summary>The bar's back button: <see cref="onDown"/> runs when it is pressed.</summary>
 		public class back_button_view : RoundButtonUIViewEx
