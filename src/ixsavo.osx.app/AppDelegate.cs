@@ -8,6 +8,7 @@ using jalrofen.view;
 using jalrofen.services;
 using jalrofen.ixsavo.app;
 using ixtaro.ixsavo.view.app;
+using ixsavo.view.home;
 using System.Runtime.CompilerServices;
 
 namespace ixsavo.osx.app {
@@ -38,6 +39,13 @@ namespace ixsavo.osx.app {
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void load(CustomNavigationController navigationController) {
+            var activity = new DesignListActivity { view = new DesignListView() };
+            var nativeController = new NativeOsxController { portableController = activity, portableView = activity.view };
+            activity.createAndSetNativeView(null);
+            activity.view.Frame = new jalrofen.drawing.rectangle(0, 0, (double)navigationController.View.Frame.Width, (double)navigationController.View.Frame.Height);
+            activity.create();
+            navigationController.setController(nativeController, nativeController.View);
+            nativeController.ViewWillAppear();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

@@ -17,9 +17,12 @@ namespace Ixsavo.Tests
             return home;
         }
 
+        // A start is a new process: the designs the last one read are read again.
         public static void start(string home)
         {
             Environment.SetEnvironmentVariable("HOME", home);
+            foreach (var name in new[] { "s_beamModels", "s_sectionModels" })
+                typeof(jalrofen.app.user_context).GetField(name, BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
             typeof(ixsavo.full.osx.MainClass).GetMethod("Main", BindingFlags.Static | BindingFlags.NonPublic)
                 .Invoke(null, new object[] { new string[0] });
         }

@@ -342,6 +342,7 @@ namespace ixsavo.view.design.editor
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override void create()
         {
+            base.create();
         }
 
         /// <summary>
