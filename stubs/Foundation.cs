@@ -144,19 +144,48 @@ namespace Foundation
     }
 
     /// <summary>Keeps the user's defaults in memory for the run.</summary>
+    /// <summary>The user's defaults, kept as on a Mac in the home folder's Library/Preferences (one file per home folder).</summary>
     public class NSUserDefaults : NSObject
     {
-        public static NSUserDefaults StandardUserDefaults { get; } = new NSUserDefaults();
-        readonly Dictionary<string, object> values = new Dictionary<string, object>();
+        static readonly Dictionary<string, NSUserDefaults> byHome = new Dictionary<string, NSUserDefaults>();
+        public static NSUserDefaults StandardUserDefaults
+        {
+            get
+            {
+                var path = System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), "Library", "Preferences", "Ixsavo.defaults.json");
+                lock (byHome)
+                    return byHome.TryGetValue(path, out var d) ? d : byHome[path] = new NSUserDefaults(path);
+            }
+        }
+        readonly string path;
+        readonly Dictionary<string, string> values = new Dictionary<string, string>();
 
-        public void SetString(string value, string key) => values[key] = value;
-        public string StringForKey(string key) => values.TryGetValue(key, out var v) ? v as string : null;
-        public void SetBool(bool value, string key) => values[key] = value;
-        public bool BoolForKey(string key) => values.TryGetValue(key, out var v) && v is bool b && b;
-        public void SetInt(nint value, string key) => values[key] = value;
-        public nint IntForKey(string key) => values.TryGetValue(key, out var v) && v is nint i ? i : 0;
-        public void RemoveObject(string key) => values.Remove(key);
-        public bool Synchronize() => true;
+        NSUserDefaults(string path)
+        {
+            this.path = path;
+            if (System.IO.File.Exists(path))
+                values = System.Text.Json.JsonSerializer.Deserialize<Dictionary<string, string>>(System.IO.File.ReadAllText(path));
+        }
+
+        void set(string key, string value)
+        {
+            values[key] = value;
+            Synchronize();
+        }
+
+        public void SetString(string value, string key) => set(key, value);
+        public string StringForKey(string key) => values.TryGetValue(key, out var v) ? v : null;
+        public void SetBool(bool value, string key) => set(key, value.ToString());
+        public bool BoolForKey(string key) => values.TryGetValue(key, out var v) && v == bool.TrueString;
+        public void SetInt(nint value, string key) => set(key, value.ToString());
+        public nint IntForKey(string key) => values.TryGetValue(key, out var v) && nint.TryParse(v, out var i) ? i : 0;
+        public void RemoveObject(string key) { values.Remove(key); Synchronize(); }
+        public bool Synchronize()
+        {
+            System.IO.Directory.CreateDirectory(System.IO.Path.GetDirectoryName(path));
+            System.IO.File.WriteAllText(path, System.Text.Json.JsonSerializer.Serialize(values));
+            return true;
+        }
         public NSDictionary ToDictionary()
         {
             var more = new List<object>();
