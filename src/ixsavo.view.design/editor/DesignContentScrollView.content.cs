@@ -33,6 +33,7 @@ namespace ixsavo.view.design.editor
             {
                 value.selectionModel = _designData.selectionModel;
                 _designData = value;
+                onUpdateViewModel();
                 invalidate();
             }
         }

@@ -1,8 +1,14 @@
+using System;
+using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
+using System.Linq;
 using System.Runtime.CompilerServices;
+using jalrofen.drawing;
 using jalrofen.laf;
+using jalrofen.vectors;
 using jalrofen.view;
 using JetBrains.Annotations;
+using ixsavo.model.design;
 using ixsavo.model.solver;
 using ixsavo.view.design.bracingcard;
 using ixsavo.view.design.cantileveredloadscard;
@@ -18,6 +24,7 @@ using ixsavo.view.design.editor.diagrams;
 using ixsavo.view.design.editor.diagrams.components;
 using ixsavo.view.design.presets;
 using ixsavo.view.design.toprightpanel;
+using ixsavo.view.home;
 
 namespace ixsavo.view.design.editor
 {
@@ -150,6 +157,16 @@ namespace ixsavo.view.design.editor
         /// </summary>
         public bool showLoadList;
 
+        /// <summary>
+        /// Whether the view is read-only; whether the right panel is displayed.
+        /// </summary>
+        private bool _isReadOnly, _displayingRightPanel;
+
+        /// <summary>
+        /// The space around and between the cards.
+        /// </summary>
+        private const double spacing = 16;
+
         #region View Interface
 
         /// <summary>
@@ -158,7 +175,7 @@ namespace ixsavo.view.design.editor
         public BeamDesignViewController designViewController
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
-            set { }
+            set { _designViewController = value; }
         }
 
         /// <summary>
@@ -167,7 +184,7 @@ namespace ixsavo.view.design.editor
         public AnnotationsView maybeAnnotationsView
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
-            set { }
+            set { _annotationsView = value; }
         }
 
         /// <summary>
@@ -176,7 +193,7 @@ namespace ixsavo.view.design.editor
         private MessageView messageView
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
-            set { }
+            set { _messageView = value; }
         }
 
         /// <summary>
@@ -185,7 +202,7 @@ namespace ixsavo.view.design.editor
         public MaterialCardView materialCardView
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
-            set { }
+            set { _materialCardView = value; }
         }
 
         /// <summary>
@@ -194,7 +211,7 @@ namespace ixsavo.view.design.editor
         public GeometryCardView geometryCardView
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
-            set { }
+            set { _geometryCardView = value; }
         }
 
         /// <summary>
@@ -203,7 +220,7 @@ namespace ixsavo.view.design.editor
         public EditGeometryCardView editGeometryCardView
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
-            set { }
+            set { _editGeometryCardView = value; }
         }
 
         /// <summary>
@@ -212,7 +229,7 @@ namespace ixsavo.view.design.editor
         private BracingCard bracingCard
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
-            set { }
+            set { _bracingCard = value; }
         }
 
         /// <summary>
@@ -221,7 +238,7 @@ namespace ixsavo.view.design.editor
         public LimitsCard limitsCard
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
-            set { }
+            set { _limitsCard = value; }
         }
 
         /// <summary>
@@ -230,7 +247,7 @@ namespace ixsavo.view.design.editor
         public InlineLoadListView loadListView
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
-            set { }
+            set { _loadListView = value; }
         }
 
         /// <summary>
@@ -239,7 +256,7 @@ namespace ixsavo.view.design.editor
         public DesignBeamView designBeamView
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
-            set { }
+            set { _designBeamView = value; }
         }
 
         /// <summary>
@@ -248,7 +265,7 @@ namespace ixsavo.view.design.editor
         private ShearDiagramView shearDiagramView
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
-            set { }
+            set { _shearDiagramView = value; }
         }
 
         /// <summary>
@@ -257,7 +274,7 @@ namespace ixsavo.view.design.editor
         private MomentDiagramView momentDiagramView
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
-            set { }
+            set { _momentDiagramView = value; }
         }
 
         /// <summary>
@@ -266,7 +283,7 @@ namespace ixsavo.view.design.editor
         private SlopeDiagramView slopeDiagramView
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
-            set { }
+            set { _slopeDiagramView = value; }
         }
 
         /// <summary>
@@ -275,7 +292,7 @@ namespace ixsavo.view.design.editor
         private ixsavo.view.design.editor.diagrams.components.DeflectionDiagramView deflectionDiagramView
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
-            set { }
+            set { _deflectionDiagramView = value; }
         }
 
         /// <summary>
@@ -284,7 +301,7 @@ namespace ixsavo.view.design.editor
         private ShearStressDiagramView shearStressDiagramView
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
-            set { }
+            set { _shearStressDiagramView = value; }
         }
 
         /// <summary>
@@ -293,7 +310,7 @@ namespace ixsavo.view.design.editor
         private TopBendingStressDiagramView topBendingStressDiagramView
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
-            set { }
+            set { _topBendingStressDiagramView = value; }
         }
 
         /// <summary>
@@ -302,7 +319,7 @@ namespace ixsavo.view.design.editor
         private BottomBendingStressDiagramView bottomBendingStressDiagramView
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
-            set { }
+            set { _bottomBendingStressDiagramView = value; }
         }
 
         /// <summary>
@@ -311,7 +328,7 @@ namespace ixsavo.view.design.editor
         public NotesView maybeNotesView
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
-            set { }
+            set { _notesView = value; }
         }
 
         /// <summary>
@@ -320,7 +337,7 @@ namespace ixsavo.view.design.editor
         public bool isReadOnly
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
-            set { }
+            set { _isReadOnly = value; }
         }
         
         /// <summary>
@@ -329,7 +346,7 @@ namespace ixsavo.view.design.editor
         public bool displayingRightPanel
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
-            set { }
+            set { _displayingRightPanel = value; }
         }
 
         #endregion
@@ -342,6 +359,77 @@ namespace ixsavo.view.design.editor
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override void create()
         {
+            base.create();
+            materialCardView = new MaterialCardView { designViewController = _designViewController, isReadOnly = _isReadOnly };
+            limitsCard = new LimitsCard { designViewController = _designViewController, isReadOnly = _isReadOnly };
+            if (_designViewController != null)
+            {
+                messageView = new MessageView();
+                maybeAnnotationsView = new AnnotationsView { designViewController = _designViewController };
+                geometryCardView = new GeometryCardView { designViewController = _designViewController, isReadOnly = _isReadOnly };
+                editGeometryCardView = new EditGeometryCardView { designViewController = _designViewController, isReadOnly = _isReadOnly };
+                if (enableLTB)
+                    bracingCard = new BracingCard { designViewController = _designViewController, isReadOnly = _isReadOnly };
+                if (showLoadList)
+                    loadListView = new InlineLoadListView { designViewController = _designViewController };
+                designBeamView = new DesignBeamView { designViewController = _designViewController, displayingRightPanel = _displayingRightPanel };
+                shearDiagramView = new ShearDiagramView { designViewController = _designViewController, isReadOnly = _isReadOnly };
+                momentDiagramView = new MomentDiagramView { designViewController = _designViewController, isReadOnly = _isReadOnly };
+                slopeDiagramView = new SlopeDiagramView { designViewController = _designViewController, isReadOnly = _isReadOnly };
+                deflectionDiagramView = new ixsavo.view.design.editor.diagrams.components.DeflectionDiagramView { designViewController = _designViewController, isReadOnly = _isReadOnly };
+                shearStressDiagramView = new ShearStressDiagramView { designViewController = _designViewController, isReadOnly = _isReadOnly };
+                topBendingStressDiagramView = new TopBendingStressDiagramView { designViewController = _designViewController, isReadOnly = _isReadOnly };
+                bottomBendingStressDiagramView = new BottomBendingStressDiagramView { designViewController = _designViewController, isReadOnly = _isReadOnly };
+                maybeNotesView = new NotesView { designViewController = _designViewController };
+                maybePlacement = new ixsavo.view.components.UpgradePlacementView();
+                sponsorsContactView = new ixsavo.view.components.SponsorsContactView();
+                _designViewController.relayoutScrollView = LayoutSubviews;
+                _designViewController.invalidateScrollViewAndMessageViewCallback = maybeUpdateMessageView;
+                _designViewController.invalidateScrollViewGeometryCardsCallback = updateGeometryCards;
+            }
+            addSubviews(leftColumn.Concat(rightColumn).Select(row => row.view).Where(view => view != null).ToArray());
+            onUpdateViewModel();
+        }
+
+        /// <summary>
+        ///     The design shown: the controller's, else the designData's.
+        /// </summary>
+        private BeamAnalysisModel design => _designViewController?.model.design ?? _designData.design;
+
+        /// <summary>
+        ///     The left column's cards (the message, the beam and its results) with their heights; null where there is none.
+        /// </summary>
+        private (IPortableView view, double height)[] leftColumn => new (IPortableView, double)[]
+        {
+            (_messageView, 56), (_annotationsView, 96), (_designBeamView, 240), (_loadListView, 200),
+            (_shearDiagramView, 180), (_momentDiagramView, 180), (_slopeDiagramView, 180), (_deflectionDiagramView, 180),
+            (_shearStressDiagramView, 180), (_topBendingStressDiagramView, 180), (_bottomBendingStressDiagramView, 180)
+        };
+
+        /// <summary>
+        ///     The right column's cards (material, section, limits, notes) with their heights; null where there is none.
+        /// </summary>
+        private (IPortableView view, double height)[] rightColumn => new (IPortableView, double)[]
+        {
+            (_materialCardView, 316), (_geometryCardView, 160), (_editGeometryCardView, 320), (_bracingCard, 80),
+            (_limitsCard, 120), (_notesView, 120), (maybePlacement, 60), (sponsorsContactView, 60)
+        };
+
+        /// <summary>
+        ///     Stacks the given cards down a column from y, each at its height, skipping those there are none of (and the message unless shown).
+        /// </summary>
+        /// <returns>The column's bottom.</returns>
+        private double stack(IEnumerable<(IPortableView view, double height)> rows, double x, double y, double width, bool showMessageView)
+        {
+            foreach (var (view, height) in rows)
+            {
+                if (view == null || (view == _messageView && !showMessageView))
+                    continue;
+                view.frame = new rectangle(x, y, width, height);
+                view.onLayoutSubviews();
+                y += height + spacing;
+            }
+            return y;
         }
 
         /// <summary>
@@ -350,6 +438,14 @@ namespace ixsavo.view.design.editor
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override void LayoutSubviews()
         {
+            var showMessageView = oldProps is solver_output_flags flags && !flags.displayResults;
+            if (_messageView != null)
+                _messageView.hidden = !showMessageView;
+            if (ViewFrame.isCurrentDeviceMobile)
+                layoutMobileView(showMessageView);
+            else
+                layoutTwoColumnView(showMessageView);
+            layoutInitialized = true;
         }
 
         /// <summary>
@@ -359,6 +455,8 @@ namespace ixsavo.view.design.editor
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void layoutMobileView(bool showMessageView)
         {
+            var bottom = stack(leftColumn.Concat(rightColumn), spacing, spacing, frame.width - 2 * spacing, showMessageView);
+            contentSize = new Vector(frame.width, bottom);
         }
 
         /// <summary>
@@ -368,6 +466,10 @@ namespace ixsavo.view.design.editor
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void layoutTwoColumnView(bool showMessageView)
         {
+            var columnWidth = (frame.width - 3 * spacing) / 2;
+            var bottom = Math.Max(stack(leftColumn, spacing, spacing, columnWidth, showMessageView),
+                stack(rightColumn, 2 * spacing + columnWidth, spacing, columnWidth, showMessageView));
+            contentSize = new Vector(frame.width, bottom);
         }
 
         /// <summary>
@@ -376,6 +478,14 @@ namespace ixsavo.view.design.editor
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override void onUpdateViewModel()
         {
+            updateGeometryCards(null);
+            _limitsCard?.receiveProps((design as BeamAnalysisFile)?.limits);
+            _bracingCard?.applyUpdate();
+            _annotationsView?.onUpdateViewModel();
+            _designBeamView?.onUpdateViewModel();
+            _notesView?.onUpdateViewModel();
+            updateInlineLoadList();
+            maybeUpdateMessageView();
         }
 
         /// <summary>
@@ -384,6 +494,20 @@ namespace ixsavo.view.design.editor
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void maybeUpdateMessageView()
         {
+            var props = _designViewController?.calculationController.fullResults?.outputFlags;
+            if (_messageView == null || Equals(props, oldProps))
+                return;
+            oldProps = props;
+            _messageView.viewModel = props is solver_output_flags flags && !flags.displayResults
+                ? new message_view_view_model
+                {
+                    message = !flags.hasSupports ? "Add a support to the beam." : flags.isUnstable ? "The beam is unstable: add or change its supports." : "No solution was found for this beam.",
+                    icon = new Bitmap(16, 16, 1),
+                    margin = 8
+                }
+                : (message_view_view_model?)null;
+            if (layoutInitialized)
+                LayoutSubviews();
         }
 
         /// <summary>
@@ -393,6 +517,9 @@ namespace ixsavo.view.design.editor
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void updateGeometryCards(APortableView sender)
         {
+            _materialCardView?.receiveProps(design);
+            _geometryCardView?.applyUpdate();
+            _editGeometryCardView?.applyUpdate(sender);
         }
 
         /// <summary>
@@ -401,6 +528,7 @@ namespace ixsavo.view.design.editor
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void updateInlineLoadList()
         {
+            _loadListView?.updateViewModels(rebuildChildren);
         }
 
         #endregion
@@ -410,6 +538,9 @@ namespace ixsavo.view.design.editor
             bool countChanged
         )
         {
+            _loadListView.LayoutSubviews();
+            if (countChanged)
+                LayoutSubviews();
         }
     }
 }

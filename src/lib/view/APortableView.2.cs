@@ -132,9 +132,11 @@ namespace jalrofen.view
 		}
 
 		/// <summary>
-		/// Runs view work on the main thread, queued when called from another.
+		/// Runs view work on the main thread, queued when called from another
+		/// (and until the view has its native view, as foreachNativeView).
 		/// </summary>
 		protected void async(Action action){
+			if (_nativeView == null) { (maybeQueuedActions ??= new List<Action> ()).Add (action); return; }
 			AssertForceMainQueue.perform (action);
 		}
 	}

@@ -28,8 +28,8 @@ namespace jalrofen.view
 		/// <summary>Where the view's content stands scrolled (from its top).</summary>
 		public double ContentScrollPosition { get; private set; }
 
-		/// <summary>Adds a child view.</summary>
-		public void add(IPortableView child) => addSubviews(child);
+		/// <summary>Adds a child view (a card building its rows before base.create(): this view is made first).</summary>
+		public void add(IPortableView child) { nativeInit(() => { }); addSubviews(child); }
 
 		/// <summary>The frame's left and right edges and its height (the forms the home screen's views lay out by).</summary>
 		public double frameMinX => frame.x;

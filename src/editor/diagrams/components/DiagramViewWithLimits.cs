@@ -55,8 +55,8 @@ namespace ixsavo.view.design.editor.diagrams.components
         public override void create()
         {
             base.create();
-            headerLabelCell.addSubviews(headerLabelView, subcaptionLabelView);
             addSubviews(headerLabelCell);
+            headerLabelCell.addSubviews(headerLabelView, subcaptionLabelView);
             plot.settings = settings;
         }
 

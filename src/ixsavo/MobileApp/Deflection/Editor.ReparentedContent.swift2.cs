@@ -17,7 +17,7 @@ namespace ixsavo.view.design.editor
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override void create()
         {
-
+            base.create();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

@@ -39,7 +39,7 @@ namespace ixsavo.view.design.editor
 
         public bool displayingRightPanel { set {} }
 
-        public override void create() { }
+        public override void create() { base.create(); }
 
         public override void wireEvents() { }
 

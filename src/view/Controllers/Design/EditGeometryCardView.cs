@@ -60,7 +60,7 @@ namespace ixsavo.view.design.geometrycard
         /// <summary>
         /// Create subviews and event handlers. Does not wire event handlers.
         /// </summary>
-        public override void create() { }
+        public override void create() { base.create(); }
 
         /// <summary>
         /// Compute values and styles that depend on the model.

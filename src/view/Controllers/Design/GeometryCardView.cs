@@ -47,7 +47,7 @@ namespace ixsavo.view.design.geometrycard
         /// <summary>
         /// Create subviews and event handlers. Does not wire event handlers.
         /// </summary>
-        public override void create() { }
+        public override void create() { base.create(); }
 
         /// <summary>
         /// Want to get notified when the model updates, so that we can update our own state (not views).

@@ -63,7 +63,7 @@ namespace ixsavo.view.design.bracingcard
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public override void create ()
 		{
-
+			base.create ();
 		}
 		
 		theme theme => Singleton.inst.ixsavoTheme;
