@@ -22,7 +22,7 @@ namespace ixsavo.view.design.equations
     /// Show the equations on a single page. 
     /// For use on iPad and portrait desktop only.
     /// </summary>
-    class EquationsModuleView : APortableView
+    partial class EquationsModuleView : APortableView
     {
         ixsavo.view.beam.BindableLabelController boundToNumpad;
         /// <summary>The value the numpad now edits (the page marks it).</summary>

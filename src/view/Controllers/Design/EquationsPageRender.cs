@@ -9,6 +9,7 @@ namespace ixsavo.view.design.equations
     using jalrofen.view.structuredtext;
     using ixsavo.model.equations;
     using static EquationsModuleView;
+    using static jalrofen.core.typealiases;
     using static jalrofen.app.number_display_formatting;
 
     /// <summary>

@@ -11,7 +11,7 @@ namespace jalrofen.core
     {
         public static T? maybe<T>(T value) where T : struct => value;
 
-        public static class fonts
+        public static partial class fonts
         {
             /// <summary>The height of the UI's small font (captions, dates).</summary>
             public static double uiFontHeightSmall => 11;
