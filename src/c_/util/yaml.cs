@@ -8,7 +8,7 @@ namespace jalrofen.util {
 
         public static readonly ISerializer serializer = new SerializerBuilder()
             .WithNamingConvention(PascalCaseNamingConvention.Instance)
-            .EmitDefaults()
+            .ConfigureDefaultValuesHandling(DefaultValuesHandling.Preserve)
             .Build();
         public static IDeserializer deserializer = new DeserializerBuilder()
             .WithNamingConvention(CamelCaseNamingConvention.Instance)

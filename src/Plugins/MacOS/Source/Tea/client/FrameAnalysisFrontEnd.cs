@@ -20,7 +20,7 @@ namespace ixsavo.solve
     {
         public static ixtaro.framer.model IterateSolve(FrameDesignFile designFile, IReadOnlyDictionary<string, IBeamSetupModel> beams = null)
         {
-            var solverModel = new ixtaro.framer.model { nodes = new List<node>(), beams = new List<beam>(), loads = new List<FrameLoad>(), nodeLoads = new node_force_load[0] };
+            var solverModel = new ixtaro.framer.model { nodes = new List<node>(), beams = new List<ixtaro.framer.beam>(), loads = new List<FrameLoad>(), nodeLoads = new node_force_load[0] };
             var nodesLookup = new Dictionary<string, node>();
             foreach (var n in designFile.nodes ?? new frame_node[0])
             {
@@ -35,7 +35,7 @@ namespace ixsavo.solve
                 IBeamSetupModel design = null;
                 if (beams == null || !beams.TryGetValue(c.id, out design) || design == null || design.material == null || design.crossSection == null)
                     throw new ArgumentException("connection " + c.id + " has no beam design with a material and a section");
-                var member = new beam
+                var member = new ixtaro.framer.beam
                 {
                     node0 = nodesLookup[c.nodeA],
                     node1 = nodesLookup[c.nodeB],

@@ -16,12 +16,12 @@ namespace ixsavo.dao {
 
         static public void save(string collection, IxsavoModel.BeamAnalysisModel model, user_context userContext)
         {
-            persistence.save(collection, model, userContext);
+            persistence.storeObject(userContext, collection, (ixsavo.model.PersistedModel)model, false, true);
         }
 
         static public void delete(string collection, string id, user_context userContext)
         {
-            persistence.delete(collection, id, userContext);
+            persistence.deleteObject(userContext, collection, id);
         }
         }
 }

@@ -1,0 +1,25 @@
+using System.IO;
+using System.Net;
+
+namespace jalrofen.util.net {
+    public static partial class SimpleClient {
+
+        static HttpWebRequest setup_get(string url) {
+            var req = (HttpWebRequest)WebRequest.Create(url);
+            req.AllowAutoRedirect = false;
+            req.Method = "GET";
+            return req;
+        }
+
+        static HttpWebResponse requestResponse(HttpWebRequest req, request_options? opts) {
+            return (HttpWebResponse)req.GetResponse();
+        }
+
+        static string readResponseAsString(HttpWebResponse res) {
+            using (res)
+            using (var reader = new StreamReader(res.GetResponseStream())) {
+                return reader.ReadToEnd();
+            }
+        }
+    }
+}
