@@ -134,7 +134,6 @@ namespace compat { }
 namespace dag.algorithms.computational_geometry { }
 namespace dag.algorithms.unit_conversion { }
 namespace dag.collections { }
-namespace dc.lib.collections { }
 namespace denario.model.transfer { }
 namespace denario.model.transfer.factory { }
 namespace denario.model.transfer.results { }
