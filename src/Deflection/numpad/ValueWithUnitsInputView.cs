@@ -11,7 +11,7 @@ using ixsavo.view.design.panel;
 
 namespace ixsavo.view.design.numpad
 {
-    class ValueWithUnitsInputView : APortableView
+    partial class ValueWithUnitsInputView : APortableView
     {
         public class BindableLabelControllerAdapter : BindableLabelController
         {
@@ -25,6 +25,8 @@ namespace ixsavo.view.design.numpad
 
             public override void writeToModel(double? _value, unit_info units)
             {
+                view.onValueChanging?.Invoke();
+                view.setValue(_value is double written ? new value_with_units(written, units) { displayUnits = units } : (value_with_units?)null);
                 view._onValueChanged?.Invoke(_value is double value ? new value_with_units(value, units) : (value_with_units?)null);
             }
 
@@ -63,7 +65,7 @@ namespace ixsavo.view.design.numpad
 
         public Func<string, string> labelFormatter{ set { _labelFormatter = value; } }
 
-        public Action<value_with_units?> onValueChanged{ set { _onValueChanged = value; } }
+        public Action<value_with_units?> onValueChanged{ get { return _onValueChanged; } set { _onValueChanged = value; } }
 
         private LightweightUserUnitsFacade userUnits => new LightweightUserUnitsFacade(_userContext.persistentState, _semantic); 
 

@@ -5,7 +5,7 @@ using jalrofen.numerics;
 
 namespace ixsavo.view.numpad
 {
-	internal class NumpadState
+	internal partial class NumpadState
 	{
 		private readonly NumberController _controller = new NumberController();
 		private unit_info? _units;

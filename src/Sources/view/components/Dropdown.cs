@@ -8,15 +8,15 @@ using _mi = System.Runtime.CompilerServices.MethodImplOptions;
 
 namespace jalrofen.view.components {
 
-    internal class Dropdown : LabelButtonUIViewEx {
+    internal partial class Dropdown : LabelButtonUIViewEx {
 
-        public (string, string)[] options { [MethodImpl(_mi.NoInlining)]set => this.label.options = value; }
+        public (string, string)[] options { [MethodImpl(_mi.NoInlining)]set => this.DataSource = Array.ConvertAll(value, o => o.Item1); }
 
         Action<string> valueSelected; public Action<string> onValueSelected { [MethodImpl(_mi.NoInlining)]set => valueSelected = value; }
 
         string currentValue = null; public string value { [MethodImpl(_mi.NoInlining)]set => currentValue = value; }
 
-        theme theme { [MethodImpl(_mi.NoInlining)]get => LabelUITheme.Current; }
+        theme theme { [MethodImpl(_mi.NoInlining)]get => global::ixsavo.view.design.ThemeController.instance.currentTheme; }
 
         [MethodImpl(_mi.NoInlining)]
         public override void create() {
@@ -24,11 +24,11 @@ namespace jalrofen.view.components {
 
             var theme = this.theme;
 
-            this.label.align = AlignmentX.Center;
+            this.Text = this.selectedItem as string ?? this.Placeholder;
 
-            this.init((lb)=>{
-                this.label.position = new vectors.Vector(-theme.whitespaceHorizontal, 0);
-                this._updateSubviews();
+            this.nativeInit(()=>{
+                this.TextColor = theme.textColor;
+                this.invalidate();
             });
         }
 
@@ -36,27 +36,27 @@ namespace jalrofen.view.components {
         public override void style() {
             base.style();
             var theme = this.theme;
-            this.label.font = theme.fonts.normal;
-            this.label.textBrush = theme.getBrushOrText(style,"primary");
-            this.label.backgroundBrush = theme.getBrushOrTransparent(style,"backgroundPrimary");
-            this.label.border = theme.hasBrushOrText(style,"primaryBorder");
+            this.TextFont = theme.editableFont ?? this.TextFont;
+            this.TextColor = this.PrimaryStyle.ForegroundColor ?? theme.textColor;
+            this.selected_BackgroundColor = this.SelectedBackgroundColor;
+            this.selected_TextColor = this.SelectedTextColor;
 
-            this.backgroundBrush = theme.getBrushOrTransparent(style,"background");
+            this.BackgroundColor = this.UnselectedItemColor;
 
-            this.init();
+            this.invalidate();
         }
 
         [MethodImpl(_mi.NoInlining)]
         public override void wireEvents()
-            => evtHub.wire(addHandlerLeftMouse, this.touched);
+            => this.wireAction(this.touched);
 
         [MethodImpl(_mi.NoInlining)]
         public override void unwireEvents()
-            => evtHub.unwire(removeHandlerLeftMouse);
+            => this.unwireAction(this.touched);
 
         [MethodImpl(_mi.NoInlining)]
         public void setValue(string value)
-            => label.selected = value;
+            => this.select(value);
 
         [MethodImpl(_mi.NoInlining)]
         public Dropdown() : base() { }

@@ -1,7 +1,7 @@
 namespace beamer.localization
 {
     // The home screen's button titles.
-    static class Strings
+    static partial class Strings
     {
         public const string Edit = "Edit";
         public const string CopyLink = "Copy Link";

@@ -4,7 +4,7 @@ using jalrofen.numerics;
 
 namespace ixsavo.model.design.loads
 {
-    class ConstraintModel : SinglePointThingOnABeam, IThingOnABeam
+    partial class ConstraintModel : SinglePointThingOnABeam, IThingOnABeam
     {
         private string _id;
         private string _type;

@@ -3,7 +3,7 @@ using Newtonsoft.Json;
 
 namespace ixsavo.model.design.loads
 {
-	internal class LoadModel : SinglePointThingOnABeam, IThingOnABeam, ILoad
+	internal partial class LoadModel : SinglePointThingOnABeam, IThingOnABeam, ILoad
 	{
 		private string _id;
 		private value_with_units _position;

@@ -3,7 +3,7 @@ using Newtonsoft.Json;
 
 namespace ixsavo.model.design.loads
 {
-	internal class LoadModelEx : IThingOnABeam, ILoad
+	internal partial class LoadModelEx : IThingOnABeam, ILoad
 	{
 		private string _id;
 		private value_with_units _position1;

@@ -41,6 +41,7 @@ namespace ixsavo.view.design.controller {
                 this.calculatedModel_ = design;
                 this.fullResults_ = results;
             }
+            ixsavo.model.design.loads.ConstraintModel.takeReactions(design.supports, results);
             this.refreshRulerResults();
             this.BeamCalculated?.Invoke(new SHBeamCalculationResult(design, results));
             return results;

@@ -23,10 +23,11 @@ using ixsavo.view.design.numpad;
 
 using ixsavo.model.design;
 using ixsavo.model.design.loads;
+using SI = beamer.localization;
 
 namespace ixsavo.view.design.loadpanel
 {
-    class LoadEditView : APortableView
+    partial class LoadEditView : APortableView
     {
         [MethodImpl (MethodImplOptions.NoInlining)]
         public LoadEditView()
@@ -58,15 +59,15 @@ namespace ixsavo.view.design.loadpanel
         string appliedModelType;
 
         static readonly ILookup<string, DeflectionStrings> loadToStringKeys = new[] {
-            new KeyValuePair<string,DeflectionStrings>(LoadModel.MOMENT_CLOCKWISE_1_DESIGNATION,DeflectionStrings.BEAM_LOAD_CLOCKWISE_MOMENT),
-            new KeyValuePair<string,DeflectionStrings>(LoadModel.MOMENT_CLOCKWISE_2_DESIGNATION,DeflectionStrings.BEAM_LOAD_CLOCKWISE_MOMENT),
-            new KeyValuePair<string,DeflectionStrings>(LoadModel.MOMENT_COUNTERCLOCKWISE_1_DESIGNATION,DeflectionStrings.BEAM_LOAD_COUNTERCLOCKWISE_MOMENT),
-            new KeyValuePair<string,DeflectionStrings>(LoadModel.MOMENT_COUNTERCLOCKWISE_2_DESIGNATION,DeflectionStrings.BEAM_LOAD_COUNTERCLOCKWISE_MOMENT),
-            new KeyValuePair<string,DeflectionStrings>(LoadModel.FORCE_UP_1_DESIGNATION,DeflectionStrings.BEAM_LOAD_DOWNWARD_PUNCTUAL_FORCE),
-            new KeyValuePair<string,DeflectionStrings>(LoadModel.FORCE_UP_2_DESIGNATION,DeflectionStrings.BEAM_LOAD_DOWNWARD_PUNCTUAL_FORCE),
-            new KeyValuePair<string,DeflectionStrings>(LoadModel.FORCE_DOWN_1_DESIGNATION,DeflectionStrings.BEAM_LOAD_UPWARD_PUNCTUAL_FORCE),
-            new KeyValuePair<string,DeflectionStrings>(LoadModel.FORCE_DOWN_2_DESIGNATION,DeflectionStrings.BEAM_LOAD_UPWARD_PUNCTUAL_FORCE),
-            new KeyValuePair<string,DeflectionStrings>(LoadModelEx.LINEAR_DISTRIBUTED_LOAD_DESIGNATION,DeflectionStrings.BEAM_LINEAR_DISTRIBUTED_LOAD)
+            new KeyValuePair<string,DeflectionStrings>(LoadModel.MOMENT_CLOCKWISE_1_DESIGNATION,DeflectionStrings.moment_load),
+            new KeyValuePair<string,DeflectionStrings>(LoadModel.MOMENT_CLOCKWISE_2_DESIGNATION,DeflectionStrings.moment_load),
+            new KeyValuePair<string,DeflectionStrings>(LoadModel.MOMENT_COUNTERCLOCKWISE_1_DESIGNATION,DeflectionStrings.moment_load),
+            new KeyValuePair<string,DeflectionStrings>(LoadModel.MOMENT_COUNTERCLOCKWISE_2_DESIGNATION,DeflectionStrings.moment_load),
+            new KeyValuePair<string,DeflectionStrings>(LoadModel.FORCE_UP_1_DESIGNATION,DeflectionStrings.point_load),
+            new KeyValuePair<string,DeflectionStrings>(LoadModel.FORCE_UP_2_DESIGNATION,DeflectionStrings.point_load),
+            new KeyValuePair<string,DeflectionStrings>(LoadModel.FORCE_DOWN_1_DESIGNATION,DeflectionStrings.point_load),
+            new KeyValuePair<string,DeflectionStrings>(LoadModel.FORCE_DOWN_2_DESIGNATION,DeflectionStrings.point_load),
+            new KeyValuePair<string,DeflectionStrings>(LoadModelEx.LINEAR_DISTRIBUTED_LOAD_DESIGNATION,DeflectionStrings.distributed_force_load)
         }.ToLookup(k => k.Key, v => v.Value);
 
         public void applyModel (IThingOnABeam model)
@@ -85,9 +86,9 @@ namespace ixsavo.view.design.loadpanel
         void applyModel(LoadModel model)
         {
             _model = model;
-            position1.setValue(model.position1);
-            position2.setValue(model.position2);
-            magnitude1.setValue(model.force1);
+            position1.setValue(model.position);
+            position2.setValue(model.position);
+            magnitude1.setValue(model.magnitude);
 
             applyStyling (model);
         }
@@ -97,8 +98,8 @@ namespace ixsavo.view.design.loadpanel
             _model = model;
             position1.setValue(model.position1);
             position2.setValue(model.position2);
-            magnitude1.setValue(model.force1);
-            magnitude2.setValue(model.force2);
+            magnitude1.setValue(model.magnitude1);
+            magnitude2.setValue(model.magnitude2);
 
             applyStyling (model);
         }
@@ -106,15 +107,15 @@ namespace ixsavo.view.design.loadpanel
         void applyModel(ConstraintModel model)
         {
             _model = model;
-            position1.setValue(model.position1);
-            position2.setValue(model.position2);
+            position1.setValue(model.position);
+            position2.setValue(model.position);
 
             var _forceResult = model.forceReaction();
             var _momentResult = model.momentReaction();
 
-            magnitude1.setValue(_forceResult != null ? _forceResult.force1 : null);
+            magnitude1.setValue(_forceResult != null ? _forceResult.magnitude : null);
 
-            magnitude2.setValue(_momentResult != null ? _momentResult.force1 : null);
+            magnitude2.setValue(_momentResult != null ? _momentResult.magnitude : null);
 
             applyStyling (model);
         }
@@ -198,7 +199,7 @@ namespace ixsavo.view.design.loadpanel
             categoryDropdown.CornerRadius = 4;
             categoryDropdown.SelectedTextColor = theme.contrastorPalette.main.id;
             categoryDropdown.LayoutHeight = 20;
-            categoryDropdown.WidthPolicy = DropdownItemWidthPolicy.MATCH_PARENT;
+            categoryDropdown.FillPolicy = FillPolicy.MATCH_PARENT;
             categoryDropdown.PrimaryStyle = StyleApplier.primary;
             categoryDropdown.DisableShadows = true;
             categoryDropdown.ShinyItems = true;
@@ -396,7 +397,7 @@ namespace ixsavo.view.design.loadpanel
             setNeedsLayout();
         }
 
-        void onValueChanged()
+        void onValueChanged(value_with_units? written = null)
         {
             if (!enabled) return;
             if (_model == null) return;
@@ -404,21 +405,21 @@ namespace ixsavo.view.design.loadpanel
             if (_model is LoadModel)
             {
                 var model = _model as LoadModel;
-                model.position1 = position1.value;
-                model.force1 = magnitude1.value;
+                model.position = position1.value;
+                model.magnitude = magnitude1.value;
             }
             else if (_model is LoadModelEx)
             {
                 var model = _model as LoadModelEx;
                 model.position1 = position1.value;
-                model.force1 = magnitude1.value;
+                model.magnitude1 = magnitude1.value;
                 model.position2 = position2.value;
-                model.force2 = magnitude2.value;
+                model.magnitude2 = magnitude2.value;
             }
             else if (_model is ConstraintModel)
             {
                 var model = _model as ConstraintModel;
-                model.position2 = position2.value;
+                model.position = position2.value;
             }
 
             _designViewController.scheduleSynchronization();
