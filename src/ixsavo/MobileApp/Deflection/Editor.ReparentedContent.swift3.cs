@@ -32,7 +32,7 @@ using beamer.crosssection.info;
 using beamer.crosssection.compose;
 using beamer.crosssection.materials;
 using static beamer.crosssection.sketchers.shape_drawing_functions;
-using static ixsavo.view.appearance;
+using ixsavo.view.appearance;
 using static ixsavo.view.appearance.general;
 using static ixsavo.view.controls_settings;
 using beamer.calculations;

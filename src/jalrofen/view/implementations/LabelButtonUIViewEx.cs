@@ -7,7 +7,7 @@ namespace jalrofen.view
 	/// A button drawn by the portable layer: its background (drawBackgroundHandler), then its image or its text
 	/// in the middle. A click on it, while enabled, calls onClick.
 	/// </summary>
-	class LabelButtonUIViewEx : APortableView
+	partial class LabelButtonUIViewEx : APortableView
 	{
 		public Action<IPortableView> onClick;
 
@@ -72,6 +72,7 @@ namespace jalrofen.view
 			{
 				g.DrawString(_text, _textFont, new SolidBrush(currentTextColor), w / 2, h / 2, HorizontalAlignment.Center, VerticalAlignment.Center);
 			}
+			drawForegroundHandler(g);
 
 			base.paint(g);
 		}
