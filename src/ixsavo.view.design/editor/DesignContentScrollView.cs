@@ -386,6 +386,9 @@ namespace ixsavo.view.design.editor
                 _designViewController.relayoutScrollView = LayoutSubviews;
                 _designViewController.invalidateScrollViewAndMessageViewCallback = maybeUpdateMessageView;
                 _designViewController.invalidateScrollViewGeometryCardsCallback = updateGeometryCards;
+                _designViewController.shearDiagram = _shearDiagramView;
+                _designViewController.momentDiagram = _momentDiagramView;
+                _designViewController.deflectionDiagram = _deflectionDiagramView;
             }
             addSubviews(leftColumn.Concat(rightColumn).Select(row => row.view).Where(view => view != null).ToArray());
             onUpdateViewModel();

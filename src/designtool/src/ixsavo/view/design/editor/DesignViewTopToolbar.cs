@@ -43,7 +43,7 @@ namespace ixsavo.view.design.editor
 
 		public override void LayoutSubviews()
 		{
-			jalrofen.@__ assertionFrame = this.frame;
+			object assertionFrame = this.frame;
 
 			jalrofen.util.assertions.AssertNotNull(assertionFrame, out var checkedFrame, out var isFrameSet);
 
@@ -98,5 +98,7 @@ namespace ixsavo.view.design.editor
 		{
 			updateUndoState();
 		}
+
+		static void logger(string message) => jalrofen.util.logging.Logger.debug(message);
 	}
 }
