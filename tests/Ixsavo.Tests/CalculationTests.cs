@@ -86,24 +86,6 @@ namespace Ixsavo.Tests
         }
 
         [Fact]
-        public void OpeningAStoredDesignCalculatesItOnceTheThrottleFires()
-        {
-            TestProgram.start(TestProgram.newHome());
-            var stored = force(support(support(design(), "A", "simple_support", 0), "B", "hinge_support", L), L / 2, -10000);
-            stored.modelId = "opened";
-            jalrofen.app.PersistenceService.Default.ModelFileIO.save(stored);
-            var screen = new BeamDesignViewController();
-            var calculated = new System.Threading.ManualResetEventSlim();
-            full_results results = default;
-            screen.BeamCalculated += r => { results = r.results; calculated.Set(); };
-            screen.openModel("opened", true);
-            Assert.False(calculated.IsSet);
-            Assert.True(calculated.Wait(5000));
-            Near(5000, R(results, "A"), "RA");
-            Near(10000 * L / 4, screen.calculationController.fullResults.Value.summary.Value.maxMoment.value, "Mmax");
-        }
-
-        [Fact]
         public void CantileverWithAUniformLoad()
         {
             double w = 2000;

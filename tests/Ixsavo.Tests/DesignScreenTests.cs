@@ -48,7 +48,13 @@ namespace Ixsavo.Tests
             var content = new DesignContentScrollView { designViewController = screen };
             content.create();
             Assert.NotNull(screen.momentDiagram);
+            var calculated = new ManualResetEventSlim();
+            double reactionA = 0;
+            screen.BeamCalculated += r => { reactionA = r.results.reactions.constraintResultsById["A"].force; calculated.Set(); };
             screen.openModel("screen", true);
+            Assert.False(calculated.IsSet); // the calculation waits for the 280 ms throttle
+            Assert.True(calculated.Wait(5000));
+            Assert.Equal(P / 2, reactionA, 6);
 
             var deadline = DateTime.UtcNow.AddSeconds(5);
             while (plotOf(screen.deflectionDiagram)?.plot == null && DateTime.UtcNow < deadline)
