@@ -7,7 +7,7 @@ using beamer.model.enums;
 using beamer.model.store;
 
 namespace beamer.db {
-	internal class SectionInfoDatabaseService {
+	internal partial class SectionInfoDatabaseService {
 		private readonly List<ShapeInfo> sections = new List<ShapeInfo>();
 		private readonly Dictionary<string, ShapeInfo> byDesignation = new Dictionary<string, ShapeInfo>(System.StringComparer.OrdinalIgnoreCase);
 

@@ -5,7 +5,7 @@ using jalrofen.view;
 using ixsavo.view.crosssections.library;
 
 namespace ixsavo.view.summary {
-    class DeflectionShapeSummaryView : ShapeSummaryView {
+    partial class DeflectionShapeSummaryView : ShapeSummaryView {
         public MenuButton? selectButton;
 
         theme selectButtonTheme => new theme.android {

@@ -14,7 +14,7 @@ using jalrofen.util.collections;
 
 namespace jalrofen.view
 {
-    class PortableController<V> : IPortableController where V : IPortableView
+    partial class PortableController<V> : IPortableController where V : IPortableView
     {
         [Weak]
         INativeController _nativeController;

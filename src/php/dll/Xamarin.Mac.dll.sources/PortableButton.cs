@@ -8,7 +8,7 @@ namespace jalrofen.view
 	using System;
 	using System.Collections.Generic;
 
-	internal class PortableButton : APortableView
+	internal partial class PortableButton : APortableView
 	{
 		public stylesheet NormalStyle;
 		public stylesheet HighlightedStyle;

@@ -20,7 +20,7 @@ namespace jalrofen.core.config
 namespace jalrofen.app
 {
     /// <summary>The user's design preferences: the moment of inertia (axis) the beam is designed about.</summary>
-    class user_design_preferences
+    partial class user_design_preferences
     {
         public static readonly user_design_preferences shared = new user_design_preferences();
         public shape_property_key preferred_design_axis_moment_of_inertia = shape_property_key.inertia_xx;

@@ -15,7 +15,7 @@ using beamer.crosssection.info;
 
 namespace ixsavo.view.crosssections.library
 {
-    class GeometryListView : PortableListView<string, ShapeInfo>
+    partial class GeometryListView : PortableListView<string, ShapeInfo>
     {
         number_display_formatting _notation;
         LightweightUserUnitsFacade _units;
@@ -24,11 +24,11 @@ namespace ixsavo.view.crosssections.library
         theme _theme;
         color _headerBackgroundColor;
 
-        public number_display_formatting notation { set { } }
+        public number_display_formatting notation { set { _notation = value; } }
 
-        public LightweightUserUnitsFacade units { set { } }
+        public LightweightUserUnitsFacade units { set { _units = value; } }
 
-        public CrossSectionsLibraryModelContext modelContext { set { } }
+        public CrossSectionsLibraryModelContext modelContext { set { _modelContext = value; } }
 
         public string sectionTypeCategory { set { } }
 
@@ -40,10 +40,10 @@ namespace ixsavo.view.crosssections.library
 
         theme theme
         {
-            set { }
+            set { _theme = value; }
         }
 
-        public color headerBackgroundColor { set { } }
+        public color headerBackgroundColor { set { _headerBackgroundColor = value; } }
 
         public override void wireEvents()
         {
@@ -119,7 +119,7 @@ namespace ixsavo.view.crosssections.library
                 (key) =>
                 {
                     leagueCell.name.TextColor = _theme.primary;
-                    leagueCell.strName.Text = $"{_notation.format_number_tr(rowData.key.ToDouble())}";
+                    leagueCell.strName.Text = $"{_notation.format(rowData.key.ToDouble())}";
                     leagueCell.key_.Text = $"{rowData.key}";
                     leagueCell.shape_name.Text = rowData.name;
                 });

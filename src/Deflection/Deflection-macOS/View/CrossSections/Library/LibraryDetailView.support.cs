@@ -22,9 +22,9 @@ namespace jalrofen.core.config
 namespace ixsavo.view.crosssections.library
 {
     /// <summary>Fonts and spacing of the cross-section library's property rows.</summary>
-    static class Deflection
+    static partial class Deflection
     {
-        public static class Scheme
+        public static partial class Scheme
         {
             public static Font SmallLabelFont => new Font("", 11);
             public static Font SmallBoldLabelFont => new Font("", 11, FontStyle.Bold, null);

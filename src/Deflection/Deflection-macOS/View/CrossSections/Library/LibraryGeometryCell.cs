@@ -15,7 +15,7 @@ using ixsavo.view.crosssections;
 
 namespace ixsavo.view.crosssections.library
 {
-    class LibraryGeometryCell : PortableCellView
+    partial class LibraryGeometryCell : PortableCellView
     {
         private ReadOnlyCrossSectionView iconView;
         private PortableLabelView leftLabel;
@@ -56,9 +56,9 @@ namespace ixsavo.view.crosssections.library
         {
             base.recycle();
             iconView.model = null;
-            leftLabel.text = null;
-            bottomLeftLabel.text = null;
-            rightLabel1.text = null;
+            leftLabel.Text = null;
+            bottomLeftLabel.Text = null;
+            rightLabel1.Text = null;
         }
 
         public void receiveProps(in ShapeInfo model, in int index, 
@@ -68,8 +68,8 @@ namespace ixsavo.view.crosssections.library
             )
         {
             rowData = model;
-            materialColor = MaterialColors.ColorForMaterial(rowData.Material);
-            materialLabel = rowData.Material.Label() ?? "UNKNOWN MATERIAL";
+            materialColor = MaterialColors.ColorForMaterial(rowData.material);
+            materialLabel = rowData.material.Label() ?? "UNKNOWN MATERIAL";
             dbLabel = model.DbLabel ?? "–";
             iconView.model = model.Binding;
         }
@@ -77,7 +77,7 @@ namespace ixsavo.view.crosssections.library
         public void receiveProps(in ShapeInfo model, (double? dcr, double? ver, double? mcr) scores)
         {
             receiveProps(model, 0, null, null, number_display_formatting.engineering_notation);
-            rightLabel1.text = null;
+            rightLabel1.Text = null;
         }
 
         public override void create()
@@ -85,13 +85,13 @@ namespace ixsavo.view.crosssections.library
             contentView.style.borderWidth = 1;
             contentView.style.borderColor = theme.listItemBorder;
 
-            leftLabel = new PortableLabelView(this.nsView.GetContainerFor(this));
-            bottomLeftLabel = new PortableLabelView(this.nsView.GetContainerFor(this));
-            rightLabel1 = new PortableLabelView(this.nsView.GetContainerFor(this));
+            leftLabel = new PortableLabelView();
+            bottomLeftLabel = new PortableLabelView();
+            rightLabel1 = new PortableLabelView();
 
-            leftLabel.font = Deflection.Scheme.SmallBoldLabelFont;
-            bottomLeftLabel.font = Deflection.Scheme.StandardItalicLabelFont;
-            rightLabel1.font = Deflection.Scheme.SmallLabelFont;
+            leftLabel.Font = Deflection.Scheme.SmallBoldLabelFont;
+            bottomLeftLabel.Font = Deflection.Scheme.StandardItalicLabelFont;
+            rightLabel1.Font = Deflection.Scheme.SmallLabelFont;
 
             iconView = new ReadOnlyCrossSectionView(false);
             addSubview(iconView);

@@ -1,0 +1,95 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using beamer.crosssection.info;
+using ixsavo.crosssection.info;
+
+namespace ixsavo.crosssection.info
+{
+    /// <summary>A favourite section of the user's: the category it is listed under and how it reads.</summary>
+    class FavoriteUserTypesProfile
+    {
+        public string category;
+        public string description;
+    }
+}
+
+namespace ixsavo.crosssection.library
+{
+    /// <summary>Finds the user's favourite for a category of sections.</summary>
+    class FavoritesUtil
+    {
+        const int maxFavorites = 20;
+
+        /// <summary>The latest favourite of the category among the user's favourites, or null.</summary>
+        public FavoriteUserTypesProfile favoritesForCategory(string category, Func<int, List<FavoriteUserTypesProfile>> favoritesUpTo) =>
+            favoritesUpTo(maxFavorites).FirstOrDefault(f => f.category == category);
+    }
+
+    /// <summary>The icon (its description) a category of sections is shown with.</summary>
+    class TypeIcon
+    {
+        public string description;
+
+        /// <summary>The category's name as the user reads it ("c_channel": "C channel").</summary>
+        public TypeIcon iconForCategoryName(string category)
+        {
+            var words = (category ?? "").Replace('_', ' ');
+            return new TypeIcon { description = words.Length == 0 ? words : char.ToUpperInvariant(words[0]) + words.Substring(1) };
+        }
+    }
+}
+
+namespace jalrofen.app
+{
+    partial class user_design_preferences
+    {
+        const string favoritesKey = "section_favorites";
+        readonly List<(string name, int rotation)> favorites = new List<(string name, int rotation)>();
+
+        /// <summary>Makes the section (by designation) the latest favourite, with the rotation it was picked at.</summary>
+        public void AddFavoriteShapeInfo(string name, int rotation)
+        {
+            favorites.RemoveAll(f => f.name == name);
+            favorites.Insert(0, (name, rotation));
+        }
+
+        /// <summary>Joins the favourites stored at earlier runs behind the current ones and stores them all.</summary>
+        public void merge_user_persisted_items()
+        {
+            var stored = Platform.Current?.IS?.LoadString(favoritesKey);
+            if (!string.IsNullOrEmpty(stored))
+                foreach (var item in Newtonsoft.Json.Linq.JArray.Parse(stored))
+                    if (!favorites.Any(f => f.name == (string)item["name"]))
+                        favorites.Add(((string)item["name"], (int)item["rotation"]));
+            var all = new Newtonsoft.Json.Linq.JArray(favorites.Select(f => new Newtonsoft.Json.Linq.JObject { ["name"] = f.name, ["rotation"] = f.rotation }));
+            Platform.Current?.IS?.StoreString(favoritesKey, all.ToString(Newtonsoft.Json.Formatting.None));
+        }
+
+        /// <summary>The rotation a favourite section was picked at, or null when it is none.</summary>
+        public int? rotationOf(string name) => favorites.Where(f => f.name == name).Select(f => (int?)f.rotation).FirstOrDefault();
+
+        /// <summary>The latest favourites (up to count), with the category each section is listed under.</summary>
+        public List<FavoriteUserTypesProfile> get_profile_favorites(string profile, int count) =>
+            favorites.Take(count).Select(f => new { f, shape = global::beamer.db.SectionSearchService.instance?.dataServices?.SectionInfoDatabaseService?.findByDesignation(f.name) })
+                .Where(x => x.shape != null)
+                .Select(x => new FavoriteUserTypesProfile { category = x.shape.sectionType, description = $"{x.f.name} ({x.f.rotation}°)" }).ToList();
+    }
+}
+
+namespace beamer.crosssection.info
+{
+    static class ShapeInfoDesignation
+    {
+        extension(ShapeInfo shape)
+        {
+            /// <summary>The section's designation: its column name in the section tables (US, else SI).</summary>
+            public string ColumnName => shape.designationFPS ?? shape.designationSI;
+            public string name => shape.designationFPS ?? shape.designationSI;
+            public string key => shape.designationFPS ?? shape.designationSI;
+            public string AiscColumnName() => shape.designationFPS ?? shape.designationSI;
+            /// <summary>The rotation the section was last picked at (a favourite), else none.</summary>
+            public int ToFlippedI() => jalrofen.app.user_design_preferences.shared.rotationOf(shape.designationFPS ?? shape.designationSI) ?? 0;
+        }
+    }
+}
