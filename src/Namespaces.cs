@@ -151,8 +151,6 @@ namespace ixsavo.components { }
 namespace ixsavo.config { }
 namespace ixsavo.controller { }
 namespace ixsavo.core.config { }
-namespace ixsavo.crosssection.info { }
-namespace ixsavo.crosssection.library { }
 namespace ixsavo.crosssection.model.design { }
 namespace ixsavo.domain.conversion.document_mode_conversions { }
 namespace ixsavo.domain.host_integration.feedback_service { }
@@ -322,7 +320,6 @@ namespace ixsavo.view.eurocodes { }
 namespace ixsavo.view.eurocodes.ratiocontent { }
 namespace ixsavo.view.focus_context { }
 namespace ixsavo.view.framematerial { }
-namespace ixsavo.view.geometrylibrary { }
 namespace ixsavo.view.integration { }
 namespace ixsavo.view.loremipsum { }
 namespace ixsavo.view.materiallibrary.MaterialCards { }

@@ -236,6 +236,7 @@ namespace jalrofen.view
 
 		void _addSubviews(IPortableView[] views, bool addToFront){
 			AssertForceMainQueue.perform (()=>{
+				nativeInit (()=>{ });
 				if (addToFront)
 					subviews.AddRange (views);
 				else

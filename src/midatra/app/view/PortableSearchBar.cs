@@ -16,6 +16,9 @@ namespace jalrofen.view
 			}
 		}
 
+		// Tells the listener the text searched for (the native field calls it on each edit).
+		internal void emitSearchTextChanged(string text) => _searchTextChanged?.Invoke(text);
+
 		public color foregroundColor
 		{
 			set

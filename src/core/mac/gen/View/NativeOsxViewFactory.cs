@@ -34,6 +34,8 @@ namespace jalrofen.view
                 return (N)(INativeView)new NativeOsxViewPagerView();
             if (type == typeof(INativeTextBox))
                 return (N)(INativeView)new NativeOsxTextBox();
+            if (type == typeof(INativeSearchBar))
+                return (N)(INativeView)new NativeOsxSearchBar();
             if (type == typeof(INativeTextView))
                 return (N)(INativeView)new ixtaro.osx.view.NativeOsxTextView();
             if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(INativeListView<,>))
