@@ -7,7 +7,7 @@ namespace jalrofen.view
 	/// A view written once for every platform. Its native view puts it on screen
 	/// and calls back into it to lay out and paint.
 	/// </summary>
-	internal interface IPortableView
+	internal partial interface IPortableView
 	{
 		INativeView nativeView { get; set; }
 		List<IPortableView> subviews { get; }

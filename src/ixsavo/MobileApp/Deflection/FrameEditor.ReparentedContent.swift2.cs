@@ -46,7 +46,11 @@ namespace ixsavo.view.design.editor
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override void create()
         {
-
+            contentScrollView = new FrameDesignContentScrollView();
+            contentScrollView.frameDesignViewController = controller;
+            contentScrollView.frameEditor = new FrameEditor { frameDesignViewController = controller };
+            base.create();
+            addSubviews(contentScrollView);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -70,7 +74,8 @@ namespace ixsavo.view.design.editor
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override void LayoutSubviews()
         {
-
+            contentScrollView.frame = new rectangle(0, 0, frame.width, frame.height);
+            contentScrollView.LayoutSubviews();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

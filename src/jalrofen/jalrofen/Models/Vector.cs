@@ -294,6 +294,7 @@ namespace jalrofen.vectors
         public Vector plusY(double dy) => new Vector(X, Y + dy);
 
         public static Vector right => new Vector(1.0, 0.0);
+        [JsonIgnore]
         public Vector direction => Unit;
 
         public static Vector Zero { [MethodImpl(MethodImplOptions.NoInlining)]get => new Vector(0.0, 0.0); }

@@ -7,7 +7,7 @@ namespace jalrofen.view
 	using jalrofen.config;
 	using jalrofen.xrpc;
 
-	internal class PortableCellView : PortableStrongReferenceView<INativeCellView>
+	internal partial class PortableCellView : PortableStrongReferenceView<INativeCellView>
 	{
 		public string Text
 		{

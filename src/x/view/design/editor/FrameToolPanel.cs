@@ -63,6 +63,8 @@ namespace ixsavo.view.design.editor
 		private bool casesPanelPendingReload = false;
 		private bool settingsViewPendingReload = false;
 
+		private rectangle backgroundCell, contentCell;
+
 		#endregion
 
 		#region Initialization.
@@ -77,13 +79,13 @@ namespace ixsavo.view.design.editor
 			settingsView = new ixsavo.view.settings.ApplicationSettingsPanel();
 
 			showCasesButton = new LabelButtonUIViewEx();
-			showCasesButton.text = "Cases";
+			showCasesButton.Text = "Cases";
 			showMaterialButton = new LabelButtonUIViewEx();
-			showMaterialButton.text = "Materials";
+			showMaterialButton.Text = "Materials";
 			showSectionsButton = new LabelButtonUIViewEx();
-			showSectionsButton.text = "Sections";
+			showSectionsButton.Text = "Sections";
 			showSettingsButton = new LabelButtonUIViewEx();
-			showSettingsButton.text = "Settings";
+			showSettingsButton.Text = "Settings";
 
 			selectedView = beamPanel;
 			selectedButton = showCasesButton;
@@ -103,10 +105,10 @@ namespace ixsavo.view.design.editor
 
 		public override void wireEvents()
 		{
-			showCasesButton.MouseDown += onShowCasesButtonMouseDown;
-			showMaterialButton.MouseDown += onShowMaterialButtonMouseDown;
-			showSectionsButton.MouseDown += onShowSectionsButtonMouseDown;
-			showSettingsButton.MouseDown += onShowSettingsButtonMouseDown;
+			showCasesButton.onClick += onShowCasesButtonMouseDown;
+			showMaterialButton.onClick += onShowMaterialButtonMouseDown;
+			showSectionsButton.onClick += onShowSectionsButtonMouseDown;
+			showSettingsButton.onClick += onShowSettingsButtonMouseDown;
 
 			theme.onSharedUnitsChanged += onSharedUnitsChanged;
 			theme.onNotationSettingsChanged += onNotationSettingsChanged;
@@ -124,10 +126,10 @@ namespace ixsavo.view.design.editor
 
 		public override void unwireEvents()
 		{
-			showCasesButton.MouseDown -= onShowCasesButtonMouseDown;
-			showMaterialButton.MouseDown -= onShowMaterialButtonMouseDown;
-			showSectionsButton.MouseDown -= onShowSectionsButtonMouseDown;
-			showSettingsButton.MouseDown -= onShowSettingsButtonMouseDown;
+			showCasesButton.onClick -= onShowCasesButtonMouseDown;
+			showMaterialButton.onClick -= onShowMaterialButtonMouseDown;
+			showSectionsButton.onClick -= onShowSectionsButtonMouseDown;
+			showSettingsButton.onClick -= onShowSettingsButtonMouseDown;
 
 			theme.onSharedUnitsChanged -= onSharedUnitsChanged;
 			theme.onNotationSettingsChanged -= onNotationSettingsChanged;
@@ -144,7 +146,7 @@ namespace ixsavo.view.design.editor
 
 		public override void LayoutSubviews()
 		{
-			rectangle frame = this.relativeRenderFrame;
+			rectangle frame = this.frame;
 
 			if (frame.area == 0.0f)
 				return;
@@ -174,14 +176,14 @@ namespace ixsavo.view.design.editor
 				PortableCellView.cutLeftRectangle(ref subframe, ref frame, frame.width / (4 - i));
 				switch (i)
 				{
-					case 0: showCasesButton.relativeRenderFrame = subframe; break;
-					case 1: showMaterialButton.relativeRenderFrame = subframe; break;
-					case 2: showSectionsButton.relativeRenderFrame = subframe; break;
-					case 3: showSettingsButton.relativeRenderFrame = subframe; break;
+					case 0: showCasesButton.frame = subframe; break;
+					case 1: showMaterialButton.frame = subframe; break;
+					case 2: showSectionsButton.frame = subframe; break;
+					case 3: showSettingsButton.frame = subframe; break;
 				}
 			}
 
-			selectedView.relativeRenderFrame = frame;
+			selectedView.frame = frame;
 		}
 		#endregion
 
@@ -207,7 +209,7 @@ namespace ixsavo.view.design.editor
 			selectSectionPanel.setHasUnsavedChanges(false);
 			selectSectionPanel.setShouldAddNewShape(false);
 
-			selectedView.relativeRenderFrame = relativeRenderFrame;
+			selectedView.frame = frame;
 			selectedView.style();
 			selectedView.hidden = false;
 		}
@@ -221,7 +223,7 @@ namespace ixsavo.view.design.editor
 			setHiddenFlags();
 			LayoutSubviews();
 
-			materialLibraryPanel.relativeRenderFrame = relativeRenderFrame;
+			materialLibraryPanel.frame = frame;
 			materialLibraryPanel.style();
 			materialLibraryPanel.hidden = false;
 
@@ -237,7 +239,7 @@ namespace ixsavo.view.design.editor
 			setHiddenFlags();
 			LayoutSubviews();
 
-			settingsView.relativeRenderFrame = relativeRenderFrame;
+			settingsView.frame = frame;
 			settingsView.style();
 			settingsView.hidden = false;
 
@@ -253,7 +255,7 @@ namespace ixsavo.view.design.editor
 			setHiddenFlags();
 			LayoutSubviews();
 
-			selectedView.relativeRenderFrame = relativeRenderFrame;
+			selectedView.frame = frame;
 			selectedView.style();
 			selectedView.hidden = false;
 		}
@@ -314,7 +316,7 @@ namespace ixsavo.view.design.editor
 
 		private void updateSettingsView()
 		{
-			settingsView.receiveProps(_frameDesignViewController.userContext.units, _frameDesignViewController.userContext.validationSettings);
+			settingsView.receiveProps(_frameDesignViewController.userContext.units, _frameDesignViewController.userContext.numberDisplayNotation, _frameDesignViewController.userContext.flipMomentSign);
 		}
 
 		private void updateMaterialListView()

@@ -5,7 +5,7 @@ namespace jalrofen.drawing {
     /// The portable drawing surface: the screens draw through it, OsxGraphics puts it on a CGContext and
     /// SvgGraphics writes it as SVG.
     /// </summary>
-    internal interface IGraphics : IDisposable {
+    internal partial interface IGraphics : IDisposable {
         int? LogicalWidth { get; }
         int? LogicalHeight { get; }
         double? LogicalScale { get; }

@@ -39,8 +39,8 @@ namespace ixsavo.view.design.casespanel
 		ixsavo.model.design.IBeamSetupModel beamModelValue;
 		PersistedCrossSectionModel sectionValue;
 
-		public frame_connection connection {[MethodImpl(MethodImplOptions.NoInlining)] set {  } }
-		public IBeamSetupModel beamModel {[MethodImpl(MethodImplOptions.NoInlining)] set {  } }
+		public frame_connection connection {[MethodImpl(MethodImplOptions.NoInlining)] get { return connectionValue; } [MethodImpl(MethodImplOptions.NoInlining)] set { connectionValue = value; } }
+		public IBeamSetupModel beamModel {[MethodImpl(MethodImplOptions.NoInlining)] get { return beamModelValue; } [MethodImpl(MethodImplOptions.NoInlining)] set { beamModelValue = value; } }
 		public PersistedCrossSectionModel section {[MethodImpl(MethodImplOptions.NoInlining)] set {  } }
 	}
 
@@ -72,7 +72,7 @@ namespace ixsavo.view.design.casespanel
 		}
 	}
 	
-	class BeamPanel : PortableListView<string,beam_cell_view_data>
+	partial class BeamPanel : PortableListView<string,beam_cell_view_data>
 	{
 		FrameDesignViewController frameController;
 

@@ -1,0 +1,5 @@
+namespace jalrofen.drawing {
+    internal partial struct rectangle {
+        public double area => Width * Height;
+    }
+}
