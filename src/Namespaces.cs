@@ -259,7 +259,6 @@ namespace ixsavo.util.text { }
 namespace ixsavo.utils.math { }
 namespace ixsavo.value { }
 namespace ixsavo.view.Belvotor.f32_manager { }
-namespace ixsavo.view.appearance { }
 namespace ixsavo.view.appearance.buttons { }
 namespace ixsavo.view.beam.controller.selection { }
 namespace ixsavo.view.beam.mouse { }
@@ -268,7 +267,6 @@ namespace ixsavo.view.client.dao { }
 namespace ixsavo.view.contexts.db { }
 namespace ixsavo.view.controller { }
 namespace ixsavo.view.controller.edit { }
-namespace ixsavo.view.core { }
 namespace ixsavo.view.crosssections.fullview { }
 namespace ixsavo.view.design.bendingresult { }
 namespace ixsavo.view.design.bottomruler { }
@@ -481,7 +479,6 @@ namespace jalrofen.selectors.diagrams { }
 namespace jalrofen.serialization.Table { }
 namespace jalrofen.settings { }
 namespace jalrofen.shapes { }
-namespace jalrofen.stringextensions { }
 namespace jalrofen.strings { }
 namespace jalrofen.structures { }
 namespace jalrofen.style.internal_state.views { }
