@@ -53,6 +53,17 @@ namespace ixsavo.osx.view {
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
+        internal void pop() {
+            var controller = childStack.Pop();
+            windowView.AddSubview(currentChild.View);
+            currentChild.View.Frame = windowView.Frame;
+            controller.View.RemoveFromSuperview();
+            controller.RemoveFromParentViewController();
+            controller.ViewDidDisappear();
+            currentChild.ViewWillAppear();
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
         private void layoutOutside(NSView view) {
             view.Frame = new CGRect(-1000, -1000, 10, 10);
         }

@@ -33,6 +33,7 @@ namespace ixsavo.view.settings
 		{
 			UnitSettingsView.g_settingsActivity = this;
 			this.view.theme = theme;
+			this.view.create();
 			this.view.panel.embedded = this.embedded;
 
 			if (this.embedded)

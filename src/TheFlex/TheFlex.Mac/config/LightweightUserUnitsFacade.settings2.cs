@@ -8,7 +8,7 @@ namespace jalrofen.config
 	// The user's units as the units settings screen (UnitSettingsView) shows and sets them.
 	internal partial class LightweightUserUnitsFacade
 	{
-		static readonly MeasurementType[] settingsTypes = { MeasurementType.Length, MeasurementType.Force, MeasurementType.Moment, MeasurementType.Pressure, MeasurementType.ForcePerLength, MeasurementType.MomentOfInertia };
+		static readonly MeasurementType[] settingsTypes = { MeasurementType.Length, MeasurementType.MomentOfInertia, MeasurementType.Force, MeasurementType.Moment, MeasurementType.Pressure, MeasurementType.ForcePerLength };
 
 		/// <summary>For each measurement type the user picks a unit for, the units offered (in their table's order).</summary>
 		public Dictionary<MeasurementType, Dictionary<unit_info, unit_info_data>> preferredUnits =>

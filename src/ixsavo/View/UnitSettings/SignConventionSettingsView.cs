@@ -38,7 +38,7 @@ namespace ixsavo.view.settings
 
         public override void create()
         {
-            base.create();
+            nativeInit(() => { });
 
             title = new PortableLabelView();
             title.text = "Sign Convention";
@@ -57,6 +57,7 @@ namespace ixsavo.view.settings
             momentButton.isFocusable = false;
             momentButton.alignment = Alignment.MIDDLE_CENTER;
             Controls.Add(momentButton);
+            base.create();
 
 
         }

@@ -55,6 +55,7 @@ namespace ixsavo.view.settings
 
 		public override void create()
 		{
+			base.create();
 			placement = _userContext.platform().newUpgradePlacementView();
 			scrollView.addSubview(placement);
 
@@ -79,9 +80,9 @@ namespace ixsavo.view.settings
 			var y = 100.0;
 			System.Array.ForEach(this.children, child =>
 				{
+					scrollView.addSubview(child);
 					child.frame = new numeric_rect(numeric_point.Zero, width, child.measure().height_at_width(width));
 					PortablePosition.relativeToPositionInParent(child, child.frame, anchor.CENTER_TOP, new numeric_point(width / 2, y));
-					scrollView.addSubview(child);
 					y = y + (double)child.frame.height;
 				});
 

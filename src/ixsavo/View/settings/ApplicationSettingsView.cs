@@ -52,10 +52,11 @@ namespace ixsavo.view.settings
 			topToolbar.userContext = _userContext;
 			topToolbar.theme = _theme;
 			topToolbar.title = _title;
-			topToolbar.onGoBack = onGoBack;
+			topToolbar.onGoBack = () => onGoBack();
 			panel = new ApplicationSettingsPanel();
 			panel.userContext = _userContext;
 			panel.theme = _theme;
+			addSubviews(children);
 		}
 
 		public override void LayoutSubviews()

@@ -61,8 +61,19 @@ namespace jalrofen.view
 
 		public void pushp<T>(user_context userContext, object context, activity_props props, Action onPop = null) where T : IPortableController
 		{
-			var nativeController = new NativeOsxController { portableController = Activator.CreateInstance<T>(), popDelegateAction = onPop };
-			((CustomNavigationController)NSApplication.SharedApplication.KeyWindow.ContentViewController).push(nativeController);
+			var navigationController = (CustomNavigationController)NSApplication.SharedApplication.KeyWindow.ContentViewController;
+			// userContext, props, contextData, view and create are PortableController<V>'s, out of the constraint's reach.
+			dynamic activity = Activator.CreateInstance<T>();
+			activity.userContext = userContext;
+			activity.props = props;
+			activity.contextData = context as string;
+			var nativeController = new NativeOsxController { portableController = (T)activity, portableView = activity.view };
+			nativeController.popDelegateAction = () => { navigationController.pop(); onPop?.Invoke(); };
+			activity.createAndSetNativeView(null);
+			activity.view.Frame = new jalrofen.drawing.rectangle(0, 0, (double)navigationController.View.Frame.Width, (double)navigationController.View.Frame.Height);
+			activity.create();
+			navigationController.push(nativeController);
+			nativeController.ViewWillAppear();
 		}
 
 		public Padding screenSafeAreaInsets => new Padding(0);

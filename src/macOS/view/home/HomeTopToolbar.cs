@@ -70,7 +70,7 @@ namespace ixsavo.view.home
             exportPdfButton.SavePdfButton.Text = beamer.localization.Strings.SavePDF;
             exportPdfButton.SavePdfInAppButton.Text = beamer.localization.Strings.SaveInApp;
 
-            base.create();
+            nativeInit(() => { });
             backgroundColor = lightTheme.bg;
             Add(
                 newFrameButton,

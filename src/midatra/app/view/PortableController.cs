@@ -31,6 +31,8 @@ namespace jalrofen.view
         {
             get
             {
+                if (_view == null)
+                    _view = Activator.CreateInstance<V>();
                 return _view;
             }
             set
