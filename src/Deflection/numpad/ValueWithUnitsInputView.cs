@@ -51,7 +51,7 @@ namespace ixsavo.view.design.numpad
         public stylesheet style{ set { _style = value; } }
         public stylesheet editingStyle{ set { _editingStyle = value; } }
         public stylesheet subtleStyle{ set { _subtleStyle = value; } }
-        public BindableLabelControllerAdapter adapter{ set { _adapter = value; } }
+        public BindableLabelControllerAdapter adapter{ get { return _adapter; } set { _adapter = value; } }
 
         public bool isReadOnly{ set { _isReadOnly = value; } }
 

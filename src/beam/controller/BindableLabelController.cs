@@ -37,7 +37,7 @@ namespace ixsavo.view.beam {
 		ixsavo.view.numpad.NumpadState readFromModel ();
 	}
 	
-	internal abstract class BindableLabelController : IBindableLabelController {
+	internal abstract partial class BindableLabelController : IBindableLabelController {
 		readonly Label label;
 		System.Threading.Timer cursorTimer;
 		bool cursorVisible;

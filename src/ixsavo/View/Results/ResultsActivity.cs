@@ -22,6 +22,8 @@ namespace ixsavo.view.results
 
         public theme theme => togglesAreDark.value ? theme.dark : theme.light;
         BeamDesignViewController designViewController;
+        /// <summary>Where the results of the design saved last are kept (its dataset's file name follows the design's id).</summary>
+        readonly ixsavo.persistence.design_results_collection _designServices = new ixsavo.persistence.design_results_collection(PersistenceService.Default);
 
         public override void create()
         {
@@ -49,24 +51,25 @@ namespace ixsavo.view.results
         public override void initView()
         {
             view.userContext = _userContext;
-            view.session = new ixsavo.persistence.design_results_collection(g_persistenceService);
+            view.session = new ixsavo.persistence.design_results_collection(PersistenceService.Default);
 
             view.initView();
 
-            view.backButtonClick = null;
+            view.onGoBack = null;
 
             designViewController = new BeamDesignViewController();
             registerDesignObserver();
 
-            designViewController.structuralSection.view.userContext = _userContext;
-            designViewController.beam.view.units = _userContext.userUnits;
-            designViewController.beam.view.userContext = _userContext;
+            designViewController.userContext = _userContext;
+            designViewController.userUnits = _userContext.units;
+            designViewController.userContext = _userContext;
+            designViewController.sectionStresses = view;
             designViewController.onSectionPreferencesChanged(_userContext.preferences_section);
 
             view.designConfigurationPanel.view.designViewController = designViewController;
-            view.designConfigurationPanel.view.userContext = jalrofenApp.userContext;
-            view.designPanel.view.designViewController = designViewController;
-            designViewController.updateView();
+            view.designConfigurationPanel.view.userContext = App.Current.mobileApp.userContext;
+            view.designViewController = designViewController;
+            designViewController.viewModelChanged();
         }
 
         public override void onUpdateViewModel()

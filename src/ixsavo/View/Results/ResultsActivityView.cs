@@ -23,22 +23,52 @@ namespace ixsavo.view.results
     internal class ResultsActivityView : ResultsPanel
     {
         HookableNumpadView numpad;
+        readonly LedgerLineLabel leftLedgerLineLabel = new LedgerLineLabel(), rightLedgerLineLabel = new LedgerLineLabel();
+
+        /// <summary>The user's context (units, notation) and the stored results of the design the screen shows.</summary>
+        public user_context userContext { get; set; }
+        public ixsavo.persistence.design_results_collection session { get; set; }
+
+        /// <summary>The design's configuration panel (the tool panel: loads, material, sections, settings, cases).</summary>
+        public readonly PortableController<ixsavo.view.design.editor.ToolPanel> designConfigurationPanel = new PortableController<ixsavo.view.design.editor.ToolPanel> { view = new ixsavo.view.design.editor.ToolPanel() };
+
+        /// <summary>Raised when a view of the screen takes the user's focus.</summary>
+        public event Action<FocusableView> onFocus;
+
+        /// <summary>The panel takes the user's units and notation.</summary>
+        public void initView() => style(userContext.units, userContext.numberDisplayNotation);
+
+        /// <summary>Shows or hides the numpad with its ledger line.</summary>
+        void setNumpadVisible(bool visible)
+        {
+            numpad.setVisible(visible);
+            leftLedgerLineLabel.setVisible(visible);
+            rightLedgerLineLabel.setVisible(visible);
+        }
+
+        /// <summary>A line of the ledger under the numpad: the value edited, and what it is given in.</summary>
+        class LedgerLineLabel : PortableLabelView
+        {
+            string text_ = "";
+            public string text { get => text_; set { text_ = value; Text = value; } }
+        }
 
         public override void create()
         {
             base.create();
 
             numpad = new HookableNumpadView();
-            Controls.Add(numpad);
-            numpad.layoutRequest = handleNumpadLayoutRequest;
+            Add(numpad);
+            numpad.relayoutRequest = handleNumpadLayoutRequest;
+            Add(leftLedgerLineLabel, rightLedgerLineLabel);
 
-            userContext = jalrofenApp.userContext;
+            userContext = App.Current.mobileApp.userContext;
         }
 
         public override void wireEvents()
         {
             base.wireEvents();
-            numpad.wireEvents();
+            numpad?.wireEvents();
             onFocus += handleChildViewFocus;
         }
 
@@ -53,61 +83,61 @@ namespace ixsavo.view.results
            
             
             base.LayoutSubviews();
-            numpad.updateColorSubscription();
-            numpad.svm.spacing = _theme.getSpacing(AreaType.button_interior);
+            numpad.style();
+            numpad.spacing = ThemeController.instance.currentTheme.space;
             
-            numpad.layoutSubviews();
-            numpad.invalidateView();
+            numpad.LayoutSubviews();
+            numpad.invalidate();
         }
 
         void handleNumpadLayoutRequest()
         {
             numpad.bounds = new double[] {207,393,352,481};
-            numpad.visible = true;
+            numpad.setVisible(true);
             LayoutSubviews();
-            numpad.invalidateView();
+            numpad.invalidate();
         }
 
         void handleChildViewFocus(FocusableView sender)
         {
             bool displayNumpad = false;
-            if(sender is PortableTextField)
+            if(sender is ValueWithUnitsInputView)
             {
-                PortableTextField textField = sender as PortableTextField;
-                displayNumpad |= textField.svm.getNumpadRuleBasedFunctions().Length > 0;
-                displayNumpad |= textField.svm.getNumpadRuleBasedMenus().Length > 0;
+                ValueWithUnitsInputView textField = sender as ValueWithUnitsInputView;
+                displayNumpad |= textField.adapter.getNumpadRuleBasedFunctions().Length > 0;
+                displayNumpad |= textField.adapter.getNumpadRuleBasedMenus().Length > 0;
                 if(displayNumpad)
                 {
-                    numpad.setViewModel(textField.svm);
-                    setLedgerLineLabelText(textField.svm, ixsavoApp.userUnits);
+                    numpad.wireUpSelectionToNumpad(textField.adapter, userContext.units);
+                    setLedgerLineLabelText(textField.adapter, userContext.units);
                 }
                 else
                 {
-                    setLedgerLineLabelText(textField.svm, null);
+                    setLedgerLineLabelText(textField.adapter, null);
                 }
             }
-            numpad.invalidateControl();
+            numpad.invalidate();
             setNumpadVisible(displayNumpad);
 
         }
 
         void setLedgerLineLabelText(ixsavo.view.beam.BindableLabelController controller, LightweightUserUnitsFacade units)
         {
-            leftLedgerLineLabel.text = controller.valueString();
-            rightLedgerLineLabel.text = controller.referenceLabel();
+            leftLedgerLineLabel.text = controller.displayValue;
+            rightLedgerLineLabel.text = controller.displayUnits;
 
             if (units != null)
             {
-                var u = units.getPreferredUnits(controller.quantity);
-                leftLedgerLineLabel.text = leftLedgerLineLabel.text.Replace("*",u.name);
-                rightLedgerLineLabel.text = rightLedgerLineLabel.text.Replace("*", u.symbol);
+                var u = units.unitFor(controller.quantity);
+                leftLedgerLineLabel.text = leftLedgerLineLabel.text.Replace("*",u.nameId);
+                rightLedgerLineLabel.text = rightLedgerLineLabel.text.Replace("*", units.labelFor(u));
             }
         }
 
         void makeEveryFocusableViewNonEditable( FocusableView excludedView)
         {
-            var allViews = GetDescendents().Select(desc=>desc.unwrap() as FocusableView).ToList();
-            foreach(var desc in allViews) if(desc != null && desc != excludedView) desc.Focus = false;
+            var allViews = subviews.depthFirstTraverse().Select(desc=>desc as FocusableView).ToList();
+            foreach(var desc in allViews) if(desc != null && desc != excludedView) desc.clearFocus();
         }
 
     }

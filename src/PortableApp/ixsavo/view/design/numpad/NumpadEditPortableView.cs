@@ -173,8 +173,8 @@ namespace ixsavo.view.design.numpad {
 
 			double buttonSize = Math.Min(150, Math.Round(targetNumpadWidth / (IsHorizontalNumpadMode ? 3 : 6)));
 
-			double columnSeparator = 6;
-			double rowSeparator = 6;
+			double columnSeparator = spacing;
+			double rowSeparator = spacing;
 			double row_y = paddingAtTop + rowSeparator * 2 + buttonSize;
 			double row_x = paddingAtLeft + columnSeparator;
 

@@ -83,6 +83,7 @@ namespace ixsavo.view.design.controller {
 			this.refreshAnnotationViews();
 			this.updateUndoState();
 			this.recalculate(forceImmediate: false);
+			this.onModelUpdated?.Invoke(this.model.design);
 		}
 
 		/// <summary>The stored cross-section of the design being edited (kept under the design's id; null when there is none).
@@ -120,6 +121,7 @@ namespace ixsavo.view.design.controller {
 			design.revision = ((int.TryParse(previousRevision, out var r) ? r : 0) + 1).ToString();
 			design.updatedOn = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
 			this.persistenceService?.storeObject(this.userContext, ((PersistedModel)design).collection, design, false, true);
+			this.onModelSaved?.Invoke(design);
 			this.undoHistoryController.pushToHistory(design);
 			if(reload) this.viewModelController.load(design);
 		}
