@@ -14,7 +14,7 @@ using Xunit;
 
 namespace Ixsavo.Tests
 {
-    /// <summary>A stored design opened on the design screen (its controller and content): after the calculation its diagrams show the results.</summary>
+    /// <summary>A stored design opened on the design screen (its activity, view, controller and content): after the calculation its diagrams show the results.</summary>
     public class DesignScreenTests
     {
         const double E = 200e9, I = 1e-4, L = 6, P = 10000;
@@ -45,9 +45,20 @@ namespace Ixsavo.Tests
             TestProgram.start(TestProgram.newHome());
             jalrofen.app.PersistenceService.Default.ModelFileIO.save(simplySupportedWithAMidSpanLoad());
             var screen = new BeamDesignViewController();
-            var content = new DesignContentScrollView { designViewController = screen };
-            content.create();
+            // The design screen as DesignViewActivity shows it when pushed with the controller as its context.
+            var activity = new ixsavo.view.design.DesignViewActivity { view = new DesignView(), userContext = jalrofen.app.App.Current.mobileApp.userContext };
+            activity.setContext(screen);
+            var nativeController = new jalrofen.view.NativeOsxController { portableController = activity, portableView = activity.view };
+            activity.createAndSetNativeView(null);
+            activity.view.frame = new jalrofen.drawing.rectangle(0, 0, 1200, 800);
+            activity.create();
+            nativeController.ViewWillAppear();
+            var content = activity.view.contentScrollView;
+            Assert.Contains(content, activity.view.subviews);
+            Assert.Same(screen.sectionStresses, activity.view.subviews.OfType<ixsavo.view.design.resultspanel.ResultsPanel>().Single());
             Assert.NotNull(screen.momentDiagram);
+            Assert.Contains(screen.momentDiagram, content.subviews);
+            Assert.True(screen.momentDiagram.frame.width > 0); // the content laid out its cards beside the results panel
             var calculated = new ManualResetEventSlim();
             double reactionA = 0;
             screen.BeamCalculated += r => { reactionA = r.results.reactions.constraintResultsById["A"].force; calculated.Set(); };

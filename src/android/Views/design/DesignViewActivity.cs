@@ -34,22 +34,32 @@ using type = ixsavo.app.InterfaceStyles.type;
 
 namespace ixsavo.view.design {
   internal class DesignViewActivity : PortableController<DesignView> {
+    /// <summary>The app's context the screen works in: where the designs are stored.</summary>
+    protected object Context => _userContext.persistenceService;
+
+    // The design controller reaches the view through setContext (DesignView.setModel) before create.
     public override void create() {
+      view.userContext = _userContext;
+      view.create();
     }
 
     public override void initView() {
     }
 
     public override void viewWillAppear() {
+      view.onLayoutSubviews();
     }
 
     public override void wireEvents() {
+      view.wireEvents();
     }
 
     public override void unwireEvents() {
+      view.unwireEvents();
     }
 
     public override void deviceShaken() {
+      view.shake();
     }
   }
 }

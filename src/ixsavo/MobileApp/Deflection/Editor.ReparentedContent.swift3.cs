@@ -41,7 +41,7 @@ using static ixsavo.view.design.limit_state_result_panel;
 
 namespace ixsavo.view.design.editor
 {
-    class ShakeController
+    partial class ShakeController
     {
         INativeAlert alert;
         public BeamDesignViewController appController;

@@ -8,7 +8,7 @@ namespace ixsavo.view.design.controller {
 	/// the load situations of other codes) that <see cref="BeamDesignViewController"/> still addresses but that this
 	/// program does not show: it keeps what it is given.
 	/// </summary>
-	class OtherProductPanel {
+	partial class OtherProductPanel {
 		public OtherProductPanel() { }
 		public OtherProductPanel(LightweightUserUnitsFacade userUnits) => this.userUnits = userUnits;
 

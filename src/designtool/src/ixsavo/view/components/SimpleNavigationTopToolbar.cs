@@ -38,8 +38,8 @@ namespace ixsavo.view.components
 
 		public override void create()
 		{
-			addSubviews(back_button);
 			base.create();
+			addSubviews(back_button);
 		}
 
 		public override void LayoutSubviews()

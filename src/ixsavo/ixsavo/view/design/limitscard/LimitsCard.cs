@@ -20,7 +20,7 @@ namespace ixsavo.view.design.limitscard
 {
     using static ColorSpecification;
 
-    class LimitsCard : APortableView
+    partial class LimitsCard : APortableView
     {
         BeamDesignViewController _designViewController;
 

@@ -53,6 +53,7 @@ namespace ixsavo.view.design.resultspanel
 
             group = new PlotViewGroupHelper(diagramsView);
             group.cascadeProperties();
+            base.create();
         }
 
         public override void style()

@@ -14,10 +14,34 @@ using ixsavo.view.design.controller;
 using ixsavo.view.design.editor.diagrams.components;
 using ixsavo.view.design.numpad;
 using ixsavo.view.design.resultspanel;
+// Joined: the top toolbar is this program's; the serviceability, design-limits and connection-limits views are its limits card, the bracing views its bracing card.
+using DesignNavigationTopToolbar = ixsavo.view.design.editor.DesignViewTopToolbar;
+using ServiceabilityView = ixsavo.view.design.limitscard.LimitsCard;
+using DesignLimitsView = ixsavo.view.design.limitscard.LimitsCard;
+using ConnectionLimitsView = ixsavo.view.design.limitscard.LimitsCard;
+using ShearBracingView = ixsavo.view.design.bracingcard.BracingCard;
+using FlangeBracingView = ixsavo.view.design.bracingcard.BracingCard;
+// Another product's parts (its report controllers, connection-design tables, diagram strip and y axis, screen breakpoints): see OtherProductPanel.
+using Serviceability = ixsavo.view.design.controller.OtherProductPanel;
+using ShearBracing = ixsavo.view.design.controller.OtherProductPanel;
+using FlangeBracing = ixsavo.view.design.controller.OtherProductPanel;
+using DesignLimits = ixsavo.view.design.controller.OtherProductPanel;
+using ConnectionLimits = ixsavo.view.design.controller.OtherProductPanel;
+using DiagramYAxis = ixsavo.view.design.controller.OtherProductPanel;
+using DiagramStripView = ixsavo.view.design.controller.OtherProductPanel;
+using Limits = ixsavo.view.design.controller.OtherProductPanel;
+using TL = ixsavo.view.design.controller.OtherProductPanel;
+using TV = ixsavo.view.design.controller.OtherProductPanel;
+using VM = ixsavo.view.design.controller.OtherProductPanel;
+using MemberModel = ixsavo.view.design.controller.OtherProductPanel;
+using LengthUnitsBindableLabelController = ixsavo.view.design.controller.OtherProductPanel;
+using IMemberEngineeringModel = ixsavo.view.design.controller.OtherProductPanel;
+using Breakpoints = ixsavo.view.design.controller.OtherProductPanel;
+using Tweak = jalrofen.Tweak;
 
 namespace ixsavo.view.design.editor
 {
-	class DesignView : PortableGroupView
+	partial class DesignView : PortableGroupView
 	{
 		jalrofen.app.user_context _userContext;
 
@@ -59,7 +83,7 @@ namespace ixsavo.view.design.editor
 
 		public override void create()
 		{
-			backgroundColor = theme.primaryBackgroundColor;
+			backgroundColor = theme.solidBackground;
 
 			releaseFocusOnTap = true;
 
@@ -68,41 +92,53 @@ namespace ixsavo.view.design.editor
 				scrollView => {
 					var v = new jalrofen.view.PortableGroupView();
 
-					v.__set_frame((0f, 0f, 100f, 100f));
+					v.create();
+
+					v.frame = new rectangle(0f, 0f, 100f, 100f);
 
 					v.backgroundColor = theme.secondaryBackgroundColor;
 
-					scrollView.contentContainer.addSubview(v);
+					scrollView.addSubviews(v);
 
 					return v;
 				}
 			);
 
+			contentScrollView.designViewController = _appController;
+
+			addSubviews(contentScrollView);
+
 			transparentOverlay = new APortableView();
 
-			transparentOverlay.userInteractionEnabled = false;
+			addSubviews(transparentOverlay);
 
-			transparentOverlay.visible = false;
+			transparentOverlay.AllowsInteraction = false;
 
-			transparentOverlay.backgroundColor = theme.uiBackgroundColor.setAlpha(.8f);
+			transparentOverlay.hidden = true;
+
+			transparentOverlay.backgroundColor = theme.uiBackgroundColor.withAlpha(.8f);
 
 			leftButton = new LabelButtonUIViewEx();
 
+			addSubviews(leftButton);
+
 			styleLeftRightButton(leftButton);
 
-			leftButton.label = UIConstants.previousButtonText;
+			leftButton.Text = UIConstants.previousButtonText;
 
-			leftButton.visible = false;
+			leftButton.hidden = true;
 
 			rightButton = new LabelButtonUIViewEx();
 
+			addSubviews(rightButton);
+
 			styleLeftRightButton(rightButton);
 
-			rightButton.label = UIConstants.nextButtonText;
+			rightButton.Text = UIConstants.nextButtonText;
 
-			rightButton.visible = false;
+			rightButton.hidden = true;
 
-			var appUnits = _appController.model.settings.units;
+			var appUnits = _userContext.units;
 
 			var diagramYAxis = new DiagramYAxis(
 				_userContext.thresholds.lengthMinimumSignificantDifference,
@@ -258,7 +294,7 @@ namespace ixsavo.view.design.editor
 
 			_appController.model.modelChange.Add(() => {
 
-				var appUnits = _appController.model.settings.units;
+				var appUnits = _userContext.units;
 
 				var r = TL.designTable(
 					TV.isMember(_appController.model, _appController.model.member, appUnits),
@@ -311,9 +347,9 @@ namespace ixsavo.view.design.editor
 
 			var views = new System.Collections.Generic.List<IPortableView>();
 
-			views.AddRange(ListPool<IPortableView>.shared.rent());
+			views.AddRange(ListPool<IPortableView>.rent());
 			views.Add(new SpacerView { spacerWidth = Tweak.ui.largeSpacerWidth });
-			views.Add(topToolbar.view);
+			views.Add(topToolbar);
 			views.Add(diagramYAxis.mainView);
 			views.Add(new SpacerView { spacerWidth = Tweak.ui.largeSpacerWidth });
 			views.Add(reportsHeaderView); 
@@ -370,11 +406,17 @@ namespace ixsavo.view.design.editor
 
 			views.Add(new SpacerView { spacerWidth = Tweak.ui.maxSpacerWidth });
 
-			contentScrollView.contentContainer.addRange(views);
+			contentScrollView.addSubviews(views.ToArray());
 
-			ListPool<IPortableView>.shared.release(views);
+			ListPool<IPortableView>.release(views);
 
 			numpad = new HookableNumpadView();
+
+			maybeResultsPanel = new ResultsPanel { designViewController = _appController };
+
+			addSubviews(maybeResultsPanel);
+
+			_appController.sectionStresses = maybeResultsPanel;
 		}
 
 		public override void style()
@@ -417,7 +459,7 @@ namespace ixsavo.view.design.editor
 
 			removeListener(receiveTap, onLeftRightButtonTap);
 
-			hookNumpadLayoutRequest.clear(handleNumpadLayoutRequest);
+			numpad.relayoutRequest = null;
 
 			LengthUnitsBindableLabelController.unsetOnDisplayChange(onLengthUnitsDisplayChange);
 
@@ -435,14 +477,14 @@ namespace ixsavo.view.design.editor
 
 			_appController.model.useHostNavigationTapAction.Remove(onHostNavigationTap);
 
-			contentScrollView.viewportContentArea.Remove(onViewportContentAreaChanged);
+			contentScrollView.Scrolled = null;
 
 			shakeController?.unwireEvents();
 		}
 
 		public override void LayoutSubviews()
 		{
-			jalrofen.@__ assertionFrame = this.frame;
+			object assertionFrame = this.frame;
 
 			jalrofen.util.assertions.AssertNotNull(assertionFrame, out var checkedFrame, out var isFrameSet);
 
@@ -457,11 +499,17 @@ namespace ixsavo.view.design.editor
 
 		void layoutDesktopView(jalrofen.drawing.rectangle _frame)
 		{
-			contentScrollView.__set_frame(_frame);
+			contentScrollView.frame = new rectangle(_frame.x, _frame.y, _frame.width - resultsPanelWidth, _frame.height);
 
-			var viewportFrame = contentScrollView.viewportFrame;
+			contentScrollView.onLayoutSubviews();
 
-			jalrofen.@__ assertionFrame = contentScrollView.scrollableContentFrame;
+			maybeResultsPanel.frame = new rectangle(_frame.x + _frame.width - resultsPanelWidth, _frame.y, resultsPanelWidth, _frame.height);
+
+			maybeResultsPanel.onLayoutSubviews();
+
+			var viewportFrame = contentScrollView.frame;
+
+			object assertionFrame = contentScrollView.scrollableContentFrame;
 
 			jalrofen.util.assertions.AssertNotNull(assertionFrame, out var checkedContentFrame, out var isContentFrameSet);
 
@@ -473,9 +521,9 @@ namespace ixsavo.view.design.editor
 
 				transparentOverlay.frame = new rectangle(0f, 0f, max(contentFrame.width, frame.width), max(contentFrame.height, frame.height));
 
-			} else jalrofen.util.assertions.Die("Invalid cast: " + checkedContentFrame?.GetType());
+			} else jalrofen.util.assertions.Fail("Invalid cast: " + checkedContentFrame?.GetType());
 
-			var scrollableFrame = contentScrollView.scrollContentFrame;
+			var scrollableFrame = contentScrollView.scrollableContentFrame;
 
 			if(scrollableFrame.right < viewportFrame.right) {
 
@@ -487,7 +535,7 @@ namespace ixsavo.view.design.editor
 				var breadthf = _frame.height;
 #endif
 
-				var zoomf = jalrofen.assertions.ensure(_appController.model.plotRenderer.zoom);
+				var zoomf = jalrofen.util.assertions.ensure(_appController.model.plotRenderer.zoom);
 
 				// vertical plot padding: 1 + 2 * minZoom * ((breadthf / 2) - radius)
 
@@ -505,11 +553,11 @@ namespace ixsavo.view.design.editor
 
 				var restx = desttx + dopl - dopl2;
 
-				_appController.model.plotRenderer.transform.__set_tx(restx);
+				_appController.model.plotRenderer.transform.tx = restx;
 
 			}
 
-			var leftHandX = contentScrollView.viewportContentArea.left;
+			var leftHandX = contentScrollView.frame.left;
 
 			leftButton.frame = new rectangle(
 				leftHandX + LeftRightButton.contentPadding,
@@ -519,7 +567,7 @@ namespace ixsavo.view.design.editor
 			);
 
 			var rightHandX
-				  = contentScrollView.viewportContentArea.right
+				  = contentScrollView.frame.right
 				- LeftRightButton.contentPadding
 				- LeftRightButton.width;
 
@@ -543,11 +591,11 @@ namespace ixsavo.view.design.editor
 
 		public void shake() =>
 
-			shakeController?.startAnimation();
+			shakeController?.Shake();
 
 		void scrollFrameIntoView(jalrofen.drawing.rectangle targetFrame)
 		{
-			var viewportFrame = contentScrollView.viewportFrame;
+			var viewportFrame = contentScrollView.frame;
 
 			var contentFrame = contentScrollView.scrollableContentFrame;
 
@@ -557,13 +605,13 @@ namespace ixsavo.view.design.editor
 
 			if(targetRelativeToViewport.bottom - translation.y > contentFrame.height)
 
-				translation.y = targetRelativeToViewport.bottom;
+				translation.Y = targetRelativeToViewport.bottom;
 
 			if(targetRelativeToViewport.top - translation.y < 0)
 
-				translation.y = targetRelativeToViewport.y;
+				translation.Y = targetRelativeToViewport.y;
 
-			delayedScrollToPosition(-translation);
+			delayedScrollToPosition(-translation.origin);
 		}
 
 		void delayedScrollToPosition(jalrofen.vectors.Vector offset)
@@ -572,9 +620,9 @@ namespace ixsavo.view.design.editor
 
 			Action cd = () => {
 
-				contentScrollView.positionInScrollerDimension = offset;
+				contentScrollView.onScrolled(offset);
 
-				logger($"designView new content pos = {contentScrollView.positionInScrollerDimension}");
+				logger($"designView new content pos = {contentScrollView.contentOffset}");
 
 			};
 
@@ -590,7 +638,7 @@ namespace ixsavo.view.design.editor
 
 		void handleNumpadLayoutRequest()
 		{
-			update();
+			relayout();
 		}
 
 		void styleLeftRightButton(jalrofen.view.LabelButtonUIViewEx btn)
@@ -605,12 +653,12 @@ namespace ixsavo.view.design.editor
 
 		void onScreenInvalidated()
 		{
-			update();
+			relayout();
 		}
 
-		void onLeftRightButtonTap(FocusableView sender)
+		void onLeftRightButtonTap(IPortableView sender)
 		{
-			jalrofen.@__ maybeReportModel;
+			object maybeReportModel;
 
 			if(sender == leftButton) {
 
@@ -632,7 +680,7 @@ namespace ixsavo.view.design.editor
 
 				jalrofen.util.assertions.Fail("getValueOrThrow(): " + jalrofen.util.any_utils.toString(maybeReportModel));
 
-			var engineeringModel = reportModel as ixsavo.model.beam.IMemberEngineeringModel ?? jalrofen.util.assertions.Die<ixsavo.model.beam.IMemberEngineeringModel>("Invalid cast: " + reportModel?.GetType());
+			var engineeringModel = reportModel as IMemberEngineeringModel ?? jalrofen.util.assertions.Die<IMemberEngineeringModel>("Invalid cast: " + reportModel?.GetType());
 
 			background(nop);
 		}
@@ -651,7 +699,7 @@ namespace ixsavo.view.design.editor
 
 				_appController.model.rebuildPageInfo();
 
-				_appController.model.plotRenderer.__markNeedsDisplay();
+				_appController.model.plotRenderer.invalidate();
 
 			});
 		}
@@ -676,7 +724,7 @@ namespace ixsavo.view.design.editor
 			_appController.model.rebuildPageInfoFromDeflectionResults();
 		}
 
-		void onBottomBendingStressDiagramSeries((limitstate.load_combination, ixsavo.model.calculation.full_results, ixsavo.model.design.IBeamSetupModel)[] a)
+		void onBottomBendingStressDiagramSeries((global::limitstate.load_combination, ixsavo.model.calculation.full_results, ixsavo.model.design.IBeamSetupModel)[] a)
 		{
 			_appController.model.updateBottomBendingStressDiagramLimitsIfNeeded();
 
@@ -692,7 +740,7 @@ namespace ixsavo.view.design.editor
 
 		void onHostNavigationTap(jalrofen.view.FocusableView excludedView)
 		{
-			if(excludedView.nullable() is DiagramView && !leftButton.hidden && !rightButton.hidden) {
+			if(excludedView is DiagramView && !leftButton.isHidden && !rightButton.isHidden) {
 
 				logger("EXCLUDE DiagramView TAP ACTION");
 

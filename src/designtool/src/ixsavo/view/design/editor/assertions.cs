@@ -3,7 +3,7 @@ using System;
 namespace jalrofen.util
 {
 	/// <summary>Checks whose failure is a bug: they throw.</summary>
-	internal static class assertions
+	internal static partial class assertions
 	{
 		/// <summary>checkedValue is the value; isSet whether it is not null.</summary>
 		public static void AssertNotNull<T>(T value, out T checkedValue, out bool isSet)

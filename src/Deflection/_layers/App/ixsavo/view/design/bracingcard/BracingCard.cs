@@ -42,7 +42,7 @@ namespace ixsavo.view.design.bracingcard
 {
 	using value_with_units = jalrofen.numerics.value_with_units;
 
-	class BracingCard : APortableView
+	partial class BracingCard : APortableView
 
 	{		
 		LightweightUserUnitsFacade userUnits_;

@@ -1,7 +1,7 @@
 namespace ixsavo.view.design.editor
 {
 	/// <summary>The diagram cards' captions and their empty reading.</summary>
-	static class UIConstants
+	static partial class UIConstants
 	{
 		public const string shearDiagramCaption = "Shear", shearDiagramSubcaption = "V";
 		public const string momentDiagramCaption = "Moment", momentDiagramSubcaption = "M";
