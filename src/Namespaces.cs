@@ -440,7 +440,6 @@ namespace jalrofen.manifolddimensions.views { }
 namespace jalrofen.manipulation { }
 namespace jalrofen.messaging.dialog { }
 namespace jalrofen.mode.view { }
-namespace jalrofen.model { }
 namespace jalrofen.model.data { }
 namespace jalrofen.model.drawgram { }
 namespace jalrofen.model.history.edit { }

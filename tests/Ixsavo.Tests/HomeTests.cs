@@ -1,9 +1,13 @@
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using AppKit;
 using ixsavo.model.design;
 using ixsavo.model.design.loads;
 using ixsavo.osx.view;
+using ixsavo.view.design;
+using ixsavo.view.design.controller;
+using ixsavo.view.design.editor;
 using ixsavo.view.home;
 using jalrofen.app;
 using jalrofen.numerics;
@@ -81,6 +85,17 @@ namespace Ixsavo.Tests
             TestProgram.start(home);
             Assert.Equal(new[] { "recentModel" }, homeScreen().cardListView.items);
             Assert.Equal(6, newCards(homeScreen()).Length);
+        }
+
+        [Fact]
+        public void EditOnACardOpensItsDesignInTheEditor()
+        {
+            homeWithDesigns("Only");
+            ellipsisMenu(homeScreen(), "only").PerformActionForItem(0);
+            var navigation = (CustomNavigationController)NSApplication.SharedApplication.KeyWindow.ContentViewController;
+            var editor = Assert.IsType<DesignView>(((INativeView)navigation.currentChild.View).portableView);
+            var controller = (BeamDesignViewController)typeof(DesignView).GetField("_appController", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(editor);
+            Assert.Equal("only", controller.model.design.modelId);
         }
 
         [Fact]

@@ -69,6 +69,7 @@ namespace jalrofen.view
 			activity.contextData = context as string;
 			var nativeController = new NativeOsxController { portableController = (T)activity, portableView = activity.view };
 			nativeController.popDelegateAction = () => { navigationController.pop(); onPop?.Invoke(); };
+			if (context != null && !(context is string)) activity.setContext(context);
 			activity.createAndSetNativeView(null);
 			activity.view.Frame = new jalrofen.drawing.rectangle(0, 0, (double)navigationController.View.Frame.Width, (double)navigationController.View.Frame.Height);
 			activity.create();

@@ -16,6 +16,7 @@ using jalrofen.core.config;
 using jalrofen.drawing;
 using jalrofen.view;
 using ixsavo.model.design;
+using ixsavo.view.design;
 using ixsavo.view.design.controller;
 using ixsavo.view.util;
 using UIKit;
@@ -86,6 +87,7 @@ namespace ixsavo.view.home
             {
                 var designController = new BeamDesignViewController();
                 designController.openModel(id, true);
+                Platform.Current.UIFramework.pushp<DesignViewActivity>(_userContext, designController, new activity_props());
             }
             catch (FileNotFoundException)
             {
