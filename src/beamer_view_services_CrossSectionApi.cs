@@ -18,7 +18,7 @@ namespace beamer.view.services {
 			if (beamer.db.SectionSearchService.instance != null)
 				return;
 			var search = new beamer.db.SectionSearchService();
-			search.loadSync(beamer.db.SectionSearchService.defaultResourceFiles);
+			search.loadSync(beamer.SectionDatabaseListPersistence.visible_files);
 			beamer.db.SectionSearchService.instance = search;
 		}
 	}

@@ -9,7 +9,7 @@ using ixsavo.view.crosssections.library;
 
 namespace jalrofen.view
 {
-	class IndexTabContainer : PortableHorizontalScrollView
+	partial class IndexTabContainer : PortableHorizontalScrollView
 	{
 		public readonly List<CrossSectionTabIcon>
 			tabs = new List<CrossSectionTabIcon> ();
@@ -32,6 +32,7 @@ namespace jalrofen.view
 
 		public override void create ()
 		{
+			base.create ();
 			foreachNativeView (auguments, (_, vargs) => {
 				foreach (var view in tabs)
 				{
@@ -80,7 +81,7 @@ namespace jalrofen.view
 			tab.view.invalidate ();
 			tabs.Add (tab);
 			
-			addSubView (tab);
+			addSubviews (tab);
 		}
 
 		public override void LayoutSubviews ()
@@ -97,7 +98,7 @@ namespace jalrofen.view
 			{
 				highlighterView = new SelectionHighlighter();
 				highlighterView.fillColor = _highlighterColor;
-				addSubView(highlighterView);
+				addSubviews(highlighterView);
 			}
 
 			if(currentPage < tabs.Count)
@@ -113,7 +114,7 @@ namespace jalrofen.view
 			invalidate();
 		}
 		
-		public class SelectionHighlighter: APortableView {
+		public partial class SelectionHighlighter: APortableView {
 			color _fillColor;
 			public color fillColor{set{
 					_fillColor = value;
@@ -121,7 +122,7 @@ namespace jalrofen.view
 			
 			public override void paint (IGraphics g)
 			{
-				var g8 = g as CoreGraphicsGraphics;
+				var g8 = g;
 				g8.FillRectangles(_fillColor, new rectangle(0,0,size.width,size.height));
 				base.paint (g);
 			}

@@ -3,13 +3,13 @@ using jalrofen.drawing;
 namespace jalrofen.view
 {
     // What an input panel asks the user for: the panel hands the user's input to it.
-    class PanelController
+    partial class PanelController
     {
     }
 
     // A titled panel the user enters a value in, driven by its controller. It floats over its top view, else over
     // the view it is wired to, and covers it.
-    class input_panel : PortableGroupView
+    partial class input_panel : PortableGroupView
     {
         public readonly string title;
         public readonly PanelController controller;

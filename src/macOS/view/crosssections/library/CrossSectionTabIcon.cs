@@ -9,7 +9,7 @@ using ixsavo.view.components;
 
 namespace ixsavo.view.crosssections.library
 {
-    class CrossSectionTabIcon : ReadOnlyCrossSectionView
+    partial class CrossSectionTabIcon : ReadOnlyCrossSectionView
     {
         public string OverlayText;
         public bool hide;
@@ -17,7 +17,7 @@ namespace ixsavo.view.crosssections.library
 
         public theme theme { set { } }
 
-        public CrossSectionTabIcon()
+        public CrossSectionTabIcon() : base(false)
         {
             drawCornerSmoothing = SignalProcessing.Bezier;
             backgroundColor = Colors.transparent;
@@ -34,10 +34,10 @@ namespace ixsavo.view.crosssections.library
             g.line_join = line_join_style.round;
             g.line_cap = line_cap_style.round;
 
-            DesignParameters.setMaxBoundsDim(bounds.width, bounds.height,
+            DesignParameters.setMaxBoundsDim(frame.width, frame.height,
                 CsPathConstants.drawScaleToCanvas, fillPolyLinePath: false);
 
-            g.translate(bounds.width / 2, bounds.height / 2);
+            g.translate(frame.width / 2, frame.height / 2);
             g.translate(crossSection.textPlacementReservoir.x_offset_of_cg,
                 crossSection.textPlacementReservoir.y_offset_of_cg);
 

@@ -16,7 +16,7 @@ using ixsavo.view.components;
 
 namespace ixsavo.view.crosssections.library
 {
-    class DatabaseSettingsView : PortableGroupView
+    partial class DatabaseSettingsView : PortableGroupView
     {
         theme theme => new theme_defn(theme_name.light).get_final_theme();
 
@@ -32,7 +32,7 @@ namespace ixsavo.view.crosssections.library
 
         public Action onDatabaseModified
         {
-            set { }
+            set { databaseModified = value; }
         }
 
         public override void create()
@@ -64,6 +64,7 @@ namespace ixsavo.view.crosssections.library
             {
                 Add(pair.Value);
             }
+            base.create();
         }
 
         public override void wireEvents()
@@ -118,7 +119,7 @@ namespace ixsavo.view.crosssections.library
         {
             foreach (var pair in buttons)
             {
-                pair.Value.textMargin = 24;
+                pair.Value.textX = 24;
             }
         }
 
@@ -134,7 +135,7 @@ namespace ixsavo.view.crosssections.library
             var databaseNames = availableDatabases;
             var selectedDb = DefaultSectionDatabase.get_database_backup_name_from_file_name(result.get_selected_file_uri());
 
-            var ff = new sectype_constraints_controller(new LightweightUserUnits(appPreferences.units_preferences), dea =>
+            var ff = new sectype_constraints_controller(new jalrofen.config.LightweightUserUnitsFacade(appPreferences.units_preferences), dea =>
                 $"{dea} {DefaultSectionDatabase.get_database_backup_name_from_file_name(result.get_selected_file_uri())}")
             { Title = beamer.localization.Strings.Default, Picker = new StringPicker { dimensions = new double[] { databaseNames.Length, 0 } } };
             ff.Picker.InputValues = databaseNames
@@ -165,6 +166,7 @@ namespace ixsavo.view.crosssections.library
 
                 return null;
             };
+            showPanel(panel, ff);
 
         }
 

@@ -1,0 +1,7 @@
+namespace beamer.localization
+{
+    static partial class Strings
+    {
+        public const string SettingsTitle = "Settings";
+    }
+}
