@@ -365,7 +365,6 @@ namespace jalrofen.app.floatingPane { }
 namespace jalrofen.app.graph.monotone_bezier { }
 namespace jalrofen.app.mode.view { }
 namespace jalrofen.app.persistence { }
-namespace jalrofen.app.preferences { }
 namespace jalrofen.app.services.ftr { }
 namespace jalrofen.app.session { }
 namespace jalrofen.app.units { }
