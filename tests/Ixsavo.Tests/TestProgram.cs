@@ -17,9 +17,10 @@ namespace Ixsavo.Tests
             return home;
         }
 
-        // A start is a new process: the designs the last one read are read again.
+        // A start is a new process: the last one's writes are done, and the designs it read are read again.
         public static void start(string home)
         {
+            jalrofen.app.PersistenceService.Default?.listAllKeysSortedByTime(default, "design");
             Environment.SetEnvironmentVariable("HOME", home);
             foreach (var name in new[] { "s_beamModels", "s_sectionModels" })
                 typeof(jalrofen.app.user_context).GetField(name, BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
