@@ -112,6 +112,7 @@ namespace ixsavo.view.design.materialcard
             }
             containToTheLeft(new_horizontal_cell_with_content(ref enableWeightButton, 16, "image:sidebar/self-weight"));
             nextRow();
+            base.create();
         }
 
         public override void wireEvents()

@@ -83,6 +83,7 @@ namespace ixsavo.view.materiallibrary {
                 view.receivePropsView(selectedItem, rotation, view.shapeSummaryView);
             }
             persistenceService.end_transaction();
+            userContext.ViewController?.editController.handleShapeSelectedFromLibrary(shape, rotation);
         }
 
         /// <summary>

@@ -11,9 +11,11 @@ namespace ixsavo.view.materiallibrary {
 
         public override void create() {
             view = new MaterialActivityView();
+            view.create();
             
             var beamDesignViewController = userContext.GetService<BeamDesignViewController>();
             view.materialLibraryPanel.theme = beamDesignViewController.colorScheme;
+            view.materialLibraryPanel.designViewController = beamDesignViewController;
 
             initView();
             wireEvents();

@@ -119,14 +119,18 @@ namespace ixsavo.view.materiallibrary {
 
         /// <summary>Makes the list for the context and puts it under the search bar.</summary>
         void createHierarchy() {
-            if (materialListView == null) {
+            var made = materialListView == null;
+            if (made) {
                 materialListView = new MaterialListView();
-                addSubviews(materialListView);
             }
             if (activityContext is material_activity_context c) {
                 materialListView.context = c;
             }
             materialListView.designViewController = beamDesignViewController;
+            // Added (so wired: it follows the context's search) once it has its context.
+            if (made) {
+                addSubviews(materialListView);
+            }
         }
 
         /// <summary>The list shows the search's results with the context's material picked.</summary>

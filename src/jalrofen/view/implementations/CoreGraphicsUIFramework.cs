@@ -72,7 +72,15 @@ namespace jalrofen.view
 			if (context != null && !(context is string)) activity.setContext(context);
 			activity.createAndSetNativeView(null);
 			activity.view.Frame = new jalrofen.drawing.rectangle(0, 0, (double)navigationController.View.Frame.Width, (double)navigationController.View.Frame.Height);
+			object shown = activity.view;
 			activity.create();
+			// A screen that makes its view in create (the libraries) is shown with the view it made.
+			if (!ReferenceEquals(activity.view, shown))
+			{
+				nativeController.portableView = activity.view;
+				nativeController.setContentView(activity.view.nativeView);
+				activity.view.Frame = new jalrofen.drawing.rectangle(0, 0, (double)navigationController.View.Frame.Width, (double)navigationController.View.Frame.Height);
+			}
 			navigationController.push(nativeController);
 			nativeController.ViewWillAppear();
 		}

@@ -24,7 +24,8 @@ namespace ixsavo.view.materiallibrary
         material_activity_context? _context;
         public material_activity_context context {set{ _context = value; }}
         public jalrofen.app.user_context userContext {set{}}
-        public ixsavo.view.design.controller.BeamDesignViewController designViewController {set{}}
+        ixsavo.view.design.controller.BeamDesignViewController _designViewController;
+        public ixsavo.view.design.controller.BeamDesignViewController designViewController {set{ _designViewController = value; }}
 
         public (ixsavo.model.design.BeamAnalysisFile, ixsavo.model.design.PersistedCrossSectionModel) _model {set{}}
 
@@ -37,10 +38,10 @@ namespace ixsavo.view.materiallibrary
         /// <summary>The rows the list shows, by section, and where each section starts.</summary>
         readonly material_list_content contentSource = new material_list_content();
 
-        public override void create() { }
+        public override void create() { CreateCell = (list, record) => new MaterialCell(); UpdateCell = (cell, record, index) => { ((MaterialCell)cell).receiveProps(index, record.id, record.gradeCode, record == selectedItem); return true; }; base.create(); }
 
 
-        public override void wireEvents() { onRowClicked = (cell, record) => selectedItem = record; _context?.subject.addChangeListener(updateView); }
+        public override void wireEvents() { onRowClicked = (cell, record) => { selectedItem = record; _designViewController?.editController.editSetMaterial(record); }; _context?.subject.addChangeListener(updateView); }
 
 
         public override void unwireEvents() { onRowClicked = null; _context?.subject.removeListener(updateView); }

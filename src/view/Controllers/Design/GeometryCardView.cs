@@ -30,7 +30,7 @@ namespace ixsavo.view.design.geometrycard
 
         BeamDesignViewController _designViewController;
 
-        public bool isReadOnly { set {} }
+        public bool isReadOnly { set { readOnly = value; } }
 
         theme theme => __theme;
 
@@ -40,29 +40,50 @@ namespace ixsavo.view.design.geometrycard
 
         bool displayAreaRow => model.profileType.between(profile_type.I_beam, profile_type.C_channel);
 
-        public BeamDesignViewController designViewController { set {} }
+        public BeamDesignViewController designViewController { set { _designViewController = value; } }
 
         BeamAnalysisModel model { get => _designViewController.model.design; }
 
         /// <summary>
         /// Create subviews and event handlers. Does not wire event handlers.
         /// </summary>
-        public override void create() { base.create(); }
+        public override void create()
+        {
+            containNextToPrev(new_horizontal_cell_with_content(ref geometryLabel, string.Empty));
+            nextRow();
+            containToTheLeft(new_horizontal_cell_with_content(ref openCrossSectionLibraryButton, 16, "image:open-cross-section-library"));
+            nextRow();
+            containNextToPrev(new_horizontal_cell_with_content(ref momentOfInertiaValueEditView, 16));
+            nextRow();
+            containNextToPrev(new_horizontal_cell_with_content(ref areaValueEditView, 16));
+            nextRow();
+            base.create();
+        }
 
         /// <summary>
         /// Want to get notified when the model updates, so that we can update our own state (not views).
         /// </summary>
-        public override void wireEvents() { }
+        public override void wireEvents()
+        {
+            openCrossSectionLibraryButton.onClick += onOpenCrossSectionLibrary;
+            momentOfInertiaValueEditView.onValueChanged = value => { if (value is value_with_units v) _designViewController.editController.handleInertiaValueWrite(v); };
+            areaValueEditView.onValueChanged = value => { if (value is value_with_units v) _designViewController.editController.handleAreaValueWrite(v); };
+        }
 
         /// <summary>
         /// Remove event handler subscriptions. Called in close().
         /// </summary>
-        public override void unwireEvents() { }
+        public override void unwireEvents()
+        {
+            openCrossSectionLibraryButton.onClick -= onOpenCrossSectionLibrary;
+            momentOfInertiaValueEditView.onValueChanged = null;
+            areaValueEditView.onValueChanged = null;
+        }
 
         /// <summary>
         /// Layout subviews within frame.
         /// </summary>
-        public override void LayoutSubviews() { }
+        public override void LayoutSubviews() { LayoutTableSubviews(); }
 
         /// <summary>
         /// Draw this view using g. Graphics should be oriented in the view's own coordinate system.
@@ -73,7 +94,13 @@ namespace ixsavo.view.design.geometrycard
         /// <summary>
         /// The model is not being updated, but rather, the user's edits are being applied to the model.
         /// </summary>
-        public void applyUpdate() { }
+        public void applyUpdate()
+        {
+            var section = (model as BeamAnalysisFile)?.crossSection;
+            geometryLabel.Text = section?.reference?.id ?? string.Empty;
+            momentOfInertiaValueEditView.setValue(section?.momentOfInertia);
+            areaValueEditView.setValue(section?.area);
+        }
 
         /// <summary>
         /// Compute values and styles that depend on the model.

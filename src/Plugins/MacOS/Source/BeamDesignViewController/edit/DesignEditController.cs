@@ -180,6 +180,7 @@ namespace ixsavo.view.design.controller.edit
             var userContext = controller.userContext;
             var designId = controller.designViewModel.file.getIdentifier();
             DesignFileEditClient.setMaterial(filePersistence, userContext, designId, material);
+            _applyMaterialFromDb(material, true);
             UserStory.libraryMaterialSelected(userContext, material);
         }
 

@@ -417,6 +417,8 @@ namespace ixsavo.view.design.editor
 			addSubviews(maybeResultsPanel);
 
 			_appController.sectionStresses = maybeResultsPanel;
+
+			openLibrariesFromCards();
 		}
 
 		public override void style()

@@ -1,0 +1,130 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using AppKit;
+using ixsavo.model.design;
+using ixsavo.model.design.loads;
+using ixsavo.osx.view;
+using ixsavo.view.design.controller;
+using ixsavo.view.design.editor;
+using jalrofen.app;
+using jalrofen.numerics;
+using jalrofen.view;
+using Xunit;
+
+namespace Ixsavo.Tests
+{
+    /// <summary>The design screen's section, material and limits cards, from the start: home, edit, design screen, card, library, pick.</summary>
+    public class LibraryJobsTests
+    {
+        const double L = 6, P = 10000;
+
+        static value_with_units m(double v) => new value_with_units(v, LengthUnits.Meter.key);
+
+        static CustomNavigationController navigation => (CustomNavigationController)NSApplication.SharedApplication.KeyWindow.ContentViewController;
+
+        static IPortableView shown => ((INativeView)navigation.currentChild.View).portableView;
+
+        /// <summary>Starts the program with one stored design (simply supported, a load at mid-span) and opens it from its card's menu.</summary>
+        static (DesignView screen, BeamDesignViewController controller) openedDesign()
+        {
+            var home = TestProgram.newHome();
+            TestProgram.start(home);
+            var d = new BeamAnalysisFile {
+                modelId = "beam", title = "Beam", beamLength = m(L),
+                material = new material_model { elasticModulus = new value_with_units(200e9, PressureUnits.Pa.key) },
+                crossSection = new geometry_model { momentOfInertia = new value_with_units(1e-4, InertiaUnits.Meter.key), area = new value_with_units(5e-3, AreaUnits.Meter.key) },
+                limits = new limits_model { deflectionLimitDenominator = 360 },
+                pointLoads = new HashSet<LoadModel>(), distributedLoads = new HashSet<LoadModelEx>(), supports = new HashSet<ConstraintModel>(),
+            };
+            d.supports.Add(new ConstraintModel { id = "A", type = "simple_support", position = m(0) });
+            d.supports.Add(new ConstraintModel { id = "B", type = "hinge_support", position = m(L) });
+            d.pointLoads.Add(new LoadModel { id = "P", type = LoadType.Force, position = m(L / 2), magnitude = new value_with_units(-P, ForceUnits.Newton.key) });
+            PersistenceService.Default.ModelFileIO.save(d);
+            TestProgram.start(home);
+            var homeScreen = Assert.IsType<ixsavo.view.home.DesignListView>(shown);
+            homeScreen.openEditViewForModel("beam");
+            var screen = Assert.IsType<DesignView>(shown);
+            var controller = (BeamDesignViewController)typeof(DesignView).GetField("_appController", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(screen);
+            return (screen, controller);
+        }
+
+        /// <summary>The next calculation of the design on screen (its mid-span deflection and the deflection limit ratio), once the edit went through.</summary>
+        static ixsavo.model.calculation.SHBeamCalculationResult nextCalculation(BeamDesignViewController controller, Action edit)
+        {
+            ixsavo.model.calculation.SHBeamCalculationResult result = null;
+            var calculated = new ManualResetEventSlim();
+            Action<ixsavo.model.calculation.SHBeamCalculationResult> done = r => { result = r; calculated.Set(); };
+            controller.BeamCalculated += done;
+            edit();
+            Assert.True(calculated.Wait(5000));
+            controller.BeamCalculated -= done;
+            return result;
+        }
+
+        static double midSpanDeflection(ixsavo.model.calculation.SHBeamCalculationResult r) => r.results.summary.Value.minDeflection.value;
+
+        [Fact]
+        public void APickInTheSectionLibraryIsTheDesignsSection()
+        {
+            var (screen, controller) = openedDesign();
+            var card = screen.contentScrollView.subviews.OfType<ixsavo.view.design.geometrycard.GeometryCardView>().Single();
+            card.subviews.OfType<RoundButtonUIViewEx>().Single().trigger();
+            var library = Assert.IsType<ixsavo.view.geometrylibrary.SelectCrossSectionPanel>(shown);
+            var list = library.subviews.OfType<ixsavo.view.crosssections.library.GeometryListView>().Single();
+            var cells = (System.Collections.IDictionary)typeof(ixsavo.view.crosssections.library.GeometryListView).GetField("cells", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(list);
+            var w12 = cells.Keys.Cast<beamer.crosssection.info.ShapeInfo>().Single(x => x.designationFPS == "W12X26");
+            var r = nextCalculation(controller, () => ((PortableCellView)cells[w12]).trigger());
+            var section = controller.beamModel.crossSection;
+            Assert.True(Math.Abs(section.momentOfInertia.value - w12.Ix.value) / w12.Ix.value < 1e-3);
+            Assert.True(Math.Abs(section.area.value - w12.Area.value) / w12.Area.value < 1e-3);
+            Assert.Equal(-P * L * L * L / (48 * 200e9 * section.momentOfInertia.value), midSpanDeflection(r), 9);
+
+            // Back on the design screen, an inertia of its own typed on the card (the numpad writes it) replaces the section's.
+            var inertia = card.subviews.OfType<ixsavo.view.design.numpad.ValueWithUnitsInputView>().First();
+            inertia.TouchesEnded(new touch_args { location = new jalrofen.vectors.Vector(10, 10) });
+            r = nextCalculation(controller, () => inertia.adapter.writeToModel(2e-4, InertiaUnits.Meter.key));
+            Assert.Equal(2e-4, controller.beamModel.crossSection.momentOfInertia.value, 12);
+            Assert.Equal(-P * L * L * L / (48 * 200e9 * 2e-4), midSpanDeflection(r), 9);
+        }
+
+        [Fact]
+        public void AMaterialPickedInTheLibraryGivesTheDesignItsStiffness()
+        {
+            var (screen, controller) = openedDesign();
+            var card = screen.contentScrollView.subviews.OfType<ixsavo.view.design.materialcard.MaterialCardView>().Single();
+            card.subviews.OfType<RoundButtonUIViewEx>().First().trigger();
+            var library = Assert.IsType<ixsavo.view.materiallibrary.MaterialActivityView>(shown);
+            var search = (NativeOsxSearchBar)library.materialLibraryPanel.searchBar.nativeView;
+            search.StringValue = "aluminum 6061";
+            search.onValueChanging();
+            var rows = library.materialLibraryPanel.listView.nativeView;
+            var deadline = DateTime.UtcNow.AddSeconds(5);
+            while (rows.subviews.Length != 1 && DateTime.UtcNow < deadline)
+            {
+                Thread.Sleep(20);
+                Foundation.MainThreadQueue.Drain(); // the search runs on the main thread, after its throttle
+            }
+            var r = nextCalculation(controller, () => ((PortableCellView)rows.subviews.Single().portableView).trigger());
+            Assert.Equal("wrought-aluminum-6061-t6", controller.beamModel.material.reference.Value.id);
+            Assert.Equal(68.9e9, controller.beamModel.material.elasticModulus.value, 1);
+            Assert.Equal(-P * L * L * L / (48 * 68.9e9 * 1e-4), midSpanDeflection(r), 9);
+        }
+
+        [Fact]
+        public void TheLimitsCardSetsTheDeflectionLimit()
+        {
+            var (screen, controller) = openedDesign();
+            var card = screen.contentScrollView.subviews.OfType<ixsavo.view.design.limitscard.LimitsCard>().First();
+            var input = card.subviews.SelectMany(row => row.subviews).OfType<ixsavo.view.design.numpad.ValueWithUnitsInputView>().Single();
+            input.TouchesEnded(new touch_args { location = new jalrofen.vectors.Vector(10, 10) });
+            var r = nextCalculation(controller, () => input.adapter.writeToModel(1000, DimensionlessUnits.Dimensionless.key));
+            Assert.Equal(1000m, controller.beamModel.limits.deflectionLimitDenominator);
+            // The check of the new calculation takes the new limit: L/1000.
+            var check = ixsavo.limitchecks.deflection_checks.check(r.results.summary.Value, ((BeamAnalysisFile)r.model).limits);
+            Assert.Equal(L / 1000, check.allowableDeflection.Value, 9);
+        }
+    }
+}
