@@ -70,7 +70,7 @@ namespace ixsavo.view.beam.loads
 		
 		public LengthLabelLayoutView lengthLabelLayoutView { get; }
 		
-		public BeamObjectLabelController leftPositionLabelController { get; }
+		public BeamObjectLabelController leftPositionLabelController { get; private set; }
 		public BeamObjectLabelController rightPositionLabelController { get; }
 		
 		
@@ -184,6 +184,10 @@ namespace ixsavo.view.beam.loads
 					loadInteractionController = _controller,
 				};
 			this.springConstantLabelController = 
+				new BeamObjectLabelController(beamView.labelViewSpaceFromRenderToScreen, beamView) {
+					loadInteractionController = _controller,
+				};
+			this.leftPositionLabelController =
 				new BeamObjectLabelController(beamView.labelViewSpaceFromRenderToScreen, beamView) {
 					loadInteractionController = _controller,
 				};

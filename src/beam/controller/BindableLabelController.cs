@@ -120,6 +120,7 @@ namespace ixsavo.view.beam {
 			cursorTimer.Dispose ();
 			cursorTimer = null;
 			invalidate ();
+			onStoppedEditing_?.Invoke ();
 		}
 		
 		protected BindableLabelController() {

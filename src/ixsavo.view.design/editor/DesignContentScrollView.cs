@@ -384,6 +384,7 @@ namespace ixsavo.view.design.editor
                 maybePlacement = new ixsavo.view.components.UpgradePlacementView();
                 sponsorsContactView = new ixsavo.view.components.SponsorsContactView();
                 _designViewController.relayoutScrollView = LayoutSubviews;
+                _designViewController.refreshAnnotationViews = onUpdateViewModel;
                 _designViewController.invalidateScrollViewAndMessageViewCallback = maybeUpdateMessageView;
                 _designViewController.invalidateScrollViewGeometryCardsCallback = updateGeometryCards;
                 _designViewController.shearDiagram = _shearDiagramView;

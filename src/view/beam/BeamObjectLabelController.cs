@@ -19,6 +19,8 @@ namespace ixsavo.view.beam {
 				viewModelController = value;
 				MarkerType = MarkerType.LOAD_OR_SUPPORT;
 				onInvalidate = value.beamView.invalidate;
+				// The value the numpad wrote is the design's once the editing stops.
+				onStoppedEditing = () => value.beamView.modelChanged?.Invoke();
 			}
 		}
 

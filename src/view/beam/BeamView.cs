@@ -247,6 +247,7 @@ namespace ixsavo.view.beam {
 			loadViewModelController.references.Add(loadViewModelController);
 
 			buttonRows.Add(changeConstraintTypeButtons);
+			addLoadButtons = new ixsavo.view.beam.buttons.AddLoadButtons (this);
 		}
 		
 		

@@ -11,7 +11,7 @@ namespace jalrofen.util.logging {
         static string _service;
         static string _serviceVersion;
         static LoggingLevel? _loggingLevel;
-        static Action<string> _systemLogger;
+        static Action<string> _systemLogger = message => System.Diagnostics.Debug.WriteLine(message);
 
         public static string service {
             [MethodImpl(MethodImplOptions.NoInlining)]

@@ -26,13 +26,13 @@ namespace ixsavo.view.design.editor
 
         PortableLabelView _dateLabel;
 
-        public BeamDesignViewController designViewController { set {} }
+        public BeamDesignViewController designViewController { set { _designViewController = value; } }
 
-        LabelView titleView { set {} }
+        LabelView titleView { set { _titleView = value; } }
 
-        PortableTextView descriptionView { set {} }
+        PortableTextView descriptionView { set { _descriptionView = value; } }
 
-        PortableLabelView dateLabel { set {} }
+        PortableLabelView dateLabel { set { _dateLabel = value; } }
 
         theme theme => __theme;
 
@@ -45,7 +45,14 @@ namespace ixsavo.view.design.editor
         /// <summary>
         /// Create subviews and event handlers. Does not wire event handlers.
         /// </summary>
-        public override void create() { base.create(); }
+        public override void create()
+        {
+            titleView = new PortableTextBox { placeholder = "Title" };
+            descriptionView = new PortableTextView { placeholder = "Description" };
+            dateLabel = new PortableLabelView();
+            base.create();
+            addSubviews(_titleView, _descriptionView, _dateLabel);
+        }
 
         /// <summary>
         /// Compute values and styles that depend on the model.
@@ -55,12 +62,20 @@ namespace ixsavo.view.design.editor
         /// <summary>
         /// Want to get notified when the model updates, so that we can update our own state (not views).
         /// </summary>
-        public override void wireEvents() { }
+        public override void wireEvents()
+        {
+            ((PortableTextBox)_titleView).onValueChanged = onTitleChanged;
+            _descriptionView.onValueChanged = onDescriptionChanged;
+        }
 
         /// <summary>
         /// Remove event handler subscriptions. Called in close().
         /// </summary>
-        public override void unwireEvents() { }
+        public override void unwireEvents()
+        {
+            ((PortableTextBox)_titleView).onValueChanged = null;
+            _descriptionView.onValueChanged = null;
+        }
 
         /// <summary>
         /// If you enable a gesture recognizer, you will not receive touch-ended events here!
@@ -71,14 +86,27 @@ namespace ixsavo.view.design.editor
         /// <summary>
         /// Layout subviews within frame.
         /// </summary>
-        public override void LayoutSubviews() { }
+        public override void LayoutSubviews()
+        {
+            _titleView.frame = new rectangle(spacing, spacing, frame.width - 2 * spacing, labelHeight + spacing);
+            _descriptionView.frame = new rectangle(spacing, 2 * spacing + labelHeight, frame.width - 2 * spacing, descriptionHeight);
+            _dateLabel.frame = new rectangle(spacing, 3 * spacing + labelHeight + descriptionHeight, frame.width - 2 * spacing, labelHeight);
+        }
 
         /// <summary>
         /// Current state of the model. Subviews should update.
         /// </summary>
-        public override void onUpdateViewModel() { }
+        public override void onUpdateViewModel()
+        {
+            var design = _designViewController?.beamModel;
+            if (design == null)
+                return;
+            _titleView.Text = design.title;
+            _descriptionView.Text = design.description;
+            updateTimestampLabel();
+        }
 
-        void updateTimestampLabel() { }
+        void updateTimestampLabel() => _dateLabel.Text = System.DateTimeOffset.FromUnixTimeMilliseconds(_designViewController.beamModel.updatedOn).LocalDateTime.ToString("g");
 
         void onDescriptionChanged(string value) => _designViewController?.editController.handleDescriptionChanged(value);
 

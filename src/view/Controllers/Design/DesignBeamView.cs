@@ -33,33 +33,77 @@ namespace ixsavo.view.design.editor
 
         public BeamInteractionController controller { get; } = new BeamInteractionController();
 
-        public APortableView maybeFrontLayerView { set {} }
+        public APortableView maybeFrontLayerView { set { _maybeFrontLayerView = value; } }
 
-        public BeamDesignViewController designViewController { set {} }
+        public BeamDesignViewController designViewController { set { _designViewController = value; value.beamInteractionController = controller; } }
 
-        public bool displayingRightPanel { set {} }
+        public bool displayingRightPanel { set { _displayingRightPanel = value; } }
 
-        public override void create() { base.create(); }
+        public override void create()
+        {
+            controller.view = new ixsavo.view.beam.BeamView();
+            controller.beamViewModelController = new BeamViewModelController { view = controller.view };
+            addButton = new RoundButtonUIViewEx { Text = "+" };
+            base.create();
+            addSubviews(controller.view.rootView, addButton);
+        }
 
-        public override void wireEvents() { }
+        public override void wireEvents()
+        {
+            addButton.wireAction(_ => onAddClicked());
+            _designViewController.addClicked = () => { controller.onAddButtonClick(); setButtonVisibility(); };
+            controller.invalidateFrontLayer = invalidate;
+            controller.invalidateBackLayer = invalidate;
+            controller.triggerFullComputation = _designViewController.beamViewModelChanging;
+            controller.modelChanging = _designViewController.beamViewModelChanging;
+            controller.modelChanged = _designViewController.scheduleSynchronization;
+            controller.selectionChanged = _designViewController.beamViewSelectionChanged;
+            controller.hideNumpadAndClearExternalInteractions = _designViewController.dismissCardAndNumpad;
+            onKeyInput = (characters, key) => { if (key != SpecialKey.delete && key != SpecialKey.backspace) return false; controller.deleteSelection(); return true; };
+        }
 
-        public override void unwireEvents() { }
+        public override void unwireEvents()
+        {
+            addButton.Action = null;
+            _designViewController.addClicked = () => { };
+            onKeyInput = null;
+        }
 
-        protected override void touchesBegan(touch_args args) { }
+        protected override void touchesBegan(touch_args args) => controller.TouchStart(args);
 
-        protected override void touchesMoved(touch_args args) { }
+        protected override void touchesMoved(touch_args args) => controller.TouchMove(args);
 
-        protected override void touchesEnded(touch_args args) { }
+        protected override void touchesEnded(touch_args args) => controller.TouchEnd(args);
 
-        protected override void touchesCancelled(Vector location) { }
+        protected override void touchesCancelled(Vector location) => controller.TouchCancel();
 
-        public override void LayoutSubviews() { }
+        public override void LayoutSubviews()
+        {
+            controller.view.bounds = new double[] { 0, 0, frame.width, frame.height };
+            addButton.frame = new rectangle(frame.width - 40, 8, 32, 32);
+        }
 
-        public override void paint(IGraphics g) { }
+        public override void paint(IGraphics g)
+        {
+            if (controller.view.designModel == null)
+                return;
+            controller.draw(g, new rectangle(0, 0, frame.width, frame.height));
+            if (controller.displayAddLoadButton)
+                controller.view.addLoadButtons.draw(g);
+            base.paint(g);
+        }
 
-        public override void onUpdateViewModel() { }
+        public override void onUpdateViewModel()
+        {
+            if (!(_designViewController?.model.design is BeamAnalysisModel design))
+                return;
+            controller.setViewModelAndFlushState(design);
+            LayoutSubviews();
+            _designViewController.scheduleSynchronization();
+            setButtonVisibility();
+        }
 
-        void setButtonVisibility() { }
+        void setButtonVisibility() { addButton.hidden = _designViewController.readOnlyMode; addButton.on = controller.displayAddLoadButton; }
 
         void resetPan() => receivePan(pan_direction.tilt_horizontal__pan_horizontal, _designViewController.zoomFromContent(false));
 

@@ -246,6 +246,10 @@ namespace ixsavo.view.beam.controller
 
         public void deleteSelection()
         {
+            if (this.selectionAsLoadController == null)
+                return;
+            this.deleteLoad(this.selectionAsLoadController.Model.id);
+            this.modelChanged?.Invoke();
         }
 
         public void deleteLoad(string id)
@@ -258,6 +262,7 @@ namespace ixsavo.view.beam.controller
         {
             load.PhysicsController.waivePhysics = true;
             this.view.removeLoadFromView(load);
+            BeamViewModelController.removeThing(designModel, load.Model);
             this.view.Selection = null;
             this.fallingLoadController.apply();
             this.triggerFullComputation();
@@ -545,7 +550,7 @@ namespace ixsavo.view.beam.controller
         // Selects what the touch is on: a palette button, else a load or support.
         void selectTouched(touch_args args)
         {
-            var buttons = this.addLoadMode && this.view.addLoadButtons != null ? this.view.addLoadButtons.Buttons.Cast<ITouchableController>() : Enumerable.Empty<ITouchableController>();
+            var buttons = this.displayAddLoadButton && this.view.addLoadButtons != null ? this.view.addLoadButtons.Buttons.Cast<ITouchableController>() : Enumerable.Empty<ITouchableController>();
             var touchables = buttons.Concat(this.view.loadViewList.Select(v => (ITouchableController)v.controller));
             this.Selection = touchables.FirstOrDefault(t => t.getPrimaryHitRegions().Any(r => r.contains(args.location.x, args.location.y)));
             this.view.Selection = this.Selection;
@@ -583,10 +588,12 @@ namespace ixsavo.view.beam.controller
         // Closes the numpad of a dragged load once the drag is committed.
         public void dismissControlPointDialog() => this.hideNumpadAndClearExternalInteractions?.Invoke();
 
-        // Takes the selection's position label as the label being edited.
+        // Takes the selection's position label, showing where the selection stands, as the label being edited.
         public void handleSelectionChanged()
         {
             this.selectedMarker = this.view?.selection?.loadView?.leftPositionLabelController;
+            if (this.selectedMarker != null)
+                this.selectedMarker.MarkerValue = this.selectedMarker.readFromModel();
             this.invalidateFrontLayer?.Invoke();
         }
 

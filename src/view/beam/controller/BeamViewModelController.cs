@@ -64,5 +64,16 @@ namespace ixsavo.view.beam.controller
                 case ConstraintModel support: model.supports.Add(support); break;
             }
         }
+
+        // Takes the thing off the model's set of its kind (found as itself: its values may have changed since it was put there).
+        public static void removeThing(IBeamSetupModel model, IThingOnABeam thing)
+        {
+            switch (thing)
+            {
+                case LoadModel load: model.pointLoads.RemoveWhere(l => ReferenceEquals(l, load)); break;
+                case LoadModelEx load: model.distributedLoads.RemoveWhere(l => ReferenceEquals(l, load)); break;
+                case ConstraintModel support: model.supports.RemoveWhere(s => ReferenceEquals(s, support)); break;
+            }
+        }
     }
 }

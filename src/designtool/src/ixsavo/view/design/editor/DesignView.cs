@@ -410,7 +410,9 @@ namespace ixsavo.view.design.editor
 
 			ListPool<IPortableView>.release(views);
 
-			numpad = new HookableNumpadView();
+			_appController.numpadView = numpad = new HookableNumpadView();
+
+			wireController();
 
 			maybeResultsPanel = new ResultsPanel { designViewController = _appController };
 
