@@ -17,15 +17,18 @@ namespace Ixsavo.Tests
     /// <summary>A stored design opened on the design screen (its activity, view, controller and content): after the calculation its diagrams show the results.</summary>
     public class DesignScreenTests
     {
-        const double E = 200e9, I = 1e-4, L = 6, P = 10000;
+        const double E = 200e9, I = 1e-4, L = 6, P = 10000, fy = 250e6, fv = 150e6;
+
+        /// <summary>The section the design names (W12X26 of the shipped table): the stress diagrams take its modulus and area.</summary>
+        static beamer.crosssection.info.ShapeInfo w12x26 => beamer.db.SectionSearchService.instance.search("W12X26").Single();
 
         static value_with_units m(double v) => new value_with_units(v, LengthUnits.Meter.key);
 
         static BeamAnalysisFile simplySupportedWithAMidSpanLoad() {
             var d = new BeamAnalysisFile {
                 id = "screen", modelId = "screen", beamLength = m(L),
-                material = new material_model { elasticModulus = new value_with_units(E, PressureUnits.Pa.key) },
-                crossSection = new geometry_model { momentOfInertia = new value_with_units(I, InertiaUnits.Meter.key) },
+                material = new material_model { elasticModulus = new value_with_units(E, PressureUnits.Pa.key), yieldStrength = new value_with_units(fy, PressureUnits.Pa.key), shearStrength = new value_with_units(fv, PressureUnits.Pa.key) },
+                crossSection = new geometry_model { momentOfInertia = new value_with_units(I, InertiaUnits.Meter.key), area = w12x26.Area, reference = new cross_section_reference { designationId = w12x26.designationId } },
                 limits = new limits_model { deflectionLimitDenominator = 360 },
                 pointLoads = new HashSet<LoadModel>(), distributedLoads = new HashSet<LoadModelEx>(), supports = new HashSet<ConstraintModel>(),
             };
@@ -39,10 +42,18 @@ namespace Ixsavo.Tests
         static PlotViewRenderState plotOf(DiagramViewWithLimits diagram) =>
             ((PlotViewGroupHelper)typeof(DiagramViewWithLimits).GetField("groupHelper", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(diagram)).plot.state;
 
+        /// <summary>A card's check at the ruler: its ratio (null: nothing to check against; over 1 the badge shows a fail).</summary>
+        static double? badgeOf(DiagramView diagram) => (double?)typeof(DiagramView).GetField("limitCheck", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(diagram);
+
+        /// <summary>What a result page draws: its diagram's ranges and labels.</summary>
+        static ixsavo.model.calculation.diagrams.new_diagram.chart_diagram pageOf(ixsavo.view.design.resultspanel.ChartPage page) =>
+            (ixsavo.model.calculation.diagrams.new_diagram.chart_diagram)typeof(ixsavo.view.design.resultspanel.ChartPage).GetField("diagram", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(page);
+
         [Fact]
         public void OpeningAStoredDesignShowsItsResultsOnTheDiagrams()
         {
             TestProgram.start(TestProgram.newHome());
+            beamer.view.services.CrossSectionApi.loadSync();
             jalrofen.app.PersistenceService.Default.ModelFileIO.save(simplySupportedWithAMidSpanLoad());
             var screen = new BeamDesignViewController();
             // The design screen as DesignViewActivity shows it when pushed with the controller as its context.
@@ -68,7 +79,7 @@ namespace Ixsavo.Tests
             Assert.Equal(P / 2, reactionA, 6);
 
             var deadline = DateTime.UtcNow.AddSeconds(5);
-            while (plotOf(screen.deflectionDiagram)?.plot == null && DateTime.UtcNow < deadline)
+            while (screen.equationsView.rows.Length == 0 && DateTime.UtcNow < deadline) // the equations page is the last the results go to
                 Thread.Sleep(20);
 
             var moment = plotOf(screen.momentDiagram).plot.Value.Item1;
@@ -81,6 +92,42 @@ namespace Ixsavo.Tests
             Assert.Equal(-P * L * L * L / (48 * E * I), deflection.Item1.y.Min.value, 9);
             // The deflection limit L/360 below the beam, where it deflects, is taken into the plot's range.
             Assert.Equal(-L / 360, deflection.Item2.ymin.value, 9);
+
+            // Slope and the stresses: each card its own curve, the stresses M/S at the section's fibres and the average shear V/A.
+            double theta = P * L * L / (16 * E * I), S = w12x26.getOptionalValue(beamer.model.db.shape_property_key.elastic_section_modulus_xx).Value.value, A = w12x26.Area.value;
+            var slope = plotOf(screen.slopeDiagram).plot.Value.Item1;
+            Assert.Equal(-theta, slope.y.Min.value, 9);
+            Assert.Equal(theta, slope.y.Max.value, 9);
+            Assert.Equal(P * L / 4 / S, plotOf(screen.bottomBendingStressDiagram).plot.Value.Item1.y.Max.value, 0);
+            Assert.Equal(-P * L / 4 / S, plotOf(screen.topBendingStressDiagram).plot.Value.Item1.y.Min.value, 0);
+            Assert.Equal(P / 2 / A, plotOf(screen.shearStressDiagram).plot.Value.Item1.y.Max.value, 0);
+            // The result pages show their diagrams (the slope page's largest value at the left end, -θ).
+            Assert.Equal(2, pageOf(screen.sectionStresses.slope).ranges.Length);
+            Assert.Equal(-theta, pageOf(screen.sectionStresses.slope).ranges[0].y[0], 9);
+            Assert.Equal(2, pageOf(screen.sectionStresses.deflection).ranges.Length);
+            Assert.Equal(2, pageOf(screen.sectionStresses.shear).ranges.Length);
+
+            // The ruler dragged from the left end to three quarters of the span over the cards: the reading there, the cards' checks on it, the equations' range.
+            var ruler = screen.diagramsView.rulerView;
+            var at = ruler.frame.y + ruler.frame.height / 2;
+            screen.diagramsInteractionController.TouchStart(new jalrofen.view.touch_args { location = new jalrofen.vectors.Vector(ruler.rulerScreenLocation, at) });
+            screen.diagramsInteractionController.TouchMove(new jalrofen.view.touch_args { location = new jalrofen.vectors.Vector(ruler.frame.x + ruler.frame.width * 3 / 4, at) });
+            screen.diagramsInteractionController.TouchEnd(new jalrofen.view.touch_args { location = new jalrofen.vectors.Vector(ruler.frame.x + ruler.frame.width * 3 / 4, at) });
+            var reading = screen.calculationController.rulerResults.horizontal.Value;
+            Assert.Equal(3 * L / 4, reading.x, 9);
+            Assert.Equal(P * L / 8, reading.moment, 3);
+            Assert.Equal(P * L / 8 / S, reading.bendingStress, 0);
+            Assert.Equal(P * L / 8 / S / fy, badgeOf(screen.bottomBendingStressDiagram).Value, 6); // below 1: the check badge
+            Assert.Equal(P / 2 / A / fv, badgeOf(screen.shearStressDiagram).Value, 6);
+            Assert.Equal(1, screen.equationsSelectedRangeController.currentPage);
+            Assert.Equal(L / 2, screen.equationsSelectedRangeController.interpolatedLeft, 9);
+
+            // The equations page: each range's shear, moment, slope and deflection.
+            var rows = screen.equationsView.rows;
+            Assert.Equal(8, rows.Length);
+            Assert.Equal("V = 5000", rows[0].Item2.Item1);
+            Assert.Equal("M = 5000 ξ", rows[1].Item2.Item1);
+            Assert.Equal("V = -5000", rows[4].Item2.Item1);
         }
     }
 }

@@ -389,6 +389,10 @@ namespace ixsavo.view.design.editor
                 _designViewController.shearDiagram = _shearDiagramView;
                 _designViewController.momentDiagram = _momentDiagramView;
                 _designViewController.deflectionDiagram = _deflectionDiagramView;
+                _designViewController.slopeDiagram = _slopeDiagramView;
+                _designViewController.shearStressDiagram = _shearStressDiagramView;
+                _designViewController.topBendingStressDiagram = _topBendingStressDiagramView;
+                _designViewController.bottomBendingStressDiagram = _bottomBendingStressDiagramView;
             }
             addSubviews(leftColumn.Concat(rightColumn).Select(row => row.view).Where(view => view != null).ToArray());
             onUpdateViewModel();

@@ -35,6 +35,7 @@ namespace ixsavo.view.design.editor
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override void create()
         {
+            base.create();
         }
 
         #endregion

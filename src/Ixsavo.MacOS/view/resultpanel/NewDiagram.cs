@@ -56,6 +56,10 @@ namespace ixsavo.model.calculation.diagrams.new_diagram
 			public indexed_diagram deflection_diagram(variable_plot max_sx, variable_plot limits, variable_plot max_mx, variable_plot limitm, (SubProblem, EquationPartition)[] eqSys) =>
 				along_beam(max_sx, null, eqSys, e => e.deflectionAt, MeasurementType.Length, 1);
 
+			/// <summary>The slope, range by range from the equations (at the places of the shear curve).</summary>
+			public indexed_diagram slope_diagram(variable_plot sx, (SubProblem, EquationPartition)[] eqSys) =>
+				along_beam(sx, null, eqSys, e => e.slopeAt, MeasurementType.Dimensionless, 1);
+
 			/// <summary>The section's normal (or, with shear, shear) stresses over its height at the ruler, largest and smallest; scaled to them and their envelopes, limited by the strength.</summary>
 			public indexed_diagram internal_stress_diagram(internal_stress_vertical_plots? sp, max_internal_stress_vertical_plots? max_sp, limit_plot_vectors? limit, bool shear = false)
 			{

@@ -222,6 +222,10 @@ namespace ixsavo.view.design.editor.diagrams.components
                     excessPos2.data = new PlotData();
                     plot.data = new PlotData(false, true, update.xAxis, null).withLabels(update.shearData, update.shearStressLimit, "ζ");
                     break;
+                case diagram_props.slope:
+                    excessNeg.data = excessPos.data = excessNeg2.data = excessPos2.data = new PlotData();
+                    plot.data = new PlotData(false, true, update.xAxis, null).withLabels(update.slopeData, null, "θ");
+                    break;
                 case diagram_props.torsion:
                     excessNeg.data = update.torsionExcessNeg;
                     excessNeg2.data = new PlotData();

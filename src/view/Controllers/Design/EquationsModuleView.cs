@@ -48,7 +48,7 @@ namespace ixsavo.view.design.equations
 
         public override void unwireEvents() { }
 
-        public override void paint(IGraphics g) { }
+        public override void paint(IGraphics g) { for (int i = 0; i < rows.Length; i++) EquationsPageRender.paint(g, frame, theme, null, default, usingAbsoluteCoords, rows[i], i); }
 
         public override void LayoutSubviews() { }
 
@@ -57,7 +57,7 @@ namespace ixsavo.view.design.equations
         /// </summary>
         /// <param name="props"></param>
         /// <param name="usingAbsoluteCoords"></param>
-        public void receiveProps((string, (string, SumArray), EquationPartition)[] props, bool usingAbsoluteCoords) { }
+        public void receiveProps((string, (string, SumArray), EquationPartition)[] props, bool usingAbsoluteCoords) { rows = props; this.usingAbsoluteCoords = usingAbsoluteCoords; invalidate(); }
 
         void toggleAbsoluteCoords(IPortableView sender) => _designViewController.write_absolute.toggle();
 

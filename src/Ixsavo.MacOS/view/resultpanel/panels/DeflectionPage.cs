@@ -36,7 +36,7 @@ namespace ixsavo.view.design.resultspanel.panels
 
         public override void receiveProps(diagrams_update update)
         {
-		    var initialized = equations != null;
+		    var initialized = equations.ranges == update.rules.equation_system;
 		    if (update.rules.equation_system != null)
 		    {
 		        equations.receiveProps(update.rules.equation_system);

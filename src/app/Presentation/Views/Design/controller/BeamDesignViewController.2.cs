@@ -37,7 +37,7 @@ namespace ixsavo.view.design.controller {
 		public ResultsPanel sectionStresses;
 		public MaterialCardView steelProperties;
 		public BracingCard latLTB;
-		public EquationsModuleView equationsView;
+		public readonly EquationsModuleView equationsView = new EquationsModuleView();
 		public HookableNumpadView numpadView;
 		/// <summary>The label whose value the numpad edits; null outside a numpad session.</summary>
 		public BindableLabelController numpadController;

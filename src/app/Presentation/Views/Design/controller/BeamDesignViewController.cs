@@ -132,7 +132,7 @@ namespace ixsavo.view.design.controller {
     	this.readOnlyMode_=value;this.resetMode();
     }}
 		bool usingAbsoluteCoords_;
-		public bool usingAbsoluteCoords { [MethodImpl(MethodImplOptions.NoInlining)] set {
+		public bool usingAbsoluteCoords { get => usingAbsoluteCoords_; [MethodImpl(MethodImplOptions.NoInlining)] set {
     	this.usingAbsoluteCoords_=value;
     }}
 

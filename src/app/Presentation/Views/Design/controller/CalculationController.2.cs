@@ -53,6 +53,9 @@ namespace ixsavo.view.design.controller {
                 this.rulerResults_.horizontal = this.fullResults_?.analysis is beam_analysis_output a
                     ? this.rulerServices.horizontalPointer(a.flattenedEquations, this.horizontalRulerX_)
                     : null;
+                // The bending stress at the section's extreme fibre there, M/S (the section modulus the limit checks take).
+                if (this.rulerResults_.horizontal is horizontal_pointer_results h && ixsavo.view.design.editor.diagram_limit_checks.sectionModulus(this.calculatedModel_ as BeamAnalysisFile) is double S && S > 0)
+                    this.rulerResults_.horizontal = h with { bendingStress = h.moment / S };
             }
             this.refreshVerticalRulerResults(null);
         }

@@ -63,6 +63,7 @@ namespace ixsavo.view.design.controller {
                 //this category of volatile/race condition is not thread safe
             } else {
                 controller.modelReadWrite.performWriteSynchronously(controller.calculationController.refreshRulerResults);
+                controller.resultsBroadcastController.onHorizontalRulerUpdate(rulerResults.horizontal, null, null);
             }
         }
 

@@ -23,28 +23,31 @@ namespace ixsavo.view.design.controller {
 				notation = this.controller.notation,
 				userUnits = this.controller.userUnits,
 				results = r.full_results,
-				rulerResults = rr,
-				equationSystemReplaced = true
+				rulerResults = rr
 			};
+			this.controller.layoutRuler(update.beamLength);
+			diagrams_update moment = update, top = update, bottom = update, shear = update, shearStress = update;
 			if(r.full_results.analysis is beam_analysis_output a && a.resultantPlots.x != null) {
 				var p = a.resultantPlots;
 				update.xAxis = decimals(p.x);
+				update.slopeData = decimals(p.slope);
 				// The moment diagram is the bending one: its data the moment, its limits the moment the section takes
 				// each way (the limit checks' moment ratio of a unit moment, inverted).
-				update.bendingStressData = decimals(p.moment);
-				var bendingPos = capacity(ixsavo.view.design.editor.diagram_limit_checks.momentRatio(design, 1));
-				var bendingNeg = -capacity(ixsavo.view.design.editor.diagram_limit_checks.momentRatio(design, -1));
-				update.beam.bending = new diagram_limits { limitNeg = new limit_value { v = bendingNeg }, limitPos = new limit_value { v = bendingPos } };
-				update.bendingStressLimit = bendingPos;
-				update.bendingExcessPos = excess(update.xAxis, update.bendingStressData, bendingPos, 1);
-				update.bendingExcessNeg = excess(update.xAxis, update.bendingStressData, bendingNeg, -1);
-				// The shear diagram: the shear against the shear the section takes (either way).
-				update.shearData = decimals(p.shear);
-				var shear = capacity(ixsavo.view.design.editor.diagram_limit_checks.shearRatio(design, 1));
-				update.beam.shear = new diagram_limits { limitNeg = new limit_value { v = shear }, limitPos = new limit_value { v = shear } };
-				update.shearStressLimit = shear;
-				update.shearExcessPos = excess(update.xAxis, update.shearData, shear, 1);
-				update.shearExcessNeg = excess(update.xAxis, update.shearData, -shear, -1);
+				moment = bending(update, decimals(p.moment), capacity(ixsavo.view.design.editor.diagram_limit_checks.momentRatio(design, 1)),
+					-capacity(ixsavo.view.design.editor.diagram_limit_checks.momentRatio(design, -1)));
+				// The bending stresses at the section's top and bottom fibres, M/S (tension positive: the top in compression
+				// under a sagging moment), against the bending strength each way; none without the section modulus.
+				var S = ixsavo.view.design.editor.diagram_limit_checks.sectionModulus(design);
+				decimal? tension = capacity(ixsavo.view.design.editor.diagram_limit_checks.bendingStressRatio(design, 1)),
+					compression = -capacity(ixsavo.view.design.editor.diagram_limit_checks.bendingStressRatio(design, -1));
+				top = bending(update, S > 0 ? decimals(p.moment, -1 / S.Value) : new decimal[0], tension, compression);
+				bottom = bending(update, S > 0 ? decimals(p.moment, 1 / S.Value) : new decimal[0], tension, compression);
+				// The shear diagram: the shear against the shear the section takes (either way); the shear stress diagram:
+				// the average shear stress V/A the shear check takes, against the shear strength.
+				double? A = design?.crossSection?.area.value;
+				var shearCapacity = capacity(ixsavo.view.design.editor.diagram_limit_checks.shearRatio(design, 1));
+				shear = shearOf(update, decimals(p.shear), shearCapacity);
+				shearStress = shearOf(update, A > 0 ? decimals(p.shear, 1 / A.Value) : new decimal[0], shearCapacity / (decimal?)A);
 				// The deflection against L / denominator (the limit on the side the beam deflects to).
 				update.deflectionYData = decimals(p.deflection);
 				var allowed = capacity(ixsavo.view.design.editor.diagram_limit_checks.deflectionRatio(design, 1, design?.limits?.deflectionLimitDenominator));
@@ -53,14 +56,50 @@ namespace ixsavo.view.design.controller {
 				update.deflectionYUnusedCapacity = downwards ? -allowed : allowed;
 				update.deflectionYExcess = excess(update.xAxis, update.deflectionYData, downwards ? -allowed : allowed, downwards ? -1 : 1);
 			}
-			this.controller.shearDiagram?.receivePropsUpdate(update);
-			this.controller.momentDiagram?.receivePropsUpdate(update);
-			this.controller.maxMomentDiagram?.receivePropsUpdate(update);
+			this.controller.shearDiagram?.receivePropsUpdate(shear);
+			this.controller.momentDiagram?.receivePropsUpdate(moment);
+			this.controller.maxMomentDiagram?.receivePropsUpdate(moment);
+			this.controller.slopeDiagram?.receivePropsUpdate(update);
 			this.controller.deflectionDiagram?.receivePropsUpdate(update);
+			this.controller.shearStressDiagram?.receivePropsUpdate(shearStress);
+			this.controller.topBendingStressDiagram?.receivePropsUpdate(top);
+			this.controller.bottomBendingStressDiagram?.receivePropsUpdate(bottom);
 			this.controller.sectionStresses?.receivePropsUpdate((update, rr.horizontal));
+			this.controller.sectionStresses?.receivePropsUpdate((r.full_results.analysis?.flattenedEquations, this.controller.usingAbsoluteCoords));
+			this.onRulerReading(rr.horizontal);
 		}
 
-		static decimal[] decimals(jalrofen.numerics.NumericVector v) => v == null ? new decimal[0] : v.ToDoubleArray().Select(d => (decimal)d).ToArray();
+		/// <summary>The update for a diagram drawn under the bending members: its data, limits each way and the parts beyond them.</summary>
+		static diagrams_update bending(diagrams_update update, decimal[] data, decimal? limitPos, decimal? limitNeg) {
+			var b = update.copy();
+			b.bendingStressData = data;
+			b.beam.bending = new diagram_limits { limitNeg = new limit_value { v = limitNeg }, limitPos = new limit_value { v = limitPos } };
+			b.bendingStressLimit = limitPos;
+			b.bendingExcessPos = excess(b.xAxis, data, limitPos, 1);
+			b.bendingExcessNeg = excess(b.xAxis, data, limitNeg, -1);
+			return b;
+		}
+
+		/// <summary>The update for a diagram drawn under the shear members: its data against the limit either way.</summary>
+		static diagrams_update shearOf(diagrams_update update, decimal[] data, decimal? limit) {
+			var s = update.copy();
+			s.shearData = data;
+			s.beam.shear = new diagram_limits { limitNeg = new limit_value { v = limit }, limitPos = new limit_value { v = limit } };
+			s.shearStressLimit = limit;
+			s.shearExcessPos = excess(s.xAxis, data, limit, 1);
+			s.shearExcessNeg = excess(s.xAxis, data, -limit, -1);
+			return s;
+		}
+
+		/// <summary>The horizontal ruler's reading (null: none) to the diagrams (their reading and check there) and the results panel's pages.</summary>
+		void onRulerReading(horizontal_pointer_results? r) {
+			foreach(var d in new ixsavo.view.design.editor.DiagramView[] { this.controller.shearDiagram, this.controller.momentDiagram, this.controller.slopeDiagram, this.controller.deflectionDiagram,
+				this.controller.shearStressDiagram, this.controller.topBendingStressDiagram, this.controller.bottomBendingStressDiagram })
+				d?.receivePropsUpdate(r);
+			this.controller.sectionStresses?.receivePropsUpdate(r);
+		}
+
+		static decimal[] decimals(jalrofen.numerics.NumericVector v, double factor = 1) => v == null ? new decimal[0] : v.ToDoubleArray().Select(d => (decimal)(d * factor)).ToArray();
 
 		/// <summary>What a unit of the diagram's value uses of its limit, inverted: the limit (null: nothing to check against).</summary>
 		static decimal? capacity(double? ratioOfUnit) => ratioOfUnit > 0 ? (decimal)(1 / ratioOfUnit.Value) : (decimal?)null;
@@ -85,6 +124,7 @@ namespace ixsavo.view.design.controller {
 				maybeAWC: 		this.controller.left.awc_details_controller, 
 				equationsView:	   this.controller.left.equationsView
 			);
+			this.onRulerReading(r);
 
 
 		}

@@ -25,6 +25,9 @@ namespace ixsavo.view.design.editor
 		/// <summary>Shows the results read at the horizontal ruler (none: no results) and runs the diagram's limit check.</summary>
 		protected abstract void receiveProps(horizontal_pointer_results? update);
 
+		/// <summary>The horizontal ruler's reading (none: no results): the card shows it and checks it.</summary>
+		public void receivePropsUpdate(horizontal_pointer_results? update) => receiveProps(update);
+
 		protected double? limitCheck;
 
 		bool _isReadOnly;

@@ -54,7 +54,7 @@ namespace ixsavo.view.design.editor
 			return Math.Abs(deflection) / (length.Value / (double)denominator.Value);
 		}
 
-		static double? sectionModulus(BeamAnalysisFile design)
+		public static double? sectionModulus(BeamAnalysisFile design)
 		{
 			var shape = section(design);
 			if (shape == null) return null;

@@ -26,7 +26,7 @@ namespace ixsavo.view.design.controller
         public beam_limits beam;
         public decimal[] xAxis;
 
-        public decimal[] bendingStressData, shearData, deflectionYData, deflectionZData;
+        public decimal[] bendingStressData, shearData, deflectionYData, deflectionZData, slopeData;
         public decimal? bendingStressLimit, shearStressLimit, deflectionYUnusedCapacity, deflectionZUnusedCapacity;
         public PlotData bendingExcessNeg, bendingExcessPos, shearExcessNeg, shearExcessPos, deflectionYExcess, deflectionZExcess;
 
@@ -41,12 +41,15 @@ namespace ixsavo.view.design.controller
         public equation_rules rules => new equation_rules(this.results.analysis?.flattenedEquations);
         /// <summary>The horizontal ruler's reading (null off the beam or before a calculation).</summary>
         public horizontal_pointer_results? res => this.rulerResults.horizontal;
-        /// <summary>True when the update comes from a new calculation (its equations replaced the last ones).</summary>
+        /// <summary>True when the update only replaced the equations' boundary conditions (the pages keep their diagrams); false after a full calculation.</summary>
         public bool equationSystemReplaced;
         /// <summary>What the diagrams draw: the calculation's results.</summary>
         public full_results diagramsModel => this.results;
         /// <summary>The loads and supports under the diagrams (null: no ruler of loads).</summary>
         public loads_ruler bottomRuler;
+
+        /// <summary>The same update, for a diagram that takes other data under the same members (a stress diagram under the bending ones).</summary>
+        public diagrams_update copy() => (diagrams_update)MemberwiseClone();
 
         public void Deconstruct(out internal_stress_vectors max_int_stress_vec, out equation_rules rules)
         {
