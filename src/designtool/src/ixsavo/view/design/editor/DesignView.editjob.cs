@@ -8,7 +8,7 @@ namespace ixsavo.view.design.editor
 		{
 			_appController.userContext = _userContext;
 
-			_appController.equationsView = new ixsavo.view.design.equations.EquationsModuleView { designViewController = _appController };
+			_appController.equationsView.designViewController = _appController;
 
 			addSubviews(numpad);
 
