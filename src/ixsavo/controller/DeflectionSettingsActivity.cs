@@ -65,6 +65,7 @@ namespace ixsavo.view.settings
 				{
 					setFormatting(null, notation, null);
 					persistenceService.markSettingsDirty();
+					onUpdateViewModel();
 				};
 		}
 
@@ -73,6 +74,13 @@ namespace ixsavo.view.settings
 			this.view.panel.unitsView.settingsModified = null;
 			this.view.panel.signConventionSettingsView.onSettingsModified = null;
 			this.view.panel.numberFormattingSettingsView.onSettingsModified = null;
+		}
+
+		/// <summary>The screen shows the user's settings once laid out (the units view makes its buttons in its first layout).</summary>
+		public override void viewWillAppear()
+		{
+			this.view.panel.onLayoutSubviews();
+			onUpdateViewModel();
 		}
 
 		public override void onUpdateViewModel()

@@ -52,6 +52,7 @@ namespace ixsavo.view.settings
 			hasFooter = true;
 
 			styleButtons();
+			base.create();
 		}
 
 		public override void wireEvents()
