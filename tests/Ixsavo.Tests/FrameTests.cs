@@ -1,11 +1,13 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using ixsavo.model.design;
 using ixsavo.model.design.loads;
 using ixsavo.model.frame;
 using ixsavo.solve;
 using ixsavo.view.design.controller;
 using jalrofen.numerics;
+using jalrofen.view;
 using jalrofen.vectors;
 using Xunit;
 
@@ -85,11 +87,19 @@ namespace Ixsavo.Tests
             stored.id = "steel"; stored.revision = "1"; stored.version = BeamAnalysisFile.currentVersion;
             jalrofen.app.PersistenceService.Default.storeObject(default, "design", stored, false, true);
 
-            var activity = new ixsavo.view.design.FrameDesignViewActivity();
-            activity.create();
-            activity.view.frame = new jalrofen.drawing.rectangle(0, 0, 800, 600);
-            activity.view.LayoutSubviews();
-            var editor = (ixsavo.view.design.frame.FrameEditor)activity.view.contentScrollView.subviews[0];
+            // the home toolbar's new frame button opens the frame editor
+            var window = AppKit.NSApplication.SharedApplication.KeyWindow;
+            var navigation = (ixsavo.osx.view.CustomNavigationController)window.ContentViewController;
+            IPortableView screen() => ((INativeView)navigation.currentChild.View).portableView;
+            var toolbar = Assert.IsType<ixsavo.view.home.DesignListView>(screen()).subviews.OfType<ixsavo.view.home.HomeTopToolbar>().Single();
+            var newFrameButton = toolbar.subviews.OfType<RoundButtonUIViewEx>().Single(b => b.Text == "\uf0fe");
+            window.ContentView.LayoutSubtreeIfNeeded(); // the window's layout pass
+            Assert.False(newFrameButton.isHidden);
+            newFrameButton.trigger();
+            var frameView = Assert.IsType<ixsavo.view.design.editor.FrameDesignView>(screen());
+            window.SetFrame(new CoreGraphics.CGRect(0, 0, 800, 600), true);
+            window.ContentView.LayoutSubtreeIfNeeded();
+            var editor = (ixsavo.view.design.frame.FrameEditor)frameView.contentScrollView.subviews[0];
             ((jalrofen.view.APortableView)editor.subviews[0]).trigger(); // Draw
             void drag(double x0, double y0, double x1, double y1)
             {

@@ -7,7 +7,6 @@ namespace ixsavo.view.design {
       var controller = new ixsavo.view.design.frame.FrameDesignViewController();
       controller.userContext = _userContext;
       controller.model = new ixsavo.model.frame.FrameDesignFile { id = System.Guid.NewGuid().ToString("N"), nodes = new ixsavo.model.frame.frame_node[0], connections = new ixsavo.model.frame.frame_connection[0] };
-      view = new FrameDesignView();
       view.userContext = _userContext;
       view.frameDesignViewController = controller;
       view.create();
