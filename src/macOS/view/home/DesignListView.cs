@@ -52,6 +52,7 @@ namespace ixsavo.view.home
             previewDesignView.userContext = _userContext;
 
             Add(homeTopToolbar, createNewModelView, cardListView, previewDesignView);
+            homeTopToolbar.selectedDesignView = previewDesignView;
 
             LayoutSubviews();
             base.create();

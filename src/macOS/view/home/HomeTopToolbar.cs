@@ -17,7 +17,7 @@ using UIKit;
 
 namespace ixsavo.view.home
 {
-    class HomeTopToolbar : APortableView
+    partial class HomeTopToolbar : APortableView
     {
         BeamDesignViewController designController;
         user_context _userContext;

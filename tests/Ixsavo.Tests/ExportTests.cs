@@ -1,0 +1,87 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using AppKit;
+using Foundation;
+using ixsavo.model.design;
+using ixsavo.model.design.loads;
+using ixsavo.osx.view;
+using ixsavo.standins;
+using ixsavo.view.components;
+using ixsavo.view.home;
+using jalrofen.app;
+using jalrofen.numerics;
+using jalrofen.view;
+using Xunit;
+
+namespace Ixsavo.Tests
+{
+    /// <summary>The home toolbar's export buttons: a share link and a PDF of the selected design, made by their services (stand-ins here).</summary>
+    public class ExportTests : IDisposable
+    {
+        readonly StandInServices services;
+
+        public ExportTests()
+        {
+            var port = new TcpListener(IPAddress.Loopback, 0);
+            port.Start();
+            int free = ((IPEndPoint)port.LocalEndpoint).Port;
+            port.Stop();
+            services = StandInServices.start(free);
+            Environment.SetEnvironmentVariable("IXSAVO_WEBAPP_ENDPOINT", services.shareEndpoint);
+            Environment.SetEnvironmentVariable("IXSAVO_PDF_ENDPOINT", services.pdfEndpoint);
+        }
+
+        public void Dispose()
+        {
+            Environment.SetEnvironmentVariable("IXSAVO_WEBAPP_ENDPOINT", null);
+            Environment.SetEnvironmentVariable("IXSAVO_PDF_ENDPOINT", null);
+            NSSavePanel.NextResponse = 0;
+            NSSavePanel.NextUrl = null;
+            services.Dispose();
+        }
+
+        [Fact]
+        public void TheHomeToolbarSharesALinkToAndSavesAPdfOfTheSelectedDesign()
+        {
+            var home = TestProgram.newHome();
+            TestProgram.start(home);
+            PersistenceService.Default.ModelFileIO.save(new BeamAnalysisFile { modelId = "bridge", title = "Footbridge",
+                beamLength = new value_with_units(4, LengthUnits.Meter.key), supports = new HashSet<ConstraintModel>() });
+            PersistenceService.Default.listAllKeysSortedByTime(default, "design");
+            TestProgram.start(home);
+            var navigation = (CustomNavigationController)NSApplication.SharedApplication.KeyWindow.ContentViewController;
+            var screen = Assert.IsType<DesignListView>(((INativeView)navigation.currentChild.View).portableView);
+            var toolbar = screen.subviews.OfType<HomeTopToolbar>().Single();
+            var linkButton = toolbar.subviews.OfType<ExportLinkButton>().Single();
+            var pdfButton = toolbar.subviews.OfType<ExportPdfButton>().Single();
+
+            screen.cardListView.subviews.OfType<DesignCardCellView>().Single().trigger(); // select the design
+            Assert.False(linkButton.isHidden);
+            Assert.False(pdfButton.isHidden);
+
+            linkButton.subviews.OfType<RoundButtonUIViewEx>().Single().trigger();
+            Assert.False(linkButton.CopyLinkButton.isHidden);
+            linkButton.CopyLinkButton.trigger();
+            Assert.True(linkButton.linkTask.Wait(10000));
+            MainThreadQueue.Drain(); // the run loop hands the link on
+            var link = NSPasteboard.GeneralPasteboard.GetStringForType(NSPasteboard.NSPasteboardTypeString);
+            Assert.StartsWith(services.shareEndpoint, link);
+            using (var client = new System.Net.Http.HttpClient())
+                Assert.Contains("Footbridge", client.GetStringAsync(link).Result);
+
+            var saved = Path.Combine(home, "Footbridge.pdf");
+            NSSavePanel.NextResponse = 1;
+            NSSavePanel.NextUrl = NSUrl.FromFilename(saved);
+            pdfButton.subviews.OfType<RoundButtonUIViewEx>().Single().trigger();
+            pdfButton.SavePdfButton.trigger();
+            Assert.True(pdfButton.pdfTask.Wait(10000));
+            MainThreadQueue.Drain();
+            Assert.StartsWith("%PDF", File.ReadAllText(saved));
+            Assert.Contains("<svg", Assert.Single(services.pdf.received));
+        }
+    }
+}
