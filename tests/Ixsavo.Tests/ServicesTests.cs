@@ -55,6 +55,24 @@ namespace Ixsavo.Tests
         }
 
         [Fact]
+        public void TheStartIsCountedAndTheHomeToolbarsHelpButtonOpensTheHelpPage()
+        {
+            var deadline = DateTime.UtcNow.AddSeconds(5);
+            while (!services.analytics.received.Any(m => m.body.Contains("ixsavo.app.first_launch")) && DateTime.UtcNow < deadline)
+                System.Threading.Thread.Sleep(20);
+            Assert.Contains(services.analytics.received, m => m.body.Contains("ixsavo.app.first_launch"));
+
+            var navigation = (CustomNavigationController)AppKit.NSApplication.SharedApplication.KeyWindow.ContentViewController;
+            var home = Assert.IsType<ixsavo.view.home.DesignListView>(((jalrofen.view.INativeView)navigation.currentChild.View).portableView);
+            var printed = new StringWriter();
+            var console = Console.Out;
+            Console.SetOut(printed);
+            try { home.subviews.OfType<ixsavo.view.home.HomeTopToolbar>().Single().subviews.OfType<jalrofen.view.RoundButtonUIViewEx>().Single(b => b.Text == "\uf059").trigger(); }
+            finally { Console.SetOut(console); }
+            Assert.Contains("NSWorkspace.OpenUrl: " + Strings.HELP_URL, printed.ToString());
+        }
+
+        [Fact]
         public void TheHelpMenuOpensTheHelpPage()
         {
             var printed = new StringWriter();
