@@ -22,14 +22,17 @@ namespace jalrofen.services
 
         static readonly HttpClient http = new HttpClient();
 
+        // The context a message is sent with: the user's install, session and language (not the app state the context reaches).
+        static object contextOf(user_context? c) => c is user_context u ? new { u.installId, u.installIdBase64, u.sessionId, u.userIp, u.language } : null;
+
         public void sendHandshake(user_context? userContext)
         {
-            send("handshake", new { context = userContext });
+            send("handshake", new { context = contextOf(userContext) });
         }
 
         public void sendEvent(object eventObject, string eventName, user_context? userContext)
         {
-            send("event", new { name = eventName, data = eventObject, context = userContext });
+            send("event", new { name = eventName, data = eventObject, context = contextOf(userContext) });
         }
 
         public void sendInstall(install_event install)

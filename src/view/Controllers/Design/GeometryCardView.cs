@@ -98,8 +98,10 @@ namespace ixsavo.view.design.geometrycard
         {
             var section = (model as BeamAnalysisFile)?.crossSection;
             geometryLabel.Text = section?.reference?.id ?? string.Empty;
-            momentOfInertiaValueEditView.setValue(section?.momentOfInertia);
-            areaValueEditView.setValue(section?.area);
+            // A value the section does not give (no unit) shows as an empty input.
+            value_with_units? given(value_with_units? v) => v?.units.nameId == null ? null : v;
+            momentOfInertiaValueEditView.setValue(given(section?.momentOfInertia));
+            areaValueEditView.setValue(given(section?.area));
         }
 
         /// <summary>
