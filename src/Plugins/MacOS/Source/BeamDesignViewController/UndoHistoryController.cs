@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using Foundation;
 using jalrofen.app;
 using ixsavo.model;
@@ -44,8 +45,28 @@ namespace ixsavo.view.design.controller
             automatedEdit = true;
         }
 
-        void reconstructRedoStack(string headRevision, (string, string) latest) {
+        /// <summary>The revisions after the head, the next one on top: what redo makes the head again.</summary>
+        readonly Stack<string> redoStack = new Stack<string>();
+        public bool canUndo => !viewController.readOnlyMode && !string.IsNullOrEmpty(viewController.beamModel?.previous);
+        public bool canRedo => !viewController.readOnlyMode && redoStack.Count > 0;
 
+        /// <summary>The revision before the design's head becomes its head again and is shown; the head can be redone.</summary>
+        public void undo() {
+            var head = viewController.beamModel;
+            redoStack.Push(head.revision);
+            moveHead(head.id, head.previous);
+        }
+
+        public void redo() => moveHead(viewController.beamModel.id, redoStack.Pop());
+
+        void moveHead(string id, string revision) =>
+            viewController.viewModelController.load(persistenceService.setHead<BeamAnalysisFile>(userContext, "design", id, revision, false));
+
+        /// <summary>The revisions from the latest written back to the head (not included) are what can be redone.</summary>
+        void reconstructRedoStack(string headRevision, (string, string) latest) {
+            redoStack.Clear();
+            for(var (id, revision) = latest; revision != null && revision != headRevision; revision = persistenceService.loadObject<BeamAnalysisFile>(userContext, "design", id, revision)?.previous)
+                redoStack.Push(revision);
         }
 	}
 }

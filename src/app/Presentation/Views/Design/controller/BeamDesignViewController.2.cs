@@ -116,7 +116,7 @@ namespace ixsavo.view.design.controller {
 		/// <summary>An edited design becomes the head of its history: it is stored as the revision after previousRevision,
 		/// the undo history takes it and, with reload, the view model is loaded from it (without, the view model already shows the edit).</summary>
 		public void pushDesignToHistory(string previousRevision, BeamAnalysisFile design, bool reload) {
-			if(design == null) return;
+			if(design == null || this.readOnlyMode) return;
 			design.previous = previousRevision;
 			design.revision = ((int.TryParse(previousRevision, out var r) ? r : 0) + 1).ToString();
 			design.updatedOn = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();

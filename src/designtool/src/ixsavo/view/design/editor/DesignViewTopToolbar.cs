@@ -28,17 +28,24 @@ namespace ixsavo.view.design.editor
 
 		public override void create()
 		{
+			undoButton = new jalrofen.view.RoundButtonUIViewEx { Text = "\uf0e2" };
+			redoButton = new jalrofen.view.RoundButtonUIViewEx { Text = "\uf01e" };
 			base.create();
+			addSubviews(undoButton, redoButton);
 		}
 
 		public override void wireEvents()
 		{
 			base.wireEvents();
+			undoButton.onClick = onUndoButtonTap;
+			redoButton.onClick = onRedoButtonTap;
+			_designViewController.updateUndoState = updateUndoState;
 		}
 
 		public override void unwireEvents()
 		{
 			base.unwireEvents();
+			undoButton.onClick = redoButton.onClick = null;
 		}
 
 		public override void LayoutSubviews()
@@ -73,6 +80,8 @@ namespace ixsavo.view.design.editor
 
 		public void updateUndoState()
 		{
+			undoButton.isEnabled = _designViewController.history.canUndo;
+			redoButton.isEnabled = _designViewController.history.canRedo;
 		}
 
 		public override void style()
@@ -82,11 +91,15 @@ namespace ixsavo.view.design.editor
 
 		void onUndoButtonTap(jalrofen.view.IPortableView a)
 		{
+			_designViewController.history.undo();
+			ixsavo.view.app.UserStory.designFileUndo(_designViewController.userContext);
 			updateUndoState();
 		}
 
 		void onRedoButtonTap(jalrofen.view.IPortableView a)
 		{
+			_designViewController.history.redo();
+			ixsavo.view.app.UserStory.designFileRedo(_designViewController.userContext);
 			updateUndoState();
 		}
 
