@@ -9,7 +9,7 @@ using jalrofen.drawing.extensions;
 
 namespace ixsavo.view.beam.length
 {
-	internal class BeamLengthComponent
+	internal partial class BeamLengthComponent
 	{
 		readonly LineMarker beamLengthLine;
 		readonly BeamLengthLabelController beamLengthLabelController;
@@ -35,6 +35,7 @@ namespace ixsavo.view.beam.length
 				var textsize = 
 					graphicsFactory.MeasureString("0000.00 ft").toVector().plusY(RenderConstants.LabelInterRowMarginHeight + RenderConstants.LabelAbsoluteLinePosition);
 				beamLengthLabelController.getScreenCentered(x: lengthLineCenter, y: y + 20, scale: textsize/2);
+				labelHalfSize = textsize/2;
 			}
 		}
 		public void draw(IGraphics g) {

@@ -174,6 +174,7 @@ namespace ixsavo.view.beam.loads
 				new BeamObjectLabelController(beamView.labelViewSpaceFromRenderToScreen, beamView) {
 
 				loadInteractionController = _controller,
+				MarkerType = MarkerType.Magnitude1,
 				};
 			this.momentLabelController =
 				new BeamObjectLabelController(beamView.labelViewSpaceFromRenderToScreen, beamView) {

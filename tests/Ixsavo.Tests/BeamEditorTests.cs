@@ -99,6 +99,10 @@ namespace Ixsavo.Tests
             var result = waitFor(results, r => r.results.reactions.constraintResultsById.ContainsKey(added.id));
             Assert.Equal(P / 2, result.results.reactions.constraintResultsById["A"].force, 6);
             Assert.Equal(P / 2, result.results.reactions.constraintResultsById[added.id].force, 6);
+            // The beam shows each support's reaction and the bent beam.
+            waitForBeam(beam, "A", P / 2);
+            waitForBeam(beam, added.id, P / 2);
+            Assert.NotNull(beam.controller.view.state.maybeBendingCurve);
 
             // A point force from the palette lands at the beam's right end, over the new support.
             paint(beam);
@@ -108,6 +112,54 @@ namespace Ixsavo.Tests
             result = waitFor(results, r => r.results.reactions.constraintResultsById.TryGetValue(added.id, out var c) && c.force > P / 2 + 1);
             Assert.Equal(P / 2 - force.magnitude.value, result.results.reactions.constraintResultsById[added.id].force, 6);
             Assert.Equal(P / 2, result.results.reactions.constraintResultsById["A"].force, 6);
+
+            // A hinge (pinned) support from the palette is the design's too.
+            paint(beam);
+            tap(beam, (Vector)beam.controller.view.addLoadButtons.Buttons.OfType<ixsavo.view.beam.buttons.HingeButton>().Single().frame.Midpoint());
+            Assert.Single(controller.beamModel.supports, s => s.type == "hinge_support");
+        }
+
+        /// <summary>Waits until the beam shows the reaction at the support.</summary>
+        static void waitForBeam(DesignBeamView beam, string id, double reaction)
+        {
+            var deadline = DateTime.UtcNow.AddSeconds(5);
+            while (Math.Abs((beam.controller.getLoadControllerByUniqueId(id)?.PhysicsController.physicsSnapshot?.loadBearing ?? double.NaN) - reaction) > 1e-6 && DateTime.UtcNow < deadline)
+                Thread.Sleep(20);
+            Assert.Equal(reaction, beam.controller.getLoadControllerByUniqueId(id).PhysicsController.physicsSnapshot.loadBearing, 6);
+        }
+
+        /// <summary>Adds a simple support at the beam's right end from the palette and puts the palette away.</summary>
+        static string addRightSupport(DesignBeamView beam, BeamDesignViewController controller)
+        {
+            paint(beam);
+            beam.subviews.OfType<RoundButtonUIViewEx>().Single().trigger();
+            paint(beam);
+            tap(beam, (Vector)beam.controller.view.addLoadButtons.Buttons.OfType<ixsavo.view.beam.buttons.SimpleButton>().Single().frame.Midpoint());
+            beam.subviews.OfType<RoundButtonUIViewEx>().Single().trigger();
+            paint(beam);
+            return controller.beamModel.supports.Single(s => s.id != "A").id;
+        }
+
+        /// <summary>Waits for the numpad session (it starts in the background).</summary>
+        static ixsavo.view.design.numpad.HookableNumpadView editing(BeamDesignViewController controller)
+        {
+            var numpad = controller.numpadView;
+            var deadline = DateTime.UtcNow.AddSeconds(5);
+            while (!numpad.isEditing && DateTime.UtcNow < deadline)
+                Thread.Sleep(20);
+            Assert.True(numpad.isEditing);
+            return numpad;
+        }
+
+        /// <summary>Clears the numpad's field and types the keys.</summary>
+        static void type(BeamDesignViewController controller, params string[] keys)
+        {
+            var numpad = editing(controller);
+            var buttons = numpad.subviews.OfType<ixsavo.view.design.numpad.NumpadButton>().ToArray();
+            for (var n = 0; n < 12; n++)
+                buttons.Single(k => k.Text == "\u232b").trigger();
+            foreach (var key in keys)
+                buttons.Single(k => k.Text == key).trigger();
         }
 
         static Vector on(DesignBeamView beam, string id) =>
@@ -164,6 +216,76 @@ namespace Ixsavo.Tests
             var supportId = controller.beamModel.supports.Single(s => s.id != "A").id;
             var result = waitFor(results, r => r.results.reactions.constraintResultsById.ContainsKey(supportId) && Math.Abs(r.results.reactions.constraintResultsById["A"].force - P * (L - 2) / L) < 1e-6);
             Assert.Equal(P * 2 / L, result.results.reactions.constraintResultsById[supportId].force, 6);
+        }
+
+        [Fact]
+        public void ALoadIsDraggedAndCopiedAndASupportChangesItsType()
+        {
+            var (screen, controller) = openDesign();
+            var beam = screen.contentScrollView.subviews.OfType<DesignBeamView>().Single();
+            var results = new List<ixsavo.model.calculation.SHBeamCalculationResult>();
+            controller.BeamCalculated += r => { lock (results) results.Add(r); };
+            var supportId = addRightSupport(beam, controller);
+
+            // The load is dragged from the middle to 2 m.
+            var from = on(beam, "P");
+            var to = new Vector(beam.controller.view.trimmedLoadLocationLeft.x + 2 * beam.controller.view.screenPerModelLength, from.y);
+            beam.TouchesBegan(at(from));
+            beam.TouchesMoved(at((from + to) / 2));
+            beam.TouchesMoved(at(to));
+            beam.TouchesEnded(at(to));
+            Assert.Equal(2, controller.beamModel.pointLoads.Single().position.value, 6);
+            waitFor(results, r => r.results.reactions.constraintResultsById.TryGetValue(supportId, out var c) && Math.Abs(c.force - P * 2 / L) < 1e-6);
+
+            // The selected load is copied with the copy key: two loads at 2 m.
+            Assert.True(beam.onKeyDown("c", null));
+            Assert.Equal(2, controller.beamModel.pointLoads.Count);
+            Assert.All(controller.beamModel.pointLoads, l => Assert.Equal(2, l.position.value, 6));
+            waitFor(results, r => r.results.reactions.constraintResultsById.TryGetValue(supportId, out var c) && Math.Abs(c.force - 2 * P * 2 / L) < 1e-6);
+
+            // A second touch on the selected left support shows the change-type buttons; the fixed one makes it fixed.
+            paint(beam);
+            tap(beam, on(beam, "A"));
+            tap(beam, on(beam, "A"));
+            Assert.True(beam.controller.changeLoadTypeMode);
+            paint(beam);
+            tap(beam, (Vector)beam.controller.view.changeConstraintTypeButtons.Buttons.OfType<ixsavo.view.beam.buttons.FixedButton>().Single().frame.Midpoint());
+            Assert.Equal("fixed_support", controller.beamModel.supports.Single(s => s.id == "A").type);
+            var result = waitFor(results, r => r.results.reactions.constraintResultsById.TryGetValue("A", out var c) && Math.Abs(c.moment) > 1);
+            Assert.NotEqual(0, result.results.reactions.constraintResultsById["A"].moment);
+        }
+
+        [Fact]
+        public void TheNumpadEditsTheBeamLengthAndALoadsMagnitude()
+        {
+            var (screen, controller) = openDesign();
+            var beam = screen.contentScrollView.subviews.OfType<DesignBeamView>().Single();
+            var results = new List<ixsavo.model.calculation.SHBeamCalculationResult>();
+            controller.BeamCalculated += r => { lock (results) results.Add(r); };
+            var supportId = addRightSupport(beam, controller);
+
+            // A second touch on the selected load puts its magnitude in the numpad.
+            tap(beam, on(beam, "P"));
+            editing(controller);
+            tap(beam, on(beam, "P"));
+            Assert.Same(beam.controller.view.selection.loadView.magnitudeMarker, controller.numpadController);
+            type(controller, "kN", "4");
+            tap(beam, new Vector(beam.frame.width / 2, 4));
+            Assert.Equal(-4000, controller.beamModel.pointLoads.Single().magnitude.value, 6);
+            waitFor(results, r => r.results.reactions.constraintResultsById.TryGetValue(supportId, out var c) && Math.Abs(c.force - 2000) < 1e-6);
+
+            // A touch on the beam's length label (under the beam, at its middle) puts the length in the numpad.
+            var view = beam.controller.view;
+            var label = Enumerable.Range(0, 200).Select(dy => new Vector((view.beamA.x + view.beamB.x) / 2, view.beamA.y + dy)).First(v => view.beamLengthLabelAt(v) != null);
+            tap(beam, label);
+            Assert.Same(view.beamLengthLabelAt(label), controller.numpadController);
+            type(controller, "8");
+            tap(beam, new Vector(beam.frame.width / 2, 4));
+            var deadline = DateTime.UtcNow.AddSeconds(5);
+            while (controller.beamModel.beamLength.value != 8 && DateTime.UtcNow < deadline)
+                Thread.Sleep(20);
+            Assert.Equal(8, controller.beamModel.beamLength.value, 6);
+            waitFor(results, r => Math.Abs(r.results.input.beamLength - 8) < 1e-9 && Math.Abs(r.results.reactions.constraintResultsById["A"].force - 2000) < 1e-6); // the right support stays at 6 m: an overhang
         }
 
         [Fact]

@@ -47,6 +47,8 @@ namespace ixsavo.view.beam {
 						return viewModelController_.viewObject.beam.value;
 					case MarkerType.LOAD_OR_SUPPORT:
 						return viewModelController_.viewObject.beam.value;
+					case MarkerType.Magnitude1:
+						return ((controller.AbstractLoadOrSupportInteractionController)viewModelController_).magnitude;
 					default:
 						throw new InvalidOperationException ();
 				}
@@ -92,6 +94,9 @@ namespace ixsavo.view.beam {
 					var modelValue = viewModelController_.viewObject;
 					modelValue.beam.value = new jalrofen.numerics.value_with_units(value, units, units);
 					viewModelController_.writeToModel (value);
+					break;
+				case MarkerType.Magnitude1:
+					((controller.AbstractLoadOrSupportInteractionController)viewModelController_).magnitude = new jalrofen.numerics.value_with_units(value, units, units);
 					break;
 			}
 			

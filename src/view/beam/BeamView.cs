@@ -248,12 +248,14 @@ namespace ixsavo.view.beam {
 
 			buttonRows.Add(changeConstraintTypeButtons);
 			addLoadButtons = new ixsavo.view.beam.buttons.AddLoadButtons (this);
+			beamLengthComponent = new ixsavo.view.beam.length.BeamLengthComponent (this);
 		}
 		
 		
 		public void _layout(jalrofen.drawing.rectangle _frame) {
 			frame = _frame;
 			screenLoadHeight = screenBeamCenter;
+			beamLengthComponent.layout (beamA.x, beamB.x, beamA.y + BeamHeight);
 		}
 		
 		#region Drawing the UI

@@ -170,6 +170,7 @@ namespace ixsavo.view.design.numpad
         public void transferControlTo(APortableView viewWithinScrollview)
         {
             hostView = viewWithinScrollview;
+            isEditing = true;
             relayoutRequestHandler?.Invoke();
         }
 

@@ -59,7 +59,8 @@ namespace ixsavo.view.design.editor
             controller.modelChanged = _designViewController.scheduleSynchronization;
             controller.selectionChanged = _designViewController.beamViewSelectionChanged;
             controller.hideNumpadAndClearExternalInteractions = _designViewController.dismissCardAndNumpad;
-            onKeyInput = (characters, key) => { if (key != SpecialKey.delete && key != SpecialKey.backspace) return false; controller.deleteSelection(); return true; };
+            onKeyInput = (characters, key) => { if (key != SpecialKey.delete && key != SpecialKey.backspace) return _designViewController.keyHandlerController.onKeyDown(characters, key); controller.deleteSelection(); return true; };
+            controller.writeBeamLength = _designViewController.editController.handleBeamLengthWrite;
         }
 
         public override void unwireEvents()
@@ -90,6 +91,8 @@ namespace ixsavo.view.design.editor
             controller.draw(g, new rectangle(0, 0, frame.width, frame.height));
             if (controller.displayAddLoadButton)
                 controller.view.addLoadButtons.draw(g);
+            if (controller.changeLoadTypeMode)
+                controller.view.changeConstraintTypeButtons.draw(g);
             base.paint(g);
         }
 

@@ -25,7 +25,7 @@ namespace ixsavo.view.beam.buttons
         public Pen pen { get => this.buttonPen; set => this.buttonPen = value; }
         public AbstractLoadOrSupportInteractionController loadController { get => this.interactionController; set => this.interactionController = value; }
         public Func<LoadButton, (Vector location, Vector offset), AbstractLoadOrSupportInteractionController> onBeginDraggingState { set => this.beginDragging = value; }
-        public Action onClick { set => this.clickAction = value; }
+        public Action onClick { get => this.clickAction; set => this.clickAction = value; }
         Func<LoadButton, (Vector location, Vector offset), AbstractLoadOrSupportInteractionController> beginDragging;
 
         // Where the button stands in the beam view, and what its glyph shares with the beam's.

@@ -24,7 +24,7 @@ using truss.view.labels;
 
 namespace ixsavo.view.beam.controller
 {
-    class BeamInteractionController : SelectableController, FocusableView
+    partial class BeamInteractionController : SelectableController, FocusableView
     {
         public BeamViewModelController beamViewModelController;
         public FallingLoadMasterController fallingLoadController = new FallingLoadMasterController();
@@ -126,6 +126,8 @@ namespace ixsavo.view.beam.controller
 
         public void TouchStart(touch_args args)
         {
+            if (this.changeLoadTypeMode && this.clickChangeTypeButton(args)) return;
+            this.touchStarted();
             if (this.addLoadMode)
             {
                 this.addLoadMode = false;
@@ -228,6 +230,7 @@ namespace ixsavo.view.beam.controller
             {
                 this.selection?.endDraggingState();
                 this.isDragging = false;
+                this.touchEnded(args);
                 this.hasDragged = false;
                 this.modelChanged?.Invoke();
             }
@@ -591,7 +594,7 @@ namespace ixsavo.view.beam.controller
         // Takes the selection's position label, showing where the selection stands, as the label being edited.
         public void handleSelectionChanged()
         {
-            this.selectedMarker = this.view?.selection?.loadView?.leftPositionLabelController;
+            this.selectedMarker = this.touchedLabel ?? this.view?.selection?.loadView?.leftPositionLabelController;
             if (this.selectedMarker != null)
                 this.selectedMarker.MarkerValue = this.selectedMarker.readFromModel();
             this.invalidateFrontLayer?.Invoke();

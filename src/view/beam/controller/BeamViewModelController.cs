@@ -42,8 +42,10 @@ namespace ixsavo.view.beam.controller
                     addThing(model, l.loadView.controller.Model);
                     break;
                 case LoadModelNames.FIXED:
+                    addThing(model, l.loadView.controller.Model);
                     break;
                 case LoadModelNames.HINGE:
+                    addThing(model, l.loadView.controller.Model);
                     break;
                 case LoadModelNames.SIMPLE:
                 default:

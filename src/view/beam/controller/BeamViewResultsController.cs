@@ -32,7 +32,7 @@ namespace ixsavo.view.beam.controller
 
                 view.maximum_safe_displacement = analysis?.resultsSummary?.maxAbsDeflection.value ?? 0;
                 var geometric_safety_factor = OtherProductResults.none.geometric_safety_factor;
-                view.design_model.regret = (geometric_safety_factor != null && geometric_safety_factor.Length != 0 ? new value_with_units(geometric_safety_factor.Min(), MeasurementType.Dimensionless) : new value_with_units(0));
+                view.design_model.regret = (geometric_safety_factor != null && geometric_safety_factor.Length != 0 ? new value_with_units(geometric_safety_factor.Min(), MeasurementType.Dimensionless) : new value_with_units(0, MeasurementType.Dimensionless));
                 view.design_model.isValid = reactions?.isUnstable == false;
 
                 view.design_model.beam_configuration_is_valid = reactions?.solutionFound == true;
@@ -65,9 +65,9 @@ namespace ixsavo.view.beam.controller
 
                 var load = loadView.controller.Model;
 
-                if (load.constraint.model_name_02 != LoadModelNames.FIXED && load.constraint.model_name_02 != LoadModelNames.HINGE)
+                if (!(load is ConstraintModel))
                 {
-                    var value = input.Value.reactions[appliedForceIndex].Value.value;
+                    var value = input.Value.reactions.First(r => r.loadId == load.id).Value.value;
 
                     loadView.controller.PhysicsController.physicsSnapshot = new PhysicsSnapshot() { loadBearing = value, torque = 0 };
 
@@ -83,20 +83,20 @@ namespace ixsavo.view.beam.controller
             {
 
                 var load = loadView.controller.Model;
-                if (load.constraint.model_name_02 == LoadModelNames.FIXED || load.constraint.model_name_02 == LoadModelNames.HINGE)
+                if (load is ConstraintModel support)
                 {
 
-                    if (reactionForceIndex == 0)
+                    if (support.reactions != null)
                     {
-                        var value = reactions.Value.supportReactions[reactionForceIndex].Value.value;
+                        var value = support.reactions.Value.force;
 
                         loadView.controller.PhysicsController.physicsSnapshot = new PhysicsSnapshot() { loadBearing = value, torque = 0 };
 
                         reactionForceIndex += 1;
                     }
-                    else if (reactionForceIndex == 1)
+                    else
                     {
-                        var anyYHingeIsZero = reactions.Value.supportReactions[reactionForceIndex - 1].Value.value == 0.0;
+                        var anyYHingeIsZero = support.reactions == null; // a support the last calculation did not hold bears nothing
 
                         var otherReactionAfterFirstAddedYHingeSoFar = anyYHingeIsZero ? 0 : reactions.Value.supportReactions[reactionForceIndex].Value.value;
 

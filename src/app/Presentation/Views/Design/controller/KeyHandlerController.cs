@@ -24,7 +24,7 @@ using ixsavo.view.design.diagrams;
 using ixsavo.view.resultsmodule.diagrams;
 
 namespace ixsavo.view.design.controller {
-    class KeyHandlerController {
+    partial class KeyHandlerController {
         public BeamDesignViewController designViewController { [MethodImpl(MethodImplOptions.NoInlining)] set {
     	this.designViewController_=value;
     }}

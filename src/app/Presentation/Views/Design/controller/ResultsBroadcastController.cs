@@ -67,6 +67,7 @@ namespace ixsavo.view.design.controller {
 			this.controller.sectionStresses?.receivePropsUpdate((update, rr.horizontal));
 			this.controller.sectionStresses?.receivePropsUpdate((r.full_results.analysis?.flattenedEquations, this.controller.usingAbsoluteCoords));
 			this.onRulerReading(rr.horizontal);
+			this.controller.beamInteractionController.transferCalculationResultsToDataModelAndView(r.full_results.input, r.full_results.reactions, r.full_results.analysis, null, null);
 		}
 
 		/// <summary>The update for a diagram drawn under the bending members: its data, limits each way and the parts beyond them.</summary>
