@@ -123,9 +123,10 @@ namespace Ixsavo.Tests
         static void waitForBeam(DesignBeamView beam, string id, double reaction)
         {
             var deadline = DateTime.UtcNow.AddSeconds(5);
-            while (Math.Abs((beam.controller.getLoadControllerByUniqueId(id)?.PhysicsController.physicsSnapshot?.loadBearing ?? double.NaN) - reaction) > 1e-6 && DateTime.UtcNow < deadline)
+            double shown;
+            while (!(Math.Abs((shown = beam.controller.getLoadControllerByUniqueId(id)?.PhysicsController.physicsSnapshot?.loadBearing ?? double.NaN) - reaction) <= 1e-6) && DateTime.UtcNow < deadline)
                 Thread.Sleep(20);
-            Assert.Equal(reaction, beam.controller.getLoadControllerByUniqueId(id).PhysicsController.physicsSnapshot.loadBearing, 6);
+            Assert.Equal(reaction, shown, 6);
         }
 
         /// <summary>Adds a simple support at the beam's right end from the palette and puts the palette away.</summary>
