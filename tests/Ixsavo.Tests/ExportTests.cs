@@ -19,7 +19,7 @@ using Xunit;
 
 namespace Ixsavo.Tests
 {
-    /// <summary>The home toolbar's export buttons: a share link and a PDF of the selected design, made by their services (stand-ins here).</summary>
+    /// <summary>The home and design toolbars' export buttons: a share link and a PDF of the design, made by their services (stand-ins here).</summary>
     public class ExportTests : IDisposable
     {
         readonly StandInServices services;
@@ -82,6 +82,33 @@ namespace Ixsavo.Tests
             MainThreadQueue.Drain();
             Assert.StartsWith("%PDF", File.ReadAllText(saved));
             Assert.Contains("<svg", Assert.Single(services.pdf.received));
+        }
+
+        [Fact]
+        public void TheDesignToolbarSharesALinkToTheDesignBeingEdited()
+        {
+            var home = TestProgram.newHome();
+            TestProgram.start(home);
+            PersistenceService.Default.ModelFileIO.save(new BeamAnalysisFile { modelId = "canal", title = "Canal bridge",
+                beamLength = new value_with_units(4, LengthUnits.Meter.key), supports = new HashSet<ConstraintModel>() });
+            TestProgram.start(home);
+            var navigation = (CustomNavigationController)NSApplication.SharedApplication.KeyWindow.ContentViewController;
+            Assert.IsType<DesignListView>(((INativeView)navigation.currentChild.View).portableView).openEditViewForModel("canal");
+            var screen = Assert.IsType<ixsavo.view.design.editor.DesignView>(((INativeView)navigation.currentChild.View).portableView);
+            var toolbar = screen.contentScrollView.subviews.OfType<ixsavo.view.design.editor.DesignViewTopToolbar>().Single();
+            Assert.True(toolbar.frame.width > 0 && toolbar.frame.height > 0);
+            var linkButton = toolbar.subviews.OfType<ExportLinkButton>().Single();
+            Assert.Single(toolbar.subviews.OfType<ExportPdfButton>());
+
+            linkButton.subviews.OfType<RoundButtonUIViewEx>().Single().trigger();
+            Assert.False(linkButton.CopyLinkButton.isHidden);
+            linkButton.CopyLinkButton.trigger();
+            Assert.True(linkButton.linkTask.Wait(10000));
+            MainThreadQueue.Drain(); // the run loop hands the link on
+            var link = NSPasteboard.GeneralPasteboard.GetStringForType(NSPasteboard.NSPasteboardTypeString);
+            Assert.StartsWith(services.shareEndpoint, link);
+            using (var client = new System.Net.Http.HttpClient())
+                Assert.Contains("Canal bridge", client.GetStringAsync(link).Result);
         }
     }
 }

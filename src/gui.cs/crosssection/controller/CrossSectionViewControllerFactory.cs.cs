@@ -63,9 +63,15 @@ namespace beamer.crosssection.controller
 				?? throw new ArgumentException($"No cross-section editor for '{renderHint}'");
 			var model = (CrossSectionShapeModel)Activator.CreateInstance(mapping.modelType);
 			model.init(units);
-			var controller = (CrossSectionController)Activator.CreateInstance(mapping.controllerType);
+			return (controllerFor(model), model);
+		}
+
+		/// <summary>The dimension controller of the shape's section type, bound to the shape.</summary>
+		public CrossSectionController controllerFor(CrossSectionShapeModel model)
+		{
+			var controller = (CrossSectionController)Activator.CreateInstance(CrossSectionInfos.Find(m => m.renderHint == model.renderHint).controllerType);
 			controller.bind(model);
-			return (controller, model);
+			return controller;
 		}
 	}
 }

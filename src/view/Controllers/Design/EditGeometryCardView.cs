@@ -1,5 +1,6 @@
 namespace ixsavo.view.design.geometrycard
 {
+    using System.Linq;
     using jalrofen.config;
     using jalrofen.core.config;
     using jalrofen.drawing;
@@ -46,12 +47,12 @@ namespace ixsavo.view.design.geometrycard
 
         (deflection_checks, stress_checks) shaftCheck;
 
-        public bool isReadOnly { set {} }
+        public bool isReadOnly { set { readOnly = value; } }
 
         /// <summary>
         /// Needed to interact when the user is modifying the beam shape.
         /// </summary>
-        public BeamDesignViewController designViewController { set {} }
+        public BeamDesignViewController designViewController { set { _designViewController = value; } }
 
         DesignViewModel model => _designViewController.model;
 
@@ -60,7 +61,14 @@ namespace ixsavo.view.design.geometrycard
         /// <summary>
         /// Create subviews and event handlers. Does not wire event handlers.
         /// </summary>
-        public override void create() { base.create(); }
+        public override void create()
+        {
+            foreach (var renderHint in beamer.model.db.SectionTypes.values)
+                addSubviews(new LabelButtonUIViewEx { isEnabled = !readOnly, Text = new ixsavo.crosssection.library.TypeIcon().iconForCategoryName(renderHint).description, onClick = _ => _designViewController.editController.handleCreateCustomShape(renderHint) });
+            crossSectionEditView = new CrossSectionEditView { designViewController = _designViewController, isReadOnly = readOnly };
+            addSubviews(crossSectionEditView);
+            base.create();
+        }
 
         /// <summary>
         /// Compute values and styles that depend on the model.
@@ -80,7 +88,14 @@ namespace ixsavo.view.design.geometrycard
         /// <summary>
         /// Layout subviews within frame.
         /// </summary>
-        public override void LayoutSubviews() { }
+        public override void LayoutSubviews()
+        {
+            // A row of the shape templates over the shape editor.
+            var templates = subviews.OfType<LabelButtonUIViewEx>().ToArray();
+            for (var i = 0; i < templates.Length; i++)
+                templates[i].frame = new rectangle(i * frame.width / templates.Length, 0, frame.width / templates.Length, 24);
+            crossSectionEditView.frame = new rectangle(0, 24, frame.width, frame.height - 24);
+        }
 
         /// <summary>
         /// Draw this view using g. Graphics should be oriented in the view's own coordinate system.
@@ -105,7 +120,13 @@ namespace ixsavo.view.design.geometrycard
         /// <param name="args"></param>
         protected override void touchesEnded(touch_args args) { }
 
-        public void applyUpdate(APortableView sender) { }
+        /// <summary>The shape editor shows the design's own section (stored under the design's id) while its shape model is at hand.</summary>
+        public void applyUpdate(APortableView sender)
+        {
+            var shape = model.file?.crossSection?.reference?.id == model.file?.id ? model.crossSectionView.model : null;
+            crossSectionEditView.hidden = shape == null;
+            if (shape != null) crossSectionEditView.setModel(shape);
+        }
 
         void onPropsChanged((max_internal_stress_vertical_plots?, limit_plot_vectors?, (deflection_checks, stress_checks)?)? props) => receiveProps(props?.Item1, props?.Item2, props?.Item3);
 

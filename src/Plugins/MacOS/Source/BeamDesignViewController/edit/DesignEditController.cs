@@ -71,6 +71,9 @@ namespace ixsavo.view.design.controller.edit
             Task.Run(delegate {
                 DesignFileEditClient.setCrossSectionFromTemplate(controller.history.persistenceService, controller.userContext, controller.designViewModel.file.getIdentifier(), renderHint);
                 UserStory.customCrossSectionTemplateSelected(controller.userContext, renderHint);
+                // The template becomes the shape the design's shape editor edits, and the design's section.
+                var template = controller.designViewModel.crossSectionView.model = design_library.try_get_cross_section_template(renderHint);
+                handleCustomCrossSectionDimensions(controller.designViewModel.crossSectionView, template, controller.designViewModel.getRotationDegreesClockwiseIntValue(), true);
             });
         }
         
@@ -87,8 +90,8 @@ namespace ixsavo.view.design.controller.edit
                 var userContext = controller.userContext;
             
                 var prevUndoFile = (BeamAnalysisFile)filePersistence.getModel(model.file, userContext);
-                prevUndoFile.getAndSetCrossSection(highLevelModel, model.getRotationDegreesClockwiseIntValue(), userContext.units);
-                controller.pushDesignToHistory(model.file.getIdentifier().revision, prevUndoFile, false);
+                prevUndoFile.getAndSetCrossSection(highLevelModel, rotation, userContext.units);
+                controller.pushDesignToHistory(model.file.getIdentifier().revision, prevUndoFile, true);
 
                 var info = highLevelModel.userComponents.flatMap(comp => design_library.try_get_designation_shape_info(comp));
                 if(info.hasValue) {

@@ -34,6 +34,9 @@ namespace ixsavo.view.components
 		Func<BeamAnalysisModel> _design;
 		public Func<BeamAnalysisModel> design { set => _design = value; }
 
+		/// <summary>Told of a press on the button, before its choices show (the toolbar says then which design).</summary>
+		public Action<IPortableView> onClick;
+
 		/// <summary>The link last made, and the task that makes it.</summary>
 		public string link { get; private set; }
 		public Task linkTask { get; private set; } = Task.CompletedTask;
@@ -56,7 +59,7 @@ namespace ixsavo.view.components
 
 		public void Wire()
 		{
-			button.onClick = _ => showChoices(!choicesShown);
+			button.onClick = _ => { onClick?.Invoke(this); showChoices(!choicesShown); };
 			CopyLinkButton.onClick = _ => withLink(copy);
 			ShareEmailLinkButton.onClick = _ => withLink(l => openUrl("mailto:?body=" + Uri.EscapeDataString(l)));
 			ShareTextLinkButton.onClick = _ => withLink(l => openUrl("sms:&body=" + Uri.EscapeDataString(l)));

@@ -52,6 +52,9 @@ namespace ixsavo.view.design.shapeeditor
             rotateButton = new RoundButtonUIViewEx();
 
             labels = new Dictionary<string, CrossSectionLabelController>();
+            addSubviews(rotateButton);
+            base.create();
+            style();
         }
 
         public override void style()
@@ -76,6 +79,7 @@ namespace ixsavo.view.design.shapeeditor
                 {
                     _rotation = 0;
                 }
+                commitShape();
             };
         }
 
@@ -143,6 +147,7 @@ namespace ixsavo.view.design.shapeeditor
         {
             _selectedMarker?.touchesEnded(args);
             rotateButton.TouchesEnded(args);
+            touchLabel(args);
         }
 
         public void triggerClearInteractionConditionally(FocusableView excludedView)

@@ -16,12 +16,12 @@ namespace ixsavo.view.design.shapeeditor
 
 		readonly graphics_invalidation_controller graphicsInvalidationController = new graphics_invalidation_controller();
 
-		rectangle laidOutBounds;
+		rectangle? laidOutBounds;
 
 		/// <summary>Lays the labels and the rotate button out again when the view's size changed.</summary>
 		void boundsChanged()
 		{
-			if (bounds.width == laidOutBounds.width && bounds.height == laidOutBounds.height) return;
+			if (bounds.width == laidOutBounds?.width && bounds.height == laidOutBounds?.height) return;
 			laidOutBounds = bounds;
 			LayoutSubviews();
 		}

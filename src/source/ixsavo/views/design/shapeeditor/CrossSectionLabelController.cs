@@ -41,6 +41,9 @@ namespace ixsavo.view.design.shapeeditor
             var shown = _modelBinding.getter();
             state.units = shown.displayUnits ?? shown.units;
             state.value = shown;
+            // A dimension is more than nothing (the numpad's limits are on for these labels).
+            state.MinValue = new value_with_units(0, shown.units);
+            state.minValueIsExclusive = true;
             return state;
         }
 

@@ -24,7 +24,15 @@ namespace ixsavo.view.design.shapeeditor
 			updateScreenPosition();
 		}
 
-		public void paint(IGraphics g) => Label.draw(g);
+		/// <summary>Draws the dimension the label is bound to, with its units.</summary>
+		public void paint(IGraphics g)
+		{
+			MarkerValue = _modelBinding.getter();
+			Label.nextState.labelRenderInfo.text = displayValue + " " + displayUnits;
+			Label.nextState.labelRenderInfo.color = ThemeController.instance.currentTheme.inputTextColor;
+			Label.layoutText(null);
+			Label.draw(g);
+		}
 
 		/// <summary>Whether the label is being edited.</summary>
 		public bool isUIActive => hasFocus;

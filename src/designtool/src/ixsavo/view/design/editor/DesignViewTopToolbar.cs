@@ -28,17 +28,25 @@ namespace ixsavo.view.design.editor
 
 		public override void create()
 		{
+			exportLinkButton = new ixsavo.view.components.ExportLinkButton();
+			maybeExportPdfButton = new ixsavo.view.components.ExportPdfButton { designView = superview };
+			addSubviews(exportLinkButton, maybeExportPdfButton);
 			base.create();
 		}
 
 		public override void wireEvents()
 		{
 			base.wireEvents();
+			exportLinkButton.onClick = onExportLinkButtonTap;
+			exportLinkButton.Wire();
+			maybeExportPdfButton?.Wire();
 		}
 
 		public override void unwireEvents()
 		{
 			base.unwireEvents();
+			exportLinkButton.Unwire();
+			maybeExportPdfButton?.Unwire();
 		}
 
 		public override void LayoutSubviews()
@@ -67,6 +75,8 @@ namespace ixsavo.view.design.editor
 
 			}
 
+			exportLinkButton.frame = new rectangle(_frame.height + 10, 0, 60, _frame.height);
+			maybeExportPdfButton?.frame = new rectangle(_frame.height + 80, 0, 60, _frame.height);
 			base.LayoutSubviews();
 
 		}
@@ -92,6 +102,7 @@ namespace ixsavo.view.design.editor
 
 		void onExportLinkButtonTap(jalrofen.view.IPortableView a)
 		{
+			exportLinkButton.design = () => _designViewController.model.design;
 		}
 
 		void onViewUpdated(jalrofen.view.IPortableView a)

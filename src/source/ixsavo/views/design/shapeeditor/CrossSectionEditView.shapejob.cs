@@ -1,0 +1,46 @@
+using System.Collections.Generic;
+using System.Linq;
+using beamer.crosssection.controller;
+using beamer.model.crosssection;
+using jalrofen.drawing;
+using jalrofen.view;
+
+namespace ixsavo.view.design.shapeeditor
+{
+	partial class CrossSectionEditView
+	{
+		/// <summary>Shows the shape, turned as the design has it; a new shape gets its width (b) and height (h) labels, bound to its dimensions.</summary>
+		public void setModel(CrossSectionShapeModel model)
+		{
+			if (model != highLevelModel)
+			{
+				highLevelModel = model;
+				modelBindings = CrossSectionViewControllerFactory.Instance.controllerFor(model).getBindings();
+				var width = modelBindings.FirstOrDefault(b => b.labelSide is LabelSide.Bottom or LabelSide.Top or LabelSide.SIDE2) ?? modelBindings[0];
+				var height = modelBindings.FirstOrDefault(b => b.labelSide is LabelSide.Left or LabelSide.SIDE1) ?? modelBindings[0];
+				labels = new Dictionary<string, CrossSectionLabelController> { ["b"] = labelFor(width), ["h"] = labelFor(height) };
+				laidOutBounds = null;
+			}
+			_rotation = _designViewController.model.getRotationDegreesClockwiseIntValue();
+			updateViewRasterizedPath();
+			invalidate();
+		}
+
+		/// <summary>A dimension's label: the numpad writes the dimension into the shape, and the design takes the shape.</summary>
+		CrossSectionLabelController labelFor(CrossSectionModelBinding binding) => new CrossSectionLabelController {
+			modelBinding = binding, designViewController = _designViewController, onInvalidate = invalidate,
+			updateModel = value => { binding.write(highLevelModel, value); commitShape(); },
+		};
+
+		/// <summary>The design takes the shape as edited (its dimensions, its rotation).</summary>
+		void commitShape() => _designViewController.editController.handleCustomCrossSectionDimensions(this, highLevelModel, _rotation, true);
+
+		/// <summary>A touch on a dimension's label starts (or moves) the numpad session on it; a touch off the labels ends the session on one of them.</summary>
+		void touchLabel(touch_args args)
+		{
+			var hit = labels.Values.FirstOrDefault(l => l.Label.maybeHitRegion?.IntersectsWith(new rectangle(args.location.x, args.location.y, 0, 0)) == true);
+			if (hit != null || labels.ContainsValue(_designViewController.numpadController as CrossSectionLabelController))
+				_designViewController.triggerStartOrTransferNumpadMode(hit == null ? null : this, hit?.Label.maybeHitRegion, hit, this);
+		}
+	}
+}

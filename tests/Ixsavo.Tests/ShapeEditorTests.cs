@@ -1,0 +1,106 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using AppKit;
+using beamer.model.crosssection;
+using ixsavo.model.calculation;
+using ixsavo.model.design;
+using ixsavo.model.design.loads;
+using ixsavo.osx.view;
+using ixsavo.view.design.controller;
+using ixsavo.view.design.editor;
+using ixsavo.view.design.geometrycard;
+using ixsavo.view.design.shapeeditor;
+using jalrofen.app;
+using jalrofen.numerics;
+using jalrofen.view;
+using Xunit;
+
+namespace Ixsavo.Tests
+{
+    /// <summary>The shape editor card of the design screen: a shape template, a dimension typed on its label, a rotation.</summary>
+    public class ShapeEditorTests
+    {
+        const double L = 6, P = 10000, E = 200e9;
+
+        static value_with_units m(double v) => new value_with_units(v, LengthUnits.Meter.key);
+
+        [Fact]
+        public void ATemplateEditedOnItsLabelAndTurnedIsTheDesignsSection()
+        {
+            var home = TestProgram.newHome();
+            TestProgram.start(home);
+            var d = new BeamAnalysisFile {
+                modelId = "beam", title = "Beam", beamLength = m(L),
+                material = new material_model { elasticModulus = new value_with_units(E, PressureUnits.Pa.key) },
+                crossSection = new geometry_model { momentOfInertia = new value_with_units(1e-4, InertiaUnits.Meter.key), area = new value_with_units(5e-3, AreaUnits.Meter.key) },
+                pointLoads = new HashSet<LoadModel>(), distributedLoads = new HashSet<LoadModelEx>(), supports = new HashSet<ConstraintModel>(),
+            };
+            d.supports.Add(new ConstraintModel { id = "A", type = "simple_support", position = m(0) });
+            d.supports.Add(new ConstraintModel { id = "B", type = "hinge_support", position = m(L) });
+            d.pointLoads.Add(new LoadModel { id = "P", type = LoadType.Force, position = m(L / 2), magnitude = new value_with_units(-P, ForceUnits.Newton.key) });
+            PersistenceService.Default.ModelFileIO.save(d);
+            TestProgram.start(home);
+            var navigation = (CustomNavigationController)NSApplication.SharedApplication.KeyWindow.ContentViewController;
+            ((ixsavo.view.home.DesignListView)((INativeView)navigation.currentChild.View).portableView).openEditViewForModel("beam");
+            var screen = (DesignView)((INativeView)navigation.currentChild.View).portableView;
+            var controller = (BeamDesignViewController)typeof(DesignView).GetField("_appController", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(screen);
+            var results = new List<SHBeamCalculationResult>();
+            controller.BeamCalculated += r => { lock (results) results.Add(r); };
+            // The calculation of the section of inertia I: the mid-span deflection of the simply supported beam.
+            void calculatedWith(double I)
+            {
+                var deadline = DateTime.UtcNow.AddSeconds(10);
+                while (DateTime.UtcNow < deadline)
+                {
+                    lock (results)
+                        if (results.Any(r => Math.Abs(r.results.summary.Value.minDeflection.value + P * L * L * L / (48 * E * I)) < 1e-9))
+                            return;
+                    Thread.Sleep(20);
+                }
+                Assert.Fail($"no calculation with I = {I}");
+            }
+
+            // A shape template for the design's section: its properties are the design's.
+            var card = screen.contentScrollView.subviews.OfType<EditGeometryCardView>().Single();
+            card.subviews.OfType<LabelButtonUIViewEx>().Single(b => b.Text == "Rectangular solid").trigger();
+            var deadline = DateTime.UtcNow.AddSeconds(10);
+            while (controller.beamModel.crossSection?.renderHint != "rectangular_solid" && DateTime.UtcNow < deadline)
+                Thread.Sleep(20);
+            var shape = (RectangularSolidCrossSectionModel)controller.model.crossSectionView.model;
+            double b = shape.width.value, h = shape.height.value;
+            Assert.Equal(b * h * h * h / 12, controller.beamModel.crossSection.momentOfInertia.value, 12);
+            calculatedWith(b * h * h * h / 12);
+
+            // The section drawn with its dimension labels; a touch on the height's label, 3 typed on the numpad, a touch beside it.
+            Foundation.MainThreadQueue.Drain(); // the run loop shows the edit on the card
+            var editor = card.subviews.OfType<CrossSectionEditView>().Single();
+            Assert.False(editor.isHidden);
+            Assert.Contains("<path", ixsavo.api.ExportLinkService.drawSvg(editor));
+            editor.TouchesEnded(new touch_args { location = new jalrofen.vectors.Vector(170, 63) });
+            var label = Assert.IsType<CrossSectionLabelController>(controller.numpadController);
+            var units = label.value.units.Value;
+            var numpad = controller.numpadView;
+            deadline = DateTime.UtcNow.AddSeconds(5);
+            while (!numpad.isEditing && DateTime.UtcNow < deadline)
+                Thread.Sleep(20);
+            var keys = numpad.subviews.OfType<ixsavo.view.design.numpad.NumpadButton>().ToArray();
+            for (var n = 0; n < 12; n++)
+                keys.Single(k => k.Text == "\u232b").trigger();
+            keys.Single(k => k.Text == "3").trigger();
+            editor.TouchesEnded(new touch_args { location = new jalrofen.vectors.Vector(1, 1) });
+            h = new value_with_units(3, units).value;
+            Assert.Equal(h, shape.height.value, 12);
+            Assert.Equal(b * h * h * h / 12, controller.beamModel.crossSection.momentOfInertia.value, 12);
+            calculatedWith(b * h * h * h / 12);
+
+            // Turned a quarter: the section bends about its other axis.
+            editor.subviews.OfType<RoundButtonUIViewEx>().Single().trigger();
+            Assert.Equal(90, controller.model.getRotationDegreesClockwiseIntValue());
+            Assert.Equal(h * b * b * b / 12, controller.beamModel.crossSection.momentOfInertia.value, 12);
+            calculatedWith(h * b * b * b / 12);
+        }
+    }
+}
