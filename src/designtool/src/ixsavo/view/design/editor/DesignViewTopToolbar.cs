@@ -30,6 +30,9 @@ namespace ixsavo.view.design.editor
 		{
 			undoButton = new jalrofen.view.RoundButtonUIViewEx { Text = "\uf0e2" };
 			redoButton = new jalrofen.view.RoundButtonUIViewEx { Text = "\uf01e" };
+			exportLinkButton = new ixsavo.view.components.ExportLinkButton();
+			maybeExportPdfButton = new ixsavo.view.components.ExportPdfButton { designView = superview };
+			addSubviews(exportLinkButton, maybeExportPdfButton);
 			base.create();
 			addSubviews(undoButton, redoButton);
 		}
@@ -40,12 +43,17 @@ namespace ixsavo.view.design.editor
 			undoButton.onClick = onUndoButtonTap;
 			redoButton.onClick = onRedoButtonTap;
 			_designViewController.updateUndoState = updateUndoState;
+			exportLinkButton.onClick = onExportLinkButtonTap;
+			exportLinkButton.Wire();
+			maybeExportPdfButton?.Wire();
 		}
 
 		public override void unwireEvents()
 		{
 			base.unwireEvents();
 			undoButton.onClick = redoButton.onClick = null;
+			exportLinkButton.Unwire();
+			maybeExportPdfButton?.Unwire();
 		}
 
 		public override void LayoutSubviews()
@@ -74,6 +82,10 @@ namespace ixsavo.view.design.editor
 
 			}
 
+			exportLinkButton.frame = new rectangle(_frame.height + 10, 0, 60, _frame.height);
+			maybeExportPdfButton?.frame = new rectangle(_frame.height + 80, 0, 60, _frame.height);
+			undoButton.frame = new rectangle(_frame.width - 2 * _frame.height, 0, _frame.height, _frame.height);
+			redoButton.frame = new rectangle(_frame.width - _frame.height, 0, _frame.height, _frame.height);
 			base.LayoutSubviews();
 
 		}
@@ -105,6 +117,7 @@ namespace ixsavo.view.design.editor
 
 		void onExportLinkButtonTap(jalrofen.view.IPortableView a)
 		{
+			exportLinkButton.design = () => _designViewController.model.design;
 		}
 
 		void onViewUpdated(jalrofen.view.IPortableView a)
