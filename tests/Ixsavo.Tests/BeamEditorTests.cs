@@ -298,5 +298,26 @@ namespace Ixsavo.Tests
             title.emitValueChanged("Footbridge");
             Assert.Equal("Footbridge", ((BeamAnalysisFile)PersistenceService.Default.ModelFileIO.get("beam").option).title);
         }
+
+        [Fact]
+        public void TheDescriptionAndNotesTypedOnTheDesignScreenAreStored()
+        {
+            var (screen, _) = openDesign();
+            var description = screen.contentScrollView.subviews.OfType<AnnotationsView>().Single().subviews.OfType<PortableTextView>().Single();
+            description.emitFocused();
+            ((INativeTextView)description.nativeView).text = "A footbridge over the river";
+            description.emitBlurred();
+            // A click on the notes card opens its text box for typing; leaving the box stores what was typed.
+            var notesCard = screen.contentScrollView.subviews.OfType<NotesView>().Single();
+            var notes = notesCard.subviews.OfType<PortableTextView>().Single();
+            Assert.Equal(0, notes.frame.height);
+            notesCard.TouchesEnded(at(new Vector(20, 20)));
+            Assert.True(notes.hasFocus && notes.frame.height > 0);
+            ((INativeTextView)notes.nativeView).text = "Check the bearings.";
+            notes.emitBlurred();
+            var stored = (BeamAnalysisFile)PersistenceService.Default.ModelFileIO.get("beam").option;
+            Assert.Equal("A footbridge over the river", stored.description);
+            Assert.Equal("Check the bearings.", stored.notes);
+        }
     }
 }

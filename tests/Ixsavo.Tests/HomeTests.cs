@@ -99,6 +99,19 @@ namespace Ixsavo.Tests
         }
 
         [Fact]
+        public void BackOnTheDesignScreenReturnsHomeShowingTheEditedDesign()
+        {
+            homeWithDesigns("Only");
+            ellipsisMenu(homeScreen(), "only").PerformActionForItem(0);
+            var navigation = (CustomNavigationController)NSApplication.SharedApplication.KeyWindow.ContentViewController;
+            var editor = Assert.IsType<DesignView>(((INativeView)navigation.currentChild.View).portableView);
+            editor.contentScrollView.subviews.OfType<AnnotationsView>().Single().subviews.OfType<PortableTextBox>().Single().emitValueChanged("Renamed");
+            editor.contentScrollView.subviews.OfType<DesignViewTopToolbar>().Single().back_button.trigger();
+            var card = homeScreen().cardListView.subviews.OfType<DesignCardCellView>().Single();
+            Assert.Contains("Renamed", texts((NSView)card.nativeView));
+        }
+
+        [Fact]
         public void TheEllipsisMenuCopiesAndDeletesAfterConfirmation()
         {
             var home = homeWithDesigns("Only");

@@ -126,5 +126,35 @@ namespace Ixsavo.Tests
             var check = ixsavo.limitchecks.deflection_checks.check(r.results.summary.Value, ((BeamAnalysisFile)r.model).limits);
             Assert.Equal(L / 1000, check.allowableDeflection.Value, 9);
         }
+
+        [Fact]
+        public void TheBracingCardSetsTheMaximumUnbracedLength()
+        {
+            var (screen, controller) = openedDesign();
+            var card = screen.contentScrollView.subviews.OfType<ixsavo.view.design.bracingcard.BracingCard>().First();
+            var input = card.subviews.OfType<ixsavo.view.design.numpad.ValueWithUnitsInputView>().Single();
+            input.TouchesEnded(new touch_args { location = new jalrofen.vectors.Vector(10, 10) });
+            var r = nextCalculation(controller, () => input.adapter.writeToModel(1.5, LengthUnits.Meter.key));
+            Assert.Equal(1.5, controller.beamModel.maxUnbracedLength.Value.value, 9);
+            Assert.Equal(1.5, PersistenceService.Default.loadObject<BeamAnalysisFile>(default, "design", "beam", null).maxUnbracedLength.Value.value, 9);
+            // The calculation is of the braced design (there is no lateral-torsional buckling check that reads it).
+            Assert.Equal(1.5, ((BeamAnalysisFile)r.model).maxUnbracedLength.Value.value, 9);
+        }
+
+        [Fact]
+        public void TheSectionLibraryShowsThePickUntilItsCloseButtonReturnsToTheDesign()
+        {
+            var (screen, controller) = openedDesign();
+            screen.contentScrollView.subviews.OfType<ixsavo.view.design.geometrycard.GeometryCardView>().Single().subviews.OfType<RoundButtonUIViewEx>().Single().trigger();
+            var library = Assert.IsType<ixsavo.view.geometrylibrary.SelectCrossSectionPanel>(shown);
+            var list = library.subviews.OfType<ixsavo.view.crosssections.library.GeometryListView>().Single();
+            var cells = (System.Collections.IDictionary)typeof(ixsavo.view.crosssections.library.GeometryListView).GetField("cells", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(list);
+            var w12 = cells.Keys.Cast<beamer.crosssection.info.ShapeInfo>().Single(x => x.designationFPS == "W12X26");
+            nextCalculation(controller, () => ((PortableCellView)cells[w12]).trigger());
+            Assert.Same(library, shown);
+            Assert.Equal("W12X26", library.shapeSummaryView.latestModel.designationFPS);
+            library.shapeSummaryView.closeButton.trigger();
+            Assert.Same(screen, shown);
+        }
     }
 }

@@ -1,3 +1,4 @@
+using System.Linq;
 using Android.Text;
 using jalrofen.account;
 using jalrofen.app;
@@ -52,6 +53,7 @@ namespace ixsavo.view.design {
 
     public override void wireEvents() {
       view.wireEvents();
+      view.contentScrollView.subviews.OfType<DesignViewTopToolbar>().Single().onGoBack = pop;
     }
 
     public override void unwireEvents() {

@@ -17,7 +17,9 @@ namespace ixsavo.view.design.editor
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override void create()
         {
+            notesTextView = new PortableTextView { placeholder = "Notes" };
             base.create();
+            addSubviews(textView);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -29,31 +31,33 @@ namespace ixsavo.view.design.editor
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override void wireEvents()
         {
-
+            textView.onValueChanged = onTextChanged;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override void unwireEvents()
         {
-
+            textView.onValueChanged = null;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void touchesEnded(touch_args args)
         {
-
+            textView.emitFocused();
+            LayoutSubviews();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override void LayoutSubviews()
         {
-
+            textView.frame = new rectangle(vpadding, vpadding, frame.width - 2 * vpadding, textboxHeight);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         void onTextChanged(string value)
         {
-
+            controller.editController.handleNotesChanged(value);
+            LayoutSubviews();
         }
 
         private PortableTextView notesTextView { set => textView = value; }
@@ -67,7 +71,7 @@ namespace ixsavo.view.design.editor
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override void onUpdateViewModel()
         {
-
+            textView.Text = controller.beamModel?.notes;
         }
     }
 }

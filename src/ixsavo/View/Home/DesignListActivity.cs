@@ -31,6 +31,7 @@ namespace ixsavo.view.home
         public override void viewWillAppear()
         {
             initView();
+            view.onUpdateViewModel();
             view.invalidate();
         }
 

@@ -47,6 +47,7 @@ namespace ixsavo.view.materiallibrary {
         }
 
         public override void wireEvents() {
+            unwireEvents(); // wired in create and again as the screen appears: its handlers once
             if (view != null) {
                 view.didSelectShape += viewDidSelectShape;
                 view.shapeSummaryView.closeButton.onTapWithoutDrag += viewDidCancel;

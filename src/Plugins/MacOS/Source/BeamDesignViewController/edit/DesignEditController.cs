@@ -226,16 +226,19 @@ namespace ixsavo.view.design.controller.edit
         public void handleTitleChanged(string value) {
             var designModel = controller.persistenceService.getModel(controller.designViewModel.file, controller.userContext);
             FormatModelController.writeTitle(designModel, value);
+            controller.pushDesignToHistory(controller.designViewModel.file.getIdentifier().revision, (BeamAnalysisFile)designModel, true);
         }
 
         public void handleDescriptionChanged(string value) {
             var designModel = controller.persistenceService.getModel(controller.designViewModel.file, controller.userContext);
             FormatModelController.writeDescription(designModel, value);
+            controller.pushDesignToHistory(controller.designViewModel.file.getIdentifier().revision, (BeamAnalysisFile)designModel, true);
         }
 
         public void handleNotesChanged(string value) {
             var designModel = controller.persistenceService.getModel(controller.designViewModel.file, controller.userContext);
             FormatModelController.writeNotes(designModel, value);
+            controller.pushDesignToHistory(controller.designViewModel.file.getIdentifier().revision, (BeamAnalysisFile)designModel, true);
         }
 
         public void handleBeamLengthWrite(value_with_units value) {

@@ -19,23 +19,20 @@ namespace ixsavo.view.client.dao
             }
         }
 
-        // The design's title, description and notes, stored as they are typed.
+        // The design's title, description and notes, as they are typed (the design's edit handler stores the design as its next revision).
         public static void writeTitle(PersistedModel design, string value) {
             if(design is BeamAnalysisFile file) {
                 file.title = value;
-                file.save();
             }
         }
         public static void writeDescription(PersistedModel design, string value) {
             if(design is BeamAnalysisFile file) {
                 file.description = value;
-                file.save();
             }
         }
         public static void writeNotes(PersistedModel design, string value) {
             if(design is BeamAnalysisFile file) {
                 file.notes = value;
-                file.save();
             }
         }
     }

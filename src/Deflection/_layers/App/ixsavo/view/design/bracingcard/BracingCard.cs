@@ -54,7 +54,7 @@ namespace ixsavo.view.design.bracingcard
 			style();
 		}
 		BeamDesignViewController controller;
-		public BeamDesignViewController designViewController { [MethodImpl(MethodImplOptions.NoInlining)] set { } }
+		public BeamDesignViewController designViewController { [MethodImpl(MethodImplOptions.NoInlining)] set { controller = value; } }
 		
 		bool disableUpdate=false;
 		
@@ -63,7 +63,10 @@ namespace ixsavo.view.design.bracingcard
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public override void create ()
 		{
+			containNextToPrev(new_horizontal_cell_with_content(ref maxUnbracedLengthInput, 16));
+			nextRow();
 			base.create ();
+			style();
 		}
 		
 		theme theme => Singleton.inst.ixsavoTheme;
@@ -71,13 +74,15 @@ namespace ixsavo.view.design.bracingcard
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public override void style ()
 		{
-
+			maxUnbracedLengthInput.isReadOnly = readOnly;
+			maxUnbracedLengthInput.style = readOnly ? readOnlyStyle : editableStyle;
 	    }
 
 		public bool isReadOnly { 
 			[MethodImpl(MethodImplOptions.NoInlining)] 
-			set {  }
+			set { readOnly = value; }
 		}
+		bool readOnly;
 		
 	    stylesheet editableStyle => new stylesheet().label_style(theme.label_style1).numeric_text_field_style(body_text_style: theme.body_text_style, color_scheme: theme.numeric_text_field_color_scheme1).padding(new Padding(0, 0, 10, 0)).text_align(Alignment.Right).size(new size(100, 22));
 		stylesheet readOnlyStyle => theme.label_style1.digits(true).hugging_left().text_align(Alignment.Left);
@@ -86,7 +91,7 @@ namespace ixsavo.view.design.bracingcard
 		public override void wireEvents ()
 		{
 			base.wireEvents ();
-
+			maxUnbracedLengthInput.onValueChanged = maxUnbracedLengthChanged;
 
 		}
 
@@ -94,20 +99,20 @@ namespace ixsavo.view.design.bracingcard
 		public override void unwireEvents ()
 		{
 			base.unwireEvents ();
-
+			maxUnbracedLengthInput.onValueChanged = null;
 		}
 
 
 	    [MethodImpl(MethodImplOptions.NoInlining)]
 	    public override void LayoutSubviews()
 	    {
-
+			LayoutTableSubviews();
 	    }
 
 	    [MethodImpl (MethodImplOptions.NoInlining)]
 		public void applyUpdate ()
 		{
-			
+			maxUnbracedLengthInput.setValue(controller?.beamModel?.maxUnbracedLength);
 		}
 		
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -120,7 +125,7 @@ namespace ixsavo.view.design.bracingcard
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		void maxUnbracedLengthChanged (value_with_units? value) 
 		{
-			
+			controller?.editController.handleUnbracedLengthValueWrite(this, value);
 		}
 	}
 }
