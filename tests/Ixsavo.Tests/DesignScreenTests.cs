@@ -128,6 +128,21 @@ namespace Ixsavo.Tests
             Assert.Equal("V = 5000", rows[0].Item2.Item1);
             Assert.Equal("M = 5000 ξ", rows[1].Item2.Item1);
             Assert.Equal("V = -5000", rows[4].Item2.Item1);
+
+            // The stress pages: the section's stresses over its height at the ruler (M = PL/8, V = -P/2 there), from the section's outline.
+            var section = (beamer.crosssection.info.WebFlangeSectionInfo)w12x26;
+            var props = beamer.util.CrossSectionHelper.shapeModelFor(w12x26).calculateProperties();
+            double Ix = props.total.Ix, c = props.total.extremeFiberDistanceY.Value, d = section.Depth.value, bf = section.FlangeWidth.value, tf = section.FlangeThickness.value, tw = section.WebThickness.value;
+            var bending = pageOf(screen.sectionStresses.topBendingStressPage).ranges[0];
+            Assert.Equal(-P * L / 8 * c / Ix, bending.y[Array.IndexOf(bending.x, bending.x.Max())], 0); // the top fibre in compression, M·c/I
+            Assert.Equal(P * L / 8 * c / Ix, bending.y[Array.IndexOf(bending.x, bending.x.Min())], 0);
+            Assert.All(bending.x.Zip(bending.y), p => Assert.Equal(-P * L / 8 * p.First / Ix, p.Second, 0)); // linear, zero at the neutral axis
+            Assert.Equal(2, pageOf(screen.sectionStresses.bottomBendingStressPage).ranges.Length);
+            // The shear stress V·Q/(I·t), largest at the neutral axis in the web, none at the fibres.
+            var shearStress = pageOf(screen.sectionStresses.shearStressPage).ranges[0];
+            double Q = bf * tf * (d - tf) / 2 + tw * (d / 2 - tf) * (d / 2 - tf) / 2;
+            Assert.Equal(P / 2 * Q / (Ix * tw), shearStress.y.Max(Math.Abs), P / 2 * Q / (Ix * tw) * 0.01);
+            Assert.Equal(0, shearStress.y[Array.IndexOf(shearStress.x, shearStress.x.Max())]);
         }
     }
 }

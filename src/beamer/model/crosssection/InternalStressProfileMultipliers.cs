@@ -5,6 +5,6 @@ namespace beamer.crosssection {
 	///       This class calculates the stress coefficients used to find the internal stress on a cross section through the application
 	///       of a force of moment.
 	/// </summary>
-	internal static class InternalStressProfileMultipliers {
+	internal static partial class InternalStressProfileMultipliers {
 	}
 }

@@ -67,6 +67,9 @@ namespace ixsavo.view.design.geometrycard
                 addSubviews(new LabelButtonUIViewEx { isEnabled = !readOnly, Text = new ixsavo.crosssection.library.TypeIcon().iconForCategoryName(renderHint).description, onClick = _ => _designViewController.editController.handleCreateCustomShape(renderHint) });
             crossSectionEditView = new CrossSectionEditView { designViewController = _designViewController, isReadOnly = readOnly };
             addSubviews(crossSectionEditView);
+            bendingStressPlot = new BendingStressPlotView();
+            shearStressPlot = new ShearStressPlotView();
+            addSubviews(bendingStressPlot, shearStressPlot);
             base.create();
         }
 
@@ -78,12 +81,12 @@ namespace ixsavo.view.design.geometrycard
         /// <summary>
         /// Want to get notified when the model updates, so that we can update our own state (not views).
         /// </summary>
-        public override void wireEvents() { }
+        public override void wireEvents() { _designViewController.onSectionStressesChanged += onPropsChanged; }
 
         /// <summary>
         /// Remove event handler subscriptions. Called in close().
         /// </summary>
-        public override void unwireEvents() { }
+        public override void unwireEvents() { _designViewController.onSectionStressesChanged -= onPropsChanged; }
 
         /// <summary>
         /// Layout subviews within frame.
@@ -94,7 +97,10 @@ namespace ixsavo.view.design.geometrycard
             var templates = subviews.OfType<LabelButtonUIViewEx>().ToArray();
             for (var i = 0; i < templates.Length; i++)
                 templates[i].frame = new rectangle(i * frame.width / templates.Length, 0, frame.width / templates.Length, 24);
-            crossSectionEditView.frame = new rectangle(0, 24, frame.width, frame.height - 24);
+            // The section's bending and shear stress plots beside it.
+            crossSectionEditView.frame = new rectangle(0, 24, frame.width - 120, frame.height - 24);
+            bendingStressPlot.frame = new rectangle(frame.width - 120, 24, 60, frame.height - 24);
+            shearStressPlot.frame = new rectangle(frame.width - 60, 24, 60, frame.height - 24);
         }
 
         /// <summary>
@@ -105,7 +111,15 @@ namespace ixsavo.view.design.geometrycard
 
         void handleModelUpdate(APortableView sender) => receiveProps(maxIsv, limitPlotVectors, maybe(shaftCheck));
 
-        void receiveProps(max_internal_stress_vertical_plots? v, limit_plot_vectors? limitPlots, (deflection_checks defl, stress_checks stress)? checks) { }
+        void receiveProps(max_internal_stress_vertical_plots? v, limit_plot_vectors? limitPlots, (deflection_checks defl, stress_checks stress)? checks)
+        {
+            maxIsv = v;
+            limitPlotVectors = limitPlots;
+            shaftCheck = checks ?? default;
+            var userUnits = _designViewController.userUnits;
+            bendingStressPlot.handleModelUpdate(v, limitPlots, checks?.stress, userUnits, userUnits.notation);
+            shearStressPlot.handleModelUpdate(v, limitPlots, checks, userUnits, userUnits.notation);
+        }
 
         /// <summary>
         /// The situation is that a different view has been selected. 

@@ -10,7 +10,7 @@ using ixsavo.view.design.controller;
 using ixsavo.view.design.diagrams;
 
 namespace ixsavo.view.design.controller {
-	class ResultsBroadcastController {
+	partial class ResultsBroadcastController {
 		BeamDesignViewController controller_;
 		public BeamDesignViewController controller { [MethodImpl(MethodImplOptions.NoInlining)] get => controller_; [MethodImpl(MethodImplOptions.NoInlining)] set {
     	this.controller_=value;
@@ -23,7 +23,8 @@ namespace ixsavo.view.design.controller {
 				notation = this.controller.notation,
 				userUnits = this.controller.userUnits,
 				results = r.full_results,
-				rulerResults = rr
+				rulerResults = rr,
+				design = design
 			};
 			this.controller.layoutRuler(update.beamLength);
 			diagrams_update moment = update, top = update, bottom = update, shear = update, shearStress = update;
@@ -67,6 +68,7 @@ namespace ixsavo.view.design.controller {
 			this.controller.sectionStresses?.receivePropsUpdate((update, rr.horizontal));
 			this.controller.sectionStresses?.receivePropsUpdate((r.full_results.analysis?.flattenedEquations, this.controller.usingAbsoluteCoords));
 			this.onRulerReading(rr.horizontal);
+			this.sendSectionStresses(update);
 			this.controller.beamInteractionController.transferCalculationResultsToDataModelAndView(r.full_results.input, r.full_results.reactions, r.full_results.analysis, null, null);
 		}
 
@@ -126,6 +128,7 @@ namespace ixsavo.view.design.controller {
 				equationsView:	   this.controller.left.equationsView
 			);
 			this.onRulerReading(r);
+			this.resendStressPagesAtRuler(new ruler_results { horizontal = r });
 
 
 		}

@@ -65,7 +65,7 @@ namespace ixsavo.view.design.editor
 		}
 
 		/// <summary>The design's section in the section tables (by its designation), or null.</summary>
-		static ShapeInfo section(BeamAnalysisFile design)
+		internal static ShapeInfo section(BeamAnalysisFile design)
 		{
 			var id = design?.crossSection?.reference?.designationId;
 			var search = SectionSearchService.instance;

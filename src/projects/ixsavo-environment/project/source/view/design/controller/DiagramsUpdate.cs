@@ -10,7 +10,7 @@ using ixsavo.view.design.diagrams;
 
 namespace ixsavo.view.design.controller
 {
-    internal class diagrams_update
+    internal partial class diagrams_update
     {
         public value_with_units beamLength { get; set; }
         public number_display_formatting notation { get; set; }
@@ -36,7 +36,7 @@ namespace ixsavo.view.design.controller
 
         // What the result pages (ChartPage and its pages) read, from the results above.
         /// <summary>The shear and moment along the beam and, where they were worked out, the section's stresses and their limits.</summary>
-        public internal_stress_vectors max_int_stress_vec => field ??= internal_stress_vectors.of(this.results);
+        public internal_stress_vectors max_int_stress_vec => field ??= internal_stress_vectors.of(this.results, this.design, this.rulerResults.horizontal);
         /// <summary>The calculation's equations, range by range.</summary>
         public equation_rules rules => new equation_rules(this.results.analysis?.flattenedEquations);
         /// <summary>The horizontal ruler's reading (null off the beam or before a calculation).</summary>
@@ -77,20 +77,21 @@ namespace ixsavo.view.design.controller
     /// The curves of the result pages: shear (SX) and moment (MX) along the beam from the calculation, and the section's
     /// stresses at the ruler, their envelopes and limits (null until they are worked out).
     /// </summary>
-    internal class internal_stress_vectors
+    internal partial class internal_stress_vectors
     {
         public variable_plot max_SX, max_MX;
         public internal_stress_vertical_plots? internal_stress_vertical_plots;
         public max_internal_stress_vertical_plots? max_internal_stress_vertical_plots;
         public limit_plot_vectors? limit_plot_vectors;
 
-        public static internal_stress_vectors of(full_results results)
+        public static internal_stress_vectors of(full_results results, ixsavo.model.design.BeamAnalysisFile design, horizontal_pointer_results? pointer)
         {
             var v = new internal_stress_vectors();
             if (results.analysis is beam_analysis_output a && a.resultantPlots.x != null)
             {
                 v.max_SX = new variable_plot { name = "shear", plot = new plot_model { x = a.resultantPlots.x, y = a.resultantPlots.shear, measurementType = MeasurementType.Force } };
                 v.max_MX = new variable_plot { name = "moment", plot = new plot_model { x = a.resultantPlots.x, y = a.resultantPlots.moment, measurementType = MeasurementType.Moment } };
+                v.addSectionStresses(a.resultsSummary, design, pointer);
             }
             return v;
         }
