@@ -110,9 +110,15 @@ namespace Ixsavo.Tests
             // The ruler dragged from the left end to three quarters of the span over the cards: the reading there, the cards' checks on it, the equations' range.
             var ruler = screen.diagramsView.rulerView;
             var at = ruler.frame.y + ruler.frame.height / 2;
-            screen.diagramsInteractionController.TouchStart(new jalrofen.view.touch_args { location = new jalrofen.vectors.Vector(ruler.rulerScreenLocation, at) });
-            screen.diagramsInteractionController.TouchMove(new jalrofen.view.touch_args { location = new jalrofen.vectors.Vector(ruler.frame.x + ruler.frame.width * 3 / 4, at) });
-            screen.diagramsInteractionController.TouchEnd(new jalrofen.view.touch_args { location = new jalrofen.vectors.Vector(ruler.frame.x + ruler.frame.width * 3 / 4, at) });
+            // The touches go to the diagrams view laid over the cards (the ruler spans it, in its coordinates).
+            var overlay = content.subviews.OfType<DesignDiagramsView>().Single();
+            Assert.Equal(screen.momentDiagram.frame.x, overlay.frame.x);
+            Assert.True(overlay.frame.y <= screen.shearDiagram.frame.y && overlay.frame.y + overlay.frame.height >= screen.bottomBendingStressDiagram.frame.y + screen.bottomBendingStressDiagram.frame.height);
+            Assert.Equal(overlay.frame.height, ruler.frame.height);
+            overlay.TouchesBegan(new jalrofen.view.touch_args { location = new jalrofen.vectors.Vector(ruler.rulerScreenLocation, at) });
+            overlay.TouchesMoved(new jalrofen.view.touch_args { location = new jalrofen.vectors.Vector(ruler.frame.x + ruler.frame.width * 3 / 4, at) });
+            overlay.TouchesEnded(new jalrofen.view.touch_args { location = new jalrofen.vectors.Vector(ruler.frame.x + ruler.frame.width * 3 / 4, at) });
+            Assert.Equal(ruler.frame.x + ruler.frame.width * 3 / 4, ruler.rulerScreenLocation, 6); // the ruler stands where it was let go
             var reading = screen.calculationController.rulerResults.horizontal.Value;
             Assert.Equal(3 * L / 4, reading.x, 9);
             Assert.Equal(P * L / 8, reading.moment, 3);

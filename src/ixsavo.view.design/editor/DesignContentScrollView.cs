@@ -396,6 +396,7 @@ namespace ixsavo.view.design.editor
                 _designViewController.bottomBendingStressDiagram = _bottomBendingStressDiagramView;
             }
             addSubviews(leftColumn.Concat(rightColumn).Select(row => row.view).Where(view => view != null).ToArray());
+            addDiagramsOverlay();
             onUpdateViewModel();
         }
 
@@ -453,6 +454,7 @@ namespace ixsavo.view.design.editor
                 layoutMobileView(showMessageView);
             else
                 layoutTwoColumnView(showMessageView);
+            layoutDiagramsOverlay();
             layoutInitialized = true;
         }
 

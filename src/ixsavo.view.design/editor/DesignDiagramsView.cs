@@ -24,7 +24,7 @@ namespace ixsavo.view.design.editor
         public DiagramsInteractionController controller
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
-            set { }
+            set { _controller = value; }
         }
 
         #region Create / Restyle
@@ -65,6 +65,7 @@ namespace ixsavo.view.design.editor
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void touchesBegan(touch_args args)
         {
+            _controller?.TouchStart(args);
         }
 
         /// <summary>
@@ -74,6 +75,7 @@ namespace ixsavo.view.design.editor
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void touchesMoved(touch_args args)
         {
+            _controller?.TouchMove(args);
         }
 
         /// <summary>
@@ -83,6 +85,7 @@ namespace ixsavo.view.design.editor
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void touchesEnded(touch_args args)
         {
+            _controller?.TouchEnd(args);
         }
 
         /// <summary>
@@ -92,6 +95,7 @@ namespace ixsavo.view.design.editor
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void touchesCancelled(touch_args args)
         {
+            _controller?.TouchCancel();
         }
 
         #endregion

@@ -32,7 +32,7 @@ namespace ixsavo.view.design.controller {
 
 		/// <summary>The ruler spans the beam over the diagram cards' width (the moment card's).</summary>
 		public void layoutRuler(value_with_units beamLength) {
-			this.diagramsView._layout(this.momentDiagram?.frame ?? default);
+			this.diagramsView._layout(this.diagramsRulerFrame ?? this.momentDiagram?.frame ?? default);
 			this.diagramsInteractionController.setRange(0, beamLength);
 		}
 	}

@@ -8,6 +8,8 @@ namespace ixsavo.view.design.editor
 		{
 			_appController.userContext = _userContext;
 
+			_appController.userUnits = _userContext.units;
+
 			_appController.equationsView.designViewController = _appController;
 
 			addSubviews(numpad);
