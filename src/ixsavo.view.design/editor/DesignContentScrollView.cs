@@ -395,6 +395,7 @@ namespace ixsavo.view.design.editor
                 _designViewController.bottomBendingStressDiagram = _bottomBendingStressDiagramView;
             }
             addSubviews(leftColumn.Concat(rightColumn).Select(row => row.view).Where(view => view != null).ToArray());
+            addDiagramsOverlay();
             onUpdateViewModel();
         }
 
@@ -452,6 +453,7 @@ namespace ixsavo.view.design.editor
                 layoutMobileView(showMessageView);
             else
                 layoutTwoColumnView(showMessageView);
+            layoutDiagramsOverlay();
             layoutInitialized = true;
         }
 
