@@ -22,7 +22,11 @@ namespace ixsavo.view.beam.length
 			updateScreenPosition();
 		}
 
-		public void draw(jalrofen.drawing.IGraphics g) => Label.draw(g);
+		public void draw(jalrofen.drawing.IGraphics g)
+		{
+			MarkerValue = boundBeamView.designModel.beamLength;
+			draw(g, boundBeamView.ForegroundColor);
+		}
 
 		public override ixsavo.view.numpad.NumpadState readFromModel()
 		{

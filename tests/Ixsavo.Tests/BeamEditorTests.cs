@@ -129,6 +129,18 @@ namespace Ixsavo.Tests
             Assert.Equal(reaction, shown, 6);
         }
 
+        /// <summary>The beam painted into an SVG, once what is drawn holds (the results come in the background).</summary>
+        static string drawnWhen(DesignBeamView beam, Func<string, bool> test)
+        {
+            for (var deadline = DateTime.UtcNow.AddSeconds(5); ; Thread.Sleep(20))
+            {
+                var g = new jalrofen.drawing.svg.SvgGraphics(beam.frame.width, beam.frame.height);
+                beam.paint(g);
+                if (test(g.ToString()) || DateTime.UtcNow > deadline)
+                    return g.ToString();
+            }
+        }
+
         /// <summary>Adds a simple support at the beam's right end from the palette and puts the palette away.</summary>
         static string addRightSupport(DesignBeamView beam, BeamDesignViewController controller)
         {
@@ -165,6 +177,19 @@ namespace Ixsavo.Tests
 
         static Vector on(DesignBeamView beam, string id) =>
             (Vector)beam.controller.view.loadViewList.Single(v => v.controller.Model.id == id).touchRectangle.Midpoint();
+
+        [Fact]
+        public void TheBeamShowsTheReactionsAndMarksTheLargestDeflection()
+        {
+            var (screen, controller) = openDesign();
+            var beam = screen.contentScrollView.subviews.OfType<DesignBeamView>().Single();
+            addRightSupport(beam, controller);
+            // Painted, the beam shows the reaction over each support in the user's units, its largest deflection and where it is, and its length.
+            var drawn = drawnWhen(beam, svg => svg.Split(">5000 N<").Length == 3 && svg.Contains(">-2.25e-3 m @ 3.00 m<"));
+            Assert.Equal(2, drawn.Split(">5000 N<").Length - 1);
+            Assert.Contains(">-2.25e-3 m @ 3.00 m<", drawn);
+            Assert.Contains(">6 m<", drawn);
+        }
 
         [Fact]
         public void ASelectedSupportIsDeletedWithTheDeleteKey()

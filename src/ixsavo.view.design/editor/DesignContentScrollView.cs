@@ -409,7 +409,7 @@ namespace ixsavo.view.design.editor
         /// </summary>
         private (IPortableView view, double height)[] leftColumn => new (IPortableView, double)[]
         {
-            (topToolbar, 44), (_messageView, 56), (_annotationsView, 96), (_designBeamView, 240), (_loadListView, 200),
+            (topToolbar, 44), (_messageView, 56), (_annotationsView, 96), (_designBeamView, 300), (_loadListView, 200),
             (_shearDiagramView, 180), (_momentDiagramView, 180), (_slopeDiagramView, 180), (_deflectionDiagramView, 180),
             (_shearStressDiagramView, 180), (_topBendingStressDiagramView, 180), (_bottomBendingStressDiagramView, 180)
         };

@@ -256,6 +256,8 @@ namespace ixsavo.view.beam {
 			frame = _frame;
 			screenLoadHeight = screenBeamCenter;
 			beamLengthComponent.layout (beamA.x, beamB.x, beamA.y + BeamHeight);
+			displacementMarkerViewLeft.layout ();
+			displacementMarkerViewRight.layout ();
 		}
 		
 		#region Drawing the UI
@@ -306,6 +308,11 @@ namespace ixsavo.view.beam {
 			if (displacementMarkerViewLeft.enabled) {
 				displacementMarkerViewLeft.drawHorizontalLines(g);
 				displacementMarkerViewLeft.drawLabels(g);
+			}
+			beamLengthComponent.draw (g);
+			foreach (var loadView in loadViewList) {
+				loadView.layoutMagnitudeLabels (graphicsFactory, screenLoadHeight_, forceLabelLayout);
+				loadView.magnitudeMarker.draw (g, ForegroundColor);
 			}
 			
 			var appMode_ = appMode;

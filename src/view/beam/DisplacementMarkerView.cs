@@ -51,7 +51,25 @@ namespace ixsavo.view.beam {
 		// Drawn when there are results to mark.
 		public bool enabled => beamView.state?.showsCenterline () == true;
 
+		// Marks the largest and smallest deflections at their heights on the bending curve (drawn at its scale), from the
+		// beam's end on the marker's side to where the largest deflection is.
 		public void layout() {
+			renderResults = beamView.state?.resultsSummary;
+			var curve = beamView.state?.maybeBendingCurve?.asArray ();
+			if (renderResults == null || curve == null || curve.Length == 0)
+				return;
+			var results = renderResults.Value;
+			var largest = System.Linq.Enumerable.Max (curve, v => Math.Abs (v));
+			var scale = largest > 0 ? 2 * BeamView.BeamHeight / largest : 0;
+			minDeflectionScreenY = beamView.screenBeamCenter - results.minDeflection.value * scale;
+			maxDeflectionScreenY = beamView.screenBeamCenter - results.maxDeflection.value * scale;
+			endpointDisplacementValue = isRight ? curve[curve.Length - 1] : curve[0];
+			minDeflectionMatchesEndpoint = Math.Abs ((results.minDeflection.value - endpointDisplacementValue) * scale) < 0.5;
+			maxDeflectionMatchesEndpoint = Math.Abs ((results.maxDeflection.value - endpointDisplacementValue) * scale) < 0.5;
+			triangleLeg = BeamView.BeamHeight / 2;
+			var at = beamView.trimmedLoadLocationLeft.x + results.maxAbsDeflection.x * beamView.screenPerModelLength;
+			x1 = isRight ? at : beamView.beamA.x;
+			x2 = isRight ? beamView.beamB.x : at;
 		}
 		
 		System.Nullable<ixsavo.model.solver.results_summary> renderResults = null;
@@ -89,6 +107,16 @@ namespace ixsavo.view.beam {
 		
 		[System.Runtime.CompilerServices.MethodImpl (System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public void drawLabels(jalrofen.drawing.IGraphics g) {
+			if (renderResults == null)
+				return;
+			// The largest deflection, and where it is, in the user's units and notation, over its line's end there.
+			var largest = renderResults.Value.maxAbsDeflection;
+			var units = beamView.controller?.userUnits ?? jalrofen.config.LightweightUserUnitsFacade._default;
+			var notation = default(user_context).numberDisplayNotation;
+			var text = units.format (largest.value, jalrofen.numerics.MeasurementType.Length, notation, false) + " @ " + units.format (largest.x, jalrofen.numerics.MeasurementType.Length, notation, false);
+			var y = largest.value == renderResults.Value.minDeflection.value ? minDeflectionScreenY : maxDeflectionScreenY;
+			var font = new Font (Platform.Current?.IG?.FontFamily, beamer.common.render.RenderConstants.DefaultFontHeightAtScreenScale1);
+			g.DrawString (text, font, new SolidBrush (beamView.state.highlightReq == true ? strongColor : color.blackColor), (isRight ? x1 : x2) + triangleLeg, y - font.Size - 2);
 		}
 
 		public DisplacementMarkerView() {

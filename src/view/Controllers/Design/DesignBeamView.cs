@@ -89,6 +89,7 @@ namespace ixsavo.view.design.editor
             if (controller.view.designModel == null)
                 return;
             controller.draw(g, new rectangle(0, 0, frame.width, frame.height));
+            controller.view.drawContent(g);
             if (controller.displayAddLoadButton)
                 controller.view.addLoadButtons.draw(g);
             if (controller.changeLoadTypeMode)

@@ -105,6 +105,7 @@ namespace ixsavo.view.beam.controller
                         reactionForceIndex += 1;
                     }
 
+                    loadView.showReaction(loadView.controller.PhysicsController.physicsSnapshot.loadBearing, view.controller?.userUnits?.forceUnits);
                 }
             }
 
