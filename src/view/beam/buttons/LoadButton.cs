@@ -16,7 +16,7 @@ namespace ixsavo.view.beam.buttons
 
         BeamView attachedBeamView;
         string loadOrSupportTypeName;
-        Pen buttonPen;
+        Pen buttonPen = new Pen(colors.Black, 1);
         AbstractLoadOrSupportInteractionController interactionController;
         Action clickAction;
 
