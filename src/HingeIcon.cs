@@ -39,7 +39,7 @@ namespace ixsavo.view.beam.icons
 				"RX Y   RZ = 0"
 			};
 
-			if (String.IsNullOrEmpty(loadDelegate.magnitudeRenderLabel)) {
+			if (String.IsNullOrEmpty(loadDelegate?.magnitudeRenderLabel)) {
 				g.godspeed();
 				g.withColor(colors.Black, 255, () => {
 					ixsavo.view.render.NativeDrawing.drawStringAtPoint(

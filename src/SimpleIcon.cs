@@ -54,7 +54,7 @@ namespace ixsavo.view.beam.icons
 					+ new Vector(maxX - 2, 17 + Location.getY()));
 			}
 
-			if (String.IsNullOrEmpty(loadDelegate.magnitudeRenderLabel)) {
+			if (String.IsNullOrEmpty(loadDelegate?.magnitudeRenderLabel)) {
 				g.godspeed();
 				g.withColor(colors.Black, 255, () => {
 					ixsavo.view.render.NativeDrawing.drawStringAtPoint(

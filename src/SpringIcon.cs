@@ -40,7 +40,7 @@ namespace ixsavo.view.beam.icons
 				g.gofast();
 			}
 			
-			if (String.IsNullOrEmpty(loadDelegate.magnitudeRenderLabel)) {
+			if (String.IsNullOrEmpty(loadDelegate?.magnitudeRenderLabel)) {
 				g.godspeed();
 				g.withColor(colors.Black, 255, () => {
 					NativeDrawing.drawStringAtPoint(

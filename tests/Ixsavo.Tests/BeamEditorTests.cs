@@ -314,6 +314,33 @@ namespace Ixsavo.Tests
             waitFor(results, r => Math.Abs(r.results.input.beamLength - 8) < 1e-9 && Math.Abs(r.results.reactions.constraintResultsById["A"].force - 2000) < 1e-6); // the right support stays at 6 m: an overhang
         }
 
+        /// <summary>Paints the view and each shown view in it into an SVG of its size.</summary>
+        static void paintTree(IPortableView view)
+        {
+            (view as APortableView)?.paint(new jalrofen.drawing.svg.SvgGraphics(view.frame.width, view.frame.height));
+            foreach (var v in view.subviews.Where(v => !v.isHidden))
+                paintTree(v);
+        }
+
+        [Fact]
+        public void TheDesignScreenPaints()
+        {
+            var (screen, controller) = openDesign();
+            var beam = screen.contentScrollView.subviews.OfType<DesignBeamView>().Single();
+            var results = new List<ixsavo.model.calculation.SHBeamCalculationResult>();
+            controller.BeamCalculated += r => { lock (results) results.Add(r); };
+            addRightSupport(beam, controller);
+            waitFor(results, r => r.results.reactions.constraintResultsById.Count == 2);
+            beam.subviews.OfType<RoundButtonUIViewEx>().Single().trigger(); // the palette, its buttons with their glyphs
+            paintTree(screen); // the diagrams with their results
+            beam.subviews.OfType<RoundButtonUIViewEx>().Single().trigger();
+            tap(beam, on(beam, "A"));
+            tap(beam, on(beam, "A"));
+            Assert.True(beam.controller.changeLoadTypeMode);
+            paintTree(screen);
+            controller.diagramsView.draw(new jalrofen.drawing.svg.SvgGraphics(800, 600)); // the position ruler and its labels
+        }
+
         [Fact]
         public void TheTitleEditedOnTheAnnotationsIsTheDesignsOnTheHomeScreen()
         {

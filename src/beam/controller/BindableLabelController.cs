@@ -84,7 +84,7 @@ namespace ixsavo.view.beam {
 		public virtual string settingsId => GetType().Name;
 		/// <summary>The value as the label shows it (in its display units when it has them), and those units' label.</summary>
 		public virtual string displayValue => (labelValue.displayUnits != null ? labelValue.ValueInUserUnits : labelValue.value).ToString(System.Globalization.CultureInfo.InvariantCulture);
-		public virtual string displayUnits => (labelValue.displayUnits ?? labelValue.units).data?.Display ?? (labelValue.displayUnits ?? labelValue.units).nameId;
+		public virtual string displayUnits => (labelValue.displayUnits ?? labelValue.units) is var u && string.IsNullOrEmpty(u.nameId) ? "" : u.data?.Display ?? u.nameId;
 		/// <summary>Shown while the field is empty; taken when it is left empty; the texts before and after the value.</summary>
 		public string placeholder, defaultValue, prefix, suffix;
 		/// <summary>Widest the prefix, the suffix and the whole line may be drawn (pixels; null: no limit).</summary>

@@ -34,7 +34,7 @@ namespace ixsavo.view.design.editor.diagrams.components
         #region Important Properties
         protected abstract string caption { get; }
         protected abstract string subcaption { get; }
-        protected virtual ixsavo.view.design.diagrams.PlotSettings settings { get; }
+        protected virtual ixsavo.view.design.diagrams.PlotSettings settings { get; } = new ixsavo.view.design.diagrams.PlotSettings();
         /// <summary>Which diagram this is: it picks the limits and data the plot takes from an update.</summary>
         protected abstract diagram_props props { get; }
         #endregion

@@ -68,7 +68,7 @@ namespace ixsavo.view.design.ruler
         public vec4 labelPadding, touchTargetOffset;
         public string currentLabel;
 
-        rectangle _labelFrame;
+        rectangle _labelFrame = new rectangle(0, 0, 0, 0);
 
         public rectangle labelFrame => _labelFrame;
 
