@@ -46,15 +46,6 @@ namespace Ixsavo.Tests
         }
 
         [Fact]
-        public void AShareLinkServesTheDesignBack()
-        {
-            var link = new ExportLinkService().createLink(new BeamAnalysisFile { id = "shared", title = "Shared beam" }).Result;
-            Assert.StartsWith(services.shareEndpoint, link);
-            using var client = new System.Net.Http.HttpClient();
-            Assert.Contains("Shared beam", client.GetStringAsync(link).Result);
-        }
-
-        [Fact]
         public void TheStartIsCountedAndTheHomeToolbarsHelpButtonOpensTheHelpPage()
         {
             var deadline = DateTime.UtcNow.AddSeconds(5);

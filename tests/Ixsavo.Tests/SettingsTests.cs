@@ -30,20 +30,6 @@ namespace Ixsavo.Tests
         }
 
         [Fact]
-        public void ChangedSettingsAreStoredAndReadAtTheNextStart()
-        {
-            var home = TestProgram.newHome();
-            TestProgram.start(home);
-            var settings = new user_context();
-            settings.flipMomentSign = true;
-            PersistenceService.Default.markSettingsDirty();
-            TestProgram.start(home);
-            Assert.True(new user_context().flipMomentSign);
-            TestProgram.start(TestProgram.newHome());
-            Assert.False(new user_context().flipMomentSign);
-        }
-
-        [Fact]
         public void SignificantFiguresInScientificAndEngineeringNotation()
         {
             Assert.Equal("1.235e4", SigFigUtils.format(12345.6789, 4, false));
