@@ -24,7 +24,8 @@ namespace ixsavo.view.beam.length
 
 		public void draw(jalrofen.drawing.IGraphics g)
 		{
-			MarkerValue = boundBeamView.designModel.beamLength;
+			var length = boundBeamView.designModel.beamLength;
+			MarkerValue = new jalrofen.numerics.value_with_units(length.value, length.units, (boundBeamView.controller?.userUnits ?? jalrofen.config.LightweightUserUnitsFacade._default).unitFor(jalrofen.numerics.MeasurementType.Length));
 			draw(g, boundBeamView.ForegroundColor);
 		}
 

@@ -83,14 +83,14 @@ namespace ixsavo.view.beam {
 		/// <summary>Names the numpad settings (sign, decimals, limits, fractions) for this kind of label.</summary>
 		public virtual string settingsId => GetType().Name;
 		/// <summary>The value as the label shows it (in its display units when it has them), and those units' label.</summary>
-		public virtual string displayValue => (labelValue.displayUnits != null ? labelValue.ValueInUserUnits : labelValue.value).ToString(System.Globalization.CultureInfo.InvariantCulture);
+		public virtual string displayValue => format(labelValue.displayUnits != null ? labelValue.ValueInUserUnits : labelValue.value);
 		public virtual string displayUnits => (labelValue.displayUnits ?? labelValue.units) is var u && string.IsNullOrEmpty(u.nameId) ? "" : u.data?.Display ?? u.nameId;
 		/// <summary>Shown while the field is empty; taken when it is left empty; the texts before and after the value.</summary>
 		public string placeholder, defaultValue, prefix, suffix;
 		/// <summary>Widest the prefix, the suffix and the whole line may be drawn (pixels; null: no limit).</summary>
 		public double? prefixMaxWidthPx, suffixMaxWidthPx, uncutMaxWidthPx;
-		/// <summary>Formats a value as the label shows it (null: plain number).</summary>
-		public Func<double, string> format;
+		/// <summary>Formats a value as the label shows it (in the user's number notation).</summary>
+		public Func<double, string> format = v => new jalrofen.app.user_context().numberDisplayNotation.format(v);
 		/// <summary>Whether the numpad is editing this label.</summary>
 		public bool hasFocus { get; set; }
 		NumpadState editState;

@@ -389,6 +389,8 @@ namespace ixsavo.view.design.editor
                 _designViewController.shearDiagram = _shearDiagramView;
                 _designViewController.momentDiagram = _momentDiagramView;
                 _designViewController.deflectionDiagram = _deflectionDiagramView;
+                _designViewController.steelProperties = _materialCardView;
+                _designViewController.latLTB = _bracingCard;
                 _designViewController.slopeDiagram = _slopeDiagramView;
                 _designViewController.shearStressDiagram = _shearStressDiagramView;
                 _designViewController.topBendingStressDiagram = _topBendingStressDiagramView;

@@ -41,12 +41,14 @@ namespace ixsavo.view.design.diagrams
         {
             _ratio = limitCheck;
             var parts = new System.Collections.Generic.List<string>();
-            if (results.shear is double v) parts.Add("V = " + v.ToString("G4"));
-            if (results.moment is double m) parts.Add("M = " + m.ToString("G4"));
-            if (results.slope is double s) parts.Add("θ = " + s.ToString("G4"));
-            if (results.deflection is double d) parts.Add("υ = " + d.ToString("G4"));
-            if (results.topBendingStress is double t) parts.Add("σ top = " + t.ToString("G4"));
-            if (results.bottomBendingStress is double b) parts.Add("σ bottom = " + b.ToString("G4"));
+            var user = new jalrofen.app.user_context();
+            string shown(double value, jalrofen.numerics.MeasurementType type) => user.preferredUnits.format(value, type, user.numberDisplayNotation, user.flipMomentSign);
+            if (results.shear is double v) parts.Add("V = " + shown(v, jalrofen.numerics.MeasurementType.Force));
+            if (results.moment is double m) parts.Add("M = " + shown(m, jalrofen.numerics.MeasurementType.Moment));
+            if (results.slope is double s) parts.Add("θ = " + user.numberDisplayNotation.format(s));
+            if (results.deflection is double d) parts.Add("υ = " + shown(d, jalrofen.numerics.MeasurementType.Length));
+            if (results.topBendingStress is double t) parts.Add("σ top = " + shown(t, jalrofen.numerics.MeasurementType.Pressure));
+            if (results.bottomBendingStress is double b) parts.Add("σ bottom = " + shown(b, jalrofen.numerics.MeasurementType.Pressure));
             xyDataView.text = parts.Count == 0 ? "" : string.Join("   ", parts);
             title.text = label ?? (_ratio is double r ? "ratio " + r.ToString("0.00") : "");
             visibleRender = parts.Count == 0 ? PlotRenderView.Mode.plot : PlotRenderView.Mode.result;

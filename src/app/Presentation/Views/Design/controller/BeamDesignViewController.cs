@@ -171,18 +171,18 @@ namespace ixsavo.view.design.controller {
 			appController = this
 		};
 		if(!isNextFrame) return;
-		this.selectedLoadPanel.setUserUnits(value);
+		this.selectedLoadPanel?.setUserUnits(value);
 		foreach(var r in this.additionalLoadPanels)
 			r.setUserUnits(value);
 		this.beamInteractionController.userUnits=value;
 		this.shearDiagram.style(this.userUnits, this.notation);
 		this.momentDiagram.style(this.userUnits, this.notation);
-		this.maxMomentDiagram.style(this.userUnits, this.notation);
+		this.maxMomentDiagram?.style(this.userUnits, this.notation);
 		this.deflectionDiagram.style(this.userUnits, this.notation);
 		this.beamSizingPanel.style(this.userUnits, this.notation);
 		this.beamPropertiesPanel.style(this.userUnits, this.notation);
 		this.latLTB.style(this.userUnits, this.notation);
-		this.crossSectionProperties.style(this.userUnits, this.notation);
+		this.crossSectionProperties?.style(this.userUnits, this.notation);
 		this.sectionStresses.style(this.userUnits, this.notation);
 		this.steelProperties.style(this.userUnits, this.notation);
 		this.concreteProperties.setUnitsAndDecimals(this.userUnits , this.notation);
@@ -209,18 +209,18 @@ namespace ixsavo.view.design.controller {
     	this.notation_=value;
 		if(!isNextFrame) return;
 		this.notation_=value;
-		this.selectedLoadPanel.notation=value;
+		if(this.selectedLoadPanel!=null) this.selectedLoadPanel.notation=value;
 		foreach(var r in this.additionalLoadPanels)
 			r.notation=value;
 		this.shearDiagram.style(this.userUnits, this.notation);
 		this.momentDiagram.style(this.userUnits, this.notation);
-		this.maxMomentDiagram.style(this.userUnits, this.notation);
+		this.maxMomentDiagram?.style(this.userUnits, this.notation);
 		this.deflectionDiagram.style(this.userUnits, this.notation);
 
 		this.beamSizingPanel.style(this.userUnits,this.notation);
 		this.beamPropertiesPanel.style(this.userUnits, this.notation);
 		this.latLTB.style(this.userUnits,this.notation);
-		this.crossSectionProperties.style(this.userUnits,this.notation);
+		this.crossSectionProperties?.style(this.userUnits,this.notation);
 		this.sectionStresses.style(this.userUnits, this.notation);
 		this.steelProperties .style(this.userUnits, this.notation);
 		this.concreteProperties.setUnitsAndDecimals(this.userUnits, this.notation);
@@ -242,7 +242,7 @@ namespace ixsavo.view.design.controller {
 		this.connectionResultsPanelController.style(this.userUnits, this.notation);
 	}}
 
-		public bool flipMoment { [MethodImpl(MethodImplOptions.NoInlining)] set {
+		public bool flipMoment { get => flipMoment_; [MethodImpl(MethodImplOptions.NoInlining)] set {
     	this.flipMoment_=value;
     }}
 

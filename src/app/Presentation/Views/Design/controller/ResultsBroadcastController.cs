@@ -22,6 +22,7 @@ namespace ixsavo.view.design.controller {
 				beamLength = design?.beamLength ?? default,
 				notation = this.controller.notation,
 				userUnits = this.controller.userUnits,
+				flipMoment = this.controller.flipMoment,
 				results = r.full_results,
 				rulerResults = rr,
 				design = design

@@ -499,6 +499,14 @@ namespace ixsavo.view.design.editor
 			jalrofen.drawing.rectangle _frame = checkedFrame as rectangle? ?? jalrofen.util.assertions.Die<rectangle>("Invalid cast: " + checkedFrame?.GetType());
 
 			layoutDesktopView(_frame);
+
+			if(!_appController.isNextFrame) {
+
+				_appController.isNextFrame = true; // the screen's first frame: the controller hands its units and notation on
+
+				_appController.copyModelSettingsToControllers();
+
+			}
 		}
 
 		void layoutDesktopView(jalrofen.drawing.rectangle _frame)

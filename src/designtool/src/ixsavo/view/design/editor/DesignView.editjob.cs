@@ -10,6 +10,10 @@ namespace ixsavo.view.design.editor
 
 			_appController.userUnits = _userContext.units;
 
+			_appController.notation = _userContext.numberDisplayNotation;
+
+			_appController.flipMoment = _userContext.flipMomentSign;
+
 			_appController.equationsView.designViewController = _appController;
 
 			addSubviews(numpad);
