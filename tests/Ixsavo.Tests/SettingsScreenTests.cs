@@ -1,6 +1,13 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
+using System.Threading;
 using AppKit;
+using ixsavo.model.design;
+using ixsavo.model.design.loads;
+using ixsavo.view.design.controller;
+using ixsavo.view.design.editor;
 using ixsavo.osx.view;
 using ixsavo.view.components;
 using ixsavo.view.home;
@@ -68,6 +75,63 @@ namespace Ixsavo.Tests
             Assert.True(settings.panel.signConventionSettingsView.invertMomentSign);
             TestProgram.start(TestProgram.newHome());
             Assert.Equal("N.m", new user_context().preferredUnits.unitFor(MeasurementType.Moment).nameId);
+        }
+        /// <summary>Opens the only stored design from its card's menu ("edit") and paints its beam until the drawing holds the text.</summary>
+        static (string beam, DesignView screen, BeamDesignViewController controller) openAndPaint(string until)
+        {
+            var navigation = (CustomNavigationController)NSApplication.SharedApplication.KeyWindow.ContentViewController;
+            var ellipsis = ((DesignListView)currentScreen(navigation)).cardListView.subviews.OfType<DesignCardCellView>().Single().subviews.OfType<RoundButtonUIViewEx>().First();
+            ellipsis.trigger();
+            ((NSView)ellipsis.nativeView).Menu.PerformActionForItem(0);
+            var screen = Assert.IsType<DesignView>(currentScreen(navigation));
+            var beam = screen.contentScrollView.subviews.OfType<DesignBeamView>().Single();
+            for (var deadline = DateTime.UtcNow.AddSeconds(5); ; Thread.Sleep(20))
+            {
+                var g = new jalrofen.drawing.svg.SvgGraphics(beam.frame.width, beam.frame.height);
+                beam.paint(g);
+                if (g.ToString().Contains(until) || DateTime.UtcNow > deadline)
+                    return (g.ToString(), screen, (BeamDesignViewController)typeof(DesignView).GetField("_appController", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(screen));
+            }
+        }
+
+        [Fact]
+        public void UnitsNotationAndMomentSignChosenInTheSettingsShowOnTheDesignScreen()
+        {
+            var home = TestProgram.newHome();
+            TestProgram.start(home);
+            value_with_units m(double v) => new value_with_units(v, LengthUnits.Meter.key);
+            var d = new BeamAnalysisFile { modelId = "beam", title = "Beam", beamLength = m(6), limits = new limits_model { deflectionLimitDenominator = 360 },
+                material = new material_model { elasticModulus = new value_with_units(200e9, PressureUnits.Pa.key) },
+                crossSection = new geometry_model { momentOfInertia = new value_with_units(1e-4, InertiaUnits.Meter.key) },
+                pointLoads = new HashSet<LoadModel>(), distributedLoads = new HashSet<LoadModelEx>(), supports = new HashSet<ConstraintModel>() };
+            d.supports.Add(new ConstraintModel { id = "A", type = "simple_support", position = m(0) });
+            d.supports.Add(new ConstraintModel { id = "B", type = "simple_support", position = m(6) });
+            d.pointLoads.Add(new LoadModel { id = "P", type = LoadType.Force, position = m(3), magnitude = new value_with_units(-10000, ForceUnits.Newton.key) });
+            PersistenceService.Default.ModelFileIO.save(d);
+            TestProgram.start(home);
+            var settings = openSettings();
+            foreach (var unit in new[] { "ft", "kip", "kip.ft", "ksi" })
+                settings.panel.unitsView.subviews.OfType<PortableButton>().Single(b => b.text == unit).trigger();
+            settings.panel.numberFormattingSettingsView.subviews.OfType<PortableButton>().Single(b => b.text == "ENGINEERING").trigger();
+            settings.panel.signConventionSettingsView.subviews.OfType<LabelButtonUIViewEx>().Single(b => b.Text == "Sagging (+)").trigger();
+            settings.subviews.OfType<SimpleNavigationTopToolbar>().Single().back_button.trigger();
+            for (var restart = 0; restart < 2; restart++)
+            {
+                // 6 m, 5 kN at each support, 2.25 mm down at mid-span, 7.5 kN.m sagging under the ruler at 3/4 span.
+                var (beam, screen, controller) = openAndPaint(">-7.38e-3 ft @ 9.84 ft<");
+                Assert.Contains(">19.7 ft<", beam);
+                Assert.Equal(2, beam.Split(">1.12 kip<").Length - 1);
+                Assert.Contains(">-7.38e-3 ft @ 9.84 ft<", beam);
+                var ruler = controller.diagramsView.rulerView;
+                var overlay = screen.contentScrollView.subviews.OfType<DesignDiagramsView>().Single();
+                touch_args at(double x) => new touch_args { location = new jalrofen.vectors.Vector(x, ruler.frame.y + ruler.frame.height / 2) };
+                overlay.TouchesBegan(at(ruler.rulerScreenLocation));
+                overlay.TouchesMoved(at(ruler.frame.x + ruler.frame.width * 3 / 4));
+                overlay.TouchesEnded(at(ruler.frame.x + ruler.frame.width * 3 / 4));
+                var card = (ixsavo.view.design.diagrams.PlotListView)typeof(DiagramView).GetField("view", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(controller.momentDiagram);
+                Assert.Equal("M = -5.53 kip.ft", card.xyDataView.text);
+                TestProgram.start(restart == 0 ? home : TestProgram.newHome()); // then the defaults again for the other tests
+            }
         }
     }
 }
