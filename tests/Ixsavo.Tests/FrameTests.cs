@@ -77,59 +77,5 @@ namespace Ixsavo.Tests
             Near(w * L, frame.reactionVector[1] + frame.reactionVector[10]);
             Near(w * L * L / 2 - frame.reactionVector[10] * L, frame.reactionVector[2]);
         }
-
-        [Fact]
-        public void TheFrameEditorDrawsMembersIntoTheFrameAndSolvesIt()
-        {
-            // a cantilever column drawn in the frame editor, its foot fixed: the reactions carry the beam's load
-            TestProgram.start(TestProgram.newHome());
-            var stored = member(4);
-            stored.id = "steel"; stored.revision = "1"; stored.version = BeamAnalysisFile.currentVersion;
-            jalrofen.app.PersistenceService.Default.storeObject(default, "design", stored, false, true);
-
-            // the home toolbar's new frame button opens the frame editor
-            var window = AppKit.NSApplication.SharedApplication.KeyWindow;
-            var navigation = (ixsavo.osx.view.CustomNavigationController)window.ContentViewController;
-            IPortableView screen() => ((INativeView)navigation.currentChild.View).portableView;
-            var toolbar = Assert.IsType<ixsavo.view.home.DesignListView>(screen()).subviews.OfType<ixsavo.view.home.HomeTopToolbar>().Single();
-            var newFrameButton = toolbar.subviews.OfType<RoundButtonUIViewEx>().Single(b => b.Text == "\uf0fe");
-            window.ContentView.LayoutSubtreeIfNeeded(); // the window's layout pass
-            Assert.False(newFrameButton.isHidden);
-            newFrameButton.trigger();
-            var frameView = Assert.IsType<ixsavo.view.design.editor.FrameDesignView>(screen());
-            window.SetFrame(new CoreGraphics.CGRect(0, 0, 800, 600), true);
-            window.ContentView.LayoutSubtreeIfNeeded();
-            var editor = (ixsavo.view.design.frame.FrameEditor)frameView.contentScrollView.subviews[0];
-            ((jalrofen.view.APortableView)editor.subviews[0]).trigger(); // Draw
-            void drag(double x0, double y0, double x1, double y1)
-            {
-                editor.TouchesBegan(new jalrofen.view.touch_args { location = new Vector(x0, y0) });
-                editor.TouchesMoved(new jalrofen.view.touch_args { location = new Vector(x1, y1) });
-                editor.TouchesEnded(new jalrofen.view.touch_args { location = new Vector(x1, y1) });
-            }
-            drag(40, 560, 40, 360);   // (0, 0) to (0, 4) m
-            drag(40, 360, 290, 360);  // from that node to (5, 4) m
-            var controller = editor.frameDesignViewController;
-            Assert.Equal(3, controller.model.nodes.Length);
-            Assert.Equal(2, controller.model.connections.Length);
-            Assert.Equal(controller.model.connections[0].nodeB, controller.model.connections[1].nodeA);
-            Near(5, controller.model.nodes[2].location.x);
-
-            var foot = controller.model.nodes[0];
-            foot.constraintX = foot.constraintY = foot.rotationConstraintZ = true;
-            controller.commitAndSave(controller.model with { revision = "3", nodes = new[] { foot, controller.model.nodes[1], controller.model.nodes[2] } });
-            Assert.Contains(controller.model.connections[1].id, jalrofen.app.PersistenceService.Default.listAllKeysSortedByTime(default, "design"));
-            var beam = (BeamAnalysisFile)jalrofen.app.PersistenceService.Default.loadObject<BeamAnalysisFile>(default, "design", controller.model.connections[1].id, null);
-            Near(5, beam.beamLength.value);
-            controller.receiveProps(new[] { new ixsavo.view.design.casespanel.beam_cell_view_data { connection = controller.model.connections[1], beamModel = member(5, 1000) } });
-            controller.solve();
-            Near(5000, controller.result.reactionVector[1]);
-            Near(5000 * 2.5, controller.result.reactionVector[2]);
-
-            ((jalrofen.view.APortableView)editor.subviews[1]).trigger(); // Select
-            editor.TouchesBegan(new jalrofen.view.touch_args { location = new Vector(150, 362) });
-            editor.TouchesEnded(new jalrofen.view.touch_args { location = new Vector(150, 362) });
-            Assert.Equal(controller.model.connections[1].id, Assert.Single(controller.diagramsInteractionController.selectedBeam.edm_cross_section_variables).connection.id);
-        }
     }
 }

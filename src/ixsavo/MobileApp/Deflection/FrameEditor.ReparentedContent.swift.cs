@@ -48,15 +48,13 @@ namespace ixsavo.view.design.editor
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override void create()
         {
-            base.create();
-            addSubviews(editor);
+
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override void LayoutSubviews()
         {
-            editor.frame = new rectangle(0, 0, frame.width, frame.height);
-            editor.LayoutSubviews();
+
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

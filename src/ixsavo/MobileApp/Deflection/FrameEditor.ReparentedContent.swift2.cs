@@ -46,11 +46,7 @@ namespace ixsavo.view.design.editor
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override void create()
         {
-            contentScrollView = new FrameDesignContentScrollView();
-            contentScrollView.frameDesignViewController = controller;
-            contentScrollView.frameEditor = new FrameEditor { frameDesignViewController = controller };
-            base.create();
-            addSubviews(contentScrollView);
+
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -74,8 +70,7 @@ namespace ixsavo.view.design.editor
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override void LayoutSubviews()
         {
-            contentScrollView.frame = new rectangle(0, 0, frame.width, frame.height);
-            contentScrollView.LayoutSubviews();
+
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

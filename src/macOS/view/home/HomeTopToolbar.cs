@@ -40,7 +40,7 @@ namespace ixsavo.view.home
 
         bool isDesignSelected;
 
-        bool enableFrameButton = true;
+        bool enableFrameButton;
 
         public override void create()
         {
@@ -186,7 +186,7 @@ namespace ixsavo.view.home
 
         void createNewModel(IPortableView sender)
         {
-            Platform.Current.UIFramework.pushp<ixsavo.view.design.FrameDesignViewActivity>(_userContext, null, new activity_props());
+            designController.CreateNewModel();
         }
     }
 }

@@ -18,7 +18,7 @@ namespace ixsavo.view.design.frame {
   internal partial class FrameDesignViewController {
     private user_context userContextValue;
 
-    public string collection { get; } = "frame-design";
+    public string collection { get; }
 
     public user_context userContext {
       get => userContextValue;
@@ -46,22 +46,9 @@ namespace ixsavo.view.design.frame {
     private bool isNumpadModeValue;
 
     public void load(string id) {
-      model = userContextValue.persistenceService.loadObject<FrameDesignFile>(userContextValue, collection, id, null);
     }
 
     public void addConnection((string beam, Vector translation)a, (string beam, Vector translation)b) {
-      var nodes = new System.Collections.Generic.List<frame_node>(model.nodes ?? new frame_node[0]);
-      frame_node end((string beam, Vector translation) e) {
-        foreach (var n in nodes) if (n.id == e.beam) return n;
-        var node = new frame_node { id = System.Guid.NewGuid().ToString("N"), location = new Vector(e.translation.x, e.translation.y) };
-        nodes.Add(node);
-        return node;
-      }
-      frame_node nodeA = end(a), nodeB = end(b);
-      var connection = new frame_connection { id = System.Guid.NewGuid().ToString("N"), nodeA = nodeA.id, nodeB = nodeB.id };
-      beams[connection.id] = memberDesign(connection.id, System.Math.Sqrt(System.Math.Pow(nodeB.location.x - nodeA.location.x, 2) + System.Math.Pow(nodeB.location.y - nodeA.location.y, 2)));
-      commitAndSave(model with { previous = model.revision, revision = ((int.TryParse(model.revision, out var r) ? r : 0) + 1).ToString(), nodes = nodes.ToArray(), connections = System.Linq.Enumerable.ToArray(System.Linq.Enumerable.Append(model.connections ?? new frame_connection[0], connection)) });
-      solve();
     }
 
     private void _propagateBeamsToPanel(FrameDesignFile model) {
@@ -71,8 +58,6 @@ namespace ixsavo.view.design.frame {
     }
 
     public void commitAndSave(FrameDesignFile newModel) {
-      model = newModel;
-      ixsavo.api.DesignFileDaoService.save(newModel, userContextValue);
     }
 
     public void clearAllFocus() {

@@ -48,32 +48,20 @@ namespace ixsavo.view.design.frame {
     private Matrix worldToScreenMatrix = null;
     private Matrix screenToWorldMatrix = null;
 
-    private Vector touchStart = null;
-
     public override void create() {
-      drawButton = new jalrofen.view.RoundButtonUIViewEx();
-      drawButton.Text = "Draw";
-      moveButton = new jalrofen.view.RoundButtonUIViewEx();
-      moveButton.Text = "Select";
-      base.create();
-      addSubviews(drawButton, moveButton);
     }
 
     public override void style() {
-      drawButton.TextColor = currentMode == mode.drawing ? theme.focused.stroke : theme.nudgable.stroke;
-      moveButton.TextColor = currentMode == mode.selection ? theme.focused.stroke : theme.nudgable.stroke;
     }
 
     public override void wireEvents() {
       drawButton.onClick += e => {
-        currentMode = mode.drawing;
         style();
         relayout();
         invalidate();
       };
 
       moveButton.onClick += e => {
-        currentMode = mode.selection;
         style();
         relayout();
         invalidate();
@@ -84,12 +72,6 @@ namespace ixsavo.view.design.frame {
     }
 
     public override void LayoutSubviews() {
-      // world (m, y up) to screen: 50 points a metre from a 40 point margin at the bottom left
-      double s = 50, m = 40, h = frame.height;
-      worldToScreen = new Matrix(new double[,] { { s, 0, m }, { 0, -s, h - m }, { 0, 0, 1 } });
-      screenToWorld = new Matrix(new double[,] { { 1 / s, 0, -m / s }, { 0, -1 / s, (h - m) / s }, { 0, 0, 1 } });
-      drawButton.frame = new rectangle(m, 8, 64, 32);
-      moveButton.frame = new rectangle(m + 72, 8, 64, 32);
     }
 
     public override void paint(jalrofen.drawing.IGraphics g) {
@@ -204,59 +186,22 @@ namespace ixsavo.view.design.frame {
       }
     }
 
-    /// <summary>The node within reach of the screen point, if any.</summary>
-    private string nodeNear(Vector p) {
-      foreach (var n in model.nodes)
-        if ((n.location.transformUsing(worldToScreenMatrix) - p).Magnitude <= thresholdDistance) return n.id;
-      return null;
-    }
-
     protected override void touchesBegan(touch_args args) {
-      touchStart = args.location;
-      tappedNode = nodeNear(args.location);
-      hoverA = tappedNode;
     }
 
     protected override void touchesMoved(touch_args args) {
-      hoverB = nodeNear(args.location);
-      invalidate();
     }
 
     protected override void touchesEnded(touch_args args) {
-      if (currentMode == mode.drawing && touchStart != null && (args.location - touchStart).Magnitude > thresholdDistance) {
-        frameDesignViewController.addConnection((tappedNode, touchStart.transformUsing(screenToWorldMatrix)), (nodeNear(args.location), args.location.transformUsing(screenToWorldMatrix)));
-      }
-      else if (currentMode == mode.selection) {
-        string nearest = null;
-        foreach (var c in model.connections) {
-          Vector a = null, b = null;
-          foreach (var n in model.nodes) {
-            if (n.id == c.nodeA) a = n.location.transformUsing(worldToScreenMatrix);
-            if (n.id == c.nodeB) b = n.location.transformUsing(worldToScreenMatrix);
-          }
-          var ab = b - a;
-          var t = Math.Max(0, Math.Min(1, ((args.location.x - a.x) * ab.x + (args.location.y - a.y) * ab.y) / Math.Max(1e-9, ab.x * ab.x + ab.y * ab.y)));
-          if ((a + ab * t - args.location).Magnitude <= thresholdDistance) nearest = c.id;
-        }
-        setSelectedConnection(nearest);
-      }
-      clearHoverVars();
-      invalidate();
     }
 
     protected override void touchesCancelled(touch_args args) {
-      clearHoverVars();
-      invalidate();
     }
 
     private void setSelectedConnection(string id) {
-      selectedConnection = id;
-      frameDesignViewController.selectConnection(id);
     }
 
     private void clearHoverVars() {
-      hoverA = hoverB = tappedNode = null;
-      touchStart = null;
     }
 
     enum mode {

@@ -14,10 +14,5 @@ namespace ixsavo.view.design.frame {
     public frame_selected_beams selectedBeam { get; } = new frame_selected_beams();
 
     public frame_member_loads selectedLoadController { get; } = new frame_member_loads();
-
-    public void select(beam_cell_view_data[] beams) {
-      selectedBeam.edm_cross_section_variables = beams;
-      onSelectionChanged?.Invoke();
-    }
   }
 }

@@ -39,8 +39,8 @@ namespace ixsavo.view.design.casespanel
 		ixsavo.model.design.IBeamSetupModel beamModelValue;
 		PersistedCrossSectionModel sectionValue;
 
-		public frame_connection connection {[MethodImpl(MethodImplOptions.NoInlining)] get { return connectionValue; } [MethodImpl(MethodImplOptions.NoInlining)] set { connectionValue = value; } }
-		public IBeamSetupModel beamModel {[MethodImpl(MethodImplOptions.NoInlining)] get { return beamModelValue; } [MethodImpl(MethodImplOptions.NoInlining)] set { beamModelValue = value; } }
+		public frame_connection connection {[MethodImpl(MethodImplOptions.NoInlining)] set {  } }
+		public IBeamSetupModel beamModel {[MethodImpl(MethodImplOptions.NoInlining)] set {  } }
 		public PersistedCrossSectionModel section {[MethodImpl(MethodImplOptions.NoInlining)] set {  } }
 	}
 
