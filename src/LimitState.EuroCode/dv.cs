@@ -10,19 +10,12 @@ namespace limitstate.eurocode
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         public ActionDesignValuesUlsTable() {
-            // EN 1990, table A1.2(B) (STR, equation 6.10), recommended values.
-            structuralMembersWithoutGeoActionsGroup.gammaPermanentUnfavorable = 1.35;
-            structuralMembersWithoutGeoActionsGroup.gammaPermanentFavorable = 1.0;
-            structuralMembersWithoutGeoActionsGroup.gammaVariableUnfavorable = 1.5;
-            structuralMembersWithoutGeoActionsGroup.gammaVariableFavorable = 0;
         }
     }
 
     public class ActionDesignValues {
         double _gammaPermanentUnfavorable = 1;
         public double gammaPermanentUnfavorable {
-            [MethodImpl(MethodImplOptions.NoInlining)]
-            get { return _gammaPermanentUnfavorable; }
             [MethodImpl(MethodImplOptions.NoInlining)]
             set {
                 _gammaPermanentUnfavorable = value;
@@ -31,8 +24,6 @@ namespace limitstate.eurocode
         double _gammaPermanentFavorable = 1;
         public double gammaPermanentFavorable {
             [MethodImpl(MethodImplOptions.NoInlining)]
-            get { return _gammaPermanentFavorable; }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set {
                 _gammaPermanentFavorable = value;
             }
@@ -40,16 +31,12 @@ namespace limitstate.eurocode
         double _gammaVariableUnfavorable = 0;
         public double gammaVariableUnfavorable {
             [MethodImpl(MethodImplOptions.NoInlining)]
-            get { return _gammaVariableUnfavorable; }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set {
                 _gammaVariableUnfavorable = value;
             }
         }
         double _gammaVariableFavorable = 0;
         public double gammaVariableFavorable {
-            [MethodImpl(MethodImplOptions.NoInlining)]
-            get { return _gammaVariableFavorable; }
             [MethodImpl(MethodImplOptions.NoInlining)]
             set {
                 _gammaVariableFavorable = value;

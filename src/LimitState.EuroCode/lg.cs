@@ -6,16 +6,12 @@ namespace limitstate.eurocode
         string _loadId;
         public string loadId {
             [MethodImpl(MethodImplOptions.NoInlining)]
-            get { return _loadId; }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set {
                 _loadId = value;
             }
         }
         string _category;
         public string category {
-            [MethodImpl(MethodImplOptions.NoInlining)]
-            get { return _category; }
             [MethodImpl(MethodImplOptions.NoInlining)]
             set {
                 _category = value;

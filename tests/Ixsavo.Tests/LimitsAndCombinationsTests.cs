@@ -1,18 +1,16 @@
 using System;
 using System.Collections.Generic;
-using System.Linq;
 using ixsavo.limitchecks;
 using ixsavo.model.design;
 using ixsavo.model.design.loads;
 using ixsavo.model.solver;
 using ixsavo.view.design.controller;
 using jalrofen.numerics;
-using limitstate;
 using Xunit;
 
 namespace Ixsavo.Tests
 {
-    /// <summary>Deflection and strength checks and the Eurocode load combinations, on beams solved by CalculationController.</summary>
+    /// <summary>Deflection and strength checks on beams solved by CalculationController.</summary>
     public class LimitsAndCombinationsTests
     {
         const double E = 200e9, I = 1e-4, A = 0.005, L = 6;
@@ -24,7 +22,7 @@ namespace Ixsavo.Tests
         {
             var d = new BeamAnalysisFile {
                 id = "test", beamLength = m(L),
-                material = new material_model { elasticModulus = Pa(E), weightDensity = new value_with_units(77000, MassVolumeDensityUnits.NewtonsPerCubicMeter.key), yieldStrength = Pa(250e6), shearStrength = Pa(150e6) },
+                material = new material_model { elasticModulus = Pa(E), yieldStrength = Pa(250e6), shearStrength = Pa(150e6) },
                 crossSection = new geometry_model { momentOfInertia = new value_with_units(I, InertiaUnits.Meter.key), area = new value_with_units(A, AreaUnits.Meter.key) },
                 pointLoads = new HashSet<LoadModel>(), distributedLoads = new HashSet<LoadModelEx>(), supports = new HashSet<ConstraintModel>(),
                 limits = new limits_model { deflectionLimitDenominator = denominator },
@@ -34,16 +32,9 @@ namespace Ixsavo.Tests
             return d;
         }
 
-        static BeamAnalysisFile force(BeamAnalysisFile d, string id, double x, double p, string category = null)
+        static BeamAnalysisFile force(BeamAnalysisFile d, string id, double x, double p)
         {
-            d.pointLoads.Add(new LoadModel { id = id, type = LoadType.Force, position = m(x), magnitude = new value_with_units(p, ForceUnits.Newton.key), category = category });
-            return d;
-        }
-
-        static BeamAnalysisFile uniform(BeamAnalysisFile d, string id, double w, string category)
-        {
-            var q = new value_with_units(w, ForceDensityUnits.NewtonPerMeter.key);
-            d.distributedLoads.Add(new LoadModelEx { id = id, type = LoadType.Distributed, position1 = m(0), magnitude1 = q, position2 = d.beamLength, magnitude2 = q, category = category });
+            d.pointLoads.Add(new LoadModel { id = id, type = LoadType.Force, position = m(x), magnitude = new value_with_units(p, ForceUnits.Newton.key) });
             return d;
         }
 
@@ -85,30 +76,6 @@ namespace Ixsavo.Tests
             Assert.Null(bare.topRatio);
             Assert.Null(bare.shearRatio);
             Assert.False(bare.anyViolation);
-        }
-
-        [Fact]
-        public void EurocodeCombinationsLeadEachVariableCategoryInTurnAndSolveFactored()
-        {
-            var d = force(uniform(uniform(design(250), "g", -2000, "dead"), "q", -3000, "B"), "w", L / 2, -1000, "wind");
-            d.applyBeamWeight = true;
-            var combos = new LoadCombinationsGenerator().generate(d);
-            Assert.Equal(2, combos.Count(c => c.limitStateType == LimitStateType.Ultimate));
-            Assert.Equal(5, combos.Count(c => c.limitStateType == LimitStateType.Serviceability));
-            load_combination named(string source) => combos.Single(c => c.source == "EN 1990 " + source);
-            double factor(string source, string id) { var t = named(source).loadCaseTerms.Single(x => x.loadGroup.loadId == id); return t.gamma * t.psi; }
-            Assert.Equal(1.35, factor("6.10, leading: B", "g"), 9);
-            Assert.Equal(1.35, factor("6.10, leading: B", "beamWeight"), 9);
-            Assert.Equal(1.5 * 0.6, factor("6.10, leading: B", "w"), 9);
-            Assert.Equal(1.5 * 0.7, factor("6.10, leading: wind", "q"), 9);
-            Assert.Equal(0.2, factor("6.15b frequent, leading: wind", "w"), 9);
-            Assert.Equal(0.3, factor("6.15b frequent, leading: wind", "q"), 9);
-
-            double weight = 77000 * A;
-            var uls = solve(LoadCombinationsGenerator.factored(d, named("6.10, leading: B")));
-            Assert.Equal((1.35 * (2000 + weight) + 1.5 * 3000) * L * L / 8 + 0.9 * 1000 * L / 4, uls.maxMoment.value, 6);
-            var quasi = solve(LoadCombinationsGenerator.factored(d, named("6.16b quasi-permanent")));
-            Assert.Equal((2000 + weight + 0.3 * 3000) * L * L / 8, quasi.maxMoment.value, 6);
         }
     }
 }
