@@ -44,21 +44,6 @@ namespace ixsavo.equations {
             return new NumericVector(r);
         }
 
-        /// <summary>The coefficients in absolute x (f(x) = Σ a[i] x^i) of coefficients in ξ = x - left.</summary>
-        public static NumericVector toAbsolute(NumericVector c, double left) => shift(c.ToDoubleArray(), -left);
-
-        /// <summary>The equations with their coefficients in absolute x (left stays as it is, for the range).</summary>
-        public static coefficient_equations toAbsolute(coefficient_equations e) {
-            double l = e.left.value;
-            return new coefficient_equations {
-                left = e.left, right = e.right, label = e.label,
-                forceCoefficients = toAbsolute(e.forceCoefficients, l),
-                momentCoefficients = toAbsolute(e.momentCoefficients, l),
-                thetaCoefficients = toAbsolute(e.thetaCoefficients, l),
-                deltaCoefficients = toAbsolute(e.deltaCoefficients, l),
-            };
-        }
-
         /// <summary>
         /// The roots of the polynomial c (coefficients in t) in [a, b], found by isolating them between the roots of
         /// its derivative (the polynomial is monotone between those) and bisecting; roots of even multiplicity
