@@ -61,7 +61,7 @@ namespace jalrofen.core.app
             UserUnitsFileIO = new PersistedFileIO<PersistedUserUnitsModel>(this, userUnitsCollection, id => loadObject<PersistedUserUnitsModel>(default, userUnitsCollection, id, null));
         }
 
-        private class LegacyDeletableObject : PersistedModel {
+        internal class LegacyDeletableObject : PersistedModel {
             public bool isDeleted { get; set; }
             public string version { get; set; }
             public string id { get; set; }
@@ -69,6 +69,8 @@ namespace jalrofen.core.app
             public string previous { get; set; }
             public long createdOn { get; set; }
             public long updatedOn { get; set; }
+            [Newtonsoft.Json.JsonExtensionData]
+            public IDictionary<string, Newtonsoft.Json.Linq.JToken> others { get; set; }
         }
 
         public static string documentsDirectory => dc.io.support.SystemDirectories.documentsDirectory();

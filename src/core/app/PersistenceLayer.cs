@@ -20,27 +20,13 @@ namespace jalrofen.system.data
             NullValueHandling = NullValueHandling.Ignore,
         };
 
-        // A document of any kind: the fields every PersistedModel has, and the others kept as they are.
-        private class persisted_document : PersistedModel
-        {
-            public string version { get; set; }
-            public string id { get; set; }
-            public string revision { get; set; }
-            public string previous { get; set; }
-            public long createdOn { get; set; }
-            public long updatedOn { get; set; }
-            public bool isDeleted { get; set; }
-            [JsonExtensionData]
-            public IDictionary<string, JToken> others { get; set; }
-        }
-
         public static LocalStore getStore(string name) => new LocalStore($"{directory}/{name}");
 
         public static string Serialize(object obj) => JsonConvert.SerializeObject(obj, settings);
 
         public static object Deserialize(string data, Type type)
         {
-            return JsonConvert.DeserializeObject(data, type.IsInterface ? typeof(persisted_document) : type, settings);
+            return JsonConvert.DeserializeObject(data, type.IsInterface ? typeof(jalrofen.core.app.AppPersistenceService.LegacyDeletableObject) : type, settings);
         }
 
         public static T Deserialize<T>(string data) where T : class => (T)Deserialize(data, typeof(T));
