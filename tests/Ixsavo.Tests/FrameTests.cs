@@ -1,13 +1,11 @@
 using System;
 using System.Collections.Generic;
-using System.Linq;
 using ixsavo.model.design;
 using ixsavo.model.design.loads;
 using ixsavo.model.frame;
 using ixsavo.solve;
 using ixsavo.view.design.controller;
 using jalrofen.numerics;
-using jalrofen.view;
 using jalrofen.vectors;
 using Xunit;
 
