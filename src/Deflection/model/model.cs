@@ -23,22 +23,17 @@ namespace ixtaro.framer
 		private double[] _loadVector;
 		public double[] loadVector { get => this._loadVector; set => this._loadVector=value;}
 		private double[] _displacementVector;
-		public double[] displacementVector { get => this._displacementVector; set => this._displacementVector=value;}
+		public double[] displacementVector { set => this._displacementVector=value;}
 		private double[] _reactionVector;
 		public double[] reactionVector { get => this._reactionVector; set => this._reactionVector=value;}
 		
 		public void solve()
 		{
 			this.assembleNodeLoadVector();
-			this.calculatePrimaryForcesOfBeams();
 			this.assembleStiffnessMatrix();
+			this.calculatePrimaryForcesOfBeams();
 			this.assemblePrimaryLoadVector();
 			this.assembleLoadVector();
-			var stiffness0=new double[this._stiffnessMatrix.Length][];
-			for(var i=0;i<stiffness0.Length;i++)
-			{
-				stiffness0[i]=(double[])this._stiffnessMatrix[i].Clone();
-			}
 			this.applyRestraints();
 			var augmentedMatrix=new double[this._loadVector.Length][];
 			for(var i=0;i<this._loadVector.Length;i++)
@@ -51,34 +46,37 @@ namespace ixtaro.framer
 				augmentedMatrix[i][this._loadVector.Length]=this._loadVector[i];
 			}
 			this.displacementVector=new double[this._loadVector.Length];
-			var solution=new GaussElimination().solve(augmentedMatrix);
 			for(var i=0;i<this.nodeLoadVector.Length;i+=3)
 			{
-				this._displacementVector[i]=solution[i];
-				this._displacementVector[i+1]=solution[i+1];
-				this._displacementVector[i+2]=solution[i+2];
+				this._displacementVector[i]=augmentedMatrix[i][this._loadVector.Length];
+				this._displacementVector[i+1]=augmentedMatrix[i+1][this._loadVector.Length];
+				this._displacementVector[i+2]=augmentedMatrix[i+2][this._loadVector.Length];
 			}
 			this.reactionVector=new double[this._displacementVector.Length];
 			for(var nodeIndex=0;nodeIndex<this.nodes.Count;nodeIndex++)
 			{
 				var currentNode=this.nodes[nodeIndex];
-				var restraints=new bool[]{currentNode.restraint1,currentNode.restraint2,currentNode.restraint3};
-				for(var fi=0;fi<3;fi++)
+				if(currentNode.restraint1==true||currentNode.restraint2==true||currentNode.restraint3==true)
 				{
-					if(restraints[fi]==false)
-					{
-						continue;
-					}
+					var fi=0;
 					for(var j=0;j<this._loadVector.Length;j++)
 					{
-						this.reactionVector[nodeIndex*3+fi]+=stiffness0[nodeIndex*3+fi][j]*this._displacementVector[j];
+						this.reactionVector[nodeIndex*3+fi]+=this._stiffnessMatrix[nodeIndex*3+fi][j]*this._displacementVector[j];
 					}
-					this.reactionVector[nodeIndex*3+fi]+=this._primaryLoadVector[nodeIndex*3+fi]-this._nodeLoadVector[nodeIndex*3+fi];
+					this.reactionVector[nodeIndex*3+fi]-=this._nodeLoadVector[nodeIndex*3+fi];
+					if(currentNode.restraint1==true)
+					{
+						fi++;
+					}
+					if(currentNode.restraint2==true)
+					{
+						fi++;
+					}
+					if(currentNode.restraint3==true)
+					{
+						fi++;
+					}
 				}
-			}
-			for(var i=0;i<this.beams.Count;i++)
-			{
-				this.beams[i].calculateResultingVectors(this);
 			}
 		}
 
@@ -89,17 +87,18 @@ namespace ixtaro.framer
 			{
 				var node=this.nodeLoads[i].node;
 				var index=this.nodes.IndexOf(node);
-				this.nodeLoadVector[3*index]+=this.nodeLoads[i].fx;
-				this.nodeLoadVector[3*index+1]+=this.nodeLoads[i].fy;
-				this.nodeLoadVector[3*index+2]+=this.nodeLoads[i].momz;
+				this.nodeLoadVector[3*index]=this.nodeLoads[i].fx;
+				this.nodeLoadVector[3*index+1]=this.nodeLoads[i].fy;
+				this.nodeLoadVector[3*index+2]=this.nodeLoads[i].momz;
 			}
 		}
 
 		private void calculatePrimaryForcesOfBeams()
 		{
-			for(var i=0;i<this.beams.Count;i++)
+			for(var i=0;i<this.loads.Count;i++)
 			{
-				this.beams[i].calculatePrimaryForceVector(this);
+				var load=this.loads[i];
+				load.beam.calculatePrimaryForceVector(this);
 			}
 		}
 
@@ -117,18 +116,18 @@ namespace ixtaro.framer
 			var nodeIndex0=this.nodes.IndexOf(beam.node0);
 			var nodeIndex1=this.nodes.IndexOf(beam.node1);
 			
-			this.primaryLoadVector[3*nodeIndex0]+=beam.localPrimaryForceVector[0]*beam.transformMatrix[0][0]+
-			beam.localPrimaryForceVector[1]*beam.transformMatrix[1][0];
+			this.primaryLoadVector[3*nodeIndex0]+=beam.localPrimaryForceVector[0]*beam.transformMatrix[0][0]-
+			beam.localPrimaryForceVector[1]*beam.transformMatrix[0][1];
 			
-			this.primaryLoadVector[3*nodeIndex0+1]+=beam.localPrimaryForceVector[0]*beam.transformMatrix[0][1]+
+			this.primaryLoadVector[3*nodeIndex0+1]+=beam.localPrimaryForceVector[0]*beam.transformMatrix[1][0]-
 			beam.localPrimaryForceVector[1]*beam.transformMatrix[1][1];
 			
 			this.primaryLoadVector[3*nodeIndex0+2]+=beam.localPrimaryForceVector[2];
 			
-			this.primaryLoadVector[3*nodeIndex1]+=beam.localPrimaryForceVector[3]*beam.transformMatrix[3][3]+
-			beam.localPrimaryForceVector[4]*beam.transformMatrix[4][3];
+			this.primaryLoadVector[3*nodeIndex1]+=beam.localPrimaryForceVector[3]*beam.transformMatrix[3][3]-
+			beam.localPrimaryForceVector[4]*beam.transformMatrix[3][4];
 			
-			this.primaryLoadVector[3*nodeIndex1+1]+=beam.localPrimaryForceVector[3]*beam.transformMatrix[3][4]+
+			this.primaryLoadVector[3*nodeIndex1+1]+=beam.localPrimaryForceVector[3]*beam.transformMatrix[4][3]-
 			beam.localPrimaryForceVector[4]*beam.transformMatrix[4][4];
 			
 			this.primaryLoadVector[3*nodeIndex1+2]+=beam.localPrimaryForceVector[5];
@@ -163,8 +162,8 @@ namespace ixtaro.framer
 			var nodeIndex1=this.nodes.IndexOf(beam.node1);
 			/*Fila 0*/
 			this.stiffnessMatrix[3*nodeIndex0][3*nodeIndex0]+=beam.globalStiffnessMatrix[0][0];
-			this.stiffnessMatrix[3*nodeIndex0+1][3*nodeIndex0]+=beam.globalStiffnessMatrix[0][1];
-			this.stiffnessMatrix[3*nodeIndex0+2][3*nodeIndex0]+=beam.globalStiffnessMatrix[0][2];
+			this.stiffnessMatrix[3*nodeIndex0][3*nodeIndex0+1]+=beam.globalStiffnessMatrix[0][1];
+			this.stiffnessMatrix[3*nodeIndex0][3*nodeIndex0+2]+=beam.globalStiffnessMatrix[0][2];
 			this.stiffnessMatrix[3*nodeIndex1][3*nodeIndex0]+=beam.globalStiffnessMatrix[0][3];
 			this.stiffnessMatrix[3*nodeIndex1+1][3*nodeIndex0]+=beam.globalStiffnessMatrix[0][4];
 			this.stiffnessMatrix[3*nodeIndex1+2][3*nodeIndex0]+=beam.globalStiffnessMatrix[0][5];
@@ -219,41 +218,44 @@ namespace ixtaro.framer
 			var ind=this.nodes.IndexOf(node);
 			if(node.restraint1 == true)
 			{
-				this.restrain(ind*3);
+				for(var j=0;j<this.stiffnessMatrix.Length;j++)
+				{
+					this.stiffnessMatrix[ind*3][j] *= -1;
+					this.stiffnessMatrix[ind*3+1][j] = 0;
+					this.stiffnessMatrix[ind*3+2][j] = 0;
+				}
+				this.stiffnessMatrix[ind*3][ind*3] = 1;
+				this.stiffnessMatrix[ind*3][ind*3+1] = 0;
+				this.stiffnessMatrix[ind*3][ind*3+2] = 0;
+				this.loadVector[ind*3] = 0;
 			}
 			if(node.restraint2 == true)
 			{
-				this.restrain(ind*3+1);
+				for(var j=0;j<this.stiffnessMatrix.Length;j++)
+				{
+					this.stiffnessMatrix[ind*3][j] =0;
+					this.stiffnessMatrix[ind*3+1][j] *=-1;
+					this.stiffnessMatrix[ind*3+2][j] = 0;
+				}
+				this.stiffnessMatrix[ind*3][ind*3] = 0;
+				this.stiffnessMatrix[ind*3+1][ind*3+1] = 1;
+				this.stiffnessMatrix[ind*3+2][ind*3+1] = 0;
+				this.loadVector[ind*3+1] = 0;
 			}
 			
 			if(node.restraint3 == true)
 			{
-				this.restrain(ind*3+2);
-			}
-			/* A rotation that nothing resists (a node joined only by hinged ends) is taken as zero. */
-			for(var r=ind*3;r<ind*3+3;r++)
-			{
-				var free=true;
 				for(var j=0;j<this.stiffnessMatrix.Length;j++)
-				{
-					free=free&&this.stiffnessMatrix[r][j]==0;
+					{
+					this.stiffnessMatrix[ind*3][j] = 0;
+					this.stiffnessMatrix[ind*3+1][j] = 0;
+					this.stiffnessMatrix[ind*3+2][j] *=-1;
 				}
-				if(free)
-				{
-					this.restrain(r);
-				}
+				this.stiffnessMatrix[ind*3][ind*3] = 0;
+				this.stiffnessMatrix[ind*3][ind*3+1] = 0;
+				this.stiffnessMatrix[ind*3][ind*3+2] = 1;
+				this.loadVector[ind*3+2] = 0;
 			}
-		}
-
-		private void restrain(int r)
-		{
-			for(var j=0;j<this.stiffnessMatrix.Length;j++)
-			{
-				this.stiffnessMatrix[r][j] = 0;
-				this.stiffnessMatrix[j][r] = 0;
-			}
-			this.stiffnessMatrix[r][r] = 1;
-			this.loadVector[r] = 0;
 		}
 
 		private void assembleReactionVector()

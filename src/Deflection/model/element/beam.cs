@@ -12,15 +12,13 @@ namespace ixtaro.framer
 		
 		public node node0 {get => this._node0; set => this._node0=value;}
 		public node node1 {get => this._node1; set => this._node1=value;}
-		public bool hinge0 {get => this._hinge0; set => this._hinge0=value;}
-		public bool hinge1 {get => this._hinge1; set => this._hinge1=value;}
-		public properties properties {get => this._properties; set => this._properties=value;}
+		public bool hinge0 {set => this._hinge0=value;}
+		public bool hinge1 {set => this._hinge1=value;}
+		public properties properties {set => this._properties=value;}
 
 		private double[][] _stiffnessMatrix;
 		private double[][] _globalStiffnessMatrix;
 		private double[][] _transformMatrix;
-		private double[][] _fullStiffnessMatrix;
-		private double[] _fullPrimaryForceVector;
 
 		private double _length;
 		private double _cosinus;
@@ -36,17 +34,17 @@ namespace ixtaro.framer
 		public double[][] stiffnessMatrix {get => this._stiffnessMatrix; set => this._stiffnessMatrix=value;}
 		public double[][] globalStiffnessMatrix {get => this._globalStiffnessMatrix; set => this._globalStiffnessMatrix=value;}
 		public double[][] transformMatrix {get => this._transformMatrix; set => this._transformMatrix=value;}
-		public double length { get => this._length; set => this._length = value;}
+		public double length { set => this._length = value;}
 		public double cosinus { set => this._cosinus = value;}
 		public double sinus { set => this._sinus = value;}
-		public double angle { get => this._angle; set => this._angle = value;}
-		public double shearConstant { get => this._shearConstant; set => this._shearConstant = value;}
+		public double angle { set => this._angle = value;}
+		public double shearConstant { set => this._shearConstant = value;}
 
 		public double[] localPrimaryForceVector {get => this._localPrimaryForceVector; set => this._localPrimaryForceVector=value;}
 		public double[] localSecondaryForceVector {get => this._localSecondaryForceVector; set => this._localSecondaryForceVector=value;}
 		public double[] localTotalForceVector {get => this._localTotalForceVector; set => this._localTotalForceVector=value;}
 		
-		public double[] localSecondaryDisplacementVector {get => this._localSecondaryDisplacementVector; set => this._localSecondaryDisplacementVector=value;}
+		public double[] localSecondaryDisplacementVector {set => this._localSecondaryDisplacementVector=value;}
 		
 		private double _secondaryDisplacementFiaShear;
 		public double secondaryDisplacementFiaShear {set => this._secondaryDisplacementFiaShear=value;}
@@ -64,14 +62,13 @@ namespace ixtaro.framer
 		}
 
 		private void calculateShearConstant() {
-			var GAs=this._properties.shearArea*this._properties.modulusG;
-			this._shearConstant=GAs>0?12*this._properties.modulusE*this._properties.secondAreaMoment/(Math.Pow(this._length,2)*GAs):0;
+			this._shearConstant=12*this._properties.modulusE*this._properties.secondAreaMoment/(Math.Pow(this._length,3)*this._properties.shearArea*this._properties.modulusG);
 		}
 
 		private void calculateAngle() {
 			var x=this._node1.x-this._node0.x;
 			var y=this._node1.y-this._node0.y;
-			this._angle=Math.Atan2(y,x);
+			this._angle=Math.Asin(y/Math.Sqrt(Math.Pow(x,2)+Math.Pow(y,2)));
 		}
 
 		private void calculateGoniometricConstants() {
@@ -100,19 +97,18 @@ namespace ixtaro.framer
 			var L2=Math.Pow(this._length,2);
 			var L3=Math.Pow(this._length,3);
 			var ks1=this._shearConstant/(1+this._shearConstant);
-			var ks1_3=3*ks1;
+			var ks1_3=ks1/3;
 			var EI_L=E1_L*this._properties.secondAreaMoment;
 			/*Fila 0*/
 			this._stiffnessMatrix[0][0]=this._properties.area*E1_L;
-			this._stiffnessMatrix[0][3]=-this._stiffnessMatrix[0][0];
 			/*Fila 1*/
-			this._stiffnessMatrix[1][1]=12*EI_L/L2*(1-ks1);
-			this._stiffnessMatrix[1][2]=6*EI_L/this._length*(1-ks1);
+			this._stiffnessMatrix[1][1]=12*EI_L/L2*ks1;
+			this._stiffnessMatrix[1][2]=6*EI_L/this._length*ks1;
 			this._stiffnessMatrix[1][4]=-this._stiffnessMatrix[1][1];
 			this._stiffnessMatrix[1][5]=this._stiffnessMatrix[1][2];
 			/*Fila 2*/
 			this._stiffnessMatrix[2][1]=this._stiffnessMatrix[1][2];
-			this._stiffnessMatrix[2][2]=EI_L*(4-ks1_3);
+			this._stiffnessMatrix[2][2]=EI_L*(4+ks1_3);
 			this._stiffnessMatrix[2][4]=-this._stiffnessMatrix[1][2];
 			this._stiffnessMatrix[2][5]=EI_L*(2-ks1_3);
 			/*Fila 3*/
@@ -122,15 +118,6 @@ namespace ixtaro.framer
 			this._stiffnessMatrix[4][5]=-this._stiffnessMatrix[1][2];
 			/*Fila 5*/
 			this._stiffnessMatrix[5][5]=this._stiffnessMatrix[2][2];
-			/*Lower triangle*/
-			for(int i=0;i<6;i++)
-			{
-				for(int j=0;j<i;j++)
-				{
-					this._stiffnessMatrix[i][j]=this._stiffnessMatrix[j][i];
-				}
-			}
-			this._fullStiffnessMatrix=copy(this._stiffnessMatrix);
 		}
 
 		private void assembleTransformMatrix()
@@ -142,17 +129,17 @@ namespace ixtaro.framer
 			}
 			/*Fila 0*/
 			this._transformMatrix[0][0]=this._cosinus;
-			this._transformMatrix[0][1]=this._sinus;
+			this._transformMatrix[0][1]=-this._sinus;
 			/*Fila 1*/
-			this._transformMatrix[1][0]=-this._sinus;
+			this._transformMatrix[1][0]=this._sinus;
 			this._transformMatrix[1][1]=this._cosinus;
 			/*Fila 2*/
 			this._transformMatrix[2][2]=1;
 			/*Fila 3*/
 			this._transformMatrix[3][3]=this._cosinus;
-			this._transformMatrix[3][4]=this._sinus;
+			this._transformMatrix[3][4]=-this._sinus;
 			/*Fila 4*/
-			this._transformMatrix[4][3]=-this._sinus;
+			this._transformMatrix[4][3]=this._sinus;
 			this._transformMatrix[4][4]=this._cosinus;
 			/*Fila 5*/
 			this._transformMatrix[5][5]=1;
@@ -183,142 +170,25 @@ namespace ixtaro.framer
 
 		private void calculateSecondaryForceVector(model model)
 		{
-			var nodeIndex0=model.nodes.IndexOf(this._node0);
-			var nodeIndex1=model.nodes.IndexOf(this._node1);
-			var global=new double[]{model.displacementVector[3*nodeIndex0],model.displacementVector[3*nodeIndex0+1],model.displacementVector[3*nodeIndex0+2],
-				model.displacementVector[3*nodeIndex1],model.displacementVector[3*nodeIndex1+1],model.displacementVector[3*nodeIndex1+2]};
-			var local=new double[6];
-			for(var i=0;i<6;i++)
+			this._secondaryDisplacementFiaShear=0;
+			this._secondaryDisplacementFibShear=0;
+			for(var i=0;i<model.nodeLoadVector.Length;i+=3)
 			{
-				for(var j=0;j<6;j++)
-				{
-					local[i]+=this._transformMatrix[i][j]*global[j];
-				}
+				this._secondaryDisplacementFiaShear+=model.nodeLoadVector[i]*this._transformMatrix[0][0]+model.nodeLoadVector[i+1]*this._transformMatrix[1][0];
+				this._secondaryDisplacementFibShear+=model.nodeLoadVector[i]*this._transformMatrix[0][1]+model.nodeLoadVector[i+1]*this._transformMatrix[1][1];
 			}
-			this.recoverReleasedRotations(local);
-			this.localSecondaryDisplacementVector=local;
-			this._secondaryDisplacementFiaShear=local[2];
-			this._secondaryDisplacementFibShear=local[5];
-			this.localSecondaryForceVector=new double[6];
-			for(var i=0;i<6;i++)
-			{
-				for(var j=0;j<6;j++)
-				{
-					this.localSecondaryForceVector[i]+=this._stiffnessMatrix[i][j]*local[j];
-				}
-			}
-		}
-
-		/* The end rotation of the member at a hinge is its own: it follows from a zero end moment. */
-		private void recoverReleasedRotations(double[] local)
-		{
-			var k=this._fullStiffnessMatrix;
-			var f=this._fullPrimaryForceVector;
-			if(this._hinge0&&this._hinge1)
-			{
-				var r2=-(k[2][0]*local[0]+k[2][1]*local[1]+k[2][3]*local[3]+k[2][4]*local[4]+f[2]);
-				var r5=-(k[5][0]*local[0]+k[5][1]*local[1]+k[5][3]*local[3]+k[5][4]*local[4]+f[5]);
-				var det=k[2][2]*k[5][5]-k[2][5]*k[5][2];
-				local[2]=(r2*k[5][5]-k[2][5]*r5)/det;
-				local[5]=(k[2][2]*r5-k[5][2]*r2)/det;
-			}
-			else if(this._hinge0||this._hinge1)
-			{
-				var r=this._hinge0?2:5;
-				var m=f[r];
-				for(var j=0;j<6;j++)
-				{
-					if(j!=r)
-					{
-						m+=k[r][j]*local[j];
-					}
-				}
-				local[r]=-m/k[r][r];
-			}
-		}
-
-		/* Static condensation of a released (hinged) end rotation, on the stiffness and the fixed-end forces. */
-		private void release(int r)
-		{
-			var k=this._stiffnessMatrix;
-			var f=this._localPrimaryForceVector;
-			for(var i=0;i<6;i++)
-			{
-				if(i==r)
-				{
-					continue;
-				}
-				f[i]-=k[i][r]*f[r]/k[r][r];
-				for(var j=0;j<6;j++)
-				{
-					if(j!=r)
-					{
-						k[i][j]-=k[i][r]*k[r][j]/k[r][r];
-					}
-				}
-			}
-			for(var i=0;i<6;i++)
-			{
-				k[i][r]=0;
-				k[r][i]=0;
-			}
-			f[r]=0;
-		}
-
-		private static double[][] copy(double[][] m)
-		{
-			var c=new double[m.Length][];
-			for(var i=0;i<m.Length;i++)
-			{
-				c[i]=(double[])m[i].Clone();
-			}
-			return c;
-		}
-
-		/* Transverse displacement (dofs 1,2,4,5) and axial displacement (dofs 0,3) of the member at x=xi*L for a unit end displacement, shear deformation included. */
-		public double[] displacementShape(double xi)
-		{
-			var p=this._shearConstant;
-			var L=this._length;
-			var xi2=xi*xi;
-			var xi3=xi2*xi;
-			return new double[]{1-xi,(1-3*xi2+2*xi3+p*(1-xi))/(1+p),L*(xi-2*xi2+xi3+p/2*(xi-xi2))/(1+p),
-				xi,(3*xi2-2*xi3+p*xi)/(1+p),L*(-xi2+xi3+p/2*(xi2-xi))/(1+p)};
-		}
-
-		/* Rotation of the cross-section at x=xi*L for a unit end displacement (dofs 1,2,4,5). */
-		public double[] rotationShape(double xi)
-		{
-			var p=this._shearConstant;
-			var L=this._length;
-			var xi2=xi*xi;
-			return new double[]{0,6*(xi2-xi)/((1+p)*L),(1-4*xi+3*xi2+p*(1-xi))/(1+p),
-				0,6*(xi-xi2)/((1+p)*L),(3*xi2-2*xi+p*xi)/(1+p)};
+			this._secondaryDisplacementFiaShear+=this._primaryDisplacementFiaShear;
+			this._secondaryDisplacementFibShear+=this._primaryDisplacementFibShear;
+			this.localSecondaryForceVector=new double[]{0,this._globalStiffnessMatrix[0][1]*this._secondaryDisplacementFiaShear+this._globalStiffnessMatrix[1][2]*this._secondaryDisplacementFibShear,
+				this._globalStiffnessMatrix[1][2]*this._secondaryDisplacementFiaShear+this._globalStiffnessMatrix[2][2]*this._secondaryDisplacementFibShear,0,
+				this._globalStiffnessMatrix[3][4]*this._secondaryDisplacementFiaShear+this._globalStiffnessMatrix[4][5]*this._secondaryDisplacementFibShear,this._globalStiffnessMatrix[4][5]*this._secondaryDisplacementFiaShear+this._globalStiffnessMatrix[5][5]*this._secondaryDisplacementFibShear};
 		}
 
 		public void calculatePrimaryForceVector(model model)
 		{
 			this.update();
-			this.localPrimaryForceVector=new double[6];
-			for(var i=0;i<model.loads.Count;i++)
-			{
-				var load=model.loads[i];
-				if(load.beam==this)
-				{
-					load.assemblePrimaryForceVector();
-					Matrix.vectorAdd(this.localPrimaryForceVector,load.localPrimaryForceVector);
-				}
-			}
-			this._fullPrimaryForceVector=(double[])this.localPrimaryForceVector.Clone();
-			if(this._hinge0)
-			{
-				this.release(2);
-			}
-			if(this._hinge1)
-			{
-				this.release(5);
-			}
 			this.calculateGlobalStiffnessMatrix();
+			this.calculateResultingVectors(model);
 		}
 
 		public void calculateResultingVectors(model model)
@@ -342,11 +212,11 @@ namespace ixtaro.framer
 			}
 			var nodeIndex0=model.nodes.IndexOf(this._node0);
 			var nodeIndex1=model.nodes.IndexOf(this._node1);
-			model.nodeLoadVector[3*nodeIndex0]-=localVector[0]*this._transformMatrix[0][0]+localVector[1]*this._transformMatrix[1][0];
-			model.nodeLoadVector[3*nodeIndex0+1]-=localVector[0]*this._transformMatrix[0][1]+localVector[1]*this._transformMatrix[1][1];
+			model.nodeLoadVector[3*nodeIndex0]-=localVector[0]*this._transformMatrix[0][0]-localVector[1]*this._transformMatrix[0][1];
+			model.nodeLoadVector[3*nodeIndex0+1]-=localVector[0]*this._transformMatrix[1][0]-localVector[1]*this._transformMatrix[1][1];
 			model.nodeLoadVector[3*nodeIndex0+2]-=localVector[2];
-			model.nodeLoadVector[3*nodeIndex1]-=localVector[3]*this._transformMatrix[3][3]+localVector[4]*this._transformMatrix[4][3];
-			model.nodeLoadVector[3*nodeIndex1+1]-=localVector[3]*this._transformMatrix[3][4]+localVector[4]*this._transformMatrix[4][4];
+			model.nodeLoadVector[3*nodeIndex1]-=localVector[3]*this._transformMatrix[3][3]-localVector[4]*this._transformMatrix[3][4];
+			model.nodeLoadVector[3*nodeIndex1+1]-=localVector[3]*this._transformMatrix[4][3]-localVector[4]*this._transformMatrix[4][4];
 			model.nodeLoadVector[3*nodeIndex1+2]-=localVector[5];
 		}
 	}

@@ -21,26 +21,14 @@ namespace ixtaro.framer
 
 		public void assemblePrimaryForceVector()
 		{
-			/* Load per unit length size at position, size+sizeChange at position+length (fractions of the member length), at angle from the member axis.
-			   Fixed-end forces by 3-point Gauss quadrature of the load times each end's displacement field (exact: the integrand is a quartic). */
-			var gauss=new double[][]{new double[]{-Math.Sqrt(0.6),5.0/9},new double[]{0,8.0/9},new double[]{Math.Sqrt(0.6),5.0/9}};
-			var f=new double[6];
-			var half=this._length/2;
-			for(var g=0;g<gauss.Length;g++)
-			{
-				var t=(1+gauss[g][0])/2;
-				var n=this._beam.displacementShape(this._position+t*this._length);
-				var q=(this._size+this._sizeChange*t)*gauss[g][1]*half*this._beam.length;
-				var px=q*Math.Cos(this._angle);
-				var py=q*Math.Sin(this._angle);
-				f[0]-=px*n[0];
-				f[1]-=py*n[1];
-				f[2]-=py*n[2];
-				f[3]-=px*n[3];
-				f[4]-=py*n[4];
-				f[5]-=py*n[5];
-			}
-			this.localPrimaryForceVector=f;
+			var xLoad=(this._size*this._sizeChange)/(1+this._sizeChange);
+			var xo=this._position/this._length;
+			var x1=(this._position+this._length)/this._length;
+			var f1=xLoad*(x1-Math.Pow(x1,2)/2);
+			var f2=xLoad*(xo-Math.Pow(xo,2)/2);
+			var m1=xLoad*(Math.Pow(x1,2)/2-Math.Pow(x1,3)/3);
+			var m2=xLoad*(Math.Pow(xo,2)/2- Math.Pow(xo,3)/3);
+			this.localPrimaryForceVector=new double[]{0,f1-f2,m1-m2,0,f2-f1,m2-m1};
 		}
 	}
 }

@@ -17,12 +17,8 @@ namespace ixtaro.framer
 
 		public void assemblePrimaryForceVector()
 		{
-			/* Fixed-end forces: minus the work of the load on each end's unit displacement field (position: fraction of the length; angle: from the member axis). */
-			var n=this._beam.displacementShape(this._position);
-			var px=this._size*Math.Cos(this._angle);
-			var py=this._size*Math.Sin(this._angle);
-			this.localPrimaryForceVector=new double[]{-px*n[0],-py*n[1],-py*n[2],
-				-px*n[3],-py*n[4],-py*n[5]};
+			this.localPrimaryForceVector=new double[]{0,this._size,(this._size*this._position*(1-Math.Pow(this._position,2))),
+				0,this._size,(this._size*this._position*(1-Math.Pow(this._position,2)))};
 		}
 	}
 }
