@@ -125,7 +125,7 @@ namespace ixsavo.view.home
                 if (i >= cards.Count) cards.Add(new CardView());
                 var card = cards[i];
                 addSubviews(card);
-                card.setDesignModel(factory);
+                card.setDesignModel(() => ixsavo.beam.ModelInitService.initModel(factory()));
                 card.onNewCardClicked = _onNewCardClicked;
                 ++i;
             }
