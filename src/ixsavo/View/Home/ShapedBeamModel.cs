@@ -2,6 +2,8 @@ using System;
 using System.Linq.Expressions;
 using System.Reflection;
 using jalrofen.app;
+using jalrofen.numerics;
+using beamer.model.crosssection;
 using ixsavo.persistence;
 
 namespace ixsavo.model.design
@@ -21,8 +23,18 @@ namespace ixsavo.model.design
         // The design's preferred units, stored beside it.
         public PersistedUserUnitsModel userUnitsFacade { get; set; }
 
-        // The design's material, when it has one.
-        public Optional<material_model> resolveMaterialModel(user_context userContext) => Optional<material_model>.of(material);
+        // The design takes the section its dimensions make, and the A36 steel while it has no material; its material.
+        public Optional<material_model> resolveMaterialModel(user_context userContext)
+        {
+            this.setCrossSection(section());
+            if (material == null) applyMaterial(beamer.material.MaterialInfoDatabase.A36, userContext.units);
+            return Optional<material_model>.of(material);
+        }
+
+        // The section of the design's dimensions.
+        protected abstract CrossSectionShapeModel section();
+
+        protected static value_with_units m(double length) => new value_with_units(length, LengthUnits.Meter.key);
 
         // Takes a stored section through the setter, then the working dimensions for those still unset.
         public void set(sectionSetter setter, section_preferences working, PersistedCrossSectionModel section = null)
@@ -83,6 +95,9 @@ namespace ixsavo.model.design
     {
         public UShape(string modelId) : base(modelId) { }
 
+        protected override CrossSectionShapeModel section() => new CChannelCrossSectionModel { totalHeight = m(webDepth), middleSectionThickness = m(webThickness),
+            topSectionLength = m(flangeWidth), topSectionThickness = m(flangeThickness), bottomSectionLength = m(flangeWidth), bottomSectionThickness = m(flangeThickness) };
+
         protected override (double, double, double, double) workingOf(section_preferences w) =>
             (w.ushape_workingFlangeWidth, w.ushape_workingFlangeThickness, w.ushape_workingWebDepth, w.ushape_workingWebThickness);
     }
@@ -91,6 +106,9 @@ namespace ixsavo.model.design
     {
         public IShape(string modelId) : base(modelId) { }
 
+        protected override CrossSectionShapeModel section() => new IBeamCrossSectionModel { totalHeight = m(webDepth), middleSectionThickness = m(webThickness),
+            topSectionLength = m(flangeWidth), topSectionThickness = m(flangeThickness), bottomSectionLength = m(flangeWidth), bottomSectionThickness = m(flangeThickness) };
+
         protected override (double, double, double, double) workingOf(section_preferences w) =>
             (w.ishape_workingFlangeWidth, w.ishape_workingFlangeThickness, w.ishape_workingWebDepth, w.ishape_workingWebThickness);
     }
@@ -98,6 +116,9 @@ namespace ixsavo.model.design
     class TBeam : FlangedBeamModel<TBeam>
     {
         public TBeam(string modelId) : base(modelId) { }
+
+        protected override CrossSectionShapeModel section() => new TBeamCrossSectionModel { totalHeight = m(webDepth), middleSectionThickness = m(webThickness),
+            topSectionLength = m(flangeWidth), topSectionThickness = m(flangeThickness) };
 
         protected override (double, double, double, double) workingOf(section_preferences w) =>
             (w.tbeam_workingFlangeWidth, w.tbeam_workingFlangeThickness, w.tbeam_workingWebDepth, w.tbeam_workingWebThickness);
@@ -111,6 +132,8 @@ namespace ixsavo.model.design
         public CircularBeam(string modelId) : base(modelId) { }
 
         public override double effectiveDimension => outerDiameter;
+
+        protected override CrossSectionShapeModel section() => new RoundPipeCrossSectionModel { outerDiameter = m(outerDiameter), innerDiameter = m(outerDiameter - 2 * wallThickness) };
 
         protected override void setUnset(section_preferences working)
         {
