@@ -12,6 +12,8 @@ using ixsavo.view.home;
 using jalrofen.app;
 using jalrofen.numerics;
 using jalrofen.view;
+using jalrofen.vectors;
+using jalrofen.nativeEvent;
 using Xunit;
 
 namespace Ixsavo.Tests
@@ -85,6 +87,38 @@ namespace Ixsavo.Tests
             TestProgram.start(home);
             Assert.Equal(new[] { "recentModel" }, homeScreen().cardListView.items);
             Assert.Equal(6, newCards(homeScreen()).Length);
+        }
+
+        [Fact]
+        public void EachNewDesignCardOpensADesignToEditWithItsTemplatesSectionAndMaterial()
+        {
+            var hints = new[] { null, "c_channel", "i_beam", "t_beam", "round_pipe" };
+            for (int i = 0; i < hints.Length; i++)
+            {
+                TestProgram.start(TestProgram.newHome());
+                newCards(homeScreen())[i].trigger();
+                var navigation = (CustomNavigationController)NSApplication.SharedApplication.KeyWindow.ContentViewController;
+                var editor = Assert.IsType<DesignView>(((INativeView)navigation.currentChild.View).portableView);
+                var controller = (BeamDesignViewController)typeof(DesignView).GetField("_appController", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(editor);
+                var results = new List<ixsavo.model.calculation.SHBeamCalculationResult>();
+                controller.BeamCalculated += r => { lock (results) results.Add(r); };
+                var beam = editor.contentScrollView.subviews.OfType<DesignBeamView>().Single();
+                NativeEventCoordinator.shouldDrawRectangle(beam, new jalrofen.drawing.rectangle(0, 0, beam.frame.width, beam.frame.height));
+                beam.subviews.OfType<RoundButtonUIViewEx>().Single().trigger();
+                NativeEventCoordinator.shouldDrawRectangle(beam, new jalrofen.drawing.rectangle(0, 0, beam.frame.width, beam.frame.height));
+                var at = new touch_args { location = (Vector)beam.controller.view.addLoadButtons.Buttons.OfType<ixsavo.view.beam.buttons.SimpleButton>().Single().frame.Midpoint(), velocity = Vector.Zero };
+                beam.TouchesBegan(at);
+                beam.TouchesEnded(at);
+                Assert.Single(controller.beamModel.supports);
+                var design = (BeamAnalysisFile)controller.model.design;
+                Assert.Equal(hints[i], design.crossSection?.renderHint);
+                if (hints[i] == null) continue;
+                Assert.Equal("us-astm-a36-a36", design.material.reference?.id);
+                var EI = design.material.elasticModulus.value * design.crossSection.momentOfInertia.value;
+                Assert.True(EI > 0);
+                for (var deadline = System.DateTime.UtcNow.AddSeconds(5); System.DateTime.UtcNow < deadline && results.Count == 0;) System.Threading.Thread.Sleep(20);
+                lock (results) Assert.Equal(EI, results.Last().results.input.EI, 6);
+            }
         }
 
         [Fact]
