@@ -156,7 +156,7 @@ namespace Ixsavo.Tests
             Assert.Equal(2, screen.cardListView.items.Length);
             Assert.Contains("only", screen.cardListView.items);
             var copy = screen.cardListView.items.Single(id => id != "only");
-            Assert.True(PersistenceService.Default.ModelFileIO.get(copy).hasOption);
+            Assert.Equal("1", ((BeamAnalysisFile)PersistenceService.Default.ModelFileIO.get(copy).option).revision); // stored once
 
             NSAlert.NextResponse = (nint)(long)NSAlertButtonReturn.First;
             ellipsisMenu(screen, copy).PerformActionForItem(1);

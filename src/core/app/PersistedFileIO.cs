@@ -56,19 +56,17 @@ namespace ixsavo.persistence
             if (load(id) != null) service.deleteObject(default, collection, id);
         }
 
-        // Stores a copy of the file last asked for, as the first revision of the new id.
+        // Makes a copy of the file last asked for under the new id; its first save stores it as revision 1.
         public void copyTo(string newId)
         {
             T file = lastId == null ? null : load(lastId);
             if (file == null) return;
             PersistedModel copy = (PersistedModel)file;
-            long now = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
             copy.id = newId;
-            copy.revision = "1";
+            copy.revision = null;
             copy.previous = null;
-            copy.createdOn = now;
-            copy.updatedOn = now;
-            service.storeObject(default, collection, copy, false, true);
+            copy.createdOn = 0;
+            lock (files) files[newId] = file;
         }
 
         // Drops the cached file, so the next get reads it from the store.
