@@ -122,6 +122,16 @@ namespace Ixsavo.Tests
         }
 
         [Fact]
+        public void ASavedDesignsCardPaintsItsBeam()
+        {
+            homeWithDesigns("Only");
+            var card = homeScreen().cardListView.subviews.OfType<DesignCardCellView>().Single();
+            var svg = new jalrofen.drawing.svg.SvgGraphics(400, 300);
+            card.subviews.OfType<APortableView>().First(v => !(v is RoundButtonUIViewEx)).paint(svg);
+            Assert.Contains(">4 m<", svg.ToString());
+        }
+
+        [Fact]
         public void EditOnACardOpensItsDesignInTheEditor()
         {
             homeWithDesigns("Only");

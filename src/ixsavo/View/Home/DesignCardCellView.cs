@@ -80,6 +80,7 @@ namespace ixsavo.view.home
             nativeView.cornerRadius = 8;
 
             addSubviews(beamView.rootView);
+            beamView.rootView.Paint = beamView.drawContent;
             beamView.rootView.backgroundColor = beamBackground;
             addSubviews(ellipsisButton);
 
