@@ -128,7 +128,7 @@ namespace Ixsavo.Tests
             var card = homeScreen().cardListView.subviews.OfType<DesignCardCellView>().Single();
             var svg = new jalrofen.drawing.svg.SvgGraphics(400, 300);
             card.subviews.OfType<APortableView>().First(v => !(v is RoundButtonUIViewEx)).paint(svg);
-            Assert.Contains(">4 m<", svg.ToString());
+            Assert.Contains(">4.00 m<", svg.ToString());
         }
 
         [Fact]

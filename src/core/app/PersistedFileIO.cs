@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using jalrofen.app;
 using ixsavo.model;
+using jalrofen.system.data;
 
 namespace ixsavo.persistence
 {
@@ -12,6 +13,7 @@ namespace ixsavo.persistence
         private readonly string collection;
         private readonly Func<string, T> load;
         private readonly Dictionary<string, T> files = new Dictionary<string, T>();
+        private readonly Dictionary<string, string> stored = new Dictionary<string, string>();
         private string lastId;
 
         public PersistedFileIO(PersistenceService service, string collection, Func<string, T> load)
@@ -30,23 +32,24 @@ namespace ixsavo.persistence
                 if (!files.TryGetValue(id, out file))
                 {
                     file = load(id);
-                    if (file != null) files[id] = file;
+                    if (file != null) { files[id] = file; stored[id] = PersistenceLayer.Serialize(file); }
                 }
             }
             return Optional<T>.of(file);
         }
 
-        // Stores the file as a new revision of its id.
+        // Stores the file as a new revision of its id, unless it is as it was last read or stored.
         public void save(T file)
         {
             PersistedModel model = (PersistedModel)file;
+            lock (files) if (stored.TryGetValue(model.id, out var last) && last == PersistenceLayer.Serialize(file)) return;
             long now = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
             int.TryParse(model.revision, out int revision);
             model.previous = model.revision;
             model.revision = (revision + 1).ToString();
             if (model.createdOn == 0) model.createdOn = now;
             model.updatedOn = now;
-            lock (files) files[model.id] = file;
+            lock (files) { files[model.id] = file; stored[model.id] = PersistenceLayer.Serialize(file); }
             service.storeObject(default, collection, model, false, true);
         }
 
@@ -72,7 +75,7 @@ namespace ixsavo.persistence
         // Drops the cached file, so the next get reads it from the store.
         public void invalidateFile(string id)
         {
-            lock (files) files.Remove(id);
+            lock (files) { files.Remove(id); stored.Remove(id); }
         }
     }
 }

@@ -231,6 +231,10 @@ namespace ixsavo.view.design.editor
 
 			}
 
+			if(combinationImage == null)
+
+				return;
+
 			jalrofen.util.assertions.AssertNotNull(combinationImage, out var combinationImageValue, out var hasCombinationImage);
 
 			if(!hasCombinationImage)
