@@ -27,8 +27,8 @@ namespace Ixsavo.Tests
 
         static value_with_units m(double v) => new value_with_units(v, LengthUnits.Meter.key);
 
-        [Fact]
-        public void ATemplateEditedOnItsLabelAndTurnedIsTheDesignsSection()
+        /// <summary>Opens a simply supported 6 m beam with a 10 kN load at mid-span; gives the calculations that follow.</summary>
+        static (DesignView screen, BeamDesignViewController controller, List<SHBeamCalculationResult> results) open()
         {
             var home = TestProgram.newHome();
             TestProgram.start(home);
@@ -49,58 +49,96 @@ namespace Ixsavo.Tests
             var controller = (BeamDesignViewController)typeof(DesignView).GetField("_appController", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(screen);
             var results = new List<SHBeamCalculationResult>();
             controller.BeamCalculated += r => { lock (results) results.Add(r); };
-            // The calculation of the section of inertia I: the mid-span deflection of the simply supported beam.
-            void calculatedWith(double I)
-            {
-                var deadline = DateTime.UtcNow.AddSeconds(10);
-                while (DateTime.UtcNow < deadline)
-                {
-                    lock (results)
-                        if (results.Any(r => Math.Abs(r.results.summary.Value.minDeflection.value + P * L * L * L / (48 * E * I)) < 1e-9))
-                            return;
-                    Thread.Sleep(20);
-                }
-                Assert.Fail($"no calculation with I = {I}");
-            }
+            return (screen, controller, results);
+        }
 
-            // A shape template for the design's section: its properties are the design's.
-            var card = screen.contentScrollView.subviews.OfType<EditGeometryCardView>().Single();
-            card.subviews.OfType<LabelButtonUIViewEx>().Single(b => b.Text == "Rectangular solid").trigger();
+        // The calculation of the section of inertia I: the mid-span deflection of the simply supported beam.
+        static void calculatedWith(List<SHBeamCalculationResult> results, double I)
+        {
             var deadline = DateTime.UtcNow.AddSeconds(10);
-            while (controller.beamModel.crossSection?.renderHint != "rectangular_solid" && DateTime.UtcNow < deadline)
+            while (DateTime.UtcNow < deadline)
+            {
+                lock (results)
+                    if (results.Any(r => Math.Abs(r.results.summary.Value.minDeflection.value + P * L * L * L / (48 * E * I)) < 1e-9))
+                        return;
                 Thread.Sleep(20);
-            var shape = (RectangularSolidCrossSectionModel)controller.model.crossSectionView.model;
-            double b = shape.width.value, h = shape.height.value;
-            Assert.Equal(b * h * h * h / 12, controller.beamModel.crossSection.momentOfInertia.value, 12);
-            calculatedWith(b * h * h * h / 12);
+            }
+            Assert.Fail($"no calculation with I = {I}");
+        }
 
-            // The section drawn with its dimension labels; a touch on the height's label, 3 typed on the numpad, a touch beside it.
+        /// <summary>The shape template <paramref name="name"/> picked on the shape card: its editor, once it shows the shape.</summary>
+        static CrossSectionEditView pick(DesignView screen, BeamDesignViewController controller, string name, string renderHint)
+        {
+            var card = screen.contentScrollView.subviews.OfType<EditGeometryCardView>().Single();
+            card.subviews.OfType<LabelButtonUIViewEx>().Single(b => b.Text == name).trigger();
+            var deadline = DateTime.UtcNow.AddSeconds(10);
+            while (controller.beamModel.crossSection?.renderHint != renderHint && DateTime.UtcNow < deadline)
+                Thread.Sleep(20);
             Foundation.MainThreadQueue.Drain(); // the run loop shows the edit on the card
             var editor = card.subviews.OfType<CrossSectionEditView>().Single();
             Assert.False(editor.isHidden);
-            Assert.Contains("<path", ixsavo.api.ExportLinkService.drawSvg(editor));
-            editor.TouchesEnded(new touch_args { location = new jalrofen.vectors.Vector(170, 63) });
+            Assert.Contains("<path", ixsavo.api.ExportLinkService.drawSvg(editor)); // drawn with its labels
+            return editor;
+        }
+
+        /// <summary>A touch on the label at (x, y), the value typed on the numpad, a touch beside it: the value in the label's units.</summary>
+        static double type(BeamDesignViewController controller, CrossSectionEditView editor, double x, double y, string typed)
+        {
+            editor.TouchesEnded(new touch_args { location = new jalrofen.vectors.Vector(x, y) });
             var label = Assert.IsType<CrossSectionLabelController>(controller.numpadController);
-            var units = label.value.units.Value;
             var numpad = controller.numpadView;
-            deadline = DateTime.UtcNow.AddSeconds(5);
+            var deadline = DateTime.UtcNow.AddSeconds(5);
             while (!numpad.isEditing && DateTime.UtcNow < deadline)
                 Thread.Sleep(20);
+            var units = label.value.units.Value;
             var keys = numpad.subviews.OfType<ixsavo.view.design.numpad.NumpadButton>().ToArray();
             for (var n = 0; n < 12; n++)
                 keys.Single(k => k.Text == "\u232b").trigger();
-            keys.Single(k => k.Text == "3").trigger();
+            foreach (var c in typed)
+                keys.Single(k => k.Text == c.ToString()).trigger();
             editor.TouchesEnded(new touch_args { location = new jalrofen.vectors.Vector(1, 1) });
-            h = new value_with_units(3, units).value;
+            return new value_with_units(double.Parse(typed, System.Globalization.CultureInfo.InvariantCulture), units).value;
+        }
+
+        [Fact]
+        public void ATemplateEditedOnItsLabelAndTurnedIsTheDesignsSection()
+        {
+            var (screen, controller, results) = open();
+
+            // A shape template for the design's section: its properties are the design's.
+            var editor = pick(screen, controller, "Rectangular solid", "rectangular_solid");
+            var shape = (RectangularSolidCrossSectionModel)controller.model.crossSectionView.model;
+            double b = shape.width.value, h = shape.height.value;
+            Assert.Equal(b * h * h * h / 12, controller.beamModel.crossSection.momentOfInertia.value, 12);
+            calculatedWith(results, b * h * h * h / 12);
+
+            // A touch on the height's label, 3 typed on the numpad, a touch beside it.
+            h = type(controller, editor, 170, 63, "3");
             Assert.Equal(h, shape.height.value, 12);
             Assert.Equal(b * h * h * h / 12, controller.beamModel.crossSection.momentOfInertia.value, 12);
-            calculatedWith(b * h * h * h / 12);
+            calculatedWith(results, b * h * h * h / 12);
 
             // Turned a quarter: the section bends about its other axis.
             editor.subviews.OfType<RoundButtonUIViewEx>().Single().trigger();
             Assert.Equal(90, controller.model.getRotationDegreesClockwiseIntValue());
             Assert.Equal(h * b * b * b / 12, controller.beamModel.crossSection.momentOfInertia.value, 12);
-            calculatedWith(h * b * b * b / 12);
+            calculatedWith(results, h * b * b * b / 12);
+        }
+
+        [Fact]
+        public void EachDimensionOfAPipeIsSetOnItsOwnLabel()
+        {
+            var (screen, controller, results) = open();
+            var editor = pick(screen, controller, "Round pipe", "round_pipe");
+            var pipe = (RoundPipeCrossSectionModel)controller.model.crossSectionView.model;
+            var D = pipe.outerDiameter.value;
+            // The inner diameter's label stands under the outer diameter's.
+            var d = type(controller, editor, 95, 132, ".05");
+            Assert.Equal(d, pipe.innerDiameter.value, 12);
+            Assert.Equal(D, pipe.outerDiameter.value, 12);
+            var I = controller.beamModel.crossSection.momentOfInertia.value;
+            Assert.Equal(1, I / (Math.PI / 64 * (D * D * D * D - d * d * d * d)), 3);
+            calculatedWith(results, I);
         }
     }
 }

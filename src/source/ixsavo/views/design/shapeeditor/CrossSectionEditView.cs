@@ -120,10 +120,15 @@ namespace ixsavo.view.design.shapeeditor
 
             rectangle frame = new rectangle(bounds.x + horizontalInset, bounds.y + insets, 102, 74);
 
-            labels["b"].invertVerticalFrame(frame);
-            labels["h"].invertHorizontalFrame(frame);
-            labels["b"].layout(bounds);
-            labels["h"].layout(bounds);
+            int below = 0, beside = 0;
+            for (var i = 0; i < labels.Count; i++)
+            {
+                if (modelBindings[i].labelSide is LabelSide.Bottom or LabelSide.Top or LabelSide.SIDE2)
+                    labels[i.ToString()].invertVerticalFrame(new rectangle(frame.x, frame.y + 20 * below++, frame.w, frame.h));
+                else
+                    labels[i.ToString()].invertHorizontalFrame(new rectangle(frame.x, frame.y + 20 * beside++, frame.w, frame.h));
+                labels[i.ToString()].layout(bounds);
+            }
 
             _selectedMarker?.layout(new rectangle(0, 0, bounds.w, bounds.h));
             updateRotateButton();
@@ -135,8 +140,8 @@ namespace ixsavo.view.design.shapeeditor
 
             boundsChanged();
 
-            labels["b"].paint(g);
-            labels["h"].paint(g);
+            foreach (var label in labels.Values)
+                label.paint(g);
             if (_isReadOnly == false)
                 rotateButton.paint(g);
 
@@ -152,14 +157,12 @@ namespace ixsavo.view.design.shapeeditor
 
         public void triggerClearInteractionConditionally(FocusableView excludedView)
         {
-            if (excludedView != labels["b"] && labels["b"].isUIActive)
+            foreach (var label in labels.Values)
             {
-                labels["b"].resetInteraction();
-            }
-
-            if (excludedView != labels["h"] && labels["h"].isUIActive)
-            {
-                labels["h"].resetInteraction();
+                if (excludedView != label && label.isUIActive)
+                {
+                    label.resetInteraction();
+                }
             }
         }
 

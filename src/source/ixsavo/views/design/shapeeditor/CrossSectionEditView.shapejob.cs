@@ -9,16 +9,14 @@ namespace ixsavo.view.design.shapeeditor
 {
 	partial class CrossSectionEditView
 	{
-		/// <summary>Shows the shape, turned as the design has it; a new shape gets its width (b) and height (h) labels, bound to its dimensions.</summary>
+		/// <summary>Shows the shape, turned as the design has it; a new shape gets a label for each of its dimensions, bound to it.</summary>
 		public void setModel(CrossSectionShapeModel model)
 		{
 			if (model != highLevelModel)
 			{
 				highLevelModel = model;
 				modelBindings = CrossSectionViewControllerFactory.Instance.controllerFor(model).getBindings();
-				var width = modelBindings.FirstOrDefault(b => b.labelSide is LabelSide.Bottom or LabelSide.Top or LabelSide.SIDE2) ?? modelBindings[0];
-				var height = modelBindings.FirstOrDefault(b => b.labelSide is LabelSide.Left or LabelSide.SIDE1) ?? modelBindings[0];
-				labels = new Dictionary<string, CrossSectionLabelController> { ["b"] = labelFor(width), ["h"] = labelFor(height) };
+				labels = Enumerable.Range(0, modelBindings.Length).ToDictionary(i => i.ToString(), i => labelFor(modelBindings[i]));
 				laidOutBounds = null;
 			}
 			_rotation = _designViewController.model.getRotationDegreesClockwiseIntValue();
