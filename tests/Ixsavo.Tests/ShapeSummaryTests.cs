@@ -1,9 +1,18 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
+using AppKit;
 using beamer.db;
 using beamer.model.db;
 using beamer.view.services;
 using ixsavo.view.crosssections.library;
+using ixsavo.model.design;
+using ixsavo.model.design.loads;
+using ixsavo.osx.view;
+using ixsavo.view.design.editor;
+using jalrofen.numerics;
+using jalrofen.view;
 using Xunit;
 
 namespace Ixsavo.Tests
@@ -26,6 +35,31 @@ namespace Ixsavo.Tests
             Assert.True(near(shape_property_key.Z1, shape_property_key.plastic_section_modulus_xx) < 0.05);
             var turned = new ShapeSummaryBinding(w, null, false, 90);
             Assert.True(Math.Abs(turned.value(shape_property_key.rX.getDescriptor()).Value - binding.value(shape_property_key.rY.getDescriptor()).Value) < 1e-9);
+        }
+
+        [Fact]
+        public void ALibraryPickShowsItsPropertiesInTheSummaryInTheUsersUnits()
+        {
+            var home = TestProgram.newHome();
+            TestProgram.start(home);
+            jalrofen.app.PersistenceService.Default.ModelFileIO.save(new BeamAnalysisFile { modelId = "beam", title = "Beam",
+                beamLength = new value_with_units(4, LengthUnits.Meter.key), supports = new HashSet<ConstraintModel>() });
+            TestProgram.start(home);
+            var navigation = (CustomNavigationController)NSApplication.SharedApplication.KeyWindow.ContentViewController;
+            ((ixsavo.view.home.DesignListView)((INativeView)navigation.currentChild.View).portableView).openEditViewForModel("beam");
+            var screen = (DesignView)((INativeView)navigation.currentChild.View).portableView;
+            screen.contentScrollView.subviews.OfType<ixsavo.view.design.geometrycard.GeometryCardView>().Single().subviews.OfType<RoundButtonUIViewEx>().Single().trigger();
+            var library = (ixsavo.view.geometrylibrary.SelectCrossSectionPanel)((INativeView)navigation.currentChild.View).portableView;
+            var list = library.subviews.OfType<GeometryListView>().Single();
+            var cells = (System.Collections.IDictionary)typeof(GeometryListView).GetField("cells", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(list);
+            var w12 = cells.Keys.Cast<beamer.crosssection.info.ShapeInfo>().Single(x => x.designationFPS == "W12X26");
+            ((PortableCellView)cells[w12]).trigger();
+            var rows = library.shapeSummaryView.propertiesView.subviews.OfType<PropertyView>().ToLookup(r => r.descriptionSummary.descriptor.descriptor, r => r.descriptionSummary.text);
+            // Each row shows the value the section's binding computes, in the user's units and notation.
+            var units = new jalrofen.app.user_context().units;
+            var binding = new ShapeSummaryBinding(w12, null, false, 0);
+            foreach (var k in new[] { shape_property_key.rX, shape_property_key.S1, shape_property_key.Z1, shape_property_key.Z3 })
+                Assert.Equal(units.format(binding.value(k.getDescriptor()).Value, k.getDescriptor().type, units.notation, false), Assert.Single(rows[k].Distinct()));
         }
     }
 }

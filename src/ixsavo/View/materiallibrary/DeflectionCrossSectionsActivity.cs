@@ -40,6 +40,7 @@ namespace ixsavo.view.materiallibrary {
             
             persistenceService.begin_transaction();
             if (view != null) {
+                view.shapeSummaryView.style(userContext.units, userContext.units.notation);
                 view.sendPropsAndRefreshView(item, rotation);
                 view.receivePropsView(item, rotation, view.shapeSummaryView);
             }

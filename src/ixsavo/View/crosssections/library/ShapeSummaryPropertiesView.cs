@@ -4,6 +4,7 @@ using jalrofen.app;
 using jalrofen.config;
 using jalrofen.core.config;
 using jalrofen.drawing;
+using jalrofen.numerics;
 using beamer.crosssection.controller;
 using beamer.crosssection.info;
 using jalrofen.view;
@@ -36,6 +37,8 @@ namespace ixsavo.view.crosssections.library {
         PropertyView? y2pv;
         PropertyView? z1pv;
         PropertyView? z2pv;
+        PropertyView? x3pv;
+        PropertyView? y3pv;
 
         public number_display_formatting notation {
             set {
@@ -165,6 +168,8 @@ namespace ixsavo.view.crosssections.library {
                 y2pv = addPropertyZoneView(propertyViews, allProperties, yGroup[1]);
                 z1pv = addPropertyZoneView(propertyViews, allProperties, zGroup[0]);
                 z2pv = addPropertyZoneView(propertyViews, allProperties, zGroup[1]);
+                x3pv = addPropertyZoneView(propertyViews, allProperties, xGroup[2]);
+                y3pv = addPropertyZoneView(propertyViews, allProperties, yGroup[2]);
 
                 
                 
@@ -185,7 +190,7 @@ namespace ixsavo.view.crosssections.library {
                 units = displayNotation.Value;
             }
 
-            LightweightUserUnitsFacade tempUnits = new LightweightUserUnitsFacade(LengthUnits.inch, LengthMagnitudeUnits.inch, AreaMagnitudeUnits.inch2, ForceUnits.kip, MomentUnits.kipInch, StressUnits.ksi, TemperatureUnits.degF, WeightDensityUnits.kcfm);
+            LightweightUserUnitsFacade tempUnits = new LightweightUserUnitsFacade(LengthUnits.Inch.key, VolumeUnits.Inch.key, AreaUnits.Inch.key, ForceUnits.Kip.key, MomentUnits.KipFoot.key, PressureUnits.Ksi.key);
             if (userUnits != null) {
                 tempUnits = userUnits;
             }
@@ -205,6 +210,8 @@ namespace ixsavo.view.crosssections.library {
             y2pv.receivePropertyInfo(finder.generatePropDescription(controllerModel, yGroup[1].getDescriptor().descriptor));
             z1pv.receivePropertyInfo(finder.generatePropDescription(controllerModel, zGroup[0].getDescriptor().descriptor));
             z2pv.receivePropertyInfo(finder.generatePropDescription(controllerModel, zGroup[1].getDescriptor().descriptor));
+            x3pv.receivePropertyInfo(finder.generatePropDescription(controllerModel, xGroup[2].getDescriptor().descriptor));
+            y3pv.receivePropertyInfo(finder.generatePropDescription(controllerModel, yGroup[2].getDescriptor().descriptor));
             setNeedsLayout();
         }
 
@@ -333,6 +340,7 @@ namespace ixsavo.view.crosssections.library {
         }
 
         void drawGrouper(IGraphics g, PropertyView a, PropertyView b, string label) {
+            if (g == null) return; // laid out before its rows were first drawn: nothing to draw on yet
             g.setFont(Fonts.Layout.design_properties_panel_label);
             g.setFillColor(colorScheme.headings);
             g.setHorizontalTextAlignment(HorizontalAlignment.Left);

@@ -21,11 +21,10 @@ namespace jalrofen.config
     partial class LightweightUserUnitsFacade
     {
         /// <summary>The units each measurement is shown in (section moduli in the length magnitude's cube).</summary>
-        public LightweightUserUnitsFacade(unit_info length, unit_info lengthMagnitude, unit_info area, unit_info force, unit_info moment, unit_info stress, unit_info temperature, unit_info weightDensity)
+        public LightweightUserUnitsFacade(unit_info length, unit_info lengthMagnitude, unit_info area, unit_info force, unit_info moment, unit_info stress)
             : this(new Dictionary<string, unit_info> {
                 [nameof(MeasurementType.Length)] = length, [nameof(MeasurementType.Volume)] = lengthMagnitude, [nameof(MeasurementType.Area)] = area,
-                [nameof(MeasurementType.Force)] = force, [nameof(MeasurementType.Moment)] = moment, [nameof(MeasurementType.Pressure)] = stress,
-                ["Temperature"] = temperature, ["WeightDensity"] = weightDensity }) { }
+                [nameof(MeasurementType.Force)] = force, [nameof(MeasurementType.Moment)] = moment, [nameof(MeasurementType.Pressure)] = stress }) { }
     }
 }
 
@@ -50,15 +49,6 @@ namespace beamer.common.model.unit
 
 namespace ixsavo.view.crosssections.library
 {
-    static class LengthUnits { public static unit_info inch => jalrofen.numerics.LengthUnits.Inch.key; }
-    static class LengthMagnitudeUnits { public static unit_info inch => VolumeUnits.Inch.key; }
-    static class AreaMagnitudeUnits { public static unit_info inch2 => AreaUnits.Inch.key; }
-    static class ForceUnits { public static unit_info kip => jalrofen.numerics.ForceUnits.Kip.key; }
-    static class MomentUnits { public static unit_info kipInch => new unit_info { nameId = "kip.in" }; }
-    static class StressUnits { public static unit_info ksi => PressureUnits.Ksi.key; }
-    static class TemperatureUnits { public static unit_info degF => new unit_info { nameId = "degF" }; }
-    static class WeightDensityUnits { public static unit_info kcfm => new unit_info { nameId = "kcf" }; }
-
     static class Fonts { public static class Layout { public static Font design_properties_panel_label => new Font("", 11, FontStyle.Bold, null); } }
 
     static class ShapeSummaryShorthands

@@ -152,11 +152,11 @@ namespace ixsavo.view.crosssections.library {
                 if (shapeSummaryDiagramView != null) {
                     shapeSummaryDiagramView.degreesClockwise = this.latestDegreesClockwise;
                 } 
-                if (propertiesView != null) {
-                    propertiesView.receiveProps(currentShape, degreesClockwise, null!, null!);
-                    propertiesView.checkSelectedInertiaButton();
-                }
+            }
 
+            if (propertiesView != null) {
+                propertiesView.receiveProps(currentShape, degreesClockwise, null!, null!);
+                propertiesView.checkSelectedInertiaButton();
             }
         }
         
