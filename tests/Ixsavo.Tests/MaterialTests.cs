@@ -1,6 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
+using System.Threading;
+using AppKit;
 using beamer.material;
 using beamer.material.data;
 using ixsavo.limitchecks;
@@ -9,6 +12,10 @@ using ixsavo.model.design.loads;
 using ixsavo.view.design.controller;
 using jalrofen.app;
 using jalrofen.numerics;
+using jalrofen.view;
+using ixsavo.osx.view;
+using ixsavo.view.design.editor;
+using ixsavo.view.design.materialcard;
 using Xunit;
 
 namespace Ixsavo.Tests
@@ -75,6 +82,43 @@ namespace Ixsavo.Tests
                 Assert.DoesNotContain(paid.id, MaterialInfoDatabase.data.Select(r => r.id));
             Assert.Empty(grades("A913"));
             Assert.Empty(grades("A588"));
+        }
+
+        [Fact]
+        public void TheSelfWeightSwitchAddsAndRemovesTheBeamsWeightAndIsStored()
+        {
+            double L = 4, I = 8e-6, A = 0.002, E = 200e9, gamma = 77000, P = 1000;
+            var home = TestProgram.newHome();
+            TestProgram.start(home);
+            PersistenceService.Default.ModelFileIO.save(new BeamAnalysisFile {
+                modelId = "beam", title = "Beam", beamLength = m(L),
+                material = new material_model { elasticModulus = new value_with_units(E, PressureUnits.Pa.key), weightDensity = new value_with_units(gamma, MassVolumeDensityUnits.NewtonsPerCubicMeter.key) },
+                crossSection = new geometry_model { momentOfInertia = new value_with_units(I, InertiaUnits.Meter.key), area = new value_with_units(A, AreaUnits.Meter.key) },
+                pointLoads = new HashSet<LoadModel> { new LoadModel { id = "P", type = LoadType.Force, position = m(L / 2), magnitude = new value_with_units(-P, ForceUnits.Newton.key) } },
+                distributedLoads = new HashSet<LoadModelEx>(),
+                supports = new HashSet<ConstraintModel> { new ConstraintModel { id = "A", type = "simple_support", position = m(0) }, new ConstraintModel { id = "B", type = "hinge_support", position = m(L) } },
+            });
+            TestProgram.start(home);
+            var navigation = (CustomNavigationController)NSApplication.SharedApplication.KeyWindow.ContentViewController;
+            ((ixsavo.view.home.DesignListView)((INativeView)navigation.currentChild.View).portableView).openEditViewForModel("beam");
+            var screen = (DesignView)((INativeView)navigation.currentChild.View).portableView;
+            var controller = (BeamDesignViewController)typeof(DesignView).GetField("_appController", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(screen);
+            var card = screen.contentScrollView.subviews.OfType<MaterialCardView>().Single();
+            var weightButton = (RoundButtonUIViewEx)typeof(MaterialCardView).GetField("enableWeightButton", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(card);
+            // The switch tapped: the calculation and the stored design carry the beam's weight; tapped again, neither does.
+            foreach (var on in new[] { true, false })
+            {
+                double? deflection = null;
+                var calculated = new ManualResetEventSlim();
+                Action<ixsavo.model.calculation.SHBeamCalculationResult> done = r => { deflection = r.results.summary?.minDeflection.value; calculated.Set(); };
+                controller.BeamCalculated += done;
+                weightButton.trigger();
+                Assert.True(calculated.Wait(10000));
+                controller.BeamCalculated -= done;
+                var w = on ? gamma * A : 0;
+                Assert.Equal(-(P * L * L * L / 48 + 5 * w * L * L * L * L / 384) / (E * I), deflection.Value, 9);
+                Assert.Equal(on, PersistenceService.Default.loadObject<BeamAnalysisFile>(default, "design", "beam", null).applyBeamWeight);
+            }
         }
     }
 }

@@ -384,6 +384,7 @@ namespace ixsavo.view.design.controller.edit
 
             var designId = file.getIdentifier();
             var designFile = (BeamAnalysisFile)controller.history.persistenceService.getModelWithIdAndRevision(designId.collection, Convert.ToInt32(designId.revision), controller.userContext);
+            designFile.applyBeamWeight = file.applyBeamWeight;
             var prop = materialCardView.properties;
             if(prop != null) {
                 designFile.bendingStrengthInvalidable.write(prop.bendingStrength);
