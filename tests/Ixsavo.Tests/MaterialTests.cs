@@ -84,13 +84,24 @@ namespace Ixsavo.Tests
             Assert.Empty(grades("A588"));
         }
 
+        /// <summary>Starts the program with the design stored, and opens it in the design editor from the home screen.</summary>
+        static (DesignView screen, BeamDesignViewController controller) open(BeamAnalysisFile design)
+        {
+            var home = TestProgram.newHome();
+            TestProgram.start(home);
+            PersistenceService.Default.ModelFileIO.save(design);
+            TestProgram.start(home);
+            var navigation = (CustomNavigationController)NSApplication.SharedApplication.KeyWindow.ContentViewController;
+            ((ixsavo.view.home.DesignListView)((INativeView)navigation.currentChild.View).portableView).openEditViewForModel(design.modelId);
+            var screen = (DesignView)((INativeView)navigation.currentChild.View).portableView;
+            return (screen, (BeamDesignViewController)typeof(DesignView).GetField("_appController", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(screen));
+        }
+
         [Fact]
         public void TheSelfWeightSwitchAddsAndRemovesTheBeamsWeightAndIsStored()
         {
             double L = 4, I = 8e-6, A = 0.002, E = 200e9, gamma = 77000, P = 1000;
-            var home = TestProgram.newHome();
-            TestProgram.start(home);
-            PersistenceService.Default.ModelFileIO.save(new BeamAnalysisFile {
+            var (screen, controller) = open(new BeamAnalysisFile {
                 modelId = "beam", title = "Beam", beamLength = m(L),
                 material = new material_model { elasticModulus = new value_with_units(E, PressureUnits.Pa.key), weightDensity = new value_with_units(gamma, MassVolumeDensityUnits.NewtonsPerCubicMeter.key) },
                 crossSection = new geometry_model { momentOfInertia = new value_with_units(I, InertiaUnits.Meter.key), area = new value_with_units(A, AreaUnits.Meter.key) },
@@ -98,11 +109,6 @@ namespace Ixsavo.Tests
                 distributedLoads = new HashSet<LoadModelEx>(),
                 supports = new HashSet<ConstraintModel> { new ConstraintModel { id = "A", type = "simple_support", position = m(0) }, new ConstraintModel { id = "B", type = "hinge_support", position = m(L) } },
             });
-            TestProgram.start(home);
-            var navigation = (CustomNavigationController)NSApplication.SharedApplication.KeyWindow.ContentViewController;
-            ((ixsavo.view.home.DesignListView)((INativeView)navigation.currentChild.View).portableView).openEditViewForModel("beam");
-            var screen = (DesignView)((INativeView)navigation.currentChild.View).portableView;
-            var controller = (BeamDesignViewController)typeof(DesignView).GetField("_appController", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(screen);
             var card = screen.contentScrollView.subviews.OfType<MaterialCardView>().Single();
             var weightButton = (RoundButtonUIViewEx)typeof(MaterialCardView).GetField("enableWeightButton", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(card);
             // The switch tapped: the calculation and the stored design carry the beam's weight; tapped again, neither does.
@@ -119,6 +125,19 @@ namespace Ixsavo.Tests
                 Assert.Equal(-(P * L * L * L / 48 + 5 * w * L * L * L * L / 384) / (E * I), deflection.Value, 9);
                 Assert.Equal(on, PersistenceService.Default.loadObject<BeamAnalysisFile>(default, "design", "beam", null).applyBeamWeight);
             }
+        }
+
+        [Fact]
+        public void TheMaterialLibrarysRowsShowTheirNames()
+        {
+            var (screen, _) = open(new BeamAnalysisFile { modelId = "beam", title = "Beam", beamLength = m(4), supports = new HashSet<ConstraintModel>() });
+            screen.contentScrollView.subviews.OfType<MaterialCardView>().Single().subviews.OfType<RoundButtonUIViewEx>().First().trigger();
+            var navigation = (CustomNavigationController)NSApplication.SharedApplication.KeyWindow.ContentViewController;
+            var library = Assert.IsType<ixsavo.view.materiallibrary.MaterialActivityView>(((INativeView)navigation.currentChild.View).portableView);
+            Foundation.MainThreadQueue.Drain();
+            IEnumerable<string> texts(NSView view) => view.Subviews.OfType<NSTextField>().Select(t => t.StringValue).Concat(view.Subviews.SelectMany(texts));
+            var rows = library.materialLibraryPanel.listView.nativeView.subviews;
+            Assert.Equal(MaterialService.search("").Select(r => r.gradeCode), rows.Select(r => texts((NSView)r).First()));
         }
     }
 }

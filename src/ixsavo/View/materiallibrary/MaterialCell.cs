@@ -35,6 +35,10 @@ namespace ixsavo.view.materiallibrary {
         }
 
         public void receiveProps(int index, string id, string label, bool _isSelected) {
+            this.id = id;
+            Text = label;
+            setSelected(_isSelected);
+            style();
         }
 
         public void receiveProps(material_model model, material_strength_db_lookup strength, (double?, double?, double?) scores, LightweightUserUnitsFacade userUnits, number_display_formatting notation) {
