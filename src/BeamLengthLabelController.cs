@@ -7,7 +7,7 @@ namespace ixsavo.view.beam.length
 		private BeamView boundBeamView;
 
 		public BeamView beamView {
-			set { boundBeamView = value; }
+			set { boundBeamView = value; onStoppedEditing = storeWrittenLength; }
 		}
 
 		// The beam's length is edited on this label.
@@ -40,8 +40,17 @@ namespace ixsavo.view.beam.length
 		{
 			if (value == null)
 				return;
-			boundBeamView.controller.writeBeamLength?.Invoke(new jalrofen.numerics.value_with_units(value.Value, units));
+			writtenLength = new jalrofen.numerics.value_with_units(value.Value, units);
 			invalidate();
+		}
+
+		// The length typed is the design's (one revision) once its editing stops, unless it is the length the beam has.
+		jalrofen.numerics.value_with_units? writtenLength;
+		void storeWrittenLength()
+		{
+			if (writtenLength is jalrofen.numerics.value_with_units v && v.value != boundBeamView.designModel.beamLength.value)
+				boundBeamView.controller.writeBeamLength?.Invoke(v);
+			writtenLength = null;
 		}
 	}
 }

@@ -231,7 +231,7 @@ namespace ixtaro.osx.view
 
         public void create()
         {
-            
+            wireEvents();
         }
 
         public void destroy()

@@ -119,6 +119,7 @@ namespace ixsavo.view.design.materialcard
         {
             openMaterialLibraryButton.onClick += openMaterialLibrary;
             enableWeightButton.onClick += toggleSelfWeight;
+            elasticModulusInput.numpadController = densityInput.numpadController = bendingStrengthInput.numpadController = negativeBendingStrengthInput.numpadController = shearStrengthInput.numpadController = _designViewController;
             elasticModulusInput.onValueChanged = onElasticModulusChanged;
             densityInput.onValueChanged = onDensityChanged;
             bendingStrengthInput.onValueChanged = onBendingStrengthChanged;

@@ -66,6 +66,7 @@ namespace ixsavo.view.design.geometrycard
         public override void wireEvents()
         {
             openCrossSectionLibraryButton.onClick += onOpenCrossSectionLibrary;
+            momentOfInertiaValueEditView.numpadController = areaValueEditView.numpadController = _designViewController;
             momentOfInertiaValueEditView.onValueChanged = value => { if (value is value_with_units v) _designViewController.editController.handleInertiaValueWrite(v); };
             areaValueEditView.onValueChanged = value => { if (value is value_with_units v) _designViewController.editController.handleAreaValueWrite(v); };
         }

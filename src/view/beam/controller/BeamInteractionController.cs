@@ -175,7 +175,7 @@ namespace ixsavo.view.beam.controller
 
         public void TouchMove(touch_args args)
         {
-            if (this.selection != null)
+            if (this.selection != null && !this.readOnlyMode)
             {
                 var location = args.location;
                 var velocity = args.velocity;
@@ -249,7 +249,7 @@ namespace ixsavo.view.beam.controller
 
         public void deleteSelection()
         {
-            if (this.selectionAsLoadController == null)
+            if (this.readOnlyMode || this.selectionAsLoadController == null)
                 return;
             this.deleteLoad(this.selectionAsLoadController.Model.id);
             this.modelChanged?.Invoke();

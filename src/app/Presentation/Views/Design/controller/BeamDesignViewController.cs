@@ -129,7 +129,7 @@ namespace ixsavo.view.design.controller {
     }}
 		bool readOnlyMode_;
 		public bool readOnlyMode { [MethodImpl(MethodImplOptions.NoInlining)] get => readOnlyMode_; [MethodImpl(MethodImplOptions.NoInlining)] set {
-    	this.readOnlyMode_=value;this.resetMode();
+    	this.readOnlyMode_=value;this.beamInteractionController.interactiveReadOnlyMode=value;this.resetMode();
     }}
 		bool usingAbsoluteCoords_;
 		public bool usingAbsoluteCoords { get => usingAbsoluteCoords_; [MethodImpl(MethodImplOptions.NoInlining)] set {
@@ -390,8 +390,8 @@ namespace ixsavo.view.design.controller {
 				}
 				if(viewWithinScrollview!=null || rectWithinView != null) this.scrollToView(viewWithinScrollview: viewWithinScrollview, rectWithinView);
 			} else {
+				if (!numpadView.transferDocumentFrom(excludedView)) return;
 				this.numpadController=null;
-				numpadView.transferDocumentFrom(excludedView);
 				this.beamInteractionController.overViewModel.selectedRange = default;
 				this.isNumpadMode=false;
 				this.dismissCardAndNumpad();

@@ -109,6 +109,7 @@ namespace ixsavo.view.design.limitscard
         [MethodImpl (MethodImplOptions.NoInlining)]
         public override void wireEvents()
         {
+            deflectionLimitDenominatorInput.numpadController = _designViewController;
             deflectionLimitDenominatorInput.onValueChanged = value =>
             {
                 _designViewController?.editController.handleDeflectionLimitDenominatorWrite(value?.value);

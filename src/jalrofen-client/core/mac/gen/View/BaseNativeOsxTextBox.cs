@@ -217,7 +217,7 @@ namespace jalrofen.view
        [MethodImpl(MethodImplOptions.NoInlining)]
        public void create()
        {
-           
+           wireEvents();
        }
 
        [MethodImpl(MethodImplOptions.NoInlining)]

@@ -1,0 +1,103 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using AppKit;
+using Foundation;
+using ixsavo.model.calculation;
+using ixsavo.model.design;
+using ixsavo.model.design.loads;
+using ixsavo.osx.view;
+using ixsavo.view.design.controller;
+using ixsavo.view.design.editor;
+using ixsavo.view.design.numpad;
+using ixsavo.view.home;
+using jalrofen.app;
+using jalrofen.numerics;
+using jalrofen.vectors;
+using jalrofen.view;
+using jalrofen.nativeEvent;
+using Xunit;
+
+namespace Ixsavo.Tests
+{
+    /// <summary>What the user types (native text fields, the numpad) and the keys and drags of a read-only revision, on the design screen opened from the home screen.</summary>
+    public class InputTests
+    {
+        const double L = 6, P = 10000;
+
+        static value_with_units m(double v) => new value_with_units(v, LengthUnits.Meter.key);
+
+        static CustomNavigationController navigation => (CustomNavigationController)NSApplication.SharedApplication.KeyWindow.ContentViewController;
+
+        static IPortableView shown => ((INativeView)navigation.currentChild.View).portableView;
+
+        /// <summary>A 6 m beam on supports at both ends with 10 kN at its middle, stored, then opened with the home screen's "edit".</summary>
+        static (string home, DesignView screen, BeamDesignViewController controller, DesignBeamView beam) open(string home = null)
+        {
+            if (home == null)
+            {
+                TestProgram.start(home = TestProgram.newHome());
+                var d = new BeamAnalysisFile {
+                    modelId = "beam", title = "Beam", beamLength = m(L),
+                    material = new material_model { elasticModulus = new value_with_units(200e9, PressureUnits.Pa.key) },
+                    crossSection = new geometry_model { momentOfInertia = new value_with_units(1e-4, InertiaUnits.Meter.key), area = new value_with_units(0.01, AreaUnits.Meter.key) },
+                    limits = new limits_model { deflectionLimitDenominator = 360 },
+                    pointLoads = new HashSet<LoadModel>(), distributedLoads = new HashSet<LoadModelEx>(), supports = new HashSet<ConstraintModel>(),
+                };
+                d.supports.Add(new ConstraintModel { id = "A", type = "simple_support", position = m(0) });
+                d.supports.Add(new ConstraintModel { id = "B", type = "hinge_support", position = m(L) });
+                d.pointLoads.Add(new LoadModel { id = "P", type = LoadType.Force, position = m(L / 2), magnitude = new value_with_units(-P, ForceUnits.Newton.key) });
+                PersistenceService.Default.ModelFileIO.save(d);
+            }
+            TestProgram.start(home);
+            var ellipsis = ((DesignListView)shown).cardListView.subviews.OfType<DesignCardCellView>().Single().subviews.OfType<RoundButtonUIViewEx>().First();
+            ellipsis.trigger();
+            ((NSView)ellipsis.nativeView).Menu.PerformActionForItem(0);
+            var screen = Assert.IsType<DesignView>(shown);
+            var controller = (BeamDesignViewController)typeof(DesignView).GetField("_appController", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(screen);
+            var beam = screen.contentScrollView.subviews.OfType<DesignBeamView>().Single();
+            NativeEventCoordinator.shouldDrawRectangle(beam, new jalrofen.drawing.rectangle(0, 0, beam.frame.width, beam.frame.height));
+            return (home, screen, controller, beam);
+        }
+
+        static void tap(APortableView view, Vector location)
+        {
+            var args = new touch_args { location = location, velocity = Vector.Zero };
+            view.TouchesBegan(args);
+            view.TouchesEnded(args);
+        }
+
+        /// <summary>Clears the numpad's field (once its session started) and types the keys.</summary>
+        static void type(BeamDesignViewController controller, params string[] keys)
+        {
+            for (var deadline = DateTime.UtcNow.AddSeconds(5); !controller.numpadView.isEditing && DateTime.UtcNow < deadline; )
+                Thread.Sleep(20);
+            var buttons = controller.numpadView.subviews.OfType<NumpadButton>().ToArray();
+            for (var n = 0; n < 12; n++)
+                buttons.Single(k => k.Text == "\u232b").trigger();
+            foreach (var key in keys)
+                buttons.Single(k => k.Text == key).trigger();
+        }
+
+        static void waitFor(Func<bool> test)
+        {
+            for (var deadline = DateTime.UtcNow.AddSeconds(5); !test() && DateTime.UtcNow < deadline; )
+                Thread.Sleep(20);
+            Assert.True(test());
+        }
+
+        [Fact]
+        public void ATitleTypedInItsFieldIsShownAfterARestart()
+        {
+            var (home, screen, _, _) = open();
+            var field = (NSTextField)screen.contentScrollView.subviews.OfType<AnnotationsView>().Single().subviews.OfType<PortableTextBox>().Single().nativeView;
+            field.StringValue = "Footbridge";
+            field.Delegate.Changed(new NSNotification("NSControlTextDidChangeNotification", field));
+            (_, screen, _, _) = open(home);
+            var title = screen.contentScrollView.subviews.OfType<AnnotationsView>().Single().subviews.OfType<PortableTextBox>().Single();
+            Assert.Equal("Footbridge", ((NSTextField)title.nativeView).StringValue);
+        }
+    }
+}
