@@ -99,5 +99,45 @@ namespace Ixsavo.Tests
             var title = screen.contentScrollView.subviews.OfType<AnnotationsView>().Single().subviews.OfType<PortableTextBox>().Single();
             Assert.Equal("Footbridge", ((NSTextField)title.nativeView).StringValue);
         }
+
+        [Fact]
+        public void TheSectionLibraryListsWhatItsSearchFieldIsTyped()
+        {
+            var (_, screen, _, _) = open();
+            screen.contentScrollView.subviews.OfType<ixsavo.view.design.geometrycard.GeometryCardView>().Single().subviews.OfType<RoundButtonUIViewEx>().Single().trigger();
+            var library = Assert.IsType<ixsavo.view.geometrylibrary.SelectCrossSectionPanel>(shown);
+            var rows = library.subviews.OfType<ixsavo.view.crosssections.library.GeometryListView>().Single().nativeView;
+            Assert.True(rows.subviews.Length > 1);
+            var field = (NSTextField)library.subviews.OfType<PortableSearchBar>().Single().nativeView;
+            field.StringValue = "w12";
+            field.Delegate.Changed(new NSNotification("NSControlTextDidChangeNotification", field));
+            waitFor(() => { MainThreadQueue.Drain(); return rows.subviews.Length == 1; });
+            Assert.Equal("W12X26", ((beamer.crosssection.info.ShapeInfo)((PortableCellView)rows.subviews.Single().portableView).model).designationFPS);
+        }
+
+        [Fact]
+        public void InertiaAreaStiffnessAndLimitTypedOnTheNumpadReachTheCalculation()
+        {
+            var (_, screen, controller, beam) = open();
+            var results = new List<SHBeamCalculationResult>();
+            controller.BeamCalculated += r => { lock (results) results.Add(r); };
+            var cards = screen.contentScrollView.subviews;
+            var section = cards.OfType<ixsavo.view.design.geometrycard.GeometryCardView>().Single().subviews.OfType<ValueWithUnitsInputView>().ToArray();
+            var e = cards.OfType<ixsavo.view.design.materialcard.MaterialCardView>().Single().subviews.OfType<ValueWithUnitsInputView>().Single(i => i.value?.ComputedValueWithUnits?.value == 200e9);
+            var limit = cards.OfType<ixsavo.view.design.limitscard.LimitsCard>().First().subviews.SelectMany(r => r.subviews).OfType<ValueWithUnitsInputView>().Single();
+            foreach (var (input, key) in new[] { (section[0], "3"), (section[1], "2"), (e, "5"), (limit, "4") })
+            {
+                input.TouchesEnded(new touch_args { location = new Vector(10, 10) }); // a touch on the next input ends the last one's session
+                type(controller, key);
+            }
+            tap(beam, new Vector(beam.frame.width / 2, 4));
+            Func<SHBeamCalculationResult, bool> typed = r => ((BeamAnalysisFile)r.model).limits.deflectionLimitDenominator == 4;
+            waitFor(() => { lock (results) return results.Any(typed); });
+            var last = results.Last(typed);
+            var d = (BeamAnalysisFile)last.model;
+            Assert.Equal((3, 2, 5), (d.crossSection.momentOfInertia.value, d.crossSection.area.value, d.material.elasticModulus.value));
+            Assert.Equal(-P * L * L * L / (48 * 5 * 3), last.results.summary.Value.minDeflection.value, 6);
+            Assert.Equal(L / 4, ixsavo.limitchecks.deflection_checks.check(last.results.summary.Value, d.limits).allowableDeflection.Value, 9);
+        }
     }
 }

@@ -385,6 +385,7 @@ namespace ixsavo.view.design.controller.edit
             var designId = file.getIdentifier();
             var designFile = (BeamAnalysisFile)controller.history.persistenceService.getModelWithIdAndRevision(designId.collection, Convert.ToInt32(designId.revision), controller.userContext);
             var prop = materialCardView.properties;
+            designFile.material = (designFile.material ?? new material_model()) with { elasticModulus = model.elasticModulusInvalidable.value_unchecked(), weightDensity = model.densityInvalidable.value_unchecked() };
             if(prop != null) {
                 designFile.bendingStrengthInvalidable.write(prop.bendingStrength);
                 designFile.negativeBendingStrengthInvalidable.write(prop.negativeBendingStrength);

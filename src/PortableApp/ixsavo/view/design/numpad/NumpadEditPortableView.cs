@@ -486,7 +486,7 @@ namespace ixsavo.view.design.numpad {
 		#endregion
 		#region Input Controls
 		private void onBackButton() {
-			int oldValue = (int)ViewState.Number;
+			decimal oldValue = decimal.Truncate(ViewState.Number);
 
 			nativeView?.performHapticFeedback();
 			if( !ViewState.addOrUpdateDigit(Digit.Back) )
@@ -495,7 +495,7 @@ namespace ixsavo.view.design.numpad {
 			commitUserValue(false);
 
 			if( rulerScroller != null )
-				this.rulerScroller.setCurrentValue((decimal)oldValue - (int)ViewState.Number, false);
+				this.rulerScroller.setCurrentValue(oldValue - decimal.Truncate(ViewState.Number), false);
 		}
 
 		private void onDecimalSeparator() {
