@@ -139,5 +139,43 @@ namespace Ixsavo.Tests
             Assert.Equal(-P * L * L * L / (48 * 5 * 3), last.results.summary.Value.minDeflection.value, 6);
             Assert.Equal(L / 4, ixsavo.limitchecks.deflection_checks.check(last.results.summary.Value, d.limits).allowableDeflection.Value, 9);
         }
+
+        [Fact]
+        public void OneLengthTypedOnTheNumpadIsOneUndo()
+        {
+            var (_, screen, controller, beam) = open();
+            var view = beam.controller.view;
+            tap(beam, Enumerable.Range(0, 200).Select(dy => new Vector((view.beamA.x + view.beamB.x) / 2, view.beamA.y + dy)).First(v => view.beamLengthLabelAt(v) != null));
+            var label = controller.numpadController;
+            type(controller); // an empty length is refused: the session goes on
+            tap(beam, new Vector(beam.frame.width / 2, 4));
+            Assert.Same(label, controller.numpadController);
+            type(controller, "6", ".", "5");
+            tap(beam, new Vector(beam.frame.width / 2, 4));
+            Assert.Null(controller.numpadController);
+            waitFor(() => controller.beamModel.revision == "2");
+            Assert.Equal(6.5, controller.beamModel.beamLength.value, 9);
+            var undo = screen.contentScrollView.subviews.OfType<DesignViewTopToolbar>().Single().subviews.OfType<RoundButtonUIViewEx>().Single(b => b.Text == "\uf0e2");
+            undo.trigger();
+            Assert.Equal(L, controller.beamModel.beamLength.value, 9);
+            Assert.False(undo.isEnabled);
+        }
+
+        [Fact]
+        public void AReadOnlyRevisionTakesNoDeleteKeyAndNoDrag()
+        {
+            var (_, _, controller, beam) = open();
+            controller.viewRevisionStart("beam", "1");
+            var view = beam.controller.view;
+            Vector on(string id) => (Vector)view.loadViewList.Single(v => v.controller.Model.id == id).touchRectangle.Midpoint();
+            tap(beam, on("A"));
+            beam.onKeyDown("\u007f", SpecialKey.delete);
+            var from = on("P");
+            beam.TouchesBegan(new touch_args { location = from, velocity = Vector.Zero });
+            beam.TouchesMoved(new touch_args { location = from - new Vector(view.screenPerModelLength, 0), velocity = Vector.Zero });
+            beam.TouchesEnded(new touch_args { location = from - new Vector(view.screenPerModelLength, 0), velocity = Vector.Zero });
+            Assert.Equal(new[] { "A", "B" }, controller.beamModel.supports.Select(s => s.id).OrderBy(id => id));
+            Assert.Equal(L / 2, controller.beamModel.pointLoads.Single().position.value, 9);
+        }
     }
 }
