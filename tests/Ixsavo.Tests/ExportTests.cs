@@ -110,5 +110,37 @@ namespace Ixsavo.Tests
             using (var client = new System.Net.Http.HttpClient())
                 Assert.Contains("Canal bridge", client.GetStringAsync(link).Result);
         }
+
+        [Fact]
+        public void TheDesignToolbarSavesAPdfOfTheDesignNamedAfterIt()
+        {
+            var home = TestProgram.newHome();
+            TestProgram.start(home);
+            var d = new BeamAnalysisFile { modelId = "canal", title = "Canal bridge", beamLength = new value_with_units(6, LengthUnits.Meter.key),
+                material = new material_model { elasticModulus = new value_with_units(200e9, PressureUnits.Pa.key) },
+                crossSection = new geometry_model { momentOfInertia = new value_with_units(1e-4, InertiaUnits.Meter.key) },
+                supports = new HashSet<ConstraintModel> { new ConstraintModel { id = "A", type = "simple_support", position = new value_with_units(0, LengthUnits.Meter.key) },
+                    new ConstraintModel { id = "B", type = "simple_support", position = new value_with_units(6, LengthUnits.Meter.key) } },
+                pointLoads = new HashSet<LoadModel> { new LoadModel { id = "P", type = LoadType.Force, position = new value_with_units(3, LengthUnits.Meter.key), magnitude = new value_with_units(-10000, ForceUnits.Newton.key) } } };
+            PersistenceService.Default.ModelFileIO.save(d);
+            TestProgram.start(home);
+            var navigation = (CustomNavigationController)NSApplication.SharedApplication.KeyWindow.ContentViewController;
+            Assert.IsType<DesignListView>(((INativeView)navigation.currentChild.View).portableView).openEditViewForModel("canal");
+            var screen = Assert.IsType<ixsavo.view.design.editor.DesignView>(((INativeView)navigation.currentChild.View).portableView);
+            var pdfButton = screen.contentScrollView.subviews.OfType<ixsavo.view.design.editor.DesignViewTopToolbar>().Single().subviews.OfType<ExportPdfButton>().Single();
+
+            string drawn = null;
+            for (var deadline = DateTime.UtcNow.AddSeconds(5); drawn?.Contains(">5000 N<") != true && DateTime.UtcNow < deadline; System.Threading.Thread.Sleep(50))
+            {
+                pdfButton.subviews.OfType<RoundButtonUIViewEx>().Single().trigger();
+                pdfButton.SavePdfInAppButton.trigger(); // once the beam is calculated, its reactions are drawn
+                Assert.True(pdfButton.pdfTask.Wait(10000));
+                MainThreadQueue.Drain();
+                drawn = services.pdf.received.Last();
+            }
+            Assert.Equal("Canal bridge.pdf", Path.GetFileName(pdfButton.savedFile));
+            Assert.Contains(">6 m<", drawn); // the beam
+            Assert.Contains(">5000 N<", drawn); // its reactions
+        }
     }
 }

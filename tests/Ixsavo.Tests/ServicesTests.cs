@@ -64,6 +64,30 @@ namespace Ixsavo.Tests
         }
 
         [Fact]
+        public void EditingADesignsTitleAndDeletingADesignAreCounted()
+        {
+            var home = TestProgram.newHome();
+            TestProgram.start(home);
+            jalrofen.app.PersistenceService.Default.ModelFileIO.save(new BeamAnalysisFile { modelId = "quay", title = "Quay" });
+            TestProgram.start(home);
+            var navigation = (CustomNavigationController)AppKit.NSApplication.SharedApplication.KeyWindow.ContentViewController;
+            var list = (ixsavo.view.home.DesignListView)((jalrofen.view.INativeView)navigation.currentChild.View).portableView;
+            list.openEditViewForModel("quay");
+            var screen = (ixsavo.view.design.editor.DesignView)((jalrofen.view.INativeView)navigation.currentChild.View).portableView;
+            screen.contentScrollView.subviews.OfType<ixsavo.view.design.editor.AnnotationsView>().Single().subviews.OfType<jalrofen.view.PortableTextBox>().Single().emitValueChanged("Quay wall");
+            AppKit.NSAlert.NextResponse = (nint)(long)AppKit.NSAlertButtonReturn.Second; // confirmed
+            list.cardListView.onHandleContextAction("delete", "quay");
+            AppKit.NSAlert.NextResponse = (nint)(long)AppKit.NSAlertButtonReturn.First;
+            foreach (var name in new[] { "design-file-modified", "design-file-deleted" })
+            {
+                var deadline = DateTime.UtcNow.AddSeconds(5);
+                while (!services.analytics.received.Any(m => m.body.Contains(name)) && DateTime.UtcNow < deadline)
+                    System.Threading.Thread.Sleep(20);
+                Assert.Contains(services.analytics.received, m => m.body.Contains(name));
+            }
+        }
+
+        [Fact]
         public void TheHelpMenuOpensTheHelpPage()
         {
             var printed = new StringWriter();

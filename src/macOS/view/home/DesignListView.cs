@@ -153,7 +153,7 @@ namespace ixsavo.view.home
         private void handleDelete(string id)
         {
             var designsBefore = _userContext.BeamModels.Select(m => m.modelId).ToArray();
-            persistenceService.ModelFileIO.delete(id);
+            ixsavo.view.client.DesignFileClient.deleteFile(id, _userContext);
             _userContext.BeamModels.RemoveAll(m => m.modelId == id);
             cardListView.removeCells(new[] {id});
 

@@ -9,6 +9,7 @@ namespace ixsavo.view.home
             {
                 exportLinkButton.design = () => value.contentScrollView.designData.design;
                 exportPdfButton.designView = () => value;
+                exportPdfButton.fileName = () => (value.contentScrollView.designData.design as ixsavo.model.design.BeamAnalysisFile)?.title;
             }
         }
     }

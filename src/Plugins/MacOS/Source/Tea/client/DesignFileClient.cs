@@ -24,7 +24,7 @@ namespace ixsavo.view.client
     static class DesignFileClient {
         
         public static void deleteFile(string id, user_context userContext) {
-            userContext.persistenceService.deleteModelWithId("design", Convert.ToInt32(id), userContext);
+            userContext.persistenceService.deleteModelWithId("design", id, userContext);
             UserStory.designFileDeleted(userContext);
         }
     }

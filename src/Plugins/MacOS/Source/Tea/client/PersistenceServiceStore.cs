@@ -13,9 +13,9 @@ namespace jalrofen.app
             }
 
             /// <summary>Deletes the model with that id from the collection.</summary>
-            public void deleteModelWithId(string collection, int id, user_context context)
+            public void deleteModelWithId(string collection, string id, user_context context)
             {
-                persistence.deleteObject(context, collection, id.ToString());
+                persistence.deleteObject(context, collection, id);
             }
         }
     }

@@ -120,7 +120,7 @@ namespace ixsavo.view.design.controller {
 			design.previous = previousRevision;
 			design.revision = ((int.TryParse(previousRevision, out var r) ? r : 0) + 1).ToString();
 			design.updatedOn = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
-			this.persistenceService?.storeObject(this.userContext, ((PersistedModel)design).collection, design, false, true);
+			ixsavo.view.client.DesignFileStoreClient.save(((PersistedModel)design).collection, design, this.userContext);
 			this.persistenceService?.ModelFileIO.invalidateFile(design.id); // the home screen's cards read the design anew
 			this.onModelSaved?.Invoke(design);
 			this.undoHistoryController.pushToHistory(design);

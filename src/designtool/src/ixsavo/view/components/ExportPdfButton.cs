@@ -32,7 +32,7 @@ namespace ixsavo.view.components
 		public Func<IPortableView> designView { set => _designView = value; }
 
 		/// <summary>The name the PDF is saved under (without .pdf).</summary>
-		public string fileName { get; set; } = "design";
+		public Func<string> fileName { get; set; } = () => "design";
 
 		/// <summary>The file last written, and the task that makes the PDF.</summary>
 		public string savedFile { get; private set; }
@@ -59,7 +59,7 @@ namespace ixsavo.view.components
 			button.onClick = _ => showChoices(!choicesShown);
 			PreviewPdfButton.onClick = _ => withPdf(pdf => open(write(Path.GetTempPath(), pdf)));
 			PrintPdfButton.onClick = _ => withPdf(pdf => open(write(Path.GetTempPath(), pdf)));
-			SavePdfButton.onClick = _ => withPdf(pdf => Platform.Current.UIFramework.saveFileDialog(fileName, null, pdf, fileName + ".pdf", "pdf", "application/pdf", button.nativeView));
+			SavePdfButton.onClick = _ => withPdf(pdf => Platform.Current.UIFramework.saveFileDialog(fileName(), null, pdf, fileName() + ".pdf", "pdf", "application/pdf", button.nativeView));
 			SavePdfInAppButton.onClick = _ => withPdf(pdf => write(Path.Combine(Platform.Current.configuration.appDataPath, "pdf"), pdf));
 		}
 
@@ -99,7 +99,7 @@ namespace ixsavo.view.components
 		string write(string folder, byte[] pdf)
 		{
 			Directory.CreateDirectory(folder);
-			savedFile = Path.Combine(folder, fileName + ".pdf");
+			savedFile = Path.Combine(folder, fileName() + ".pdf");
 			File.WriteAllBytes(savedFile, pdf);
 			return savedFile;
 		}

@@ -231,6 +231,8 @@ namespace ixsavo.view.design.editor
 
 			topToolbar.designViewController = _appController;
 
+			topToolbar.designView = this;
+
 			var serviceabilityView = new ServiceabilityView {
 				serviceabilityController = serviceability
 			};

@@ -12,6 +12,10 @@ namespace ixsavo.view.design.editor
 
 		public ixsavo.view.design.controller.BeamDesignViewController designViewController { set { _designViewController = value; } }
 
+		jalrofen.view.IPortableView _designView;
+
+		public jalrofen.view.IPortableView designView { set { _designView = value; } }
+
 
 		ixsavo.view.components.ExportLinkButton exportLinkButton;
 
@@ -31,7 +35,7 @@ namespace ixsavo.view.design.editor
 			undoButton = new jalrofen.view.RoundButtonUIViewEx { Text = "\uf0e2" };
 			redoButton = new jalrofen.view.RoundButtonUIViewEx { Text = "\uf01e" };
 			exportLinkButton = new ixsavo.view.components.ExportLinkButton();
-			maybeExportPdfButton = new ixsavo.view.components.ExportPdfButton { designView = superview };
+			maybeExportPdfButton = new ixsavo.view.components.ExportPdfButton { designView = () => _designView, fileName = () => (_designViewController.model.design as ixsavo.model.design.BeamAnalysisFile)?.title };
 			addSubviews(exportLinkButton, maybeExportPdfButton);
 			base.create();
 			addSubviews(undoButton, redoButton);
