@@ -44,13 +44,36 @@ namespace Ixsavo.Tests
             services.Dispose();
         }
 
+        static value_with_units m(double v) => new value_with_units(v, LengthUnits.Meter.key);
+
+        /// <summary>A 6 m beam on two simple supports with 10 kN at its middle: 5000 N at each support.</summary>
+        static void saveBridge(string id, string title) => PersistenceService.Default.ModelFileIO.save(new BeamAnalysisFile { modelId = id, title = title, beamLength = m(6),
+            material = new material_model { elasticModulus = new value_with_units(200e9, PressureUnits.Pa.key) },
+            crossSection = new geometry_model { momentOfInertia = new value_with_units(1e-4, InertiaUnits.Meter.key) },
+            supports = new HashSet<ConstraintModel> { new ConstraintModel { id = "A", type = "simple_support", position = m(0) }, new ConstraintModel { id = "B", type = "simple_support", position = m(6) } },
+            pointLoads = new HashSet<LoadModel> { new LoadModel { id = "P", type = LoadType.Force, position = m(3), magnitude = new value_with_units(-10000, ForceUnits.Newton.key) } } });
+
+        /// <summary>Presses the PDF button and the choice until the drawing it sends holds the reactions (the beam is calculated after it opens).</summary>
+        string pdfOf(ExportPdfButton pdfButton, LabelButtonUIViewEx choice)
+        {
+            string drawn = null;
+            for (var deadline = DateTime.UtcNow.AddSeconds(5); drawn?.Contains(">5000 N<") != true && DateTime.UtcNow < deadline; System.Threading.Thread.Sleep(50))
+            {
+                pdfButton.subviews.OfType<RoundButtonUIViewEx>().Single().trigger();
+                choice.trigger();
+                Assert.True(pdfButton.pdfTask.Wait(10000));
+                MainThreadQueue.Drain();
+                drawn = services.pdf.received.LastOrDefault();
+            }
+            return drawn;
+        }
+
         [Fact]
         public void TheHomeToolbarSharesALinkToAndSavesAPdfOfTheSelectedDesign()
         {
             var home = TestProgram.newHome();
             TestProgram.start(home);
-            PersistenceService.Default.ModelFileIO.save(new BeamAnalysisFile { modelId = "bridge", title = "Footbridge",
-                beamLength = new value_with_units(4, LengthUnits.Meter.key), supports = new HashSet<ConstraintModel>() });
+            saveBridge("bridge", "Footbridge");
             PersistenceService.Default.listAllKeysSortedByTime(default, "design");
             TestProgram.start(home);
             var navigation = (CustomNavigationController)NSApplication.SharedApplication.KeyWindow.ContentViewController;
@@ -76,12 +99,11 @@ namespace Ixsavo.Tests
             var saved = Path.Combine(home, "Footbridge.pdf");
             NSSavePanel.NextResponse = 1;
             NSSavePanel.NextUrl = NSUrl.FromFilename(saved);
-            pdfButton.subviews.OfType<RoundButtonUIViewEx>().Single().trigger();
-            pdfButton.SavePdfButton.trigger();
-            Assert.True(pdfButton.pdfTask.Wait(10000));
-            MainThreadQueue.Drain();
+            var drawn = pdfOf(pdfButton, pdfButton.SavePdfButton);
             Assert.StartsWith("%PDF", File.ReadAllText(saved));
-            Assert.Contains("<svg", Assert.Single(services.pdf.received));
+            Assert.Contains(">Footbridge<", drawn); // the title, the beam and its reactions
+            Assert.Contains(">6 m<", drawn);
+            Assert.Equal(2, drawn.Split(">5000 N<").Length - 1);
         }
 
         [Fact]
@@ -116,31 +138,18 @@ namespace Ixsavo.Tests
         {
             var home = TestProgram.newHome();
             TestProgram.start(home);
-            var d = new BeamAnalysisFile { modelId = "canal", title = "Canal bridge", beamLength = new value_with_units(6, LengthUnits.Meter.key),
-                material = new material_model { elasticModulus = new value_with_units(200e9, PressureUnits.Pa.key) },
-                crossSection = new geometry_model { momentOfInertia = new value_with_units(1e-4, InertiaUnits.Meter.key) },
-                supports = new HashSet<ConstraintModel> { new ConstraintModel { id = "A", type = "simple_support", position = new value_with_units(0, LengthUnits.Meter.key) },
-                    new ConstraintModel { id = "B", type = "simple_support", position = new value_with_units(6, LengthUnits.Meter.key) } },
-                pointLoads = new HashSet<LoadModel> { new LoadModel { id = "P", type = LoadType.Force, position = new value_with_units(3, LengthUnits.Meter.key), magnitude = new value_with_units(-10000, ForceUnits.Newton.key) } } };
-            PersistenceService.Default.ModelFileIO.save(d);
+            saveBridge("canal", "Canal bridge");
             TestProgram.start(home);
             var navigation = (CustomNavigationController)NSApplication.SharedApplication.KeyWindow.ContentViewController;
             Assert.IsType<DesignListView>(((INativeView)navigation.currentChild.View).portableView).openEditViewForModel("canal");
             var screen = Assert.IsType<ixsavo.view.design.editor.DesignView>(((INativeView)navigation.currentChild.View).portableView);
             var pdfButton = screen.contentScrollView.subviews.OfType<ixsavo.view.design.editor.DesignViewTopToolbar>().Single().subviews.OfType<ExportPdfButton>().Single();
 
-            string drawn = null;
-            for (var deadline = DateTime.UtcNow.AddSeconds(5); drawn?.Contains(">5000 N<") != true && DateTime.UtcNow < deadline; System.Threading.Thread.Sleep(50))
-            {
-                pdfButton.subviews.OfType<RoundButtonUIViewEx>().Single().trigger();
-                pdfButton.SavePdfInAppButton.trigger(); // once the beam is calculated, its reactions are drawn
-                Assert.True(pdfButton.pdfTask.Wait(10000));
-                MainThreadQueue.Drain();
-                drawn = services.pdf.received.Last();
-            }
+            var drawn = pdfOf(pdfButton, pdfButton.SavePdfInAppButton);
             Assert.Equal("Canal bridge.pdf", Path.GetFileName(pdfButton.savedFile));
-            Assert.Contains(">6 m<", drawn); // the beam
-            Assert.Contains(">5000 N<", drawn); // its reactions
+            Assert.Contains(">Canal bridge<", drawn); // the title, the beam and its reactions
+            Assert.Contains(">6 m<", drawn);
+            Assert.Equal(2, drawn.Split(">5000 N<").Length - 1);
         }
     }
 }

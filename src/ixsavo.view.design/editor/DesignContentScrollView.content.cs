@@ -33,6 +33,7 @@ namespace ixsavo.view.design.editor
             {
                 value.selectionModel = _designData.selectionModel;
                 _designData = value;
+                _designViewController?.viewModelController.load(value.design);
                 onUpdateViewModel();
                 invalidate();
             }

@@ -37,5 +37,14 @@ namespace jalrofen.view
 				_onValueChanged(value);
 		}
 
+		/// <summary>
+		/// Drawn with the views around it (an export of the screen): its text; on screen the native box shows it.
+		/// </summary>
+		public override void paint(IGraphics g){
+			if (_text != null)
+				g.DrawString(_text, new Font("", 14, FontStyle.Bold, null), new SolidBrush(colors.Black), 0, 0);
+			base.paint(g);
+		}
+
 	}
 }

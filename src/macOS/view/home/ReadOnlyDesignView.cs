@@ -35,6 +35,7 @@ namespace ixsavo.view.home
         {
             contentScrollView = new DesignContentScrollView();
             contentScrollView.isReadOnly = true;
+            contentScrollView.designViewController = _appController;
             contentScrollView.designData.selectionModel = new SelectionModel();
 
             leftButton = new LabelButtonUIViewEx();

@@ -115,6 +115,7 @@ namespace ixsavo.view.design.shapeeditor
 
         public override void LayoutSubviews()
         {
+            if (highLevelModel == null) return; // no shape yet: no labels to lay out
             var horizontalInset = 44d;
             var insets = shapeInset;
 
