@@ -50,6 +50,7 @@ namespace ixsavo.view.home
 
             previewDesignView = new ReadOnlyDesignView();
             previewDesignView.userContext = _userContext;
+            previewDesignView.appController = new BeamDesignViewController { userContext = _userContext, userUnits = _userContext.units, readOnlyMode = true };
 
             Add(homeTopToolbar, createNewModelView, cardListView, previewDesignView);
             homeTopToolbar.selectedDesignView = previewDesignView;
@@ -153,7 +154,7 @@ namespace ixsavo.view.home
         private void handleDelete(string id)
         {
             var designsBefore = _userContext.BeamModels.Select(m => m.modelId).ToArray();
-            persistenceService.ModelFileIO.delete(id);
+            ixsavo.view.client.DesignFileClient.deleteFile(id, _userContext);
             _userContext.BeamModels.RemoveAll(m => m.modelId == id);
             cardListView.removeCells(new[] {id});
 
