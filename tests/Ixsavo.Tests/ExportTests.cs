@@ -57,7 +57,7 @@ namespace Ixsavo.Tests
         string pdfOf(ExportPdfButton pdfButton, LabelButtonUIViewEx choice)
         {
             string drawn = null;
-            for (var deadline = DateTime.UtcNow.AddSeconds(5); drawn?.Contains(">5000 N<") != true && DateTime.UtcNow < deadline; System.Threading.Thread.Sleep(50))
+            for (var deadline = DateTime.UtcNow.AddSeconds(5); drawn?.Contains(">5.00e3 N<") != true && DateTime.UtcNow < deadline; System.Threading.Thread.Sleep(50))
             {
                 pdfButton.subviews.OfType<RoundButtonUIViewEx>().Single().trigger();
                 choice.trigger();
@@ -102,8 +102,8 @@ namespace Ixsavo.Tests
             var drawn = pdfOf(pdfButton, pdfButton.SavePdfButton);
             Assert.StartsWith("%PDF", File.ReadAllText(saved));
             Assert.Contains(">Footbridge<", drawn); // the title, the beam and its reactions
-            Assert.Contains(">6 m<", drawn);
-            Assert.Equal(2, drawn.Split(">5000 N<").Length - 1);
+            Assert.Contains(">6.00 m<", drawn);
+            Assert.Equal(2, drawn.Split(">5.00e3 N<").Length - 1);
         }
 
         [Fact]
@@ -148,8 +148,8 @@ namespace Ixsavo.Tests
             var drawn = pdfOf(pdfButton, pdfButton.SavePdfInAppButton);
             Assert.Equal("Canal bridge.pdf", Path.GetFileName(pdfButton.savedFile));
             Assert.Contains(">Canal bridge<", drawn); // the title, the beam and its reactions
-            Assert.Contains(">6 m<", drawn);
-            Assert.Equal(2, drawn.Split(">5000 N<").Length - 1);
+            Assert.Contains(">6.00 m<", drawn);
+            Assert.Equal(2, drawn.Split(">5.00e3 N<").Length - 1);
         }
     }
 }
