@@ -36,7 +36,7 @@ namespace ixsavo.view.beam.loads
 					);
 					tmpLabelController.setInitialRowOffsetIndex (0, nudgeDirectionUp: false);
 					updateMagnitudeLabelIcon (); 
-					
+					tmpLabelController.updateScreenPosition ();
 					
 				} else {
 					

@@ -368,7 +368,8 @@ namespace ixsavo.view.design.editor
                 maybeAnnotationsView = new AnnotationsView { designViewController = _designViewController };
                 geometryCardView = new GeometryCardView { designViewController = _designViewController, isReadOnly = _isReadOnly };
                 editGeometryCardView = new EditGeometryCardView { designViewController = _designViewController, isReadOnly = _isReadOnly };
-                bracingCard = new BracingCard { designViewController = _designViewController, isReadOnly = _isReadOnly };
+                if (enableLTB)
+                    bracingCard = new BracingCard { designViewController = _designViewController, isReadOnly = _isReadOnly };
                 if (showLoadList)
                     loadListView = new InlineLoadListView { designViewController = _designViewController };
                 designBeamView = new DesignBeamView { designViewController = _designViewController, displayingRightPanel = _displayingRightPanel };

@@ -12,6 +12,7 @@ namespace jalrofen.core.config
 			textColor = colors.Black,
 			accentColor = colors.DodgerBlue,
 			iconColor = colors.DimGray,
+			body_text_style = new Font("", 13),
 		};
 	}
 }

@@ -60,14 +60,14 @@ namespace ixsavo.view.beam.controller
 
 
             int appliedForceIndex = 0;
-            foreach (var loadView in view.loadViewList)
+            foreach (var loadView in view.loadViewList.ToArray())
             {
 
                 var load = loadView.controller.Model;
 
                 if (!(load is ConstraintModel))
                 {
-                    var value = input.Value.reactions.First(r => r.loadId == load.id).Value.value;
+                    var value = input.Value.reactions.FirstOrDefault(r => r.loadId == load.id)?.Value.value ?? 0;
 
                     loadView.controller.PhysicsController.physicsSnapshot = new PhysicsSnapshot() { loadBearing = value, torque = 0 };
 
@@ -79,7 +79,7 @@ namespace ixsavo.view.beam.controller
 
             int reactionForceIndex = 0;
 
-            foreach (var loadView in view.loadViewList)
+            foreach (var loadView in view.loadViewList.ToArray())
             {
 
                 var load = loadView.controller.Model;

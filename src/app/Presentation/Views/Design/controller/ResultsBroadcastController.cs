@@ -70,6 +70,7 @@ namespace ixsavo.view.design.controller {
 			this.onRulerReading(rr.horizontal);
 			this.sendSectionStresses(update);
 			this.controller.beamInteractionController.transferCalculationResultsToDataModelAndView(r.full_results.input, r.full_results.reactions, r.full_results.analysis, null, null);
+			this.controller.invalidateScrollViewAndMessageViewCallback();
 		}
 
 		/// <summary>The update for a diagram drawn under the bending members: its data, limits each way and the parts beyond them.</summary>

@@ -54,7 +54,7 @@ namespace ixsavo.view.design.resultspanel
             group = new PlotViewGroupHelper(diagramsView);
             group.cascadeProperties();
             base.create();
-            addSubviews(diagramsView);
+            addSubviews(topToolbar, diagramsView);
         }
 
         public override void style()

@@ -115,6 +115,8 @@ namespace ixsavo.view.design.shapeeditor
 
         public override void LayoutSubviews()
         {
+            if (labels.Count == 0)
+                return; // no shape yet (setModel gives the labels)
             var horizontalInset = 44d;
             var insets = shapeInset;
 

@@ -74,6 +74,8 @@ namespace ixsavo.view.design.editor
 			view.cancelTap -= onCancelTap;
 		}
 
+		protected override void touchesEnded(touch_args args) => view.tapCancel(this);
+
 		public override void LayoutSubviews()
 		{
 			object assertionFrame = this.frame;
