@@ -72,6 +72,8 @@ namespace ixsavo.view.beam.loads
 		
 		public BeamObjectLabelController leftPositionLabelController { get; private set; }
 		public BeamObjectLabelController rightPositionLabelController { get; }
+		// The label that shows a fixed support's moment reaction.
+		public BeamObjectLabelController momentMarker => momentLabelController;
 		
 		
 		

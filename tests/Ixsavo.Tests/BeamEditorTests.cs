@@ -314,6 +314,27 @@ namespace Ixsavo.Tests
             waitFor(results, r => Math.Abs(r.results.input.beamLength - 8) < 1e-9 && Math.Abs(r.results.reactions.constraintResultsById["A"].force - 2000) < 1e-6); // the right support stays at 6 m: an overhang
         }
 
+        [Fact]
+        public void AHingeAndAFixedEndShowTheirReactionsOnTheBeam()
+        {
+            var (screen, controller) = openDesign();
+            var beam = screen.contentScrollView.subviews.OfType<DesignBeamView>().Single();
+            paint(beam);
+            beam.subviews.OfType<RoundButtonUIViewEx>().Single().trigger();
+            paint(beam);
+            tap(beam, (Vector)beam.controller.view.addLoadButtons.Buttons.OfType<ixsavo.view.beam.buttons.HingeButton>().Single().frame.Midpoint());
+            beam.subviews.OfType<RoundButtonUIViewEx>().Single().trigger();
+            Assert.Equal(2, drawnWhen(beam, svg => svg.Split(">5000 N<").Length == 3).Split(">5000 N<").Length - 1); // on the simple support and the hinge
+            // The left support made fixed (its change-type buttons laid out beside the hinge): a propped cantilever, 11P/16 and 5P/16, and 3PL/16 at the fixed end.
+            tap(beam, on(beam, "A"));
+            tap(beam, on(beam, "A"));
+            paint(beam);
+            tap(beam, (Vector)beam.controller.view.changeConstraintTypeButtons.Buttons.OfType<ixsavo.view.beam.buttons.FixedButton>().Single().frame.Midpoint());
+            bool shows(string svg, double v, string unit) => System.Text.RegularExpressions.Regex.Matches(svg, ">(-?[0-9.e+-]+) " + unit + "<").Any(m => Math.Abs(double.Parse(m.Groups[1].Value, System.Globalization.CultureInfo.InvariantCulture) - v) < 0.01);
+            var drawn = drawnWhen(beam, svg => shows(svg, 6875, "N") && shows(svg, 3125, "N") && shows(svg, 11250, "N.m"));
+            Assert.True(shows(drawn, 6875, "N") && shows(drawn, 3125, "N") && shows(drawn, 11250, "N.m"));
+        }
+
         /// <summary>Paints the view and each shown view in it into an SVG of its size.</summary>
         static void paintTree(IPortableView view)
         {

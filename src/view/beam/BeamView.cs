@@ -313,6 +313,7 @@ namespace ixsavo.view.beam {
 			foreach (var loadView in loadViewList) {
 				loadView.layoutMagnitudeLabels (graphicsFactory, screenLoadHeight_, forceLabelLayout);
 				loadView.magnitudeMarker.draw (g, ForegroundColor);
+				loadView.momentMarker.draw (g, ForegroundColor);
 			}
 			
 			var appMode_ = appMode;

@@ -90,7 +90,7 @@ namespace ixsavo.view.beam.controller
                     {
                         var value = support.reactions.Value.force;
 
-                        loadView.controller.PhysicsController.physicsSnapshot = new PhysicsSnapshot() { loadBearing = value, torque = 0 };
+                        loadView.controller.PhysicsController.physicsSnapshot = new PhysicsSnapshot() { loadBearing = value, torque = support.reactions.Value.moment };
 
                         reactionForceIndex += 1;
                     }
@@ -105,7 +105,7 @@ namespace ixsavo.view.beam.controller
                         reactionForceIndex += 1;
                     }
 
-                    loadView.showReaction(loadView.controller.PhysicsController.physicsSnapshot.loadBearing, view.controller?.userUnits?.forceUnits);
+                    loadView.showReaction(loadView.controller.PhysicsController.physicsSnapshot.loadBearing, loadView.controller.PhysicsController.physicsSnapshot.torque, view.controller?.userUnits?.forceUnits, view.controller?.userUnits?.momentUnits);
                 }
             }
 

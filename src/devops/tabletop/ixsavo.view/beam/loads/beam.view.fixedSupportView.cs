@@ -240,6 +240,10 @@ namespace ixsavo.view.beam.loads
 
         public override void layoutMagnitudeLabels(jalrofen.drawing.IG graphicsFactory, double largeLabelBaseline, LabelLayout stringLineLayout)
         {
+            layoutAndStyleMarkers(new (results_label?, IBeamObjectLabelController)[] { (magnitudeLabel, magnitudeLabelController), (momentResultLabel, momentLabelController) },
+                graphicsFactory, modelXToScreen(supportCenterX), stringLineLayout, largeLabelBaseline);
+            magnitudeLabelController.updateScreenPosition();
+            momentLabelController.updateScreenPosition();
         }
 
 
