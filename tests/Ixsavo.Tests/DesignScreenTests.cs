@@ -49,6 +49,57 @@ namespace Ixsavo.Tests
         static ixsavo.model.calculation.diagrams.new_diagram.chart_diagram pageOf(ixsavo.view.design.resultspanel.ChartPage page) =>
             (ixsavo.model.calculation.diagrams.new_diagram.chart_diagram)typeof(ixsavo.view.design.resultspanel.ChartPage).GetField("diagram", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(page);
 
+        /// <summary>The design opened from the home screen, its ruler at mid-span once calculated.</summary>
+        static (DesignView screen, BeamDesignViewController controller) openedAtMidSpan()
+        {
+            var home = TestProgram.newHome();
+            TestProgram.start(home);
+            beamer.view.services.CrossSectionApi.loadSync();
+            jalrofen.app.PersistenceService.Default.ModelFileIO.save(simplySupportedWithAMidSpanLoad());
+            TestProgram.start(home);
+            var navigation = (ixsavo.osx.view.CustomNavigationController)AppKit.NSApplication.SharedApplication.KeyWindow.ContentViewController;
+            ((ixsavo.view.home.DesignListView)((jalrofen.view.INativeView)navigation.currentChild.View).portableView).openEditViewForModel("screen");
+            var screen = (DesignView)((jalrofen.view.INativeView)navigation.currentChild.View).portableView;
+            var controller = (BeamDesignViewController)typeof(DesignView).GetField("_appController", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(screen);
+            for (var deadline = DateTime.UtcNow.AddSeconds(5); controller.equationsView.rows.Length == 0 && DateTime.UtcNow < deadline; Thread.Sleep(20)) { }
+            var ruler = controller.diagramsView.rulerView;
+            var overlay = screen.contentScrollView.subviews.OfType<DesignDiagramsView>().Single();
+            var y = ruler.frame.y + ruler.frame.height / 2;
+            overlay.TouchesBegan(new jalrofen.view.touch_args { location = new jalrofen.vectors.Vector(ruler.rulerScreenLocation, y) });
+            overlay.TouchesMoved(new jalrofen.view.touch_args { location = new jalrofen.vectors.Vector(ruler.frame.x + ruler.frame.width / 2, y) });
+            overlay.TouchesEnded(new jalrofen.view.touch_args { location = new jalrofen.vectors.Vector(ruler.frame.x + ruler.frame.width / 2, y) });
+            return (screen, controller);
+        }
+
+        [Fact]
+        public void TheLimitsCardTakesLOverDenominatorAndTheDeflectionCheckFollows()
+        {
+            var (screen, controller) = openedAtMidSpan();
+            var card = screen.contentScrollView.subviews.OfType<ixsavo.view.design.limitscard.LimitsCard>().First();
+            var input = card.subviews.SelectMany(row => row.subviews).OfType<ixsavo.view.design.numpad.ValueWithUnitsInputView>().Single();
+            Assert.True(input.frame.width > 0 && input.frame.height > 0);
+            card.TouchesEnded(new jalrofen.view.touch_args { location = new jalrofen.vectors.Vector(10, 30) }); // a touch on the card edits its limit
+            double delta = P * L * L * L / (48 * E * I);
+            foreach (var d in new[] { 500, 100 })
+            {
+                input.adapter.writeToModel(d, DimensionlessUnits.Dimensionless.key);
+                for (var deadline = DateTime.UtcNow.AddSeconds(5); Math.Abs(Math.Abs(badgeOf(controller.deflectionDiagram) ?? 0) - delta * d / L) > 1e-9 && DateTime.UtcNow < deadline; Thread.Sleep(20)) { }
+                Assert.Equal(-L / d, plotOf(controller.deflectionDiagram).plot.Value.Item2.ymin.value, 9); // the limit line
+                Assert.Equal(delta / (L / d), Math.Abs(badgeOf(controller.deflectionDiagram).Value), 6); // the check at mid-span: below 1, a pass
+            }
+        }
+
+        [Fact]
+        public void ATouchOnADiagramCardOpensItsResultsPage()
+        {
+            var (screen, controller) = openedAtMidSpan();
+            Assert.True(controller.sectionStresses.deflection.isHidden);
+            controller.deflectionDiagram.TouchesEnded(new jalrofen.view.touch_args { location = new jalrofen.vectors.Vector(20, 20) });
+            Assert.False(controller.sectionStresses.deflection.isHidden);
+            Assert.True(controller.sectionStresses.moment.isHidden);
+            Assert.Equal(2, pageOf(controller.sectionStresses.deflection).ranges.Length);
+        }
+
         [Fact]
         public void OpeningAStoredDesignShowsItsResultsOnTheDiagrams()
         {

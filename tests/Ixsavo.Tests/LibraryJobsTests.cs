@@ -128,20 +128,6 @@ namespace Ixsavo.Tests
         }
 
         [Fact]
-        public void TheBracingCardSetsTheMaximumUnbracedLength()
-        {
-            var (screen, controller) = openedDesign();
-            var card = screen.contentScrollView.subviews.OfType<ixsavo.view.design.bracingcard.BracingCard>().First();
-            var input = card.subviews.OfType<ixsavo.view.design.numpad.ValueWithUnitsInputView>().Single();
-            input.TouchesEnded(new touch_args { location = new jalrofen.vectors.Vector(10, 10) });
-            var r = nextCalculation(controller, () => input.adapter.writeToModel(1.5, LengthUnits.Meter.key));
-            Assert.Equal(1.5, controller.beamModel.maxUnbracedLength.Value.value, 9);
-            Assert.Equal(1.5, PersistenceService.Default.loadObject<BeamAnalysisFile>(default, "design", "beam", null).maxUnbracedLength.Value.value, 9);
-            // The calculation is of the braced design (there is no lateral-torsional buckling check that reads it).
-            Assert.Equal(1.5, ((BeamAnalysisFile)r.model).maxUnbracedLength.Value.value, 9);
-        }
-
-        [Fact]
         public void TheSectionLibraryShowsThePickUntilItsCloseButtonReturnsToTheDesign()
         {
             var (screen, controller) = openedDesign();

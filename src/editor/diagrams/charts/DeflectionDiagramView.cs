@@ -24,11 +24,13 @@ namespace ixsavo.view.design.editor.diagrams.components
 
 		public override void wireEvents()
 		{
+			base.wireEvents();
 			((DeflectionDiagramUIView)plot).onHasResultsForOverlayChanged += deflectionBase_onHasResultsForOverlayChanged;
 		}
 
         public override void unwireEvents()
 		{
+			base.unwireEvents();
 			((DeflectionDiagramUIView)plot).onHasResultsForOverlayChanged -= deflectionBase_onHasResultsForOverlayChanged;
 		}
 

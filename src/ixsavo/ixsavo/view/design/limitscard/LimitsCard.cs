@@ -123,16 +123,33 @@ namespace ixsavo.view.design.limitscard
         [MethodImpl (MethodImplOptions.NoInlining)]
         public override void LayoutSubviews()
         {
+            // The sections' titles and rows down the card, each row's label at its width beside its input.
+            var y = 0d;
+            foreach (var row in subviews)
+            {
+                var height = row is APortableView r && r.LayoutHeight > 0 ? r.LayoutHeight : 24;
+                row.frame = new rectangle(0, y, frame.width, height);
+                if (row.subviews.Contains(deflectionLimitDenominatorInput))
+                {
+                    var labelWidth = ((Label)row.subviews[0]).LayoutWidth;
+                    row.subviews[0].frame = new rectangle(0, 0, labelWidth, height);
+                    deflectionLimitDenominatorInput.frame = new rectangle(labelWidth, 0, frame.width - labelWidth, height);
+                }
+                y += height;
+            }
         }
 
         [MethodImpl (MethodImplOptions.NoInlining)]
         public override void paint(IGraphics g)
         {
+            base.paint(g);
         }
 
         [MethodImpl (MethodImplOptions.NoInlining)]
         protected override void touchesEnded(touch_args args)
         {
+            // A touch on the card edits its limit.
+            deflectionLimitDenominatorInput.TouchesEnded(args);
         }
 
         public void receiveProps(limits_model model)
