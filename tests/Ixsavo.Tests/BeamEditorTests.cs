@@ -335,6 +335,36 @@ namespace Ixsavo.Tests
             Assert.True(shows(drawn, 6875, "N") && shows(drawn, 3125, "N") && shows(drawn, 11250, "N.m"));
         }
 
+        [Fact]
+        public void TheMessageViewFollowsTheSupports()
+        {
+            var (screen, controller) = openDesign();
+            var beam = screen.contentScrollView.subviews.OfType<DesignBeamView>().Single();
+            var message = screen.contentScrollView.subviews.OfType<ixsavo.view.design.messageview.MessageView>().Single();
+            string shows(string text)
+            {
+                for (var deadline = DateTime.UtcNow.AddSeconds(5); ; Thread.Sleep(20))
+                {
+                    Foundation.MainThreadQueue.Drain(); // the layout the calculation asked for
+                    var g = new jalrofen.drawing.svg.SvgGraphics(message.frame.width, message.frame.height);
+                    message.paint(g);
+                    var shown = message.isHidden ? "" : g.ToString();
+                    if ((text == null ? shown == "" : shown.Contains(text)) || DateTime.UtcNow > deadline)
+                        return shown;
+                }
+            }
+            Assert.Contains("The beam is unstable", shows("The beam is unstable")); // one simple support
+            var right = addRightSupport(beam, controller);
+            Assert.Equal("", shows(null));
+            foreach (var id in new[] { "A", right })
+            {
+                tap(beam, on(beam, id));
+                beam.onKeyDown("\u007f", jalrofen.view.SpecialKey.delete);
+                paint(beam);
+            }
+            Assert.Contains("Add a support to the beam.", shows("Add a support to the beam."));
+        }
+
         /// <summary>Paints the view and each shown view in it into an SVG of its size.</summary>
         static void paintTree(IPortableView view)
         {
