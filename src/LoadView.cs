@@ -74,6 +74,8 @@ namespace ixsavo.view.beam.loads
 		public BeamObjectLabelController rightPositionLabelController { get; }
 		// The label that shows a fixed support's moment reaction.
 		public BeamObjectLabelController momentMarker => momentLabelController;
+		// The label that shows and edits a spring support's stiffness.
+		public BindableLabelController springMarker => springConstantLabelController as BindableLabelController;
 		
 		
 		
@@ -187,8 +189,10 @@ namespace ixsavo.view.beam.loads
 					loadInteractionController = _controller,
 				};
 			this.springConstantLabelController = 
-				new BeamObjectLabelController(beamView.labelViewSpaceFromRenderToScreen, beamView) {
-					loadInteractionController = _controller,
+				new SpringConstantLabelController {
+					viewModelController = _controller,
+					onInvalidate = _beamView.invalidate,
+					onStoppedEditing = () => { _beamView.modelChanged?.Invoke(); _beamView.triggerComputation(); },
 				};
 			this.leftPositionLabelController =
 				new BeamObjectLabelController(beamView.labelViewSpaceFromRenderToScreen, beamView) {

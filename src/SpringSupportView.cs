@@ -18,6 +18,12 @@ namespace ixsavo.view.beam.loads
 		{
 			setLabelValues ();
 		}
+
+		public override void setLabelValues ()
+		{
+			base.setLabelValues ();
+			springConstantLabelController.MarkerValue = springConstantLabelController.readFromModel ();
+		}
 		
 		public override void layoutMagnitudeLabels (IG graphicsFactory, double largeLabelBaseline, LabelLayout stringLineLayout)
 		{
@@ -114,6 +120,10 @@ namespace ixsavo.view.beam.loads
 			} else {
 				magnitudeLabelController.hidden = true;
 			}
+			
+			// the spring's stiffness under the beam
+			springConstantLabelController.LabelLayout = LabelLayout.getScreenCentered (modelXToScreen (supportCenterX), beamView.getScreenCenterY () + beamView.renderSettings.SpacePerBeamLengthUnit * leverArm, yShift1: 0, yShift2: 0, allowDrift: true, nudgeDirectionUp: false);
+			springConstantLabelController.updateScreenPosition ();
 			
 			// debug
 			if (bendingResultsDebugLines != null) {

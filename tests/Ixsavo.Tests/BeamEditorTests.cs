@@ -336,6 +336,32 @@ namespace Ixsavo.Tests
         }
 
         [Fact]
+        public void ASpringTakesItsStiffnessFromTheNumpadAndHoldsTheBeam()
+        {
+            var (screen, controller) = openDesign();
+            var beam = screen.contentScrollView.subviews.OfType<DesignBeamView>().Single();
+            var results = new List<ixsavo.model.calculation.SHBeamCalculationResult>();
+            controller.BeamCalculated += r => { lock (results) results.Add(r); };
+            paint(beam);
+            beam.subviews.OfType<RoundButtonUIViewEx>().Single().trigger();
+            paint(beam);
+            tap(beam, (Vector)beam.controller.view.addLoadButtons.Buttons.OfType<ixsavo.view.beam.buttons.SpringButton>().Single().frame.Midpoint());
+            beam.subviews.OfType<RoundButtonUIViewEx>().Single().trigger();
+            var spring = controller.beamModel.supports.Single(s => s.type == "spring_support").id;
+            drawnWhen(beam, svg => true); // laid out and drawn once
+            // A touch on the spring's stiffness, under the beam, puts it in the numpad: 100000 N/m typed.
+            var label = beam.controller.view.loadViewList.Single(v => v.controller.Model.id == spring).springMarker;
+            tap(beam, (Vector)label.Label.maybeHitRegion.Value.Midpoint());
+            Assert.Same(label, controller.numpadController);
+            type(controller, "1", "0", "0", "0", "0", "0");
+            tap(beam, new Vector(beam.frame.width / 2, 4));
+            var x = controller.beamModel.supports.Single(s => s.id == spring).position.value;
+            var result = waitFor(results, r => r.results.reactions.constraintResultsById.TryGetValue(spring, out var c) && Math.Abs(c.force - P * L / 2 / x) < 1e-6); // it holds the beam: P·(L/2)/x
+            Assert.Equal(100000, result.model.supports.Single(s => s.id == spring).springConstantY.Value.value, 6);
+            Assert.Contains(">100000 ", drawnWhen(beam, svg => svg.Contains(">100000 ")));
+        }
+
+        [Fact]
         public void TheMessageViewFollowsTheSupports()
         {
             var (screen, controller) = openDesign();

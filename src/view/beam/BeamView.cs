@@ -314,6 +314,7 @@ namespace ixsavo.view.beam {
 				loadView.layoutMagnitudeLabels (graphicsFactory, screenLoadHeight_, forceLabelLayout);
 				loadView.magnitudeMarker.draw (g, ForegroundColor);
 				loadView.momentMarker.draw (g, ForegroundColor);
+				loadView.springMarker?.draw (g, ForegroundColor);
 			}
 			
 			var appMode_ = appMode;

@@ -5,7 +5,7 @@ namespace ixsavo.view.numpad
 {
 	internal class NumberModel
 	{
-		public bool isPositive;
+		public bool isPositive = true;
 		public List<Digit> wholePart = new List<Digit>();
 		public List<Digit> decimalPart;
 	}

@@ -20,6 +20,6 @@ namespace ixsavo.model.design.loads
         public unit_info rightSideDisplayUnits { get { return _rightSideDisplayUnits; } set { _rightSideDisplayUnits = value; } }
         public value_with_units? settlementY { get { return _settlementY; } set { _settlementY = value; } }
         public value_with_units? springConstantY { get { return _springConstantY; } set { _springConstantY = value; } }
-        public static value_with_units zeroSpringConstant { get; }
+        public static value_with_units zeroSpringConstant { get; } = new value_with_units(0, ForceDensityUnits.NewtonPerMeter.key);
     }
 }
