@@ -362,6 +362,24 @@ namespace Ixsavo.Tests
         }
 
         [Fact]
+        public void ResultsOfTheBeamBeforeAForceWasAddedReachTheBeamWithoutFailing()
+        {
+            var (screen, controller) = openDesign();
+            var beam = screen.contentScrollView.subviews.OfType<DesignBeamView>().Single();
+            var results = new List<ixsavo.model.calculation.SHBeamCalculationResult>();
+            controller.BeamCalculated += r => { lock (results) results.Add(r); };
+            addRightSupport(beam, controller);
+            var older = waitFor(results, r => r.results.reactions.constraintResultsById.Count == 2).results;
+            beam.subviews.OfType<RoundButtonUIViewEx>().Single().trigger();
+            paint(beam);
+            tap(beam, (Vector)beam.controller.view.addLoadButtons.Buttons.OfType<ixsavo.view.beam.buttons.ForceButton>().Single().frame.Midpoint());
+            // The calculation of the beam before the force comes in late: the new force bears nothing yet.
+            controller.beamInteractionController.transferCalculationResultsToDataModelAndView(older.input, older.reactions, older.analysis, null, null);
+            var force = controller.beamModel.pointLoads.Single(l => l.id != "P").id;
+            Assert.Equal(0, beam.controller.getLoadControllerByUniqueId(force).PhysicsController.physicsSnapshot.loadBearing);
+        }
+
+        [Fact]
         public void TheMessageViewFollowsTheSupports()
         {
             var (screen, controller) = openDesign();

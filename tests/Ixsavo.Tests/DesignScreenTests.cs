@@ -71,6 +71,30 @@ namespace Ixsavo.Tests
             return (screen, controller);
         }
 
+        /// <summary>Paints the view and each shown view in it.</summary>
+        static void paintTree(jalrofen.view.IPortableView view)
+        {
+            (view as jalrofen.view.APortableView)?.paint(new jalrofen.drawing.svg.SvgGraphics(view.frame.width, view.frame.height));
+            foreach (var v in view.subviews.Where(v => !v.isHidden))
+                paintTree(v);
+        }
+
+        [Fact]
+        public void ANewBlankDesignFromTheHomeCardLaysOutAndPaints()
+        {
+            TestProgram.start(TestProgram.newHome());
+            var window = AppKit.NSApplication.SharedApplication.KeyWindow;
+            var navigation = (ixsavo.osx.view.CustomNavigationController)window.ContentViewController;
+            ((ixsavo.view.home.DesignListView)((jalrofen.view.INativeView)navigation.currentChild.View).portableView).createNewModelView.subviews.OfType<ixsavo.view.home.CardView>().First().trigger();
+            var screen = Assert.IsType<DesignView>(((jalrofen.view.INativeView)navigation.currentChild.View).portableView);
+            var controller = (BeamDesignViewController)typeof(DesignView).GetField("_appController", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(screen);
+            controller.calculationController.recalculate(true);
+            Foundation.MainThreadQueue.Drain();
+            window.ContentView.LayoutSubtreeIfNeeded(); // the shape editor with no shape yet, the results pages' toolbars
+            paintTree(screen); // the message view: "Add a support to the beam."
+            Assert.False(screen.contentScrollView.subviews.OfType<ixsavo.view.design.messageview.MessageView>().Single().isHidden);
+        }
+
         [Fact]
         public void TheLimitsCardTakesLOverDenominatorAndTheDeflectionCheckFollows()
         {
