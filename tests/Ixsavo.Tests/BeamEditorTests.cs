@@ -314,6 +314,101 @@ namespace Ixsavo.Tests
             waitFor(results, r => Math.Abs(r.results.input.beamLength - 8) < 1e-9 && Math.Abs(r.results.reactions.constraintResultsById["A"].force - 2000) < 1e-6); // the right support stays at 6 m: an overhang
         }
 
+        [Fact]
+        public void AHingeAndAFixedEndShowTheirReactionsOnTheBeam()
+        {
+            var (screen, controller) = openDesign();
+            var beam = screen.contentScrollView.subviews.OfType<DesignBeamView>().Single();
+            paint(beam);
+            beam.subviews.OfType<RoundButtonUIViewEx>().Single().trigger();
+            paint(beam);
+            tap(beam, (Vector)beam.controller.view.addLoadButtons.Buttons.OfType<ixsavo.view.beam.buttons.HingeButton>().Single().frame.Midpoint());
+            beam.subviews.OfType<RoundButtonUIViewEx>().Single().trigger();
+            Assert.Equal(2, drawnWhen(beam, svg => svg.Split(">5.00e3 N<").Length == 3).Split(">5.00e3 N<").Length - 1); // on the simple support and the hinge
+            // The left support made fixed (its change-type buttons laid out beside the hinge): a propped cantilever, 11P/16 and 5P/16, and 3PL/16 at the fixed end.
+            tap(beam, on(beam, "A"));
+            tap(beam, on(beam, "A"));
+            paint(beam);
+            tap(beam, (Vector)beam.controller.view.changeConstraintTypeButtons.Buttons.OfType<ixsavo.view.beam.buttons.FixedButton>().Single().frame.Midpoint());
+            bool shows(string svg, double v, string unit) => System.Text.RegularExpressions.Regex.Matches(svg, ">(-?[0-9.e+-]+) " + unit + "<").Any(m => Math.Abs(double.Parse(m.Groups[1].Value, System.Globalization.CultureInfo.InvariantCulture) - v) < 0.01 * Math.Abs(v));
+            var drawn = drawnWhen(beam, svg => shows(svg, 6875, "N") && shows(svg, 3125, "N") && shows(svg, 11250, "N.m"));
+            Assert.True(shows(drawn, 6875, "N") && shows(drawn, 3125, "N") && shows(drawn, 11250, "N.m"));
+        }
+
+        [Fact]
+        public void ASpringTakesItsStiffnessFromTheNumpadAndHoldsTheBeam()
+        {
+            var (screen, controller) = openDesign();
+            var beam = screen.contentScrollView.subviews.OfType<DesignBeamView>().Single();
+            var results = new List<ixsavo.model.calculation.SHBeamCalculationResult>();
+            controller.BeamCalculated += r => { lock (results) results.Add(r); };
+            paint(beam);
+            beam.subviews.OfType<RoundButtonUIViewEx>().Single().trigger();
+            paint(beam);
+            tap(beam, (Vector)beam.controller.view.addLoadButtons.Buttons.OfType<ixsavo.view.beam.buttons.SpringButton>().Single().frame.Midpoint());
+            beam.subviews.OfType<RoundButtonUIViewEx>().Single().trigger();
+            var spring = controller.beamModel.supports.Single(s => s.type == "spring_support").id;
+            drawnWhen(beam, svg => true); // laid out and drawn once
+            // A touch on the spring's stiffness, under the beam, puts it in the numpad: 100000 N/m typed.
+            var label = beam.controller.view.loadViewList.Single(v => v.controller.Model.id == spring).springMarker;
+            tap(beam, (Vector)label.Label.maybeHitRegion.Value.Midpoint());
+            Assert.Same(label, controller.numpadController);
+            type(controller, "1", "0", "0", "0", "0", "0");
+            tap(beam, new Vector(beam.frame.width / 2, 4));
+            var x = controller.beamModel.supports.Single(s => s.id == spring).position.value;
+            var result = waitFor(results, r => r.results.reactions.constraintResultsById.TryGetValue(spring, out var c) && Math.Abs(c.force - P * L / 2 / x) < 1e-6); // it holds the beam: P·(L/2)/x
+            Assert.Equal(100000, result.model.supports.Single(s => s.id == spring).springConstantY.Value.value, 6);
+            Assert.Contains(">1.00e5 ", drawnWhen(beam, svg => svg.Contains(">1.00e5 ")));
+        }
+
+        [Fact]
+        public void ResultsOfTheBeamBeforeAForceWasAddedReachTheBeamWithoutFailing()
+        {
+            var (screen, controller) = openDesign();
+            var beam = screen.contentScrollView.subviews.OfType<DesignBeamView>().Single();
+            var results = new List<ixsavo.model.calculation.SHBeamCalculationResult>();
+            controller.BeamCalculated += r => { lock (results) results.Add(r); };
+            addRightSupport(beam, controller);
+            var older = waitFor(results, r => r.results.reactions.constraintResultsById.Count == 2).results;
+            beam.subviews.OfType<RoundButtonUIViewEx>().Single().trigger();
+            paint(beam);
+            tap(beam, (Vector)beam.controller.view.addLoadButtons.Buttons.OfType<ixsavo.view.beam.buttons.ForceButton>().Single().frame.Midpoint());
+            // The calculation of the beam before the force comes in late: the new force bears nothing yet.
+            controller.beamInteractionController.transferCalculationResultsToDataModelAndView(older.input, older.reactions, older.analysis, null, null);
+            var force = controller.beamModel.pointLoads.Single(l => l.id != "P").id;
+            Assert.Equal(0, beam.controller.getLoadControllerByUniqueId(force).PhysicsController.physicsSnapshot.loadBearing);
+        }
+
+        [Fact]
+        public void TheMessageViewFollowsTheSupports()
+        {
+            var (screen, controller) = openDesign();
+            var beam = screen.contentScrollView.subviews.OfType<DesignBeamView>().Single();
+            var message = screen.contentScrollView.subviews.OfType<ixsavo.view.design.messageview.MessageView>().Single();
+            string shows(string text)
+            {
+                for (var deadline = DateTime.UtcNow.AddSeconds(5); ; Thread.Sleep(20))
+                {
+                    Foundation.MainThreadQueue.Drain(); // the layout the calculation asked for
+                    var g = new jalrofen.drawing.svg.SvgGraphics(message.frame.width, message.frame.height);
+                    message.paint(g);
+                    var shown = message.isHidden ? "" : g.ToString();
+                    if ((text == null ? shown == "" : shown.Contains(text)) || DateTime.UtcNow > deadline)
+                        return shown;
+                }
+            }
+            Assert.Contains("The beam is unstable", shows("The beam is unstable")); // one simple support
+            var right = addRightSupport(beam, controller);
+            Assert.Equal("", shows(null));
+            foreach (var id in new[] { "A", right })
+            {
+                tap(beam, on(beam, id));
+                beam.onKeyDown("\u007f", jalrofen.view.SpecialKey.delete);
+                paint(beam);
+            }
+            Assert.Contains("Add a support to the beam.", shows("Add a support to the beam."));
+        }
+
         /// <summary>Paints the view and each shown view in it into an SVG of its size.</summary>
         static void paintTree(IPortableView view)
         {

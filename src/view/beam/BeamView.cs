@@ -313,6 +313,8 @@ namespace ixsavo.view.beam {
 			foreach (var loadView in loadViewList) {
 				loadView.layoutMagnitudeLabels (graphicsFactory, screenLoadHeight_, forceLabelLayout);
 				loadView.magnitudeMarker.draw (g, ForegroundColor);
+				loadView.momentMarker.draw (g, ForegroundColor);
+				loadView.springMarker?.draw (g, ForegroundColor);
 			}
 			
 			var appMode_ = appMode;

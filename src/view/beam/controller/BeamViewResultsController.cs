@@ -60,14 +60,14 @@ namespace ixsavo.view.beam.controller
 
 
             int appliedForceIndex = 0;
-            foreach (var loadView in view.loadViewList)
+            foreach (var loadView in view.loadViewList.ToArray())
             {
 
                 var load = loadView.controller.Model;
 
                 if (!(load is ConstraintModel))
                 {
-                    var value = input.Value.reactions.First(r => r.loadId == load.id).Value.value;
+                    var value = input.Value.reactions.FirstOrDefault(r => r.loadId == load.id)?.Value.value ?? 0;
 
                     loadView.controller.PhysicsController.physicsSnapshot = new PhysicsSnapshot() { loadBearing = value, torque = 0 };
 
@@ -79,7 +79,7 @@ namespace ixsavo.view.beam.controller
 
             int reactionForceIndex = 0;
 
-            foreach (var loadView in view.loadViewList)
+            foreach (var loadView in view.loadViewList.ToArray())
             {
 
                 var load = loadView.controller.Model;
@@ -90,7 +90,7 @@ namespace ixsavo.view.beam.controller
                     {
                         var value = support.reactions.Value.force;
 
-                        loadView.controller.PhysicsController.physicsSnapshot = new PhysicsSnapshot() { loadBearing = value, torque = 0 };
+                        loadView.controller.PhysicsController.physicsSnapshot = new PhysicsSnapshot() { loadBearing = value, torque = support.reactions.Value.moment };
 
                         reactionForceIndex += 1;
                     }
@@ -105,7 +105,7 @@ namespace ixsavo.view.beam.controller
                         reactionForceIndex += 1;
                     }
 
-                    loadView.showReaction(loadView.controller.PhysicsController.physicsSnapshot.loadBearing, view.controller?.userUnits?.forceUnits);
+                    loadView.showReaction(loadView.controller.PhysicsController.physicsSnapshot.loadBearing, loadView.controller.PhysicsController.physicsSnapshot.torque, view.controller?.userUnits?.forceUnits, view.controller?.userUnits?.momentUnits);
                 }
             }
 

@@ -181,7 +181,7 @@ namespace ixsavo.view.design.controller {
 		this.deflectionDiagram.style(this.userUnits, this.notation);
 		this.beamSizingPanel.style(this.userUnits, this.notation);
 		this.beamPropertiesPanel.style(this.userUnits, this.notation);
-		this.latLTB.style(this.userUnits, this.notation);
+		this.latLTB?.style(this.userUnits, this.notation);
 		this.crossSectionProperties?.style(this.userUnits, this.notation);
 		this.sectionStresses.style(this.userUnits, this.notation);
 		this.steelProperties.style(this.userUnits, this.notation);
@@ -219,7 +219,7 @@ namespace ixsavo.view.design.controller {
 
 		this.beamSizingPanel.style(this.userUnits,this.notation);
 		this.beamPropertiesPanel.style(this.userUnits, this.notation);
-		this.latLTB.style(this.userUnits,this.notation);
+		this.latLTB?.style(this.userUnits,this.notation);
 		this.crossSectionProperties?.style(this.userUnits,this.notation);
 		this.sectionStresses.style(this.userUnits, this.notation);
 		this.steelProperties .style(this.userUnits, this.notation);
