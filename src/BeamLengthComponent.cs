@@ -9,7 +9,7 @@ using jalrofen.drawing.extensions;
 
 namespace ixsavo.view.beam.length
 {
-	internal partial class BeamLengthComponent
+	internal class BeamLengthComponent
 	{
 		readonly LineMarker beamLengthLine;
 		readonly BeamLengthLabelController beamLengthLabelController;
@@ -44,6 +44,18 @@ namespace ixsavo.view.beam.length
 				g.draw(beamLengthLine.inRect(new rectangle(Vector.Zero, g.getClipBounds().size)));
 				beamLengthLabelController.draw(g);
 			}
+		}
+
+		Vector labelHalfSize = Vector.Zero;
+
+		// The length label, when the location is within its text about its centre (once laid out).
+		public BeamLengthLabelController labelAt(Vector location)
+		{
+			var layout = beamLengthLabelController.LabelLayout;
+			if (!isVisible || layout == null)
+				return null;
+			var d = location - layout.center;
+			return System.Math.Abs(d.x) <= labelHalfSize.x && System.Math.Abs(d.y) <= labelHalfSize.y ? beamLengthLabelController : null;
 		}
 	}
 }

@@ -98,5 +98,18 @@ namespace ixsavo.view.beam.loads
 				lengthLabelLayoutView.updateWithPrimaryLabelLayout (null);
 			}
 		}
+
+		// How the view draws: its icon in a box on the beam at its position; its label shows the value's unit.
+		protected override string Label => Unit;
+
+		public override rectangle renderRectangle => new rectangle(-8, -10, 16, 20);
+
+		protected override IconRenderer icon => new MomentIcon();
+
+		protected override LabelIcon labelIcon => new MomentLabelIcon();
+		protected override void renderInTouchRectangle(IGraphics g, Pen p)
+		{
+			drawIcon(g, p);
+		}
 	}
 }

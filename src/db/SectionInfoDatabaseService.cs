@@ -7,7 +7,7 @@ using beamer.model.enums;
 using beamer.model.store;
 
 namespace beamer.db {
-	internal partial class SectionInfoDatabaseService {
+	internal class SectionInfoDatabaseService {
 		private readonly List<ShapeInfo> sections = new List<ShapeInfo>();
 		private readonly Dictionary<string, ShapeInfo> byDesignation = new Dictionary<string, ShapeInfo>(System.StringComparer.OrdinalIgnoreCase);
 
@@ -31,5 +31,14 @@ namespace beamer.db {
 		/// <summary>The sections of a section type (see SectionTypes), or of an industry type (W, C, L, HSS...).</summary>
 		public ShapeInfo[] inCategory(string category) =>
 			this.sections.Where(s => s.sectionType == category || s.getText(beamer.model.db.shape_property_key.type) == category).ToArray();
+
+		/// <summary>The section with this designation (the column name of its row in the tables), or null.</summary>
+		public ShapeInfo ItemForColumnName(string designation) => this.findByDesignation(designation);
+
+		/// <summary>The sections by category (the section picker's rows).</summary>
+		public SectionInfoDatabaseService CrossSectionRows => this;
+
+		/// <summary>The sections of a category (a section type or an industry type), in table order.</summary>
+		public List<ShapeInfo> ts_category_index(string category) => this.inCategory(category).ToList();
 	}
 }

@@ -11,7 +11,7 @@ using ixsavo.view.design.panel;
 
 namespace ixsavo.view.design.numpad
 {
-    partial class ValueWithUnitsInputView : APortableView
+    class ValueWithUnitsInputView : APortableView
     {
         public class BindableLabelControllerAdapter : BindableLabelController
         {
@@ -159,5 +159,15 @@ namespace ixsavo.view.design.numpad
         {
             _value = value;
         }
+
+        // What the load editor (LoadEditView) wires and sets on its inputs.
+        /// <summary>Called when a value is about to be written from the numpad (before onValueChanged).</summary>
+        public Action onValueChanging { get; set; }
+
+        /// <summary>Whether the user may edit the value (a read-only input is not).</summary>
+        public override bool enabled { get => !_isReadOnly; set => _isReadOnly = !value; }
+
+        /// <summary>The calculated reaction a support's input shows in place of a value of its own.</summary>
+        public value_with_units? backgroundReaction { set => setValue(value); }
     }
 }

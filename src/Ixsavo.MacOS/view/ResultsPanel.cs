@@ -22,10 +22,13 @@ using ixsavo.view.design.resultspanel.panels;
 using ixsavo.view.scrollview;
 using FixedSpaceLayout = ixsavo.util.geometry.FixedSpaceLayout;
 using RectangleF = jalrofen.drawing.rectangle;
+using System.Collections.Generic;
+using System.Linq;
+using jalrofen.math;
 
 namespace ixsavo.view.design.resultspanel
 {
-	partial class ResultsPanel : PortableGroupView
+	class ResultsPanel : PortableGroupView, ixsavo.util.geometry.ISubviewBounds
 	{
 		LightweightUserUnitsFacade userUnits_;
 		jalrofen.app.number_display_formatting notation_;
@@ -226,5 +229,27 @@ namespace ixsavo.view.design.resultspanel
                 }
             }
         }
+
+		/// <summary>Where the pages are laid out (the panel less its left border when that is drawn).</summary>
+		public rectangle subviewBounds { get; private set; }
+		/// <summary>The panel's own area, from its origin.</summary>
+		rectangle visibleBounds => new rectangle(0, 0, frame.width, frame.height);
+		new rectangle bounds => visibleBounds;
+		/// <summary>The panel's pages' padding: which sides have it.</summary>
+		internal new static class model
+		{
+			public record struct panel_padding_constant(bool left, bool top, bool right, bool bottom, double amount = 8);
+			public static class dimensions
+			{
+				public static panel_padding_constant panel_padding_constant(bool left, bool top, bool right, bool bottom) => new(left, top, right, bottom);
+			}
+		}
+		/// <summary>The panel's colors: the darkest panel background and its left border.</summary>
+		static class pal { public static color panel_background_color__darkest_color_source => ColorExtensions.fromRGB(0.11, 0.11, 0.12); }
+		static class bordercolor { public static Pen Get() => new Pen { Color = ColorExtensions.fromRGB(0.25, 0.25, 0.27) }; }
+		color backgroundColorSource { set => backgroundColor = value; }
+		System.Action<IGraphics> onPaintOverride { set => Paint = value; }
+		/// <summary>Adds the page to the panel and gives it back.</summary>
+		T LayoutElement<T>(T page) where T : IPortableView { addSubviews(page); return page; }
     }
 }

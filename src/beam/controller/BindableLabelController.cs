@@ -7,6 +7,8 @@ using ixsavo.view.numpad;
 using ixsavo.view.utils;
 using ixsavo.view.beam.controller;
 using System.Runtime.CompilerServices;
+using System.Linq;
+using ixsavo.view.design.numpad;
 
 namespace ixsavo.view.beam {
 	
@@ -37,7 +39,7 @@ namespace ixsavo.view.beam {
 		ixsavo.view.numpad.NumpadState readFromModel ();
 	}
 	
-	internal abstract partial class BindableLabelController : IBindableLabelController {
+	internal abstract class BindableLabelController : IBindableLabelController {
 		readonly Label label;
 		System.Threading.Timer cursorTimer;
 		bool cursorVisible;
@@ -170,5 +172,25 @@ namespace ixsavo.view.beam {
 			label.cursorDisplayState = cursorVisible;
 			invalidate ();
 		}
+
+		/// <summary>Draws the label where it is laid out (unless hidden), showing its value in its units in the colour.</summary>
+		public void draw(IGraphics g, color color) {
+			if (!isCommitted || hidden)
+				return;
+			label.nextState.labelRenderInfo.text = displayValue + " " + displayUnits;
+			label.nextState.labelRenderInfo.color = color;
+			label.layoutText (null);
+			label.draw (g);
+		}
+
+		// What a screen asks of the label before it shows the numpad for it (the results screen's ledger line).
+		/// <summary>The kind of quantity the label's value is (None when it has no units).</summary>
+		public MeasurementType quantity => value?.units?.measurementType ?? MeasurementType.None;
+
+		/// <summary>The numpad's function keys this label takes: the sign flip when it is enabled.</summary>
+		public string[] getNumpadRuleBasedFunctions() => enableFlipSignButton_ ? new[] { "flipSign" } : new string[0];
+
+		/// <summary>The numpad's unit menu for the label: the units of its quantity the numpad offers (none without units).</summary>
+		public unit_info[] getNumpadRuleBasedMenus() => unit_info.getUnitsToDisplayInNumpadForMode(quantity, null).ToArray();
 	}
 }

@@ -9,6 +9,15 @@ using jalrofen.platform;
 using reportable = System.Object;
 using jalrofen.config;
 using jalrofen.io;
+using System;
+using System.Collections.Generic;
+using beamer.model.crosssection;
+using jalrofen.view;
+using jalrofen.numerics;
+using ixsavo.model.design;
+using System.Linq;
+using ixsavo.view.crosssections.library;
+using System.Globalization;
 
 namespace jalrofen.core.config
 {
@@ -379,6 +388,154 @@ namespace jalrofen.core.config
 				valueMissingTextColorValue = value;
 			}
 		}
+
+        /// <summary>No override: the screens' current theme applies.</summary>
+        public static theme None => default;
+        public bool isDefault => Equals(default(theme));
+
+		// What the design cards' labels and numeric fields are styled with (BracingCard, MaterialCardView).
+		/// <summary>The style of a card's labels.</summary>
+		public stylesheet label_style1 { get; set; }
+
+		/// <summary>The font of a card's body text and numeric fields.</summary>
+		public Font body_text_style { get; set; }
+
+		/// <summary>The colors of a card's numeric fields.</summary>
+		public stylesheet numeric_text_field_color_scheme1 { get; set; }
+
+		/// <summary>The font of an editable card's labels (the limits card).</summary>
+		public Font editableFont { get; set; }
+
+		/// <summary>The style of the material card's labels and inputs.</summary>
+		public stylesheet puckUI { get; set; }
+
+		/// <summary>The style of a label that asks for attention (an overridden strength, in career mode).</summary>
+		public stylesheet careerAttention { get; set; }
+
+		/// <summary>The color of the material card's icons and separators.</summary>
+		public color PuckColor { get; set; }
+
+		public color puckColor() => PuckColor;
+
+		/// <summary>The colors of an enabled control: this theme's.</summary>
+		public theme enabledColors() => this;
+
+		// What the frame editor and its tool panel use of the theme.
+		static event Action<LightweightUserUnitsFacade> sharedUnitsChanged;
+		static event Action<number_display_formatting> notationSettingsChanged;
+		static event Action<bool> flippedCodesChanged;
+
+		/// <summary>The user's units, notation or moment sign changed (the app's theme tells every view).</summary>
+		public event Action<LightweightUserUnitsFacade> onSharedUnitsChanged { add { sharedUnitsChanged += value; } remove { sharedUnitsChanged -= value; } }
+		public event Action<number_display_formatting> onNotationSettingsChanged { add { notationSettingsChanged += value; } remove { notationSettingsChanged -= value; } }
+		public event Action<bool> onFlippedCodesChanged { add { flippedCodesChanged += value; } remove { flippedCodesChanged -= value; } }
+
+		public double space => 8;
+		public double labelHeight => 22;
+
+		public void stylize<N>(ViewRole role, APortableView<N> view) where N : class, INativeView
+		{
+			if (role == ViewRole.Bar)
+				view.backgroundColor = bg;
+			else if (view is LabelButtonUIViewEx button)
+				button.TextColor = role == ViewRole.ToolIndicatorActive ? accentColor : textColor;
+		}
+
+		// The frame editor's members: plain, hovered (bright or unfocused) and selected (focused).
+		public stroke_style nudgable => new stroke_style { stroke = textColor, fill = bg };
+		public stroke_style bright => new stroke_style { stroke = accentColor, fill = bg };
+		public stroke_style unfocused => new stroke_style { stroke = iconColor, fill = bg };
+		public stroke_style focused => new stroke_style { stroke = accentColor, fill = bgAccentColor };
+		public double focusedStrokeWidth => 3;
+
+		// The palettes the load editor (LoadEditView) colours its controls with: the accent, and the colour that
+		// stands out against it (the background's).
+		public theme_palette primaryPalette => new theme_palette(accentColor);
+		public theme_palette contrastorPalette => new theme_palette(bg);
+
+        // What the home screen's cards are drawn with: the light and dark schemes, the card's outline, and the units
+        // and density of a design's volume and mass caption.
+        public static theme light => Themes.ColorSchemeDefault;
+
+        public static theme dark => new theme {
+            bg = colors.Black,
+            bgActive = colors.DarkSlateGray,
+            textColor = colors.White,
+            accentColor = colors.DodgerBlue,
+            iconColor = colors.LightGray,
+        };
+
+        public static theme blue => new theme {
+            bg = colors.White,
+            bgActive = colors.AliceBlue,
+            textColor = colors.DodgerBlue,
+            accentColor = colors.DodgerBlue,
+            iconColor = colors.SteelBlue,
+        };
+
+        // The card's outline colour.
+        public color defaultGroupBoxStroke => textColor.Equals(colors.White) ? new color(0x3A, 0x3A, 0x3C) : new color(0xD1, 0xD1, 0xD6);
+
+        public unit_info_data volumeUnits => VolumeUnits.Meter;
+
+        public unit_info_data massUnits => new unit_info_data { key = new unit_info { nameId = "t" }, legacyLongId = "tonnes", legacyShortId = "t", ReferenceConversion = 1000 };
+
+        // The density (kg/m3) a design's mass is worked out with: steel's.
+        public double materialDensity => 7850;
+
+        // How a card's design takes its stored section: none here.
+        public sectionSetter sectionSetter => null;
+
+        // The working dimensions a template design starts from.
+        public section_preferences workingConstructor() => new user_context().preferences_section;
+
+        public color list_separator => defaultGroupBoxStroke;
+        public color headings => textColor;
+
+        /// <summary>The background the summary's panels are drawn on.</summary>
+        public color workingBackground => bg;
+        public static bool operator ==(theme a, theme b) => a.Equals(b);
+        public static bool operator !=(theme a, theme b) => !a.Equals(b);
+
+        /// <summary>A theme given as the item's colours per state (background, label, icon); it is the theme whose none, highlighted and selected states have them.</summary>
+        public class android
+        {
+            public one_or_many color_item, color_item_label, color_item_icon;
+
+            public static implicit operator theme(android t) => new theme
+            {
+                none = new sub_theme { background = t.color_item.passive, foreground = t.color_item_label.passive },
+                highlighted = new sub_theme { background = t.color_item.hover, foreground = t.color_item_label.hover },
+                selected = new sub_theme { background = t.color_item.selected, foreground = t.color_item_label.selected },
+                iconStyle = new jalrofen.config.stylesheet { ForegroundColor = t.color_item_icon.passive },
+            };
+        }
+
+        public color GraphAxisColor => textColor;
+        public color GraphButtonVisited => bg;
+        public color GraphButtonNotVisited => accentColor;
+
+        public color disabled => grayedOut.foreground;
+        public color primary => accentColor;
+        public color listItemBorder => list_separator;
+        public color navBarBackground => uiBackgroundColor;
+
+		// What the shape editor and its stress plots are drawn with: the panel behind them, the section's shape,
+		// the shear (blue) and bending (teal) curves, and red where a limit is passed.
+		public color uiBackgroundColor => bg;
+		public color plotViewShapeColor => colors.LightSteelBlue;
+		public color shearStressLineColor => colors.SteelBlue;
+		public color shearStressPlotFillColor => colors.LightSteelBlue;
+		public color bendingStressLineColor => colors.Teal;
+		public color bendingStressPlotFillColor => colors.PaleTurquoise;
+		public color shearStressPlotViolationColor => colors.Red;
+		public color bendingStressPlotViolationColor => colors.Red;
+		public color shearStressPlotShapeViolationColor => colors.IndianRed;
+		public color shearStressPlotFillViolationColor => colors.MistyRose;
+		public color bendingStressPlotFillViolationColor => colors.MistyRose;
+		/// <summary>The curves' line widths: plain, and where a limit is passed.</summary>
+		public double plotViewLine => 1;
+		public double plotViewViolatedLine => 2;
 	}
 
 	struct sub_theme

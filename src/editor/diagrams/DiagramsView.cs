@@ -30,10 +30,11 @@ using beamer.crosssection.rendering;
 using beamer.crosssection.info;
 using SD = System.Drawing;
 using ixsavo.view.design.editor.diagrams.components.panning;
+using System.Collections.Generic;
 
 namespace ixsavo.view.design.diagrams
 {
-    partial class DiagramsView
+    class DiagramsView
     {
         #region User Interface Elements
 
@@ -93,5 +94,8 @@ namespace ixsavo.view.design.diagrams
             if (overspace > 0)
                 plotsView.fitToHeight(plotsView.requiredHeight - overspace);
         }
+
+		/// <summary>The section's stress plots drawn behind the diagrams, symmetric about their largest value.</summary>
+		public readonly plot_layer symmetricMaxValueBg = new plot_layer();
     }
 }

@@ -25,6 +25,7 @@ using ixsavo.view.design.editor.diagrams.components;
 using ixsavo.view.design.presets;
 using ixsavo.view.design.toprightpanel;
 using ixsavo.view.home;
+using jalrofen.app;
 
 namespace ixsavo.view.design.editor
 {
@@ -32,7 +33,7 @@ namespace ixsavo.view.design.editor
     ///     A view that contains the content for the scroll view in the Beam Design view.
     /// </summary>
     /// <seealso cref="jalrofen.view.PortableVerticalScrollView" />
-    internal partial class DesignContentScrollView : PortableVerticalScrollView
+    internal class DesignContentScrollView : PortableVerticalScrollView
     {
         /// <summary>
         /// Whether LTB is enabled.
@@ -554,5 +555,121 @@ namespace ixsavo.view.design.editor
             if (countChanged)
                 LayoutSubviews();
         }
+
+        /// <summary>
+        ///     The design shown: an empty editor until one is set.
+        /// </summary>
+        private design_editor_model_data _designData = new design_editor_model_data();
+
+        /// <summary>
+        ///     The plot shown in the left plot area.
+        /// </summary>
+        public PlotType shownPlotType { get; private set; }
+
+        /// <summary>
+        ///     Gets or sets the design shown; a new design keeps the editor's selection model.
+        /// </summary>
+        public design_editor_model_data designData
+        {
+            get { return _designData; }
+            set
+            {
+                value.selectionModel = _designData.selectionModel;
+                _designData = value;
+                _designViewController?.viewModelController.load(value.design);
+                onUpdateViewModel();
+                invalidate();
+            }
+        }
+
+        /// <summary>
+        ///     Shows the given plot in the left plot area.
+        /// </summary>
+        public void showPlotType(PlotType plotType)
+        {
+            shownPlotType = plotType;
+            invalidate();
+        }
+
+        /// <summary>
+        ///     Shows the loads put on the beam: the load list.
+        /// </summary>
+        public void displayNodeLoadPlot()
+        {
+            showLoadList = true;
+        }
+
+        /// <summary>
+        ///     Clears the interaction of every focusable view it holds but the given one.
+        /// </summary>
+        public void releaseControlsExcept(FocusableView sender)
+        {
+            foreach (var view in subviews)
+                (view as FocusableView)?.triggerClearInteractionConditionally(sender);
+        }
+
+        /// <summary>
+        ///     The diagrams view laid over the diagram cards: a touch on the position ruler there moves it
+        ///     (the design screen's diagrams controller).
+        /// </summary>
+        private DesignDiagramsView diagramsOverlay;
+
+        private void addDiagramsOverlay()
+        {
+            if (_designViewController == null)
+                return;
+            diagramsOverlay = new DesignDiagramsView { controller = _designViewController.diagramsInteractionController };
+            _designViewController.diagramsInteractionController.invalidateHook = diagramsOverlay.invalidate;
+            addSubviews(diagramsOverlay);
+        }
+
+        /// <summary>
+        ///     The overlay spans the diagram cards; the ruler spans it, in its own coordinates.
+        /// </summary>
+        private void layoutDiagramsOverlay()
+        {
+            var cards = new IPortableView[] { _shearDiagramView, _momentDiagramView, _slopeDiagramView, _deflectionDiagramView, _shearStressDiagramView, _topBendingStressDiagramView, _bottomBendingStressDiagramView }
+                .Where(card => card != null).Select(card => card.frame).ToArray();
+            if (diagramsOverlay == null || cards.Length == 0)
+                return;
+            double top = cards.Min(f => f.y), bottom = cards.Max(f => f.y + f.height);
+            diagramsOverlay.frame = new rectangle(cards[0].x, top, cards[0].width, bottom - top);
+            _designViewController.diagramsRulerFrame = new rectangle(0, 0, cards[0].width, bottom - top);
+            _designViewController.diagramsView._layout(_designViewController.diagramsRulerFrame.Value);
+        }
+
+        /// <summary>
+        ///     The user's context; the view the design screen puts behind the content (made once the content has its native view).
+        /// </summary>
+        private readonly user_context _userContext;
+        private readonly Func<DesignContentScrollView, IPortableView> makeBackgroundView;
+        private IPortableView backgroundView;
+
+        public DesignContentScrollView()
+        {
+        }
+
+        public DesignContentScrollView(user_context userContext, Func<DesignContentScrollView, IPortableView> makeBackgroundView)
+        {
+            _userContext = userContext;
+            this.makeBackgroundView = makeBackgroundView;
+        }
+
+        public override void onCreate()
+        {
+            base.onCreate();
+            backgroundView = makeBackgroundView?.Invoke(this);
+        }
+
+        /// <summary>
+        ///     The frame of the content scrolled: its size, placed where the scroll offset puts it.
+        /// </summary>
+        public rectangle scrollableContentFrame =>
+            new rectangle(frame.x - (contentOffset?.x ?? 0), frame.y - (contentOffset?.y ?? 0), contentSize?.x ?? frame.width, contentSize?.y ?? frame.height);
+
+        /// <summary>
+        ///     The design screen's top toolbar (DesignView puts it among the content): the left column's first row.
+        /// </summary>
+        private IPortableView topToolbar => subviews.OfType<DesignViewTopToolbar>().FirstOrDefault();
     }
 }

@@ -11,7 +11,7 @@ namespace ixsavo.view.design.editor
     /// <summary>
     ///     A view that contains a collection of diagrams.
     /// </summary>
-    internal partial class DesignDiagramsView : APortableView, FocusableView
+    internal class DesignDiagramsView : APortableView, FocusableView
     {
         /// <summary>
         ///     The diagram interaction controller
@@ -158,5 +158,18 @@ namespace ixsavo.view.design.editor
         {
         }
         #endregion
+
+		public System.Action onViewDrawn { get; set; }
+		public System.Action<NativeInterface.Bridge.gesture.gesture_pinch> onSinglePinch { get; set; }
+		public double leftMarginWidth { get; set; }
+		public double rightMarginWidth { get; set; }
+		public rectangle diagramArea => new rectangle(leftMarginWidth, 0, System.Math.Max(0, frame.width - leftMarginWidth - rightMarginWidth), frame.height);
+		public jalrofen.config.LightweightUserUnitsFacade userUnits { get; private set; }
+		public void setUserUnits(jalrofen.config.LightweightUserUnitsFacade units) { userUnits = units; invalidate(); }
+		public readonly System.Collections.Generic.List<IPortableView> topPlots = new(), bottomPlots = new();
+		public FocusableView verifiedPointersViewsHost { get; set; }
+		/// <summary>The cross-section's stress plots a stress page shows beside its diagrams.</summary>
+		public readonly ixsavo.view.design.shapeeditor.ShearStressPlotView shearStressPlotView = new();
+		public readonly ixsavo.view.design.shapeeditor.BendingStressPlotView bendingStressPlotView = new();
     }
 }

@@ -7,6 +7,7 @@ using jalrofen.system;
 using System.Runtime.CompilerServices;
 using System.Threading.Tasks;
 using jalrofen.vectors;
+using jalrofen.config;
 
 namespace jalrofen.view
 {
@@ -30,7 +31,7 @@ namespace jalrofen.view
 	/// lands on the native UI thread the quickest should win. The model-state
 	/// must not be modified by the native thread, like scrolling.
 	/// </summary>
-	internal abstract partial class APortableView<N> : IPortableView<N>
+	internal abstract partial class APortableView<N> : IPortableView<N>, ITrackableView
 		where N : class, INativeView
 	{
 		protected bool isHover;
@@ -597,6 +598,294 @@ namespace jalrofen.view
 		} }
 
 		 public virtual void recycle() {}
+
+		bool _isMeasuring;
+		/// <summary>
+		/// While measuring, the view is sized without laying its subviews out.
+		/// </summary>
+		public bool isMeasuring { get { return _isMeasuring; } set{
+			AssertForceMainQueue.perform(()=>{
+				_isMeasuring = value;
+				if (_nativeView != null)
+					_nativeView.isMeasuring = value;
+			});
+		}}
+
+		object _model;
+		/// <summary>
+		/// The model the view shows; setting it updates the view.
+		/// </summary>
+		protected object model { get { return _model; } }
+
+		public virtual void setModel(object model){
+			_model = model;
+			onUpdateViewModel ();
+		}
+
+		/// <summary>
+		/// Called once a native view is given to this view: joins the native view to it.
+		/// </summary>
+		protected virtual void onNativeViewAssigned(){
+			if (_nativeView != null)
+				_nativeView.portableView = this;
+			if (_nativeView != null && maybeQueuedActions != null) {
+				var queued = maybeQueuedActions;
+				maybeQueuedActions = null;
+				foreach (var action in queued)
+					action ();
+			}
+		}
+
+		/// <summary>
+		/// The frame, in the form the screens name it.
+		/// </summary>
+		public rectangle Frame { get { return frame; } set { frame = value; } }
+
+		/// <summary>
+		/// The arguments the native view is made with.
+		/// </summary>
+		public INativeViewFactoryArguments auguments { get { return _nativeViewFactoryArguments; } }
+
+		/// <summary>
+		/// Runs the action on the native view, on the main thread: at once when the view has it, else
+		/// once it is given (the last value set then reaches the native view made later).
+		/// </summary>
+		public void foreachNativeView(INativeViewFactoryArguments args, Action<IPortableView, native_view_args<N>> action){
+			async (()=>{
+				if (_nativeView != null)
+					action (this, new native_view_args<N> (_nativeView, args));
+				else
+					(maybeQueuedActions ??= new List<Action> ()).Add (()=>action (this, new native_view_args<N> (_nativeView, args)));
+			});
+		}
+
+		/// <summary>
+		/// Called by the native view once it has laid itself out: runs the listeners waiting on the layout.
+		/// </summary>
+		public virtual void onLaidOutNative(INativeView nativeView){
+			layoutListeners.flush ();
+		}
+
+		/// <summary>
+		/// The portable view whose native view holds this one's.
+		/// </summary>
+		public IPortableView superview(){
+			var parent = _nativeView == null ? null : _nativeView.nativeSuperview;
+			return parent == null ? null : parent.portableView;
+		}
+
+		/// <summary>
+		/// The subviews, each followed by its own subviews.
+		/// </summary>
+		public IEnumerable<IPortableView> getSubviewsForDFS(){
+			foreach (var view in subviews) {
+				yield return view;
+				foreach (var subview in view.getSubviewsForDFS ())
+					yield return subview;
+			}
+		}
+
+		/// <summary>
+		/// Offers typed keys to the onKeyInput handler; true when it took them.
+		/// </summary>
+		public virtual bool onKeyDown(string characters, SpecialKey? key){
+			return _onKeyInput != null && _onKeyInput (characters, key);
+		}
+
+		/// <summary>
+		/// A press starts on the native view: the view follows it through evtHub until it ends.
+		/// </summary>
+		public void _startTrackLocal(nint button, Vector local, Action<track_event> moved, Action<track_event> ended, object handle){
+			evtHub.track (button, this, local, handle);
+			TouchesBegan (touchArgs (local, handle));
+		}
+
+		public void _moveTrackLocal(track_event e){
+			TouchesMoved (touchArgs (e.local, e.handle));
+		}
+
+		/// <summary>
+		/// The press ends: a press that ends on the view triggers its action.
+		/// </summary>
+		public void _endTrackLocal(track_event e){
+			TouchesEnded (touchArgs (e.local, e.handle));
+			var local = e.local;
+			if (local != null && !isHidden && local.x >= 0 && local.y >= 0 && local.x <= frame.Width && local.y <= frame.Height)
+				trigger ();
+		}
+
+		public void _cancelTrackLocal(track_event e){
+			TouchesCancelled (touchArgs (e.local, e.handle));
+		}
+
+		static touch_args touchArgs(Vector local, object handle){
+			return new touch_args { location = local, isMouse = handle is AppKit.NSEvent };
+		}
+
+		/// <summary>
+		/// Runs view work on the main thread, queued when called from another
+		/// (and until the view has its native view, as foreachNativeView).
+		/// </summary>
+		protected void async(Action action){
+			if (_nativeView == null) { (maybeQueuedActions ??= new List<Action> ()).Add (action); return; }
+			AssertForceMainQueue.perform (action);
+		}
+
+		// What a view is laid out and styled by when a card builds its rows (the limits card, the load editor): its style state, fill, sizes, primary style.
+		/// <summary>The style state the view is in (ColorSpecification.StateNormal, ...).</summary>
+		public int StyleID { get; set; }
+
+		public FillPolicy FillPolicy { get; set; }
+
+		/// <summary>The height and width the view is laid out with; the width it asks for.</summary>
+		public double LayoutHeight { get; set; }
+		public double LayoutWidth { get; set; }
+		public double SizeWidth { get; set; }
+
+		/// <summary>The style the view is drawn with.</summary>
+		public stylesheet PrimaryStyle { get; set; }
+
+		/// <summary>Where the view's content stands scrolled (from its top).</summary>
+		public double ContentScrollPosition { get; private set; }
+
+		/// <summary>Adds a child view (a card building its rows before base.create(): this view is made first).</summary>
+		public void add(IPortableView child) { nativeInit(() => { }); addSubviews(child); }
+
+		/// <summary>The frame's left and right edges and its height (the forms the home screen's views lay out by).</summary>
+		public double frameMinX => frame.x;
+		public double frameMaxX => frame.x + frame.width;
+		public double frameHeight => frame.height;
+
+		/// <summary>Adds the child views (the form the home screen's views use).</summary>
+		public void Add(params IPortableView[] children) => addSubviews(children);
+
+		/// <summary>The frame as {x, y, width, height}, as the home cards set it: given to the native view once the view has one.</summary>
+		public double[] bounds
+		{
+			get { return _nativeView == null ? new double[4] : new[] { frame.x, frame.y, frame.width, frame.height }; }
+			set
+			{
+				var r = new jalrofen.drawing.rectangle(value[0], value[1], value[2], value[3]);
+				if (_nativeView != null)
+					frame = r;
+				else
+					(maybeQueuedActions ??= new System.Collections.Generic.List<System.Action>()).Add(() => frame = r);
+			}
+		}
+
+		/// <summary>Runs <paramref name="action"/> when the view is clicked (triggered); unwireAction takes it off again.</summary>
+		public void wireAction(System.Action<IPortableView> action) => Action = action;
+		public void unwireAction(System.Action<IPortableView> action) { if (_action == action) Action = null; }
+
+		/// <summary>Scrolls the view's content to <paramref name="y"/> from its top.</summary>
+		/// <summary>Whether the view takes touches (when not, they pass through to what is behind it).</summary>
+		public bool AllowsInteraction { set => clickThroughBackground = !value; }
+
+		public void SetContentScrollPosition(double y)
+		{
+			ContentScrollPosition = y;
+			invalidate();
+		}
+
+		// What the load editor (LoadEditView) lays its inputs out and shows them by: the frame's size, the frame set
+		// from its parts, hiding and showing, whether the view takes input, and where its text starts.
+		public double Width => frame.Width;
+		public double Height => frame.Height;
+
+		/// <summary>The height the view was given (its frame's).</summary>
+		public double SizeHeight => frame.Height;
+
+		public void SetFrame(double x, double y, double width, double height) => frame = new jalrofen.drawing.rectangle(x, y, width, height);
+
+		/// <summary>The frame within the parent view (the frames of this layer are the parent's coordinates).</summary>
+		public void setParentRelativeFrame(double x, double y, double width, double height) => SetFrame(x, y, width, height);
+
+		/// <summary>Hides or shows the view: at once when it has its native view, else once it is given.</summary>
+		public void hide() => whenNative(() => hidden = true);
+		public void show() => whenNative(() => hidden = false);
+
+		void whenNative(System.Action action)
+		{
+			if (_nativeView != null)
+				action();
+			else
+				(maybeQueuedActions ??= new System.Collections.Generic.List<System.Action>()).Add(action);
+		}
+
+		public void setNeedsLayout() => relayout();
+
+		/// <summary>Whether the view takes the user's input.</summary>
+		public virtual bool enabled { get; set; } = true;
+
+		/// <summary>Where the view's text starts, from its left edge.</summary>
+		public double textX { get; set; }
+
+		// A view laid out as rows of cells (the material card, the load cells): each row the view's height shared out, its cells side by side.
+		readonly List<List<table_cell>> tableRows = new List<List<table_cell>>();
+
+		/// <summary>The cell of <paramref name="view"/> (made and added as a subview, this view made first, if not yet there), inset from the left, showing <paramref name="content"/>.</summary>
+		protected table_cell new_horizontal_cell_with_content<V>(ref V view, double inset, string content = null) where V : IPortableView, new()
+		{
+			if (view == null)
+				view = new V();
+			if (!subviews.Contains(view))
+			{
+				// This view is made before its first child is added (a card's create() may build its table before base.create()).
+				nativeInit(() => { });
+				addSubviews(view);
+			}
+			return new table_cell { view = view, inset = inset, content = content };
+		}
+
+		/// <summary>The cell of a label showing <paramref name="text"/>.</summary>
+		protected table_cell new_horizontal_cell_with_content(ref PortableLabelView label, string text)
+		{
+			var cell = new_horizontal_cell_with_content(ref label, 0, text);
+			label.Text = text;
+			return cell;
+		}
+
+		List<table_cell> currentTableRow()
+		{
+			if (tableRows.Count == 0)
+				tableRows.Add(new List<table_cell>());
+			return tableRows[tableRows.Count - 1];
+		}
+
+		/// <summary>Puts the cell in the current row, after the cell before it.</summary>
+		protected void containNextToPrev(table_cell cell) => currentTableRow().Add(cell);
+
+		/// <summary>Puts the cell in the current row, from its left edge.</summary>
+		protected void containToTheLeft(table_cell cell)
+		{
+			cell.fromLeft = true;
+			currentTableRow().Add(cell);
+		}
+
+		/// <summary>Starts a new row.</summary>
+		protected void nextRow() => tableRows.Add(new List<table_cell>());
+
+		/// <summary>Lays the rows out top to bottom, each as high as the view's height shared out over the rows with cells; a row's cells share its width.</summary>
+		protected void LayoutTableSubviews()
+		{
+			var rows = tableRows.FindAll(r => r.Count > 0);
+			if (rows.Count == 0)
+				return;
+			var bounds = frame;
+			double width = bounds.B.x - bounds.A.x, rowHeight = (bounds.B.y - bounds.A.y) / rows.Count;
+			for (int i = 0; i < rows.Count; i++)
+			{
+				double x = 0, cellWidth = width / rows[i].Count;
+				foreach (var cell in rows[i])
+				{
+					if (cell.fromLeft)
+						x = 0;
+					var left = x + cell.inset;
+					cell.view.frame = new jalrofen.drawing.rectangle(left, i * rowHeight, System.Math.Max(0, cellWidth - cell.inset), rowHeight);
+					x += cellWidth;
+				}
+			}
+		}
 	}
 
 	internal struct Padding

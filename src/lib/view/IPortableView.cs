@@ -7,7 +7,7 @@ namespace jalrofen.view
 	/// A view written once for every platform. Its native view puts it on screen
 	/// and calls back into it to lay out and paint.
 	/// </summary>
-	internal partial interface IPortableView
+	internal interface IPortableView
 	{
 		INativeView nativeView { get; set; }
 		List<IPortableView> subviews { get; }
@@ -32,6 +32,10 @@ namespace jalrofen.view
 		void TouchesMoved(touch_args args);
 		void TouchesEnded(touch_args args);
 		void TouchesCancelled(touch_args args);
+
+		// What the frame editor's tool panel does with the panel it shows: hide it, style it.
+		bool hidden { set; }
+		void style();
 	}
 
 	internal interface IPortableView<N> : IPortableView

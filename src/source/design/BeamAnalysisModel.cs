@@ -1,10 +1,11 @@
 using System;
 using Newtonsoft.Json;
+using beamer.model.db;
 
 namespace ixsavo.model.design
 {
     // A beam design as the screens hold it; BeamAnalysisFile is its stored form.
-    partial class BeamAnalysisModel
+    class BeamAnalysisModel
     {
         private string _modelId;
 
@@ -32,5 +33,12 @@ namespace ixsavo.model.design
             modelId ??= "recentModel";
             save();
         }
+
+        /// <summary>The kind of the beam's section, from its stored render hint (other where it is neither an I-beam nor a C-channel).</summary>
+        public profile_type profileType => (this as BeamAnalysisFile)?.crossSection?.renderHint switch {
+            SectionTypes.i_beam => profile_type.I_beam,
+            SectionTypes.c_channel => profile_type.C_channel,
+            _ => profile_type.other
+        };
     }
 }

@@ -5,7 +5,7 @@ using jalrofen.numerics;
 
 namespace ixsavo.view.numpad
 {
-	internal partial class NumpadState
+	internal class NumpadState
 	{
 		private readonly NumberController _controller = new NumberController();
 		private unit_info? _units;
@@ -277,5 +277,13 @@ namespace ixsavo.view.numpad
 
 		/// <summary>A state with no value.</summary>
 		public static NumpadState unavailable() => new NumpadState { value = null };
+
+		// The value a state holds, as the load editor writes an input's value to its load (LoadEditView).
+		/// <summary>The value the state holds, shown in the state's units.</summary>
+		public static implicit operator value_with_units(NumpadState state)
+		{
+			var v = state.ComputedValueWithUnits.Value;
+			return new value_with_units(v.value, v.units, state.units);
+		}
 	}
 }

@@ -4,6 +4,10 @@ using System.Linq;
 using Foundation;
 
 using jalrofen.numerics;
+using jalrofen.view;
+using ixsavo.view.crosssections.library;
+using ixsavo.view.design;
+using System;
 
 namespace jalrofen.config
 {
@@ -52,5 +56,72 @@ namespace jalrofen.config
 		/// <summary>A value kept in internal units as shown: the display value in the notation, then its unit.</summary>
 		public string format(double internalValue, MeasurementType type, jalrofen.app.number_display_formatting notation, bool flipMoment) =>
 			notation.format(displayValue(internalValue, type, flipMoment)) + " " + unitFor(type).nameId;
+
+		/// <summary>The units forces and moments are shown in (the design screen reads them).</summary>
+		public unit_info forceUnits => unitFor(MeasurementType.Force);
+		public unit_info momentUnits => unitFor(MeasurementType.Moment);
+
+		// The user's units as the units settings screen (UnitSettingsView) shows and sets them.
+		static readonly MeasurementType[] settingsTypes = { MeasurementType.Length, MeasurementType.MomentOfInertia, MeasurementType.Force, MeasurementType.Moment, MeasurementType.Pressure, MeasurementType.ForcePerLength };
+
+		/// <summary>For each measurement type the user picks a unit for, the units offered (in their table's order).</summary>
+		public Dictionary<MeasurementType, Dictionary<unit_info, unit_info_data>> preferredUnits =>
+			settingsTypes.ToDictionary(t => t, t => UnitConversions.unitsByType[t].ToDictionary(u => u.key));
+
+		/// <summary>The length unit the user last picked: the unit system lengths are shown in.</summary>
+		public unit_info displayUnits { get; set; }
+
+		public unit_info getUnitSubtype(MeasurementType type) => unitFor(type);
+
+		// Each setter makes the unit the preferred one for its own measurement type.
+		void setPreferred(unit_info units) => this[units.measurementType.ToString()] = units;
+		public void SetAcceleration(unit_info units) => setPreferred(units);
+		public void SetAngle(unit_info units) => setPreferred(units);
+		public void SetAreaMoment(unit_info units) => setPreferred(units);
+		public void SetDecimal(unit_info units) => setPreferred(units);
+		public void SetEnergyDensity(unit_info units) => setPreferred(units);
+		public void SetForce(unit_info units) => setPreferred(units);
+		public void SetForcePerLength(unit_info units) => setPreferred(units);
+		public void SetPressure(unit_info units) => setPreferred(units);
+		public void SetLength(unit_info units) => setPreferred(units);
+		public void SetMass(unit_info units) => setPreferred(units);
+		public void SetStrain(unit_info units) => setPreferred(units);
+		public void SetTorque(unit_info units) => setPreferred(units);
+
+		/// <summary>These units become the user's (the app's settings, which every display reads).</summary>
+		public void update()
+		{
+			var context = new jalrofen.app.user_context();
+			context.preferredUnits = this;
+		}
+
+		/// <summary>Stores the user's settings where the next start reads them.</summary>
+		public void saveUnits() => jalrofen.app.PersistenceService.Default?.markSettingsDirty();
+
+		/// <summary>The settings screen's frame, kept while its units view is laid out again.</summary>
+		public double[] getSettingsActivityBounds() => global::ixsavo.view.settings.UnitSettingsView.g_settingsActivity?.view?.bounds;
+
+		public void setSettingsActivityBounds(double[] bounds)
+		{
+			var view = global::ixsavo.view.settings.UnitSettingsView.g_settingsActivity?.view;
+			if (view != null && bounds != null)
+				view.bounds = bounds;
+		}
+
+        /// <summary>The units each measurement is shown in (section moduli in the length magnitude's cube).</summary>
+        public LightweightUserUnitsFacade(unit_info length, unit_info lengthMagnitude, unit_info area, unit_info force, unit_info moment, unit_info stress)
+            : this(new Dictionary<string, unit_info> {
+                [nameof(MeasurementType.Length)] = length, [nameof(MeasurementType.Volume)] = lengthMagnitude, [nameof(MeasurementType.Area)] = area,
+                [nameof(MeasurementType.Force)] = force, [nameof(MeasurementType.Moment)] = moment, [nameof(MeasurementType.Pressure)] = stress }) { }
+
+		/// <summary>A copy of the user's units (its own table), with their notation.</summary>
+		public LightweightUserUnitsFacade(LightweightUserUnitsFacade other) : this(new System.Collections.Generic.Dictionary<string, jalrofen.numerics.unit_info>(other.dataRef)) { notation = other.notation; }
+		/// <summary>The user's units as the app keeps them (its settings, stored under its data folder): a copy of those of the
+		/// imperial or the metric unit controller, whichever is set, with the user's notation; none chosen without either.</summary>
+		public LightweightUserUnitsFacade(string settingsPath, string dataPath, jalrofen.app.UserSettings imperial, jalrofen.app.UserSettings metric)
+			: this((imperial ?? metric)?.UnitSettings ?? _default) { notation = (imperial ?? metric)?.notation ?? jalrofen.app.number_display_formatting.NormalFormatting; }
+
+		/// <summary>The user's unit for stresses.</summary>
+		public unit_info stress_force_per_length => unitFor(MeasurementType.Pressure);
 	}
 }

@@ -1,5 +1,7 @@
 using Newtonsoft.Json;
 using System.Runtime.CompilerServices;
+using System.IO;
+using System.Net;
 
 namespace jalrofen.util.net {
     public static partial class SimpleClient {
@@ -16,6 +18,24 @@ namespace jalrofen.util.net {
             var res = requestResponse(req, opts);
             var str = readResponseAsString(res);
             return str;
+        }
+
+        static HttpWebRequest setup_get(string url) {
+            var req = (HttpWebRequest)WebRequest.Create(url);
+            req.AllowAutoRedirect = false;
+            req.Method = "GET";
+            return req;
+        }
+
+        static HttpWebResponse requestResponse(HttpWebRequest req, request_options? opts) {
+            return (HttpWebResponse)req.GetResponse();
+        }
+
+        static string readResponseAsString(HttpWebResponse res) {
+            using (res)
+            using (var reader = new StreamReader(res.GetResponseStream())) {
+                return reader.ReadToEnd();
+            }
         }
     }
 }

@@ -6,7 +6,7 @@ namespace jalrofen.numerics;
 using Newtonsoft.Json;
 using YamlDotNet.Serialization;
 
-partial struct unit_info
+struct unit_info
 {
 	string _nameId;
 
@@ -48,4 +48,10 @@ partial struct unit_info
 	}
 
 	public override string ToString() => _nameId;
+
+	// The unit kinds the units settings screen names (UnitSettingsView), as the measurement types they stand for here;
+	// kinds this program does not measure keep their own name and match no unit.
+	public const string Length = nameof(MeasurementType.Length), Force = nameof(MeasurementType.Force), Pressure = nameof(MeasurementType.Pressure),
+		Torque = nameof(MeasurementType.Moment), AreaMoment = nameof(MeasurementType.MomentOfInertia), ForcePerDistance = nameof(MeasurementType.ForcePerLength),
+		ForcePerArea = "ForcePerArea", Acceleration = "Acceleration", Angle = "Angle", Decimal = "Decimal", EnergyDensity = "EnergyDensity", Mass = "Mass", Strain = "Strain";
 }

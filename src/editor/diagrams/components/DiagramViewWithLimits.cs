@@ -25,6 +25,9 @@ using beamer.crosssection.info;
 using ixsavo.view.design.editor.diagrams.rendering;
 using ixsavo.view.design.diagrams;
 using ixsavo.view.design.controller.selectedLoad;
+using System;
+using System.Linq;
+using PlotView = ixsavo.view.design.diagrams.PlotView;
 
 namespace ixsavo.view.design.editor.diagrams.components
 {
@@ -95,7 +98,7 @@ namespace ixsavo.view.design.editor.diagrams.components
         #endregion
     }
 
-    internal partial class PlotViewGroupHelper
+    internal class PlotViewGroupHelper
     {
         public readonly ixsavo.view.design.diagrams.PlotView plot;
         public readonly ixsavo.view.design.diagrams.PlotView plot2 = new ixsavo.view.design.diagrams.PlotView();
@@ -235,5 +238,74 @@ namespace ixsavo.view.design.editor.diagrams.components
                     break;
             }
         }
+
+		readonly ixsavo.view.design.editor.DesignDiagramsView diagrams;
+		public PlotViewGroupHelper(ixsavo.view.design.editor.DesignDiagramsView diagrams) : this() { this.diagrams = diagrams; }
+		public jalrofen.config.LightweightUserUnitsFacade userUnits { get; set; }
+		public double focalScale { get; private set; } = 1;
+		public double anchorScale { get; private set; } = 1;
+		/// <summary>Gives the group's colors to its plots.</summary>
+		public void cascadeProperties() => style();
+		public void adjustFocalScaleByPercentSteps(double steps) { focalScale *= 1 + steps / 100; diagrams?.invalidate(); }
+		public void adjustAnchorScaleByPercentSteps(double steps) { anchorScale *= 1 + steps / 100; diagrams?.invalidate(); }
+		/// <summary>The results the diagrams draw, and the two rulers under them (null: not shown).</summary>
+		public ixsavo.model.calculation.full_results diagramsModel { get; set; }
+		public ixsavo.view.design.bottomruler.PlotRulerView.Model loadsRulerModel { get; set; }
+		public ixsavo.view.design.bottomruler.DiagramsRulerView.Model diagramsRulerModel { get; set; }
+		/// <summary>The grid along the beam (internal units): the notation's major divisions of the beam, and each of them in its minor ones.</summary>
+		public double[] getMajorGridLines() => gridLines(userUnits?.notation.major_grad_ruler_tics ?? 10);
+		public double[] getMinorGridLines() => gridLines((userUnits?.notation.major_grad_ruler_tics ?? 10) * (userUnits?.notation.minor_grad_ruler_tics ?? 5));
+		double[] gridLines(int n)
+		{
+			var length = diagramsModel.summary?.beamLength ?? 0;
+			return length > 0 ? System.Linq.Enumerable.ToArray(System.Linq.Enumerable.Select(System.Linq.Enumerable.Range(0, n + 1), i => length * i / n)) : new double[0];
+		}
+		/// <summary>Whether the gap between two major grid lines (places along the beam) is wide enough on screen for their labels.</summary>
+		public bool isMajorGridWideEnoughToDisplayLabels(double left, double right)
+		{
+			var length = diagramsModel.summary?.beamLength ?? 0;
+			return length > 0 && (right - left) / length * (diagrams?.diagramArea.width ?? 0) * anchorScale >= 40;
+		}
+
+		public string titleText;
+		public value_with_units rangeMin, rangeMax, rangeMin_notNeg, rangeMax_notNeg, rangeMin_notPos, rangeMax_notPos;
+		public string unitName;
+		/// <summary>Where the caption and the range captions stand.</summary>
+		public Vector titleOrigin, rangeOrigin;
+
+		public void absTitle(Vector at) => titleOrigin = at;
+		public void rangeAbsBottom(Vector at) => rangeOrigin = at;
+
+		/// <summary>The plots of the largest and of the smallest values, how each takes its values, and each one's limit lines.</summary>
+		public readonly PlotView[] plotViews;
+		public readonly PlotView.internal_stress_plot_delegate[] allPlots;
+		public readonly limitLinePoints[][] plotLimitViews;
+
+		public PlotViewGroupHelper(string name, PlotView.internal_stress_plot_delegate plotDelegate) : this()
+		{
+			plotViews = new[] { plot, plot2 };
+			allPlots = new[] { plotDelegate, new PlotView.internal_stress_plot_delegate() };
+			foreach (var p in allPlots) p.name = name;
+			plotLimitViews = plotViews.Select(_ => new[] { new limitLinePoints() }).ToArray();
+		}
+
+		/// <summary>The ruler's readout under the plots: the stress where the pointer stands, in the user's unit.</summary>
+		public void applyResults(DiagramsView view, double? stress, jalrofen.config.LightweightUserUnitsFacade userUnits, jalrofen.app.number_display_formatting notation)
+		{
+			var text = stress == null ? null : notation.format(userUnits.displayValue(stress.Value, MeasurementType.Pressure, false)) + " " + userUnits.labelFor(userUnits.stress_force_per_length);
+			foreach (var p in plotViews) p.subcaption = text;
+		}
+
+		/// <summary>A limit line of a plot: the limit at each row of the plot.</summary>
+		internal class limitLinePoints
+		{
+			public readonly PlotView view = new PlotView();
+
+			public void plotLimitLines(DiagramsView diagrams, Func<Vector, bool> keep, NumericVector limit, jalrofen.config.LightweightUserUnitsFacade userUnits)
+			{
+				var points = limit == null ? new Vector[0] : Enumerable.Range(0, limit.Length).Select(i => new Vector(i, limit[i].value)).Where(keep).ToArray();
+				view.setModel(points.Length < 2 ? null : new ixsavo.model.plots.plot_model { x = new NumericVector(points.Select(p => p.x).ToArray()), y = new NumericVector(points.Select(p => p.y).ToArray()), measurementType = MeasurementType.Pressure }, userUnits, view.state?.notation ?? default);
+			}
+		}
     }
 }

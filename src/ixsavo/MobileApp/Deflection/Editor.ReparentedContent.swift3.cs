@@ -41,7 +41,7 @@ using static ixsavo.view.design.limit_state_result_panel;
 
 namespace ixsavo.view.design.editor
 {
-    partial class ShakeController
+    class ShakeController
     {
         INativeAlert alert;
         public BeamDesignViewController appController;
@@ -84,5 +84,10 @@ namespace ixsavo.view.design.editor
         {
 
         }
+
+        /// <summary>The frame of the screen the shake's alert shows over (DesignView lays it out).</summary>
+        public rectangle frame { get; private set; }
+
+        public void layout(rectangle frame) => this.frame = frame;
     }
 }

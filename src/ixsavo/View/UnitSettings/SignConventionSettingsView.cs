@@ -17,7 +17,7 @@ namespace ixsavo.view.settings
     /// <summary>
     /// A settings view for the unit-system sign convention.
     /// </summary>
-    internal partial class SignConventionSettingsView : PortableGroupView
+    internal class SignConventionSettingsView : PortableGroupView
     {
         user_context _userContext;
 
@@ -119,7 +119,7 @@ namespace ixsavo.view.settings
         }
 
 
-        partial class FlippedButton : LabelButtonUIViewEx
+        class FlippedButton : LabelButtonUIViewEx
         {
             public bool flipped;
 
@@ -133,6 +133,20 @@ namespace ixsavo.view.settings
                 }
                 base.paint(g0);
             }
+
+            /// <summary>Told when the button is clicked.</summary>
+            public event Action<IPortableView> selected;
+
+            public bool isFocusable;
+
+            double btnWidth => frame.width;
+            double btnHeight => frame.height;
+
+            public override void trigger()
+            {
+                base.trigger();
+                selected?.Invoke(this);
+            }
         }
 
         public override void onUpdateViewModel()
@@ -143,6 +157,33 @@ namespace ixsavo.view.settings
             momentButton.flipped = invertMomentSign;
 
             styleButtons();
+        }
+
+        // What the sign convention view lays itself out with, and what it is given: whether the moment sign is inverted.
+        const int width = 2, height = 3;
+
+        /// <summary>The group box drawn around the setting, as {x, y, width, height}.</summary>
+        double[] groupBoxBounds;
+
+        PortableGroupView Controls => this;
+
+        static platform_preferences GetPlatformPreferences() => platform_preferences.current;
+
+        /// <summary>The moment button shows selected while the sign is inverted.</summary>
+        static bool Selected(FlippedButton button) => button.flipped;
+
+        public void receiveProps(bool invertMomentSign)
+        {
+            this.invertMomentSign = invertMomentSign;
+            if (momentButton != null)
+                momentButton.flipped = invertMomentSign;
+        }
+
+        public override void paint(IGraphics g)
+        {
+            base.paint(g);
+            if (groupBoxBounds != null)
+                g.DrawRectangle(new Pen { Color = _theme.defaultGroupBoxStroke, Width = 1 }, groupBoxBounds[0], groupBoxBounds[1], groupBoxBounds[2], groupBoxBounds[3]);
         }
     }
 }

@@ -15,6 +15,7 @@ using beamer.common.model.unit;
 using jalrofen.drawing;
 using ixsavo.core.config;
 using ixsavo.model.unit.preferences;
+using System;
 
 namespace ixsavo.view.materiallibrary {
     partial class MaterialLibraryPanel : PortableGroupView {
@@ -147,6 +148,15 @@ namespace ixsavo.view.materiallibrary {
                 materialListView.frame = new rectangle(0, top, w, System.Math.Max(0, h - top));
             }
         }
+
+        // What the frame editor's tool panel asks of the material library.
+        /// <summary>A material row was picked.</summary>
+        public event Action<PortableCellView, material_list_view_row> materialSelected;
+
+        public void receiveProps() => initializeFromCurrentState();
+
+        /// <summary>The material database changed: the list is read again.</summary>
+        public void _callback_reloadList() => initializeFromCurrentState();
     }
 
     struct material_list_view_row {

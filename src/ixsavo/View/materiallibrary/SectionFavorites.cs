@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using beamer.crosssection.info;
 using ixsavo.crosssection.info;
+using beamer.model.db;
 
 namespace ixsavo.crosssection.info
 {
@@ -42,7 +43,7 @@ namespace ixsavo.crosssection.library
 
 namespace jalrofen.app
 {
-    partial class user_design_preferences
+    class user_design_preferences
     {
         const string favoritesKey = "section_favorites";
         readonly List<(string name, int rotation)> favorites = new List<(string name, int rotation)>();
@@ -74,6 +75,10 @@ namespace jalrofen.app
             favorites.Take(count).Select(f => new { f, shape = global::beamer.db.SectionSearchService.instance?.dataServices?.SectionInfoDatabaseService?.findByDesignation(f.name) })
                 .Where(x => x.shape != null)
                 .Select(x => new FavoriteUserTypesProfile { category = x.shape.sectionType, description = $"{x.f.name} ({x.f.rotation}°)" }).ToList();
+
+        public static readonly user_design_preferences shared = new user_design_preferences();
+        public shape_property_key preferred_design_axis_moment_of_inertia = shape_property_key.inertia_xx;
+        public void set_preferred_design_axis_moment_of_inertia(shape_property_key key) => preferred_design_axis_moment_of_inertia = key;
     }
 }
 

@@ -13,7 +13,7 @@ using numeric_size = jalrofen.vectors.Vector;
 
 namespace ixsavo.view.settings
 {
-	internal partial class ApplicationSettingsPanel : PortableVerticalScrollView
+	internal class ApplicationSettingsPanel : PortableVerticalScrollView
 	{
 		private user_context _userContext;
 		public NumberFormattingSettingsView numberFormattingSettingsView;
@@ -125,5 +125,8 @@ namespace ixsavo.view.settings
 			unitsView.updateViewModel();
 			numberFormattingSettingsView.updateViewModel();
 		}
+
+		/// <summary>The panel scrolls its settings itself.</summary>
+		PortableVerticalScrollView scrollView => this;
 	}
 }

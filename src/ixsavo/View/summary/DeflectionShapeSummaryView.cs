@@ -5,7 +5,7 @@ using jalrofen.view;
 using ixsavo.view.crosssections.library;
 
 namespace ixsavo.view.summary {
-    partial class DeflectionShapeSummaryView : ShapeSummaryView {
+    class DeflectionShapeSummaryView : ShapeSummaryView {
         public MenuButton? selectButton;
 
         theme selectButtonTheme => new theme.android {
@@ -48,6 +48,17 @@ namespace ixsavo.view.summary {
             }
 
             base.LayoutSubviews();
+        }
+
+        readonly soft_keyboard_layout softKeyboarding = new soft_keyboard_layout();
+
+        /// <summary>Makes the select button, tagged, and adds it (making the summary's native view first when it has none yet).</summary>
+        MenuButton AddPortableView(string tag)
+        {
+            var button = new MenuButton { Tag = tag };
+            nativeInit(() => { });
+            addSubviews(button);
+            return button;
         }
     }
 }

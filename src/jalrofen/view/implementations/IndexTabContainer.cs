@@ -6,10 +6,11 @@ using jalrofen.geometric;
 using jalrofen.vectors;
 using AppKit;
 using ixsavo.view.crosssections.library;
+using System.Linq;
 
 namespace jalrofen.view
 {
-	partial class IndexTabContainer : PortableHorizontalScrollView
+	class IndexTabContainer : PortableHorizontalScrollView
 	{
 		public readonly List<CrossSectionTabIcon>
 			tabs = new List<CrossSectionTabIcon> ();
@@ -114,7 +115,7 @@ namespace jalrofen.view
 			invalidate();
 		}
 		
-		public partial class SelectionHighlighter: APortableView {
+		public class SelectionHighlighter: APortableView {
 			color _fillColor;
 			public color fillColor{set{
 					_fillColor = value;
@@ -126,8 +127,18 @@ namespace jalrofen.view
 				g8.FillRectangles(_fillColor, new rectangle(0,0,size.width,size.height));
 				base.paint (g);
 			}
+
+			Vector size => frame.size;
 		}
 
+		Vector size => frame.size;
+
+		/// <summary>Gives the handler the view's events: a click on a tab (where, in this view), and the pointer over one.</summary>
+		void authorViewEvent(Action<view_event> handler)
+		{
+			foreach (var tab in tabs)
+				tab.Action = v => handler(new ClickEvent { source = v, relativeLocation = v.frame.center });
+		}
 	}
 	
 }

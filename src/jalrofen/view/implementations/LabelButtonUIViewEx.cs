@@ -1,5 +1,8 @@
 using System;
 using jalrofen.drawing;
+using System.IO;
+using System.Linq;
+using jalrofen.core.config;
 
 namespace jalrofen.view
 {
@@ -7,7 +10,7 @@ namespace jalrofen.view
 	/// A button drawn by the portable layer: its background (drawBackgroundHandler), then its image or its text
 	/// in the middle. A click on it, while enabled, calls onClick.
 	/// </summary>
-	partial class LabelButtonUIViewEx : APortableView
+	class LabelButtonUIViewEx : APortableView
 	{
 		public Action<IPortableView> onClick;
 
@@ -81,5 +84,33 @@ namespace jalrofen.view
 		{
 			g.FillRectangle(new SolidBrush(currentBackgroundColor), 0, 0, frame.Width, frame.Height);
 		}
+
+		/// <summary>Applies a style (its font and colours) to the button.</summary>
+		public void mixin(Action<LabelButtonUIViewEx> style) => style(this);
+
+		/// <summary>
+		/// Draws over the button's image or text (after them, before the subviews); a plain button draws nothing more.
+		/// </summary>
+		protected virtual void drawForegroundHandler(IGraphics g)
+		{
+		}
+
+        /// <summary>The frame's parts, each set alone.</summary>
+        public double X { get => frame.x; set => frame = new rectangle(value, frame.y, frame.width, frame.height); }
+        public double Y { get => frame.y; set => frame = new rectangle(frame.x, value, frame.width, frame.height); }
+        public new double Width { get => frame.width; set => frame = new rectangle(frame.x, frame.y, value, frame.height); }
+        public new double Height { get => frame.height; set => frame = new rectangle(frame.x, frame.y, frame.width, value); }
+
+        UIImage _icon;
+        /// <summary>An icon drawn at the button's left, in its text colour.</summary>
+        public UIImage Icon
+        {
+            get => _icon;
+            set
+            {
+                _icon = value;
+                Paint = g => { var side = Math.Min(frame.height, 16); _icon?.tinted(TextColor).draw(g, new rectangle(4, (frame.height - side) / 2, side, side)); };
+            }
+        }
 	}
 }

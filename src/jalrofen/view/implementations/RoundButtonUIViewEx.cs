@@ -3,7 +3,7 @@ using jalrofen.drawing;
 
 namespace jalrofen.view
 {
-	partial class RoundButtonUIViewEx : LabelButtonUIViewEx
+	class RoundButtonUIViewEx : LabelButtonUIViewEx
 	{
 		private readonly double circlePadding = 6;
 
@@ -16,6 +16,33 @@ namespace jalrofen.view
 			if(!isEnabled)
 			return;
 			g.FillRectangle(new SolidBrush(currentBackgroundColor), circlePadding, circlePadding, Frame.Width - (2* circlePadding), Frame.Height - (2* circlePadding));
+		}
+
+		// What the load editor (LoadEditView) sets on its ellipsis button.
+		public void setSize(double width, double height)
+		{
+			var b = bounds;
+			bounds = new[] { b[0], b[1], width, height };
+		}
+
+		public color Background { set => BackgroundColor = value; }
+
+		public color foreColor { set => TextColor = value; }
+
+		/// <summary>Shows the icon glyph as the button's text.</summary>
+		public void setImage(string glyph) => Text = glyph;
+
+		RoundButtonUISettings _setting;
+
+		public RoundButtonUISettings setting
+		{
+			get { return _setting; }
+			set
+			{
+				_setting = value;
+				Text = value?.text;
+				if (value?.mode == RoundButtonUIMode.secondary) BackgroundColor = jalrofen.drawing.colors.Transparent;
+			}
 		}
 	}
 }

@@ -17,7 +17,7 @@ using UIKit;
 
 namespace ixsavo.view.home
 {
-    partial class HomeTopToolbar : APortableView
+    class HomeTopToolbar : APortableView
     {
         BeamDesignViewController designController;
         user_context _userContext;
@@ -187,6 +187,17 @@ namespace ixsavo.view.home
         void createNewModel(IPortableView sender)
         {
             designController.CreateNewModel();
+        }
+
+        // What the toolbar's export buttons export: the design the home screen's preview shows (the selected one), as that view draws it.
+        public ReadOnlyDesignView selectedDesignView
+        {
+            set
+            {
+                exportLinkButton.design = () => value.contentScrollView.designData.design;
+                exportPdfButton.designView = () => value;
+                exportPdfButton.fileName = () => (value.contentScrollView.designData.design as ixsavo.model.design.BeamAnalysisFile)?.title;
+            }
         }
     }
 }

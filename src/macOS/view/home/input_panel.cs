@@ -1,15 +1,18 @@
 using jalrofen.drawing;
+using System;
 
 namespace jalrofen.view
 {
     // What an input panel asks the user for: the panel hands the user's input to it.
-    partial class PanelController
+    class PanelController
     {
+        /// <summary>Set by the panel shown: closes it.</summary>
+        public Action close;
     }
 
     // A titled panel the user enters a value in, driven by its controller. It floats over its top view, else over
     // the view it is wired to, and covers it.
-    partial class input_panel : PortableGroupView
+    class input_panel : PortableGroupView
     {
         public readonly string title;
         public readonly PanelController controller;
@@ -27,6 +30,22 @@ namespace jalrofen.view
             var over = topView ?? host;
             over.addSubviews(this);
             frame = new rectangle(0, 0, over.frame.width, over.frame.height);
+        }
+
+        /// <summary>Where the user's input is given (the controller puts its items in it).</summary>
+        public readonly PortableGroupView user_input = new PortableGroupView();
+
+        /// <summary>Told once the panel floats over its view.</summary>
+        public event Action<IPortableView> onFloating;
+
+        /// <summary>Floats the panel over the host (wireEvents), with its input area, until its controller closes it.</summary>
+        public void floatOver(PortableGroupView host)
+        {
+            wireEvents(host);
+            addSubviews(user_input);
+            user_input.frame = new rectangle(0, 0, frame.width, frame.height);
+            controller.close = () => (topView ?? host).removeSubview(this);
+            onFloating?.Invoke(this);
         }
     }
 }

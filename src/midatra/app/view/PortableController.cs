@@ -14,7 +14,7 @@ using jalrofen.util.collections;
 
 namespace jalrofen.view
 {
-    partial class PortableController<V> : IPortableController where V : IPortableView
+    class PortableController<V> : IPortableController where V : IPortableView
     {
         [Weak]
         INativeController _nativeController;
@@ -148,5 +148,8 @@ namespace jalrofen.view
         {
             _view.setModel(o);
         }
+
+        /// <summary>Closes this screen (the section and material libraries close this way), back to the one that opened it.</summary>
+        public void dismiss() => pop();
     }
 }

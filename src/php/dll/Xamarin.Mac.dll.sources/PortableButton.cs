@@ -8,7 +8,7 @@ namespace jalrofen.view
 	using System;
 	using System.Collections.Generic;
 
-	internal partial class PortableButton : APortableView
+	internal class PortableButton : APortableView
 	{
 		public stylesheet NormalStyle;
 		public stylesheet HighlightedStyle;
@@ -269,5 +269,14 @@ namespace jalrofen.view
 			}
 		}
 		#endregion
+
+		/// <summary>Told when the button is tapped (clicked) without being dragged: the summary's close button.</summary>
+		public event Action onTapWithoutDrag;
+
+		public override void trigger()
+		{
+			base.trigger();
+			onTapWithoutDrag?.Invoke();
+		}
 	}
 }

@@ -1,7 +1,7 @@
 using jalrofen.drawing;
 
 namespace jalrofen.config {
-    partial struct stylesheet {
+    struct stylesheet {
         public color? BackgroundColor;
 		public color? ForegroundColor;
 		public color? SoftForegroundColor;
@@ -54,5 +54,11 @@ namespace jalrofen.config {
 
         /// <summary>The text keeps to its left edge.</summary>
         public stylesheet hugging_left() { var s = this; s.HuggingLeft = true; return s; }
+
+        // The style's colors and border as the settings screen sets them.
+        public color backgroundColor { get => BackgroundColor ?? colors.Transparent; set => BackgroundColor = value; }
+        public color color { get => ForegroundColor ?? colors.Black; set => ForegroundColor = value; }
+        public color borderColor { set => Border = new Pen { Color = value, Width = Border?.Width ?? 1 }; }
+        public double borderWidth { set => Border = new Pen { Color = Border?.Color ?? colors.Black, Width = value }; }
     }
 }

@@ -1,9 +1,10 @@
 using jalrofen.numerics;
 using Newtonsoft.Json;
+using beamer.localization;
 
 namespace ixsavo.model.design.loads
 {
-	internal partial class LoadModelEx : IThingOnABeam, ILoad
+	internal class LoadModelEx : IThingOnABeam, ILoad
 	{
 		private string _id;
 		private value_with_units _position1;
@@ -64,5 +65,8 @@ namespace ixsavo.model.design.loads
 			get => _category;
 			set => _category = value;
 		}
+
+		// The designation the load editor (LoadEditView) shows a distributed load's inputs by.
+		public const string LINEAR_DISTRIBUTED_LOAD_DESIGNATION = Strings.BEAM_LOAD_LINEAR_DISTRIBUTED_LOAD;
 	}
 }

@@ -30,5 +30,23 @@ namespace jalrofen.localization
                 data.Add(index, new translated_string { value = value, auto = false, comment = null });
             }
         }
+
+        /// <summary>
+        /// The languages a string is shown in, in the order they are tried: the preferred ones, then the others.
+        /// </summary>
+        static L[] translationOrder = (L[])Enum.GetValues(typeof(L));
+
+        static void makeTranslationsReadyForUI()
+        {
+            translationOrder = PreferredLanguagesPrivate.Concat(((L[])Enum.GetValues(typeof(L))).Except(PreferredLanguagesPrivate)).ToArray();
+        }
+
+        /// <summary>
+        /// The string in the first language of the translation order it has.
+        /// </summary>
+        public override string ToString()
+        {
+            return translationOrder.Where(data.ContainsKey).Select(l => data[l].value).FirstOrDefault();
+        }
     }
 }

@@ -15,7 +15,7 @@ using ixsavo.view.design.controller;
 using ixsavo.view.design.usage.keyboard;
 
 namespace ixsavo.view.design.frame {
-  internal partial class FrameDesignViewController {
+  internal class FrameDesignViewController {
     private user_context userContextValue;
 
     public string collection { get; }
@@ -67,6 +67,16 @@ namespace ixsavo.view.design.frame {
     }
 
     public void editRedo() {
+    }
+
+    // What the frame editor's tool panel asks of the controller.
+    /// <summary>The member picked in the editor, as the tool panel reads it.</summary>
+    public FrameInteractionController diagramsInteractionController { get; } = new FrameInteractionController();
+
+    public void receiveProps(beam_cell_view_data[] cells) {
+    }
+
+    public void receiveSelectedBeam() {
     }
   }
 }

@@ -11,6 +11,7 @@ using jalrofen.view;
 using beamer.model.db;
 using jalrofen.view.cells;
 using jalrofen.view.labels;
+using System.Linq;
 
 
 namespace ixsavo.view.crosssections.library {
@@ -364,5 +365,36 @@ namespace ixsavo.view.crosssections.library {
             g.setStrokeWidth(1);
             g.fillRoundRect(new point(0, 5), new point((float)sender.width, (float)(sender.height - 2.5)), 1, true);
         }
+
+        APortableView AddPortableView() { var v = new APortableView(); addSubviews(v); return v; }
+        void setNeedsLayout() => relayout();
+
+        T addRow<T>(DetailsViewPropertyView[] views, T view) where T : DetailsViewPropertyView
+        {
+            var free = System.Array.IndexOf(views, null);
+            if (free >= 0) views[free] = view;
+            addSubviews(view);
+            view.detach = () => removeSubview(view);
+            return view;
+        }
+        DetailsViewPropertyView addDetailsViewPropertyView(DetailsViewPropertyView[] views, shape_property_key key, ShapeSummaryBinding binding, HashSet<shape_property_key> supported) =>
+            addRow(views, new DetailsViewPropertyView { propertyKey = key, StyleAsClickable = supported.Contains(key), IsBold = true });
+        PropertyView addPropertyZoneView(DetailsViewPropertyView[] views, HashSet<shape_property_key> supported, shape_property_key key) =>
+            addRow(views, new DetailsViewPropertyView { propertyKey = key, StyleAsClickable = false });
+
+        void buttonSelected(DetailsViewPropertyView view) { ButtonSelectionHandler?.Invoke(view.property); checkSelectedInertiaButton(); }
+
+        /// <summary>The rows of properties only some sections have (rz: single angles) are tappable only when the section has them.</summary>
+        void refreshSrlAvailability(HashSet<shape_property_key> keys)
+        {
+            var supported = beamer.calc.CalcUtil.get_properties_supported_in_asd_design(model);
+            foreach (var view in propertyViews ?? new DetailsViewPropertyView[0])
+                if (view != null && keys.Contains(view.property)) view.button.isInteractive = supported.Contains(view.property);
+        }
+
+        public double width => bounds[2];
+        public double[] relative_bounds(double x, double y, double width, double height) { var b = bounds; return new[] { b[0] + x, b[1] + y, width, height }; }
+        /// <summary>Centres the view at (centerX, centerY) of the layout.</summary>
+        public void position(soft_keyboard_layout layout, double centerX, double centerY) { var b = bounds; bounds = layout.relative_bounds(centerX - b[2] / 2, centerY - b[3] / 2, b[2], b[3]); }
     }
 }

@@ -6,6 +6,7 @@ using beamer.crosssection.controller;
 using beamer.crosssection.info;
 using beamer.model.db;
 using jalrofen.view;
+using System;
 
 namespace ixsavo.view.crosssections.library {
     partial class ShapeSummaryView : PortableGroupView {
@@ -214,5 +215,24 @@ namespace ixsavo.view.crosssections.library {
             }
             designModel.set_preferred_design_axis_moment_of_inertia(aiscColumn.Value);
         }
+
+        static readonly Func<PortableButton> safeAreaFactory = () => new PortableSafeAreaView();
+        readonly soft_keyboard_layout softKeyboarding = new soft_keyboard_layout();
+
+        /// <summary>A child view to be: made as the type it is assigned to, tagged and added.</summary>
+        struct portable_view_slot
+        {
+            public ShapeSummaryView parent; public string tag; public Func<PortableButton> factory;
+            T add<T>(T view) where T : IPortableView { parent.addSubviews(view); return view; }
+            public static implicit operator ShapeSummaryPropertiesView(portable_view_slot s) => s.add(new ShapeSummaryPropertiesView { Tag = s.tag });
+            public static implicit operator ShapeSummaryDiagramView(portable_view_slot s) => s.add(new ShapeSummaryDiagramView { Tag = s.tag });
+            public static implicit operator PortableButton(portable_view_slot s) { var b = s.factory?.Invoke() ?? new PortableButton(); b.Tag = s.tag; return s.add(b); }
+        }
+
+        portable_view_slot AddPortableView(string tag, Func<PortableButton> factory = null) => new portable_view_slot { parent = this, tag = tag, factory = factory };
+
+        void applyTheme(user_context? context) => style();
+
+        void diagramDidTouchDown() => releaseFocus();
     }
 }

@@ -6,10 +6,14 @@ using scia.section.properties;
 using scia.view.drawing.plot;
 using UIKit;
 using ixsavo.view.components;
+using System;
+using System.Linq;
+using System.Collections.Generic;
+using System.Runtime.CompilerServices;
 
 namespace ixsavo.view.crosssections.library
 {
-    partial class CrossSectionTabIcon : ReadOnlyCrossSectionView
+    class CrossSectionTabIcon : ReadOnlyCrossSectionView
     {
         public string OverlayText;
         public bool hide;
@@ -74,5 +78,22 @@ namespace ixsavo.view.crosssections.library
 
             g.new_path();
         }
+
+		jalrofen.view.tab_label _view;
+		/// <summary>The tab's look (its shades) as its container sets it.</summary>
+		public jalrofen.view.tab_label view => _view ??= new jalrofen.view.tab_label(this);
+
+        SignalProcessing drawCornerSmoothing;
+        readonly section_draw_parameters DesignParameters = new section_draw_parameters();
+        double lineThickness = 1;
+
+        /// <summary>Whether the tab is on screen (has its native view).</summary>
+        bool alive => nativeView != null;
+
+        /// <summary>The section the tab shows (its model's outline).</summary>
+        tab_cross_section crossSection => model == null ? null : new tab_cross_section(model, DesignParameters);
+
+        /// <summary>The tab's background: set once it has its native view.</summary>
+        new color backgroundColor { set => async(() => base.backgroundColor = value); }
     }
 }

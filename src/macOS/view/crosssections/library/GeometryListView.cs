@@ -12,10 +12,12 @@ using scia.section.properties;
 using ixsavo.view.components;
 using beamer.crosssection;
 using beamer.crosssection.info;
+using System.Collections.Generic;
+using System.Globalization;
 
 namespace ixsavo.view.crosssections.library
 {
-    partial class GeometryListView : PortableListView<string, ShapeInfo>
+    class GeometryListView : PortableListView<string, ShapeInfo>
     {
         number_display_formatting _notation;
         LightweightUserUnitsFacade _units;
@@ -123,6 +125,83 @@ namespace ixsavo.view.crosssections.library
                     leagueCell.key_.Text = $"{rowData.key}";
                     leagueCell.shape_name.Text = rowData.name;
                 });
+        }
+
+        readonly list_scroll scrollView;
+        readonly list_source dataSource;
+        new readonly list_model model = new list_model();
+        readonly Dictionary<ShapeInfo, PortableCellView> cells = new Dictionary<ShapeInfo, PortableCellView>();
+
+        public GeometryListView()
+        {
+            scrollView = new list_scroll(this);
+            dataSource = new list_source(this);
+            CreateCell = (list, row) => new LibraryGeometryCell();
+            UpdateCell = (cell, row, index) =>
+            {
+                var geometryCell = (LibraryGeometryCell)cell;
+                geometryCell.receiveProps(row, index, null, _units, _notation);
+                cells[row] = geometryCell;
+                scrollView.onMouseClickCell?.Invoke(geometryCell, row);
+                return true;
+            };
+        }
+
+        /// <summary>The cell showing the section, or null.</summary>
+        PortableCellView cellForModel(ShapeInfo row) => row != null && cells.TryGetValue(row, out var cell) ? cell : null;
+
+        /// <summary>The rows the list keeps and its index: both laid out by the list.</summary>
+        public GeometryListView trail => this;
+        public GeometryListView memory => this;
+        public GeometryListView indexAndJump => this;
+        public void setNeedsLayout() => relayout();
+
+        /// <summary>The sections selected.</summary>
+        class list_model { public List<ShapeInfo> selectedModels = new List<ShapeInfo>(); }
+
+        /// <summary>The list's rows: a section per row, under its section type.</summary>
+        class list_source
+        {
+            readonly GeometryListView list;
+            public list_source(GeometryListView list) => this.list = list;
+            public void reloadSource(ShapeInfo[] rows)
+            {
+                list.cells.Clear();
+                list.setSource(rows.Select(r => (r.sectionType, r.name, r)).ToArray());
+            }
+        }
+
+        /// <summary>The list's scrolling and selection.</summary>
+        class list_scroll
+        {
+            readonly GeometryListView list;
+            public list_scroll(GeometryListView list) => this.list = list;
+
+            public event Action<string> onSelectionChanged;
+            /// <summary>Told each cell as it is filled with its row.</summary>
+            public Action<PortableCellView, ShapeInfo> onMouseClickCell;
+            public bool selectionModeIsSingleSelection { get; set; }
+
+            public double getScrollY() => list.ContentScrollPosition;
+            public void setScrollY(double y) => list.SetContentScrollPosition(y);
+            public void LayoutSubviews() => list.LayoutSubviews();
+            public void reloadRowWithModel(ShapeInfo row) => list.cellForModel(row)?.invalidate();
+
+            public void setSelection(ShapeInfo row)
+            {
+                if (selectionModeIsSingleSelection) list.model.selectedModels.Clear();
+                if (row != null && !list.model.selectedModels.Contains(row)) list.model.selectedModels.Add(row);
+                foreach (var pair in list.cells) ((PortableCellView)pair.Value).isselected = list.model.selectedModels.Contains(pair.Key);
+                onSelectionChanged?.Invoke(row?.name);
+            }
+
+            /// <summary>Selects the row and gives its cell (when shown) and the rows selected to <paramref name="selected"/>.</summary>
+            public void selectRowAt(ShapeInfo row, Action<PortableCellView, ShapeInfo[]> selected)
+            {
+                setSelection(row);
+                var cell = list.cellForModel(row);
+                if (cell != null) selected(cell, list.model.selectedModels.ToArray());
+            }
         }
     }
 }

@@ -5,7 +5,7 @@ using jalrofen.ui;
 
 namespace jalrofen.drawing
 {
-	internal partial class Bitmap : Image
+	internal class Bitmap : Image
 	{
 		private int physicalWidthBacking, physicalHeightBacking;
 		private double logicalScaleBacking;
@@ -25,6 +25,9 @@ namespace jalrofen.drawing
 			this.physicalHeight = physicalHeight;
 			this.logicalScale = logicalScale;
 		}
+
+		/// <summary>Its size on screen (logical points).</summary>
+		public size size => new size(logicalWidth, logicalHeight);
 	}
 	
 	public abstract class Brush

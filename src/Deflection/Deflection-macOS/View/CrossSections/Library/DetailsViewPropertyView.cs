@@ -1,5 +1,12 @@
 using jalrofen.core.config;
 using jalrofen.drawing;
+using System;
+using System.Collections.Generic;
+using beamer.model.crosssection;
+using beamer.model.db;
+using jalrofen.app;
+using jalrofen.numerics;
+using jalrofen.view;
 
 namespace ixsavo.view.crosssections.library
 {
@@ -33,7 +40,7 @@ namespace ixsavo.view.crosssections.library
         }
     }
 
-    partial class DetailsViewPropertyView : PropertyView
+    class DetailsViewPropertyView : PropertyView
     {
         public beamer.model.db.shape_property_key propertyKey;
         public bool IsBold;
@@ -58,5 +65,16 @@ namespace ixsavo.view.crosssections.library
                 g.fillRect(new rectangle(3, 6, kBarWidth - 2, frame.Height - 12), colors.DodgerBlue);
             }
         }
+
+        internal bool interactive;
+        public shape_property_key property => propertyKey;
+        public property_button button => new property_button(this);
+        public double opacity { set => alpha = value; }
+        /// <summary>Runs when the row is tapped while it is interactive.</summary>
+        public Action<DetailsViewPropertyView> offlineTapHandler { set => Action = _ => { if (interactive) value?.Invoke(this); }; }
+        public void receiveProps(SummaryItemsFinder finder, ShapeSummaryBinding binding) => receivePropertyInfo(finder.generatePropDescription(binding, propertyKey));
+        public void sendProps(double[] frame, double width) { bounds = frame; HeightConstraint = frame[3]; }
+        internal Action detach;
+        public void removeFromParent() { detach?.Invoke(); detach = null; }
     }
 }

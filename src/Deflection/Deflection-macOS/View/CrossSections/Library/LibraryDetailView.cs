@@ -22,10 +22,12 @@ using jalrofen.view.table;
 using ixsavo.view.components;
 using ixsavo.view.crosssections.fullview;
 using static beamer.crosssection.info.ShapeInfo;
+using System.Collections.Generic;
+using jalrofen.numerics;
 
 namespace ixsavo.view.crosssections.library
 {
-    partial class PropertyView : PortableButton
+    class PropertyView : PortableButton
     {
         private StructuredText key;
         private string caption;
@@ -96,6 +98,23 @@ namespace ixsavo.view.crosssections.library
         protected override void drawForegroundHandler(jalrofen.drawing.IGraphics g)
         {
         }
+
+        double left, right, drawAlpha;
+        double paddingLeft { set { left = value; padding = new Padding(0, right, 0, left); } }
+        double paddingRight { set { right = value; padding = new Padding(0, right, 0, left); } }
+
+        public property_description descriptionSummary { get; private set; }
+        public IGraphics graphics { get; private set; }
+        public double y => bounds[1];
+        HorizontalAlignment alignment;
+
+        public void receivePropertyInfo(property_description info) { descriptionSummary = info; Caption = info.name; SubCaption = info.text; invalidate(); }
+        public void receiveProps(PropertyViewProps props) { descriptionSummary = props.binding.ShapeInfo == null ? props.description : new SummaryItemsFinder(props.binding).generatePropDescription(props.binding, props.description.descriptor.descriptor); alignment = props.alignment; Caption = descriptionSummary.name; SubCaption = descriptionSummary.text; invalidate(); }
+        public void setNeedsLayout() => relayout();
+        public void setWidth(double width) { var b = bounds; bounds = new[] { b[0], b[1], width, b[3] }; }
+        public void setOrigin(point origin) { var b = bounds; bounds = new[] { origin.x, origin.y, b[2], b[3] }; }
+        public void offsetPortableOrigin(point origin) => setOrigin(origin);
+        public override void paint(IGraphics g) { graphics = g; base.paint(g); }
     }
 
     // Displays Shape Summary View
@@ -195,5 +214,28 @@ namespace ixsavo.view.crosssections.library
         {
             crossSectionView.frame = this.frame;
         }
+
+        class double_click { public Action<IPortableView> command; public bool head; }
+        readonly double_click dblClick = new double_click();
+        readonly subscription_list subscriptions = new subscription_list();
+        public ShapeSummaryDiagramView() { Action = v => dblClick.command?.Invoke(v); }
+        void beamSpriteRotationAnimation(int degrees) { rotation = degrees; crossSectionView.startRotationAnimation(); }
+
+        theme scheme;
+        ShapeInfo shapeInfo;
+        public bool isLarge { get; set; }
+        public event Action onDown;
+        public bool draggable { set => ReceivesDraggableTouch = value; }
+        public theme colorScheme { get => scheme; set { scheme = value; if (crossSectionView != null) crossSectionView.outlineColor = value.textColor; } }
+        public int degreesClockwise { get => rotationDegrees; set { rotation = value; if (crossSectionView != null) { crossSectionView.degrees = value; crossSectionView.invalidate(); } } }
+        public void autoAdjustShapeToFit() => crossSectionView?.invalidate();
+        /// <summary>Shows the section: its shape model drawn when its type has one.</summary>
+        public void receiveShapeOptions(ShapeInfo shape)
+        {
+            shapeInfo = shape;
+            try { if (crossSectionView != null) crossSectionView.model = beamer.util.CrossSectionHelper.shapeModelFor(shape); } catch (ArgumentException) { crossSectionView.model = null; }
+            invalidate();
+        }
+        protected override void touchesBegan(touch_args args) { base.touchesBegan(args); onDown?.Invoke(); }
     }
 }

@@ -12,10 +12,13 @@ using jalrofen.view.animation;
 using jalrofen.view.structuredtext;
 using ixsavo.view.components;
 using ixsavo.view.crosssections;
+using System;
+using beamer.model.crosssection;
+using ixsavo.view.materiallibrary;
 
 namespace ixsavo.view.crosssections.library
 {
-    partial class LibraryGeometryCell : PortableCellView
+    class LibraryGeometryCell : PortableCellView
     {
         private ReadOnlyCrossSectionView iconView;
         private PortableLabelView leftLabel;
@@ -151,5 +154,36 @@ namespace ixsavo.view.crosssections.library
         {
             base.paint(g);
         }
+
+        /// <summary>The cell's labels as the list fills them: the title (name, strName), the key and the section's name.</summary>
+        public PortableLabelView name => leftLabel;
+        public PortableLabelView strName => leftLabel;
+        public PortableLabelView key_ => rightLabel1;
+        public PortableLabelView shape_name => bottomLeftLabel;
+
+        /// <summary>The cell's content: its border is the cell's style's.</summary>
+        cell_content contentView => new cell_content(this);
+
+        internal sealed class cell_content
+        {
+            readonly LibraryGeometryCell cell;
+            public cell_content(LibraryGeometryCell cell) => this.cell = cell;
+            public cell_content style => this;
+            public double borderWidth { set { var s = cell.PrimaryStyle; s.Border = new Pen { Color = s.Border?.Color ?? colors.Black, Width = value }; cell.PrimaryStyle = s; } }
+            public color borderColor { set { var s = cell.PrimaryStyle; s.Border = new Pen { Color = value, Width = s.Border?.Width ?? 1 }; cell.PrimaryStyle = s; } }
+        }
+
+        /// <summary>Adds a child view, making the cell's native view first when it has none yet.</summary>
+        void addSubview(IPortableView view)
+        {
+            nativeInit(() => { });
+            addSubviews(view);
+        }
+
+        /// <summary>Makes the cell and wires its events (and its children's).</summary>
+        void subscribeForEvents() => base.create();
+
+        /// <summary>Draws the thumbnail in the theme's text colour, tinted by the section's material when it has one.</summary>
+        public void updateThumbnailColors(theme theme) => iconView.outlineColor = materialColor ?? theme.textColor;
     }
 }

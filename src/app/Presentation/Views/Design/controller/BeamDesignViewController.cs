@@ -65,6 +65,19 @@ using ixsavo.view.design.channelshoe;
 using ixsavo.view.design.diagrams.foundations;
 using channelshoe.transportbrace;
 using PlantRightPanel = ixsavo.view.design.controller.OtherProductPanel;
+using System.Collections.Generic;
+using ixsavo.view.crosssections.library;
+using ixsavo.view.design.bracingcard;
+using ixsavo.view.design.equations;
+using ixsavo.view.design.loadpanel;
+using ixsavo.view.design.materialcard;
+using ixsavo.view.design.resultspanel;
+using ixsavo.view.materiallibrary;
+using ixsavo.view.home;
+using System.IO;
+using jalrofen.core.config;
+using jalrofen.system.data;
+using ixsavo.view.app;
 namespace ixsavo.view.design.controller {
     partial class BeamDesignViewController:GlobalNumpadController {
         public BeamDesignViewController() {
@@ -419,5 +432,268 @@ namespace ixsavo.view.design.controller {
 		/// <summary>The transition between the plots ribbon and the analysis ribbon (the section editor turns its shape through it), and what steps its value.</summary>
 		public RibbonTransitionController PlotsRibbonListAnalysisRibbonTransitionController { get; } = new RibbonTransitionController();
 		public RibbonTransitionValueInterpolator PlotsRibbonListAnalysisRibbonTransitionValueInterpolatorAccess { get; } = new RibbonTransitionValueInterpolator();
+
+		/// <summary>
+		/// False until the design view has built its views and handed them to this controller (its first frame is out).
+		/// Until then the units and notation setters only keep their values, which the views read as they are built.
+		/// </summary>
+		public bool isNextFrame { get; set; }
+
+		// This program's views on the design screen: the design view builds them and hands them over here.
+		public LoadPanel selectedLoadPanel;
+		public readonly List<LoadPanel> additionalLoadPanels = new List<LoadPanel>();
+		public ShearDiagramView shearDiagram;
+		public MomentDiagramView momentDiagram, maxMomentDiagram;
+		public DeflectionDiagramView deflectionDiagram;
+		public ShapeSummaryView crossSectionProperties;
+		public ResultsPanel sectionStresses;
+		public MaterialCardView steelProperties;
+		public BracingCard latLTB;
+		public readonly EquationsModuleView equationsView = new EquationsModuleView();
+		public HookableNumpadView numpadView;
+		/// <summary>The label whose value the numpad edits; null outside a numpad session.</summary>
+		public BindableLabelController numpadController;
+
+		// The panels of other products (see OtherProductPanel); nothing in this program builds them, so they are made here.
+		public readonly OtherProductPanel beamSizingPanel = new OtherProductPanel(), beamPropertiesPanel = new OtherProductPanel(),
+			concreteProperties = new OtherProductPanel(), timberBracingAllowables = new OtherProductPanel(), diaphragmProperties = new OtherProductPanel(),
+			actionValuesPanel = new OtherProductPanel(), resistanceValuesPanel = new OtherProductPanel(), securityFactorValuesPanel = new OtherProductPanel(),
+			plasticBendingPanel = new OtherProductPanel(), newControlsModule = new OtherProductPanel(),
+			loadSituationResults = new OtherProductPanel(), load_situation_summary_results = new OtherProductPanel(),
+			bendingResultsSituation = new OtherProductPanel(), compressionResultsSituation = new OtherProductPanel(), muR = new OtherProductPanel(),
+			alpha = new OtherProductPanel(), beta = new OtherProductPanel(), Cb = new OtherProductPanel(), buckling_coefficient = new OtherProductPanel(),
+			Cy = new OtherProductPanel(), outOfPlaneResultsSituation = new OtherProductPanel(), stresses = new OtherProductPanel(),
+			shear_results = new OtherProductPanel(), straight_resultant_tension = new OtherProductPanel(), knuckled_resultant_compression = new OtherProductPanel(),
+			weldResultsSituation = new OtherProductPanel(), diaphragmResults = new OtherProductPanel(),
+			connectionDesignRightPanelController = new OtherProductPanel(), connectionDesignLegsPanelController = new OtherProductPanel(),
+			connectionResultsPanelController = new OtherProductPanel(), designObjectsRightPanelController = new OtherProductPanel(),
+			plantRightPanelController = new OtherProductPanel(), saveFileLoadController = new OtherProductPanel(),
+			left = new OtherProductPanel(), top = new OtherProductPanel();
+
+		/// <summary>Which labels the shear, moment and deflection diagrams show; handed to the results panel with the range.</summary>
+		public string shearDiagramLabelSetting, momentDiagramLabelSetting, deflectionDiagramLabelSetting;
+
+		// What the design view does for this controller: it sets these.
+		/// <summary>Pins or unpins the card at the screen's right edge (the tool and results panels show in it).</summary>
+		public (Action pin, Action unpin) jalrofenCard3 = (() => { }, () => { });
+		public Action<bool> setRightPanelVisible = visible => { };
+		/// <summary>Whether the design view highlights its tool icon; it reads this as it paints.</summary>
+		public readonly ToolIconHighlight toolIconHighlightView = new ToolIconHighlight();
+		public sealed class ToolIconHighlight { public bool isHighlighted; }
+
+		/// <summary>The equations of the last calculation, range by range (null before the first).</summary>
+		public Func<(SubProblem, EquationPartition)[]> to_equations => () => (this.calculationController.fullResults?.analysis)?.flattenedEquations;
+
+		/// <summary>Hands the units and notation to the views and controllers again (after a design was loaded into the view model).</summary>
+		public void copyModelSettingsToControllers() {
+			this.userUnits = this.userUnits_;
+			this.notation = this.notation_;
+		}
+
+		/// <summary>The design in the view model changed: the views show it anew and it is recalculated.</summary>
+		public void viewModelChanged() {
+			this.refreshAnnotationViews();
+			this.updateUndoState();
+			this.recalculate(forceImmediate: false);
+			this.onModelUpdated?.Invoke(this.model.design);
+		}
+
+		/// <summary>The stored cross-section of the design being edited (kept under the design's id; null when there is none).
+		/// With copyToUI the right panel's material and cross-section cards are told to show it.</summary>
+		public PersistedCrossSectionModel loadCrossSectionProperties(bool copyToUI) {
+			var persistence = this.userContext_?.persistenceService;
+			var modelId = this.model.design?.modelId;
+			PersistedCrossSectionModel section = null;
+			if(persistence != null && modelId != null) {
+				var maybeSection = persistence.SectionFileIO.get(modelId);
+				if(maybeSection.hasOption) section = maybeSection.option;
+			}
+			if(copyToUI) this.rightPanelMaterialAndCrossSectionReceiveProps.invoke(section);
+			return section;
+		}
+
+		/// <summary>The design being edited, as stored (its length, section, material, loads and supports); null while none is loaded.</summary>
+		public BeamAnalysisFile beamModel => this.model.design as BeamAnalysisFile;
+
+		// What the design's edit handlers (DesignEditController) reach through the controller.
+		public UndoHistoryController history => this.undoHistoryController;
+		public UndoHistoryController historyController => this.undoHistoryController;
+		public PersistenceService persistenceService => this.userContext.persistenceService;
+		public DesignViewModel designViewModel => this.model;
+		/// <summary>The material library's list, while the design view shows it (its selected material is re-applied on request).</summary>
+		public MaterialListView materialListController;
+		/// <summary>The design model view of another product (its cross-section card's design-ish card).</summary>
+		public readonly OtherProductPanel designModelView = new OtherProductPanel();
+
+		/// <summary>An edited design becomes the head of its history: it is stored as the revision after previousRevision,
+		/// the undo history takes it and, with reload, the view model is loaded from it (without, the view model already shows the edit).</summary>
+		public void pushDesignToHistory(string previousRevision, BeamAnalysisFile design, bool reload) {
+			if(design == null || this.readOnlyMode) return;
+			design.previous = previousRevision;
+			design.revision = ((int.TryParse(previousRevision, out var r) ? r : 0) + 1).ToString();
+			design.updatedOn = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
+			ixsavo.view.client.DesignFileStoreClient.save(((PersistedModel)design).collection, design, this.userContext);
+			this.persistenceService?.ModelFileIO.invalidateFile(design.id); // the home screen's cards read the design anew
+			this.onModelSaved?.Invoke(design);
+			this.undoHistoryController.pushToHistory(design);
+			if(reload) this.viewModelController.load(design);
+		}
+
+		/// <summary>Ends the numpad session and unpins the card that held it.</summary>
+		public void dismissCardAndNumpad() {
+			this.numpadController = null;
+			this.isNumpadMode = false;
+			this.unwireSelectionFromNumpadCallback();
+			this.jalrofenCard3.unpin();
+			this.updateNumpadLayout();
+		}
+
+		/// <summary>Opens a screen the cards ask for (the window's navigation sets it).</summary>
+		public Action<view_descriptor> openView = _ => { };
+		/// <summary>The material card opens the material library.</summary>
+		public void _ov(view_descriptor view) => this.openView(view);
+		/// <summary>The material card opens the flexural strength licence.</summary>
+		public void _or(view_descriptor view) => this.openView(view);
+		/// <summary>A card was touched for the first time: the numpad session ends.</summary>
+		public void _oq(IPortableView view) => this.dismissCardAndNumpad();
+		/// <summary>The beam's panel has the user's focus (the numpad does not).</summary>
+		public bool beamPanelController_viewInFocus => !this.isNumpadMode;
+		/// <summary>The equations page's absolute-coordinates switch.</summary>
+		public AbsoluteCoordsSwitch write_absolute => new AbsoluteCoordsSwitch(this);
+		public sealed class AbsoluteCoordsSwitch {
+			readonly BeamDesignViewController controller;
+			public AbsoluteCoordsSwitch(BeamDesignViewController controller) { this.controller = controller; }
+			public void toggle() => this.controller.usingAbsoluteCoords = !this.controller.usingAbsoluteCoords_;
+		}
+
+		/// <summary>Back to the plain editing state after the read-only flag changed: no numpad session; the undo buttons follow.</summary>
+		public void resetMode() {
+			this.dismissCardAndNumpad();
+			this.updateUndoState();
+		}
+
+		/// <summary>Scrolls the design screen so that the view (or the part of it given, in its own coordinates) shows.</summary>
+		public void scrollToView(APortableView viewWithinScrollview, rectangle? rectWithinView) {
+			if(viewWithinScrollview == null) return;
+			var frame = viewWithinScrollview.frame;
+			if(rectWithinView is rectangle r) frame = new rectangle(frame.x + r.x, frame.y + r.y, r.width, r.height);
+			this.scrollFrameIntoView(frame);
+		}
+
+		/// <summary>Binds the numpad to the label being edited (the design view wires its numpad in <see cref="wireUpSelectionToNumpadCallback"/>).</summary>
+		void wireUpSelectedView(APortableView view, BindableLabelController controller) {
+			this.wireUpSelectionToNumpadCallback?.Invoke(controller, this.userUnits);
+		}
+
+		/// <summary>A load or support was hit on a result page's ruler of loads: the beam selects it.</summary>
+		public void onHitTestSomethingSelected(ixsavo.model.design.loads.IThingOnABeam thing) => this.beamInteractionController.startSelectedLoadMode(thing.id, true);
+		/// <summary>An empty place of a result page's ruler of loads was hit: the numpad session ends.</summary>
+		public void onEmptyRulerRegionSelected() => this.dismissCardAndNumpad();
+
+		// What the design view does for the geometry card and the beam panel: it sets these.
+		/// <summary>Opens the cross-section library (the geometry card's button).</summary>
+		public Action open_cross_section_library = () => { };
+		/// <summary>Starts adding a load or support (the beam panel's add button).</summary>
+		public Action addClicked = () => { };
+
+		/// <summary>The zoom at which the beam panel shows all of the beam: the beam view lays the beam out to its width, at scale 1.</summary>
+		public double zoomFromContent(bool animated) => 1;
+
+		public static class __defaults {
+			/// <summary>The aspect ratio (width / height) of a modal the beam panel shows over the beam.</summary>
+			public const double modal_view_target_aspect_ratio = 4 / 3.0;
+		}
+
+		// What the design screen's content views ask of the controller.
+		/// <summary>Whether the design screen runs on a phone.</summary>
+		public bool isMobileDevice => ViewFrame.isCurrentDeviceMobile;
+
+		/// <summary>After each calculation: the section's stress envelopes, the strengths and the checks (the shape card shows them).</summary>
+		/// <summary>Where the position ruler lies: over the diagram cards, in the coordinates of the view laid over them (null: over the moment card).</summary>
+		public jalrofen.drawing.rectangle? diagramsRulerFrame;
+
+		public Action<(max_internal_stress_vertical_plots?, limit_plot_vectors?, (deflection_checks, stress_checks)?)?> onSectionStressesChanged;
+
+		// What the home screen asks of the design screen: open a stored design, or start a blank one.
+		/// <summary>Opens the stored design with the id for editing; with updateModelProperties the view model and the
+		/// controllers' settings are loaded from it. A design not in the store throws FileNotFoundException.</summary>
+		public void openModel(string id, bool updateModelProperties) {
+			var maybeModel = this.persistenceService.ModelFileIO.get(id);
+			if(!maybeModel.hasOption) throw new FileNotFoundException("No stored design " + id, id);
+			this.readOnlyMode = false;
+			if(updateModelProperties) this.viewModelController.load(maybeModel.option);
+			else this.model.design = maybeModel.option;
+		}
+
+		/// <summary>Starts a blank design for editing.</summary>
+		public void CreateNewModel() {
+			this.readOnlyMode = false;
+			this.viewModelController.load(new BeamAnalysisFile());
+		}
+
+		/// <summary>The theme the design screen is drawn in (the screens it opens, the material library, take it).</summary>
+		public theme colorScheme => jalrofen.view.controls.Singleton.inst.ixsavoTheme;
+
+		// The load editor's (LoadEditView) way to the design: it changes a load of the design in place, then asks for it.
+		(BeamAnalysisFile design, string state) synchronized_;
+
+		/// <summary>When the design differs from what was last synchronized (a design is first seen as loaded), it
+		/// becomes the next revision, as an edit of the undo history, and is recalculated.</summary>
+		public void scheduleSynchronization() {
+			var design = this.designViewModel.file;
+			if(design == null) return;
+			var state = PersistenceLayer.Serialize(design);
+			if(!ReferenceEquals(this.synchronized_.design, design)) this.synchronized_ = (design, state);
+			if(this.synchronized_.state == state) return;
+			var edited = new BeamAnalysisFile(design);
+			this.history.pushEdit(design.revision, edited);
+			this.synchronized_ = (edited, PersistenceLayer.Serialize(edited));
+		}
+
+		// What a screen opened on the controller (the results screen) observes and tells it.
+		/// <summary>Told the design the controller stored as its next revision; a design deleted through it; the design its view model now holds.</summary>
+		public Action<BeamAnalysisModel> onModelSaved, onModelDeleted, onModelUpdated;
+
+		/// <summary>The working section dimensions (where the section templates start) changed: the section cards show the section anew.</summary>
+		public void onSectionPreferencesChanged(section_preferences preferences) => this.invalidateScrollViewGeometryCardsCallback(null);
+
+		// The design content's other diagram cards (the content hands them over with the shear, moment and deflection ones).
+		public SlopeDiagramView slopeDiagram;
+		public ShearStressDiagramView shearStressDiagram;
+		public TopBendingStressDiagramView topBendingStressDiagram;
+		public BottomBendingStressDiagramView bottomBendingStressDiagram;
+
+		/// <summary>The position ruler over the diagram cards (its model the screen's <see cref="rulerModel"/>): dragging it reads
+		/// the results at its place (the calculation's horizontalRulerX) and picks the equations' range there.</summary>
+		public DiagramsInteractionController diagramsInteractionController => field ??= rulerOver(this.diagramsView);
+		public readonly DiagramsView diagramsView = new DiagramsView();
+
+		DiagramsInteractionController rulerOver(DiagramsView view) {
+			var c = new DiagramsInteractionController { designViewController = this, view = view, invalidateHook = () => { }, rulerController = new RulerController { rulerView = view.rulerView } };
+			view.rulerView.leftPositionLabelController = new RulerEditLabelController { parentController = c };
+			view.rulerView.rightPositionLabelController = new RulerEditLabelController { parentController = c, isRightSideLabel = true };
+			c.rulerController.diagramsInteractionController = c;
+			c.rulerModel = this.rulerModel;
+			c.calculateRulerValues = () => {
+				this.calculationController.horizontalRulerX = this.rulerModel.position.value;
+				this.calculationController.onHorizontalRulerDirty();
+			};
+			c.onUpdateEquationRange = () => this.equationsSelectedRangeController?.updateCurrentPageAndRangesFromRulerPosition();
+			return c;
+		}
+
+		/// <summary>The ruler spans the beam over the diagram cards' width (the moment card's).</summary>
+		public void layoutRuler(value_with_units beamLength) {
+			this.diagramsView._layout(this.diagramsRulerFrame ?? this.momentDiagram?.frame ?? default);
+			this.diagramsInteractionController.setRange(0, beamLength);
+		}
+
+		/// <summary>Opens a stored revision of the design with the id read-only (as DesignViewController.viewRevisionStart does).</summary>
+		public void viewRevisionStart(string maybeId, string revisionId) {
+			var revision = this.persistenceService.loadObject<BeamAnalysisFile>(this.userContext, "design", maybeId, revisionId);
+			this.readOnlyMode = true;
+			this.viewModelController.load(revision);
+			UserStory.designRevisionViewed(this.userContext);
+		}
 	}
 }

@@ -13,6 +13,10 @@ using jalrofen.app;
 using ixsavo.model.calculation;
 using ixsavo.view.design.editor.diagrams.components;
 using vertical_table = ixsavo.model.plots.plot_model;
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using jalrofen.vectors;
 
 namespace ixsavo.view.design.controller {
 
@@ -81,6 +85,34 @@ namespace ixsavo.view.design.controller {
         public void applyRulerResults(DiagramsView view, vertical_pointer_results? pointerValues, LightweightUserUnitsFacade userUnits, number_display_formatting notation) {
             this.shear.applyResults(view, pointerValues?.shearStress, userUnits, notation);
             this.bending.applyResults(view, pointerValues?.normalStress, userUnits, notation);
+        }
+
+        /// <summary>Whether the plots show the largest stresses (else the smallest).</summary>
+        public bool isMax { get; set; } = true;
+
+        limit_plot_vectors? takenLimits;
+
+        /// <summary>Whether these limits are new since the last ones taken (and takes them).</summary>
+        bool shouldReload(ref limit_plot_vectors? limits) {
+            if (takenLimits != null && EqualityComparer<limit_plot_vectors?>.Default.Equals(takenLimits, limits)) return false;
+            takenLimits = limits;
+            return true;
+        }
+
+        /// <summary>Gives the group's plots the largest stress profile, and the smallest to its trailing plot when asked.</summary>
+        void applyDiagramStyle(PlotViewGroupHelper group, plot_layer layer, DiagramsInteractionController controller, plot_model? max, plot_model? min, bool shouldApplyToTrailingCompression) {
+            group.plotViews[0].setModel(max, null, default);
+            if (shouldApplyToTrailingCompression) group.plotViews[1].setModel(min, null, default);
+        }
+
+        /// <summary>A profile of zeros over the given number of rows.</summary>
+        static plot_model y_vectors_for(int rows) => new plot_model { x = new NumericVector(Enumerable.Range(0, rows).Select(i => (double)i).ToArray()), y = new NumericVector(rows), measurementType = MeasurementType.Pressure };
+
+        /// <summary>Makes a value for each row.</summary>
+        class map {
+            readonly Func<int, Vector> f;
+            public map(Func<int, Vector> f) { this.f = f; }
+            public List<Vector> toList(NumericValue rows) => Enumerable.Range(0, (int)rows.value).Select(f).ToList();
         }
     }
 

@@ -6,13 +6,17 @@ using jalrofen.config;
 using jalrofen.numerics;
 using ixsavo.model.design;
 using ixsavo.model.design.loads;
+using ixsavo.view.design.editor;
+using System;
+using jalrofen.view;
+using ixsavo.model.calculation;
 
 namespace ixsavo.view.design.controller {
 	/// <summary>
 	/// Don't reference this, use DesignViewModelController instead.
 	/// If doing any mutation at all, this should happen in one actor (thread), and there shouldn't exist any references to it which aren't mutations within that actor.
 	/// </summary>
-	partial class DesignViewModel {
+	class DesignViewModel : IModelWithUndo {
         string collection_ = null;
 		BeamAnalysisModel design_;
 		PersistedCrossSectionModel maybeCrossSectionModel_;
@@ -82,5 +86,42 @@ namespace ixsavo.view.design.controller {
 			foreach(var l in f.distributedLoads ?? new HashSet<LoadModelEx>()) { l.position1 = onBeam(l.position1); l.position2 = onBeam(l.position2); }
 			foreach(var s in f.supports ?? new HashSet<ConstraintModel>()) s.position = onBeam(s.position);
 		}
+
+		// What the diagrams read from the design screen's model: the settings they draw with.
+		public design_view_settings settings { get; } = new design_view_settings();
+
+		// What another product's design screen (DesignView) reads from and listens to on the model: its member, connection
+		// limits, report pages and their results (see OtherProductPanel). Nothing in this program raises these.
+		public OtherProductPanel dctmax, dcmax;
+		public readonly OtherProductPanel member = new OtherProductPanel(), bendingMember = new OtherProductPanel(),
+			plotRenderer = new OtherProductPanel(), reportBrowser = new OtherProductPanel();
+		public decimal designForcesSpan => member.span;
+		public readonly List<Action> modelChange = new List<Action>();
+		public readonly List<Action<object>> topBendingStressResults = new List<Action<object>>(), bottomBendingStressResults = new List<Action<object>>(),
+			shearResults = new List<Action<object>>(), deflectionResults = new List<Action<object>>();
+		public readonly (List<Action<(global::limitstate.load_combination, full_results, IBeamSetupModel)[]>> get, int _) bottomBendingStressDiagramSeries =
+			(new List<Action<(global::limitstate.load_combination, full_results, IBeamSetupModel)[]>>(), 0);
+		public readonly List<Action<limits_model>> bottomBendingStressDiagramLimits = new List<Action<limits_model>>();
+		public readonly List<Action<FocusableView>> useHostNavigationTapAction = new List<Action<FocusableView>>();
+
+		// The report pages are drawn anew (their diagram limits and page info follow the results) on the renderer.
+		public void updateBottomBendingStressDiagramLimitsIfNeeded() => plotRenderer.invalidate();
+		public void updateBottomBendingStressDiagramSeriesIfNeeded() => plotRenderer.invalidate();
+		public void updateShearDiagramLimitsIfNeeded() => plotRenderer.invalidate();
+		public void updateDeflectionDiagramLimitsIfNeeded() => plotRenderer.invalidate();
+		public void updateSlopeLimits() => plotRenderer.invalidate();
+		public void rebuildPageInfo() => plotRenderer.invalidate();
+		public void rebuildPageInfoFromTopBendingResults() => plotRenderer.invalidate();
+		public void rebuildPageInfoFromBottomBendingResults() => plotRenderer.invalidate();
+		public void rebuildPageInfoFromShearResults() => plotRenderer.invalidate();
+		public void rebuildPageInfoFromDeflectionResults() => plotRenderer.invalidate();
+
+		/// <summary>How the design screen's previous and next buttons look (as the home preview's plot buttons).</summary>
+		public Action<LabelButtonUIViewEx> leftRightButtonsStyleData => btn => {
+			var theme = ThemeController.instance.currentTheme;
+			btn.TextFont = new jalrofen.drawing.Font("", 12.0, jalrofen.drawing.FontStyle.Bold, null);
+			btn.BackgroundColor = theme.secondaryBackgroundColor;
+			btn.TextColor = theme.inputLabelTextColor;
+		};
     }
 }

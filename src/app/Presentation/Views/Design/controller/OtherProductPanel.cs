@@ -1,6 +1,10 @@
 using jalrofen.app;
 using jalrofen.config;
 using ixsavo.model.design;
+using System;
+using System.Collections.Generic;
+using jalrofen.view;
+using ixsavo.view.design.editor;
 
 namespace ixsavo.view.design.controller {
 	/// <summary>
@@ -8,7 +12,7 @@ namespace ixsavo.view.design.controller {
 	/// the load situations of other codes) that <see cref="BeamDesignViewController"/> still addresses but that this
 	/// program does not show: it keeps what it is given.
 	/// </summary>
-	partial class OtherProductPanel {
+	class OtherProductPanel {
 		public OtherProductPanel() { }
 		public OtherProductPanel(LightweightUserUnitsFacade userUnits) => this.userUnits = userUnits;
 
@@ -67,5 +71,74 @@ namespace ixsavo.view.design.controller {
 		public void offerNewRemoteVersionWithTitle(string title, LightweightUserUnitsFacade userUnits, bool force) {
 			if(force || maybeCurrentRemoteVersion == null) this.maybeCurrentRemoteVersion = new OtherProductPanel(userUnits);
 		}
+
+		// What the design screen (DesignView) of another product addresses: its report controllers (serviceability, bracing, design
+		// and connection limits) and their tables, its member model and report browser, its diagram strip and y axis, the screen's
+		// breakpoints and thresholds. This program has none of them: they keep what they are given and give nothing to show.
+		public static readonly OtherProductPanel screenOfOtherProduct = new OtherProductPanel();
+
+		public OtherProductPanel(OtherProductPanel strip) => this.diagramStrip = strip;
+		public OtherProductPanel(Tuple<string, double?, double?>[] table) => this.table = table;
+		public OtherProductPanel(double threshold, int ticks, double width, Action<OtherProductPanel, LightweightUserUnitsFacade> update) { }
+
+		// As a report controller: the design controller it belongs to, the strip and the table it shows.
+		public BeamDesignViewController parentViewController { get; set; }
+		public OtherProductPanel diagramStrip { get; set; }
+		public Tuple<string, double?, double?>[] table { get; set; }
+
+		// As the diagram strip: its diagrams; as the y axis: its view (empty here) and the view it scrolls with.
+		public DiagramView topBendingStressDiagram, bottomBendingStressDiagram, shearDiagram, shearStressDiagram, momentDiagram,
+			slopeDiagram, deflectionDiagram, tangentialLoadDiagram, tangentialStressDiagram;
+		public OtherProductPanel view => this;
+		public void create() { }
+		public APortableView mainView => field ??= created(new APortableView());
+		public OtherProductPanel slaveView { get; private set; }
+		public void setSlaveView(OtherProductPanel view) => this.slaveView = view;
+		static APortableView created(APortableView view) { view.create(); return view; }
+
+		// As the member model and its tables: no spans, forces or resistances; a table of its rows only.
+		public decimal span => 0m;
+		public OtherProductPanel force => this;
+		public OtherProductPanel Between(decimal from, decimal to) => this;
+		public void update((decimal, decimal) range, OtherProductPanel values, LightweightUserUnitsFacade units) { }
+		public static double? dctMaxResistance(DesignViewModel model) => null;
+		public static double? adjustedDCtMax(DesignViewModel model) => null;
+		public static double? dcmMaxResistance(DesignViewModel model) => null;
+		public static double? adjustedDCmMax(DesignViewModel model) => null;
+		public static Tuple<string, double?, double?>[] designTable(bool isMember, params Tuple<string, double?, double?>[] rows) => rows;
+		public static bool isMember(DesignViewModel model, OtherProductPanel member, LightweightUserUnitsFacade units) => member != null;
+		public static OtherProductPanel bendingService(DesignViewModel model) => null;
+		public static OtherProductPanel shearService(DesignViewModel model) => null;
+		public static OtherProductPanel bendingFlexibilityRange(OtherProductPanel member) => null;
+		public static OtherProductPanel shearFlexibilityRange(OtherProductPanel member) => null;
+		// As the strength report's prototype views: none before (head) or after (tail) the live loads.
+		public readonly List<OtherProductPanel> head = new List<OtherProductPanel>(), tail = new List<OtherProductPanel>();
+		public IPortableView headingView => mainView;
+		public readonly List<IPortableView> limitsViews = new List<IPortableView>();
+
+		// As the report browser: no report before or after.
+		public object previousReportModel { get; set; }
+		public object nextReportModel { get; set; }
+
+		// As the screen and its breakpoints: the screen is never wide enough for the right toolbar, never invalidated;
+		// no difference is too small to show.
+		public double extentf => 0;
+		public const double showRightToolbarExtent = double.MaxValue;
+		public OtherProductPanel invalidatef => this;
+		public void addListener(Action listener) { }
+		public void removeListener(Action listener) { }
+		public double lengthMinimumSignificantDifference, forceMinimumSignificantDifference, momentMinimumSignificantDifference;
+
+		// As the length labels' display-change hook: kept until unset.
+		public static Action<ixsavo.view.beam.BindableLabelController, LightweightUserUnitsFacade> onDisplayChange { get; private set; }
+		public static void setOnDisplayChange(Action<ixsavo.view.beam.BindableLabelController, LightweightUserUnitsFacade> handler) => onDisplayChange = handler;
+		public static void unsetOnDisplayChange(Action<ixsavo.view.beam.BindableLabelController, LightweightUserUnitsFacade> handler) { if(onDisplayChange == handler) onDisplayChange = null; }
+
+		// As the plot renderer: its zoom and transform, redrawn on request.
+		public double? zoom { get; set; } = 1;
+		public OtherProductPanel transform => this;
+		public double tx { get; set; }
+		public bool needsDisplay { get; private set; }
+		public void invalidate() => needsDisplay = true;
 	}
 }

@@ -1,11 +1,13 @@
 using System;
 using jalrofen.drawing;
 using jalrofen.view;
+using jalrofen.app;
+using jalrofen.core.config;
 
 namespace ixsavo.view.components
 {
 	/// <summary>A screen's top bar with a back button (the material library's).</summary>
-	partial class SimpleNavigationTopToolbar : APortableView
+	class SimpleNavigationTopToolbar : APortableView
 	{
 		/// <summary>The bar's back button: <see cref="onDown"/> runs when it is pressed.</summary>
 		public class back_button_view : RoundButtonUIViewEx
@@ -49,5 +51,14 @@ namespace ixsavo.view.components
 			back_button.frame = new rectangle(0, top, side, side);
 			base.LayoutSubviews();
 		}
+
+		// The bar as the settings screen sets it up: its user, its colors from the theme, what going back does, its title's label.
+		public user_context userContext { get; set; }
+
+		public theme theme { set { tintColor = value.textColor; } }
+
+		public Action onGoBack { set { back_button.onDown = value; } }
+
+		public readonly PortableLabelView titleLabel = new PortableLabelView();
 	}
 }

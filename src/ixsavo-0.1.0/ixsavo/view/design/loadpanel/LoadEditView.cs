@@ -27,7 +27,7 @@ using SI = beamer.localization;
 
 namespace ixsavo.view.design.loadpanel
 {
-    partial class LoadEditView : APortableView
+    class LoadEditView : APortableView
     {
         [MethodImpl (MethodImplOptions.NoInlining)]
         public LoadEditView()
@@ -438,5 +438,8 @@ namespace ixsavo.view.design.loadpanel
         void onHandleContextAction(string commandId)
         {
         }
+
+        /// <summary>The designation of the thing the view edits (its inputs are shown by it).</summary>
+        string id => _model?.designation;
     }
 }

@@ -15,12 +15,13 @@ using ixsavo.view.design.numpad;
 
 using ixsavo.model.design;
 using System.Runtime.CompilerServices;
+using System;
 
 namespace ixsavo.view.design.limitscard
 {
     using static ColorSpecification;
 
-    partial class LimitsCard : APortableView
+    class LimitsCard : APortableView
     {
         BeamDesignViewController _designViewController;
 
@@ -175,5 +176,23 @@ namespace ixsavo.view.design.limitscard
             header.Text = title;
             add(header);
         }
+
+        // The limits card stands on the design screen for another product's serviceability, design-limits and connection-limits
+        // views: it edits the limits with the design controller their controller (an OtherProductPanel) belongs to.
+        public LimitsCard()
+        {
+        }
+
+        public LimitsCard(OtherProductPanel controller)
+        {
+            designViewController = controller.parentViewController;
+        }
+
+        public OtherProductPanel serviceabilityController { set { designViewController = value.parentViewController; } }
+
+        public OtherProductPanel designLimitsController { set { designViewController = value.parentViewController; } }
+
+        /// <summary>The connection-limits table's rows the card was handed (this program has no connection limits).</summary>
+        public Tuple<string, double?, double?>[] rows { get; set; }
     }
 }

@@ -20,10 +20,11 @@ using ixsavo.view.design.editor;
 using ixsavo.view.design.editor.diagrams.components;
 using ixsavo.view.design.resultspanel;
 using ixsavo.view.design.shapeeditor;
+using jalrofen.drawing;
 
 namespace ixsavo.view.design.resultspanel
 {
-    internal abstract partial class ChartPage : PortableVerticalScrollView
+    internal abstract class ChartPage : PortableVerticalScrollView
     {
         protected SimpleNavigationTopToolbar topToolbar;
         protected DesignDiagramsView diagramsView;
@@ -190,5 +191,46 @@ namespace ixsavo.view.design.resultspanel
         {
             diagramsView?.verifiedPointersViewsHost?.triggerClearInteractionConditionally(excludedView);
         }
+
+		/// <summary>The page's own area, from its origin.</summary>
+		new rectangle bounds => new rectangle(0, 0, frame.width, frame.height);
+		/// <summary>Where along the beam the user points (the diagrams mark it): kept, and the diagrams redrawn.</summary>
+		protected ixsavo.model.calculation.horizontal_pointer_results? pointer;
+		public void receiveProps(ixsavo.model.calculation.horizontal_pointer_results? update) { pointer = update; diagramsView?.invalidate(); }
+		/// <summary>The panel's updates for the stress pages: the stress plots and their limits; the ruler with the vertical pointer.</summary>
+		public void receivePropsUpdate((ixsavo.model.plots.internal_stress_vertical_plots?, ixsavo.model.plots.max_internal_stress_vertical_plots?, ixsavo.model.plots.limit_plot_vectors?, (limitchecks.deflection_checks, limitchecks.stress_checks)?) update) => receiveProps(update);
+		public void receivePropsUpdate((ixsavo.view.design.bottomruler.PlotsBottomRulerViewModel ruler, ixsavo.model.calculation.vertical_pointer_results? pointer) update) { receiveProps(update.ruler); receiveProps(update.pointer); }
+
+		/// <summary>What the page draws, and the equations of its ranges.</summary>
+		protected readonly ixsavo.model.calculation.diagrams.new_diagram.chart_diagram diagram = new();
+		protected readonly page_equations equations = new();
+		protected class page_equations
+		{
+			public (ixsavo.model.solver.SubProblem, ixsavo.model.equations.EquationPartition)[] ranges;
+			public void receiveProps((ixsavo.model.solver.SubProblem, ixsavo.model.equations.EquationPartition)[] ranges) => this.ranges = ranges;
+		}
+		/// <summary>Where the diagram's ranges end, along the beam in the user's units.</summary>
+		protected double[] limitsCoordTransform;
+		/// <summary>From a place along the beam (internal units) to its x on the page's diagram.</summary>
+		protected System.Func<double, double> coord_transform => x =>
+		{
+			var area = diagramsView?.diagramArea ?? new rectangle();
+			var (l, r) = diagram.extent;
+			return r > l ? area.x + (x - l) / (r - l) * area.width : area.x;
+		};
+		/// <summary>The horizontal ruler's reading, at its x on the diagram.</summary>
+		protected ixsavo.model.calculation.horizontal_pointer_results? pointerOnDiagram;
+		protected void horizontal_pointer_diagram_update(ixsavo.model.calculation.horizontal_pointer_results? update) { pointerOnDiagram = update; diagramsView?.invalidate(); }
+		/// <summary>The page's diagram of the section's shear stresses at the ruler (the given ones, else the update's), with the equations of the ranges.</summary>
+		protected void new_diagram(jalrofen.config.LightweightUserUnitsFacade userUnits, bool? subproblems_absolute_coords, ixsavo.view.design.controller.diagrams_update update = null,
+			(ixsavo.model.solver.SubProblem, ixsavo.model.equations.EquationPartition)[] rules = null, ixsavo.view.design.controller.internal_stress_vectors max_int_stress_vec = null)
+		{
+			equations.receiveProps(rules ?? update?.rules.equation_system);
+			var stresses = max_int_stress_vec ?? update?.max_int_stress_vec;
+			if (stresses?.internal_stress_vertical_plots == null) return;
+			var indexed = ixsavo.model.calculation.diagrams.new_diagram.NewDiagram.variable_name(title)
+				.internal_stress_diagram(stresses.internal_stress_vertical_plots, stresses.max_internal_stress_vertical_plots, stresses.limit_plot_vectors, shear: true);
+			ixsavo.model.calculation.diagrams.new_diagram.IndexedDiagramUpdate.process(indexed, diagram, userUnits, userUnits.notation);
+		}
     }
 }

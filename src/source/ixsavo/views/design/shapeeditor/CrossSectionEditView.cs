@@ -19,6 +19,7 @@ using ixsavo.view.beam;
 using ixsavo.view.design.controller;
 using ixsavo.view.design.diagrams;
 using ixsavo.view.design.editor.diagrams.components;
+using System.Linq;
 
 namespace ixsavo.view.design.shapeeditor
 {
@@ -233,5 +234,69 @@ namespace ixsavo.view.design.shapeeditor
 
             beamSpriteRotationAnimation(rotationStart, rotationTarget);
         }
+
+		/// <summary>The view's own area, from its origin.</summary>
+		new rectangle bounds => new rectangle(0, 0, frame.width, frame.height);
+
+		/// <summary>The section's outline as drawn (turned by the rotation), and the size it is fitted by.</summary>
+		path crossSectionPath;
+		double rasterizer_resolution;
+
+		readonly graphics_invalidation_controller graphicsInvalidationController = new graphics_invalidation_controller();
+
+		rectangle? laidOutBounds;
+
+		/// <summary>Lays the labels and the rotate button out again when the view's size changed.</summary>
+		void boundsChanged()
+		{
+			if (bounds.width == laidOutBounds?.width && bounds.height == laidOutBounds?.height) return;
+			laidOutBounds = bounds;
+			LayoutSubviews();
+		}
+
+		/// <summary>The background, and the section's outline fitted inside the insets (y up).</summary>
+		void PaintBackground(IGraphics g)
+		{
+			g.fillRect(bounds, backgroundColor);
+			if (crossSectionPath == null || rasterizer_resolution <= 0) return;
+			var inset = shapeInset;
+			var k = Math.Min(bounds.width, bounds.height) > 2 * inset ? (Math.Min(bounds.width, bounds.height) - 2 * inset) / rasterizer_resolution : 0;
+			var box = crossSectionPath.bounding_box;
+			var fitted = crossSectionPath.translate(new jalrofen.vectors.Vector(-(box.x + box.width / 2), -(box.y + box.height / 2)))
+				.scale(k, -k, vertex.zero).translate(new jalrofen.vectors.Vector(bounds.width / 2, bounds.height / 2));
+			g.FillDrawPath(new SolidBrush(theme.plotViewShapeColor), new Pen(theme.inputTextColor, 1), fitted.Render());
+		}
+
+		/// <summary>Shows the shape, turned as the design has it; a new shape gets a label for each of its dimensions, bound to it.</summary>
+		public void setModel(CrossSectionShapeModel model)
+		{
+			if (model != highLevelModel)
+			{
+				highLevelModel = model;
+				modelBindings = CrossSectionViewControllerFactory.Instance.controllerFor(model).getBindings();
+				labels = Enumerable.Range(0, modelBindings.Length).ToDictionary(i => i.ToString(), i => labelFor(modelBindings[i]));
+				laidOutBounds = null;
+			}
+			_rotation = _designViewController.model.getRotationDegreesClockwiseIntValue();
+			updateViewRasterizedPath();
+			invalidate();
+		}
+
+		/// <summary>A dimension's label: the numpad writes the dimension into the shape, and the design takes the shape.</summary>
+		CrossSectionLabelController labelFor(CrossSectionModelBinding binding) => new CrossSectionLabelController {
+			modelBinding = binding, designViewController = _designViewController, onInvalidate = invalidate,
+			updateModel = value => { binding.write(highLevelModel, value); commitShape(); },
+		};
+
+		/// <summary>The design takes the shape as edited (its dimensions, its rotation).</summary>
+		void commitShape() => _designViewController.editController.handleCustomCrossSectionDimensions(this, highLevelModel, _rotation, true);
+
+		/// <summary>A touch on a dimension's label starts (or moves) the numpad session on it; a touch off the labels ends the session on one of them.</summary>
+		void touchLabel(touch_args args)
+		{
+			var hit = labels.Values.FirstOrDefault(l => l.Label.maybeHitRegion?.IntersectsWith(new rectangle(args.location.x, args.location.y, 0, 0)) == true);
+			if (hit != null || labels.ContainsValue(_designViewController.numpadController as CrossSectionLabelController))
+				_designViewController.triggerStartOrTransferNumpadMode(hit == null ? null : this, hit?.Label.maybeHitRegion, hit, this);
+		}
     }
 }

@@ -11,7 +11,7 @@ using ixsavo.view.design.controller;
 
 namespace ixsavo.view.design.shapeeditor
 {
-    partial class CrossSectionLabelController : BindableLabelController
+    class CrossSectionLabelController : BindableLabelController
     {
         CrossSectionModelBinding _modelBinding;
         Action<value_with_units> _updateModel;
@@ -59,5 +59,41 @@ namespace ixsavo.view.design.shapeeditor
 
             _updateModel?.Invoke(new value_with_units(value, units));
         }
+
+		/// <summary>The shape's frame the dimension spans, and whether the label stands under it (a width) or beside it (a height).</summary>
+		rectangle _dimensionFrame;
+		bool _below;
+
+		public void invertVerticalFrame(rectangle frame) { _dimensionFrame = frame; _below = true; }
+		public void invertHorizontalFrame(rectangle frame) { _dimensionFrame = frame; _below = false; }
+
+		/// <summary>Centres the label under (or beside) the dimension's frame, kept inside the view.</summary>
+		public void layout(rectangle bounds)
+		{
+			var f = _dimensionFrame;
+			var x = _below ? f.x + f.width / 2 : Math.Min(f.x + f.width + 24, bounds.x + bounds.width - 24);
+			var y = _below ? Math.Min(f.y + f.height + 12, bounds.y + bounds.height - 12) : f.y + f.height / 2;
+			LabelLayout = LabelLayout.getScreenCentered(x, y, 0, 0, allowDrift: false, nudgeDirectionUp: false);
+			updateScreenPosition();
+		}
+
+		/// <summary>Draws the dimension the label is bound to, with its units.</summary>
+		public void paint(IGraphics g)
+		{
+			MarkerValue = _modelBinding.getter();
+			Label.nextState.labelRenderInfo.text = displayValue + " " + displayUnits;
+			Label.nextState.labelRenderInfo.color = ThemeController.instance.currentTheme.inputTextColor;
+			Label.layoutText(null);
+			Label.draw(g);
+		}
+
+		/// <summary>Whether the label is being edited.</summary>
+		public bool isUIActive => hasFocus;
+
+		public void resetInteraction()
+		{
+			hasFocus = false;
+			onStopEditing();
+		}
     }
 }

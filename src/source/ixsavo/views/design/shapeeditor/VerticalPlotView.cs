@@ -5,6 +5,9 @@ using jalrofen.diagram;
 using jalrofen.drawing;
 using jalrofen.vectors;
 using jalrofen.view;
+using System;
+using System.Collections.Generic;
+using jalrofen.numerics;
 
 namespace ixsavo.view.design.shapeeditor
 {
@@ -63,6 +66,34 @@ namespace ixsavo.view.design.shapeeditor
             }
 
             g.EndClip();
+        }
+
+        protected jalrofen.core.config.theme theme => ThemeController.instance.currentTheme;
+
+        /// <summary>The view's own area, from its origin.</summary>
+        new rectangle bounds => new rectangle(0, 0, frame.width, frame.height);
+
+        protected Vector origin => bounds.origin;
+
+        /// <summary>The curves the plot draws (CustomPlotView builds them from the section's stress profiles).</summary>
+        protected readonly List<plot_data> datas = new List<plot_data>();
+
+        /// <summary>Each curve as a closed area: x in points from the zero line, y from 1 (the section's top) to -1 (its bottom).</summary>
+        Dictionary<plot_data, path> dataPaths = new Dictionary<plot_data, path>();
+
+        /// <summary>Where the zero line and the section's top stand, in the view's [-1, 1] coordinates: the middle for curves of both signs, else the left edge.</summary>
+        Vector originInVector = new Vector(-1, 1);
+
+        protected void PaintBackground(IGraphics g) => g.fillRect(bounds, backgroundColor);
+
+        /// <summary>Lays the curves out for the view's present size.</summary>
+        protected void boundsChanged()
+        {
+            var signed = datas.Any(d => d.signed);
+            var width = signed ? frame.width / 2 : frame.width;
+            originInVector = new Vector(signed ? 0 : -1, 1);
+            dataPaths = datas.ToDictionary(d => d, d => new path(
+                new[] { new point(0, d.points[0].y) }.Concat(d.points.Select(p => new point(p.x * width, p.y))).Append(new point(0, d.points[d.points.Length - 1].y)).ToArray()));
         }
     }
 }

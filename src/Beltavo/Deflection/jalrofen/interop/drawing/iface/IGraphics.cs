@@ -1,11 +1,12 @@
 using System;
+using System.Collections.Generic;
 
 namespace jalrofen.drawing {
     /// <summary>
     /// The portable drawing surface: the screens draw through it, OsxGraphics puts it on a CGContext and
     /// SvgGraphics writes it as SVG.
     /// </summary>
-    internal partial interface IGraphics : IDisposable {
+    internal interface IGraphics : IDisposable {
         int? LogicalWidth { get; }
         int? LogicalHeight { get; }
         double? LogicalScale { get; }
@@ -62,5 +63,8 @@ namespace jalrofen.drawing {
         void translate(double x, double y) => TranslateTransform(x, y);
         void translate(point p) => TranslateTransform(p.x, p.y);
         void scale(double x, double y) => ScaleTransform(x, y);
+
+        /// <summary>How a shape built on a <see cref="canvas_context"/> is drawn: outlined, or filled and outlined.</summary>
+        enum drawStyle { stroke, primary }
     }
 }

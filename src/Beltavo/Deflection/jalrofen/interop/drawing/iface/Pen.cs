@@ -87,5 +87,8 @@ namespace jalrofen.drawing {
                 endCap = value;
             }
         }
+
+        /// <summary>The frame editor gives a pen back when done with it; pens are not pooled here, so nothing is kept.</summary>
+        public void recycle() { }
     }
 }

@@ -38,10 +38,14 @@ using LengthUnitsBindableLabelController = ixsavo.view.design.controller.OtherPr
 using IMemberEngineeringModel = ixsavo.view.design.controller.OtherProductPanel;
 using Breakpoints = ixsavo.view.design.controller.OtherProductPanel;
 using Tweak = jalrofen.Tweak;
+using jalrofen.app;
+using jalrofen.core.config;
+using ixsavo.view.design.materialcard;
+using ixsavo.view.materiallibrary;
 
 namespace ixsavo.view.design.editor
 {
-	partial class DesignView : PortableGroupView
+	class DesignView : PortableGroupView
 	{
 		jalrofen.app.user_context _userContext;
 
@@ -793,6 +797,103 @@ namespace ixsavo.view.design.editor
 
 		void onFourthDiagramTap(jalrofen.view.IPortableView a)
 		{
+		}
+
+		/// <summary>The width of the results panel at the screen's right edge.</summary>
+		const double resultsPanelWidth = 320;
+
+		/// <summary>The left and right buttons' place: their padding and width.</summary>
+		static class LeftRightButton
+		{
+			public const double contentPadding = 8, width = 32;
+		}
+
+		/// <summary>Whether a tap on the screen (not taken by a view on it) releases the focus.</summary>
+		bool releaseFocusOnTap;
+
+		protected override void touchesEnded(touch_args args)
+		{
+			if(releaseFocusOnTap)
+				releaseFocus();
+		}
+
+		/// <summary>The views whose taps the screen listens to: the left and right buttons.</summary>
+		LabelButtonUIViewEx[] receiveTap => new[] { leftButton, rightButton };
+
+		void addListener(LabelButtonUIViewEx[] views, Action<IPortableView> onTap)
+		{
+			foreach(var view in views)
+				view.onClick += onTap;
+		}
+
+		void removeListener(LabelButtonUIViewEx[] views, Action<IPortableView> onTap)
+		{
+			foreach(var view in views)
+				view.onClick -= onTap;
+		}
+
+		/// <summary>The design controller handed to the screen (PortableController.setContext) is the one it edits with.</summary>
+		public override void setModel(object model)
+		{
+			appController = (BeamDesignViewController)model;
+			base.setModel(model);
+		}
+
+		/// <summary>The value when the design has one (null: the limit does not apply to it); logged when it has none.</summary>
+		static OtherProductPanel gvs(OtherProductPanel value, double threshold, jalrofen.numerics.unit_info units, Action<string> log, string name)
+		{
+			if(value == null)
+				log(name + ": none");
+			return value;
+		}
+
+		static void logger(string message) => System.Diagnostics.Debug.WriteLine(message);
+
+		static void background(Action work) => System.Threading.Tasks.Task.Run(work);
+
+		static void nop()
+		{
+		}
+
+		static double max(double a, double b) => Math.Max(a, b);
+
+		static double sqrt(double v) => Math.Sqrt(v);
+
+		const double PI = Math.PI;
+
+		/// <summary>The design controller works in the screen's user context; the numpad edits the label the controller's numpad
+		/// session is on, and asks for the layout when it starts or ends; the equations page marks that label.</summary>
+		void wireController()
+		{
+			_appController.userContext = _userContext;
+
+			_appController.userUnits = _userContext.units;
+
+			_appController.notation = _userContext.numberDisplayNotation;
+
+			_appController.flipMoment = _userContext.flipMomentSign;
+
+			_appController.equationsView.designViewController = _appController;
+
+			addSubviews(numpad);
+
+			numpad.relayoutRequest = handleNumpadLayoutRequest;
+
+			_appController.wireUpSelectionToNumpadCallback = numpad.wireUpSelectionToNumpad;
+
+			_appController.unwireSelectionFromNumpadCallback = numpad.unwireSelectionFromNumpad;
+		}
+
+		/// <summary>The cards' library buttons open the section and material libraries over the design screen; the libraries
+		/// reach the design's controller as the user's service (what a pick in them edits).</summary>
+		void openLibrariesFromCards()
+		{
+			_userContext.AddService(_appController);
+			_appController.open_cross_section_library = () => Platform.Current.UIFramework.pushp<DeflectionCrossSectionsActivity>(_userContext, null, new activity_props());
+			_appController.openView = view => {
+				if(view == view_descriptor.material_library)
+					Platform.Current.UIFramework.pushp<MaterialActivity>(_userContext, null, new activity_props());
+			};
 		}
 	}
 

@@ -3,7 +3,7 @@ using System;
 namespace jalrofen.util
 {
 	/// <summary>Checks whose failure is a bug: they throw.</summary>
-	internal static partial class assertions
+	internal static class assertions
 	{
 		/// <summary>checkedValue is the value; isSet whether it is not null.</summary>
 		public static void AssertNotNull<T>(T value, out T checkedValue, out bool isSet)
@@ -16,5 +16,8 @@ namespace jalrofen.util
 
 		/// <summary>Fails; typed so that it can stand where a value of T is expected.</summary>
 		public static T Die<T>(string message) => throw new InvalidOperationException(message);
+
+		/// <summary>The value; fails when there is none.</summary>
+		public static T ensure<T>(T? value) where T : struct => value ?? Die<T>("ensure: no value");
 	}
 }

@@ -35,7 +35,7 @@ namespace ixsavo.view.design.bottomruler
 		}
 	}
 
-	partial class PlotsBottomRulerViewModel
+	class PlotsBottomRulerViewModel
 	{
 		string leftText, rightText, leftMostText, rightMostText;
 		bool absoluteScale;
@@ -53,5 +53,9 @@ namespace ixsavo.view.design.bottomruler
 		public bool displayAboluteScale { [MethodImpl(MethodImplOptions.NoInlining)] get { return absoluteScale; } [MethodImpl(MethodImplOptions.NoInlining)] set { absoluteScale = value; } }
 		
 		public string leftCaption { [MethodImpl(MethodImplOptions.NoInlining)] get { return leftCaptionText; } [MethodImpl(MethodImplOptions.NoInlining)] set { leftCaptionText = value; } }
+
+		/// <summary>The user's units the ruler is written in, and whether it is drawn.</summary>
+		public jalrofen.config.LightweightUserUnitsFacade userUnits;
+		public bool render = true;
 	}
 }

@@ -36,13 +36,14 @@ using ixsavo.view.design.checklayout;
 using ixsavo.view.contexts.db;
 using ixsavo.view.design.loading.incidentalload;
 using ixsavo.view.design.numpad;
+using System;
 
 
 namespace ixsavo.view.design.bracingcard
 {
 	using value_with_units = jalrofen.numerics.value_with_units;
 
-	partial class BracingCard : APortableView
+	class BracingCard : APortableView
 
 	{		
 		LightweightUserUnitsFacade userUnits_;
@@ -127,5 +128,15 @@ namespace ixsavo.view.design.bracingcard
 		{
 			controller?.editController.handleUnbracedLengthValueWrite(this, value);
 		}
+
+		// The bracing card stands on the design screen for another product's shear and flange bracing views (their controllers
+		// are OtherProductPanels); that product's strength-report prototypes have no counterpart here: there are none.
+		public OtherProductPanel shearBracingController { set { designViewController = value.parentViewController; } }
+
+		public OtherProductPanel flangeBracingController { set { designViewController = value.parentViewController; } }
+
+		public static OtherProductPanel prototypes(OtherProductPanel member, Func<LightweightUserUnitsFacade, OtherProductPanel> limits, OtherProductPanel service,
+			OtherProductPanel thresholds, Func<DesignViewModel, DesignViewModel, int, decimal> span, Func<OtherProductPanel> range, LightweightUserUnitsFacade units)
+			=> new OtherProductPanel();
 	}
 }

@@ -29,6 +29,7 @@ using beamer.common.math;
 using react.observable;
 using Beamer.YAML;
 using react;
+using System;
 
 
 namespace ixsavo.view.design.casespanel
@@ -72,7 +73,7 @@ namespace ixsavo.view.design.casespanel
 		}
 	}
 	
-	partial class BeamPanel : PortableListView<string,beam_cell_view_data>
+	class BeamPanel : PortableListView<string,beam_cell_view_data>
 	{
 		FrameDesignViewController frameController;
 
@@ -113,5 +114,15 @@ namespace ixsavo.view.design.casespanel
 		{
 
 		}
+
+		// What the frame editor's tool panel asks of the list of the frame's beams.
+		/// <summary>A beam's material (its cell and render hint) or section button was picked: the tool panel opens the library.</summary>
+		public event Action<PortableCellView, string> onUserSelectedMaterial;
+		public event Action<LabelButtonUIViewEx> onSelectCrossSection;
+
+		public readonly frame_member_loads loadCasesPanel = new frame_member_loads();
+
+		/// <summary>The beams the panel is about (the selected members).</summary>
+		public void receiveBeams_target(beam_cell_view_data[] beams) => receiveProps(beams);
 	}
 }

@@ -15,7 +15,7 @@ using ixsavo.view.eurocodes;
 
 namespace ixsavo.view.design.diagrams
 {
-	partial class PlotSettings
+	class PlotSettings
 	{
 		bool textureEnabled, texturePositive, textureNegative, textureArrowHeads;
 		string positiveSuffixText, negativeSuffixText;
@@ -30,5 +30,8 @@ namespace ixsavo.view.design.diagrams
 		public string negativeSuffix {[MethodImpl(MethodImplOptions.NoInlining)] get { return negativeSuffixText; } [MethodImpl(MethodImplOptions.NoInlining)] set { negativeSuffixText = value; } }
 
 		public color subcaptionColor {[MethodImpl(MethodImplOptions.NoInlining)] get { return subcaptionColorValue; } [MethodImpl(MethodImplOptions.NoInlining)] set { subcaptionColorValue = value; } }
+
+		/// <summary>The lines the plot draws (the stress diagrams ask for the tangential stress).</summary>
+		public PlotLineType[] seriesTypes { get; set; }
 	}
 }

@@ -1,7 +1,7 @@
 namespace ixsavo.view.design.editor
 {
 	/// <summary>The diagram cards' captions and their empty reading.</summary>
-	static partial class UIConstants
+	static class UIConstants
 	{
 		public const string shearDiagramCaption = "Shear", shearDiagramSubcaption = "V";
 		public const string momentDiagramCaption = "Moment", momentDiagramSubcaption = "M";
@@ -12,6 +12,13 @@ namespace ixsavo.view.design.editor
 
 		/// <summary>No reading at the ruler (no results).</summary>
 		public static readonly PlotShearResults emptyPointResultUpdate = new PlotShearResults();
+
+		// The design screen's button texts, header texts and measures.
+		public const string previousButtonText = "Previous", nextButtonText = "Next";
+		public const string designViewReportsHeaderText = "Reports", designViewFieldTripHeaderText = "Limits",
+			designViewDeadLoadHeaderText = "Dead load", designViewLiveLoadHeaderText = "Live load",
+			designViewConnectionHeaderText = "Connection", designViewBendingHeaderText = "Bending", designViewShearHeaderText = "Shear";
+		public const double bubbleGroupHeight = 24, diagramYAxisWidth = 48;
 	}
 
 	/// <summary>The results panel's pages a diagram opens on.</summary>

@@ -5,7 +5,7 @@ namespace ixsavo.model.calculation
     /// a value jumps (a point load, a support) the plain fields hold the value just right of x (just left at the
     /// right end of the beam), the *Left fields the value just left of x.
     /// </summary>
-    internal partial struct horizontal_pointer_results
+    internal struct horizontal_pointer_results
     {
         public double x;
         public double shear;
@@ -19,5 +19,9 @@ namespace ixsavo.model.calculation
 
         /// <summary>Index of the span (sub-problem) that x falls in.</summary>
         public int subProblemIndex;
+
+        /// <summary>The bending stress at x at the section's extreme fibre (moment over the elastic section modulus),
+        /// what the top and bottom bending stress diagrams show; 0 where the reading was made without the section.</summary>
+        public double bendingStress;
     }
 }

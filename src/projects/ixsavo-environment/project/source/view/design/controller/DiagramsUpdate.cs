@@ -7,10 +7,14 @@ using ixsavo.model.equations;
 using ixsavo.model.plots;
 using ixsavo.model.solver;
 using ixsavo.view.design.diagrams;
+using System;
+using System.Linq;
+using ixsavo.model.design;
+using beamer.crosssection;
 
 namespace ixsavo.view.design.controller
 {
-    internal partial class diagrams_update
+    internal class diagrams_update
     {
         public value_with_units beamLength { get; set; }
         public number_display_formatting notation { get; set; }
@@ -56,6 +60,12 @@ namespace ixsavo.view.design.controller
             max_int_stress_vec = this.max_int_stress_vec;
             rules = this.rules;
         }
+
+        /// <summary>The design calculated: its section and material give the section's stresses.</summary>
+        public BeamAnalysisFile design;
+
+        /// <summary>The same calculation read at another place of the ruler (its section stresses worked out anew).</summary>
+        public diagrams_update atRuler(ruler_results rulerResults) => new diagrams_update { beamLength = beamLength, notation = notation, userUnits = userUnits, flipMoment = flipMoment, results = results, rulerResults = rulerResults, design = design };
     }
 
     internal readonly record struct equation_rules((SubProblem, EquationPartition)[] equation_system);
@@ -77,7 +87,7 @@ namespace ixsavo.view.design.controller
     /// The curves of the result pages: shear (SX) and moment (MX) along the beam from the calculation, and the section's
     /// stresses at the ruler, their envelopes and limits (null until they are worked out).
     /// </summary>
-    internal partial class internal_stress_vectors
+    internal class internal_stress_vectors
     {
         public variable_plot max_SX, max_MX;
         public internal_stress_vertical_plots? internal_stress_vertical_plots;
@@ -94,6 +104,57 @@ namespace ixsavo.view.design.controller
                 v.addSectionStresses(a.resultsSummary, design, pointer);
             }
             return v;
+        }
+
+        /// <summary>
+        /// The section's stresses over its height (with a section outline to work them from): at the ruler the larger and the
+        /// smaller of both sides' stresses, the envelopes under the largest moment each way and the largest shear, and the
+        /// material's strengths (bending: tension, then compression negative; shear).
+        /// </summary>
+        void addSectionStresses(results_summary? summary, BeamAnalysisFile design, horizontal_pointer_results? pointer)
+        {
+            var section = multipliersOf(design);
+            if (section == null || summary is not results_summary s) return;
+            var heights = new NumericVector(section.y);
+            plot_model profile(double[] m, double a, double b, Func<double, double, double> pick) =>
+                new plot_model { x = heights, y = new NumericVector(m.Select(v => pick(v * a, v * b)).ToArray()), measurementType = MeasurementType.Pressure };
+            this.max_internal_stress_vertical_plots = new max_internal_stress_vertical_plots
+            {
+                crossSectionNormalStressProfilePos = profile(section.normal, s.maxMoment.value, s.maxMoment.value, Math.Max),
+                crossSectionNormalStressProfileNeg = profile(section.normal, s.minMoment.value, s.minMoment.value, Math.Max),
+                crossSectionShearStressProfile = profile(section.shear, s.maxAbsShear.value, s.maxAbsShear.value, Math.Max),
+            };
+            if (pointer is horizontal_pointer_results p)
+                this.internal_stress_vertical_plots = new internal_stress_vertical_plots
+                {
+                    max_normal_stress = profile(section.normal, p.moment, p.momentLeft, Math.Max),
+                    min_normal_stress = profile(section.normal, p.moment, p.momentLeft, Math.Min),
+                    max_shear_stress = profile(section.shear, p.shear, p.shearLeft, Math.Max),
+                    min_shear_stress = profile(section.shear, p.shear, p.shearLeft, Math.Min),
+                };
+            var material = design.material;
+            double? tension = (material?.bendingStrength ?? material?.yieldStrength)?.value, compression = material?.negativeBendingStrength?.value ?? tension;
+            this.limit_plot_vectors = new limit_plot_vectors
+            {
+                bendingStrength = tension > 0 ? new NumericVector(tension.Value, -compression.Value) : null,
+                shearStrength = material?.shearStrength?.value > 0 ? new NumericVector(material.shearStrength.Value.value) : null,
+            };
+        }
+
+        /// <summary>The stress multipliers of the design's section: from the outline of its own section file, else of its library section; none without either.</summary>
+        static stress_profile_multipliers multipliersOf(BeamAnalysisFile design)
+        {
+            var id = design?.crossSection?.reference?.id;
+            var stored = id == null ? null : jalrofen.app.PersistenceService.Default?.SectionFileIO.get(id);
+            var paths = stored != null && stored.hasOption && stored.option.paths?.Length > 0
+                ? stored.option.paths.Select(path => path.Select(q => new jalrofen.drawing.point(q[0], q[1])).ToArray()).ToArray()
+                : ixsavo.view.design.editor.diagram_limit_checks.section(design) is beamer.crosssection.info.ShapeInfo info ? shapeModel(info)?.getPaths() : null;
+            return paths == null ? null : InternalStressProfileMultipliers.calculate(paths, design.getRotationDegreesClockwiseIntValue());
+        }
+
+        static beamer.model.crosssection.CrossSectionShapeModel shapeModel(beamer.crosssection.info.ShapeInfo info)
+        {
+            try { return beamer.util.CrossSectionHelper.shapeModelFor(info); } catch (ArgumentException) { return null; }
         }
     }
 }

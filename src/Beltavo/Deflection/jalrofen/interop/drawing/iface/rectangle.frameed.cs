@@ -1,5 +1,0 @@
-namespace jalrofen.drawing {
-    internal partial struct rectangle {
-        public double area => Width * Height;
-    }
-}

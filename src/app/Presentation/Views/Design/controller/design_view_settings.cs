@@ -1,0 +1,8 @@
+using ixsavo.view.design.diagrams;
+
+namespace ixsavo.view.design.controller {
+	/// <summary>How the design screen draws: each diagram starts from its own copy of the plots' default settings.</summary>
+	class design_view_settings {
+		public PlotSettings plotSettings => new PlotSettings();
+	}
+}

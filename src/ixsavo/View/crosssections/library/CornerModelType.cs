@@ -1,0 +1,7 @@
+using System;
+using System.Collections.Generic;
+
+namespace ixsavo.view.crosssections.library
+{
+    enum CornerModelType { Standard }
+}

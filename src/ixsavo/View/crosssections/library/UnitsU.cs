@@ -1,0 +1,10 @@
+using System.Collections.Generic;
+using System.Linq;
+
+namespace beamer.common.model.unit
+{
+    static class UnitsU
+    {
+        public static jalrofen.config.LightweightUserUnitsFacade caree2_default() => jalrofen.config.LightweightUserUnitsFacade._default;
+    }
+}

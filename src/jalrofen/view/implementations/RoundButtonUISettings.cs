@@ -1,0 +1,8 @@
+namespace jalrofen.view
+{
+	class RoundButtonUISettings
+	{
+		public RoundButtonUIMode mode;
+		public string text;
+	}
+}

@@ -1,7 +1,0 @@
-namespace beamer.localization
-{
-    static partial class Strings
-    {
-        public const string SettingsTitle = "Settings";
-    }
-}
