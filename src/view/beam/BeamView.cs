@@ -380,7 +380,11 @@ namespace ixsavo.view.beam {
 		}
 		
 		void setReadOnlyViewProperties(ixsavo.view.beam.controller.AbstractLoadOrSupportInteractionController[] loads) {
-			
+			beamA = new Vector (beamA.X, view_height / 2 + readOnlyHeightAdjustment);
+			beamB = new Vector (beamB.X, beamA.Y);
+			_layout (renderFrame);
+			foreach (var load in loads)
+				load.loadView.magnitudeMarker.hidden = labelVisibility == LabelVisibility.Invisible;
 		}
 		
 		public ixsavo.view.beam.controller.AbstractLoadOrSupportInteractionController[] allLoadsSorted {
@@ -408,6 +412,8 @@ namespace ixsavo.view.beam {
 				var loads = allLoadsSorted;
 				setReadOnlyViewProperties (loads);
 				drawBoundingBoxes (g, loads);
+				drawBeam (graphicsFactory, g);
+				drawLoads (g, loads);
 				break;
 			}
 			
