@@ -26,6 +26,7 @@ namespace LegacyDataTypes { }
 namespace Model { }
 namespace MoreLinq { }
 namespace NativeInterface.Bridge.gesture { }
+namespace ObjCRuntime { }
 namespace Quartz { }
 namespace RaldaRio.Deflection { }
 namespace System.Web.Services.Description { }

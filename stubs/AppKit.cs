@@ -15,7 +15,6 @@ namespace AppKit
     public enum NSAlertStyle : ulong { Warning = 0, Informational = 1, Critical = 2 }
     public enum NSBorderType : ulong { NoBorder = 0, LineBorder = 1, BezelBorder = 2, GrooveBorder = 3 }
     public enum NSRectEdge : ulong { MinXEdge = 0, MinYEdge = 1, MaxXEdge = 2, MaxYEdge = 3 }
-    public enum NSAnimationStyle { LINEAR_RAMP, EASE_IN, EASE_OUT, EASE_IN_OUT }
     [Flags]
     public enum NSViewResizingMask : ulong { NotSizable = 0, MinXMargin = 1, WidthSizable = 2, MaxXMargin = 4, MinYMargin = 8, HeightSizable = 16, MaxYMargin = 32 }
     [Flags]
@@ -28,12 +27,9 @@ namespace AppKit
     {
         public virtual bool AcceptsFirstResponder() => false;
         public virtual void KeyDown(NSEvent theEvent) { }
-        public virtual void KeyUp(NSEvent theEvent) { }
         public virtual void MouseDown(NSEvent theEvent) { }
         public virtual void MouseUp(NSEvent theEvent) { }
         public virtual void MouseDragged(NSEvent theEvent) { }
-        public virtual void MouseMoved(NSEvent theEvent) { }
-        public virtual void ScrollWheel(NSEvent theEvent) { }
         public virtual void TouchesBeganWithEvent(NSEvent theEvent) { }
         public virtual void TouchesMovedWithEvent(NSEvent theEvent) { }
         public virtual void TouchesEndedWithEvent(NSEvent theEvent) { }
@@ -46,12 +42,6 @@ namespace AppKit
         public CGPoint LocationInWindow { get; set; }
         public nint ButtonNumber { get; set; }
         public string Characters { get; set; } = "";
-        public string CharactersIgnoringModifiers { get; set; } = "";
-        public ushort KeyCode { get; set; }
-        public nint ClickCount { get; set; } = 1;
-        public NSEventModifierMask ModifierFlags { get; set; }
-        public nfloat DeltaX { get; set; }
-        public nfloat DeltaY { get; set; }
         public NSObject TouchesForView(NSView view) => this;
     }
 
@@ -59,7 +49,6 @@ namespace AppKit
     {
         public virtual void DidFinishLaunching(NSNotification notification) { }
         public virtual void WillTerminate(NSNotification notification) { }
-        public virtual bool ApplicationShouldTerminateAfterLastWindowClosed(NSApplication sender) => true;
     }
 
     public class NSApplication : NSResponder
@@ -72,7 +61,6 @@ namespace AppKit
         internal readonly List<NSWindow> windows = new List<NSWindow>();
         public NSWindow[] Windows => windows.ToArray();
         public NSWindow KeyWindow { get; internal set; }
-        public NSWindow MainWindow => KeyWindow;
 
         public static void Init()
         {
@@ -148,7 +136,6 @@ namespace AppKit
         public bool WantsLayer { get; set; }
         public CoreAnimation.CALayer Layer { get; set; }
         public NSViewResizingMask AutoresizingMask { get; set; }
-        public nfloat FrameRotation { get; set; }
         public string ToolTip { get; set; }
         /// <summary>The menu a right click on the view opens.</summary>
         public virtual NSMenu Menu { get; set; }
@@ -186,13 +173,11 @@ namespace AppKit
         }
         public virtual void DrawRect(CGRect dirtyRect) { }
         public virtual void ResizeSubviewsWithOldSize(CGSize oldSize) { }
-        public virtual void ViewDidMoveToWindow() { }
         public void SetNeedsDisplayInRect(CGRect invalidRect) => NeedsDisplay = true;
         public void SetFrameSize(CGSize newSize) => Frame = new CGRect(frame.Location, newSize);
         public void SetFrameOrigin(CGPoint newOrigin) => Frame = new CGRect(newOrigin, frame.Size);
 
         public CGPoint ConvertPointFromView(CGPoint aPoint, NSView aView) => fromWindow(aView == null ? aPoint : aView.toWindow(aPoint));
-        public CGPoint ConvertPointToView(CGPoint aPoint, NSView aView) => aView == null ? toWindow(aPoint) : aView.fromWindow(toWindow(aPoint));
 
         CGPoint toWindow(CGPoint p)
         {
@@ -222,7 +207,6 @@ namespace AppKit
         public string Title { get; set; }
         public NSMenuItem[] Items => items.ToArray();
         public void AddItem(NSMenuItem newItem) => items.Add(newItem);
-        public void RemoveAllItems() => items.Clear();
         /// <summary>Chooses the item at the index, as a click on it does.</summary>
         public void PerformActionForItem(nint index) => items[(int)index].activate();
         /// <summary>Opens the menu at the location in the view: prints its title and items; with no one to choose, returns false.</summary>
@@ -276,14 +260,11 @@ namespace AppKit
         public bool DrawsBackground { get; set; }
         public NSColor BackgroundColor { get; set; }
         public NSBorderType BorderType { get; set; }
-        public static readonly NSString WillStartLiveScrollNotification = new NSString("NSScrollViewWillStartLiveScrollNotification");
         public static readonly NSString DidLiveScrollNotification = new NSString("NSScrollViewDidLiveScrollNotification");
-        public static readonly NSString DidEndLiveScrollNotification = new NSString("NSScrollViewDidEndLiveScrollNotification");
     }
 
     public class NSTextViewDelegate : NSObject
     {
-        public virtual void TextDidChange(NSNotification notification) { }
         public virtual void TextDidBeginEditing(NSNotification notification) { }
         public virtual void TextDidEndEditing(NSNotification notification) { }
     }
@@ -291,7 +272,6 @@ namespace AppKit
     public class NSTextFieldDelegate : NSObject
     {
         public virtual void Changed(NSNotification notification) { }
-        public virtual void EditingBegan(NSNotification notification) { }
         public virtual void EditingEnded(NSNotification notification) { }
     }
 
@@ -305,9 +285,6 @@ namespace AppKit
         public bool Selectable { get; set; } = true;
         public bool DrawsBackground { get; set; }
         public CGSize MaxSize { get; set; }
-        public CGSize MinSize { get; set; }
-        public bool VerticallyResizable { get; set; }
-        public bool HorizontallyResizable { get; set; }
     }
 
     public class NSTextView : NSText
@@ -324,7 +301,6 @@ namespace AppKit
     public class NSControl : NSView
     {
         public virtual string StringValue { get; set; } = "";
-        public double DoubleValue { get => double.TryParse(StringValue, out var d) ? d : 0; set => StringValue = value.ToString(); }
         public NSFont Font { get; set; }
         public bool Enabled { get; set; } = true;
         public NSTextAlignment Alignment { get; set; }
@@ -355,8 +331,6 @@ namespace AppKit
     {
         NSColor(double r, double g, double b, double a) { RedComponent = r; GreenComponent = g; BlueComponent = b; AlphaComponent = a; }
         public static NSColor FromRgba(nfloat red, nfloat green, nfloat blue, nfloat alpha) => new NSColor(red, green, blue, alpha);
-        public static NSColor FromRgb(nfloat red, nfloat green, nfloat blue) => new NSColor(red, green, blue, 1);
-        public static NSColor FromCalibratedRgba(nfloat red, nfloat green, nfloat blue, nfloat alpha) => new NSColor(red, green, blue, alpha);
         public static NSColor Clear => new NSColor(0, 0, 0, 0);
         public static NSColor Black => new NSColor(0, 0, 0, 1);
         public static NSColor White => new NSColor(1, 1, 1, 1);
@@ -366,8 +340,6 @@ namespace AppKit
         public nfloat AlphaComponent { get; }
         public CGColor CGColor => new CGColor(RedComponent, GreenComponent, BlueComponent, AlphaComponent);
         public void Set() { }
-        public void SetFill() { }
-        public void SetStroke() { }
     }
 
     public class NSGraphicsContext : NSObject
@@ -390,30 +362,19 @@ namespace AppKit
 
     public class NSCursor : NSObject
     {
-        public static NSCursor ArrowCursor { get; } = new NSCursor();
         public static NSCursor PointingHandCursor { get; } = new NSCursor();
-        public static NSCursor ResizeLeftRightCursor { get; } = new NSCursor();
-        public static NSCursor ResizeUpDownCursor { get; } = new NSCursor();
-        public static NSCursor OpenHandCursor { get; } = new NSCursor();
-        public static NSCursor ClosedHandCursor { get; } = new NSCursor();
-        public static NSCursor CurrentCursor { get; private set; } = ArrowCursor;
-        public void Set() => CurrentCursor = this;
-        public void Push() => CurrentCursor = this;
-        public static void Pop() => CurrentCursor = ArrowCursor;
+        public void Set() { }
     }
 
     /// <summary>A modal alert. With no one to click, RunModal answers NextResponse, which a test may set.</summary>
     public class NSAlert : NSObject
     {
         public static nint NextResponse = (nint)(long)NSAlertButtonReturn.First;
-        public static NSAlert LastShown { get; private set; }
         readonly List<string> buttons = new List<string>();
         public string MessageText { get; set; }
-        public string InformativeText { get; set; }
-        public NSAlertStyle AlertStyle { get; set; }
         public string[] Buttons => buttons.ToArray();
         public string AddButton(string title) { buttons.Add(title); return title; }
-        public nint RunModal() { LastShown = this; return NextResponse; }
+        public nint RunModal() => NextResponse;
     }
 
     public class NSWorkspace : NSObject
@@ -465,24 +426,18 @@ namespace AppKit
         {
             get
             {
-                if (view == null) { LoadView(); if (view != null) ViewDidLoad(); }
+                if (view == null) LoadView();
                 return view;
             }
             set => view = value;
         }
         public bool IsViewLoaded => view != null;
         public NSViewController ParentViewController { get; private set; }
-        public NSViewController[] ChildViewControllers => children.ToArray();
         public string Title { get; set; }
 
         public virtual void LoadView() { if (view == null) view = new NSView(); }
-        public virtual void ViewDidLoad() { }
         public virtual void ViewWillAppear() { }
-        public virtual void ViewDidAppear() { }
-        public virtual void ViewWillDisappear() { }
         public virtual void ViewDidDisappear() { }
-        public virtual void ViewWillLayout() { }
-        public virtual void ViewDidLayout() { }
 
         public virtual void AddChildViewController(NSViewController childViewController)
         {
@@ -512,17 +467,13 @@ namespace AppKit
         NSView contentView;
 
         public NSWindow() { }
-        public NSWindow(CGRect contentRect, NSWindowStyle aStyle, NSBackingStore bufferingType, bool deferCreation) { Frame = contentRect; StyleMask = aStyle; }
+        public NSWindow(CGRect contentRect, NSWindowStyle aStyle, NSBackingStore bufferingType, bool deferCreation) { Frame = contentRect; }
 
         public CGRect Frame { get; set; } = new CGRect(0, 0, 1024, 768);
-        public NSWindowStyle StyleMask { get; set; }
         public string Title { get; set; } = "";
         public bool IsVisible { get; private set; }
-        public bool IsKeyWindow => NSApplication.SharedApplication.KeyWindow == this;
         public NSWindowController WindowController { get; internal set; }
-        public CGSize MinSize { get; set; }
-        public NSResponder FirstResponder { get; private set; }
-        public bool MakeFirstResponder(NSResponder responder) { FirstResponder = responder; return true; }
+        public bool MakeFirstResponder(NSResponder responder) => true;
 
         public NSView ContentView
         {
@@ -557,14 +508,12 @@ namespace AppKit
             IsVisible = true;
             if (appearing) contentViewController?.ViewWillAppear();
             contentView?.LayoutSubtreeIfNeeded();
-            if (appearing) contentViewController?.ViewDidAppear();
             Console.WriteLine($"NSWindow {GetType().Name} \"{Title}\" shown with {contentViewController?.GetType().Name ?? contentView?.GetType().Name ?? "no content"}");
         }
 
         public virtual void Close()
         {
             if (!IsVisible) return;
-            contentViewController?.ViewWillDisappear();
             IsVisible = false;
             var app = NSApplication.SharedApplication;
             app.windows.Remove(this);
@@ -589,7 +538,6 @@ namespace AppKit
             set { if (window != null) window.ContentViewController = value; }
         }
         public virtual void ShowWindow(NSObject sender) => window?.MakeKeyAndOrderFront(sender);
-        public virtual void WindowDidLoad() { }
         public void Close() => window?.Close();
     }
 }

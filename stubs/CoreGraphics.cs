@@ -67,13 +67,9 @@ namespace CoreGraphics
         public nfloat Bottom => Y + Height;
         public nfloat GetMinX() => X;
         public nfloat GetMinY() => Y;
-        public nfloat GetMidX() => X + Width / 2;
-        public nfloat GetMidY() => Y + Height / 2;
         public nfloat GetMaxX() => X + Width;
         public nfloat GetMaxY() => Y + Height;
-        public bool IsEmpty => Width <= 0 || Height <= 0;
         public bool Contains(CGPoint p) => p.X >= X && p.X < X + Width && p.Y >= Y && p.Y < Y + Height;
-        public CGRect Inset(double dx, double dy) => new CGRect(X + dx, Y + dy, Width - 2 * dx, Height - 2 * dy);
         public bool Equals(CGRect o) => Location == o.Location && Size == o.Size;
         public override bool Equals(object obj) => obj is CGRect r && Equals(r);
         public override int GetHashCode() => HashCode.Combine(Location, Size);
@@ -86,7 +82,6 @@ namespace CoreGraphics
     {
         public CGColor(double red, double green, double blue, double alpha) { Components = new nfloat[] { red, green, blue, alpha }; }
         public nfloat[] Components { get; }
-        public nfloat Alpha => Components[3];
     }
 
     public class CGColorSpace : IDisposable
@@ -100,10 +95,7 @@ namespace CoreGraphics
 
     public class CGPath : IDisposable
     {
-        public void MoveToPoint(double x, double y) { }
         public void AddLineToPoint(double x, double y) { }
-        public void AddRect(CGRect rect) { }
-        public void CloseSubpath() { }
         public void Dispose() { }
     }
 
@@ -132,10 +124,7 @@ namespace CoreGraphics
         public void MoveTo(double x, double y) { }
         public void AddLineToPoint(double x, double y) { }
         public void AddLines(CGPoint[] points) { }
-        public void AddRect(CGRect rect) { }
-        public void AddEllipseInRect(CGRect rect) { }
         public void AddArc(double x, double y, double radius, double startAngle, double endAngle, bool clockwise) { }
-        public void AddPath(CGPath path) { }
         public void ClosePath() { }
         public void BeginPath() { }
         public void StrokePath() { }
@@ -143,7 +132,6 @@ namespace CoreGraphics
         public void DrawPath(CGPathDrawingMode mode) { }
         public void FillRect(CGRect rect) { }
         public void StrokeRect(CGRect rect) { }
-        public void ClearRect(CGRect rect) { }
         public void FillEllipseInRect(CGRect rect) { }
         public void StrokeEllipseInRect(CGRect rect) { }
         public void Flush() { }

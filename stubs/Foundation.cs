@@ -8,7 +8,6 @@ namespace Foundation
     [AttributeUsage(AttributeTargets.Class)]
     public sealed class RegisterAttribute : Attribute
     {
-        public RegisterAttribute() { }
         public RegisterAttribute(string name) { Name = name; }
         public string Name { get; set; }
     }
@@ -16,9 +15,7 @@ namespace Foundation
     [AttributeUsage(AttributeTargets.Method | AttributeTargets.Property | AttributeTargets.Constructor)]
     public sealed class ExportAttribute : Attribute
     {
-        public ExportAttribute() { }
-        public ExportAttribute(string selector) { Selector = selector; }
-        public string Selector { get; set; }
+        public ExportAttribute(string selector) { }
     }
 
     /// <summary>Runs what was queued for the main thread; NSApplication.Main drains it.</summary>
@@ -143,7 +140,6 @@ namespace Foundation
         }
     }
 
-    /// <summary>Keeps the user's defaults in memory for the run.</summary>
     /// <summary>The user's defaults, kept as on a Mac in the home folder's Library/Preferences (one file per home folder).</summary>
     public class NSUserDefaults : NSObject
     {
@@ -175,11 +171,6 @@ namespace Foundation
 
         public void SetString(string value, string key) => set(key, value);
         public string StringForKey(string key) => values.TryGetValue(key, out var v) ? v : null;
-        public void SetBool(bool value, string key) => set(key, value.ToString());
-        public bool BoolForKey(string key) => values.TryGetValue(key, out var v) && v == bool.TrueString;
-        public void SetInt(nint value, string key) => set(key, value.ToString());
-        public nint IntForKey(string key) => values.TryGetValue(key, out var v) && nint.TryParse(v, out var i) ? i : 0;
-        public void RemoveObject(string key) { values.Remove(key); Synchronize(); }
         public bool Synchronize()
         {
             System.IO.Directory.CreateDirectory(System.IO.Path.GetDirectoryName(path));
@@ -225,7 +216,6 @@ namespace Foundation
     {
         public static NSBundle MainBundle { get; } = new NSBundle();
         public string ResourcePath => AppContext.BaseDirectory;
-        public string BundlePath => AppContext.BaseDirectory;
         static string Version => System.Reflection.Assembly.GetEntryAssembly()?.GetName().Version?.ToString(3) ?? "1.0.0";
         public NSObject ObjectForInfoDictionary(string key) =>
             key == "CFBundleShortVersionString" || key == "CFBundleVersion" ? new NSString(Version) : null;
