@@ -10,19 +10,11 @@ namespace jalrofen.system
     interface IS
     {
         [MethodImpl(MethodImplOptions.NoInlining)]
-        String[] listStoreKeys();
-        [MethodImpl(MethodImplOptions.NoInlining)]
         void StoreString(String key, String value);
         [MethodImpl(MethodImplOptions.NoInlining)]
         String LoadString(String key);
         [MethodImpl(MethodImplOptions.NoInlining)]
-        void Sleep(Int32 milliseconds);
-        [MethodImpl(MethodImplOptions.NoInlining)]
         Stream OpenAssetFileStream(String path);
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        Boolean tryOpenAssetFileStream(String path, out Stream stream);
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        String[] listAssets(String path);
         [MethodImpl(MethodImplOptions.NoInlining)]
         Boolean isDebuggerAttached();
     }

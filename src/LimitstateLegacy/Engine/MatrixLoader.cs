@@ -27,8 +27,6 @@ namespace ixsavo.solver
 
         public IReadOnlyDictionary<string, int> addresses => map;
 
-        public int addressOf(string key) => map[key];
-
         int add(string key)
         {
             if (!map.TryGetValue(key, out var i)) { i = map.Count; map[key] = i; }

@@ -34,12 +34,6 @@ namespace ixsavo.solver
             plotServices = new EquationBeamPlotServices();
         }
 
-        /// <summary>The whole calculation of a beam of length <paramref name="beamLength"/>, modulus E, second
-        /// moment I, on <paramref name="supports"/> (see <see cref="ConstraintPrimitive"/>'s factories) under
-        /// <paramref name="loads"/> (see <see cref="ReactionPrimitive"/>'s factories).</summary>
-        public full_results solve(double beamLength, double E, double I, IEnumerable<ConstraintPrimitive> supports, IEnumerable<ReactionPrimitive> loads)
-            => solve(new solver_input(beamLength, E, I, supports?.ToArray(), loads?.ToArray()));
-
         /// <summary>The whole calculation: reactions, and where a solution was found, equations, plots and summary.</summary>
         public full_results solve(solver_input input, int plotPoints = PlotSegmentsService.DEFAULT_POINTS)
         {

@@ -5,6 +5,5 @@ namespace jalrofen.utils {
     /// Runs an object's animation, replacing the one it already has.
     /// </summary>
     internal interface IAnimationService {
-        void ensureAnimation(object animatedObject, double time, Action before, Action<ITransitionController> tick, Action after);
     }
 }

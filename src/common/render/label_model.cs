@@ -21,7 +21,6 @@ namespace beamer.common.render {
 			this.info = info;
 		}
 
-		public label_render_info renderInfo => info;
 		public string leftText => (graphemeLeft ?? "") + (glyphTextLeft ?? info.text ?? "");
 		public string rightText => (glyphTextRight ?? "") + (graphemeRight ?? "");
 		double leftWidth => GraphicsShorthands.measureText(leftText, info.spec.Font).x;

@@ -9,11 +9,5 @@ namespace jalrofen.view
     /// </summary>
     interface INativePageControl : INativeView
     {
-        int pages { set; }
-        int currentPage { set; }
-        Vector requiredSize { get; }
-        color color { set; }
-        color currentPageColor { set; }
-        Action valueChanged { set; }
     }
 }

@@ -8,9 +8,5 @@ namespace jalrofen.ixsavo.app
     /// </summary>
     class NLMobileImageLoader
     {
-        public Stream openImage(string name)
-        {
-            return Platform.Current.IS.OpenAssetFileStream(name);
-        }
     }
 }

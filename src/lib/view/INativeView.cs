@@ -16,7 +16,6 @@ namespace jalrofen.view
 		color backgroundColor { get; set; }
 		bool isAnimating { set; }
 		bool isMeasuring { set; }
-		bool acceptKeyboardEvents { set; }
 		bool userInteractionEnabled { set; }
 		double cornerRadius { set; }
 		INativeView[] subviews { get; }

@@ -15,11 +15,6 @@ namespace jalrofen.view
 			this.args = args;
 		}
 
-		/// <summary>
-		/// The value last set on the view through these arguments.
-		/// </summary>
-		public object value { get { return _value; } }
-
 		public void setValueOnAllArgs(object value)
 		{
 			this._value = value;

@@ -9,10 +9,5 @@ namespace jalrofen.app
     /// </summary>
     internal struct main_thread_closure_invoker
     {
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        public void invoke(Action closure)
-        {
-            NSApplication.SharedApplication.InvokeOnMainThread(closure);
-        }
     }
 }

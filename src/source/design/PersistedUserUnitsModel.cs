@@ -7,7 +7,6 @@ namespace ixsavo.model.design
     // The units a design is shown in, stored beside the design under its id.
     class PersistedUserUnitsModel : PersistedModel
     {
-        public const string currentVersion = "1.0";
         private string _version;
         private string _id;
         private string _revision;

@@ -495,7 +495,6 @@ namespace ixsavo.view.beam {
 		public readonly List<LoadView> loadViewList = new List<LoadView>();
 		public readonly beam_render_settings renderSettings = new beam_render_settings();
 		public readonly beam_view_shared_data sharedData = new beam_view_shared_data();
-		public int GroupModelId;
 		public bool IsAli;
 		public bool addLoadMode;
 		public bool displayLeftRightButtons;

@@ -17,7 +17,6 @@ namespace ixsavo.view.beam
             points = new[] { new Vector(a.X, a.Y), new Vector(b.X, b.Y) };
         }
 
-        public Vector start => points[0];
         public Vector end => points[points.Length - 1];
 
         public GraphicsPath toGraphicsPath()

@@ -4,6 +4,5 @@ namespace ixtaro.framer
 	{
 		beam beam { get; }
 		double[] localPrimaryForceVector { get; }
-		void assemblePrimaryForceVector();
 	}
 }

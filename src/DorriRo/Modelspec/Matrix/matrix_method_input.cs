@@ -5,7 +5,6 @@ namespace ixsavo.model.matrix {
     /// <summary>
     /// The matrix method's input in raw form: the beam length, EI (one value for the whole beam; further values,
     /// per span, are not supported and must be equal), constraints and loads as given.
-    /// <see cref="toSolverInput"/> turns it into a <see cref="solver_input"/>.
     /// </summary>
     internal struct matrix_method_input {
         private double _beamLength;
@@ -17,13 +16,5 @@ namespace ixsavo.model.matrix {
         public double beamLength { get => _beamLength; set { _beamLength = value; } }
         public ConstraintPrimitive[] rawConstraints { get => _rawConstraints; set { _rawConstraints = value; } }
         public ReactionPrimitive[] rawReactions { get => _rawReactions; set { _rawReactions = value; } }
-
-        public solver_input toSolverInput() {
-            double ei = _EI != null && _EI.Length > 0 ? _EI[0] : double.NaN;
-            if (_EI != null)
-                foreach (var e in _EI)
-                    if (e != ei) throw new System.NotSupportedException("EI varying along the beam is not supported");
-            return new solver_input(_beamLength, ei, 1.0, _rawConstraints, _rawReactions);
-        }
     }
 }

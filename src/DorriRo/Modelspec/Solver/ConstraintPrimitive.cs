@@ -92,16 +92,6 @@ namespace ixsavo.model.solver {
             return c;
         }
 
-        public static ConstraintPrimitive simple(double location, double settlement = 0, string id = null)
-            => new ConstraintPrimitive { ConstraintType = ConstraintTypes.SIMPLE, Location = location, SettlementDelta = settlement, constraintId = id };
-        public static ConstraintPrimitive fixedSupport(double location, double settlement = 0, string id = null)
-            => new ConstraintPrimitive { ConstraintType = ConstraintTypes.FIXED, Location = location, SettlementDelta = settlement, constraintId = id };
-        public static ConstraintPrimitive hinge(double location, double settlement = 0, string id = null)
-            => new ConstraintPrimitive { ConstraintType = ConstraintTypes.HINGE, Location = location, SettlementDelta = settlement, constraintId = id };
-        public static ConstraintPrimitive spring(double location, double springConstant, double settlement = 0, string id = null)
-            => new ConstraintPrimitive { ConstraintType = ConstraintTypes.SPRING, Location = location, springConstant = springConstant, SettlementDelta = settlement, constraintId = id };
-        public static ConstraintPrimitive gerber(double location, string id = null)
-            => new ConstraintPrimitive { ConstraintType = ConstraintTypes.GERBER, Location = location, constraintId = id };
         public static ConstraintPrimitive floating(double location, string id = null)
             => new ConstraintPrimitive { ConstraintType = ConstraintTypes.FLOATING, Location = location, constraintId = id };
 

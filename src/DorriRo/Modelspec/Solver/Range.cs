@@ -9,8 +9,6 @@ namespace ixsavo.model.solver {
         public Range(double left, double right) { _left = left; _right = right; }
         public double left { get => _left; set { _left = value; } }
         public double right { get => _right; set { _right = value; } }
-        public double length => _right - _left;
-        public bool contains(double x) => _left <= x && x <= _right;
         public override string ToString() => $"[{_left}, {_right}]";
     }
 }

@@ -170,26 +170,6 @@ namespace ixsavo.view.design.numpad
             selectionLength = length;
         }
 
-        /// <summary>What the numpad's field shows: the texts before and after, and the typed value with its units (the placeholder while it is empty).</summary>
-        public string displayText
-        {
-            get
-            {
-                var typed = ViewState.typedText;
-                string shown;
-                if (typed.Length > 0)
-                    shown = typed;
-                else if (!string.IsNullOrEmpty(placeholder))
-                    shown = placeholder;
-                else if (double.TryParse(defaultValue, NumberStyles.Float, CultureInfo.InvariantCulture, out var d))
-                    shown = formatPlaceholderFromValue != null ? formatPlaceholderFromValue(d) : notation.format(d);
-                else
-                    shown = formattedValue ?? "";
-                var text = string.Join(" ", new[] { prefix.showingOnly, shown, ViewState.units is unit_info u ? u.data?.Display ?? u.nameId : unitsLabel, suffix.showingOnly }.Where(t => !string.IsNullOrEmpty(t)));
-                return text;
-            }
-        }
-
         /// <summary>
         /// Ends the session on the label being edited: the value typed (or the default, when nothing is) goes to the label.
         /// False when it cannot (nothing typed and no default, or a value outside the limits): the session goes on.

@@ -30,8 +30,6 @@ namespace beamer.crosssection {
 
 		public double length => x1 - x0;
 
-		public double center => y;
-
 		public double area => length * height;
 
 		public point top => new point(x0, y + height / 2);

@@ -39,27 +39,11 @@ internal class NumericMatrix
 
 	public static NumericMatrix Zeros(int rows, int columns) => new NumericMatrix(columns, rows);
 
-	public static NumericMatrix Identity(int n)
-	{
-		var m = Zeros(n, n);
-		for (int i = 0; i < n; ++i) m[i, i] = NumericValue.One;
-		return m;
-	}
-
 	public static NumericMatrix Diagonal(NumericVector d)
 	{
 		var m = Zeros(d.Count, d.Count);
 		for (int i = 0; i < d.Count; ++i) m[i, i] = d[i];
 		return m;
-	}
-
-	public NumericMatrix Transpose()
-	{
-		var t = Zeros(Width, Height);
-		for (int i = 0; i < Height; ++i)
-			for (int j = 0; j < Width; ++j)
-				t[j, i] = this[i, j];
-		return t;
 	}
 
 	public static NumericVector operator *(NumericMatrix m, NumericVector v)
@@ -107,22 +91,4 @@ internal class NumericMatrix
 	}
 
 	public static NumericMatrix operator -(NumericMatrix a, NumericMatrix b) => a + b * (-NumericValue.One);
-
-	public Matrix<double> ToMathNet()
-	{
-		var m = Matrix<double>.Build.Dense(Height, Width);
-		for (int i = 0; i < Height; ++i)
-			for (int j = 0; j < Width; ++j)
-				m[i, j] = this[i, j].value;
-		return m;
-	}
-
-	public static NumericMatrix FromMathNet(Matrix<double> m)
-	{
-		var r = Zeros(m.RowCount, m.ColumnCount);
-		for (int i = 0; i < m.RowCount; ++i)
-			for (int j = 0; j < m.ColumnCount; ++j)
-				r[i, j] = m[i, j];
-		return r;
-	}
 }

@@ -37,8 +37,6 @@ internal class NumericRowMatrix
 		}
 	}
 
-	public NumericVector Row(int row) => Rows[row];
-
 	void div(NumericVector v, NumericValue b, int start = 0)
 	{
 		for (int i = start; i < v.Count; ++i) {

@@ -125,16 +125,8 @@ internal readonly struct NumericValue : IComparable<NumericValue>, IEquatable<Nu
 	public NumericValue Min(NumericValue b) => value <= b.value ? this : b;
 	public NumericValue Max(NumericValue b) => value >= b.value ? this : b;
 	public NumericValue min(NumericValue b) => Min(b);
-	public NumericValue max(NumericValue b) => Max(b);
 	/// <summary>Of this and b, the one of larger magnitude, sign kept.</summary>
 	public NumericValue SignedMaxAbs(NumericValue b) => Math.Abs(value) >= Math.Abs(b.value) ? this : b;
-
-	public NumericValue Pow(int n)
-	{
-		NumericValue r = One;
-		for (int i = 0; i < n; ++i) r *= this;
-		return r;
-	}
 
 	public override string ToString() => value.ToString("G10", CultureInfo.InvariantCulture);
 }

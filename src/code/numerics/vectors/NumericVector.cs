@@ -19,8 +19,6 @@ internal class NumericVector : AbstractVector<NumericValue>, IEnumerable<Numeric
 
 	public NumericVector(NumericVector v) { values = (NumericValue[])v.values.Clone(); }
 
-	public static NumericVector Zeros(int count) => new NumericVector(count);
-
 	public int Count => Length;
 
 	public double[] ToDoubleArray() => values.Select(v => v.value).ToArray();
@@ -46,14 +44,6 @@ internal class NumericVector : AbstractVector<NumericValue>, IEnumerable<Numeric
 	public NumericVector TrimExcess() => this;
 
 	public NumericValue Sum => values.Aggregate(NumericValue.Zero, (a, b) => a + b);
-
-	public NumericValue Dot(NumericVector b)
-	{
-		if (b.Count != Count) throw new ArgumentException("length mismatch");
-		NumericValue s = NumericValue.Zero;
-		for (int i = 0; i < Count; ++i) s += this[i] * b[i];
-		return s;
-	}
 
 	public static NumericVector operator +(NumericVector a, NumericVector b)
 	{

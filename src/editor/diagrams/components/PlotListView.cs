@@ -61,9 +61,6 @@ namespace ixsavo.view.design.diagrams
 
         double _xScale;
 
-        /// <summary>Points per unit of x over the range shown (the plots' horizontal scale).</summary>
-        public double xScale { get { return _xScale; } }
-
         void calculateMetrics()
         {
             var span = _rangeRight - _rangeLeft;

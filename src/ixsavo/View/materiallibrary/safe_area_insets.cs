@@ -4,7 +4,7 @@ using System.Linq;
 namespace ixsavo.view.materiallibrary {
     /// <summary>The room a screen keeps free at its edges on a target (a window's title bar).</summary>
     class safe_area_insets {
-        public double top, bottom, left, right;
+        public double bottom;
     }
 
     static class PortableViewArrays {

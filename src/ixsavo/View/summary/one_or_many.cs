@@ -8,6 +8,5 @@ namespace jalrofen.core.config
     struct one_or_many
     {
         public color hover, passive, selected;
-        public sub_theme state(color foreground, System.Func<one_or_many, color> pick) => new sub_theme { foreground = foreground, background = pick(this) };
     }
 }

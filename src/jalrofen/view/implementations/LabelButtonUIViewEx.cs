@@ -36,7 +36,6 @@ namespace jalrofen.view
 		public bool isEnabled { get{return _isEnabled;} set{_isEnabled = value; invalidate();} }
 
 		Bitmap _image;
-		public Bitmap Image { set{setImage(value);} }
 
 		public void setImage(Bitmap image)
 		{

@@ -4,7 +4,5 @@ namespace ixsavo.model.design.loads
 	internal interface ILoad
 	{
 		string type { get; }
-
-		string category { get; }
 	}
 }

@@ -18,8 +18,6 @@ namespace ixsavo.equations {
             return r;
         }
 
-        public static double evaluate(NumericVector c, double t) => evaluate(c.ToDoubleArray(), t);
-
         public static double[] derivative(double[] c) {
             if (c.Length <= 1) return new double[] { 0 };
             var d = new double[c.Length - 1];

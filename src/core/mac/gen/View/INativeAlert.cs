@@ -9,10 +9,7 @@ namespace jalrofen.view
 	{
 		Action<bool> ButtonPressed { set; }
 
-		void initialize (string text, string button1);
 		void initialize (string text, string alternateButton, string defaultButton);
-		void wireEvents ();
-		void unwireEvents ();
 		void show ();
 	}
 }

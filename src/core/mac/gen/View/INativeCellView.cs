@@ -14,6 +14,5 @@ namespace jalrofen.view
         Font font { set; }
         Font detailFont { set; }
         bool adjustsFontSizeToFitWidth { set; }
-        Padding separatorInset { set; }
     }
 }

@@ -114,7 +114,6 @@ namespace jalrofen.view
 
         public bool isAnimating { [MethodImpl(MethodImplOptions.NoInlining)] set { } }
         public bool isMeasuring { [MethodImpl(MethodImplOptions.NoInlining)] set { } }
-        public bool acceptKeyboardEvents { [MethodImpl(MethodImplOptions.NoInlining)] set { } }
         public bool userInteractionEnabled { [MethodImpl(MethodImplOptions.NoInlining)] set { } }
 
         public double cornerRadius

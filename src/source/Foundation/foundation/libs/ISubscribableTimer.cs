@@ -7,12 +7,5 @@ namespace jalrofen.utils
 	/// </summary>
 	internal interface ISubscribableTimer
 	{
-		int MillisecondsPerFrame { get; }
-
-		void start(int millisecondsPerFrame);
-
-		void subscribe(object key, Action a);
-
-		void unsubscribe(object key);
 	}
 }

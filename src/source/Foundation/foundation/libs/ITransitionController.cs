@@ -5,6 +5,5 @@ namespace jalrofen.utils
 	/// </summary>
 	internal interface ITransitionController
 	{
-		double Fraction { get; }
 	}
 }

@@ -11,7 +11,6 @@ namespace ixsavo.view.crosssections.library
         public readonly library_state current = new library_state();
         readonly List<Action> listeners = new List<Action>();
         public library_store react => this;
-        public void update(Action<library_state> change) { change(current); foreach (var l in listeners.ToArray()) l(); }
         public subscription nested<T>(Func<library_state, T> select, Action<T, Action> onChange)
         {
             subscription s = null;

@@ -177,13 +177,6 @@ namespace ixsavo.view.crosssections.library
             reload();
         }
 
-        /// <summary>Marks the section as the one picked in the list.</summary>
-        public void showSelection(ShapeInfo shape)
-        {
-            if (libraryModelContext != null) libraryModelContext.selectedShapeInfo = shape;
-            reload();
-        }
-
         /// <summary>The databases the search uses changed: their tables are loaded again and searched.</summary>
         void reloadDatabases()
         {

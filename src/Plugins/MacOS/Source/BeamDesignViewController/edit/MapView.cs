@@ -8,10 +8,5 @@ namespace ixsavo.model
         readonly IDictionary<K, V> map;
 
         public MapView(IDictionary<K, V> map) { this.map = map; }
-
-        public V this[K key] => map[key];
-        public bool TryGetValue(K key, out V value) => map.TryGetValue(key, out value);
-        public bool ContainsKey(K key) => map.ContainsKey(key);
-        public int Count => map.Count;
     }
 }

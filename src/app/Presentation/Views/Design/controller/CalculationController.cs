@@ -84,15 +84,11 @@ namespace ixsavo.view.design.controller {
         /// <summary>Raised after each full calculation.</summary>
         public event Action<SHBeamCalculationResult> BeamCalculated;
 
-        /// <summary>The design last calculated and its results (null before the first calculation).</summary>
-        public IBeamSetupModel calculatedModel { get { lock (resultsLock) return calculatedModel_; } }
         public full_results? fullResults { get { lock (resultsLock) return fullResults_; } }
         public ruler_results rulerResults { get { lock (resultsLock) return rulerResults_; } }
 
         /// <summary>Where the horizontal ruler stands: x from the left end of the beam (internal units).</summary>
         public double horizontalRulerX { get { lock (resultsLock) return horizontalRulerX_; } set { lock (resultsLock) horizontalRulerX_ = value; } }
-        /// <summary>Where the vertical ruler stands: height above the neutral axis of the section (internal units).</summary>
-        public double verticalRulerY { get { lock (resultsLock) return verticalRulerY_; } set { lock (resultsLock) verticalRulerY_ = value; } }
 
         /// <summary>Solves the design, keeps the results, reads the rulers on them and raises <see cref="BeamCalculated"/>.</summary>
         public full_results FullAnalysisComputation(IBeamSetupModel design) {

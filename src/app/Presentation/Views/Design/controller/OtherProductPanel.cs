@@ -77,7 +77,6 @@ namespace ixsavo.view.design.controller {
 		// breakpoints and thresholds. This program has none of them: they keep what they are given and give nothing to show.
 		public static readonly OtherProductPanel screenOfOtherProduct = new OtherProductPanel();
 
-		public OtherProductPanel(OtherProductPanel strip) => this.diagramStrip = strip;
 		public OtherProductPanel(Tuple<string, double?, double?>[] table) => this.table = table;
 		public OtherProductPanel(double threshold, int ticks, double width, Action<OtherProductPanel, LightweightUserUnitsFacade> update) { }
 

@@ -20,10 +20,6 @@ namespace jalrofen.drawing {
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public Font(FontFamily fontFamily, double size, FontStyle fontStyle) : this(fontFamily.Name, size, fontStyle, null) {
-        }
-
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public Font(string fontfamily, double size) {
             this.FontFamily = fontfamily;
             Size = size;

@@ -50,7 +50,6 @@ namespace jalrofen.drawing {
         public static void store(this IGraphics g) => g.StoreTransform();
         public static void restore(this IGraphics g) { g.ResetTransform(); g.StoreTransform(); }
         public static void undoStretch(this IGraphics g) { }
-        public static void translate(this IGraphics g, Vector by) => g.TranslateTransform(by.x, by.y);
 
         // Draws what follows with its origin at <paramref name="origin"/> (an icon of <paramref name="size"/> at 1:1), until undoLineScale.
         public static void setLineScale(this IGraphics g, Vector origin, Vector size) { g.StoreTransform(); g.TranslateTransform(origin.x, origin.y); }

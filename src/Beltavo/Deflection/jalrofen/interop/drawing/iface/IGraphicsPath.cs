@@ -9,6 +9,5 @@ namespace jalrofen.drawing {
         FillMode FillMode { get; set; }
         void AddLines(Vector x, Vector y);
         void CloseFigure();
-        void CloseAllFigures();
     }
 }

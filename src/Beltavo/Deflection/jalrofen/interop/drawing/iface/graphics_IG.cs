@@ -28,9 +28,6 @@ namespace jalrofen.drawing {
 
         public static void push_clip_region(this IG ig, rectangle region) => graphicsOf(ig).pushClip(region);
 
-        // A fresh state level for a drawing context.
-        public static IG PushA(this IG ig) => new graphics_IG(graphicsOf(ig));
-
         class restore_on_dispose : IDisposable {
             Action restore;
             public restore_on_dispose(Action restore) { this.restore = restore; }

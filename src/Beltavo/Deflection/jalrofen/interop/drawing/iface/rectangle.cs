@@ -311,7 +311,6 @@ namespace jalrofen.drawing
         public rectangle translate_by_offset(Vector offset) => new rectangle(X + offset.x, Y + offset.y, Width, Height);
         public bool contains(double x, double y) => X <= x && x <= X + Width && Y <= y && y <= Y + Height;
         public bool intersectsWith(rectangle other) => X < other.X + other.Width && other.X < X + Width && Y < other.Y + other.Height && other.Y < Y + Height;
-        public void draw_(IGraphics g, color color) => g.FillRectangle(new SolidBrush(color), X, Y, Width, Height);
 
         /// <summary>The largest rectangle of the given aspect ratio (width / height) centred in this one.</summary>
         public rectangle aspectFit(double aspectRatio) {

@@ -12,7 +12,6 @@ namespace ixsavo.view.materiallibrary
         string filter_ = "";
         material_db_record[] results_;
 
-        public string filter => filter_;
         public material_db_record[] results => results_ ??= MaterialService.search(filter_);
 
         public void setFilter(string filter)

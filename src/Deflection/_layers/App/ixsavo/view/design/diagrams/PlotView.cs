@@ -73,9 +73,6 @@ namespace ixsavo.view.design.diagrams
 		/// <summary>Lays the labels out again (after a change of units, notation or style).</summary>
 		public bool shouldRealignLabels { [MethodImpl(MethodImplOptions.NoInlining)] set { if (value) relayout(); } }
 
-		/// <summary>What the values given as <see cref="data"/> measure (their unit on the labels).</summary>
-		public MeasurementType measurementType { [MethodImpl(MethodImplOptions.NoInlining)] set { dataMeasurementType = value; } }
-
 		/// <summary>The values to plot (empty: none), in the units and notation already given; the y range takes in the limit, and the symbol captions the plot when it has no caption.</summary>
 		public PlotData data
 		{

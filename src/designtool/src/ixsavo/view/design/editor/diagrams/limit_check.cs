@@ -16,8 +16,6 @@ namespace limitstate
 			this.ratio = ratio;
 		}
 
-		public bool exceeded => ratio > 1;
-
 		/// <summary>The check on a ratio (none when there is nothing to check against).</summary>
 		public static limit_check test(double? ratio) => ratio is double r ? new limit_check(r) : null;
 
