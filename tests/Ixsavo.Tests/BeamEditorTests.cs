@@ -86,7 +86,7 @@ namespace Ixsavo.Tests
             var beam = screen.contentScrollView.subviews.OfType<DesignBeamView>().Single();
             Assert.True(beam.frame.width > 0);
             var results = new List<ixsavo.model.calculation.SHBeamCalculationResult>();
-            controller.BeamCalculated += r => { lock (results) results.Add(r); };
+            controller.calculationController.BeamCalculated += r => { lock (results) results.Add(r); };
             paint(beam);
             beam.subviews.OfType<RoundButtonUIViewEx>().Single().trigger(); // the beam panel's add button shows the palette
             Assert.True(beam.controller.displayAddLoadButton);
@@ -96,9 +96,9 @@ namespace Ixsavo.Tests
             Assert.Equal(2, controller.beamModel.supports.Count);
             var added = controller.beamModel.supports.Single(s => s.id != "A");
             Assert.Equal(L, added.position.value, 6);
-            var result = waitFor(results, r => r.results.reactions.constraintResultsById.ContainsKey(added.id));
-            Assert.Equal(P / 2, result.results.reactions.constraintResultsById["A"].force, 6);
-            Assert.Equal(P / 2, result.results.reactions.constraintResultsById[added.id].force, 6);
+            var result = waitFor(results, r => r.results.reactions.byId().ContainsKey(added.id));
+            Assert.Equal(P / 2, result.results.reactions.byId()["A"].force, 6);
+            Assert.Equal(P / 2, result.results.reactions.byId()[added.id].force, 6);
             // The beam shows each support's reaction and the bent beam.
             waitForBeam(beam, "A", P / 2);
             waitForBeam(beam, added.id, P / 2);
@@ -109,9 +109,9 @@ namespace Ixsavo.Tests
             tap(beam, (Vector)beam.controller.view.addLoadButtons.Buttons.OfType<ixsavo.view.beam.buttons.ForceButton>().Single().frame.Midpoint());
             var force = controller.beamModel.pointLoads.Single(l => l.id != "P");
             Assert.Equal(L, force.position.value, 6);
-            result = waitFor(results, r => r.results.reactions.constraintResultsById.TryGetValue(added.id, out var c) && c.force > P / 2 + 1);
-            Assert.Equal(P / 2 - force.magnitude.value, result.results.reactions.constraintResultsById[added.id].force, 6);
-            Assert.Equal(P / 2, result.results.reactions.constraintResultsById["A"].force, 6);
+            result = waitFor(results, r => r.results.reactions.byId().TryGetValue(added.id, out var c) && c.force > P / 2 + 1);
+            Assert.Equal(P / 2 - force.magnitude.value, result.results.reactions.byId()[added.id].force, 6);
+            Assert.Equal(P / 2, result.results.reactions.byId()["A"].force, 6);
 
             // A hinge (pinned) support from the palette is the design's too.
             paint(beam);
@@ -197,7 +197,7 @@ namespace Ixsavo.Tests
             var (screen, controller) = openDesign();
             var beam = screen.contentScrollView.subviews.OfType<DesignBeamView>().Single();
             var results = new List<ixsavo.model.calculation.SHBeamCalculationResult>();
-            controller.BeamCalculated += r => { lock (results) results.Add(r); };
+            controller.calculationController.BeamCalculated += r => { lock (results) results.Add(r); };
             paint(beam);
             beam.subviews.OfType<RoundButtonUIViewEx>().Single().trigger();
             paint(beam);
@@ -208,7 +208,7 @@ namespace Ixsavo.Tests
             Assert.True(beam.onKeyDown("\u007f", jalrofen.view.SpecialKey.delete));
             Assert.DoesNotContain(controller.beamModel.supports, s => s.id == "A");
             Assert.Single(controller.beamModel.supports);
-            waitFor(results, r => r.results.reactions.constraintResultsById.Count == 1 && !r.results.reactions.constraintResultsById.ContainsKey("A"));
+            waitFor(results, r => r.results.reactions.byId().Count == 1 && !r.results.reactions.byId().ContainsKey("A"));
         }
 
         [Fact]
@@ -217,7 +217,7 @@ namespace Ixsavo.Tests
             var (screen, controller) = openDesign();
             var beam = screen.contentScrollView.subviews.OfType<DesignBeamView>().Single();
             var results = new List<ixsavo.model.calculation.SHBeamCalculationResult>();
-            controller.BeamCalculated += r => { lock (results) results.Add(r); };
+            controller.calculationController.BeamCalculated += r => { lock (results) results.Add(r); };
             paint(beam);
             beam.subviews.OfType<RoundButtonUIViewEx>().Single().trigger();
             paint(beam);
@@ -240,8 +240,8 @@ namespace Ixsavo.Tests
             var load = controller.beamModel.pointLoads.Single();
             Assert.Equal(2, load.position.value, 6);
             var supportId = controller.beamModel.supports.Single(s => s.id != "A").id;
-            var result = waitFor(results, r => r.results.reactions.constraintResultsById.ContainsKey(supportId) && Math.Abs(r.results.reactions.constraintResultsById["A"].force - P * (L - 2) / L) < 1e-6);
-            Assert.Equal(P * 2 / L, result.results.reactions.constraintResultsById[supportId].force, 6);
+            var result = waitFor(results, r => r.results.reactions.byId().ContainsKey(supportId) && Math.Abs(r.results.reactions.byId()["A"].force - P * (L - 2) / L) < 1e-6);
+            Assert.Equal(P * 2 / L, result.results.reactions.byId()[supportId].force, 6);
         }
 
         [Fact]
@@ -250,7 +250,7 @@ namespace Ixsavo.Tests
             var (screen, controller) = openDesign();
             var beam = screen.contentScrollView.subviews.OfType<DesignBeamView>().Single();
             var results = new List<ixsavo.model.calculation.SHBeamCalculationResult>();
-            controller.BeamCalculated += r => { lock (results) results.Add(r); };
+            controller.calculationController.BeamCalculated += r => { lock (results) results.Add(r); };
             var supportId = addRightSupport(beam, controller);
 
             // The load is dragged from the middle to 2 m.
@@ -261,13 +261,13 @@ namespace Ixsavo.Tests
             beam.TouchesMoved(at(to));
             beam.TouchesEnded(at(to));
             Assert.Equal(2, controller.beamModel.pointLoads.Single().position.value, 6);
-            waitFor(results, r => r.results.reactions.constraintResultsById.TryGetValue(supportId, out var c) && Math.Abs(c.force - P * 2 / L) < 1e-6);
+            waitFor(results, r => r.results.reactions.byId().TryGetValue(supportId, out var c) && Math.Abs(c.force - P * 2 / L) < 1e-6);
 
             // The selected load is copied with the copy key: two loads at 2 m.
             Assert.True(beam.onKeyDown("c", null));
             Assert.Equal(2, controller.beamModel.pointLoads.Count);
             Assert.All(controller.beamModel.pointLoads, l => Assert.Equal(2, l.position.value, 6));
-            waitFor(results, r => r.results.reactions.constraintResultsById.TryGetValue(supportId, out var c) && Math.Abs(c.force - 2 * P * 2 / L) < 1e-6);
+            waitFor(results, r => r.results.reactions.byId().TryGetValue(supportId, out var c) && Math.Abs(c.force - 2 * P * 2 / L) < 1e-6);
 
             // A second touch on the selected left support shows the change-type buttons; the fixed one makes it fixed.
             paint(beam);
@@ -277,8 +277,8 @@ namespace Ixsavo.Tests
             paint(beam);
             tap(beam, (Vector)beam.controller.view.changeConstraintTypeButtons.Buttons.OfType<ixsavo.view.beam.buttons.FixedButton>().Single().frame.Midpoint());
             Assert.Equal("fixed_support", controller.beamModel.supports.Single(s => s.id == "A").type);
-            var result = waitFor(results, r => r.results.reactions.constraintResultsById.TryGetValue("A", out var c) && Math.Abs(c.moment) > 1);
-            Assert.NotEqual(0, result.results.reactions.constraintResultsById["A"].moment);
+            var result = waitFor(results, r => r.results.reactions.byId().TryGetValue("A", out var c) && Math.Abs(c.moment) > 1);
+            Assert.NotEqual(0, result.results.reactions.byId()["A"].moment);
         }
 
         [Fact]
@@ -287,7 +287,7 @@ namespace Ixsavo.Tests
             var (screen, controller) = openDesign();
             var beam = screen.contentScrollView.subviews.OfType<DesignBeamView>().Single();
             var results = new List<ixsavo.model.calculation.SHBeamCalculationResult>();
-            controller.BeamCalculated += r => { lock (results) results.Add(r); };
+            controller.calculationController.BeamCalculated += r => { lock (results) results.Add(r); };
             var supportId = addRightSupport(beam, controller);
 
             // A second touch on the selected load puts its magnitude in the numpad.
@@ -298,7 +298,7 @@ namespace Ixsavo.Tests
             type(controller, "kN", "4");
             tap(beam, new Vector(beam.frame.width / 2, 4));
             Assert.Equal(-4000, controller.beamModel.pointLoads.Single().magnitude.value, 6);
-            waitFor(results, r => r.results.reactions.constraintResultsById.TryGetValue(supportId, out var c) && Math.Abs(c.force - 2000) < 1e-6);
+            waitFor(results, r => r.results.reactions.byId().TryGetValue(supportId, out var c) && Math.Abs(c.force - 2000) < 1e-6);
 
             // A touch on the beam's length label (under the beam, at its middle) puts the length in the numpad.
             var view = beam.controller.view;
@@ -311,7 +311,7 @@ namespace Ixsavo.Tests
             while (controller.beamModel.beamLength.value != 8 && DateTime.UtcNow < deadline)
                 Thread.Sleep(20);
             Assert.Equal(8, controller.beamModel.beamLength.value, 6);
-            waitFor(results, r => Math.Abs(r.results.input.beamLength - 8) < 1e-9 && Math.Abs(r.results.reactions.constraintResultsById["A"].force - 2000) < 1e-6); // the right support stays at 6 m: an overhang
+            waitFor(results, r => Math.Abs(r.results.input.beamLength - 8) < 1e-9 && Math.Abs(r.results.reactions.byId()["A"].force - 2000) < 1e-6); // the right support stays at 6 m: an overhang
         }
 
         [Fact]
@@ -341,7 +341,7 @@ namespace Ixsavo.Tests
             var (screen, controller) = openDesign();
             var beam = screen.contentScrollView.subviews.OfType<DesignBeamView>().Single();
             var results = new List<ixsavo.model.calculation.SHBeamCalculationResult>();
-            controller.BeamCalculated += r => { lock (results) results.Add(r); };
+            controller.calculationController.BeamCalculated += r => { lock (results) results.Add(r); };
             paint(beam);
             beam.subviews.OfType<RoundButtonUIViewEx>().Single().trigger();
             paint(beam);
@@ -356,7 +356,7 @@ namespace Ixsavo.Tests
             type(controller, "1", "0", "0", "0", "0", "0");
             tap(beam, new Vector(beam.frame.width / 2, 4));
             var x = controller.beamModel.supports.Single(s => s.id == spring).position.value;
-            var result = waitFor(results, r => r.results.reactions.constraintResultsById.TryGetValue(spring, out var c) && Math.Abs(c.force - P * L / 2 / x) < 1e-6); // it holds the beam: P·(L/2)/x
+            var result = waitFor(results, r => r.results.reactions.byId().TryGetValue(spring, out var c) && Math.Abs(c.force - P * L / 2 / x) < 1e-6); // it holds the beam: P·(L/2)/x
             Assert.Equal(100000, result.model.supports.Single(s => s.id == spring).springConstantY.Value.value, 6);
             Assert.Contains(">1.00e5 ", drawnWhen(beam, svg => svg.Contains(">1.00e5 ")));
         }
@@ -367,9 +367,9 @@ namespace Ixsavo.Tests
             var (screen, controller) = openDesign();
             var beam = screen.contentScrollView.subviews.OfType<DesignBeamView>().Single();
             var results = new List<ixsavo.model.calculation.SHBeamCalculationResult>();
-            controller.BeamCalculated += r => { lock (results) results.Add(r); };
+            controller.calculationController.BeamCalculated += r => { lock (results) results.Add(r); };
             addRightSupport(beam, controller);
-            var older = waitFor(results, r => r.results.reactions.constraintResultsById.Count == 2).results;
+            var older = waitFor(results, r => r.results.reactions.byId().Count == 2).results;
             beam.subviews.OfType<RoundButtonUIViewEx>().Single().trigger();
             paint(beam);
             tap(beam, (Vector)beam.controller.view.addLoadButtons.Buttons.OfType<ixsavo.view.beam.buttons.ForceButton>().Single().frame.Midpoint());
@@ -423,9 +423,9 @@ namespace Ixsavo.Tests
             var (screen, controller) = openDesign();
             var beam = screen.contentScrollView.subviews.OfType<DesignBeamView>().Single();
             var results = new List<ixsavo.model.calculation.SHBeamCalculationResult>();
-            controller.BeamCalculated += r => { lock (results) results.Add(r); };
+            controller.calculationController.BeamCalculated += r => { lock (results) results.Add(r); };
             addRightSupport(beam, controller);
-            waitFor(results, r => r.results.reactions.constraintResultsById.Count == 2);
+            waitFor(results, r => r.results.reactions.byId().Count == 2);
             beam.subviews.OfType<RoundButtonUIViewEx>().Single().trigger(); // the palette, its buttons with their glyphs
             paintTree(screen); // the diagrams with their results
             beam.subviews.OfType<RoundButtonUIViewEx>().Single().trigger();

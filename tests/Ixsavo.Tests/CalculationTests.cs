@@ -62,8 +62,8 @@ namespace Ixsavo.Tests
             return r;
         }
 
-        static double R(full_results r, string id) => r.reactions.constraintResultsById[id].force;
-        static double Mr(full_results r, string id) => r.reactions.constraintResultsById[id].moment;
+        static double R(full_results r, string id) => r.reactions.byId()[id].force;
+        static double Mr(full_results r, string id) => r.reactions.byId()[id].moment;
 
         horizontal_pointer_results at(double x)
         {

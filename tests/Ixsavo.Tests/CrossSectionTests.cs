@@ -21,7 +21,9 @@ namespace Ixsavo.Tests
         [Fact]
         public void ARectangleTemplateEditedOnItsHeightLabelGivesItsProperties()
         {
-            var (controller, model) = CrossSectionViewControllerFactory.Instance.create(SectionTypes.rectangular_solid, new LightweightUserUnitsFacade());
+            CrossSectionShapeModel model = new RectangularSolidCrossSectionModel();
+            model.init(new LightweightUserUnitsFacade());
+            var controller = CrossSectionViewControllerFactory.Instance.controllerFor(model);
             var height = controller.getBindings()[0];
             Assert.Equal(shape_property_key.depth, height.propertyKeys[0]);
             height.write(model, new value_with_units(300, LengthUnits.Millimeter.key));

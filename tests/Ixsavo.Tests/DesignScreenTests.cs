@@ -147,7 +147,7 @@ namespace Ixsavo.Tests
             Assert.True(screen.momentDiagram.frame.width > 0); // the content laid out its cards beside the results panel
             var calculated = new ManualResetEventSlim();
             double reactionA = 0;
-            screen.BeamCalculated += r => { reactionA = r.results.reactions.constraintResultsById["A"].force; calculated.Set(); };
+            screen.calculationController.BeamCalculated += r => { reactionA = r.results.reactions.byId()["A"].force; calculated.Set(); };
             screen.openModel("screen", true);
             Assert.False(calculated.IsSet); // the calculation waits for the 280 ms throttle
             Assert.True(calculated.Wait(5000));

@@ -53,7 +53,7 @@ namespace Ixsavo.Tests
             var screen = Assert.IsType<DesignView>(((INativeView)navigation.currentChild.View).portableView);
             var controller = (BeamDesignViewController)typeof(DesignView).GetField("_appController", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(screen);
             var results = new List<SHBeamCalculationResult>();
-            controller.BeamCalculated += r => { lock (results) results.Add(r); };
+            controller.calculationController.BeamCalculated += r => { lock (results) results.Add(r); };
             var beam = screen.contentScrollView.subviews.OfType<DesignBeamView>().Single();
             paint(beam);
             beam.subviews.OfType<RoundButtonUIViewEx>().Single().trigger();
@@ -61,7 +61,7 @@ namespace Ixsavo.Tests
             tap(beam, (Vector)beam.controller.view.addLoadButtons.Buttons.OfType<ixsavo.view.beam.buttons.SimpleButton>().Single().frame.Midpoint());
             var added = controller.beamModel.supports.Single(s => s.id != "A").id;
             Assert.Equal("2", controller.beamModel.revision);
-            waitFor(results, r => r.results.reactions.constraintResultsById.ContainsKey(added));
+            waitFor(results, r => r.results.reactions.byId().ContainsKey(added));
             return (screen, controller, beam, added, results);
         }
 
@@ -105,7 +105,7 @@ namespace Ixsavo.Tests
             undo.trigger();
             Assert.Equal("A", Assert.Single(controller.beamModel.supports).id);
             Assert.Equal("1", stored(null).revision);
-            waitFor(results, r => r.results.reactions.constraintResultsById.Keys.SequenceEqual(new[] { "A" }));
+            waitFor(results, r => r.results.reactions.byId().Keys.SequenceEqual(new[] { "A" }));
             Assert.False(undo.isEnabled);
             Assert.True(redo.isEnabled);
 
@@ -113,9 +113,9 @@ namespace Ixsavo.Tests
             redo.trigger();
             Assert.Equal(2, controller.beamModel.supports.Count);
             Assert.Equal("2", stored(null).revision);
-            var result = waitFor(results, r => r.results.reactions.constraintResultsById.ContainsKey(added));
-            Assert.Equal(P / 2, result.results.reactions.constraintResultsById["A"].force, 6);
-            Assert.Equal(P / 2, result.results.reactions.constraintResultsById[added].force, 6);
+            var result = waitFor(results, r => r.results.reactions.byId().ContainsKey(added));
+            Assert.Equal(P / 2, result.results.reactions.byId()["A"].force, 6);
+            Assert.Equal(P / 2, result.results.reactions.byId()[added].force, 6);
             Assert.True(undo.isEnabled);
             Assert.False(redo.isEnabled);
         }
@@ -130,7 +130,7 @@ namespace Ixsavo.Tests
             Assert.Equal("1", controller.beamModel.revision);
             Assert.Equal("A", Assert.Single(controller.beamModel.supports).id);
             Assert.Equal(L / 2, Assert.Single(controller.beamModel.pointLoads).position.value, 6);
-            waitFor(results, r => r.results.reactions.constraintResultsById.Keys.SequenceEqual(new[] { "A" }));
+            waitFor(results, r => r.results.reactions.byId().Keys.SequenceEqual(new[] { "A" }));
             Assert.True(beam.subviews.OfType<RoundButtonUIViewEx>().Single().isHidden); // no palette
             Assert.False(button(screen, "\uf0e2").isEnabled);
 

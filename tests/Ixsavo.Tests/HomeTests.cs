@@ -101,7 +101,7 @@ namespace Ixsavo.Tests
                 var editor = Assert.IsType<DesignView>(((INativeView)navigation.currentChild.View).portableView);
                 var controller = (BeamDesignViewController)typeof(DesignView).GetField("_appController", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(editor);
                 var results = new List<ixsavo.model.calculation.SHBeamCalculationResult>();
-                controller.BeamCalculated += r => { lock (results) results.Add(r); };
+                controller.calculationController.BeamCalculated += r => { lock (results) results.Add(r); };
                 var beam = editor.contentScrollView.subviews.OfType<DesignBeamView>().Single();
                 NativeEventCoordinator.shouldDrawRectangle(beam, new jalrofen.drawing.rectangle(0, 0, beam.frame.width, beam.frame.height));
                 beam.subviews.OfType<RoundButtonUIViewEx>().Single().trigger();

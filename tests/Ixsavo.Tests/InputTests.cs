@@ -120,7 +120,7 @@ namespace Ixsavo.Tests
         {
             var (_, screen, controller, beam) = open();
             var results = new List<SHBeamCalculationResult>();
-            controller.BeamCalculated += r => { lock (results) results.Add(r); };
+            controller.calculationController.BeamCalculated += r => { lock (results) results.Add(r); };
             var cards = screen.contentScrollView.subviews;
             var section = cards.OfType<ixsavo.view.design.geometrycard.GeometryCardView>().Single().subviews.OfType<ValueWithUnitsInputView>().ToArray();
             var e = cards.OfType<ixsavo.view.design.materialcard.MaterialCardView>().Single().subviews.OfType<ValueWithUnitsInputView>().Single(i => i.value?.ComputedValueWithUnits?.value == 200e9);

@@ -57,10 +57,10 @@ namespace Ixsavo.Tests
             ixsavo.model.calculation.SHBeamCalculationResult result = null;
             var calculated = new ManualResetEventSlim();
             Action<ixsavo.model.calculation.SHBeamCalculationResult> done = r => { result = r; calculated.Set(); };
-            controller.BeamCalculated += done;
+            controller.calculationController.BeamCalculated += done;
             edit();
             Assert.True(calculated.Wait(5000));
-            controller.BeamCalculated -= done;
+            controller.calculationController.BeamCalculated -= done;
             return result;
         }
 
@@ -100,7 +100,7 @@ namespace Ixsavo.Tests
             var search = (NativeOsxSearchBar)library.materialLibraryPanel.searchBar.nativeView;
             search.StringValue = "aluminum 6061";
             search.onValueChanging();
-            var rows = library.materialLibraryPanel.listView.nativeView;
+            var rows = library.materialLibraryPanel.subviews.OfType<ixsavo.view.materiallibrary.MaterialListView>().Single().nativeView;
             var deadline = DateTime.UtcNow.AddSeconds(5);
             while (rows.subviews.Length != 1 && DateTime.UtcNow < deadline)
             {

@@ -58,9 +58,6 @@ namespace Ixsavo.Tests
             Assert.Equal(P / 2 / Av / 150e6, stress.shearRatio.Value, 9);
             Assert.False(stress.anyViolation);
             Assert.True(stress_checks.check(s, d.material, S / 2, S, Av).anyViolation);
-            var both = check_results.of(deflection, stress);
-            Assert.Equal(deflection.ratio.Value, both.deflection.Value.value, 9);
-            Assert.Equal(stress.bottomRatio.Value, both.bendingStrengthBottom.Value.value, 9);
         }
 
         [Fact]

@@ -117,10 +117,10 @@ namespace Ixsavo.Tests
                 double? deflection = null;
                 var calculated = new ManualResetEventSlim();
                 Action<ixsavo.model.calculation.SHBeamCalculationResult> done = r => { deflection = r.results.summary?.minDeflection.value; calculated.Set(); };
-                controller.BeamCalculated += done;
+                controller.calculationController.BeamCalculated += done;
                 weightButton.trigger();
                 Assert.True(calculated.Wait(10000));
-                controller.BeamCalculated -= done;
+                controller.calculationController.BeamCalculated -= done;
                 var w = on ? gamma * A : 0;
                 Assert.Equal(-(P * L * L * L / 48 + 5 * w * L * L * L * L / 384) / (E * I), deflection.Value, 9);
                 Assert.Equal(on, PersistenceService.Default.loadObject<BeamAnalysisFile>(default, "design", "beam", null).applyBeamWeight);
@@ -136,7 +136,7 @@ namespace Ixsavo.Tests
             var library = Assert.IsType<ixsavo.view.materiallibrary.MaterialActivityView>(((INativeView)navigation.currentChild.View).portableView);
             Foundation.MainThreadQueue.Drain();
             IEnumerable<string> texts(NSView view) => view.Subviews.OfType<NSTextField>().Select(t => t.StringValue).Concat(view.Subviews.SelectMany(texts));
-            var rows = library.materialLibraryPanel.listView.nativeView.subviews;
+            var rows = library.materialLibraryPanel.subviews.OfType<ixsavo.view.materiallibrary.MaterialListView>().Single().nativeView.subviews;
             Assert.Equal(MaterialService.search("").Select(r => r.gradeCode), rows.Select(r => texts((NSView)r).First()));
         }
     }

@@ -48,7 +48,7 @@ namespace Ixsavo.Tests
             var screen = (DesignView)((INativeView)navigation.currentChild.View).portableView;
             var controller = (BeamDesignViewController)typeof(DesignView).GetField("_appController", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(screen);
             var results = new List<SHBeamCalculationResult>();
-            controller.BeamCalculated += r => { lock (results) results.Add(r); };
+            controller.calculationController.BeamCalculated += r => { lock (results) results.Add(r); };
             return (screen, controller, results);
         }
 

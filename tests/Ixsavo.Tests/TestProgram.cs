@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using Xunit;
 
@@ -10,6 +11,10 @@ namespace Ixsavo.Tests
     /// <summary>Starts the program as the user does (MainClass.Main), with its home folder in a temporary folder.</summary>
     static class TestProgram
     {
+        /// <summary>The reactions by their support's id.</summary>
+        public static System.Collections.Generic.Dictionary<string, ixsavo.model.solver.constraint_results> byId(this ixsavo.model.solver.reactions_solution r) =>
+            (r.constraintResults ?? new ixsavo.model.solver.constraint_results[0]).Where(c => c.constraintId != null).GroupBy(c => c.constraintId).ToDictionary(g => g.Key, g => g.First());
+
         public static string newHome()
         {
             var home = Path.Combine(Path.GetTempPath(), "ixsavo-tests-" + Guid.NewGuid().ToString("N"));

@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using System.Runtime.CompilerServices;
 
 namespace jalrofen.system
@@ -13,8 +12,6 @@ namespace jalrofen.system
         void StoreString(String key, String value);
         [MethodImpl(MethodImplOptions.NoInlining)]
         String LoadString(String key);
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        Stream OpenAssetFileStream(String path);
         [MethodImpl(MethodImplOptions.NoInlining)]
         Boolean isDebuggerAttached();
     }

@@ -25,13 +25,5 @@ namespace ixsavo.limitchecks
         public NumericValue? shearStrength;
 
         public NumericValue? ltb;
-
-        /// <summary>The checks' ratios (demand / capacity; above 1 fails), where they were made.</summary>
-        public static check_results of(deflection_checks d, stress_checks s) => new check_results {
-            deflection = d.ratio is double rd ? new NumericValue(rd) : null,
-            bendingStrengthTop = s.topRatio is double rt ? new NumericValue(rt) : null,
-            bendingStrengthBottom = s.bottomRatio is double rb ? new NumericValue(rb) : null,
-            shearStrength = s.shearRatio is double rv ? new NumericValue(rv) : null,
-        };
     }
 }

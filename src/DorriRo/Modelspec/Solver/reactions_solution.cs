@@ -33,9 +33,5 @@ namespace ixsavo.model.solver {
 
         public bool isUnstable => _globalMatrixFailure || _localMatrixFailure;
         public bool solutionFound => !isUnstable && !_forceSanityCheckFailure && !_momentSanityCheckFailure;
-
-        public Dictionary<string, constraint_results> constraintResultsById =>
-            (constraintResults ?? new constraint_results[0]).Where(c => c.constraintId != null)
-                .GroupBy(c => c.constraintId).ToDictionary(g => g.Key, g => g.First());
     }
 }

@@ -53,19 +53,6 @@ namespace beamer.crosssection.controller
 			Instance = new CrossSectionViewControllerFactory();
 		}
 
-		/// <summary>
-		/// A new shape model of the section type <paramref name="renderHint"/> with its default dimensions, and its
-		/// dimension controller bound to it.
-		/// </summary>
-		public (CrossSectionController controller, CrossSectionShapeModel model) create(string renderHint, jalrofen.config.LightweightUserUnitsFacade units)
-		{
-			SectionViewMapping mapping = CrossSectionInfos.Find(m => m.renderHint == renderHint)
-				?? throw new ArgumentException($"No cross-section editor for '{renderHint}'");
-			var model = (CrossSectionShapeModel)Activator.CreateInstance(mapping.modelType);
-			model.init(units);
-			return (controllerFor(model), model);
-		}
-
 		/// <summary>The dimension controller of the shape's section type, bound to the shape.</summary>
 		public CrossSectionController controllerFor(CrossSectionShapeModel model)
 		{

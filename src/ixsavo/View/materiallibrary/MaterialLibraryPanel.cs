@@ -108,9 +108,6 @@ namespace ixsavo.view.materiallibrary {
         /// <summary>Whether the panel shares the screen with another (it then takes half the width).</summary>
         public bool isInSplitPanelView { get; set; }
 
-        /// <summary>The materials the panel lists (the design screen reads the one picked).</summary>
-        public MaterialListView listView => materialListView;
-
         /// <summary>The panel takes its context (the design and material it is opened for, the search).</summary>
         public void initialize(material_activity_context? context) {
             if (context is material_activity_context c) {

@@ -35,14 +35,6 @@ namespace jalrofen.view
 		bool _isEnabled = true;
 		public bool isEnabled { get{return _isEnabled;} set{_isEnabled = value; invalidate();} }
 
-		Bitmap _image;
-
-		public void setImage(Bitmap image)
-		{
-			_image = image;
-			invalidate();
-		}
-
 		/// <summary>
 		/// The color the background is filled with now: the selected one while selected.
 		/// </summary>
@@ -65,12 +57,7 @@ namespace jalrofen.view
 
 			var w = frame.Width;
 			var h = frame.Height;
-			if (_image != null)
-			{
-				var side = Math.Min(Math.Min(w, h), Math.Min(_image.logicalWidth, _image.logicalHeight));
-				g.DrawImage(_image, new rectangle((w - side) / 2, (h - side) / 2, side, side));
-			}
-			else if (!string.IsNullOrEmpty(_text))
+			if (!string.IsNullOrEmpty(_text))
 			{
 				g.DrawString(_text, _textFont, new SolidBrush(currentTextColor), w / 2, h / 2, HorizontalAlignment.Center, VerticalAlignment.Center);
 			}

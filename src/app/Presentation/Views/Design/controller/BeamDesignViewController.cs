@@ -100,11 +100,6 @@ namespace ixsavo.view.design.controller {
             this.propagateToLoadsPanel = new ThrottledAction<object>(diagramThrottleDelay);
             this.propagateVerticalDiagramRulerToResultsPanel = new ThrottledAction<vertical_pointer_results?>(diagramThrottleDelay);
         }
-        /// <summary>Raised after each full calculation of the design (see <see cref="CalculationController"/>).</summary>
-        public event Action<SHBeamCalculationResult> BeamCalculated {
-            add => this.calculationController.BeamCalculated += value;
-            remove => this.calculationController.BeamCalculated -= value;
-        }
         public CalculationController calculationController;
         public UndoHistoryController undoHistoryController;
         public KeyHandlerController keyHandlerController;
