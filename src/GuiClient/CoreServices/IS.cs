@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using System.Runtime.CompilerServices;
 
 namespace jalrofen.system
@@ -10,19 +9,9 @@ namespace jalrofen.system
     interface IS
     {
         [MethodImpl(MethodImplOptions.NoInlining)]
-        String[] listStoreKeys();
-        [MethodImpl(MethodImplOptions.NoInlining)]
         void StoreString(String key, String value);
         [MethodImpl(MethodImplOptions.NoInlining)]
         String LoadString(String key);
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        void Sleep(Int32 milliseconds);
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        Stream OpenAssetFileStream(String path);
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        Boolean tryOpenAssetFileStream(String path, out Stream stream);
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        String[] listAssets(String path);
         [MethodImpl(MethodImplOptions.NoInlining)]
         Boolean isDebuggerAttached();
     }
