@@ -106,10 +106,14 @@ namespace Ixsavo.Tests
                 NativeEventCoordinator.shouldDrawRectangle(beam, new jalrofen.drawing.rectangle(0, 0, beam.frame.width, beam.frame.height));
                 beam.subviews.OfType<RoundButtonUIViewEx>().Single().trigger();
                 NativeEventCoordinator.shouldDrawRectangle(beam, new jalrofen.drawing.rectangle(0, 0, beam.frame.width, beam.frame.height));
-                var at = new touch_args { location = (Vector)beam.controller.view.addLoadButtons.Buttons.OfType<ixsavo.view.beam.buttons.SimpleButton>().Single().frame.Midpoint(), velocity = Vector.Zero };
-                beam.TouchesBegan(at);
-                beam.TouchesEnded(at);
+                foreach (var button in beam.controller.view.addLoadButtons.Buttons.Where(b => b is ixsavo.view.beam.buttons.SimpleButton || b is ixsavo.view.beam.buttons.ForceButton).ToArray())
+                {
+                    var at = new touch_args { location = (Vector)button.frame.Midpoint(), velocity = Vector.Zero };
+                    beam.TouchesBegan(at);
+                    beam.TouchesEnded(at);
+                }
                 Assert.Single(controller.beamModel.supports);
+                Assert.Single(controller.beamModel.pointLoads);
                 var design = (BeamAnalysisFile)controller.model.design;
                 Assert.Equal(hints[i], design.crossSection?.renderHint);
                 if (hints[i] == null) continue;
