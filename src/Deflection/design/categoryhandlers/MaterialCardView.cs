@@ -166,13 +166,15 @@ namespace ixsavo.view.design.materialcard
             var material = file.material;
             var record = MaterialService.find(material.reference?.id);
             materialLabel.Text = record?.gradeCode ?? "";
-            elasticModulusInput.value = NumpadState.fromVwu(material.elasticModulus);
+            // A stress in the user's pressure unit.
+            NumpadState shown(value_with_units v) => NumpadState.fromVwu(_designViewController?.userUnits is LightweightUserUnitsFacade units ? new value_with_units(v.value, v.units, units.unitFor(MeasurementType.Pressure)) : v);
+            elasticModulusInput.value = shown(material.elasticModulus);
             densityInput.value = file.applyBeamWeight
             ? NumpadState.fromVwu(material.weightDensity)
             : NumpadState.unavailable();
-            bendingStrengthInput.value = material.bendingStrength is value_with_units fb ? NumpadState.fromVwu(fb) : NumpadState.unavailable();
-            negativeBendingStrengthInput.value = material.negativeBendingStrength is value_with_units fbn ? NumpadState.fromVwu(fbn) : NumpadState.unavailable();
-            shearStrengthInput.value = material.shearStrength is value_with_units fv ? NumpadState.fromVwu(fv) : NumpadState.unavailable();
+            bendingStrengthInput.value = material.bendingStrength is value_with_units fb ? shown(fb) : NumpadState.unavailable();
+            negativeBendingStrengthInput.value = material.negativeBendingStrength is value_with_units fbn ? shown(fbn) : NumpadState.unavailable();
+            shearStrengthInput.value = material.shearStrength is value_with_units fv ? shown(fv) : NumpadState.unavailable();
             enableWeightButton.on = file.applyBeamWeight;
             // The bending strength is overridden when the user typed it (the library's value is the expected one).
             var bendingOverridden = _designViewController?.designViewModel.bendingStrengthInvalidable?.calculatedState == invalidable_calculated_state.CalculatedWithInputDisplayed;

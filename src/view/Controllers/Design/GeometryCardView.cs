@@ -99,10 +99,10 @@ namespace ixsavo.view.design.geometrycard
         {
             var section = (model as BeamAnalysisFile)?.crossSection;
             geometryLabel.Text = section?.reference?.id ?? string.Empty;
-            // A value the section does not give (no unit) shows as an empty input.
-            value_with_units? given(value_with_units? v) => v?.units.nameId == null ? null : v;
-            momentOfInertiaValueEditView.setValue(given(section?.momentOfInertia));
-            areaValueEditView.setValue(given(section?.area));
+            // A value the section does not give (no unit) shows as an empty input; the others in the user's unit.
+            value_with_units? given(value_with_units? v, MeasurementType type) => v?.units.nameId == null ? null : _designViewController.userUnits == null ? v : new value_with_units(v.Value.value, v.Value.units, _designViewController.userUnits.unitFor(type));
+            momentOfInertiaValueEditView.setValue(given(section?.momentOfInertia, MeasurementType.MomentOfInertia));
+            areaValueEditView.setValue(given(section?.area, MeasurementType.Area));
         }
 
         /// <summary>

@@ -512,6 +512,8 @@ namespace ixsavo.view.design.editor
 
 				_appController.copyModelSettingsToControllers();
 
+				_appController.invalidateScrollViewGeometryCardsCallback(null); // the cards show their values in those units
+
 			}
 		}
 
