@@ -52,17 +52,7 @@ namespace Ixsavo.Tests
         }
 
         /// <summary>The next calculation of the design on screen (its mid-span deflection and the deflection limit ratio), once the edit went through.</summary>
-        static ixsavo.model.calculation.SHBeamCalculationResult nextCalculation(BeamDesignViewController controller, Action edit)
-        {
-            ixsavo.model.calculation.SHBeamCalculationResult result = null;
-            var calculated = new ManualResetEventSlim();
-            Action<ixsavo.model.calculation.SHBeamCalculationResult> done = r => { result = r; calculated.Set(); };
-            controller.calculationController.BeamCalculated += done;
-            edit();
-            Assert.True(calculated.Wait(5000));
-            controller.calculationController.BeamCalculated -= done;
-            return result;
-        }
+        static ixsavo.model.calculation.SHBeamCalculationResult nextCalculation(BeamDesignViewController controller, Action edit) => TestProgram.calculationAfter(controller.calculationController, edit);
 
         static double midSpanDeflection(ixsavo.model.calculation.SHBeamCalculationResult r) => r.results.summary.Value.minDeflection.value;
 

@@ -114,13 +114,7 @@ namespace Ixsavo.Tests
             // The switch tapped: the calculation and the stored design carry the beam's weight; tapped again, neither does.
             foreach (var on in new[] { true, false })
             {
-                double? deflection = null;
-                var calculated = new ManualResetEventSlim();
-                Action<ixsavo.model.calculation.SHBeamCalculationResult> done = r => { deflection = r.results.summary?.minDeflection.value; calculated.Set(); };
-                controller.calculationController.BeamCalculated += done;
-                weightButton.trigger();
-                Assert.True(calculated.Wait(10000));
-                controller.calculationController.BeamCalculated -= done;
+                var deflection = TestProgram.calculationAfter(controller.calculationController, () => weightButton.trigger()).results.summary?.minDeflection.value;
                 var w = on ? gamma * A : 0;
                 Assert.Equal(-(P * L * L * L / 48 + 5 * w * L * L * L * L / 384) / (E * I), deflection.Value, 9);
                 Assert.Equal(on, PersistenceService.Default.loadObject<BeamAnalysisFile>(default, "design", "beam", null).applyBeamWeight);

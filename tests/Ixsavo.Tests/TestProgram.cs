@@ -15,6 +15,23 @@ namespace Ixsavo.Tests
         public static System.Collections.Generic.Dictionary<string, ixsavo.model.solver.constraint_results> byId(this ixsavo.model.solver.reactions_solution r) =>
             (r.constraintResults ?? new ixsavo.model.solver.constraint_results[0]).Where(c => c.constraintId != null).GroupBy(c => c.constraintId).ToDictionary(g => g.Key, g => g.First());
 
+        /// <summary>The calculation an edit brings: the last to arrive after it, once none has come for 600 ms (one the
+        /// 280 ms throttle queued before the edit may still arrive first).</summary>
+        public static ixsavo.model.calculation.SHBeamCalculationResult calculationAfter(ixsavo.view.design.controller.CalculationController calculations, Action edit)
+        {
+            var results = new System.Collections.Generic.List<ixsavo.model.calculation.SHBeamCalculationResult>();
+            Action<ixsavo.model.calculation.SHBeamCalculationResult> add = r => { lock (results) results.Add(r); };
+            calculations.BeamCalculated += add;
+            edit();
+            for (int seen = -1, i = 0; i < 20; i++)
+            {
+                System.Threading.Thread.Sleep(600);
+                lock (results) { if (results.Count > 0 && results.Count == seen) break; seen = results.Count; }
+            }
+            calculations.BeamCalculated -= add;
+            lock (results) return Assert.IsType<ixsavo.model.calculation.SHBeamCalculationResult>(results.LastOrDefault());
+        }
+
         public static string newHome()
         {
             var home = Path.Combine(Path.GetTempPath(), "ixsavo-tests-" + Guid.NewGuid().ToString("N"));
