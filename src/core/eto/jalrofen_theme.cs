@@ -109,7 +109,7 @@ namespace jalrofen.core.config
 		}
 	}
 
-	partial struct theme
+	struct theme
 	{
 		/// <summary>The categories of plot label styles (PlotsBottomRulerView names it as caption_style).</summary>
 		public enum plot_label_style_category { }
@@ -536,6 +536,29 @@ namespace jalrofen.core.config
 		/// <summary>The curves' line widths: plain, and where a limit is passed.</summary>
 		public double plotViewLine => 1;
 		public double plotViewViolatedLine => 2;
+
+		// What the numpad's ruler and buttons are drawn with (NumpadStyles): colors and sizes, sizes as fractions of the control's height.
+		public color bg, bgActive, textColor, errorColor, accentColor, iconColor, shadow, fgColor, activeFgColor, fgAccentColor, bgAccentColor, stripColor,
+			highlightTextColor, highlightIconColor, highlightBgColor, highlightBgActive, highlightFgColor;
+		public dimension borderThickness, borderRadius, width, height, spacing, spacingLeft, fontSize, gridSpacing, gridThickness, iconFontSize, fieldWidth;
+		public ratioDimension gridDimension;
+
+		/// <summary>Flags for <see cref="apply2"/>: the ruler's grid style; a style the native view draws; sizes taken from the control's height.</summary>
+		public const int __RulerGrid = 1, IsNativeStyle = 2, SizeFromIndependent = 4;
+
+		/// <summary>The stylesheet of this theme for a control <paramref name="referenceHeight"/> high (with SizeFromIndependent, sizes are fractions of it).</summary>
+		public stylesheet apply2(int flags, double referenceHeight = 100)
+		{
+			double px(dimension d) => (flags & SizeFromIndependent) != 0 ? d.value * referenceHeight : d.value;
+			return new stylesheet {
+				BackgroundColor = bg,
+				ForegroundColor = textColor,
+				SoftForegroundColor = (flags & __RulerGrid) != 0 ? stripColor : iconColor,
+				Font = new Font("", px(fontSize)),
+				Border = new Pen { Color = fgColor, Width = px(borderThickness) },
+				cornerRadius = px(borderRadius),
+			};
+		}
 	}
 
 	struct sub_theme

@@ -14,6 +14,7 @@ using jalrofen.belvotor;
 using jalrofen.app_mode.view;
 using System.Runtime.CompilerServices;
 using beamer.crosssection.info;
+using ixsavo.view.render;
 
 namespace ixsavo.view.beam {
 	internal partial class BeamObjectLabelController
@@ -102,5 +103,32 @@ namespace ixsavo.view.beam {
 			
 			invalidate ();
 		}
+
+		// A label on a load or support: where it hangs, the pen it is drawn with, and the load it belongs to.
+		readonly Func<string, label_measure_context> measureContext;
+		readonly BeamView beamView;
+
+		public BeamObjectLabelController(Func<string, label_measure_context> measureContext, BeamView beamView) {
+			this.measureContext = measureContext;
+			this.beamView = beamView;
+		}
+
+		public controller.AbstractLoadOrSupportInteractionController loadInteractionController {
+			set {
+				viewModelController = value;
+				MarkerType = MarkerType.LOAD_OR_SUPPORT;
+				onInvalidate = value.beamView.invalidate;
+				// The value the numpad wrote is the design's once the editing stops.
+				onStoppedEditing = () => value.beamView.modelChanged?.Invoke();
+			}
+		}
+
+		public readonly label_render_settings renderSettings = new label_render_settings();
+		public Vector rightOffset = Vector.Zero;
+		public Vector leftOffset = Vector.Zero;
+		public RenderText.pivot alignPivot = RenderText.pivot.CENTER;
+		// Whether the label may be dragged along the beam, and whether it grows while its load is dragged.
+		public bool supportsDragReposition;
+		public bool increasesFontSizeWhileDragged;
 	}
 }

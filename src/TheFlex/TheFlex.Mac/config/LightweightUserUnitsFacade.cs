@@ -8,10 +8,11 @@ using jalrofen.view;
 using ixsavo.view.crosssections.library;
 using ixsavo.view.design;
 using System;
+using jalrofen.app;
 
 namespace jalrofen.config
 {
-	internal partial class LightweightUserUnitsFacade
+	internal class LightweightUserUnitsFacade
 	{
 		internal readonly Dictionary<string, unit_info> dataRef;
 		public static LightweightUserUnitsFacade _default { get; } = new LightweightUserUnitsFacade(new Dictionary<string, unit_info>());
@@ -123,5 +124,17 @@ namespace jalrofen.config
 
 		/// <summary>The user's unit for stresses.</summary>
 		public unit_info stress_force_per_length => unitFor(MeasurementType.Pressure);
+
+		// The user's units and notation as an input field reads them (ValueWithUnitsInputView).
+		internal number_display_formatting notation;
+
+		/// <summary>The units of the user's settings (shared with them), for the value the input names by its semantic, with the user's notation.</summary>
+		public LightweightUserUnitsFacade(UserSettings state, string semantic) : this(state.UnitSettings.dataRef)
+		{
+			this.notation = state.notation;
+		}
+
+		/// <summary>How numbers are written (significant figures, notation).</summary>
+		public number_display_formatting numberNotation() => notation;
 	}
 }

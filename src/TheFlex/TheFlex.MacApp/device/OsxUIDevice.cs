@@ -18,7 +18,7 @@ using jalrofen.config;
 
 namespace jalrofen.app
 {
-    internal partial struct user_context {
+    internal struct user_context {
         string _installIdBase64;
         string _installId;
         string _sessionId;
@@ -146,6 +146,10 @@ namespace jalrofen.app
         public bool flipMomentSign { get => settings.flipMomentDiagram; set => settings.flipMomentDiagram = value; }
 
         public number_display_formatting preferredNumberFormatter() => settings.notation;
+
+        static readonly design_preferences s_designPreferences = new design_preferences();
+
+        public design_preferences design_preferences => s_designPreferences;
     }
 }
 

@@ -1,0 +1,9 @@
+using System;
+using jalrofen.drawing;
+
+namespace ixsavo.view.beam {
+	// The pen a label is drawn with.
+	internal class label_render_settings {
+		public Pen strokePen;
+	}
+}
