@@ -5,42 +5,6 @@ using beamer.crosssection.info;
 using ixsavo.crosssection.info;
 using beamer.model.db;
 
-namespace ixsavo.crosssection.info
-{
-    /// <summary>A favourite section of the user's: the category it is listed under and how it reads.</summary>
-    class FavoriteUserTypesProfile
-    {
-        public string category;
-        public string description;
-    }
-}
-
-namespace ixsavo.crosssection.library
-{
-    /// <summary>Finds the user's favourite for a category of sections.</summary>
-    class FavoritesUtil
-    {
-        const int maxFavorites = 20;
-
-        /// <summary>The latest favourite of the category among the user's favourites, or null.</summary>
-        public FavoriteUserTypesProfile favoritesForCategory(string category, Func<int, List<FavoriteUserTypesProfile>> favoritesUpTo) =>
-            favoritesUpTo(maxFavorites).FirstOrDefault(f => f.category == category);
-    }
-
-    /// <summary>The icon (its description) a category of sections is shown with.</summary>
-    class TypeIcon
-    {
-        public string description;
-
-        /// <summary>The category's name as the user reads it ("c_channel": "C channel").</summary>
-        public TypeIcon iconForCategoryName(string category)
-        {
-            var words = (category ?? "").Replace('_', ' ');
-            return new TypeIcon { description = words.Length == 0 ? words : char.ToUpperInvariant(words[0]) + words.Substring(1) };
-        }
-    }
-}
-
 namespace jalrofen.app
 {
     class user_design_preferences
@@ -79,22 +43,5 @@ namespace jalrofen.app
         public static readonly user_design_preferences shared = new user_design_preferences();
         public shape_property_key preferred_design_axis_moment_of_inertia = shape_property_key.inertia_xx;
         public void set_preferred_design_axis_moment_of_inertia(shape_property_key key) => preferred_design_axis_moment_of_inertia = key;
-    }
-}
-
-namespace beamer.crosssection.info
-{
-    static class ShapeInfoDesignation
-    {
-        extension(ShapeInfo shape)
-        {
-            /// <summary>The section's designation: its column name in the section tables (US, else SI).</summary>
-            public string ColumnName => shape.designationFPS ?? shape.designationSI;
-            public string name => shape.designationFPS ?? shape.designationSI;
-            public string key => shape.designationFPS ?? shape.designationSI;
-            public string AiscColumnName() => shape.designationFPS ?? shape.designationSI;
-            /// <summary>The rotation the section was last picked at (a favourite), else none.</summary>
-            public int ToFlippedI() => jalrofen.app.user_design_preferences.shared.rotationOf(shape.designationFPS ?? shape.designationSI) ?? 0;
-        }
     }
 }

@@ -1,0 +1,13 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Text.RegularExpressions;
+
+namespace ixsavo.view.settings
+{
+	/// <summary>On the Mac the settings are a screen of the main window, never a dialog.</summary>
+	static class jalrofenApp
+	{
+		public static bool IsDialog => false;
+	}
+}
