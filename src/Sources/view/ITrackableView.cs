@@ -12,13 +12,4 @@ namespace jalrofen.view {
         void _endTrackLocal(track_event e);
         void _cancelTrackLocal(track_event e);
     }
-
-    /// <summary>
-    /// Where a track is: the native event behind it, the location in the view, and the move since its start.
-    /// </summary>
-    internal class track_event {
-        public object handle;
-        public Vector local;
-        public Vector delta;
-    }
 }

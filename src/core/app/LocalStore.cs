@@ -5,11 +5,6 @@ using jalrofen.system.disk;
 
 namespace ixsavo.local_store
 {
-    enum DeleteMode
-    {
-        overwrite,
-    }
-
     // A folder of files keyed on a relative path ("collection/id" or "collection/id/revision").
     class LocalStore
     {

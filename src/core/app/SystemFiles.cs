@@ -52,20 +52,4 @@ namespace jalrofen.system.disk
 
         public static void fileDelete(string path) => File.Delete(path);
     }
-
-    class Encoding
-    {
-        public static readonly Encoding utf8 = new Encoding(new System.Text.UTF8Encoding(false));
-
-        private readonly System.Text.Encoding encoding;
-
-        Encoding(System.Text.Encoding encoding)
-        {
-            this.encoding = encoding;
-        }
-
-        public byte[] encode(string text) => encoding.GetBytes(text);
-
-        public string decode(byte[] bytes) => encoding.GetString(bytes);
-    }
 }

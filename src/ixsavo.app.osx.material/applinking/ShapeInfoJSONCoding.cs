@@ -23,11 +23,4 @@ namespace jalrofen.application.codecs {
 
 		public string encode(object shapeInfo) => JsonConvert.SerializeObject(shapeInfo, settings);
 	}
-
-	internal static class ShapeInfoJSONCodingExtensions {
-		/// <summary>The shape information as JSON in the given scheme, in base 64.</summary>
-		public static string encodeAsBase64EncodedJSONString(this global::beamer.crosssection.info.ShapeInfo info, ShapeInfoJSONCoding scheme) {
-			return Convert.ToBase64String(Encoding.UTF8.GetBytes(scheme.encode(info)));
-		}
-	}
 }

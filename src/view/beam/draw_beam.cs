@@ -3,12 +3,6 @@ using jalrofen.vectors;
 using beamer.model.render;
 
 namespace ixsavo.view.beam {
-	// How the beam is filled: darker when its own weight is one of its loads.
-	internal enum beam_view_style {
-		beamWeight,
-		noBeamWeight
-	}
-
 	// Draws the beam: a bar of its screen length and height from its left end, along its direction.
 	internal struct draw_beam {
 		public (rasterized_path[], (point, point)[])? r_;

@@ -2,9 +2,6 @@ using jalrofen.drawing;
 
 namespace jalrofen.type
 {
-    /// <summary>Where text sits in its rectangle: across (left, center, right) or down (top, center, bottom).</summary>
-    enum text_align { left, center, right }
-
     static class text_drawing
     {
         /// <summary>Draws the text in the rectangle, placed as the alignments say; with wrap it breaks into lines within the rectangle.</summary>

@@ -1,17 +1,8 @@
 using System;
-
 using jalrofen.drawing;
 using jalrofen.vectors;
 
 namespace beamer.crosssection {
-	/// <summary>
-	///       Which edge of a chord's strip a centroid is measured from.
-	/// </summary>
-	internal enum ChordMode {
-		TOP,
-		BOTTOM
-	}
-
 	/// <summary>
 	///       A horizontal chord through a section at height <see cref="center"/>, from x0 to x1: a strip of the section
 	///       <see cref="height"/> tall (one scanned row).

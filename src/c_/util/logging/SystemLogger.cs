@@ -21,8 +21,4 @@ namespace jalrofen.util.logging {
             if (enableRethrowing) throw e;
         }
     }
-
-    struct logging_directives {
-        public bool isLogging;
-    }
 }

@@ -13,15 +13,6 @@ using ixsavo.view.summary;
 
 namespace ixsavo.view.geometrylibrary
 {
-    /// <summary>The state the section picker works on: the user's design preferences (favourite sections, design axis).</summary>
-    class ViewState
-    {
-        public user_design_preferences user_design_model;
-
-        public static ViewState create(user_context context, PersistenceService persistenceService) =>
-            new ViewState { user_design_model = context.user_design_model };
-    }
-
     /// <summary>
     /// The section picker: a cell per category of the section database, a search bar, the list of the category's sections
     /// that match the search and the summary of the section picked. Picking a section in the list tells didSelectShape

@@ -6,9 +6,4 @@ namespace ixsavo.view.materiallibrary {
     class safe_area_insets {
         public double bottom;
     }
-
-    static class PortableViewArrays {
-        /// <summary>The views that are there.</summary>
-        public static T[] filter_isNotNull<T>(this IEnumerable<T> views) where T : class => views.Where(v => v != null).ToArray();
-    }
 }

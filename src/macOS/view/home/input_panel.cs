@@ -3,13 +3,6 @@ using System;
 
 namespace jalrofen.view
 {
-    // What an input panel asks the user for: the panel hands the user's input to it.
-    class PanelController
-    {
-        /// <summary>Set by the panel shown: closes it.</summary>
-        public Action close;
-    }
-
     // A titled panel the user enters a value in, driven by its controller. It floats over its top view, else over
     // the view it is wired to, and covers it.
     class input_panel : PortableGroupView

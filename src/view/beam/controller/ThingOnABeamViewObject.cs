@@ -7,9 +7,4 @@ namespace ixsavo.view.beam.controller
     {
         public readonly beam_length_marker beam = new beam_length_marker();
     }
-
-    internal class beam_length_marker
-    {
-        public value_with_units value;
-    }
 }

@@ -4,11 +4,4 @@ namespace ixsavo.view.styles {
     public static screen_length thresholdDistance => new screen_length(20);
     public static screen_length circleButtonSize => new screen_length(12);
   }
-
-  /// <summary>A length in screen points (a desktop screen's pixels).</summary>
-  readonly struct screen_length {
-    readonly double points;
-    public screen_length(double points) { this.points = points; }
-    public double toMobileScreenPixels => points;
-  }
 }

@@ -14,16 +14,4 @@ namespace ixsavo.model.design
         public double maximumCb { get; }
         public value_with_units? unbracedLength { get; }
     }
-
-    /// <summary>Braced at the given spacing.</summary>
-    class CustomBracingLengthModel : BracingLengthModel
-    {
-        public CustomBracingLengthModel(double maximumCb, value_with_units unbracedLength) : base(maximumCb, unbracedLength) { }
-    }
-
-    /// <summary>Braced along its whole length.</summary>
-    class FullyBracedLengthModel : BracingLengthModel
-    {
-        public FullyBracedLengthModel(double maximumCb) : base(maximumCb, null) { }
-    }
 }

@@ -2,14 +2,6 @@ using System;
 
 namespace ixsavo.model.design
 {
-    /// <summary>How a design value the program may calculate shows on its card: calculated, with or without the user's input shown, or an input in error.</summary>
-    enum invalidable_calculated_state
-    {
-        CalculatedWithoutInputDisplayed,
-        CalculatedWithInputDisplayed,
-        ErrorInput,
-    }
-
     /// <summary>
     /// A design value the user may type or leave to the program: the input last written, the value in use and how it shows.
     /// A value kept in a design file is written through to it (onWrite).

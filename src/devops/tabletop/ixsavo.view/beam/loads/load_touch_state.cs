@@ -10,17 +10,4 @@ namespace ixsavo.view.beam.loads
         public double scaledArrowHeight;
         public Vector normalVector;
     }
-
-    // A place along the beam, counted from its start or from its end.
-    struct axial_offset
-    {
-        public axial_orientation axialOrientation;
-        public double value;
-    }
-
-    enum axial_orientation
-    {
-        from_start,
-        from_end
-    }
 }

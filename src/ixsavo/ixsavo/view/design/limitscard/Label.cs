@@ -2,14 +2,6 @@ using jalrofen.view;
 
 namespace ixsavo.view.design.limitscard
 {
-    /// <summary>Where a label's text starts.</summary>
-    enum TextAlignment
-    {
-        START,
-        CENTER,
-        END
-    }
-
     /// <summary>A card's label: its text, font and color; foldable when it may wrap.</summary>
     class Label : PortableLabelView
     {

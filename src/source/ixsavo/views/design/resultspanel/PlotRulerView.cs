@@ -1,14 +1,10 @@
 using System;
 using jalrofen.app;
 using jalrofen.config;
-using ixsavo.model.calculation;
 using ixsavo.model.design.loads;
 
 namespace ixsavo.view.design.bottomruler
 {
-	/// <summary>Which distances between the loads the ruler of loads writes.</summary>
-	enum MeasurementAmounts { hideAll }
-
 	/// <summary>The ruler of loads under a result page's diagrams.</summary>
 	class PlotRulerView
 	{
@@ -23,18 +19,6 @@ namespace ixsavo.view.design.bottomruler
 			public Action onEmptyRegionSelected;
 			public Func<double[]> getMajorGridLines, getMinorGridLines;
 			public Func<double, double, bool> isMajorGridWideEnoughToDisplayLabels;
-		}
-	}
-
-	/// <summary>The graduated ruler of a result page's diagrams.</summary>
-	class DiagramsRulerView
-	{
-		/// <summary>The results it measures, its graduation and whether it is drawn.</summary>
-		public class Model
-		{
-			public full_results diagramsModel;
-			public int minorRuleTicCount, majorRuleTicCount;
-			public bool render;
 		}
 	}
 }

@@ -56,18 +56,4 @@ namespace ixsavo.view.design.shapeeditor
             return g;
         }
     }
-
-    /// <summary>Where a path turns about: the vertex its coordinates start from (a section's own origin).</summary>
-    enum hull { from_vertex }
-
-    /// <summary>Points a path is scaled about.</summary>
-    static class vertex
-    {
-        public static readonly point zero = new point(0, 0);
-    }
-
-    static class MaybeValues
-    {
-        public static T getOrDefault<T>(this ixsavo.model.Maybe<T> maybe, T fallback) => maybe.hasValue ? maybe.value : fallback;
-    }
 }

@@ -1,14 +1,5 @@
 namespace ixsavo.model.solver
 {
-    /// <summary>A value and where along the beam it occurs.</summary>
-    internal struct extreme_value
-    {
-        public double value;
-        public double x;
-
-        public override string ToString() => $"{value} at x={x}";
-    }
-
     /// <summary>
     /// The extreme values of shear, moment, slope and deflection along the beam and where they occur, and the
     /// reactions. maxAbs* keep their sign. Conventions: V = sum of the upward forces left of x, M sagging positive,

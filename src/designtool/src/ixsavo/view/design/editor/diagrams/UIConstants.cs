@@ -20,11 +20,4 @@ namespace ixsavo.view.design.editor
 			designViewConnectionHeaderText = "Connection", designViewBendingHeaderText = "Bending", designViewShearHeaderText = "Shear";
 		public const double bubbleGroupHeight = 24, diagramYAxisWidth = 48;
 	}
-
-	/// <summary>The results panel's pages a diagram opens on.</summary>
-	static class ResultsTabID
-	{
-		public const string shearDiagram = "shear", momentDiagram = "moment", slopeDiagram = "slope",
-			shearStressDiagram = "shearStress", topStressDiagram = "topBendingStress", bottomStressDiagram = "bottomBendingStress";
-	}
 }

@@ -22,35 +22,4 @@ namespace limitstate
 		/// <summary>The ratio checked over the given load combinations; this program has one combination, so it is the ratio itself.</summary>
 		public static double? test(double? ratio, dese combinations) => ratio;
 	}
-
-	/// <summary>Which load combinations a check runs over (this program has one: all of them at once).</summary>
-	enum dese
-	{
-		all
-	}
-
-	class the_core_load_combination_limit_check : limit_check
-	{
-		the_core_load_combination_limit_check() : base(0) { }
-	}
-
-	class the_not_limits_exceeded_load_combination_limit_check : limit_check
-	{
-		the_not_limits_exceeded_load_combination_limit_check() : base(0) { }
-	}
-
-	class the_all_residual_load_combination_limit_check : limit_check
-	{
-		the_all_residual_load_combination_limit_check() : base(0) { }
-	}
-
-	class the_all_load_combinations_limit_check : limit_check
-	{
-		the_all_load_combinations_limit_check() : base(0) { }
-	}
-
-	class the_best_limit_check : limit_check
-	{
-		the_best_limit_check() : base(0) { }
-	}
 }

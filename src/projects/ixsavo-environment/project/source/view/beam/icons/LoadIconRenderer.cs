@@ -5,13 +5,6 @@ using jalrofen.vectors;
 
 namespace ixsavo.view.beam.icons
 {
-    // The load or support whose icon is drawn: the label its magnitude shows, and its id.
-    internal interface ILoadIconDelegate
-    {
-        string magnitudeRenderLabel { get; }
-        string externalID { get; }
-    }
-
     /// <summary>
     /// What the load and support icons share: the load they stand for, the reaction numbering of a support
     /// whose results are bound to an iteration, and the force arrow.

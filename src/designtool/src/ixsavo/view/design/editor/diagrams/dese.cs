@@ -1,0 +1,8 @@
+namespace limitstate
+{
+	/// <summary>Which load combinations a check runs over (this program has one: all of them at once).</summary>
+	enum dese
+	{
+		all
+	}
+}

@@ -1,0 +1,8 @@
+namespace ixsavo.view.beam.loads
+{
+    enum axial_orientation
+    {
+        from_start,
+        from_end
+    }
+}

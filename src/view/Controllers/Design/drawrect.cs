@@ -1,0 +1,7 @@
+using System;
+
+namespace jalrofen.drawing.functions
+{
+    /// <summary>The rectangle drawing functions the equations page names (using static).</summary>
+    static class drawrect { }
+}

@@ -1,0 +1,6 @@
+using System;
+
+namespace jalrofen.vectors.functions
+{
+    static class subtract { }
+}
