@@ -70,7 +70,7 @@ namespace Ixsavo.Tests
         static CrossSectionEditView pick(DesignView screen, BeamDesignViewController controller, string name, string renderHint)
         {
             var card = screen.contentScrollView.subviews.OfType<EditGeometryCardView>().Single();
-            card.subviews.OfType<LabelButtonUIViewEx>().Single(b => b.Text == name).trigger();
+            TestProgram.calculationAfter(controller.calculationController, () => card.subviews.OfType<LabelButtonUIViewEx>().Single(b => b.Text == name).trigger());
             var deadline = DateTime.UtcNow.AddSeconds(10);
             while (controller.beamModel.crossSection?.renderHint != renderHint && DateTime.UtcNow < deadline)
                 Thread.Sleep(20);

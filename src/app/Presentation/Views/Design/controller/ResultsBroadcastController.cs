@@ -35,9 +35,10 @@ namespace ixsavo.view.design.controller {
 				update.xAxis = decimals(p.x);
 				update.slopeData = decimals(p.slope);
 				// The moment diagram is the bending one: its data the moment, its limits the moment the section takes
-				// each way (the limit checks' moment ratio of a unit moment, inverted).
-				moment = bending(update, decimals(p.moment), capacity(ixsavo.view.design.editor.diagram_limit_checks.momentRatio(design, 1)),
-					-capacity(ixsavo.view.design.editor.diagram_limit_checks.momentRatio(design, -1)));
+				// each way (the limit checks' moment ratio of a unit moment, inverted); with the moment sign flipped, drawn flipped.
+				var flip = update.flipMoment ? -1 : 1;
+				moment = bending(update, decimals(p.moment, flip), capacity(ixsavo.view.design.editor.diagram_limit_checks.momentRatio(design, flip)),
+					-capacity(ixsavo.view.design.editor.diagram_limit_checks.momentRatio(design, -flip)));
 				// The bending stresses at the section's top and bottom fibres, M/S (tension positive: the top in compression
 				// under a sagging moment), against the bending strength each way; none without the section modulus.
 				var S = ixsavo.view.design.editor.diagram_limit_checks.sectionModulus(design);
