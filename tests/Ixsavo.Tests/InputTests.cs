@@ -136,6 +136,7 @@ namespace Ixsavo.Tests
             var last = results.Last(typed);
             var d = (BeamAnalysisFile)last.model;
             Assert.Equal((3, 2, 5), (d.crossSection.momentOfInertia.value, d.crossSection.area.value, d.material.elasticModulus.value));
+            Assert.Equal("5", d.revision); // each input's edit one revision, whatever keys it took
             Assert.Equal(-P * L * L * L / (48 * 5 * 3), last.results.summary.Value.minDeflection.value, 6);
             Assert.Equal(L / 4, ixsavo.limitchecks.deflection_checks.check(last.results.summary.Value, d.limits).allowableDeflection.Value, 9);
         }

@@ -400,6 +400,7 @@ namespace ixsavo.view.design.controller {
 			} else {
 				if (!numpadView.transferDocumentFrom(excludedView)) return;
 				this.numpadController=null;
+				this.numpadEdit = default;
 				this.beamInteractionController.overViewModel.selectedRange = default;
 				this.isNumpadMode=false;
 				this.dismissCardAndNumpad();
@@ -524,6 +525,10 @@ namespace ixsavo.view.design.controller {
 		/// the undo history takes it and, with reload, the view model is loaded from it (without, the view model already shows the edit).</summary>
 		public void pushDesignToHistory(string previousRevision, BeamAnalysisFile design, bool reload) {
 			if(design == null || this.readOnlyMode) return;
+			if(this.numpadController != null) { // an edit on the numpad's label is one revision: each key press stores it anew
+				if(this.numpadEdit.label == this.numpadController) previousRevision = this.numpadEdit.previous;
+				else this.numpadEdit = (this.numpadController, previousRevision);
+			}
 			design.previous = previousRevision;
 			design.revision = ((int.TryParse(previousRevision, out var r) ? r : 0) + 1).ToString();
 			design.updatedOn = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
@@ -534,9 +539,12 @@ namespace ixsavo.view.design.controller {
 			if(reload) this.viewModelController.load(design);
 		}
 
+		(BindableLabelController label, string previous) numpadEdit;
+
 		/// <summary>Ends the numpad session and unpins the card that held it.</summary>
 		public void dismissCardAndNumpad() {
 			this.numpadController = null;
+			this.numpadEdit = default;
 			this.isNumpadMode = false;
 			this.unwireSelectionFromNumpadCallback();
 			this.jalrofenCard3.unpin();
