@@ -171,6 +171,9 @@ namespace jalrofen.core.config
 			}
 		}
 
+		/// <summary>The screen's own background: the solid background.</summary>
+		public color primaryBackgroundColor => solidBackground;
+
 		public sub_theme none
 		{
 			[MethodImpl(MethodImplOptions.NoInlining)]

@@ -671,5 +671,32 @@ namespace ixsavo.view.design.editor
         ///     The design screen's top toolbar (DesignView puts it among the content): the left column's first row.
         /// </summary>
         private IPortableView topToolbar => subviews.OfType<DesignViewTopToolbar>().FirstOrDefault();
+
+        /// <summary>
+        ///     The view that holds the content: the scroll view itself.
+        /// </summary>
+        public DesignContentScrollView contentContainer => this;
+
+        public void addSubview(IPortableView view) => addSubviews(view);
+
+        public void addRange(List<IPortableView> views) => addSubviews(views.ToArray());
+
+        /// <summary>
+        ///     The part of the screen the scroll view shows: its frame.
+        /// </summary>
+        public rectangle viewportFrame => frame;
+
+        public rectangle viewportContentArea => frame;
+
+        public rectangle scrollContentFrame => scrollableContentFrame;
+
+        /// <summary>
+        ///     The scroll position: setting it scrolls the content there.
+        /// </summary>
+        public Vector positionInScrollerDimension
+        {
+            get => contentOffset;
+            set => onScrolled(value);
+        }
     }
 }

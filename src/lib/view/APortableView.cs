@@ -780,6 +780,13 @@ namespace jalrofen.view
 		/// <summary>Scrolls the view's content to <paramref name="y"/> from its top.</summary>
 		/// <summary>Whether the view takes touches (when not, they pass through to what is behind it).</summary>
 		public bool AllowsInteraction { set => clickThroughBackground = !value; }
+		public bool userInteractionEnabled { set => AllowsInteraction = value; }
+
+		/// <summary>Whether the view is shown (the opposite of hidden).</summary>
+		public bool visible { set => hidden = !value; }
+
+		/// <summary>Sets the frame from its x, y, width and height.</summary>
+		public void __set_frame((double x, double y, double width, double height) f) => frame = new jalrofen.drawing.rectangle(f.x, f.y, f.width, f.height);
 
 		public void SetContentScrollPosition(double y)
 		{

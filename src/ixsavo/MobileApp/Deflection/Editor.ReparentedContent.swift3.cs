@@ -80,6 +80,8 @@ namespace ixsavo.view.design.editor
 
 
         [MethodImpl(MethodImplOptions.NoInlining)]
+        public void startAnimation() => Shake();
+
         public async void Shake()
         {
 

@@ -16,6 +16,7 @@ namespace jalrofen.view
 
 		string _text;
 		public string Text { get{return _text;} set{_text = value; invalidate();} }
+		public string label { set{Text = value;} }
 
 		Font _textFont = new Font("", 13);
 		public Font TextFont { get{return _textFont;} set{_textFont = value; invalidate();} }

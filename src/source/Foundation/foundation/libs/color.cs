@@ -39,6 +39,9 @@ namespace jalrofen.drawing
 		public double b => B / 255.0;
 		public double a => A / 255.0;
 
+		/// <summary>The same colour with the alpha given (0 to 1).</summary>
+		public color setAlpha(float alpha) => new color((int)Math.Round(alpha * 0xFF), R, G, B);
+
 		public static color FromArgb(in int A, in color baseColor) => new color(A, baseColor.R, baseColor.G, baseColor.B);
 	}
 

@@ -105,16 +105,16 @@ namespace ixsavo.view.design.controller {
 		public readonly List<Action<FocusableView>> useHostNavigationTapAction = new List<Action<FocusableView>>();
 
 		// The report pages are drawn anew (their diagram limits and page info follow the results) on the renderer.
-		public void updateBottomBendingStressDiagramLimitsIfNeeded() => plotRenderer.invalidate();
-		public void updateBottomBendingStressDiagramSeriesIfNeeded() => plotRenderer.invalidate();
-		public void updateShearDiagramLimitsIfNeeded() => plotRenderer.invalidate();
-		public void updateDeflectionDiagramLimitsIfNeeded() => plotRenderer.invalidate();
-		public void updateSlopeLimits() => plotRenderer.invalidate();
-		public void rebuildPageInfo() => plotRenderer.invalidate();
-		public void rebuildPageInfoFromTopBendingResults() => plotRenderer.invalidate();
-		public void rebuildPageInfoFromBottomBendingResults() => plotRenderer.invalidate();
-		public void rebuildPageInfoFromShearResults() => plotRenderer.invalidate();
-		public void rebuildPageInfoFromDeflectionResults() => plotRenderer.invalidate();
+		public void updateBottomBendingStressDiagramLimitsIfNeeded() => plotRenderer.__markNeedsDisplay();
+		public void updateBottomBendingStressDiagramSeriesIfNeeded() => plotRenderer.__markNeedsDisplay();
+		public void updateShearDiagramLimitsIfNeeded() => plotRenderer.__markNeedsDisplay();
+		public void updateDeflectionDiagramLimitsIfNeeded() => plotRenderer.__markNeedsDisplay();
+		public void updateSlopeLimits() => plotRenderer.__markNeedsDisplay();
+		public void rebuildPageInfo() => plotRenderer.__markNeedsDisplay();
+		public void rebuildPageInfoFromTopBendingResults() => plotRenderer.__markNeedsDisplay();
+		public void rebuildPageInfoFromBottomBendingResults() => plotRenderer.__markNeedsDisplay();
+		public void rebuildPageInfoFromShearResults() => plotRenderer.__markNeedsDisplay();
+		public void rebuildPageInfoFromDeflectionResults() => plotRenderer.__markNeedsDisplay();
 
 		/// <summary>How the design screen's previous and next buttons look (as the home preview's plot buttons).</summary>
 		public Action<LabelButtonUIViewEx> leftRightButtonsStyleData => btn => {

@@ -136,8 +136,9 @@ namespace ixsavo.view.design.controller {
 		// As the plot renderer: its zoom and transform, redrawn on request.
 		public double? zoom { get; set; } = 1;
 		public OtherProductPanel transform => this;
-		public double tx { get; set; }
+		public double tx { get; private set; }
+		public void __set_tx(double value) => tx = value;
 		public bool needsDisplay { get; private set; }
-		public void invalidate() => needsDisplay = true;
+		public void __markNeedsDisplay() => needsDisplay = true;
 	}
 }

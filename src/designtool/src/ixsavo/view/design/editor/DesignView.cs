@@ -87,7 +87,7 @@ namespace ixsavo.view.design.editor
 
 		public override void create()
 		{
-			backgroundColor = theme.solidBackground;
+			backgroundColor = theme.primaryBackgroundColor;
 
 			releaseFocusOnTap = true;
 
@@ -98,11 +98,11 @@ namespace ixsavo.view.design.editor
 
 					v.create();
 
-					v.frame = new rectangle(0f, 0f, 100f, 100f);
+					v.__set_frame((0f, 0f, 100f, 100f));
 
 					v.backgroundColor = theme.secondaryBackgroundColor;
 
-					scrollView.addSubviews(v);
+					scrollView.contentContainer.addSubview(v);
 
 					return v;
 				}
@@ -116,11 +116,11 @@ namespace ixsavo.view.design.editor
 
 			addSubviews(transparentOverlay);
 
-			transparentOverlay.AllowsInteraction = false;
+			transparentOverlay.userInteractionEnabled = false;
 
-			transparentOverlay.hidden = true;
+			transparentOverlay.visible = false;
 
-			transparentOverlay.backgroundColor = theme.uiBackgroundColor.withAlpha(.8f);
+			transparentOverlay.backgroundColor = theme.uiBackgroundColor.setAlpha(.8f);
 
 			leftButton = new LabelButtonUIViewEx();
 
@@ -128,9 +128,9 @@ namespace ixsavo.view.design.editor
 
 			styleLeftRightButton(leftButton);
 
-			leftButton.Text = UIConstants.previousButtonText;
+			leftButton.label = UIConstants.previousButtonText;
 
-			leftButton.hidden = true;
+			leftButton.visible = false;
 
 			rightButton = new LabelButtonUIViewEx();
 
@@ -138,9 +138,9 @@ namespace ixsavo.view.design.editor
 
 			styleLeftRightButton(rightButton);
 
-			rightButton.Text = UIConstants.nextButtonText;
+			rightButton.label = UIConstants.nextButtonText;
 
-			rightButton.hidden = true;
+			rightButton.visible = false;
 
 			var appUnits = _userContext.units;
 
@@ -353,9 +353,9 @@ namespace ixsavo.view.design.editor
 
 			var views = new System.Collections.Generic.List<IPortableView>();
 
-			views.AddRange(ListPool<IPortableView>.rent());
+			views.AddRange(ListPool<IPortableView>.shared.rent());
 			views.Add(new SpacerView { spacerWidth = Tweak.ui.largeSpacerWidth });
-			views.Add(topToolbar);
+			views.Add(topToolbar.view);
 			views.Add(diagramYAxis.mainView);
 			views.Add(new SpacerView { spacerWidth = Tweak.ui.largeSpacerWidth });
 			views.Add(reportsHeaderView); 
@@ -412,11 +412,13 @@ namespace ixsavo.view.design.editor
 
 			views.Add(new SpacerView { spacerWidth = Tweak.ui.maxSpacerWidth });
 
-			contentScrollView.addSubviews(views.ToArray());
+			contentScrollView.contentContainer.addRange(views);
 
-			ListPool<IPortableView>.release(views);
+			ListPool<IPortableView>.shared.release(views);
 
-			_appController.numpadView = numpad = new HookableNumpadView();
+			numpad = new HookableNumpadView();
+
+			_appController.numpadView = numpad;
 
 			wireController();
 
@@ -527,7 +529,7 @@ namespace ixsavo.view.design.editor
 
 			maybeResultsPanel.onLayoutSubviews();
 
-			var viewportFrame = contentScrollView.frame;
+			var viewportFrame = contentScrollView.viewportFrame;
 
 			object assertionFrame = contentScrollView.scrollableContentFrame;
 
@@ -541,9 +543,9 @@ namespace ixsavo.view.design.editor
 
 				transparentOverlay.frame = new rectangle(0f, 0f, max(contentFrame.width, frame.width), max(contentFrame.height, frame.height));
 
-			} else jalrofen.util.assertions.Fail("Invalid cast: " + checkedContentFrame?.GetType());
+			} else jalrofen.util.assertions.Die("Invalid cast: " + checkedContentFrame?.GetType());
 
-			var scrollableFrame = contentScrollView.scrollableContentFrame;
+			var scrollableFrame = contentScrollView.scrollContentFrame;
 
 			if(scrollableFrame.right < viewportFrame.right) {
 
@@ -555,7 +557,7 @@ namespace ixsavo.view.design.editor
 				var breadthf = _frame.height;
 #endif
 
-				var zoomf = jalrofen.util.assertions.ensure(_appController.model.plotRenderer.zoom);
+				var zoomf = jalrofen.assertions.ensure(_appController.model.plotRenderer.zoom);
 
 				// vertical plot padding: 1 + 2 * minZoom * ((breadthf / 2) - radius)
 
@@ -573,11 +575,11 @@ namespace ixsavo.view.design.editor
 
 				var restx = desttx + dopl - dopl2;
 
-				_appController.model.plotRenderer.transform.tx = restx;
+				_appController.model.plotRenderer.transform.__set_tx(restx);
 
 			}
 
-			var leftHandX = contentScrollView.frame.left;
+			var leftHandX = contentScrollView.viewportContentArea.left;
 
 			leftButton.frame = new rectangle(
 				leftHandX + LeftRightButton.contentPadding,
@@ -587,7 +589,7 @@ namespace ixsavo.view.design.editor
 			);
 
 			var rightHandX
-				  = contentScrollView.frame.right
+				  = contentScrollView.viewportContentArea.right
 				- LeftRightButton.contentPadding
 				- LeftRightButton.width;
 
@@ -611,11 +613,11 @@ namespace ixsavo.view.design.editor
 
 		public void shake() =>
 
-			shakeController?.Shake();
+			shakeController?.startAnimation();
 
 		void scrollFrameIntoView(jalrofen.drawing.rectangle targetFrame)
 		{
-			var viewportFrame = contentScrollView.frame;
+			var viewportFrame = contentScrollView.viewportFrame;
 
 			var contentFrame = contentScrollView.scrollableContentFrame;
 
@@ -640,9 +642,9 @@ namespace ixsavo.view.design.editor
 
 			Action cd = () => {
 
-				contentScrollView.onScrolled(offset);
+				contentScrollView.positionInScrollerDimension = offset;
 
-				logger($"designView new content pos = {contentScrollView.contentOffset}");
+				logger($"designView new content pos = {contentScrollView.positionInScrollerDimension}");
 
 			};
 
@@ -656,9 +658,11 @@ namespace ixsavo.view.design.editor
 			base.releaseFocus();
 		}
 
+		void update() => relayout();
+
 		void handleNumpadLayoutRequest()
 		{
-			relayout();
+			update();
 		}
 
 		void styleLeftRightButton(jalrofen.view.LabelButtonUIViewEx btn)
@@ -673,7 +677,7 @@ namespace ixsavo.view.design.editor
 
 		void onScreenInvalidated()
 		{
-			relayout();
+			update();
 		}
 
 		void onLeftRightButtonTap(IPortableView sender)
@@ -719,7 +723,7 @@ namespace ixsavo.view.design.editor
 
 				_appController.model.rebuildPageInfo();
 
-				_appController.model.plotRenderer.invalidate();
+				_appController.model.plotRenderer.__markNeedsDisplay();
 
 			});
 		}

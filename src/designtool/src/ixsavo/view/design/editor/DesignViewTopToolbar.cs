@@ -16,6 +16,9 @@ namespace ixsavo.view.design.editor
 
 		public jalrofen.view.IPortableView designView { set { _designView = value; } }
 
+		/// <summary>The toolbar as the screen's content lists it.</summary>
+		public DesignViewTopToolbar view => this;
+
 
 		ixsavo.view.components.ExportLinkButton exportLinkButton;
 

@@ -15,5 +15,15 @@ namespace jalrofen.view.util
 			list.Clear();
 			lists.Add(list);
 		}
+
+		/// <summary>The same pool, reached as an instance.</summary>
+		public static readonly pool shared = new pool();
+
+		internal sealed class pool
+		{
+			public List<T> rent() => ListPool<T>.rent();
+
+			public void release(List<T> list) => ListPool<T>.release(list);
+		}
 	}
 }

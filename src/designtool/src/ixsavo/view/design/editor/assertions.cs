@@ -14,10 +14,9 @@ namespace jalrofen.util
 
 		public static void Fail(string message) => throw new InvalidOperationException(message);
 
+		public static void Die(string message) => throw new InvalidOperationException(message);
+
 		/// <summary>Fails; typed so that it can stand where a value of T is expected.</summary>
 		public static T Die<T>(string message) => throw new InvalidOperationException(message);
-
-		/// <summary>The value; fails when there is none.</summary>
-		public static T ensure<T>(T? value) where T : struct => value ?? Die<T>("ensure: no value");
 	}
 }
