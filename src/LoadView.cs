@@ -166,6 +166,16 @@ namespace ixsavo.view.beam.loads
 		
 		
 		/// <summary>
+		/// Makes the view anew for the model's constraint (a support whose type changed): the beam view draws the new kind.
+		/// </summary>
+		public void update_for_model(ixsavo.model.design.loads.AbstractLoadOrSupportModel constraint, value_with_units beamLength)
+		{
+			var controller = this.controller;
+			beamView.removeLoadFromView (controller);
+			beamView.addLoadView (controller.Model);
+		}
+
+		/// <summary>
 		/// Saves information about the beamView and controller.
 		/// Creates a default magnitude label (as a static label)
 		/// and default moment label

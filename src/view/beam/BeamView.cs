@@ -258,6 +258,11 @@ namespace ixsavo.view.beam {
 		}
 		
 		
+		public void draw(IGraphics g, jalrofen.drawing.rectangle _frame) {
+			_layout (_frame);
+			draw (g);
+		}
+
 		public void _layout(jalrofen.drawing.rectangle _frame) {
 			frame = _frame;
 			screenLoadHeight = screenBeamCenter;

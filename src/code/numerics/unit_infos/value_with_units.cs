@@ -126,6 +126,9 @@ struct value_with_units
 
 	/// <summary>The difference of two values of a kind (internal units), in the first one's units.</summary>
 	public static value_with_units operator -(value_with_units a, value_with_units b) => new value_with_units(a._value - b._value, a._units, a._displayUnits);
+	public static value_with_units operator *(value_with_units a, double f) => new value_with_units(a._value * f, a._units, a._displayUnits);
+	public static bool operator <(value_with_units a, value_with_units b) => a._value < b._value;
+	public static bool operator >(value_with_units a, value_with_units b) => a._value > b._value;
 
 	/// <summary>The value in internal units.</summary>
 	public static explicit operator double(value_with_units v) => v._value;

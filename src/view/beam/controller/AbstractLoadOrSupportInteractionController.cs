@@ -27,7 +27,7 @@ namespace ixsavo.view.beam.controller
 
         public virtual bool enableInteraction => beamView.supported_constraint_available(this.model);
         public bool IsSelected => beamView.Selection == this;
-        public value_with_units beamLength => new value_with_units(beamView.view_width_as_feet.value * this.loadView.glyph.pathForDistanceMarker().end.x, beamView.view_width_as_feet.units, beamView.view_width_as_feet.displayUnits);
+        public value_with_units beamLength => beamView.view_width_as_feet * this.loadView.glyph.pathForDistanceMarker().end.x;
 
         public virtual void updatePositionMarkerValues()
         {
@@ -48,7 +48,7 @@ namespace ixsavo.view.beam.controller
 
         public void onLabelValueChange()
         {
-            if (this.beamView.minimumBeamLength != null && this.loadView.positionMarker.value_0.value < this.beamView.minimumBeamLength.Value.value)
+            if (this.beamView.minimumBeamLength != null && this.loadView.positionMarker.value_0 < this.beamView.minimumBeamLength)
             {
                 this.loadView.positionMarker.value_0 = this.beamView.minimumBeamLength.Value;
             }
@@ -56,6 +56,9 @@ namespace ixsavo.view.beam.controller
         }
 
         public abstract void setAtScreenLocationOnBeam();
+
+        // A load taken off the beam takes no part in the physics.
+        public bool waivePhysics => this.PhysicsController.waivePhysics;
 
         public abstract bool UpdateDrag(Vector location, Vector velocity);
 

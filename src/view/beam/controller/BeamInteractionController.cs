@@ -257,7 +257,7 @@ namespace ixsavo.view.beam.controller
 
         public void deleteLoad(string id)
         {
-            var load = this.getLoadControllerByUniqueId(id);
+            var load = this.view.controller.getLoadControllerByUniqueId(id);
             this.removeLoadFromViewAndModel(load);
         }
 
@@ -275,7 +275,7 @@ namespace ixsavo.view.beam.controller
         {
             if (src != null)
             {
-                var l = this.view.addLoadView(modelInitUtils.initFreshModel(src.copy()));
+                var l = modelInitUtils.initFreshModel(src.copy());
                 beamViewModelController.addLoadToViewAndModel(designModel, l);
                 triggerFullComputation();
             }
@@ -317,7 +317,7 @@ namespace ixsavo.view.beam.controller
 
         public void selectPreviousModel()
         {
-            var models = this.fallingLoadController.physicsModels.containers.FindAll(a => !a.waivePhysics);
+            var models = this.fallingLoadController.physicsModels.containers.FindAll(a => !a.controller.waivePhysics);
 
             if (this.Selection is AbstractLoadOrSupportInteractionController loadController)
             {
@@ -328,12 +328,12 @@ namespace ixsavo.view.beam.controller
                     triggerClearInteractionConditionally(null);
                     return;
                 }
-                var load = models[next].loadController;
+                var load = models[next].controller;
                 selectLoad(load, true);
             }
             else if (models.Count > 0)
             {
-                selectLoad(models[models.Count - 1].loadController, true);
+                selectLoad(models[models.Count - 1].controller, true);
             }
 
             
@@ -341,7 +341,7 @@ namespace ixsavo.view.beam.controller
 
         public void selectNextModel()
         {
-            var models = this.fallingLoadController.physicsModels.containers.FindAll(a => !a.waivePhysics);
+            var models = this.fallingLoadController.physicsModels.containers.FindAll(a => !a.controller.waivePhysics);
             int next;
 
             if (this.Selection is AbstractLoadOrSupportInteractionController loadController)
@@ -360,7 +360,7 @@ namespace ixsavo.view.beam.controller
             }
             else
             {
-                var load = models[next].loadController;
+                var load = models[next].controller;
                 selectLoad(load, true);
             }
         }
@@ -369,7 +369,7 @@ namespace ixsavo.view.beam.controller
         {
             this.selectionChanged?.Invoke();
             this.view.Selection = load;
-            load.beginDraggingState(new Vector(1001, 1001), default);
+            load.beginDraggingState(new point(1001, 1001), default);
             this.view.addLoadMode = false;
             this.isDragging = true;
 
@@ -391,11 +391,11 @@ namespace ixsavo.view.beam.controller
                     this.addLoadMode = true;
                     this.isDragging = true;
                     this.view.Selection = loadView.controller;
-                    this.view.Selection.beginDraggingState(new Vector(1001, 1001), default);
+                    this.view.Selection.beginDraggingState(new point(1001, 1001), default);
                 }
             }
 
-            view.selection?.onLabelValueChange();
+            view.Selection?.onLabelValueChange();
             this.invalidateFrontLayer?.Invoke();
             this.invalidateBackLayer?.Invoke();
             this.view.invalidate();
@@ -405,7 +405,7 @@ namespace ixsavo.view.beam.controller
         {
             triggerClearInteractionConditionally(this);
 
-            var load = this.getLoadControllerByUniqueId(id);
+            var load = this.view.controller.getLoadControllerByUniqueId(id);
             selectLoad(load, triggerEvents);
         }
 
@@ -414,13 +414,13 @@ namespace ixsavo.view.beam.controller
             this.view.invalidate();
 
             callback();
-            this.triggerStartOrUpdateNumpadMode?.Invoke(this.beamFrame);
+            this.triggerStartOrUpdateNumpadMode?.Invoke(this.view.controller.beamFrame);
         }
 
 
         public void draw(IGraphics g, rectangle frame)
         {
-            this.view._layout(frame); this.view.draw(g);
+            this.view.draw(g, frame);
         }
 
 
@@ -539,7 +539,7 @@ namespace ixsavo.view.beam.controller
             var selectedConstraint = ThingsOnABeam.paletteFor(constraintType);
             selectedConstraint.fillWith(oldConstraint);
             selectedLoad.Model.constraint = selectedConstraint;
-            this.view.removeLoadFromView(selectedLoad); this.view.addLoadView(selectedLoad.Model);
+            selectedLoad.loadView.update_for_model(selectedConstraint, selectedLoad.beamLength);
 
             this.modelChanged?.Invoke();
             this.syncNumpadWithTouchUpdate?.Invoke();

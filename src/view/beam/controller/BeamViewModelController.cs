@@ -56,6 +56,12 @@ namespace ixsavo.view.beam.controller
             this.view.controller.invalidateBackLayer = backLayerInvalidator;
         }
 
+        // Makes the view of a new thing, then adds it to the model.
+        public void addLoadToViewAndModel(IBeamSetupModel model, IThingOnABeam thing)
+        {
+            addLoadToViewAndModel(model, this.view.addLoadView(thing));
+        }
+
         // Adds the thing to the model's set of its kind.
         static void addThing(IBeamSetupModel model, IThingOnABeam thing)
         {

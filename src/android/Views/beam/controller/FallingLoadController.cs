@@ -4,6 +4,7 @@ using ixsavo.view.beam.loads;
 namespace ixsavo.view.beam.controller {
   internal class FallingLoadController : ParticlePhysicsController {
     public AbstractLoadOrSupportInteractionController loadController;
+    public AbstractLoadOrSupportInteractionController controller => loadController;
 
     public bool isWithinVisibleRegion;
     // What the load bears after the latest calculation.

@@ -44,7 +44,7 @@ namespace jalrofen.drawing {
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public static explicit operator jalrofen.vectors.Vector(point p) {
+        public static implicit operator jalrofen.vectors.Vector(point p) {
             return new jalrofen.vectors.Vector(p.X, p.Y);
         }
 

@@ -16,5 +16,7 @@ namespace ixsavo.view.beam
         /// <summary>Whether the controller is the selection of its interaction controller (the diagrams set it on the ruler);
         /// controllers whose view keeps its own selection (the beam's) take no note of it.</summary>
         bool selected { set { } }
+        /// <summary>A label's value was changed: loads keep their position labels within the beam; others do nothing.</summary>
+        void onLabelValueChange() { }
     }
 }
