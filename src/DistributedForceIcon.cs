@@ -46,9 +46,9 @@ namespace ixsavo.view.beam.icons
 				new StretchMath(new Vector (), Vector.fromDegrees(leftDegrees), screenScale)
 			);
 
-			g.setPenColor(colors.Black);
+			g.setPenColor(Color.Black);
 			var screenSign = sign1 >= 0 ? 1 : -1;
-			g.setPenColor(colors.Black);
+			g.setPenColor(Color.Black);
 			var s = 1;
 			float hs = 1f / 2;
 			var maxX = Size.getX() - s;

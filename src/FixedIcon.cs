@@ -15,7 +15,7 @@ namespace ixsavo.view.beam.icons
 		{
 			g.setLineScale(new Vector (0, 0), Size); // get rid of label scale
 
-			g.setPenColor(colors.Black);
+			g.setPenColor(Color.Black);
 			g.drawRectA(new Vector(0,0), new Vector(3, Size.getY()));
 			g.undoLineScale();
 		}

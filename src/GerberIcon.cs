@@ -33,8 +33,8 @@ namespace ixsavo.view.beam.icons
 				Vector.fromDegrees(leftDegrees),
 				screenScale,
 				Location.getY());
-			g.setPenColor(colors.Black);
-			g.setPenColor(colors.Black);
+			g.setPenColor(Color.Black);
+			g.setPenColor(Color.Black);
 			g.drawRectA(new Vector(0,0), new Vector(Size.getX(), 3));
 			g.undoLineScale();
 		}

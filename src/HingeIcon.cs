@@ -41,20 +41,20 @@ namespace ixsavo.view.beam.icons
 
 			if (String.IsNullOrEmpty(loadDelegate?.magnitudeRenderLabel)) {
 				g.godspeed();
-				g.withColor(colors.Black, 255, () => {
+				g.withColor(Color.Black, 255, () => {
 					ixsavo.view.render.NativeDrawing.drawStringAtPoint(
 						"",
-						new point((float)(hs + maxX), (float)(8 + Location.getY())),
+						new PointF((float)(hs + maxX), (float)(8 + Location.getY())),
 						g.nativeObject);
 				});
 				g.gofast();
 			} else {
 				g.godspeed();
-				g.withColor(colors.Black, 255, () => {
+				g.withColor(Color.Black, 255, () => {
 					ixsavo.view.render.NativeDrawing.drawStringAtPoint(
 						(IsBoundIteration) ? 
 							states[BindingIndex < states.Length ? BindingIndex : states.Length - 1] ?? "" : "",
-						new point((float)(hs + maxX), (float)(8 + Location.getY())),
+						new PointF((float)(hs + maxX), (float)(8 + Location.getY())),
 						g.nativeObject);
 				});
 				g.gofast();

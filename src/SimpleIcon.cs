@@ -16,7 +16,7 @@ namespace ixsavo.view.beam.icons
 		{
 			g.setLineScale(new Vector (0, 0), Size); // get rid of label scale
 
-			g.setPenColor(colors.Black);
+			g.setPenColor(Color.Black);
 			
 			var s = 3;
 			float hs = 1f / 2;
@@ -56,31 +56,31 @@ namespace ixsavo.view.beam.icons
 
 			if (String.IsNullOrEmpty(loadDelegate?.magnitudeRenderLabel)) {
 				g.godspeed();
-				g.withColor(colors.Black, 255, () => {
+				g.withColor(Color.Black, 255, () => {
 					ixsavo.view.render.NativeDrawing.drawStringAtPoint(
 						"",
-						new point((float)(maxX - 8), (float)(0 + Location.getY() - 8)),
+						new PointF((float)(maxX - 8), (float)(0 + Location.getY() - 8)),
 						g.nativeObject);
 					ixsavo.view.render.NativeDrawing.drawStringAtPoint(
 						"",
-						new point((float)(maxX - 8), (float)(0 + Location.getY() + 24)),
+						new PointF((float)(maxX - 8), (float)(0 + Location.getY() + 24)),
 						g.nativeObject);
 				});
 				g.gofast();
 			} else {
 				g.godspeed();
-				g.withColor(colors.Black, 255, () => {
+				g.withColor(Color.Black, 255, () => {
 					ixsavo.view.render.NativeDrawing.drawStringAtPoint(
 						(IsBoundIteration) ?
 							BindingIndex < 2 
 								? "1.1" : "2.1" : "",
-						new point((float)(maxX - 8), (float)(0 + Location.getY() - 8)),
+						new PointF((float)(maxX - 8), (float)(0 + Location.getY() - 8)),
 						g.nativeObject);
 					ixsavo.view.render.NativeDrawing.drawStringAtPoint(
 						(IsBoundIteration) ?
 							BindingIndex < 2 
 								? "1.2" : "2.2" : "",
-						new point((float)(maxX + 0 - 8), (float)(0 + Location.getY() + 24)),
+						new PointF((float)(maxX + 0 - 8), (float)(0 + Location.getY() + 24)),
 						g.nativeObject);
 				});
 				g.gofast();

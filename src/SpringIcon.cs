@@ -25,36 +25,36 @@ namespace ixsavo.view.beam.icons
 
 			var maxX = Size.getX() - s;
 
-			g.setPenColor(colors.Black);
+			g.setPenColor(Color.Black);
 			if (screenSign < 0) {
 				g.godspeed();
-				g.withColor(colors.Black, 255, () => {
-					NativeDrawing.drawStringAtPoint("-", new point((float)maxX, (float)(4 + Location.getY() - 2)), g.nativeObject);
+				g.withColor(Color.Black, 255, () => {
+					NativeDrawing.drawStringAtPoint("-", new PointF((float)maxX, (float)(4 + Location.getY() - 2)), g.nativeObject);
 				});
 				g.gofast();
 			} else {
 				g.godspeed();
-				g.withColor(colors.Black, 255, () => {
-					NativeDrawing.drawStringAtPoint("-", new point(0, (float)(4 + Location.getY() - 2)), g.nativeObject);
+				g.withColor(Color.Black, 255, () => {
+					NativeDrawing.drawStringAtPoint("-", new PointF(0, (float)(4 + Location.getY() - 2)), g.nativeObject);
 				});
 				g.gofast();
 			}
 			
 			if (String.IsNullOrEmpty(loadDelegate?.magnitudeRenderLabel)) {
 				g.godspeed();
-				g.withColor(colors.Black, 255, () => {
+				g.withColor(Color.Black, 255, () => {
 					NativeDrawing.drawStringAtPoint(
 						"",
-						new point((float)(maxX - (screenSign < 0 ? 8 : 0)), (float)(0 + Location.getY() + 15)),
+						new PointF((float)(maxX - (screenSign < 0 ? 8 : 0)), (float)(0 + Location.getY() + 15)),
 						g.nativeObject);
 				});
 				g.gofast();
 			} else {
 				g.godspeed();
-				g.withColor(colors.Black, 255, () => {
+				g.withColor(Color.Black, 255, () => {
 					NativeDrawing.drawStringAtPoint(
 							"",
-							new point((float)(maxX - (screenSign < 0 ? 8 : 0)), (float)(0 + Location.getY() + 8)),
+							new PointF((float)(maxX - (screenSign < 0 ? 8 : 0)), (float)(0 + Location.getY() + 8)),
 							g.nativeObject);
 				});
 				g.gofast();

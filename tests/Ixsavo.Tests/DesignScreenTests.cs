@@ -201,7 +201,7 @@ namespace Ixsavo.Tests
             Assert.Equal(P * L / 8 / S / fy, badgeOf(screen.bottomBendingStressDiagram).Value, 6); // below 1: the check badge
             Assert.Equal(P / 2 / A / fv, badgeOf(screen.shearStressDiagram).Value, 6);
             Assert.Equal(1, screen.equationsSelectedRangeController.currentPage);
-            Assert.Equal(L / 2, screen.equationsSelectedRangeController.interpolatedLeft, 9);
+            Assert.Equal(L / 2, screen.equationsSelectedRangeController.maybeInterpolatedLeft, 9);
 
             // The equations page: each range's shear, moment, slope and deflection.
             var rows = screen.equationsView.rows;

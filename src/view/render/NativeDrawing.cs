@@ -10,5 +10,7 @@ namespace ixsavo.view.render
             var g = (IGraphics)nativeObject;
             g.DrawString(text, new Font(jalrofen.app.Platform.Current?.IG?.FontFamily, 9), new SolidBrush(g.penColor), at.X, at.Y);
         }
+
+        public static void drawStringAtPoint(string text, System.Drawing.PointF at, object nativeObject) => drawStringAtPoint(text, new point(at.X, at.Y), nativeObject);
     }
 }

@@ -39,6 +39,9 @@ namespace jalrofen.drawing
 		public double b => B / 255.0;
 		public double a => A / 255.0;
 
+		/// <summary>A System.Drawing colour (Color.Black) as this colour.</summary>
+		public static implicit operator color(System.Drawing.Color c) => new color(c.A, c.R, c.G, c.B);
+
 		/// <summary>The same colour with the alpha given (0 to 1).</summary>
 		public color setAlpha(float alpha) => new color((int)Math.Round(alpha * 0xFF), R, G, B);
 

@@ -137,7 +137,8 @@ namespace ixsavo.view.design.controller {
     }}
 		bool readOnlyMode_;
 		public bool readOnlyMode { [MethodImpl(MethodImplOptions.NoInlining)] get => readOnlyMode_; [MethodImpl(MethodImplOptions.NoInlining)] set {
-    	this.readOnlyMode_=value;this.beamInteractionController.interactiveReadOnlyMode=value;this.resetMode();
+    	this.beamInteractionController.interactiveReadOnlyMode=value;
+    	this.readOnlyMode_=value;this.resetMode();
     }}
 		bool usingAbsoluteCoords_;
 		public bool usingAbsoluteCoords { get => usingAbsoluteCoords_; [MethodImpl(MethodImplOptions.NoInlining)] set {
@@ -412,10 +413,10 @@ namespace ixsavo.view.design.controller {
 
 		public void _propagateRangeToResultsPanel() {
 			var r = model.propagatedPlantRight ?? new PlantRightPanel(userUnits);
-			if(equationsSelectedRangeController.interpolatedLeft!=this.saveFileLoadController.maybeCurrentRemoteVersion?.rangeFrom)
+			if(equationsSelectedRangeController.maybeInterpolatedLeft!=this.saveFileLoadController.maybeCurrentRemoteVersion?.rangeFrom)
 				this.modelReadWrite.performWriteSynchronouslyIfLocked(() => this.saveFileLoadController.offerNewRemoteVersionWithTitle(null, userUnits, force: true));
-			r.snippingRangeStart = equationsSelectedRangeController.interpolatedLeft;
-			r.snippingRangeEnd = equationsSelectedRangeController.interpolatedRight;
+			r.snippingRangeStart = equationsSelectedRangeController.maybeInterpolatedLeft;
+			r.snippingRangeEnd = equationsSelectedRangeController.maybeInterpolatedRight;
 			r.shearDiagramLabelSetting = shearDiagramLabelSetting;
 			r.momentDiagramLabelSetting = momentDiagramLabelSetting;
 			r.deflectionDiagramLabelSetting = deflectionDiagramLabelSetting;
@@ -434,6 +435,9 @@ namespace ixsavo.view.design.controller {
 		/// Until then the units and notation setters only keep their values, which the views read as they are built.
 		/// </summary>
 		public bool isNextFrame { get; set; }
+
+		/// <summary>The ruler across the diagrams: the ruler model.</summary>
+		public RulerPseudoModel horizontalRulerModel => rulerModel;
 
 		// This program's views on the design screen: the design view builds them and hands them over here.
 		public LoadPanel selectedLoadPanel;

@@ -24,11 +24,13 @@ namespace ixsavo.view.design.controller {
 			}
 		}
 		public Action propagateVisibleEquationPageIndex, syncNumpadWithTouchUpdate;
-		public double interpolatedLeft { [MethodImpl(MethodImplOptions.NoInlining)] get => interpolatedLeftBacking_; [MethodImpl(MethodImplOptions.NoInlining)] set {
+		public double maybeInterpolatedLeft => interpolatedLeftBacking_;
+		public double maybeInterpolatedRight => interpolatedRightBacking_;
+		public double interpolatedLeft { [MethodImpl(MethodImplOptions.NoInlining)] set {
     	this.interpolatedLeftBacking_=value;
 		this.propagateVisibleEquationPageIndex?.Invoke();
     }}
-		public double interpolatedRight { [MethodImpl(MethodImplOptions.NoInlining)] get => interpolatedRightBacking_; [MethodImpl(MethodImplOptions.NoInlining)] set {
+		public double interpolatedRight { [MethodImpl(MethodImplOptions.NoInlining)] set {
     	this.interpolatedRightBacking_=value;
 		this.propagateVisibleEquationPageIndex?.Invoke();
     }}
@@ -43,7 +45,7 @@ namespace ixsavo.view.design.controller {
 				syncNumpadWithTouchUpdate?.Invoke();
 				return;
 			}
-			var (horizontalPoint, verticalPoint) = appController.rulerModel.locations();
+			var (horizontalPoint, verticalPoint) = appController.horizontalRulerModel.locations();
 			var horizontal = horizontalPoint.asPositiveNumeric;
 			dynamic actionsv = null;
 			var newCurrentPage = NextCurrentPage(ref actionsv, horizontal, equations, currentPage);
