@@ -58,7 +58,7 @@ namespace ixsavo.view.beam.buttons
             loadDragController.loadController = this.loadController;
             loadDragController.createLoad(this.beamView, location, velocity);
             var selectionPath = this.loadController.loadView.BindableController.selectionPath();
-            loadDragController.touchStart(location - (Vector)selectionPath.point_position.location);
+            loadDragController.touchStart(location - selectionPath.point_position.location);
 
             beamView.modelChanged?.Invoke();
             this.loadController.loadView.BindableController.flushStateToViewModel();

@@ -36,7 +36,7 @@ namespace ixsavo.view.beam
 		{
 			get
 			{
-				return material_controller.Model as ConstraintModel;
+				return material_controller.beamModel as ConstraintModel;
 			}
 		}
 

@@ -6,6 +6,8 @@ namespace ixsavo.view.beam.controller
     interface IThingOnABeamInteractionController : ITouchableController, ISelectableController
     {
         IThingOnABeam Model { get; }
+        // The thing on the beam: the model.
+        IThingOnABeam beamModel => Model;
         value_with_units beamLength { get; }
         void onLabelValueChange();
         ThingOnABeamViewObject viewObject { get; }
