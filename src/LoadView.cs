@@ -538,6 +538,16 @@ namespace ixsavo.view.beam.loads
 			setReadOnlyProperties();
 		}
 
+		/// <summary>Shows the load's magnitude on its magnitude label, in the user's unit for it (none given: the default one).</summary>
+		public void showMagnitude(jalrofen.config.LightweightUserUnitsFacade userUnits)
+		{
+			var magnitude = interactionController.magnitude;
+			modelValue = new value_with_units(magnitude.value, magnitude.units, userUnits?.unitFor(magnitude.units.data.Value.measurementType.Value));
+			magnitudeLabel = new results_label { modelValue = modelValue, modelValueType = results_label.ModelValueType.LOAD, isFirst = true, expectedLabelCount = 1, belongsToObjectID = new results_label.object_id { objectid = externalID } };
+			magnitudeLabelController.MarkerValue = modelValue;
+			magnitudeLabelController.hidden = false;
+		}
+
 		// The label that edits the load's magnitude.
 		public BeamObjectLabelController magnitudeMarker => magnitudeLabelController;
 	}

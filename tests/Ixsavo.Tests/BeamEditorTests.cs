@@ -184,10 +184,11 @@ namespace Ixsavo.Tests
             var (screen, controller) = openDesign();
             var beam = screen.contentScrollView.subviews.OfType<DesignBeamView>().Single();
             addRightSupport(beam, controller);
-            // Painted, the beam shows the reaction over each support in the user's units, its largest deflection and where it is, and its length.
+            // Painted, the beam shows the load and the reaction over each support in the user's units, its largest deflection and where it is, and its length.
             var drawn = drawnWhen(beam, svg => svg.Split(">5.00e3 N<").Length == 3 && svg.Contains(">-2.25e-3 m @ 3.00 m<"));
             Assert.Equal(2, drawn.Split(">5.00e3 N<").Length - 1);
             Assert.Contains(">-2.25e-3 m @ 3.00 m<", drawn);
+            Assert.Contains(">-1.00e4 N<", drawn); // the load's magnitude
             Assert.Contains(">6.00 m<", drawn);
         }
 

@@ -121,6 +121,7 @@ namespace Ixsavo.Tests
             controller.deflectionDiagram.TouchesEnded(new jalrofen.view.touch_args { location = new jalrofen.vectors.Vector(20, 20) });
             Assert.False(controller.sectionStresses.deflection.isHidden);
             Assert.True(controller.sectionStresses.moment.isHidden);
+            Assert.True(controller.sectionStresses.deflection.frame.height > 0 && controller.sectionStresses.deflection.frame.width > 0); // the page has the panel's room
             Assert.Equal(2, pageOf(controller.sectionStresses.deflection).ranges.Length);
         }
 

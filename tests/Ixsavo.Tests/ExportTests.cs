@@ -57,7 +57,7 @@ namespace Ixsavo.Tests
         string pdfOf(ExportPdfButton pdfButton, LabelButtonUIViewEx choice)
         {
             string drawn = null;
-            for (var deadline = DateTime.UtcNow.AddSeconds(5); drawn?.Contains(">5.00e3 N<") != true && DateTime.UtcNow < deadline; System.Threading.Thread.Sleep(50))
+            for (var deadline = DateTime.UtcNow.AddSeconds(5); (drawn?.Split(">5.00e3 N<").Length ?? 0) < 3 && DateTime.UtcNow < deadline; System.Threading.Thread.Sleep(50))
             {
                 pdfButton.subviews.OfType<RoundButtonUIViewEx>().Single().trigger();
                 choice.trigger();
@@ -149,7 +149,7 @@ namespace Ixsavo.Tests
             Assert.Equal("Canal bridge.pdf", Path.GetFileName(pdfButton.savedFile));
             Assert.Contains(">Canal bridge<", drawn); // the title, the beam and its reactions
             Assert.Contains(">6.00 m<", drawn);
-            Assert.Equal(2, drawn.Split(">5.00e3 N<").Length - 1);
+            Assert.Equal(3, drawn.Split(">5.00e3 N<").Length - 1); // the reactions and the shear card's largest value
         }
     }
 }

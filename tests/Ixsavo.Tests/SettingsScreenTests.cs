@@ -132,6 +132,9 @@ namespace Ixsavo.Tests
                 Assert.Equal("M = -5.53 kip.ft", card.xyDataView.text);
                 var helper = (ixsavo.view.design.editor.diagrams.components.PlotViewGroupHelper)typeof(ixsavo.view.design.editor.diagrams.components.DiagramViewWithLimits).GetField("groupHelper", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(controller.momentDiagram);
                 Assert.Equal(-15000, helper.plot.state.plot.Value.Item1.y.Min.value, 3); // PL/4 sagging at mid-span, drawn flipped
+                var plot = new jalrofen.drawing.svg.SvgGraphics(400, 400);
+                controller.momentDiagram.paint(plot);
+                Assert.Contains(">-11.1 kip.ft<", plot.ToString()); // the plot's smallest value, in the card's units and notation
                 var material = new jalrofen.drawing.svg.SvgGraphics(400, 400);
                 foreach (var input in screen.contentScrollView.subviews.OfType<ixsavo.view.design.materialcard.MaterialCardView>().Single().subviews.OfType<ixsavo.view.design.numpad.ValueWithUnitsInputView>()) input.paint(material);
                 Assert.Contains("29.0e3 ksi<", material.ToString()); // E on the material card

@@ -137,6 +137,8 @@ namespace ixsavo.view.design.resultspanel
 		        selectedPage = topBendingStressPage;
 		    else if (name == "bottomBendingStress")
 		        selectedPage = bottomBendingStressPage;
+
+            onLayoutSubviews();
         }
 
 		public void closePage()

@@ -18,6 +18,7 @@ namespace ixsavo.view.design.editor.diagrams.components
         protected override string caption { get { return "Deflection"; } }
         protected override string subcaption { get { return "Y neg\nZ neg"; } }
         protected override diagram_props props { get { return diagram_props.deflection; } }
+        protected override jalrofen.numerics.MeasurementType measurementType { get { return jalrofen.numerics.MeasurementType.Length; } }
 		#endregion
 
 		#region Style, Layout

@@ -40,6 +40,8 @@ namespace ixsavo.view.design.editor.diagrams.components
         protected virtual ixsavo.view.design.diagrams.PlotSettings settings { get; } = new ixsavo.view.design.diagrams.PlotSettings();
         /// <summary>Which diagram this is: it picks the limits and data the plot takes from an update.</summary>
         protected abstract diagram_props props { get; }
+        /// <summary>What the diagram's values measure: its labels read in the user's unit for it.</summary>
+        protected abstract MeasurementType measurementType { get; }
         #endregion
 
         #region User Interface Elements
@@ -65,6 +67,7 @@ namespace ixsavo.view.design.editor.diagrams.components
 
         public override void style()
         {
+            plot.style(userUnits, notation, measurementType);
             plot.shouldRealignLabels = true;
 
             groupHelper.style();

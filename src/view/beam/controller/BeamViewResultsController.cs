@@ -70,6 +70,7 @@ namespace ixsavo.view.beam.controller
                     var value = input.Value.reactions.FirstOrDefault(r => r.loadId == load.id)?.Value.value ?? 0;
 
                     loadView.controller.PhysicsController.physicsSnapshot = new PhysicsSnapshot() { loadBearing = value, torque = 0 };
+                    loadView.showMagnitude(view.controller?.userUnits);
 
 
                     appliedForceIndex += 1;

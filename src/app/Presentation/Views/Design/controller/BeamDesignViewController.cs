@@ -187,6 +187,8 @@ namespace ixsavo.view.design.controller {
 		this.momentDiagram.style(this.userUnits, this.notation);
 		this.maxMomentDiagram?.style(this.userUnits, this.notation);
 		this.deflectionDiagram.style(this.userUnits, this.notation);
+		foreach(var d in new DiagramView[] { this.slopeDiagram, this.shearStressDiagram, this.topBendingStressDiagram, this.bottomBendingStressDiagram })
+			d?.style(this.userUnits, this.notation);
 		this.beamSizingPanel.style(this.userUnits, this.notation);
 		this.beamPropertiesPanel.style(this.userUnits, this.notation);
 		this.latLTB?.style(this.userUnits, this.notation);
@@ -224,6 +226,8 @@ namespace ixsavo.view.design.controller {
 		this.momentDiagram.style(this.userUnits, this.notation);
 		this.maxMomentDiagram?.style(this.userUnits, this.notation);
 		this.deflectionDiagram.style(this.userUnits, this.notation);
+		foreach(var d in new DiagramView[] { this.slopeDiagram, this.shearStressDiagram, this.topBendingStressDiagram, this.bottomBendingStressDiagram })
+			d?.style(this.userUnits, this.notation);
 
 		this.beamSizingPanel.style(this.userUnits,this.notation);
 		this.beamPropertiesPanel.style(this.userUnits, this.notation);

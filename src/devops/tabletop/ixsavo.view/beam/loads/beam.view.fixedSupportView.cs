@@ -143,6 +143,10 @@ namespace ixsavo.view.beam.loads
                 magnitudeLabelController.Label.adjustedCenterX = (ox.x + ox2.x) / 2;
                 magnitudeLabelController.Label.adjustedCenterY = largeLabelBaseline -5;
             }
+            if (magnitudeLabel.HasValue) {
+                magnitudeLabelController.LabelLayout = LabelLayout.getScreenCentered((screenLoadOrigin.x + screenLoadOrigin2.x) / 2, beamView.getScreenCenterY() - beamView.renderSettings.SpacePerBeamLengthUnit * leverArm, 0, 0, true, nudgeDirectionUp: false);
+                magnitudeLabelController.updateScreenPosition();
+            }
         }
 
 

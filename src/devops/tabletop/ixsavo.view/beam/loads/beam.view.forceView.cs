@@ -84,6 +84,10 @@ namespace ixsavo.view.beam.loads
 
         public override void layoutMagnitudeLabels(IG graphicsFactory, double largeLabelBaseline, LabelLayout stringLineLayout)
         {
+            if (magnitudeLabel.HasValue) {
+                magnitudeLabelController.LabelLayout = LabelLayout.getScreenCentered(screenLoadOrigin.x, beamView.getScreenCenterY() - beamView.renderSettings.SpacePerBeamLengthUnit * leverArm, 0, 0, true, nudgeDirectionUp: false);
+                magnitudeLabelController.updateScreenPosition();
+            }
    }
 
         void drawEdgePointingIcon(IGraphics g, label_settings settings, Vector location, Vector size){

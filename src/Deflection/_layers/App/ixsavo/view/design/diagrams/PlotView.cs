@@ -144,6 +144,22 @@ namespace ixsavo.view.design.diagrams
 			relayout();
 		}
 
+		/// <summary>Takes the user's units and notation and what the plotted values measure: the labels read in them.</summary>
+		public void style(jalrofen.config.LightweightUserUnitsFacade userUnits, number_display_formatting notation, MeasurementType measurementType)
+		{
+			dataMeasurementType = measurementType;
+			var s = renderState ?? new PlotViewRenderState();
+			s.userUnits = userUnits;
+			s.notation = notation;
+			if (s.plot is (plot_model m, plot_view_model vm))
+			{
+				m.measurementType = measurementType;
+				s.plot = (m, vm);
+			}
+			renderState = s;
+			relayout();
+		}
+
 		/// <summary>The curve normalized to [0, 1] on both axes (y over the range given, else over its values and 0), and its extremes.</summary>
 		static plot_view_model viewModelOf(plot_model m, (double, double)? rangeY)
 		{

@@ -20,6 +20,8 @@ namespace ixsavo.view.design.editor
 
 		protected override diagram_props props => diagram_props.bending;
 
+		protected override jalrofen.numerics.MeasurementType measurementType => jalrofen.numerics.MeasurementType.Pressure;
+
 		protected override PlotSettings settings {
 			get {
 				var r = designViewController.model.settings.plotSettings;

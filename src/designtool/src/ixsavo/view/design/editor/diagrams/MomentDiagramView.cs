@@ -18,6 +18,8 @@ namespace ixsavo.view.design.editor
 
 		protected override diagram_props props => diagram_props.bending;
 
+		protected override jalrofen.numerics.MeasurementType measurementType => jalrofen.numerics.MeasurementType.Moment;
+
 		public override void wireEvents()
 		{
 			base.wireEvents();

@@ -20,6 +20,8 @@ namespace ixsavo.view.design.editor
 
 		protected override diagram_props props => diagram_props.shear;
 
+		protected override jalrofen.numerics.MeasurementType measurementType => jalrofen.numerics.MeasurementType.Force;
+
 		public override void wireEvents()
 		{
 			base.wireEvents();

@@ -18,6 +18,8 @@ namespace ixsavo.view.design.editor
 
 		protected override diagram_props props => diagram_props.slope;
 
+		protected override jalrofen.numerics.MeasurementType measurementType => jalrofen.numerics.MeasurementType.None;
+
 		public override void wireEvents()
 		{
 			base.wireEvents();
