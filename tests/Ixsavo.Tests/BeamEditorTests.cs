@@ -113,10 +113,15 @@ namespace Ixsavo.Tests
             Assert.Equal(P / 2 - force.magnitude.value, result.results.reactions.byId()[added.id].force, 6);
             Assert.Equal(P / 2, result.results.reactions.byId()["A"].force, 6);
 
-            // A hinge (pinned) support from the palette is the design's too.
+            // A hinge (pinned) support dragged from the palette with five moves: one support, the design's, where the drag leaves it.
             paint(beam);
-            tap(beam, (Vector)beam.controller.view.addLoadButtons.Buttons.OfType<ixsavo.view.beam.buttons.HingeButton>().Single().frame.Midpoint());
-            Assert.Single(controller.beamModel.supports, s => s.type == "hinge_support");
+            var from = (Vector)beam.controller.view.addLoadButtons.Buttons.OfType<ixsavo.view.beam.buttons.HingeButton>().Single().frame.Midpoint();
+            var to = new Vector(beam.controller.view.trimmedLoadLocationLeft.x + beam.controller.view.screenPerModelLength * L / 3, beam.controller.view.screenBeamCenter);
+            beam.TouchesBegan(at(from));
+            for (var i = 1; i <= 5; i++)
+                beam.TouchesMoved(at(new Vector(from.x + (to.x - from.x) * i / 5, from.y + (to.y - from.y) * i / 5)));
+            beam.TouchesEnded(at(to));
+            Assert.Equal(L / 3, Assert.Single(controller.beamModel.supports, s => s.type == "hinge_support").position.value, 2);
         }
 
         /// <summary>Waits until the beam shows the reaction at the support.</summary>
@@ -280,6 +285,26 @@ namespace Ixsavo.Tests
             Assert.Equal("fixed_support", controller.beamModel.supports.Single(s => s.id == "A").type);
             var result = waitFor(results, r => r.results.reactions.byId().TryGetValue("A", out var c) && Math.Abs(c.moment) > 1);
             Assert.NotEqual(0, result.results.reactions.byId()["A"].moment);
+        }
+
+        [Fact]
+        public void ADistributedLoadTypedOnTheNumpadKeepsItsSign()
+        {
+            var (screen, controller) = openDesign();
+            var beam = screen.contentScrollView.subviews.OfType<DesignBeamView>().Single();
+            paint(beam);
+            beam.subviews.OfType<RoundButtonUIViewEx>().Single().trigger();
+            paint(beam);
+            tap(beam, (Vector)beam.controller.view.addLoadButtons.Buttons.OfType<ixsavo.view.beam.buttons.DistributedForceButton>().Single().frame.Midpoint());
+            beam.subviews.OfType<RoundButtonUIViewEx>().Single().trigger();
+            paint(beam);
+            var id = controller.beamModel.distributedLoads.Single().id;
+            tap(beam, on(beam, id));
+            editing(controller);
+            tap(beam, on(beam, id));
+            type(controller, "kN/m", "4"); // the numpad's session starts in the background: its start leaves the label's sign as the model holds it
+            tap(beam, new Vector(beam.frame.width / 2, 4));
+            Assert.Equal(-4000, controller.beamModel.distributedLoads.Single().magnitude1.value, 6);
         }
 
         [Fact]

@@ -138,7 +138,8 @@ namespace ixsavo.view.design.numpad
                 this.defaultValue = defaultValue;
                 this.prefix = prefix;
                 this.suffix = suffix;
-                setTypedText(value);
+                if (labelBinding == null) // a label bound before this ran (it runs in the background) keeps its model's value and sign
+                    setTypedText(value);
                 isEditing = true;
             }
             relayoutRequestHandler?.Invoke();

@@ -157,6 +157,7 @@ namespace ixsavo.view.beam.controller
                 else
                 {
                     this.triggerClearInteractionConditionally(null);
+                    this.selection = load; // the drag moves the one it added
                 }
             }
             else if (this.Selection is AbstractLoadOrSupportInteractionController loadController)
