@@ -41,6 +41,7 @@ namespace AppKit
     {
         public CGPoint LocationInWindow { get; set; }
         public nint ButtonNumber { get; set; }
+        public nint ClickCount { get; set; }
         public string Characters { get; set; } = "";
         public NSObject TouchesForView(NSView view) => this;
     }

@@ -85,6 +85,7 @@ namespace Ixsavo.Tests
             screen.cardListView.subviews.OfType<DesignCardCellView>().Single().trigger(); // select the design
             Assert.False(linkButton.isHidden);
             Assert.False(pdfButton.isHidden);
+            Assert.Equal(pdfButton.frame.X + pdfButton.frame.Width + 10, toolbar.editButton.frame.X); // the toolbar laid out for a selected design
 
             linkButton.subviews.OfType<RoundButtonUIViewEx>().Single().trigger();
             Assert.False(linkButton.CopyLinkButton.isHidden);

@@ -139,6 +139,22 @@ namespace Ixsavo.Tests
         }
 
         [Fact]
+        public void AClickOnASavedCardSelectsItAndADoubleClickOpensIt()
+        {
+            homeWithDesigns("First", "Second");
+            var screen = homeScreen();
+            NSView card(string id) => (NSView)screen.cardListView.subviews.OfType<DesignCardCellView>().ElementAt(System.Array.IndexOf(screen.cardListView.items, id)).nativeView;
+            card("first").MouseUp(new NSEvent { ClickCount = 1 });
+            Assert.Same(screen, homeScreen());
+            Assert.Equal(new[] { "first" }, screen.cardListView.selectedIds);
+            card("first").MouseUp(new NSEvent { ClickCount = 2 });
+            var navigation = (CustomNavigationController)NSApplication.SharedApplication.KeyWindow.ContentViewController;
+            var editor = Assert.IsType<DesignView>(((INativeView)navigation.currentChild.View).portableView);
+            var controller = (BeamDesignViewController)typeof(DesignView).GetField("_appController", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(editor);
+            Assert.Equal("first", controller.model.design.modelId);
+        }
+
+        [Fact]
         public void EditOnACardOpensItsDesignInTheEditor()
         {
             homeWithDesigns("Only");

@@ -89,12 +89,21 @@ namespace Ixsavo.Tests
         }
 
         [Fact]
-        public void ATitleTypedInItsFieldIsShownAfterARestart()
+        public void ATitleTypedInItsFieldIsOneRevisionShownAfterARestart()
         {
-            var (home, screen, _, _) = open();
+            var (home, screen, controller, _) = open();
             var field = (NSTextField)screen.contentScrollView.subviews.OfType<AnnotationsView>().Single().subviews.OfType<PortableTextBox>().Single().nativeView;
-            field.StringValue = "Footbridge";
-            field.Delegate.Changed(new NSNotification("NSControlTextDidChangeNotification", field));
+            for (var time = 0; time < 2; time++) // typed key by key and its editing ended; then the same text typed again
+            {
+                field.StringValue = "";
+                foreach (var key in "Footbridge")
+                {
+                    field.StringValue += key;
+                    field.Delegate.Changed(new NSNotification("NSControlTextDidChangeNotification", field));
+                }
+                field.Delegate.EditingEnded(new NSNotification("NSControlTextDidEndEditingNotification", field));
+                Assert.Equal("2", controller.beamModel.revision); // one revision for the edit, none for the same text again
+            }
             (_, screen, _, _) = open(home);
             var title = screen.contentScrollView.subviews.OfType<AnnotationsView>().Single().subviews.OfType<PortableTextBox>().Single();
             Assert.Equal("Footbridge", ((NSTextField)title.nativeView).StringValue);

@@ -70,8 +70,6 @@ namespace ixsavo.view.home
                 });
             }
 
-            onRowClicked = (cell, id) => onClick(id);
-
             cellGenerator = new DesignCardCellView
             {
                 onOptionsClicked = onCardOptionsButtonClicked

@@ -72,6 +72,7 @@ namespace ixsavo.view.home
             {
                 if (cardListView.selectedIds.Length == 0) homeTopToolbar.editButton.isEnabled = false;
                 homeTopToolbar.displayEditButton = cardListView.selectedIds.Length != 0;
+                homeTopToolbar.LayoutSubviews();
             };
 
             homeTopToolbar.editButton.onClick += (_) =>

@@ -374,7 +374,13 @@ namespace jalrofen.view
         static void _touchesEnded(NSView self, NSEvent evt, bool isMouse)
         {
             if (self is NativeOsxCellView cell && cell._userInteractionEnabled && cell._portableView is PortableCellView portableCell)
-                portableCell.trigger();
+            {
+                // The second click of a double click (on the cell shown anew after the first) opens as a double click.
+                if (isMouse && evt.ClickCount == 2 && portableCell.onDoubleClick != null)
+                    portableCell.onDoubleClick();
+                else
+                    portableCell.trigger();
+            }
         }
         
         [MethodImpl(MethodImplOptions.NoInlining)]

@@ -5,7 +5,7 @@ using jalrofen.drawing;
 namespace jalrofen.view
 {
     /// <summary>
-    /// The Mac side of a PortableTextBox: an NSTextField that hands each edit of its text to the portable box.
+    /// The Mac side of a PortableTextBox: an NSTextField that hands its text to the portable box when its editing ends.
     /// </summary>
     internal class NativeOsxTextBox : BaseNativeOsxTextBox, INativeTextBox
     {
@@ -56,7 +56,6 @@ namespace jalrofen.view
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal override void onValueChanging()
         {
-            (portableView as PortableTextBox)?.emitValueChanged(StringValue);
         }
     }
 }
