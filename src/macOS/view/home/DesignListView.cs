@@ -108,7 +108,7 @@ namespace ixsavo.view.home
         public override void LayoutSubviews()
         {
             var _frame = Frame;
-            homeTopToolbar.Frame = new rectangle(0, 0, _frame.width, BeamerViewDefn.toolbarHeight);
+            homeTopToolbar.Frame = _frame.with_height(BeamerViewDefn.toolbarHeight);
 
             if (ViewFrame.isCurrentDeviceMobile)
                 layoutMobileView(_frame);
@@ -120,15 +120,17 @@ namespace ixsavo.view.home
         {
             var cardListWidth = _frame.width;
 
-            createNewModelView.Frame = new rectangle(0, homeTopToolbar.Frame.height,
-                    _frame.width, BeamerViewDefn.createNewModelViewHeightMobile);
+            createNewModelView.Frame = _frame
+                .left_top_aligned(
+                    size: (width: _frame.width, height: BeamerViewDefn.createNewModelViewHeightMobile))
+                .translate(dx: 0, dy: homeTopToolbar.Frame.height);
 
             cardListView.Frame = new rectangle(0, homeTopToolbar.Frame.height + createNewModelView.Frame.height,
                     cardListWidth,
                     _frame.height - createNewModelView.Frame.height - homeTopToolbar.Frame.height);
 
-            previewDesignView.Frame = new rectangle(0,
-                homeTopToolbar.Frame.height, 0, 0);
+            previewDesignView.Frame = _frame.left_top_aligned(size: (width: 0, height: 0)).translate(dx: 0,
+                dy: homeTopToolbar.Frame.height);
         }
 
         void layoutDesktopView(rectangle _frame)

@@ -161,7 +161,7 @@ namespace ixsavo.view.home
             }
             else
             {
-                editButton.Frame = new rectangle(editButton.Frame.x - editButton.Frame.width, editButton.Frame.y, editButton.Frame.width, editButton.Frame.height);
+                editButton.Frame = editButton.Frame.translate_x(editButton.Frame.width * -1);
                 exportLinkButton.hidden = true;
                 exportPdfButton.hidden = true;
             }

@@ -108,8 +108,8 @@ namespace ixsavo.view.design.editor
 
         void updateTimestampLabel() => _dateLabel.Text = System.DateTimeOffset.FromUnixTimeMilliseconds(_designViewController.beamModel.updatedOn).LocalDateTime.ToString("g");
 
-        void onDescriptionChanged(string value) => _designViewController?.editController.handleDescriptionChanged(value);
+        void onDescriptionChanged(string value) => _designViewController?.updateDescription(value, newline_placement.optional);
 
-        void onTitleChanged(string value) => _designViewController?.editController.handleTitleChanged(value);
+        void onTitleChanged(string value) => _designViewController?.updateTitle(value);
     }
 }

@@ -698,5 +698,11 @@ namespace ixsavo.view.design.controller {
 			this.viewModelController.load(revision);
 			UserStory.designRevisionViewed(this.userContext);
 		}
+
+		/// <summary>Stores the title typed on the annotations card as a revision.</summary>
+		public void updateTitle(string value) => this.editController.handleTitleChanged(value);
+
+		/// <summary>Stores the description typed on the annotations card as a revision (its line breaks as typed: the placement is optional).</summary>
+		public void updateDescription(string value, newline_placement placement) => this.editController.handleDescriptionChanged(value);
 	}
 }

@@ -332,5 +332,11 @@ namespace jalrofen.drawing
 
 		/// <summary>This rectangle on whole points: its corners rounded up.</summary>
 		public rectangle ceiling() => new rectangle(Math.Ceiling(x), Math.Ceiling(y), Math.Ceiling(width), Math.Ceiling(height));
+
+        // The home screen's layout shorthands: this rectangle with another height, one of the size at its top left, moved.
+        public rectangle with_height(double height) => new rectangle(X, Y, Width, height);
+        public rectangle left_top_aligned((double width, double height) size) => new rectangle(X, Y, size.width, size.height);
+        public rectangle translate(double dx, double dy) => new rectangle(X + dx, Y + dy, Width, Height);
+        public rectangle translate_x(double dx) => new rectangle(X + dx, Y, Width, Height);
     }
 }
