@@ -18,6 +18,9 @@ namespace ixsavo.view.home
 {
     internal class DesignListActivity : PortableController<DesignListView>
     {
+        // Where the designs are stored.
+        static PersistenceService g_persistenceService => PersistenceService.Default;
+
         public override void create()
         {
             view.create();
@@ -96,11 +99,11 @@ namespace ixsavo.view.home
                 }
             };
             view.cardListView.onDelete = dataIndex => {
-                Optional<BeamAnalysisModel> model = PersistenceService.Default.ModelFileIO.get(dataIndex);
+                Optional<BeamAnalysisModel> model = g_persistenceService.ModelFileIO.get(dataIndex);
                 if (model.hasOption)
                 {
                     var cardListView = view.cardListView;
-                    PersistenceService.Default.ModelFileIO.invalidateFile(dataIndex);
+                    g_persistenceService.ModelFileIO.invalidateFile(dataIndex);
                     _userContext.BeamModels.Remove(model.option);
 
                     cardListView.items = cardListView.items.Where(x => x != dataIndex).ToArray();
@@ -114,7 +117,7 @@ namespace ixsavo.view.home
             };
             view.cardListView.onCopy = dataIndex =>
             {
-                Optional<BeamAnalysisModel> model = PersistenceService.Default.ModelFileIO.get(dataIndex);
+                Optional<BeamAnalysisModel> model = g_persistenceService.ModelFileIO.get(dataIndex);
                 if (model.hasOption)
                 {
                     var m = model.option;
@@ -122,8 +125,8 @@ namespace ixsavo.view.home
                     string copyName = BeamAnalysisModel.computedCopyNameOf(m.modelId);
 
                     var cardListView = view.cardListView;
-                    PersistenceService.Default.ModelFileIO.copyTo(copyName);
-                    m = PersistenceService.Default.ModelFileIO.get(copyName).option;
+                    g_persistenceService.ModelFileIO.copyTo(copyName);
+                    m = g_persistenceService.ModelFileIO.get(copyName).option;
                     
                     _userContext.BeamModels.Add(m);
 
