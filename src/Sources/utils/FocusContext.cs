@@ -31,6 +31,9 @@ namespace jalrofen.utils {
         }
 
         [MethodImpl(_mi.NoInlining)]
+        public void ReleaseFocus() => exit();
+
+        [MethodImpl(_mi.NoInlining)]
         public void leaving(Action actionIfInFocus) {
             lockable.withLock(()=>{
                 if(inFocus){

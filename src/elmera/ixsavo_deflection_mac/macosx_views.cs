@@ -11,6 +11,9 @@ using static jalrofen.core.util;
 
 namespace ixtaro.osx.view
 {
+    // ixtaro.jalrofen stands before the global jalrofen in this namespace: jalrofen names the global one here.
+    using jalrofen = global::jalrofen;
+
     class NativeOsxTextView : NSScrollView, INativeTextView
     {
         PortableTextView portableText;
@@ -67,23 +70,23 @@ namespace ixtaro.osx.view
             }
         }
 
-        public global::jalrofen.drawing.rectangle frame
+        public jalrofen.drawing.rectangle frame
         {
             get { return Frame.toNativeRectangle(); }
             set
             {
-                Frame = global::jalrofen.drawing.ccg.CGRectFromRectGD(value);
+                Frame = value.MacOSXRectangle;
             }
         }
 
-        global::jalrofen.drawing.color _backgroundColor;
-        public global::jalrofen.drawing.color backgroundColor
+        jalrofen.drawing.color _backgroundColor;
+        public jalrofen.drawing.color backgroundColor
         {
             get { return _backgroundColor; }
             set
             {
                 _backgroundColor = value;
-                BackgroundColor = value.toNSColor();
+                BackgroundColor = value.NSColor;
             }
         }
         public string text
@@ -95,11 +98,11 @@ namespace ixtaro.osx.view
             }
         }
 
-        public virtual global::jalrofen.drawing.color foreground
+        public virtual jalrofen.drawing.color foreground
         {
             set
             {
-                textView.TextColor = value.toNSColor();
+                textView.TextColor = value.NSColor;
             }
         }
 
@@ -111,7 +114,7 @@ namespace ixtaro.osx.view
             }
         }
 
-        public global::jalrofen.drawing.color placeholderColor
+        public jalrofen.drawing.color placeholderColor
         {
             set
             {
@@ -119,7 +122,7 @@ namespace ixtaro.osx.view
             }
         }
 
-        public global::jalrofen.drawing.Font font
+        public jalrofen.drawing.Font font
         {
             set
             {
@@ -275,14 +278,14 @@ namespace ixtaro.osx.view
         class CustomTextView : NSTextView
         {
             string placeholderTextValue;
-            global::jalrofen.drawing.color placeholderColorValue;
+            jalrofen.drawing.color placeholderColorValue;
 
             public string placeholderText
             {
                 set { placeholderTextValue = value; }
             }
 
-            public global::jalrofen.drawing.color placeholderColor
+            public jalrofen.drawing.color placeholderColor
             {
                 set { placeholderColorValue = value; }
             }
@@ -300,11 +303,11 @@ namespace ixtaro.osx.view
                     base.DrawRect(dirtyRect);
                     return;
                 }
-                placeholderColorValue.toNSColor().Set();
+                placeholderColorValue.NSColor.Set();
                 NSString placeholderString = new NSString(placeholderTextValue);
                 placeholderString.DrawString(new CoreGraphics.CGRect(TextContainerOrigin.X, TextContainerOrigin.Y, Bounds.Size.Width + 10.0, Bounds.Size.Height + 10.0), new NSDictionary(
                 NSAttributedString.FontAttributeName, Font,
-                NSAttributedString.ForegroundColorAttributeName, placeholderColorValue.toNSColor()
+                NSAttributedString.ForegroundColorAttributeName, placeholderColorValue.NSColor
                 ));
             }
         }

@@ -31,7 +31,7 @@ namespace jalrofen.view
 	/// lands on the native UI thread the quickest should win. The model-state
 	/// must not be modified by the native thread, like scrolling.
 	/// </summary>
-	internal abstract partial class APortableView<N> : IPortableView<N>, ITrackableView
+	internal abstract partial class APortableView<N> : IPortableView<N>
 		where N : class, INativeView
 	{
 		protected bool isHover;
@@ -186,27 +186,30 @@ namespace jalrofen.view
 						renderErrorHandler (g);
 					}
 				} else {
-					g.StoreTransform ();
-					g.FillRectangle (new SolidBrush (jalrofen.drawing.colors.SandyBrown), 0, 0, g.LogicalWidth ?? 0, g.LogicalHeight ?? 0);
-					g.ResetTransform ();
+					g.saveState ();
+					g.resetClip ();
+					g.resetToContextState ();
+					g.setColor (jalrofen.drawing.colors.sandy_brown);
+					g.fillRect (g.getBounds ());
+					g.restoreState ();
 				}
 			});
 		}
 		public virtual void paint(IGraphics g){
 			if (_paint != null) {
-				g.StoreTransform ();
-				_paint (g);
-				g.ResetTransform ();
+				g.save (() => {
+					_paint (g);
+				});
 			}
 
 			foreach (var v in subviews) {
 				if (v.isHidden)
 					continue;
 
-				g.StoreTransform ();
-				g.translate (v.frame.origin.x, v.frame.origin.y);
-				v.onPaint (g);
-				g.ResetTransform ();
+				g.save(()=>{
+					g.translate (v.frame.origin.x, v.frame.origin.y);
+					v.onPaint (g);
+				});
 			}
 		}
 
@@ -293,7 +296,7 @@ namespace jalrofen.view
 					return;
 				}
 
-				if (_nativeView.backgroundColor.A > 0) {
+				if (_nativeView.backgroundColor.a > 0) {
 					// draw directly to the parent...
 
 					foreach (var v in subviews) {
@@ -303,10 +306,10 @@ namespace jalrofen.view
 						v.invalidate();
 					}
 
-					_nativeView.invalidate();
+					_nativeView.setNeedsDisplayInRect(renderFrame);
 				} else {
 					// draw directly to the parent...
-					_nativeView.invalidate();
+					_nativeView.setNeedsDisplayInRect(renderFrame);
 				}
 			});
 		}
@@ -339,7 +342,7 @@ namespace jalrofen.view
 				if (before != null){
 					before();
 				}
-				_nativeView.relayout();
+				_nativeView.layoutSubviews();
 				ignoreInvalidate = false;
 
 				invalidate();
@@ -353,7 +356,7 @@ namespace jalrofen.view
 					return true;
 				}, null);
 				layoutListeners.flush ();
-				_nativeView.relayout ();
+				_nativeView.requestLayout ();
 			});
 		}
 
@@ -398,8 +401,7 @@ namespace jalrofen.view
 		            if (_nativeView == null) {
 		                throw new InvalidOperationException ("You must instantiate nativeview in onCreate(), or somewhere before you aggregate the view");
 		            }
-					_nativeView.portableView = this;
-					_nativeView.create ();
+					_nativeView.initWithNativeViewFactoryArguments (_nativeViewFactoryArguments, this);
 				}
 
 				a();
@@ -521,9 +523,12 @@ namespace jalrofen.view
 		readonly ListenersLauncher _layoutListeners = new ListenersLauncher ();
 
 		static void renderErrorHandler(IGraphics g){
-			g.StoreTransform ();
-			g.FillRectangle (new SolidBrush (jalrofen.drawing.colors.Crimson), 0, 0, g.LogicalWidth ?? 0, g.LogicalHeight ?? 0);
-			g.ResetTransform ();
+			g.saveState ();
+			g.resetClip ();
+			g.resetToContextState ();
+			g.setColor (jalrofen.drawing.colors.crimson);
+			g.fillRect (g.getBounds ());
+			g.restoreState ();
 		}
 
 		Action<IPortableView> _action;
@@ -582,7 +587,7 @@ namespace jalrofen.view
 
 		public virtual void releaseFocus(){
 			AssertForceMainQueue.perform (()=>{
-				_focusContext.exit ();
+				_focusContext.ReleaseFocus ();
 			});
 		}
 

@@ -29,5 +29,11 @@ namespace jalrofen.view
 		void create();
 		void destroy();
 		void performHapticFeedback();
+
+		// The names APortableView calls these by: draw again, lay out again, join the portable view and make.
+		void setNeedsDisplayInRect(rectangle rect) => invalidate();
+		void layoutSubviews() => relayout();
+		void requestLayout() => relayout();
+		void initWithNativeViewFactoryArguments(INativeViewFactoryArguments arguments, IPortableView view) { portableView = view; create(); }
 	}
 }

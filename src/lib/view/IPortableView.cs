@@ -38,7 +38,7 @@ namespace jalrofen.view
 		void style();
 	}
 
-	internal interface IPortableView<N> : IPortableView
+	internal interface IPortableView<N> : IPortableView, ITrackableView
 		where N : class, INativeView
 	{
 		new N nativeView { get; set; }

@@ -6,8 +6,13 @@ namespace jalrofen.view
 {
     internal static class NativeColorExtensions
     {
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        public static NSColor toNSColor(this color c)
-            => NSColor.FromRgba(c.R / 255.0, c.G / 255.0, c.B / 255.0, c.A / 255.0);
+        extension(color c)
+        {
+            public NSColor NSColor
+            {
+                [MethodImpl(MethodImplOptions.NoInlining)]
+                get => AppKit.NSColor.FromRgba(c.R / 255.0, c.G / 255.0, c.B / 255.0, c.A / 255.0);
+            }
+        }
     }
 }

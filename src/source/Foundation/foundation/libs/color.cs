@@ -104,6 +104,7 @@ namespace jalrofen.drawing
 		
 		/* #DC143C */
 		public static readonly color Crimson                   = new color(0xFF,0xDC,0x14,0x3C);
+		public static readonly color crimson                   = Crimson;
 		
 		/* #00FFFF */
 		public static readonly color Cyan                      = new color(0xFF,0x00,0xFF,0xFF);
@@ -401,6 +402,7 @@ namespace jalrofen.drawing
 
 		/* #F4A460 */
 		public static readonly color SandyBrown                = new color(0xFF,0xF4,0xA4,0x60);
+		public static readonly color sandy_brown               = SandyBrown;
 
 		/* #2E8B57 */
 		public static readonly color SeaGreen                  = new color(0xFF,0x2E,0x8B,0x57);

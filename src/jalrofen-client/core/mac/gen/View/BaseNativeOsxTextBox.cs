@@ -98,7 +98,7 @@ namespace jalrofen.view
             set
             {
                 _backgroundColor = value;
-                BackgroundColor = value.toNSColor();
+                BackgroundColor = value.NSColor;
                 DrawsBackground = value.A > 0;
             }
         }
@@ -130,7 +130,7 @@ namespace jalrofen.view
             [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
-                TextColor = value.toNSColor();
+                TextColor = value.NSColor;
             }
         }
 

@@ -15,6 +15,7 @@ namespace jalrofen.drawing {
             public int clips;
             public GraphicsPath circle;
             public Pen circlePen;
+            public color fillColor;
         }
         static readonly ConditionalWeakTable<IGraphics, icon_state> iconStates = new ConditionalWeakTable<IGraphics, icon_state>();
         static icon_state state(IGraphics g) => iconStates.GetOrCreateValue(g);
@@ -82,6 +83,17 @@ namespace jalrofen.drawing {
             s.pen = new Pen(before) { Color = color.FromArgb(alpha, color) };
             try { draw(); } finally { s.pen = before; }
         }
+
+        // A portable view's paint (APortableView): its state stored around what it draws; the fill of a rectangle over it all.
+        public static void saveState(this IGraphics g) => g.StoreTransform();
+        public static void restoreState(this IGraphics g) => g.ResetTransform();
+        public static void save(this IGraphics g, Action draw) { g.StoreTransform(); draw(); g.ResetTransform(); }
+        // Stored with saveState, the graphics has no clip or transform of the view's to undo: both leave it as it is.
+        public static void resetClip(this IGraphics g) { }
+        public static void resetToContextState(this IGraphics g) { }
+        public static void setColor(this IGraphics g, color color) => state(g).fillColor = color;
+        public static void fillRect(this IGraphics g, rectangle rect) => g.fillRect(rect, state(g).fillColor);
+        public static rectangle getBounds(this IGraphics g) => g.getClipBounds();
 
         public static void fillRect(this IGraphics g, Vector topLeft, Vector size, Brush brush) => g.FillRectangle(brush, topLeft.x, topLeft.y, size.x, size.y);
         public static void fillRect(this IGraphics g, rectangle rect, color color) => g.FillRectangle(new SolidBrush(color), rect.X, rect.Y, rect.B.x - rect.A.x, rect.B.y - rect.A.y);
