@@ -117,6 +117,10 @@ namespace jalrofen.system
             if (callback != null) enqueue(callback);
         }
 
+        // Queues the callback as push does (the analytics name 300 ms with it: this queue runs each callback in turn, with no wait of its own).
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void addCallback(int milliseconds, Action callback) => push(callback);
+
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void push(Action callback, bool forceImmediate = false)
         {

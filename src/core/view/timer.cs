@@ -45,14 +45,14 @@ namespace jalrofen.apps.diagnostics {
     class timer {
         private static readonly Accumulator Accumulator = new Accumulator();
 
-        public static void timed(string tag, Action action, LoggingLevel LoggingLevel = LoggingLevel.Debug) {
+        public static void timed(string tag, Action action, LoggingLevel LoggingLevel = LoggingLevel.DEBUG) {
             DateTime start = DateTime.Now;
             TraceLogging.log(LoggingLevel, $"start operation: {tag}", new[] { "Timing" });
             action();
             processEnd(tag, LoggingLevel, DateTime.Now - start);
         }
 
-        public static void timed<T>(string tag, Func<T> action, LoggingLevel LoggingLevel = LoggingLevel.Debug) {
+        public static void timed<T>(string tag, Func<T> action, LoggingLevel LoggingLevel = LoggingLevel.DEBUG) {
             void _action() {
                 action();
             }

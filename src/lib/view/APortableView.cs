@@ -232,6 +232,8 @@ namespace jalrofen.view
 			});
 		}
 
+		public void addSubView(IPortableView view) => addSubviews(view);
+
 		public void addSubviews(params IPortableView[] views){
 			AssertForceMainQueue.perform (()=>{
 				_addSubviews (views, true);
@@ -804,6 +806,9 @@ namespace jalrofen.view
 
 		/// <summary>The frame within the parent view (the frames of this layer are the parent's coordinates).</summary>
 		public void setParentRelativeFrame(double x, double y, double width, double height) => SetFrame(x, y, width, height);
+
+		/// <summary>The frame within the parent view (as the frame editor's tool panel names it).</summary>
+		public rectangle relativeRenderFrame { get { return frame; } set { frame = value; } }
 
 		/// <summary>Hides or shows the view: at once when it has its native view, else once it is given.</summary>
 		public void hide() => whenNative(() => hidden = true);

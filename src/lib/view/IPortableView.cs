@@ -36,6 +36,7 @@ namespace jalrofen.view
 		// What the frame editor's tool panel does with the panel it shows: hide it, style it.
 		bool hidden { set; }
 		void style();
+		rectangle relativeRenderFrame { get; set; }
 	}
 
 	internal interface IPortableView<N> : IPortableView, ITrackableView

@@ -25,28 +25,28 @@ namespace jalrofen.services
         {
             if (_disableSending) return;
 
-            executorQueue.push(() => client.sendHandshake(userContext));
+            executorQueue.addCallback(300, () => client.sendHandshake(userContext));
         }
 
         public void pushEvent(string eventName, object eventObject = null, user_context? userContext = null)
         {
             if (_disableSending) return;
 
-            executorQueue.push(() => client.sendEvent(eventObject, eventName, userContext));
+            executorQueue.addCallback(300, () => client.sendEvent(eventObject, eventName, userContext));
         }
 
         protected void pushInstall(install_event install)
         {
             if (_disableSending) return;
 
-            executorQueue.push(() => client.sendInstall(install));
+            executorQueue.addCallback(300, () => client.sendInstall(install));
         }
 
         protected void pushLicense(license_event license)
         {
             if (_disableSending) return;
 
-            executorQueue.push(() => client.sendLicense(license));
+            executorQueue.addCallback(300, () => client.sendLicense(license));
         }
 
         public void waitForEventsToBeProcessed()

@@ -8,5 +8,7 @@ namespace jalrofen.util.logging {
         Warn,
         Error,
         Fatal,
+        // The name the timers give Debug.
+        DEBUG = Debug,
     }
 }

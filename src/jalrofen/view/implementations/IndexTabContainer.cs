@@ -82,7 +82,7 @@ namespace jalrofen.view
 			tab.view.invalidate ();
 			tabs.Add (tab);
 			
-			addSubviews (tab);
+			addSubView (tab);
 		}
 
 		public override void LayoutSubviews ()
@@ -99,7 +99,7 @@ namespace jalrofen.view
 			{
 				highlighterView = new SelectionHighlighter();
 				highlighterView.fillColor = _highlighterColor;
-				addSubviews(highlighterView);
+				addSubView(highlighterView);
 			}
 
 			if(currentPage < tabs.Count)

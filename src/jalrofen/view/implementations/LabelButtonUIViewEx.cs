@@ -14,6 +14,9 @@ namespace jalrofen.view
 	{
 		public Action<IPortableView> onClick;
 
+		/// <summary>The click, as the frame editor's tool panel names it.</summary>
+		public event Action<IPortableView> MouseDown { add { onClick += value; } remove { onClick -= value; } }
+
 		string _text;
 		public string Text { get{return _text;} set{_text = value; invalidate();} }
 

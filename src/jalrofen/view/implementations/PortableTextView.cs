@@ -10,19 +10,19 @@ namespace jalrofen.view
 		public string Text { set{this.foreachNativeView(auguments, (_, vargs) => {_text = value; vargs.setValueOnAllArgs(value); vargs._nativeView.text = value;});}
 		}
 		
-		public color TextColor { set{this.foreachNativeView(auguments, (_, vargs) => vargs._nativeView.foreground = value);}
+		public color TextColor { set{this.foreachNativeView(auguments, (_, vargs) => vargs._nativeView.TextColor = value);}
 		}
 		
-		public Font Font { set{this.foreachNativeView(auguments, (_, vargs) => vargs._nativeView.font = value);}
+		public Font Font { set{this.foreachNativeView(auguments, (_, vargs) => vargs._nativeView.Font = value);}
 		}
 		
-		public string placeholder { set{this.foreachNativeView(auguments, (_, vargs) => vargs._nativeView.placeholder = value);}
+		public string placeholder { set{this.foreachNativeView(auguments, (_, vargs) => vargs._nativeView.Placeholder = value);}
 		}
 		
-		public color placeholderColor { set{this.foreachNativeView(auguments, (_, vargs) => vargs._nativeView.placeholderColor = value);}
+		public color placeholderColor { set{this.foreachNativeView(auguments, (_, vargs) => vargs._nativeView.PlaceholderColor = value);}
 		}
 		
-		public bool editable { set{this.foreachNativeView(auguments, (_, vargs) => vargs._nativeView.editable = value);}
+		public bool editable { set{this.foreachNativeView(auguments, (_, vargs) => vargs._nativeView.Editable = value);}
 		}
 		
 		public Action<string> onValueChanged { set{this._onValueChanged = value;}

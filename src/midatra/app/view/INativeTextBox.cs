@@ -12,5 +12,11 @@ namespace jalrofen.view
 		Font font { set; }
 		string placeholder { set; }
 		color placeholderColor { set; }
+
+		// The names PortableTextBox sets these by.
+		color TextColor { set { foreground = value; } }
+		Font Font { set { font = value; } }
+		string Placeholder { set { placeholder = value; } }
+		color PlaceholderColor { set { placeholderColor = value; } }
 	}
 }

@@ -13,5 +13,12 @@ namespace jalrofen.view
 		string placeholder { set; }
 		color placeholderColor { set; }
 		bool editable { set; }
+
+		// The names PortableTextView sets these by.
+		color TextColor { set { foreground = value; } }
+		Font Font { set { font = value; } }
+		string Placeholder { set { placeholder = value; } }
+		color PlaceholderColor { set { placeholderColor = value; } }
+		bool Editable { set { editable = value; } }
 	}
 }

@@ -10,7 +10,7 @@ namespace jalrofen.utils
 
         static bool isEnabled { get; } = true;
 
-        public static void timed(string tag, Action action, LoggingLevel LoggingLevel = LoggingLevel.Debug) { }
+        public static void timed(string tag, Action action, LoggingLevel LoggingLevel = LoggingLevel.DEBUG) { }
 
         static void processEnd(string tag, LoggingLevel LoggingLevel, TimeSpan timespan) { }
 

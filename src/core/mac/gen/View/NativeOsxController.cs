@@ -100,7 +100,7 @@ namespace jalrofen.view
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void goBack()
 		{
-			this.pop();
+			this.pop(null, null);
 		}
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -108,6 +108,10 @@ namespace jalrofen.view
         {
             _popDelegateAction?.Invoke();
         }
+
+        // pop in the form of an event handler (goBack calls it so).
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void pop(object sender, EventArgs e) => pop();
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public bool allowBackButton()

@@ -105,10 +105,10 @@ namespace ixsavo.view.design.editor
 
 		public override void wireEvents()
 		{
-			showCasesButton.onClick += onShowCasesButtonMouseDown;
-			showMaterialButton.onClick += onShowMaterialButtonMouseDown;
-			showSectionsButton.onClick += onShowSectionsButtonMouseDown;
-			showSettingsButton.onClick += onShowSettingsButtonMouseDown;
+			showCasesButton.MouseDown += onShowCasesButtonMouseDown;
+			showMaterialButton.MouseDown += onShowMaterialButtonMouseDown;
+			showSectionsButton.MouseDown += onShowSectionsButtonMouseDown;
+			showSettingsButton.MouseDown += onShowSettingsButtonMouseDown;
 
 			theme.onSharedUnitsChanged += onSharedUnitsChanged;
 			theme.onNotationSettingsChanged += onNotationSettingsChanged;
@@ -126,10 +126,10 @@ namespace ixsavo.view.design.editor
 
 		public override void unwireEvents()
 		{
-			showCasesButton.onClick -= onShowCasesButtonMouseDown;
-			showMaterialButton.onClick -= onShowMaterialButtonMouseDown;
-			showSectionsButton.onClick -= onShowSectionsButtonMouseDown;
-			showSettingsButton.onClick -= onShowSettingsButtonMouseDown;
+			showCasesButton.MouseDown -= onShowCasesButtonMouseDown;
+			showMaterialButton.MouseDown -= onShowMaterialButtonMouseDown;
+			showSectionsButton.MouseDown -= onShowSectionsButtonMouseDown;
+			showSettingsButton.MouseDown -= onShowSettingsButtonMouseDown;
 
 			theme.onSharedUnitsChanged -= onSharedUnitsChanged;
 			theme.onNotationSettingsChanged -= onNotationSettingsChanged;
@@ -146,7 +146,7 @@ namespace ixsavo.view.design.editor
 
 		public override void LayoutSubviews()
 		{
-			rectangle frame = this.frame;
+			rectangle frame = this.relativeRenderFrame;
 
 			if (frame.area == 0.0f)
 				return;
@@ -176,14 +176,14 @@ namespace ixsavo.view.design.editor
 				PortableCellView.cutLeftRectangle(ref subframe, ref frame, frame.width / (4 - i));
 				switch (i)
 				{
-					case 0: showCasesButton.frame = subframe; break;
-					case 1: showMaterialButton.frame = subframe; break;
-					case 2: showSectionsButton.frame = subframe; break;
-					case 3: showSettingsButton.frame = subframe; break;
+					case 0: showCasesButton.relativeRenderFrame = subframe; break;
+					case 1: showMaterialButton.relativeRenderFrame = subframe; break;
+					case 2: showSectionsButton.relativeRenderFrame = subframe; break;
+					case 3: showSettingsButton.relativeRenderFrame = subframe; break;
 				}
 			}
 
-			selectedView.frame = frame;
+			selectedView.relativeRenderFrame = frame;
 		}
 		#endregion
 
@@ -209,7 +209,7 @@ namespace ixsavo.view.design.editor
 			selectSectionPanel.setHasUnsavedChanges(false);
 			selectSectionPanel.setShouldAddNewShape(false);
 
-			selectedView.frame = frame;
+			selectedView.relativeRenderFrame = relativeRenderFrame;
 			selectedView.style();
 			selectedView.hidden = false;
 		}
@@ -223,7 +223,7 @@ namespace ixsavo.view.design.editor
 			setHiddenFlags();
 			LayoutSubviews();
 
-			materialLibraryPanel.frame = frame;
+			materialLibraryPanel.relativeRenderFrame = relativeRenderFrame;
 			materialLibraryPanel.style();
 			materialLibraryPanel.hidden = false;
 
@@ -239,7 +239,7 @@ namespace ixsavo.view.design.editor
 			setHiddenFlags();
 			LayoutSubviews();
 
-			settingsView.frame = frame;
+			settingsView.relativeRenderFrame = relativeRenderFrame;
 			settingsView.style();
 			settingsView.hidden = false;
 
@@ -255,7 +255,7 @@ namespace ixsavo.view.design.editor
 			setHiddenFlags();
 			LayoutSubviews();
 
-			selectedView.frame = frame;
+			selectedView.relativeRenderFrame = relativeRenderFrame;
 			selectedView.style();
 			selectedView.hidden = false;
 		}

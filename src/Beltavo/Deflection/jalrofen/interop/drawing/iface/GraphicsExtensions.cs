@@ -5,6 +5,10 @@ using jalrofen.vectors;
 namespace jalrofen.drawing {
     internal static class GraphicsExtensions {
         [MethodImpl(MethodImplOptions.NoInlining)]
+        public static void Draw(this IGraphics g, IGraphicsPath path, Pen pen) => g.DrawPath(pen, path);
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static void Fill(this IGraphics g, IGraphicsPath path, Brush brush) => g.FillPath(brush, path);
+        [MethodImpl(MethodImplOptions.NoInlining)]
         public static void DrawRoundedRectangle(this IGraphics g, Pen pen, Vector a, Vector b, double radius) {
             double boundedRadius = Math.Min(Math.Abs((b - a)[VectorDirection.X]) / 2, Math.Min(Math.Abs((b - a)[VectorDirection.Y]) / 2, radius));
             var corner1_Bottom = a;
@@ -21,7 +25,7 @@ namespace jalrofen.drawing {
                 path.AddLines(new Vector(corner2_Bottom[VectorDirection.X] + boundedRadius, corner2_Bottom[VectorDirection.Y]), new Vector(corner2_Bottom[VectorDirection.X], corner2_Bottom[VectorDirection.Y] - boundedRadius));
                 path.AddLines(new Vector(corner2_Bottom[VectorDirection.X], corner2_Bottom[VectorDirection.Y] - boundedRadius), new Vector(corner1_Bottom[VectorDirection.X], corner1_Bottom[VectorDirection.Y] + boundedRadius));
                 path.AddLines(new Vector(corner1_Bottom[VectorDirection.X], corner1_Bottom[VectorDirection.Y] + boundedRadius), new Vector(corner1_Bottom[VectorDirection.X] + boundedRadius, corner1_Bottom[VectorDirection.Y]));
-                g.DrawPath(pen, path);
+                g.Draw(path, pen);
             }
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -41,14 +45,14 @@ namespace jalrofen.drawing {
                 path.AddLines(new Vector(corner2_Bottom.X + boundedRadius, corner2_Bottom.Y), new Vector(corner2_Bottom.X, corner2_Bottom.Y - boundedRadius));
                 path.AddLines(new Vector(corner2_Bottom.X, corner2_Bottom.Y - boundedRadius), new Vector(corner1_Bottom.X, corner1_Bottom.Y + boundedRadius));
                 path.AddLines(new Vector(corner1_Bottom.X, corner1_Bottom.Y + boundedRadius), new Vector(corner1_Bottom.X + boundedRadius, corner1_Bottom.Y));
-                g.FillPath(brush, path);
+                g.Fill(path, brush);
             }
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static void DrawLine(this IGraphics g, Pen stroke, point pt1, point pt2) {
             var path = new VectorGraphicsPath();
             path.AddLines(new Vector(pt1.X, pt2.X), new Vector(pt1.Y, pt2.Y));
-            g.DrawPath(stroke, path);
+            g.Draw(path, stroke);
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static void FillRoundedRectangle(this IGraphics g, Brush fill, rectangle rect, double radius) {
@@ -67,7 +71,7 @@ namespace jalrofen.drawing {
             path.AddLines(new point(rect.B.x, rect.A.y * .2785924f + rect.B.y * .7214076f), new point(rect.B.x, (rect.A.y + rect.B.y) * .5), new point(rect.B.x, rect.A.y * .7214075f + rect.B.y * .2785925f));
             path.AddLines(new point(rect.B.x, rect.A.y * .7214075f + rect.B.y * .2785925f), new point(rect.A.x * .7214075f + rect.B.x * .2785924f, rect.B.y), new point(rect.A.x * .2785925f + rect.B.x * .7214075f, rect.B.y));
             path.AddLines(new point(rect.A.x * .2785925f + rect.B.x * .7214075f, rect.B.y), new point(rect.A.x, rect.A.y * .7214075f + rect.B.y * .2785925f), new point(rect.A.x, (rect.A.y + rect.B.y) * .5));
-            g.FillPath(fill, path);
+            g.Fill(path, fill);
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static void DrawEllipse(this IGraphics g, Pen stroke, rectangle rect) {
@@ -77,7 +81,7 @@ namespace jalrofen.drawing {
             path.AddLines(new point(rect.B.x, rect.A.y * .2785924f + rect.B.y * .7214076f), new point(rect.B.x, (rect.A.y + rect.B.y) * .5), new point(rect.B.x, rect.A.y * .7214075f + rect.B.y * .2785925f));
             path.AddLines(new point(rect.B.x, rect.A.y * .7214075f + rect.B.y * .2785925f), new point(rect.A.x * .7214075f + rect.B.x * .2785924f, rect.B.y), new point(rect.A.x * .2785925f + rect.B.x * .7214075f, rect.B.y));
             path.AddLines(new point(rect.A.x * .2785925f + rect.B.x * .7214075f, rect.B.y), new point(rect.A.x, rect.A.y * .7214075f + rect.B.y * .2785925f), new point(rect.A.x, (rect.A.y + rect.B.y) * .5));
-            g.DrawPath(stroke, path);
+            g.Draw(path, stroke);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
