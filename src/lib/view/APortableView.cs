@@ -824,6 +824,10 @@ namespace jalrofen.view
 
 		public void setNeedsLayout() => relayout();
 
+		// Lay out and draw again (the frame editor's names).
+		protected void __setNeedsLayoutDirty() => relayout();
+		protected void __setNeedsRepaint() => invalidate();
+
 		/// <summary>Whether the view takes the user's input.</summary>
 		public virtual bool enabled { get; set; } = true;
 

@@ -14,5 +14,11 @@ namespace ixsavo.model.frame {
         public string nodeB { get { return _nodeB; } set { _nodeB = value; } }
         public bool hingeA { get { return _hingeA; } set { _hingeA = value; } }
         public bool hingeB { get { return _hingeB; } set { _hingeB = value; } }
+
+        // The names the frame editor draws the connection by: its nodes, and whether each end is hinged.
+        public string a { get { return _nodeA; } }
+        public string b { get { return _nodeB; } }
+        public bool sA { get { return _hingeA; } }
+        public bool sB { get { return _hingeB; } }
     }
 }

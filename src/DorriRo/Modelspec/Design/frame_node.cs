@@ -11,6 +11,8 @@ namespace ixsavo.model.frame {
 
         public string id { get { return _id; } set { _id = value; } }
         public Vector location { get { return _location; } set { _location = value; } }
+        // The node's place in the world, as the frame editor draws it.
+        public Vector worldPos { get { return _location; } }
         public bool constraintX { get { return _constraintX; } set { _constraintX = value; } }
         public bool constraintY { get { return _constraintY; } set { _constraintY = value; } }
         public bool rotationConstraintZ { get { return _rotationConstraintZ; } set { _rotationConstraintZ = value; } }

@@ -16,6 +16,8 @@ namespace jalrofen.view
 
 		/// <summary>The click, as the frame editor's tool panel names it.</summary>
 		public event Action<IPortableView> MouseDown { add { onClick += value; } remove { onClick -= value; } }
+		/// <summary>The click, as the frame editor names it.</summary>
+		public event Action<IPortableView> tap { add { onClick += value; } remove { onClick -= value; } }
 
 		string _text;
 		public string Text { get{return _text;} set{_text = value; invalidate();} }

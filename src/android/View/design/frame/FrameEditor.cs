@@ -55,16 +55,16 @@ namespace ixsavo.view.design.frame {
     }
 
     public override void wireEvents() {
-      drawButton.onClick += e => {
+      drawButton.tap += e => {
         style();
-        relayout();
-        invalidate();
+        __setNeedsLayoutDirty();
+        __setNeedsRepaint();
       };
 
-      moveButton.onClick += e => {
+      moveButton.tap += e => {
         style();
-        relayout();
-        invalidate();
+        __setNeedsLayoutDirty();
+        __setNeedsRepaint();
       };
     }
 
@@ -82,50 +82,50 @@ namespace ixsavo.view.design.frame {
 
       {
         Array.ForEach(model.connections, c => {
-          if ((c.nodeA, c.nodeB) == (hoverA, hoverB)) {
+          if ((c.a, c.b) == (hoverA, hoverB)) {
             //hover pen
-            if (c.hingeA) {
-              var pen = theme.bright.pen().Clone();
-              pen.strokeWidth = (float) theme.focusedStrokeWidth;
+            if (c.sA) {
+              var pen = theme.bright.pen().clone();
+              pen.lineWidth = (float) theme.focusedStrokeWidth;
               g.drawLine(
-                nodesLookup[c.nodeB].location.transformUsing(worldToScreenMatrix),
-                nodesLookup[c.nodeA].location.transformUsing(worldToScreenMatrix),
+                nodesLookup[c.b].worldPos.transformUsing(worldToScreenMatrix),
+                nodesLookup[c.a].worldPos.transformUsing(worldToScreenMatrix),
                 pen);
               pen.recycle();
             }
             else {
-              var pen = theme.unfocused.pen().Clone();
-              pen.strokeWidth = (float) theme.focusedStrokeWidth;
+              var pen = theme.unfocused.pen().clone();
+              pen.lineWidth = (float) theme.focusedStrokeWidth;
               g.drawLine(
-                nodesLookup[c.nodeB].location.transformUsing(worldToScreenMatrix),
-                nodesLookup[c.nodeA].location.transformUsing(worldToScreenMatrix),
+                nodesLookup[c.b].worldPos.transformUsing(worldToScreenMatrix),
+                nodesLookup[c.a].worldPos.transformUsing(worldToScreenMatrix),
                 pen);
               pen.recycle();
             }
           }
           else if (c.id == selectedConnection) {
-            var selectedPen = theme.nudgable.pen().Clone();
-            selectedPen.strokeWidth = (float) theme.focusedStrokeWidth;
-            var pen = theme.focused.pen().Clone();
-            pen.strokeWidth = (float) theme.focusedStrokeWidth;
+            var selectedPen = theme.nudgable.pen().clone();
+            selectedPen.lineWidth = (float) theme.focusedStrokeWidth;
+            var pen = theme.focused.pen().clone();
+            pen.lineWidth = (float) theme.focusedStrokeWidth;
             g.drawLine(
-              nodesLookup[c.nodeB].location.transformUsing(worldToScreenMatrix),
-              nodesLookup[c.nodeA].location.transformUsing(worldToScreenMatrix),
+              nodesLookup[c.b].worldPos.transformUsing(worldToScreenMatrix),
+              nodesLookup[c.a].worldPos.transformUsing(worldToScreenMatrix),
               selectedPen);
             g.drawLine(
-              nodesLookup[c.nodeB].location.transformUsing(worldToScreenMatrix),
-              nodesLookup[c.nodeA].location.transformUsing(worldToScreenMatrix),
+              nodesLookup[c.b].worldPos.transformUsing(worldToScreenMatrix),
+              nodesLookup[c.a].worldPos.transformUsing(worldToScreenMatrix),
               pen);
             selectedPen.recycle();
             pen.recycle();
 
-            c.hingeA.ifTrue(() => {
+            c.sA.ifTrue(() => {
               g.draw(
                 ctx => {
                   ctx.strokeStyle = theme.nudgable.stroke;
                   ctx.fillStyle = theme.nudgable.fill;
                   ctx.arc(
-                    nodesLookup[c.nodeB].location.transformUsing(worldToScreenMatrix),
+                    nodesLookup[c.b].worldPos.transformUsing(worldToScreenMatrix),
                     (float) (RenderConstants.thresholdDistance.toMobileScreenPixels * 0.5f),
                     0,
                     (float) (Math.PI * 2),
@@ -134,13 +134,13 @@ namespace ixsavo.view.design.frame {
                 },
                 IGraphics.drawStyle.stroke);
             });
-            c.hingeB.ifTrue(() => {
+            c.sB.ifTrue(() => {
               g.draw(
                 ctx => {
                   ctx.strokeStyle = theme.nudgable.stroke;
                   ctx.fillStyle = theme.nudgable.fill;
                   ctx.arc(
-                    nodesLookup[c.nodeA].location.transformUsing(worldToScreenMatrix),
+                    nodesLookup[c.a].worldPos.transformUsing(worldToScreenMatrix),
                     (float) (RenderConstants.thresholdDistance.toMobileScreenPixels * 0.5f),
                     0,
                     (float) (Math.PI * 2),
@@ -154,8 +154,8 @@ namespace ixsavo.view.design.frame {
             var pen = theme.nudgable.pen();
             try {
               g.drawLine(
-                nodesLookup[c.nodeB].location.transformUsing(worldToScreenMatrix),
-                nodesLookup[c.nodeA].location.transformUsing(worldToScreenMatrix),
+                nodesLookup[c.b].worldPos.transformUsing(worldToScreenMatrix),
+                nodesLookup[c.a].worldPos.transformUsing(worldToScreenMatrix),
                 pen);
             }
             finally {
@@ -170,7 +170,7 @@ namespace ixsavo.view.design.frame {
                 ctx.strokeStyle = theme.bright.stroke;
                 ctx.fillStyle = theme.bright.fill;
                 ctx.arc(
-                  nodesLookup[c.nodeA].location.transformUsing(worldToScreenMatrix),
+                  nodesLookup[c.a].worldPos.transformUsing(worldToScreenMatrix),
                   (float) (RenderConstants.circleButtonSize.toMobileScreenPixels * 0.5f),
                   0,
                   (float) (Math.PI * 2),

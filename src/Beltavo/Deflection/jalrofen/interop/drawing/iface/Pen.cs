@@ -16,8 +16,10 @@ namespace jalrofen.drawing {
 
 
         public Pen Clone() => new Pen(this);
+        public Pen clone() => Clone();
         public color? stroke { get => Color; set => Color = value ?? default; }
         public double strokeWidth { get => Width; set => Width = value; }
+        public double lineWidth { get => Width; set => Width = value; }
 
         public LineJoin LineJoin {
             [MethodImpl(MethodImplOptions.NoInlining)]
