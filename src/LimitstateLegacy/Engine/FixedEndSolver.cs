@@ -1,6 +1,9 @@
+using ixsavo.solver;
 using jalrofen.numerics;
 using ixsavo.model.equations;
 using ixsavo.model.solver;
+using ixsavo.model.cases.loading;
+using System.Runtime.CompilerServices;
 
 namespace ixsavo.solver
 {

@@ -1,7 +1,11 @@
+using ixsavo.model.solver;
+using ixsavo.model.cases.loading;
+using jalrofen.numerics;
+using ixsavo.model.equations;
+using jalrofen.mvc;
+using System.Runtime.CompilerServices;
 using System;
 using System.Collections.Generic;
-using ixsavo.model.solver;
-using ixsavo.model.equations;
 
 namespace ixsavo.solver
 {

@@ -1,9 +1,11 @@
+using jalrofen.numerics;
+using MathNet.Numerics.LinearAlgebra;
+using ixsavo.model.solver;
+using System.Runtime.CompilerServices;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using jalrofen.numerics;
 using ixsavo.model.calculation;
-using ixsavo.model.solver;
 using ixsavo.plots;
 
 namespace ixsavo.solver

@@ -1,8 +1,13 @@
+using jalrofen.logger;
+using jalrofen.numerics;
+using MathNet.Numerics.LinearAlgebra;
+using ixsavo.model.app;
+using ixsavo.model.app.problem;
+using ixsavo.model.solver;
+using System.Runtime.CompilerServices;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using jalrofen.numerics;
-using ixsavo.model.solver;
 
 namespace ixsavo.solver
 {

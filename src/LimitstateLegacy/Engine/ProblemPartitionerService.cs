@@ -1,7 +1,11 @@
-using System;
 using System.Collections.Generic;
-using System.Linq;
+using jalrofen.numerics;
+using ixsavo.model.cases.loading;
+using ixsavo.model.equations;
 using ixsavo.model.solver;
+using System.Runtime.CompilerServices;
+using System;
+using System.Linq;
 
 namespace ixsavo.solver
 {

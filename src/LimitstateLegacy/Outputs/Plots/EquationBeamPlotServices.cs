@@ -1,7 +1,9 @@
+using jalrofen.numerics;
+using MathNet.Numerics.LinearAlgebra;
+using System.Runtime.CompilerServices;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using jalrofen.numerics;
 using jalrofen.vectors;
 using ixsavo.equations;
 using ixsavo.model.calculation;

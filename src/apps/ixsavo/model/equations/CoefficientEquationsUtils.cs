@@ -1,3 +1,9 @@
+using jalrofen.plot.abstractions;
+using jalrofen.plot;
+using jalrofen.plot.impl;
+using jalrofen.plot.interfaces;
+using jalrofen.geo.impl;
+using jalrofen.numerics.function;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,6 +1,12 @@
+using beamer.model.primitives;
+using beamer.model.render;
 using jalrofen.vectors;
+using ixsavo.model.beam;
+using ixsavo.model.design;
 using ixsavo.model.equations;
 using ixsavo.model.plots;
+using ixsavo.model.plots.diagrams_render.model.gizmos;
+using ixsavo.plots;
 
 namespace ixsavo.model.solver
 {
