@@ -12,7 +12,7 @@ namespace ixsavo.api {
         private static PersistenceService persistence => NativeDaoApp.persistenceService;
 
         public static void deleteFile(string id, user_context userContext) {
-            persistence.deleteObject(userContext, collection, id);
+            persistence.delete(collection, id, userContext);
         }
     }
 }

@@ -17,6 +17,10 @@ namespace jalrofen.app
             {
                 persistence.deleteObject(context, collection, id);
             }
+
+            // The forms BeamAnalysisStore and DesignFileService store and delete by: the collection first.
+            public void save(string collection, object model, user_context context) => persistence.save(model, collection, context);
+            public void delete(string collection, string id, user_context context) => persistence.deleteModelWithId(collection, id, context);
         }
     }
 }

@@ -16,12 +16,12 @@ namespace ixsavo.dao {
 
         static public void save(string collection, IxsavoModel.BeamAnalysisModel model, user_context userContext)
         {
-            persistence.storeObject(userContext, collection, (ixsavo.model.PersistedModel)model, false, true);
+            persistence.save(collection, model, userContext);
         }
 
         static public void delete(string collection, string id, user_context userContext)
         {
-            persistence.deleteObject(userContext, collection, id);
+            persistence.delete(collection, id, userContext);
         }
         }
 }
