@@ -7,7 +7,10 @@ using jalrofen.system;
 
 namespace jalrofen.services
 {
-    class AppUsageMetrics : global::ixsavo.model.PersistedModel
+    // jalrofen.ixsavo stands before the global ixsavo in this namespace: ixsavo names the global one here.
+    using ixsavo = global::ixsavo;
+
+    class AppUsageMetrics : ixsavo.model.PersistedModel
     {
         public new const string currentVersion = "1.0";
 

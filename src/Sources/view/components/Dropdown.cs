@@ -17,7 +17,7 @@ namespace jalrofen.view.components {
 
         string currentValue = null; public string value { [MethodImpl(_mi.NoInlining)]set => currentValue = value; }
 
-        theme theme { [MethodImpl(_mi.NoInlining)]get => global::ixsavo.view.design.ThemeController.instance.currentTheme; }
+        theme theme { [MethodImpl(_mi.NoInlining)]get => LabelUITheme.Current; }
 
         [MethodImpl(_mi.NoInlining)]
         public override void create() {
