@@ -55,7 +55,7 @@ namespace ixsavo.model.solver {
         public ConstraintPrimitive() { }
         public string constraintId { get => _constraintId; set { _constraintId = value; } }
         /// <summary>One of <see cref="ConstraintTypes"/>.</summary>
-        public string ConstraintType = ConstraintTypes.SIMPLE;
+        public string ConstraintType = "simple_support";
         /// <summary>Set by the partitioner: the sub-problem (span) that starts at this constraint; for the
         /// constraint at the right end of the beam, the last sub-problem.</summary>
         public int subProblemIndex { get => _subProblemIndex; set { _subProblemIndex = value; } }

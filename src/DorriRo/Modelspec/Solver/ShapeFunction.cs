@@ -8,7 +8,7 @@ namespace ixsavo.model.solver {
     /// </summary>
     internal class ShapeFunction : ReactionPrimitive {
         public NumericVector nodalDisplacements; // D
-        public double L; // the span's length
+        public double L; //the full-beam length (necessary to know where Dij ends on the next shapefunction op)
         public double EI; // to convert moment to curvature for magnification
 
         public ShapeFunction() {

@@ -1,3 +1,5 @@
+using jalrofen.config;
+using jalrofen.numerics;
 using System.Linq;
 
 namespace ixsavo.model.solver {
