@@ -31,7 +31,7 @@ namespace jalrofen.view
 	/// lands on the native UI thread the quickest should win. The model-state
 	/// must not be modified by the native thread, like scrolling.
 	/// </summary>
-	internal abstract partial class APortableView<N> : IPortableView<N>, ITrackableView
+	internal abstract partial class APortableView<N> : IPortableView<N>
 		where N : class, INativeView
 	{
 		protected bool isHover;
@@ -186,27 +186,30 @@ namespace jalrofen.view
 						renderErrorHandler (g);
 					}
 				} else {
-					g.StoreTransform ();
-					g.FillRectangle (new SolidBrush (jalrofen.drawing.colors.SandyBrown), 0, 0, g.LogicalWidth ?? 0, g.LogicalHeight ?? 0);
-					g.ResetTransform ();
+					g.saveState ();
+					g.resetClip ();
+					g.resetToContextState ();
+					g.setColor (jalrofen.drawing.colors.sandy_brown);
+					g.fillRect (g.getBounds ());
+					g.restoreState ();
 				}
 			});
 		}
 		public virtual void paint(IGraphics g){
 			if (_paint != null) {
-				g.StoreTransform ();
-				_paint (g);
-				g.ResetTransform ();
+				g.save (() => {
+					_paint (g);
+				});
 			}
 
 			foreach (var v in subviews) {
 				if (v.isHidden)
 					continue;
 
-				g.StoreTransform ();
-				g.translate (v.frame.origin.x, v.frame.origin.y);
-				v.onPaint (g);
-				g.ResetTransform ();
+				g.save(()=>{
+					g.translate (v.frame.origin.x, v.frame.origin.y);
+					v.onPaint (g);
+				});
 			}
 		}
 
@@ -228,6 +231,8 @@ namespace jalrofen.view
 				_addSubviews (views, false);
 			});
 		}
+
+		public void addSubView(IPortableView view) => addSubviews(view);
 
 		public void addSubviews(params IPortableView[] views){
 			AssertForceMainQueue.perform (()=>{
@@ -293,7 +298,7 @@ namespace jalrofen.view
 					return;
 				}
 
-				if (_nativeView.backgroundColor.A > 0) {
+				if (_nativeView.backgroundColor.a > 0) {
 					// draw directly to the parent...
 
 					foreach (var v in subviews) {
@@ -303,10 +308,10 @@ namespace jalrofen.view
 						v.invalidate();
 					}
 
-					_nativeView.invalidate();
+					_nativeView.setNeedsDisplayInRect(renderFrame);
 				} else {
 					// draw directly to the parent...
-					_nativeView.invalidate();
+					_nativeView.setNeedsDisplayInRect(renderFrame);
 				}
 			});
 		}
@@ -339,7 +344,7 @@ namespace jalrofen.view
 				if (before != null){
 					before();
 				}
-				_nativeView.relayout();
+				_nativeView.layoutSubviews();
 				ignoreInvalidate = false;
 
 				invalidate();
@@ -353,7 +358,7 @@ namespace jalrofen.view
 					return true;
 				}, null);
 				layoutListeners.flush ();
-				_nativeView.relayout ();
+				_nativeView.requestLayout ();
 			});
 		}
 
@@ -398,8 +403,7 @@ namespace jalrofen.view
 		            if (_nativeView == null) {
 		                throw new InvalidOperationException ("You must instantiate nativeview in onCreate(), or somewhere before you aggregate the view");
 		            }
-					_nativeView.portableView = this;
-					_nativeView.create ();
+					_nativeView.initWithNativeViewFactoryArguments (_nativeViewFactoryArguments, this);
 				}
 
 				a();
@@ -521,9 +525,12 @@ namespace jalrofen.view
 		readonly ListenersLauncher _layoutListeners = new ListenersLauncher ();
 
 		static void renderErrorHandler(IGraphics g){
-			g.StoreTransform ();
-			g.FillRectangle (new SolidBrush (jalrofen.drawing.colors.Crimson), 0, 0, g.LogicalWidth ?? 0, g.LogicalHeight ?? 0);
-			g.ResetTransform ();
+			g.saveState ();
+			g.resetClip ();
+			g.resetToContextState ();
+			g.setColor (jalrofen.drawing.colors.crimson);
+			g.fillRect (g.getBounds ());
+			g.restoreState ();
 		}
 
 		Action<IPortableView> _action;
@@ -582,7 +589,7 @@ namespace jalrofen.view
 
 		public virtual void releaseFocus(){
 			AssertForceMainQueue.perform (()=>{
-				_focusContext.exit ();
+				_focusContext.ReleaseFocus ();
 			});
 		}
 
@@ -807,6 +814,9 @@ namespace jalrofen.view
 		/// <summary>The frame within the parent view (the frames of this layer are the parent's coordinates).</summary>
 		public void setParentRelativeFrame(double x, double y, double width, double height) => SetFrame(x, y, width, height);
 
+		/// <summary>The frame within the parent view (as the frame editor's tool panel names it).</summary>
+		public rectangle relativeRenderFrame { get { return frame; } set { frame = value; } }
+
 		/// <summary>Hides or shows the view: at once when it has its native view, else once it is given.</summary>
 		public void hide() => whenNative(() => hidden = true);
 		public void show() => whenNative(() => hidden = false);
@@ -820,6 +830,10 @@ namespace jalrofen.view
 		}
 
 		public void setNeedsLayout() => relayout();
+
+		// Lay out and draw again (the frame editor's names).
+		protected void __setNeedsLayoutDirty() => relayout();
+		protected void __setNeedsRepaint() => invalidate();
 
 		/// <summary>Whether the view takes the user's input.</summary>
 		public virtual bool enabled { get; set; } = true;
