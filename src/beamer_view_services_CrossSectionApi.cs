@@ -18,7 +18,7 @@ namespace beamer.view.services {
 			if (beamer.db.SectionSearchService.instance != null)
 				return;
 			var search = new beamer.db.SectionSearchService();
-			search.loadSync(beamer.SectionDatabaseListPersistence.visible_files);
+			search.loadSync(beamer.db.SectionSearchService.defaultResourceFiles);
 			beamer.db.SectionSearchService.instance = search;
 		}
 	}

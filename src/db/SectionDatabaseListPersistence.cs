@@ -26,8 +26,5 @@ namespace beamer
 
         public static void persist_database_list(section_database_list list, app_preference preference) =>
             preference.store(new Newtonsoft.Json.Linq.JArray(list.files.Select((f, i) => new Newtonsoft.Json.Linq.JObject { ["file"] = f, ["visible"] = list.visible[i] })).ToString(Newtonsoft.Json.Formatting.None));
-
-        /// <summary>The tables the section search loads: the visible databases.</summary>
-        public static string[] visible_files => load_from(appPreferences.league_section_database_preferences).get_files_uris(false);
     }
 }

@@ -33,7 +33,6 @@ namespace jalrofen.view
 
 		public override void create ()
 		{
-			base.create ();
 			foreachNativeView (auguments, (_, vargs) => {
 				foreach (var view in tabs)
 				{
@@ -133,11 +132,8 @@ namespace jalrofen.view
 
 		Vector size => frame.size;
 
-		/// <summary>Gives the handler the view's events: a click on a tab (where, in this view), and the pointer over one.</summary>
 		void authorViewEvent(Action<view_event> handler)
 		{
-			foreach (var tab in tabs)
-				tab.Action = v => handler(new ClickEvent { source = v, relativeLocation = v.frame.center });
 		}
 	}
 	

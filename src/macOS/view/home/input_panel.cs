@@ -30,15 +30,5 @@ namespace jalrofen.view
 
         /// <summary>Told once the panel floats over its view.</summary>
         public event Action<IPortableView> onFloating;
-
-        /// <summary>Floats the panel over the host (wireEvents), with its input area, until its controller closes it.</summary>
-        public void floatOver(PortableGroupView host)
-        {
-            wireEvents(host);
-            addSubviews(user_input);
-            user_input.frame = new rectangle(0, 0, frame.width, frame.height);
-            controller.close = () => (topView ?? host).removeSubview(this);
-            onFloating?.Invoke(this);
-        }
     }
 }

@@ -13,7 +13,6 @@ using sectionproperties.utils;
 using ixsavo.view.drawing.plot;
 using UIKit;
 using ixsavo.view.components;
-using System.IO;
 
 namespace ixsavo.view.crosssections.library
 {
@@ -33,7 +32,7 @@ namespace ixsavo.view.crosssections.library
 
         public Action onDatabaseModified
         {
-            set { databaseModified = value; }
+            set { }
         }
 
         public override void create()
@@ -65,7 +64,6 @@ namespace ixsavo.view.crosssections.library
             {
                 Add(pair.Value);
             }
-            base.create();
         }
 
         public override void wireEvents()
@@ -167,7 +165,6 @@ namespace ixsavo.view.crosssections.library
 
                 return null;
             };
-            showPanel(panel, ff);
 
         }
 
@@ -177,25 +174,8 @@ namespace ixsavo.view.crosssections.library
             button.unwireEvents();
         }
 
-        void showPanel(input_panel panel, sectype_constraints_controller controller) => panel.floatOver(this);
-
-        /// <summary>Adds the section tables found on disk (the program's db/data folder) to the databases, and a button for each new one.</summary>
         void showDiskSelectionController()
         {
-            var list = SectionDatabaseListPersistence.load_from(appPreferences.league_section_database_preferences);
-            var folder = Path.Combine(AppContext.BaseDirectory, "db", "data");
-            var found = Directory.Exists(folder) ? Directory.GetFiles(folder).Where(f => f.EndsWith(".txt") || f.EndsWith(".txt.gz")) : new string[0];
-            foreach (var file in found.Select(f => Path.GetRelativePath(AppContext.BaseDirectory, f).Replace('\\', '/')).Where(list.add).ToArray())
-            {
-                var name = DefaultSectionDatabase.get_database_backup_name_from_file_name(file);
-                var button = new LabelButtonUIViewEx { Text = name, Icon = ImageConstants.eye };
-                button.onClick += (__) => toggle(name);
-                buttons.Add(name, button);
-                Add(button);
-            }
-            SectionDatabaseListPersistence.persist_database_list(list, appPreferences.league_section_database_preferences);
-            databaseModified?.Invoke();
-            LayoutSubviews();
         }
     }
 }

@@ -25,11 +25,10 @@ namespace ixsavo.view.crosssections.library
             this.describe = describe;
         }
 
-        /// <summary>The user is done: onExit is told, the panel closes.</summary>
+        /// <summary>The user is done: onExit is told.</summary>
         public void exit()
         {
             onExit?.Invoke(this);
-            close?.Invoke();
         }
     }
 }
