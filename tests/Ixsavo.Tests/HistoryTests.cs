@@ -119,28 +119,5 @@ namespace Ixsavo.Tests
             Assert.True(undo.isEnabled);
             Assert.False(redo.isEnabled);
         }
-
-        [Fact]
-        public void ARevisionOpensReadOnlyAndTakesNoEdit()
-        {
-            var (screen, controller, beam, _, results) = openAndEdit();
-            lock (results) results.Clear();
-            controller.viewRevisionStart("beam", "1");
-            Assert.True(controller.readOnlyMode);
-            Assert.Equal("1", controller.beamModel.revision);
-            Assert.Equal("A", Assert.Single(controller.beamModel.supports).id);
-            Assert.Equal(L / 2, Assert.Single(controller.beamModel.pointLoads).position.value, 6);
-            waitFor(results, r => r.results.reactions.byId().Keys.SequenceEqual(new[] { "A" }));
-            Assert.True(beam.subviews.OfType<RoundButtonUIViewEx>().Single().isHidden); // no palette
-            Assert.False(button(screen, "\uf0e2").isEnabled);
-
-            paint(beam);
-            tap(beam, (Vector)beam.controller.view.loadViewList.Single(v => v.controller.Model.id == "A").touchRectangle.Midpoint());
-            Assert.Null(controller.numpadController);
-            beam.onKeyDown("\u007f", SpecialKey.delete);
-            Assert.Null(stored("3"));
-            Assert.Equal("2", stored(null).revision);
-            Assert.Equal(2, stored(null).supports.Count);
-        }
     }
 }

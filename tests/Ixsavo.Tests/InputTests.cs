@@ -161,22 +161,5 @@ namespace Ixsavo.Tests
             Assert.Equal(L, controller.beamModel.beamLength.value, 9);
             Assert.False(undo.isEnabled);
         }
-
-        [Fact]
-        public void AReadOnlyRevisionTakesNoDeleteKeyAndNoDrag()
-        {
-            var (_, _, controller, beam) = open();
-            controller.viewRevisionStart("beam", "1");
-            var view = beam.controller.view;
-            Vector on(string id) => (Vector)view.loadViewList.Single(v => v.controller.Model.id == id).touchRectangle.Midpoint();
-            tap(beam, on("A"));
-            beam.onKeyDown("\u007f", SpecialKey.delete);
-            var from = on("P");
-            beam.TouchesBegan(new touch_args { location = from, velocity = Vector.Zero });
-            beam.TouchesMoved(new touch_args { location = from - new Vector(view.screenPerModelLength, 0), velocity = Vector.Zero });
-            beam.TouchesEnded(new touch_args { location = from - new Vector(view.screenPerModelLength, 0), velocity = Vector.Zero });
-            Assert.Equal(new[] { "A", "B" }, controller.beamModel.supports.Select(s => s.id).OrderBy(id => id));
-            Assert.Equal(L / 2, controller.beamModel.pointLoads.Single().position.value, 9);
-        }
     }
 }

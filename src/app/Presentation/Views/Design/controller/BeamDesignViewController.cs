@@ -690,13 +690,5 @@ namespace ixsavo.view.design.controller {
 			this.diagramsView._layout(this.diagramsRulerFrame ?? this.momentDiagram?.frame ?? default);
 			this.diagramsInteractionController.setRange(0, beamLength);
 		}
-
-		/// <summary>Opens a stored revision of the design with the id read-only (as DesignViewController.viewRevisionStart does).</summary>
-		public void viewRevisionStart(string maybeId, string revisionId) {
-			var revision = this.persistenceService.loadObject<BeamAnalysisFile>(this.userContext, "design", maybeId, revisionId);
-			this.readOnlyMode = true;
-			this.viewModelController.load(revision);
-			UserStory.designRevisionViewed(this.userContext);
-		}
 	}
 }
