@@ -36,20 +36,20 @@ namespace jalrofen.app
         string _appstoreUrlFragment;
         DevicePlatform _platform;
 
-        public string jalrofenAppCode { [MethodImpl(MethodImplOptions.NoInlining)]get => _jalrofenAppCode; [MethodImpl(MethodImplOptions.NoInlining)]set { _jalrofenAppCode = value; } }
+        public string jalrofenAppCode { [MethodImpl(MethodImplOptions.NoInlining)]set { } }
 
-        public string compatJalrofenAppCode { [MethodImpl(MethodImplOptions.NoInlining)]get => _compatJalrofenAppCode; [MethodImpl(MethodImplOptions.NoInlining)]set { _compatJalrofenAppCode = value; } }
+        public string compatJalrofenAppCode { [MethodImpl(MethodImplOptions.NoInlining)]set { } }
 
-        public app_tier tier { [MethodImpl(MethodImplOptions.NoInlining)]get => _tier; [MethodImpl(MethodImplOptions.NoInlining)]set { _tier = value; } }
+        public app_tier tier { [MethodImpl(MethodImplOptions.NoInlining)]set { } }
 
-        public string package { [MethodImpl(MethodImplOptions.NoInlining)]get => _package; [MethodImpl(MethodImplOptions.NoInlining)]set { _package = value; } }
+        public string package { [MethodImpl(MethodImplOptions.NoInlining)]set { } }
 
         public string appstoreId { [MethodImpl(MethodImplOptions.NoInlining)]get => _appstoreId; [MethodImpl(MethodImplOptions.NoInlining)]set { _appstoreId = value; } }
 
-        public string vendor_id { [MethodImpl(MethodImplOptions.NoInlining)]get => _vendorId; [MethodImpl(MethodImplOptions.NoInlining)]set { _vendorId = value; } }
+        public string vendor_id { [MethodImpl(MethodImplOptions.NoInlining)]set { } }
         public string appstoreUrlFragment { [MethodImpl(MethodImplOptions.NoInlining)]get => _appstoreUrlFragment; [MethodImpl(MethodImplOptions.NoInlining)]set { _appstoreUrlFragment = value; } }
 
-        public DevicePlatform platform { [MethodImpl(MethodImplOptions.NoInlining)]get => _platform; [MethodImpl(MethodImplOptions.NoInlining)]set { _platform = value; } }
+        public DevicePlatform platform { [MethodImpl(MethodImplOptions.NoInlining)]set { } }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public IxtaroProduct() { }
@@ -58,40 +58,40 @@ namespace jalrofen.app
     internal static class IxtaroProducts
     {
             public static IxtaroProduct[] all
-            { [MethodImpl(MethodImplOptions.NoInlining)]get => new[] { LandaraFullIos, LandaraLiteIos, BeamerFullIos, LandaraPlusUwp, LandaraPlusDroid, LandaraFullDroid, LandaraLiteDroid, LandaraPlusIos, LandaraPlusOsx, LandaraFullWeb }; }
+            { [MethodImpl(MethodImplOptions.NoInlining)]get; }
 
         public static IxtaroProduct[] allITunesApps
-        { [MethodImpl(MethodImplOptions.NoInlining)]get => new[] { LandaraFullIos, LandaraLiteIos, BeamerFullIos, LandaraPlusIos, LandaraPlusOsx }; }
+        { [MethodImpl(MethodImplOptions.NoInlining)]get; }
         public static IxtaroProduct[] allIosApps
-        { [MethodImpl(MethodImplOptions.NoInlining)]get => new[] { LandaraFullIos, LandaraLiteIos, BeamerFullIos, LandaraPlusIos }; }
+        { [MethodImpl(MethodImplOptions.NoInlining)]get; }
 
         public static IxtaroProduct LandaraFullIos
-        { [MethodImpl(MethodImplOptions.NoInlining)]get; } = new IxtaroProduct { tier = app_tier.full, platform = DevicePlatform.i };
+        { [MethodImpl(MethodImplOptions.NoInlining)]get; }
         public static IxtaroProduct LandaraLiteIos
-        { [MethodImpl(MethodImplOptions.NoInlining)]get; } = new IxtaroProduct { tier = app_tier.lite, platform = DevicePlatform.i };
+        { [MethodImpl(MethodImplOptions.NoInlining)]get; }
         public static IxtaroProduct BeamerFullIos
-        { [MethodImpl(MethodImplOptions.NoInlining)]get; } = new IxtaroProduct { tier = app_tier.full, platform = DevicePlatform.i };
+        { [MethodImpl(MethodImplOptions.NoInlining)]get; }
 
         public static IxtaroProduct LandaraPlusUwp
-        { [MethodImpl(MethodImplOptions.NoInlining)]get; } = new IxtaroProduct { tier = app_tier.plus, platform = DevicePlatform.u };
+        { [MethodImpl(MethodImplOptions.NoInlining)]get; }
 
         public static IxtaroProduct LandaraPlusDroid
-        { [MethodImpl(MethodImplOptions.NoInlining)]get; } = new IxtaroProduct { tier = app_tier.plus, platform = DevicePlatform.d };
+        { [MethodImpl(MethodImplOptions.NoInlining)]get; }
 
         public static IxtaroProduct LandaraFullDroid
-        { [MethodImpl(MethodImplOptions.NoInlining)]get; } = new IxtaroProduct { tier = app_tier.full, platform = DevicePlatform.d };
+        { [MethodImpl(MethodImplOptions.NoInlining)]get; }
 
         public static IxtaroProduct LandaraLiteDroid
-        { [MethodImpl(MethodImplOptions.NoInlining)]get; } = new IxtaroProduct { tier = app_tier.lite, platform = DevicePlatform.d };
+        { [MethodImpl(MethodImplOptions.NoInlining)]get; }
 
         public static IxtaroProduct LandaraPlusIos
-        { [MethodImpl(MethodImplOptions.NoInlining)]get; } = new IxtaroProduct { tier = app_tier.plus, platform = DevicePlatform.i };
+        { [MethodImpl(MethodImplOptions.NoInlining)]get; }
 
         public static IxtaroProduct LandaraPlusOsx
-        { [MethodImpl(MethodImplOptions.NoInlining)]get; } = new IxtaroProduct { tier = app_tier.plus, platform = DevicePlatform.o };
+        { [MethodImpl(MethodImplOptions.NoInlining)]get; } = new IxtaroProduct();
 
         public static IxtaroProduct LandaraFullWeb
-        { [MethodImpl(MethodImplOptions.NoInlining)]get; } = new IxtaroProduct { tier = app_tier.full, platform = DevicePlatform.w };
+        { [MethodImpl(MethodImplOptions.NoInlining)]get; }
     }
 
 
@@ -148,9 +148,9 @@ namespace jalrofen.app
 
         public JalrofenServices JalrofenServices { get; [MethodImpl(MethodImplOptions.NoInlining)]protected set; }
 
-        internal static Action<Func<string>, string, string, Action, Action> dialogHandler { [MethodImpl(MethodImplOptions.NoInlining)]get => _dialogHandler; [MethodImpl(MethodImplOptions.NoInlining)]set { _dialogHandler = value; } }
+        internal static Action<Func<string>, string, string, Action, Action> dialogHandler { [MethodImpl(MethodImplOptions.NoInlining)]set { } }
 
-        internal static string sharedString { [MethodImpl(MethodImplOptions.NoInlining)]get => _sharedString; [MethodImpl(MethodImplOptions.NoInlining)]set { _sharedString = value; } }
+        internal static string sharedString { [MethodImpl(MethodImplOptions.NoInlining)]set { } }
 
 
         [MethodImpl(MethodImplOptions.NoInlining)]

@@ -24,7 +24,7 @@ namespace jalrofen.vectors
 
 
         [JsonIgnore]
-        public double T { [MethodImpl(MethodImplOptions.NoInlining)]get => values[3]; [MethodImpl(MethodImplOptions.NoInlining)]set { values[3] = value; } }
+        public double T { [MethodImpl(MethodImplOptions.NoInlining)]set { } }
 
         #endregion
 
@@ -32,32 +32,32 @@ namespace jalrofen.vectors
 
 
         [JsonIgnore]
-        public int Xint { [MethodImpl(MethodImplOptions.NoInlining)]set { X = value; } }
+        public int Xint { [MethodImpl(MethodImplOptions.NoInlining)]set { } }
 
 
 
         [JsonIgnore]
-        public int Yint { [MethodImpl(MethodImplOptions.NoInlining)]set { Y = value; } }
+        public int Yint { [MethodImpl(MethodImplOptions.NoInlining)]set { } }
 
 
 
         [JsonIgnore]
-        public int Zint { [MethodImpl(MethodImplOptions.NoInlining)]set { Z = value; } }
+        public int Zint { [MethodImpl(MethodImplOptions.NoInlining)]set { } }
 
 
 
         [JsonIgnore]
-        public float Xf { [MethodImpl(MethodImplOptions.NoInlining)]set { X = value; } }
+        public float Xf { [MethodImpl(MethodImplOptions.NoInlining)]set { } }
 
 
 
         [JsonIgnore]
-        public float Yf { [MethodImpl(MethodImplOptions.NoInlining)]set { Y = value; } }
+        public float Yf { [MethodImpl(MethodImplOptions.NoInlining)]set { } }
 
 
 
         [JsonIgnore]
-        public float Zf { [MethodImpl(MethodImplOptions.NoInlining)]set { Z = value; } }
+        public float Zf { [MethodImpl(MethodImplOptions.NoInlining)]set { } }
 
         #endregion
 
@@ -73,7 +73,7 @@ namespace jalrofen.vectors
 
 
         [JsonIgnore]
-        public double Sum { [MethodImpl(MethodImplOptions.NoInlining)]get => values.Sum(); }
+        public double Sum { [MethodImpl(MethodImplOptions.NoInlining)]get; }
 
 
         [JsonIgnore]
@@ -81,28 +81,28 @@ namespace jalrofen.vectors
 
 
         [JsonIgnore]
-        public Vector Ceiling { [MethodImpl(MethodImplOptions.NoInlining)]get => map(Math.Ceiling); }
+        public Vector Ceiling { [MethodImpl(MethodImplOptions.NoInlining)]get; }
 
 
         [JsonIgnore]
-        public Vector Floor { [MethodImpl(MethodImplOptions.NoInlining)]get => map(Math.Floor); }
+        public Vector Floor { [MethodImpl(MethodImplOptions.NoInlining)]get; }
 
 
 
         [JsonIgnore]
-        public Vector _3d { [MethodImpl(MethodImplOptions.NoInlining)]get => new Vector(3, i => i < Length ? values[i] : 0); }
+        public Vector _3d { [MethodImpl(MethodImplOptions.NoInlining)]get; }
 
 
         [JsonIgnore]
-        public Vector _2d { [MethodImpl(MethodImplOptions.NoInlining)]get => new Vector(2, i => i < Length ? values[i] : 0); }
+        public Vector _2d { [MethodImpl(MethodImplOptions.NoInlining)]get; }
 
         #endregion
 
-        public int shape { [MethodImpl(MethodImplOptions.NoInlining)]get => Length; }
+        public int shape { [MethodImpl(MethodImplOptions.NoInlining)]get; }
 
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public void TransformAsAVector(Matrix T) { values = new Vector(Length, i => Enumerable.Range(0, Math.Min(Length, T.Width)).Sum(k => T[i, k] * values[k])).values; }
+        public void TransformAsAVector(Matrix T) { }
 
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -115,13 +115,13 @@ namespace jalrofen.vectors
         /// http://www.codeproject.com/Articles/79541/Function-1-The-Area-Under-the-Curve
         /// </summary>
         [JsonIgnore]
-        public double Integral { [MethodImpl(MethodImplOptions.NoInlining)]get => Enumerable.Range(0, Math.Max(0, Length - 1)).Sum(i => (values[i] + values[i + 1]) / 2); }
+        public double Integral { [MethodImpl(MethodImplOptions.NoInlining)]get; }
 
         /// <summary>
         /// Computes an approximate derivative. 
         /// </summary>
         [JsonIgnore]
-        public Vector Derivative { [MethodImpl(MethodImplOptions.NoInlining)]get => new Vector(Length, i => Length < 2 ? 0 : i == 0 ? values[1] - values[0] : i == Length - 1 ? values[i] - values[i - 1] : (values[i + 1] - values[i - 1]) / 2); }
+        public Vector Derivative { [MethodImpl(MethodImplOptions.NoInlining)]get; }
 
         /// <summary>
         /// See more thorough version of <see cref="Derivative"/>.
@@ -129,78 +129,78 @@ namespace jalrofen.vectors
         /// http://mathworld.wolfram.com/NewtonsForwardDifferenceFormula.html
         /// </summary>
         [JsonIgnore]
-        public Vector SimpleDerivative { [MethodImpl(MethodImplOptions.NoInlining)]get => new Vector(Math.Max(0, Length - 1), i => values[i + 1] - values[i]); }
+        public Vector SimpleDerivative { [MethodImpl(MethodImplOptions.NoInlining)]get; }
 
 
         [JsonIgnore]
-        public Vector Antiderivative { [MethodImpl(MethodImplOptions.NoInlining)]get => cumulative(i => i == 0 ? 0 : (values[i - 1] + values[i]) / 2); }
+        public Vector Antiderivative { [MethodImpl(MethodImplOptions.NoInlining)]get; }
 
 
         [JsonIgnore]
-        public Vector SimpleAntiderivative { [MethodImpl(MethodImplOptions.NoInlining)]get => cumulative(i => values[i]); }
+        public Vector SimpleAntiderivative { [MethodImpl(MethodImplOptions.NoInlining)]get; }
 
         [JsonIgnore]
         public Vector Centroid { [MethodImpl(MethodImplOptions.NoInlining)]get; }
 
         [JsonIgnore]
-        public Vector Rounded { [MethodImpl(MethodImplOptions.NoInlining)]get => map(Math.Round); }
+        public Vector Rounded { [MethodImpl(MethodImplOptions.NoInlining)]get; }
 
         [JsonIgnore]
-        public Vector Abs { [MethodImpl(MethodImplOptions.NoInlining)]get => new Vector(Length, i => Math.Abs(values[i])); }
+        public Vector Abs { [MethodImpl(MethodImplOptions.NoInlining)]get; }
 
         [JsonIgnore]
-        public Vector Atan { [MethodImpl(MethodImplOptions.NoInlining)]get => map(Math.Atan); }
+        public Vector Atan { [MethodImpl(MethodImplOptions.NoInlining)]get; }
 
         /// <summary>
         /// See <see cref="AbstractVector{t}"/> for a description of
         /// <see cref="AbstractVector{t}.Min"/> and <see cref="AbstractVector{t}.Max"/>.
         /// </summary>
         [JsonIgnore]
-        public VectorAggregation Aggregation { [MethodImpl(MethodImplOptions.NoInlining)]get => new VectorAggregation { Min = Min, Max = Max, count = Length }; }
+        public VectorAggregation Aggregation { [MethodImpl(MethodImplOptions.NoInlining)]get; }
 
         [JsonIgnore]
-        public VectorAggregation DerivativeAggregation { [MethodImpl(MethodImplOptions.NoInlining)]get => Derivative.Aggregation; }
+        public VectorAggregation DerivativeAggregation { [MethodImpl(MethodImplOptions.NoInlining)]get; }
 
 
         [JsonIgnore]
         public Vector Unit { [MethodImpl(MethodImplOptions.NoInlining)]get => this / Magnitude; }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public void Normalize() { values = Unit.values; }
+        public void Normalize() { }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public void Cross(Vector B) { values = new[] { Y * B.Z - Z * B.Y, Z * B.X - X * B.Z, X * B.Y - Y * B.X }; }
+        public void Cross(Vector B) { }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public void SetData(Vector src) { values = (double[])src.values.Clone(); }
+        public void SetData(Vector src) { }
 
         [JsonIgnore]
-        public Vector Zeros { [MethodImpl(MethodImplOptions.NoInlining)]get => new Vector(Length, i => 0); }
+        public Vector Zeros { [MethodImpl(MethodImplOptions.NoInlining)]get; }
 
         [JsonIgnore]
-        public Vector Squared { [MethodImpl(MethodImplOptions.NoInlining)]get => map(v => v * v); }
+        public Vector Squared { [MethodImpl(MethodImplOptions.NoInlining)]get; }
 
         [JsonIgnore]
-        public Vector Cubed { [MethodImpl(MethodImplOptions.NoInlining)]get => map(v => v * v * v); }
+        public Vector Cubed { [MethodImpl(MethodImplOptions.NoInlining)]get; }
 
         [JsonIgnore]
-        public Vector Quadrupled { [MethodImpl(MethodImplOptions.NoInlining)]get => map(v => v * v * v * v); }
+        public Vector Quadrupled { [MethodImpl(MethodImplOptions.NoInlining)]get; }
 
         [JsonIgnore]
-        public double Median { [MethodImpl(MethodImplOptions.NoInlining)]get => Length % 2 == 1 ? values.OrderBy(v => v).ElementAt(Length / 2) : values.OrderBy(v => v).Skip(Length / 2 - 1).Take(2).Average(); }
-
-
-        [JsonIgnore]
-        public double Min { [MethodImpl(MethodImplOptions.NoInlining)]get => values.Min(); }
+        public double Median { [MethodImpl(MethodImplOptions.NoInlining)]get; }
 
 
         [JsonIgnore]
-        public double Max { [MethodImpl(MethodImplOptions.NoInlining)]get => values.Max(); }
+        public double Min { [MethodImpl(MethodImplOptions.NoInlining)]get; }
+
+
+        [JsonIgnore]
+        public double Max { [MethodImpl(MethodImplOptions.NoInlining)]get; }
 
 
 
         [JsonIgnore]
-        public double SignedMaxAbs { [MethodImpl(MethodImplOptions.NoInlining)]get => values.Aggregate(0.0, (m, v) => Math.Abs(v) > Math.Abs(m) ? v : m); }
+        public double SignedMaxAbs { [MethodImpl(MethodImplOptions.NoInlining)]get; }
 
         /// <summary>
         /// Returns an object where the first two components are the first two components of the current
@@ -208,14 +208,14 @@ namespace jalrofen.vectors
         /// <see cref="jalrofen.vectors.Vector"/>. Raises an exception if the vector's length is less than 2.
         /// </summary>
         [JsonIgnore]
-        public Vector EndPoints { [MethodImpl(MethodImplOptions.NoInlining)]get => new Vector(values[0], values[1], values[Length - 1]); }
+        public Vector EndPoints { [MethodImpl(MethodImplOptions.NoInlining)]get; }
 
 
         [JsonIgnore]
         public Vector Reverse { [MethodImpl(MethodImplOptions.NoInlining)]get => new Vector(Length, i => values[Length - 1 - i]); }
 
         [JsonIgnore]
-        public double Average { [MethodImpl(MethodImplOptions.NoInlining)]get => values.Average(); }
+        public double Average { [MethodImpl(MethodImplOptions.NoInlining)]get; }
 
 
 
@@ -228,12 +228,12 @@ namespace jalrofen.vectors
         /// <summary>
         /// Just a pair of 0. 
         /// </summary>
-        public static Vector dim2 { [MethodImpl(MethodImplOptions.NoInlining)]get => new Vector(0.0, 0.0); }
+        public static Vector dim2 { [MethodImpl(MethodImplOptions.NoInlining)]get; }
 
         /// <summary>
         /// Just a triple of 0
         /// </summary>
-        public static Vector dim3 { [MethodImpl(MethodImplOptions.NoInlining)]get => new Vector(0.0, 0.0, 0.0); }
+        public static Vector dim3 { [MethodImpl(MethodImplOptions.NoInlining)]get; }
 
         #region Components by name
 
@@ -242,9 +242,6 @@ namespace jalrofen.vectors
 
         [JsonIgnore]
         public double y { [MethodImpl(MethodImplOptions.NoInlining)]get => Y; [MethodImpl(MethodImplOptions.NoInlining)]set { Y = value; } }
-
-        [JsonIgnore]
-        public double z { [MethodImpl(MethodImplOptions.NoInlining)]get => Z; [MethodImpl(MethodImplOptions.NoInlining)]set { Z = value; } }
 
         [JsonIgnore]
         public double width { [MethodImpl(MethodImplOptions.NoInlining)]get => X; [MethodImpl(MethodImplOptions.NoInlining)]set { X = value; } }
@@ -257,16 +254,6 @@ namespace jalrofen.vectors
 
         [JsonIgnore]
         public int Dimension { [MethodImpl(MethodImplOptions.NoInlining)]get => Length; }
-
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        Vector map(Func<double, double> f) => new Vector(Length, i => f(values[i]));
-
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        Vector cumulative(Func<int, double> increment) {
-            var result = new double[Length];
-            for (int i = 0; i < Length; i++) result[i] = (i == 0 ? 0 : result[i - 1]) + increment(i);
-            return new Vector(result);
-        }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public double getX() => X;
@@ -362,8 +349,8 @@ namespace jalrofen.vectors
             double[] srcXValues;
             double[] srcYValues;
 
-            public double[] srcX { [MethodImpl(MethodImplOptions.NoInlining)]set { srcXValues = value; } }
-            public double[] srcY { [MethodImpl(MethodImplOptions.NoInlining)]set { srcYValues = value; } }
+            public double[] srcX { [MethodImpl(MethodImplOptions.NoInlining)]set { } }
+            public double[] srcY { [MethodImpl(MethodImplOptions.NoInlining)]set { } }
 
             [MethodImpl(MethodImplOptions.NoInlining)]
             public ResampleBuffer() { }

@@ -1,12 +1,9 @@
 namespace ixtaro.jalrofen.common.server_side_models
 {
     /// <summary>
-    /// The tier of a product (see IxtaroProducts: Lite, Full and Plus editions).
+    /// The tier of a product (IxtaroProduct.tier).
     /// </summary>
     internal enum app_tier
     {
-        lite,
-        full,
-        plus,
     }
 }
