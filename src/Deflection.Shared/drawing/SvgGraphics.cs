@@ -30,7 +30,6 @@ set; }
 		public Bitmap sourceBitmap { [MethodImpl(MethodImplOptions.NoInlining)]
 set
 			{
-				setLogicalDimensions(value.logicalWidth, value.logicalHeight, value.logicalScale);
 			}
 		}
 		LineCap defaultLineCap = LineCap.Flat;
@@ -223,15 +222,11 @@ public void DrawArc(Pen stroke, double x, double y, double _radius, double start
 		[MethodImpl(MethodImplOptions.NoInlining)]
 public void BeginShadow(size offset, double blur, color color)
 		{
-			var id = $"shadow{svgStatements.Count}";
-			svgStatements.Add($"<filter id=\"{id}\"><feDropShadow dx=\"{n(offset.Width)}\" dy=\"{n(offset.Height)}\" stdDeviation=\"{n(blur / 2)}\" flood-color=\"{hex(color)}\" flood-opacity=\"{n(color.a)}\"/></filter>");
-			svgStatements.Add($"<g filter=\"url(#{id})\">");
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 public void EndShadow()
 		{
-			svgStatements.Add("</g>");
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 public void setLogicalDimensions(double logicalWidth, double logicalHeight, double logicalScale)

@@ -28,11 +28,6 @@ private set; }
         public Bitmap sourceBitmap { [MethodImpl(MethodImplOptions.NoInlining)]
 set
             {
-                NativeLayer = CGLayer.Create(NativeGraphics, new CGSize(value.physicalWidth, value.physicalHeight));
-                NativeGraphics = NativeLayer.Context;
-                NativeGraphics.ScaleCTM(value.logicalScale, value.logicalScale);
-                setLogicalDimensions(value.logicalWidth, value.logicalHeight, value.logicalScale);
-                value.NativeObject = NativeLayer;
             }
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -290,13 +285,10 @@ void setPen(Pen pen)
         [MethodImpl(MethodImplOptions.NoInlining)]
 public void BeginShadow(size offset, double blur, color color)
         {
-            NativeGraphics.SaveState();
-            NativeGraphics.SetShadow(new CGSize(offset.Width, offset.Height), blur, new CGColor(color.r, color.g, color.b, color.a));
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
 public void EndShadow()
         {
-            NativeGraphics.RestoreState();
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
 public void setLogicalDimensions(double width, double height, double scale)

@@ -6,7 +6,6 @@ namespace ixsavo.view.app {
     /// </summary>
     static class SHEndpoints {
         public const string beam_analysis = "beam-analysis";
-        public const string frame_design = "frame-design";
 
         /// <summary>The PDF service (IXSAVO_PDF_ENDPOINT): it makes a PDF of the SVG drawing posted to it.</summary>
         public static string pdfEndpoint => Environment.GetEnvironmentVariable("IXSAVO_PDF_ENDPOINT");

@@ -37,7 +37,6 @@ namespace beamer.common.render
         public int? LogicalWidth => g.LogicalWidth;
         public int? LogicalHeight => g.LogicalHeight;
         public double? LogicalScale => g.LogicalScale;
-        public Bitmap sourceBitmap { set => g.sourceBitmap = value; }
         public void setLogicalDimensions(double width, double height, double scale) => g.setLogicalDimensions(width, height, scale);
 
         public void DrawString(string text, Font font, Brush brush, double x, double y) { var p = map(x, y); g.DrawString(text, font, brush, p.x, p.y); }
@@ -67,8 +66,6 @@ namespace beamer.common.render
         public void DrawArc(Pen pen, double x, double y, double radius, double startRadians, double deltaRadians, bool counterClockwise) { var p = map(x, y); g.DrawArc(pen, p.x, p.y, radius, startRadians, deltaRadians, counterClockwise); }
         public void Stroke(Pen pen) => g.Stroke(pen);
 
-        public void BeginShadow(size offset, double blur, color color) => g.BeginShadow(offset, blur, color);
-        public void EndShadow() => g.EndShadow();
         public void BeginClip(rectangle rect) { var p = map(rect.X, rect.Y); var s = box(rect.X, rect.Y, rect.Width, rect.Height); g.BeginClip(new rectangle(p.x, p.y, s.x, s.y)); }
         public void EndClip() => g.EndClip();
         public void beginMask(System.Func<IGraphics, IGraphicsPath> mask) => g.beginMask(_ => mapPath(mask(this)));

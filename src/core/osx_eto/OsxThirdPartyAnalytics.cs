@@ -26,7 +26,6 @@ namespace jalrofen.core.app
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void logEvent(string eventName)
 		{
-			AnalyticsService.Current.pushEvent(eventName);
 		}
 	}
 }

@@ -47,7 +47,7 @@ namespace ixsavo.model.design
         public long createdOn { get { return _createdOn; } set { _createdOn = value; } }
         public long updatedOn { get { return _updatedOn; } set { _updatedOn = value; } }
         public bool isDeleted { get { return _isDeleted; } set { _isDeleted = value; } }
-        public bool isReusable { get { return _isReusable; } set { _isReusable = value; } }
+        public bool isReusable { set { _isReusable = value; } }
         public string title { get { return _title; } set { _title = value; } }
         public string description { get { return _description; } set { _description = value; } }
         public string notes { get { return _notes; } set { _notes = value; } }

@@ -26,7 +26,7 @@ namespace ixsavo.model.design
         public bool isDeleted { get { return _isDeleted; } set { _isDeleted = value; } }
         public string renderHint { get { return _renderHint; } set { _renderHint = value; } }
         public double[][][] paths { get { return _paths; } set { _paths = value; } }
-        public Dictionary<String, unit_info> unitHints { get { return _unitHints; } set { _unitHints = value; } }
+        public Dictionary<String, unit_info> unitHints { set { _unitHints = value; } }
         public void save() => jalrofen.app.PersistenceService.Default.SectionFileIO.save(this);
     }
 }

@@ -5,8 +5,5 @@ namespace ixsavo.view.app
     /// </summary>
     public class UnitSettingsConfiguration
     {
-        public static UnitSettingsConfiguration current { get; set; }
-
-        public string[] configurableUnitSemantics { get; set; }
     }
 }

@@ -14,7 +14,7 @@ namespace ixsavo.model.matrix {
 
         public double[] EI { get => _EI; set { _EI = value; } }
         public double beamLength { get => _beamLength; set { _beamLength = value; } }
-        public ConstraintPrimitive[] rawConstraints { get => _rawConstraints; set { _rawConstraints = value; } }
-        public ReactionPrimitive[] rawReactions { get => _rawReactions; set { _rawReactions = value; } }
+        public ConstraintPrimitive[] rawConstraints { set { _rawConstraints = value; } }
+        public ReactionPrimitive[] rawReactions { set { _rawReactions = value; } }
     }
 }

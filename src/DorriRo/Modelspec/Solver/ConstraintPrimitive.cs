@@ -65,7 +65,7 @@ namespace ixsavo.model.solver {
         /// <summary>For a spring support: force per unit deflection.</summary>
         public double springConstant { get => _springConstant; set { _springConstant = value; } }
         /// <summary>Carried along, not used by the solver.</summary>
-        public double? reduction { get => _reduction; set { _reduction = value; } }
+        public double? reduction { set { _reduction = value; } }
 
         /// <summary>Set by the partitioner when a Gerber joint stands at the same place as a support:
         /// the support also releases the moment (the slope may break there).</summary>
@@ -80,7 +80,6 @@ namespace ixsavo.model.solver {
         public bool restrainsRotation => normalizedType == ConstraintTypes.FIXED;
         public bool isSpring => normalizedType == ConstraintTypes.SPRING;
         public bool isGerber => normalizedType == ConstraintTypes.GERBER || (releasesMoment && !restrainsRotation);
-        public bool isFloating => normalizedType == ConstraintTypes.FLOATING;
         /// <summary>Carries a reaction force (rigid or spring).</summary>
         public bool isSupport => restrainsDeflection || isSpring;
         /// <summary>The prescribed deflection (y up) of the support or of the spring's base.</summary>

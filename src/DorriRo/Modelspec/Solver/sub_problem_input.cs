@@ -15,7 +15,7 @@ namespace ixsavo.model.solver {
         public double L => _right - _left;
 
         /// <summary>The span ends unconstrained on one side.</summary>
-        public bool isCantilever => leftConstraint == null || rightConstraint == null || leftConstraint.isFloating || rightConstraint.isFloating;
+        public bool isCantilever => leftConstraint == null || rightConstraint == null;
 
         public ConstraintPrimitive leftConstraint;
         public ConstraintPrimitive rightConstraint;

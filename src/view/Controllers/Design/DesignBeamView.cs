@@ -147,18 +147,11 @@ namespace ixsavo.view.design.editor
         /// <summary>A view shown over the beam on a frame; null while none is.</summary>
         sealed class hosted_view
         {
-            public DesignBeamView host;
-            public APortableView view;
+            public void openAsModalOnFrame(rectangle frame) { }
 
-            public void openAsModalOnFrame(rectangle frame)
-            {
-                view.frame = frame;
-                host.addSubviews(view);
-            }
+            public void close() { }
 
-            public void close() => host.removeSubview(view);
-
-            public void on_dismiss() => close();
+            public void on_dismiss() { }
         }
 
         hosted_view hostedViewController, modalViewController;

@@ -76,14 +76,14 @@ namespace beamer.crosssection.info {
 
 		public virtual value_with_units Height { [MethodImplAttribute(MethodImplOptions.NoInlining)] get => this.getValue(shape_property_key.depth); }
 
-		public value_with_units CentroidX { [MethodImplAttribute(MethodImplOptions.NoInlining)] get => this.getValue(shape_property_key.centroid_x); }
+		public value_with_units CentroidX { [MethodImplAttribute(MethodImplOptions.NoInlining)] get; }
 
-		public value_with_units CentroidY { [MethodImplAttribute(MethodImplOptions.NoInlining)] get => this.getValue(shape_property_key.centroid_y); }
+		public value_with_units CentroidY { [MethodImplAttribute(MethodImplOptions.NoInlining)] get; }
 
 		public value_with_units Ix { [MethodImplAttribute(MethodImplOptions.NoInlining)] get => this.getValue(shape_property_key.inertia_xx); }
 		public value_with_units Iy { [MethodImplAttribute(MethodImplOptions.NoInlining)] get => this.getValue(shape_property_key.inertia_yy); }
 
-		public value_with_units? Weight { [MethodImplAttribute(MethodImplOptions.NoInlining)] get => this.getOptionalValue(shape_property_key.weight); }
+		public value_with_units? Weight { [MethodImplAttribute(MethodImplOptions.NoInlining)] get; }
 		public value_with_units Area { [MethodImplAttribute(MethodImplOptions.NoInlining)] get => this.getValue(shape_property_key.area); }
 
 		/// <summary>

@@ -10,7 +10,6 @@ namespace jalrofen.drawing {
         int? LogicalWidth { get; }
         int? LogicalHeight { get; }
         double? LogicalScale { get; }
-        Bitmap sourceBitmap { set; }
 
         void setLogicalDimensions(double width, double height, double scale);
 
@@ -41,8 +40,6 @@ namespace jalrofen.drawing {
         void DrawArc(Pen pen, double x, double y, double radius, double startRadians, double deltaRadians, bool counterClockwise);
         void Stroke(Pen pen);
 
-        void BeginShadow(size offset, double blur, color color);
-        void EndShadow();
         void BeginClip(rectangle rect);
         void EndClip();
         /// <summary>Draws only inside the path the function gives, until endMask.</summary>

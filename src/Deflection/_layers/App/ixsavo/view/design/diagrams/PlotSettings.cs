@@ -26,8 +26,8 @@ namespace ixsavo.view.design.diagrams
 		public bool lineFillTextureNegative {[MethodImpl(MethodImplOptions.NoInlining)] get { return textureNegative; } [MethodImpl(MethodImplOptions.NoInlining)] set { textureNegative = value; } }
 		public bool lineFillTextureArrowHeads {[MethodImpl(MethodImplOptions.NoInlining)] get { return textureArrowHeads; } [MethodImpl(MethodImplOptions.NoInlining)] set { textureArrowHeads = value; } }
 
-		public string positiveSuffix {[MethodImpl(MethodImplOptions.NoInlining)] get { return positiveSuffixText; } [MethodImpl(MethodImplOptions.NoInlining)] set { positiveSuffixText = value; } }
-		public string negativeSuffix {[MethodImpl(MethodImplOptions.NoInlining)] get { return negativeSuffixText; } [MethodImpl(MethodImplOptions.NoInlining)] set { negativeSuffixText = value; } }
+		public string positiveSuffix {[MethodImpl(MethodImplOptions.NoInlining)] set {  } }
+		public string negativeSuffix {[MethodImpl(MethodImplOptions.NoInlining)] set {  } }
 
 		public color subcaptionColor {[MethodImpl(MethodImplOptions.NoInlining)] get { return subcaptionColorValue; } [MethodImpl(MethodImplOptions.NoInlining)] set { subcaptionColorValue = value; } }
 

@@ -110,14 +110,14 @@ namespace ixsavo.view.design.diagrams
 		label_settings labelSet;
 
 		public color fillColor { [MethodImpl(MethodImplOptions.NoInlining)] set { fill = value; } }
-		public color tickLineColor { [MethodImpl(MethodImplOptions.NoInlining)] set { tickLine = value; } }
-		public Pen axisPen { [MethodImpl(MethodImplOptions.NoInlining)] set { axis = value; } }
+		public color tickLineColor { [MethodImpl(MethodImplOptions.NoInlining)] set { } }
+		public Pen axisPen { [MethodImpl(MethodImplOptions.NoInlining)] set { } }
 		public Pen linePen { [MethodImpl(MethodImplOptions.NoInlining)] set { line = value; } }
-		public double diagramSpacing { [MethodImpl(MethodImplOptions.NoInlining)] set { spacing = value; } }
+		public double diagramSpacing { [MethodImpl(MethodImplOptions.NoInlining)] set { } }
 		public string caption { [MethodImpl(MethodImplOptions.NoInlining)] set { captionText = value; } }
 		public string subcaption { [MethodImpl(MethodImplOptions.NoInlining)] set { subcaptionText = value; } }
-		public bool enableZeroes { [MethodImpl(MethodImplOptions.NoInlining)] set { zeroesEnabled = value; } }
-		public bool enableLabels { [MethodImpl(MethodImplOptions.NoInlining)] set { labelsEnabled = value; } }
+		public bool enableZeroes { [MethodImpl(MethodImplOptions.NoInlining)] set { } }
+		public bool enableLabels { [MethodImpl(MethodImplOptions.NoInlining)] set { } }
 		public PlotSettings settings { [MethodImpl(MethodImplOptions.NoInlining)] set { plotSettings = value; } }
 		public label_settings labelSettings { [MethodImpl(MethodImplOptions.NoInlining)] set { labelSet = value; } }
 
