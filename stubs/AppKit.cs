@@ -12,14 +12,10 @@ namespace AppKit
 {
     public enum NSWindowOrderingMode : long { Below = -1, Out = 0, Above = 1 }
     public enum NSAlertButtonReturn : long { First = 1000, Second = 1001, Third = 1002 }
-    public enum NSAlertStyle : ulong { Warning = 0, Informational = 1, Critical = 2 }
     public enum NSBorderType : ulong { NoBorder = 0, LineBorder = 1, BezelBorder = 2, GrooveBorder = 3 }
     public enum NSRectEdge : ulong { MinXEdge = 0, MinYEdge = 1, MaxXEdge = 2, MaxYEdge = 3 }
     [Flags]
     public enum NSViewResizingMask : ulong { NotSizable = 0, MinXMargin = 1, WidthSizable = 2, MaxXMargin = 4, MinYMargin = 8, HeightSizable = 16, MaxYMargin = 32 }
-    [Flags]
-    public enum NSWindowStyle : ulong { Borderless = 0, Titled = 1, Closable = 2, Miniaturizable = 4, Resizable = 8 }
-    public enum NSBackingStore : ulong { Retained = 0, Nonretained = 1, Buffered = 2 }
     [Flags]
     public enum NSEventModifierMask : ulong { None = 0, ShiftKeyMask = 1 << 17, ControlKeyMask = 1 << 18, AlternateKeyMask = 1 << 19, CommandKeyMask = 1 << 20 }
 
@@ -324,7 +320,6 @@ namespace AppKit
 
     public class NSTableCellView : NSView
     {
-        public NSTextField TextField { get; set; }
     }
 
     public class NSColor : NSObject
@@ -467,7 +462,6 @@ namespace AppKit
         NSView contentView;
 
         public NSWindow() { }
-        public NSWindow(CGRect contentRect, NSWindowStyle aStyle, NSBackingStore bufferingType, bool deferCreation) { Frame = contentRect; }
 
         public CGRect Frame { get; set; } = new CGRect(0, 0, 1024, 768);
         public string Title { get; set; } = "";

@@ -93,12 +93,6 @@ namespace CoreGraphics
     public enum CGLineCap { Butt, Round, Square }
     public enum CGLineJoin { Miter, Round, Bevel }
 
-    public class CGPath : IDisposable
-    {
-        public void AddLineToPoint(double x, double y) { }
-        public void Dispose() { }
-    }
-
     /// <summary>Accepts the drawing calls and draws nothing: there is no renderer behind the stand-in.</summary>
     public class CGContext : IDisposable
     {
@@ -110,7 +104,6 @@ namespace CoreGraphics
         public void ClipToRect(CGRect rect) { }
         public void EOClip() { }
         public void ConcatCTM(CGAffineTransform transform) { }
-        public void SetShadow(CGSize offset, double blur, CGColor color) { }
         public void DrawLayer(CGLayer layer, CGRect rect) { }
         public void SetLineWidth(double width) { }
         public void SetLineCap(CGLineCap cap) { }
@@ -140,18 +133,14 @@ namespace CoreGraphics
 
     public struct CGAffineTransform
     {
-        public nfloat xx, yx, xy, yy, x0, y0;
-        public CGAffineTransform(double xx, double yx, double xy, double yy, double x0, double y0) { this.xx = xx; this.yx = yx; this.xy = xy; this.yy = yy; this.x0 = x0; this.y0 = y0; }
+        public CGAffineTransform(double xx, double yx, double xy, double yy, double x0, double y0) { }
     }
 
     public enum CGPathDrawingMode { Fill, EOFill, Stroke, FillStroke, EOFillStroke }
 
     public class CGLayer : IDisposable
     {
-        public CGLayer(CGSize size) { Size = size; Context = new CGContext(); }
-        public static CGLayer Create(CGContext context, CGSize size) => new CGLayer(size);
         public CGSize Size { get; }
-        public CGContext Context { get; }
         public void Dispose() { }
     }
 }

@@ -17,7 +17,7 @@ namespace ixsavo.standins
 
         public string baseUrl { get; }
         public AnalyticsStandIn analytics { get; }
-        public ShareLinkStandIn share { get; }
+        readonly ShareLinkStandIn share;
         public PdfStandIn pdf { get; }
 
         StandInServices(int port)
