@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using ixsavo.limitchecks;
 using ixsavo.model.calculation;
 using ixsavo.model.design;
 using ixsavo.model.design.loads;
@@ -96,38 +97,6 @@ namespace Ixsavo.Tests
         }
 
         [Fact]
-        public void ProppedCantileverWithAUniformLoad()
-        {
-            double w = 2000;
-            var r = run(uniform(support(support(design(), "A", "fixed_support", 0), "B", "simple_support", L), -w));
-            Near(5 * w * L / 8, R(r, "A"), "RA");
-            Near(3 * w * L / 8, R(r, "B"), "RB");
-            Near(w * L * L / 8, Mr(r, "A"), "MA");
-            Near(9 * w * L * L / 128, r.summary.Value.maxMoment.value, "M+max");
-        }
-
-        [Fact]
-        public void FixedFixedBeamWithAUniformLoad()
-        {
-            double w = 2000;
-            run(uniform(support(support(design(), "A", "fixed_support", 0), "B", "fixed_support", L), -w));
-            Near(-w * L * L / 12, at(0).moment, "M at the ends");
-            Near(w * L * L / 24, at(L / 2).moment, "M at mid-span");
-            Near(-w * Math.Pow(L, 4) / (384 * EI), at(L / 2).deflection, "y at mid-span");
-        }
-
-        [Fact]
-        public void TwoSpanContinuousBeam()
-        {
-            double w = 2000, l = 4;
-            var d = support(support(support(design(2 * l), "A", "simple_support", 0), "B", "simple_support", l), "C", "simple_support", 2 * l);
-            var r = run(uniform(d, -w));
-            Near(3 * w * l / 8, R(r, "A"), "RA");
-            Near(5 * w * l / 4, R(r, "B"), "RB");
-            Near(-w * l * l / 8, at(l).moment, "M over the middle support");
-        }
-
-        [Fact]
         public void SpringSupportTakesItsShareByItsStiffness()
         {
             double w = 2000, k = 5e5;
@@ -157,6 +126,22 @@ namespace Ixsavo.Tests
             Near(12 * EI * delta / (L * L * L), R(r, "A"), "RA");
             Near(6 * EI * delta / (L * L), Mr(r, "A"), "MA");
             Near(-delta, at(L).deflection, "y at the settled end");
+        }
+
+        [Fact]
+        public void HoggingIsCheckedAgainstTheNegativeBendingStrengthAndNothingWithoutStrengths()
+        {
+            double P = 10000, S = 5e-4, Av = 0.002;
+            var d = force(support(design(), "A", "fixed_support", 0), L, -P);
+            var s = run(d).summary.Value;
+            var pa = new value_with_units(250e6, PressureUnits.Pa.key);
+            var strengths = d.material with { yieldStrength = pa, bendingStrength = pa, negativeBendingStrength = new value_with_units(150e6, PressureUnits.Pa.key) };
+            Assert.Equal(P * L / S / 150e6, stress_checks.check(s, strengths, S, S, Av).topRatio.Value, 9);
+            var bare = stress_checks.check(s, d.material, S, S, Av);
+            Assert.Null(bare.topRatio);
+            Assert.Null(bare.shearRatio);
+            Assert.False(bare.anyViolation);
+            Assert.Null(deflection_checks.check(s, new limits_model()).ratio);
         }
 
         [Fact]

@@ -116,7 +116,7 @@ namespace Ixsavo.Tests
         }
 
         [Fact]
-        public void InertiaAreaStiffnessAndLimitTypedOnTheNumpadReachTheCalculation()
+        public void InertiaAreaAndStiffnessTypedOnTheNumpadReachTheCalculation()
         {
             var (_, screen, controller, beam) = open();
             var results = new List<SHBeamCalculationResult>();
@@ -124,21 +124,19 @@ namespace Ixsavo.Tests
             var cards = screen.contentScrollView.subviews;
             var section = cards.OfType<ixsavo.view.design.geometrycard.GeometryCardView>().Single().subviews.OfType<ValueWithUnitsInputView>().ToArray();
             var e = cards.OfType<ixsavo.view.design.materialcard.MaterialCardView>().Single().subviews.OfType<ValueWithUnitsInputView>().Single(i => i.value?.ComputedValueWithUnits?.value == 200e9);
-            var limit = cards.OfType<ixsavo.view.design.limitscard.LimitsCard>().First().subviews.SelectMany(r => r.subviews).OfType<ValueWithUnitsInputView>().Single();
-            foreach (var (input, key) in new[] { (section[0], "3"), (section[1], "2"), (e, "5"), (limit, "4") })
+            foreach (var (input, key) in new[] { (section[0], "3"), (section[1], "2"), (e, "5") })
             {
                 input.TouchesEnded(new touch_args { location = new Vector(10, 10) }); // a touch on the next input ends the last one's session
                 type(controller, key);
             }
             tap(beam, new Vector(beam.frame.width / 2, 4));
-            Func<SHBeamCalculationResult, bool> typed = r => ((BeamAnalysisFile)r.model).limits.deflectionLimitDenominator == 4;
+            Func<SHBeamCalculationResult, bool> typed = r => ((BeamAnalysisFile)r.model).revision == "4";
             waitFor(() => { lock (results) return results.Any(typed); });
             var last = results.Last(typed);
             var d = (BeamAnalysisFile)last.model;
             Assert.Equal((3, 2, 5), (d.crossSection.momentOfInertia.value, d.crossSection.area.value, d.material.elasticModulus.value));
-            Assert.Equal("5", d.revision); // each input's edit one revision, whatever keys it took
+            Assert.Equal("4", d.revision); // each input's edit one revision, whatever keys it took
             Assert.Equal(-P * L * L * L / (48 * 5 * 3), last.results.summary.Value.minDeflection.value, 6);
-            Assert.Equal(L / 4, ixsavo.limitchecks.deflection_checks.check(last.results.summary.Value, d.limits).allowableDeflection.Value, 9);
         }
 
         [Fact]

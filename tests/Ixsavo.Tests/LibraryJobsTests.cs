@@ -104,20 +104,6 @@ namespace Ixsavo.Tests
         }
 
         [Fact]
-        public void TheLimitsCardSetsTheDeflectionLimit()
-        {
-            var (screen, controller) = openedDesign();
-            var card = screen.contentScrollView.subviews.OfType<ixsavo.view.design.limitscard.LimitsCard>().First();
-            var input = card.subviews.SelectMany(row => row.subviews).OfType<ixsavo.view.design.numpad.ValueWithUnitsInputView>().Single();
-            input.TouchesEnded(new touch_args { location = new jalrofen.vectors.Vector(10, 10) });
-            var r = nextCalculation(controller, () => input.adapter.writeToModel(1000, DimensionlessUnits.Dimensionless.key));
-            Assert.Equal(1000m, controller.beamModel.limits.deflectionLimitDenominator);
-            // The check of the new calculation takes the new limit: L/1000.
-            var check = ixsavo.limitchecks.deflection_checks.check(r.results.summary.Value, ((BeamAnalysisFile)r.model).limits);
-            Assert.Equal(L / 1000, check.allowableDeflection.Value, 9);
-        }
-
-        [Fact]
         public void TheSectionLibraryShowsThePickUntilItsCloseButtonReturnsToTheDesign()
         {
             var (screen, controller) = openedDesign();

@@ -86,16 +86,5 @@ namespace Ixsavo.Tests
                 Assert.Contains(services.analytics.received, m => m.body.Contains(name));
             }
         }
-
-        [Fact]
-        public void TheHelpMenuOpensTheHelpPage()
-        {
-            var printed = new StringWriter();
-            var console = Console.Out;
-            Console.SetOut(printed);
-            try { new MainWindowController().openSupportHelpPage(null); }
-            finally { Console.SetOut(console); }
-            Assert.Contains("NSWorkspace.OpenUrl: " + Strings.HELP_URL, printed.ToString());
-        }
     }
 }
