@@ -699,14 +699,6 @@ namespace ixsavo.view.design.controller {
 			this.diagramsInteractionController.setRange(0, beamLength);
 		}
 
-		/// <summary>Opens a stored revision of the design with the id read-only (as DesignViewController.viewRevisionStart does).</summary>
-		public void viewRevisionStart(string maybeId, string revisionId) {
-			var revision = this.persistenceService.loadObject<BeamAnalysisFile>(this.userContext, "design", maybeId, revisionId);
-			this.readOnlyMode = true;
-			this.viewModelController.load(revision);
-			UserStory.designRevisionViewed(this.userContext);
-		}
-
 		/// <summary>Stores the title typed on the annotations card as a revision.</summary>
 		public void updateTitle(string value) => this.editController.handleTitleChanged(value);
 
