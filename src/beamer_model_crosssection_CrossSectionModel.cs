@@ -75,7 +75,8 @@ namespace beamer.model.crosssection
 			point[] points = new point[xy.Length / 2];
 			for (int i = 0; i < points.Length; i++)
 				points[i] = new point(xy[2 * i], xy[2 * i + 1]);
-			return points;
+			// A corner given twice in a row (a leg as long as its thickness) is one corner: the calculator takes no edge of no length.
+			return points.Where((p, i) => i == 0 || p != points[i - 1]).ToArray();
 		}
 
 		/// <summary>A circle of the given diameter about the origin, as a polygon of many sides.</summary>

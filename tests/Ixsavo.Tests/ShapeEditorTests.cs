@@ -81,8 +81,8 @@ namespace Ixsavo.Tests
             return editor;
         }
 
-        /// <summary>A touch on the label at (x, y), the value typed on the numpad, a touch beside it: the value in the label's units.</summary>
-        static double type(BeamDesignViewController controller, CrossSectionEditView editor, double x, double y, string typed)
+        /// <summary>A touch on the label at (x, y), the unit key <paramref name="unit"/> if named, the value typed on the numpad, a touch beside it: the value in the label's units.</summary>
+        static double type(BeamDesignViewController controller, CrossSectionEditView editor, double x, double y, string typed, string unit = null)
         {
             editor.TouchesEnded(new touch_args { location = new jalrofen.vectors.Vector(x, y) });
             var label = Assert.IsType<CrossSectionLabelController>(controller.numpadController);
@@ -90,6 +90,8 @@ namespace Ixsavo.Tests
             var deadline = DateTime.UtcNow.AddSeconds(5);
             while (!numpad.isEditing && DateTime.UtcNow < deadline)
                 Thread.Sleep(20);
+            if (unit != null)
+                numpad.subviews.OfType<ixsavo.view.design.numpad.NumpadButton>().Single(k => k.Text == unit).trigger();
             var units = label.value.units.Value;
             var keys = numpad.subviews.OfType<ixsavo.view.design.numpad.NumpadButton>().ToArray();
             for (var n = 0; n < 12; n++)
@@ -139,6 +141,38 @@ namespace Ixsavo.Tests
             var I = controller.beamModel.crossSection.momentOfInertia.value;
             Assert.Equal(1, I / (Math.PI / 64 * (D * D * D * D - d * d * d * d)), 3);
             calculatedWith(results, I);
+        }
+
+        [Fact]
+        public void ATemplatePickedAfterAnotherIsEditedOnItsOwnLabels()
+        {
+            var (screen, controller, results) = open();
+            var editor = pick(screen, controller, "Lipped c channel", "lipped_c_channel");
+            var shown = ixsavo.api.ExportLinkService.drawSvg(editor);
+            // The angle picked next is stored off the main thread; the editor takes it on the main thread's run loop.
+            var card = screen.contentScrollView.subviews.OfType<EditGeometryCardView>().Single();
+            TestProgram.calculationAfter(controller.calculationController, () => card.subviews.OfType<LabelButtonUIViewEx>().Single(b => b.Text == "Angle").trigger());
+            Assert.Equal(shown, ixsavo.api.ExportLinkService.drawSvg(editor));
+            Foundation.MainThreadQueue.Drain();
+            Assert.NotEqual(shown, ixsavo.api.ExportLinkService.drawSvg(editor));
+            // Its labels are the angle's: the long leg typed on its label is the angle's long leg.
+            var angle = (AngleCrossSectionModel)controller.model.crossSectionView.model;
+            var L = type(controller, editor, 95, 112, ".2");
+            Assert.Equal(L, angle.longLegLength.value, 12);
+            calculatedWith(results, controller.beamModel.crossSection.momentOfInertia.value);
+        }
+
+        [Fact]
+        public void ALegTypedThroughTheThicknessIsTheValueTyped()
+        {
+            var (screen, controller, results) = open();
+            var editor = pick(screen, controller, "Angle", "angle");
+            var angle = (AngleCrossSectionModel)controller.model.crossSectionView.model;
+            // In mm, the long leg's "100" cleared and "105" typed pass "10", the leg's thickness: the session goes on to the value typed, and ends.
+            var L = type(controller, editor, 95, 112, "105", "mm");
+            Assert.Equal(L, angle.longLegLength.value, 12);
+            Assert.False(controller.numpadView.isEditing);
+            calculatedWith(results, controller.beamModel.crossSection.momentOfInertia.value);
         }
     }
 }

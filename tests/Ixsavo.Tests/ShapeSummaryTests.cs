@@ -55,11 +55,11 @@ namespace Ixsavo.Tests
             var w12 = cells.Keys.Cast<beamer.crosssection.info.ShapeInfo>().Single(x => x.designationFPS == "W12X26");
             ((PortableCellView)cells[w12]).trigger();
             var rows = library.shapeSummaryView.propertiesView.subviews.OfType<PropertyView>().ToLookup(r => r.descriptionSummary.descriptor.descriptor, r => r.descriptionSummary.text);
-            // Each row shows the value the section's binding computes, in the user's units and notation.
-            var units = new jalrofen.app.user_context().units;
+            // Each row shows the value the section's binding computes, in the user's units and the notation the settings set.
+            var user = new jalrofen.app.user_context();
             var binding = new ShapeSummaryBinding(w12, null, false, 0);
             foreach (var k in new[] { shape_property_key.rX, shape_property_key.S1, shape_property_key.Z1, shape_property_key.Z3 })
-                Assert.Equal(units.format(binding.value(k.getDescriptor()).Value, k.getDescriptor().type, units.notation, false), Assert.Single(rows[k].Distinct()));
+                Assert.Equal(user.units.format(binding.value(k.getDescriptor()).Value, k.getDescriptor().type, user.numberDisplayNotation, false), Assert.Single(rows[k].Distinct()));
         }
     }
 }

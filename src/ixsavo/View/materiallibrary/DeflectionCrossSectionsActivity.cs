@@ -40,7 +40,7 @@ namespace ixsavo.view.materiallibrary {
             
             persistenceService.begin_transaction();
             if (view != null) {
-                view.shapeSummaryView.style(userContext.units, userContext.units.notation);
+                view.shapeSummaryView.style(userContext.units, userContext.numberDisplayNotation);
                 view.sendPropsAndRefreshView(item, rotation);
                 view.receivePropsView(item, rotation, view.shapeSummaryView);
             }

@@ -134,13 +134,13 @@ namespace ixsavo.view.design.geometrycard
         /// <param name="args"></param>
         protected override void touchesEnded(touch_args args) { }
 
-        /// <summary>The shape editor shows the design's own section (stored under the design's id) while its shape model is at hand.</summary>
-        public void applyUpdate(APortableView sender)
+        /// <summary>The shape editor shows the design's own section (stored under the design's id) while its shape model is at hand; on the main queue, as an edit may come from another thread.</summary>
+        public void applyUpdate(APortableView sender) => AssertForceMainQueue.perform(() =>
         {
             var shape = model.file?.crossSection?.reference?.id == model.file?.id ? model.crossSectionView.model : null;
             crossSectionEditView.hidden = shape == null;
             if (shape != null) crossSectionEditView.setModel(shape);
-        }
+        });
 
         void onPropsChanged((max_internal_stress_vertical_plots?, limit_plot_vectors?, (deflection_checks, stress_checks)?)? props) => receiveProps(props?.Item1, props?.Item2, props?.Item3);
 

@@ -109,7 +109,8 @@ namespace ixsavo.view.crosssections.library
         HorizontalAlignment alignment;
 
         public void receivePropertyInfo(property_description info) { descriptionSummary = info; Caption = info.name; SubCaption = info.text; invalidate(); }
-        public void receiveProps(PropertyViewProps props) { descriptionSummary = props.binding.ShapeInfo == null ? props.description : new SummaryItemsFinder(props.binding).generatePropDescription(props.binding, props.description.descriptor.descriptor); alignment = props.alignment; Caption = descriptionSummary.name; SubCaption = descriptionSummary.text; invalidate(); }
+        /// <summary>Lays the row out with the description the summary made for it (its value in the user's units and notation).</summary>
+        public void receiveProps(PropertyViewProps props) { descriptionSummary = props.description; alignment = props.alignment; Caption = descriptionSummary.name; SubCaption = descriptionSummary.text; invalidate(); }
         public void setNeedsLayout() => relayout();
         public void setWidth(double width) { var b = bounds; bounds = new[] { b[0], b[1], width, b[3] }; }
         public void setOrigin(point origin) { var b = bounds; bounds = new[] { origin.x, origin.y, b[2], b[3] }; }
