@@ -26,14 +26,14 @@ namespace Ixsavo.Tests
             var s = new SectionSearchService();
             s.loadSync(SectionSearchService.defaultResourceFiles);
             var w = s.search("w8").Single();
-            var binding = new ShapeSummaryBinding(w, null, false, 0);
+            var binding = new CrossSectionModelBinding(w, null, false, 0);
             double near(shape_property_key summary, shape_property_key column) =>
                 Math.Abs(binding.value(summary.getDescriptor()).Value - w.getOptionalValue(column).Value.value) / w.getOptionalValue(column).Value.value;
             Assert.True(near(shape_property_key.rX, shape_property_key.radius_of_gyration_xx) < 0.03);
             Assert.True(near(shape_property_key.S1, shape_property_key.elastic_section_modulus_xx) < 0.03);
             Assert.True(near(shape_property_key.S2, shape_property_key.elastic_section_modulus_xx) < 0.03);
             Assert.True(near(shape_property_key.Z1, shape_property_key.plastic_section_modulus_xx) < 0.05);
-            var turned = new ShapeSummaryBinding(w, null, false, 90);
+            var turned = new CrossSectionModelBinding(w, null, false, 90);
             Assert.True(Math.Abs(turned.value(shape_property_key.rX.getDescriptor()).Value - binding.value(shape_property_key.rY.getDescriptor()).Value) < 1e-9);
         }
 
@@ -57,7 +57,7 @@ namespace Ixsavo.Tests
             var rows = library.shapeSummaryView.propertiesView.subviews.OfType<PropertyView>().ToLookup(r => r.descriptionSummary.descriptor.descriptor, r => r.descriptionSummary.text);
             // Each row shows the value the section's binding computes, in the user's units and the notation the settings set.
             var user = new jalrofen.app.user_context();
-            var binding = new ShapeSummaryBinding(w12, null, false, 0);
+            var binding = new CrossSectionModelBinding(w12, null, false, 0);
             foreach (var k in new[] { shape_property_key.rX, shape_property_key.S1, shape_property_key.Z1, shape_property_key.Z3 })
                 Assert.Equal(user.units.format(binding.value(k.getDescriptor()).Value, k.getDescriptor().type, user.numberDisplayNotation, false), Assert.Single(rows[k].Distinct()));
         }

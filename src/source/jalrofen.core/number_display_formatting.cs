@@ -24,6 +24,11 @@ namespace jalrofen.app
       set => significantFigures_v = value;
     }
 
+    /// <summary>A notation of <paramref name="round_to"/> significant figures.</summary>
+    public number_display_formatting(int round_to) : this() {
+      significantFigures_v = round_to;
+    }
+
     public bool isEngineering {
       [MethodImpl(MethodImplOptions.NoInlining)] get => type_v == NotationTypes.engineering;
     }

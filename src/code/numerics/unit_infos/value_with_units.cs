@@ -121,6 +121,9 @@ struct value_with_units
 
 	public value_with_units(value_with_units src) : this(src._value, src._units, src._displayUnits) { }
 
+	/// <summary>The type an angle in degrees is kept in (a plain number).</summary>
+	public static readonly MeasurementType DEGREE = MeasurementType.Dimensionless;
+
 	public static bool operator ==(value_with_units a, value_with_units b) => a.Equals(b);
 	public static bool operator !=(value_with_units a, value_with_units b) => !a.Equals(b);
 

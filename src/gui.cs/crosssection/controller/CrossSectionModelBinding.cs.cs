@@ -71,7 +71,7 @@ namespace beamer.crosssection.controller
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public override void write(CrossSectionShapeModel model, value_with_units value)
 		{
-			_unboundedSetter(model as T ?? _boundModel, value);
+			_unboundedSetter(_boundModel, value);
 		}
 	}
 }

@@ -149,6 +149,9 @@ namespace ixsavo.view.design.geometrycard
         // Redraws the card where a child (its frame in the card) changed: the native view redraws the card whole.
         void drawRelative(rectangle childRect) => invalidate();
 
-        void removeCrossSectionEditView() => removeSubview(crossSectionEditView);
+        void removeCrossSectionEditView() => removeRelative(crossSectionEditView);
+
+        // Takes a child out of the card (the native view redraws the card whole).
+        void removeRelative(APortableView child) => removeSubview(child);
     }
 }

@@ -154,7 +154,7 @@ namespace ixsavo.view.crosssections.library {
                 var interactiveProperties = new HashSet<shape_property_key> { shape_property_key.rX, shape_property_key.rY };
                 var SHLproperties = new HashSet<shape_property_key> { shape_property_key.rZ };
 
-                var shapeModelBinding = new ShapeSummaryBinding();
+                var shapeModelBinding = new CrossSectionModelBinding();
 
                 var xpv = addDetailsViewPropertyView(propertyViews, shape_property_key.rX, shapeModelBinding, allProperties);
                 var ypv = addDetailsViewPropertyView(propertyViews, shape_property_key.rY, shapeModelBinding, allProperties);
@@ -184,8 +184,8 @@ namespace ixsavo.view.crosssections.library {
                 propertyViewsCreated = true;
             }
             
-            var modelBinding = new ShapeSummaryBinding(ShapeInfo: bindingModel, design: null, bindingModel.HasPolarItems, rotation);
-            var units = new number_display_formatting { significantFigures = 3 };
+            var modelBinding = new CrossSectionModelBinding(ShapeInfo: bindingModel, design: null, bindingModel.HasPolarItems, rotation);
+            var units = new number_display_formatting(round_to: 3);
             
             if (displayNotation != null) {
                 units = displayNotation.Value;
@@ -195,7 +195,7 @@ namespace ixsavo.view.crosssections.library {
             if (userUnits != null) {
                 tempUnits = userUnits;
             }
-            var controllerModel = ShapeSummaryBinding.FromModelBinding(model: modelBinding, rotationType: RotationType.Manual, cornerType: CornerModelType.Standard, units: units, userUnits: tempUnits, weldSize: 0.0);
+            var controllerModel = CrossSectionModelBinding.FromModelBinding(model: modelBinding, rotationType: RotationType.Manual, cornerType: CornerModelType.Standard, units: units, userUnits: tempUnits, weldSize: 0.0);
             var finder = new SummaryItemsFinder(controllerModel);
             model.AssignSidePropertiesForON(modelBinding.ShapeInfo);
             
@@ -275,7 +275,7 @@ namespace ixsavo.view.crosssections.library {
 
             var m = model ?? new NoShapeInfo();
 
-            var shapeModelBinding = new ShapeSummaryBinding(m, null, m.HasPolarItems, rotation);
+            var shapeModelBinding = new CrossSectionModelBinding(m, null, m.HasPolarItems, rotation);
 
             firstRowPosition = yOffset + propertyRowOffset;
             
@@ -377,7 +377,7 @@ namespace ixsavo.view.crosssections.library {
             view.detach = () => removeSubview(view);
             return view;
         }
-        DetailsViewPropertyView addDetailsViewPropertyView(DetailsViewPropertyView[] views, shape_property_key key, ShapeSummaryBinding binding, HashSet<shape_property_key> supported) =>
+        DetailsViewPropertyView addDetailsViewPropertyView(DetailsViewPropertyView[] views, shape_property_key key, CrossSectionModelBinding binding, HashSet<shape_property_key> supported) =>
             addRow(views, new DetailsViewPropertyView { propertyKey = key, StyleAsClickable = supported.Contains(key), IsBold = true });
         PropertyView addPropertyZoneView(DetailsViewPropertyView[] views, HashSet<shape_property_key> supported, shape_property_key key) =>
             addRow(views, new DetailsViewPropertyView { propertyKey = key, StyleAsClickable = false });

@@ -9,8 +9,8 @@ namespace ixsavo.view.crosssections.library
     /// <summary>Finds the summary's items: each property's description with its value.</summary>
     class SummaryItemsFinder
     {
-        readonly ShapeSummaryBinding binding;
-        public SummaryItemsFinder(ShapeSummaryBinding binding) => this.binding = binding;
-        public property_description generatePropDescription(ShapeSummaryBinding model, shape_property_key key) { var d = key.getDescriptor(); return new property_description(d, d.name, model.text(d)); }
+        readonly CrossSectionModelBinding binding;
+        public SummaryItemsFinder(CrossSectionModelBinding binding) => this.binding = binding;
+        public property_description generatePropDescription(CrossSectionModelBinding model, shape_property_key key) { var d = key.getDescriptor(); return new property_description(d, d.name, model.text(d)); }
     }
 }

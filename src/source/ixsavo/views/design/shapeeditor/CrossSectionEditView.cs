@@ -220,7 +220,7 @@ namespace ixsavo.view.design.shapeeditor
             transitionValueInterpolatorAccess.interpolateTransition(transitionController, d2 =>
             {
                 animatedRotation = (int)d2;
-                invalidate();
+                setNeedsNormalDisplay();
             });
         }
 
@@ -230,10 +230,13 @@ namespace ixsavo.view.design.shapeeditor
             var rotationTarget = _rotation + 90;
 
             _rotation = (int)rotationTarget % 360;
-            highLevelModel.preferences.rotationOffset = new value_with_units(_rotation, MeasurementType.Dimensionless);
+            highLevelModel.preferences.rotationOffset = new value_with_units(_rotation, value_with_units.DEGREE);
 
             beamSpriteRotationAnimation(rotationStart, rotationTarget);
         }
+
+		/// <summary>Redraws the view.</summary>
+		void setNeedsNormalDisplay() => invalidate();
 
 		/// <summary>The view's own area, from its origin.</summary>
 		new rectangle bounds => new rectangle(0, 0, frame.width, frame.height);

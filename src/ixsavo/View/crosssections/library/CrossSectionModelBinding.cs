@@ -13,7 +13,7 @@ using jalrofen.view;
 namespace ixsavo.view.crosssections.library
 {
     /// <summary>The summary's binding: a section (its table properties) turned degreesClockwise, shown in the user's units and notation.</summary>
-    class ShapeSummaryBinding
+    class CrossSectionModelBinding
     {
         public ShapeInfo ShapeInfo;
         public int rotation;
@@ -21,11 +21,11 @@ namespace ixsavo.view.crosssections.library
         public number_display_formatting units;
         public LightweightUserUnitsFacade userUnits = LightweightUserUnitsFacade._default;
 
-        public ShapeSummaryBinding() { }
-        public ShapeSummaryBinding(ShapeInfo ShapeInfo, object design, bool hasPolarItems, int rotation) { this.ShapeInfo = ShapeInfo; this.hasPolarItems = hasPolarItems; this.rotation = rotation; }
+        public CrossSectionModelBinding() { }
+        public CrossSectionModelBinding(ShapeInfo ShapeInfo, object design, bool hasPolarItems, int rotation) { this.ShapeInfo = ShapeInfo; this.hasPolarItems = hasPolarItems; this.rotation = rotation; }
 
-        public static ShapeSummaryBinding FromModelBinding(ShapeSummaryBinding model, RotationType rotationType, CornerModelType cornerType, number_display_formatting units, LightweightUserUnitsFacade userUnits, double weldSize) =>
-            new ShapeSummaryBinding(model.ShapeInfo, null, model.hasPolarItems, model.rotation) { units = units, userUnits = userUnits ?? LightweightUserUnitsFacade._default };
+        public static CrossSectionModelBinding FromModelBinding(CrossSectionModelBinding model, RotationType rotationType, CornerModelType cornerType, number_display_formatting units, LightweightUserUnitsFacade userUnits, double weldSize) =>
+            new CrossSectionModelBinding(model.ShapeInfo, null, model.hasPolarItems, model.rotation) { units = units, userUnits = userUnits ?? LightweightUserUnitsFacade._default };
 
         /// <summary>The section's shape model (its outline from the row's dimensions), or null when there is none for its type.</summary>
         CrossSectionShapeModel shapeModel() { try { return ShapeInfo == null ? null : beamer.util.CrossSectionHelper.shapeModelFor(ShapeInfo); } catch (ArgumentException) { return null; } }
