@@ -92,6 +92,9 @@ namespace ixsavo.view.design.numpad
 
         public LabelIcon labelIcon { set { _labelIcon = value; } }
 
+        /// <summary>Shows the value anew (it is read again as the view draws).</summary>
+        public void applyUpdate() => invalidate();
+
         public ValueWithUnitsInputView()
         {
 

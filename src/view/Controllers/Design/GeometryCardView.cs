@@ -116,9 +116,9 @@ namespace ixsavo.view.design.geometrycard
         /// <param name="args"></param>
         protected override void touchesEnded(touch_args args) { }
 
-        void onMomentOfInertiaChanged(value_with_units? value) => momentOfInertiaValueEditView.invalidate();
+        void onMomentOfInertiaChanged(value_with_units? value) => momentOfInertiaValueEditView.applyUpdate();
 
-        void onAreaChanged(value_with_units? value) => areaValueEditView.invalidate();
+        void onAreaChanged(value_with_units? value) => areaValueEditView.applyUpdate();
 
         void onOpenCrossSectionLibrary(IPortableView sender) => _designViewController.open_cross_section_library();
     }

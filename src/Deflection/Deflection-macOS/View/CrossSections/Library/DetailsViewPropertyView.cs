@@ -17,10 +17,12 @@ namespace ixsavo.view.crosssections.library
             set
             {
                 designatedShapeInfo = value;
-                invalidate();
+                setNeedsDisplay();
             }
         }
         private beamer.crosssection.info.ShapeInfo designatedShapeInfo;
+
+        void setNeedsDisplay() => invalidate();
 
         protected override void drawForegroundHandler(jalrofen.drawing.IGraphics g)
         {
