@@ -134,13 +134,13 @@ namespace ixsavo.view.design.geometrycard
         /// <param name="args"></param>
         protected override void touchesEnded(touch_args args) { }
 
-        /// <summary>The shape editor shows the design's own section (stored under the design's id) while its shape model is at hand.</summary>
-        public void applyUpdate(APortableView sender)
+        /// <summary>The shape editor shows the design's own section (stored under the design's id) while its shape model is at hand; on the main queue, as an edit may come from another thread.</summary>
+        public void applyUpdate(APortableView sender) => AssertForceMainQueue.perform(() =>
         {
             var shape = model.file?.crossSection?.reference?.id == model.file?.id ? model.crossSectionView.model : null;
             crossSectionEditView.hidden = shape == null;
             if (shape != null) crossSectionEditView.setModel(shape);
-        }
+        });
 
         void onPropsChanged((max_internal_stress_vertical_plots?, limit_plot_vectors?, (deflection_checks, stress_checks)?)? props) => receiveProps(props?.Item1, props?.Item2, props?.Item3);
 
@@ -149,6 +149,9 @@ namespace ixsavo.view.design.geometrycard
         // Redraws the card where a child (its frame in the card) changed: the native view redraws the card whole.
         void drawRelative(rectangle childRect) => invalidate();
 
-        void removeCrossSectionEditView() => removeSubview(crossSectionEditView);
+        void removeCrossSectionEditView() => removeRelative(crossSectionEditView);
+
+        // Takes a child out of the card (the native view redraws the card whole).
+        void removeRelative(APortableView child) => removeSubview(child);
     }
 }
