@@ -421,6 +421,11 @@ namespace ixsavo.view.beam.loads
 			scaledArrowHeight = jalrofen_view_settings.forceMagnitudeArrowHeight * jalrofen_view_settings.forceMagnitudeDisplayScale,
 			normalVector = new Vector(screenSign, 0),
 		};
+		protected load_touch_state touchState => loadState;
+
+		// A results view's magnitude labels are not clicked: the second one (a distributed load's), and the hook cleared.
+		protected Label previousMagnitudeLabel => forceLabelController2.Label;
+		protected void clearHookedState() => magnitudeLabelController.Label.clearHookedState();
 
 		// What a click on the view is about.
 		public ClickTypes ClickType;

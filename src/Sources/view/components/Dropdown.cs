@@ -77,6 +77,7 @@ namespace jalrofen.view.components {
         public double CornerRadius { get; set; }
         public bool DisableShadows { get; set; }
         public bool ShinyItems { get; set; }
+        public DropdownItemWidthPolicy WidthPolicy { get; set; }
 
         /// <summary>The view the dropdown is laid out in.</summary>
         public IPortableView parent { get; set; }

@@ -34,6 +34,14 @@ namespace ixsavo.model.design.loads
 			set => _magnitude = value;
 		}
 
+		// The magnitude as the load editor (LoadEditView) names it.
+		[JsonIgnore]
+		public value_with_units force1
+		{
+			get => _magnitude;
+			set => _magnitude = value;
+		}
+
 		public unit_info rightSideDisplayUnits
 		{
 			get => _rightSideDisplayUnits;

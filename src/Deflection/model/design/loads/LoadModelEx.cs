@@ -48,6 +48,21 @@ namespace ixsavo.model.design.loads
 			set => _magnitude2 = value;
 		}
 
+		// The magnitudes as the load editor (LoadEditView) names them.
+		[JsonIgnore]
+		public value_with_units force1
+		{
+			get => _magnitude1;
+			set => _magnitude1 = value;
+		}
+
+		[JsonIgnore]
+		public value_with_units force2
+		{
+			get => _magnitude2;
+			set => _magnitude2 = value;
+		}
+
 		public unit_info rightSideDisplayUnits
 		{
 			get => _rightSideDisplayUnits;

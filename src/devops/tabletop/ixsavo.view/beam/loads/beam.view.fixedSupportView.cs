@@ -33,8 +33,8 @@ namespace ixsavo.view.beam.loads
             isFlipped = true;
             doNotAdjustPen = true;
             magnitudeLabelController.Label.isClickable = false;
-            forceLabelController2.Label.isClickable = false;
-            magnitudeLabelController.Label.clearHookedState();
+            previousMagnitudeLabel.isClickable = false;
+            clearHookedState();
         }
 
         internal override void drawBoundingBox(IGraphics g)
@@ -68,7 +68,7 @@ namespace ixsavo.view.beam.loads
         }
 
         public override rectangle renderRectangle{get{
-            var is_from_edge = loadState.touch_rectangle_offset_x.axialOrientation==axial_orientation.from_end;
+            var is_from_edge = touchState.touch_rectangle_offset_x.axialOrientation==axial_orientation.from_end;
                 var edge_multiplier = is_from_edge ? -1 : 1;
                 var x1 =  (ox.x + edge_multiplier * jalrofen_view_settings.forceXTouchRectangleMargin);
                 var x2 =  (ox2.x - edge_multiplier * jalrofen_view_settings.forceXTouchRectangleMargin);
@@ -198,7 +198,7 @@ namespace ixsavo.view.beam.loads
         {
             get
             {
-                var is_from_edge = loadState.touch_rectangle_offset_x.axialOrientation == axial_orientation.from_end;
+                var is_from_edge = touchState.touch_rectangle_offset_x.axialOrientation == axial_orientation.from_end;
 
                 var edge_multiplier = is_from_edge ? -1 : 1;
                 var x1 = (ox.x + edge_multiplier * jalrofen_view_settings.forceXTouchRectangleMargin);
@@ -217,7 +217,7 @@ namespace ixsavo.view.beam.loads
         {
             ClickType = ClickTypes.supportResult;
             magnitudeLabelController.switchToStaticLabel();
-            magnitudeLabelController.Label.clearHookedState();
+            clearHookedState();
         }
 
 

@@ -59,15 +59,15 @@ namespace ixsavo.view.design.loadpanel
         string appliedModelType;
 
         static readonly ILookup<string, DeflectionStrings> loadToStringKeys = new[] {
-            new KeyValuePair<string,DeflectionStrings>(LoadModel.MOMENT_CLOCKWISE_1_DESIGNATION,DeflectionStrings.moment_load),
-            new KeyValuePair<string,DeflectionStrings>(LoadModel.MOMENT_CLOCKWISE_2_DESIGNATION,DeflectionStrings.moment_load),
-            new KeyValuePair<string,DeflectionStrings>(LoadModel.MOMENT_COUNTERCLOCKWISE_1_DESIGNATION,DeflectionStrings.moment_load),
-            new KeyValuePair<string,DeflectionStrings>(LoadModel.MOMENT_COUNTERCLOCKWISE_2_DESIGNATION,DeflectionStrings.moment_load),
-            new KeyValuePair<string,DeflectionStrings>(LoadModel.FORCE_UP_1_DESIGNATION,DeflectionStrings.point_load),
-            new KeyValuePair<string,DeflectionStrings>(LoadModel.FORCE_UP_2_DESIGNATION,DeflectionStrings.point_load),
-            new KeyValuePair<string,DeflectionStrings>(LoadModel.FORCE_DOWN_1_DESIGNATION,DeflectionStrings.point_load),
-            new KeyValuePair<string,DeflectionStrings>(LoadModel.FORCE_DOWN_2_DESIGNATION,DeflectionStrings.point_load),
-            new KeyValuePair<string,DeflectionStrings>(LoadModelEx.LINEAR_DISTRIBUTED_LOAD_DESIGNATION,DeflectionStrings.distributed_force_load)
+            new KeyValuePair<string,DeflectionStrings>(LoadModel.MOMENT_CLOCKWISE_1_DESIGNATION,DeflectionStrings.BEAM_LOAD_CLOCKWISE_MOMENT),
+            new KeyValuePair<string,DeflectionStrings>(LoadModel.MOMENT_CLOCKWISE_2_DESIGNATION,DeflectionStrings.BEAM_LOAD_CLOCKWISE_MOMENT),
+            new KeyValuePair<string,DeflectionStrings>(LoadModel.MOMENT_COUNTERCLOCKWISE_1_DESIGNATION,DeflectionStrings.BEAM_LOAD_COUNTERCLOCKWISE_MOMENT),
+            new KeyValuePair<string,DeflectionStrings>(LoadModel.MOMENT_COUNTERCLOCKWISE_2_DESIGNATION,DeflectionStrings.BEAM_LOAD_COUNTERCLOCKWISE_MOMENT),
+            new KeyValuePair<string,DeflectionStrings>(LoadModel.FORCE_UP_1_DESIGNATION,DeflectionStrings.BEAM_LOAD_DOWNWARD_PUNCTUAL_FORCE),
+            new KeyValuePair<string,DeflectionStrings>(LoadModel.FORCE_UP_2_DESIGNATION,DeflectionStrings.BEAM_LOAD_DOWNWARD_PUNCTUAL_FORCE),
+            new KeyValuePair<string,DeflectionStrings>(LoadModel.FORCE_DOWN_1_DESIGNATION,DeflectionStrings.BEAM_LOAD_UPWARD_PUNCTUAL_FORCE),
+            new KeyValuePair<string,DeflectionStrings>(LoadModel.FORCE_DOWN_2_DESIGNATION,DeflectionStrings.BEAM_LOAD_UPWARD_PUNCTUAL_FORCE),
+            new KeyValuePair<string,DeflectionStrings>(LoadModelEx.LINEAR_DISTRIBUTED_LOAD_DESIGNATION,DeflectionStrings.BEAM_LINEAR_DISTRIBUTED_LOAD)
         }.ToLookup(k => k.Key, v => v.Value);
 
         public void applyModel (IThingOnABeam model)
@@ -86,9 +86,9 @@ namespace ixsavo.view.design.loadpanel
         void applyModel(LoadModel model)
         {
             _model = model;
-            position1.setValue(model.position);
-            position2.setValue(model.position);
-            magnitude1.setValue(model.magnitude);
+            position1.setValue(model.position1);
+            position2.setValue(model.position2);
+            magnitude1.setValue(model.force1);
 
             applyStyling (model);
         }
@@ -98,8 +98,8 @@ namespace ixsavo.view.design.loadpanel
             _model = model;
             position1.setValue(model.position1);
             position2.setValue(model.position2);
-            magnitude1.setValue(model.magnitude1);
-            magnitude2.setValue(model.magnitude2);
+            magnitude1.setValue(model.force1);
+            magnitude2.setValue(model.force2);
 
             applyStyling (model);
         }
@@ -107,15 +107,15 @@ namespace ixsavo.view.design.loadpanel
         void applyModel(ConstraintModel model)
         {
             _model = model;
-            position1.setValue(model.position);
-            position2.setValue(model.position);
+            position1.setValue(model.position1);
+            position2.setValue(model.position2);
 
             var _forceResult = model.forceReaction();
             var _momentResult = model.momentReaction();
 
-            magnitude1.setValue(_forceResult != null ? _forceResult.magnitude : null);
+            magnitude1.setValue(_forceResult != null ? _forceResult.force1 : null);
 
-            magnitude2.setValue(_momentResult != null ? _momentResult.magnitude : null);
+            magnitude2.setValue(_momentResult != null ? _momentResult.force1 : null);
 
             applyStyling (model);
         }
@@ -199,7 +199,7 @@ namespace ixsavo.view.design.loadpanel
             categoryDropdown.CornerRadius = 4;
             categoryDropdown.SelectedTextColor = theme.contrastorPalette.main.id;
             categoryDropdown.LayoutHeight = 20;
-            categoryDropdown.FillPolicy = FillPolicy.MATCH_PARENT;
+            categoryDropdown.WidthPolicy = DropdownItemWidthPolicy.MATCH_PARENT;
             categoryDropdown.PrimaryStyle = StyleApplier.primary;
             categoryDropdown.DisableShadows = true;
             categoryDropdown.ShinyItems = true;
@@ -397,7 +397,9 @@ namespace ixsavo.view.design.loadpanel
             setNeedsLayout();
         }
 
-        void onValueChanged(value_with_units? written = null)
+        void onValueChanged(value_with_units? written) => onValueChanged();
+
+        void onValueChanged()
         {
             if (!enabled) return;
             if (_model == null) return;
@@ -405,21 +407,21 @@ namespace ixsavo.view.design.loadpanel
             if (_model is LoadModel)
             {
                 var model = _model as LoadModel;
-                model.position = position1.value;
-                model.magnitude = magnitude1.value;
+                model.position1 = position1.value;
+                model.force1 = magnitude1.value;
             }
             else if (_model is LoadModelEx)
             {
                 var model = _model as LoadModelEx;
                 model.position1 = position1.value;
-                model.magnitude1 = magnitude1.value;
+                model.force1 = magnitude1.value;
                 model.position2 = position2.value;
-                model.magnitude2 = magnitude2.value;
+                model.force2 = magnitude2.value;
             }
             else if (_model is ConstraintModel)
             {
                 var model = _model as ConstraintModel;
-                model.position = position2.value;
+                model.position2 = position2.value;
             }
 
             _designViewController.scheduleSynchronization();

@@ -48,6 +48,12 @@ namespace ixsavo.view.nls
         slope,
         shear_force,
         bending_strength,
-        shear_strength
+        shear_strength,
+        // The kinds of load as the load editor (LoadEditView) names them.
+        BEAM_LOAD_CLOCKWISE_MOMENT = moment_load,
+        BEAM_LOAD_COUNTERCLOCKWISE_MOMENT = moment_load,
+        BEAM_LOAD_DOWNWARD_PUNCTUAL_FORCE = point_load,
+        BEAM_LOAD_UPWARD_PUNCTUAL_FORCE = point_load,
+        BEAM_LINEAR_DISTRIBUTED_LOAD = distributed_force_load
     }
 }
