@@ -24,7 +24,7 @@ namespace ixsavo.view.beam.loads
 	/// LoadView contains a load or support and handles its rendering, its labels,
 	/// and whether it's currently being dragged or render-snapping
 	/// </summary>
-	internal abstract partial class LoadView : ILoadIconDelegate
+	internal abstract partial class LoadView
 	{
 		public BeamView beamView;
 		private AbstractLoadOrSupportInteractionController interactionController;
@@ -473,7 +473,7 @@ namespace ixsavo.view.beam.loads
 		// The icon of its magnitude label: a force arrow, or a moment arc.
 		protected virtual LabelIcon labelIcon => new ForceLabelIcon();
 
-		public ILoadIconDelegate loadDelegate => this;
+		public LoadView loadDelegate => this;
 		public string magnitudeRenderLabel => magnitudeLabel?.value;
 		public string externalID => interactionController?.Model?.id;
 

@@ -182,6 +182,8 @@ namespace ixsavo.view.beam {
 			}
 		}
 		
+		double beamWidth => beamScreenWidth;
+
 		jalrofen.drawing.rectangle renderFrame {
 			[MethodImpl (MethodImplOptions.NoInlining)]
 			get {
@@ -248,9 +250,9 @@ namespace ixsavo.view.beam {
 			distributedForceLabelService.markersDidInvalidate = ()=>queueFrontLayerRedraw();
 			distributedForceLabelService.markerIsControlledStateDidChange = ()=>queueFrontLayerRedraw();
 			distributedForceLabelService.initialize ();
-			distributedForceLabelService.references.Add(distributedForceLabelService);
+			distributedForceLabelService.references.PushA(distributedForceLabelService);
 
-			loadViewModelController.references.Add(loadViewModelController);
+			loadViewModelController.references.PushA(loadViewModelController);
 
 			buttonRows.Add(changeConstraintTypeButtons);
 			addLoadButtons = new ixsavo.view.beam.buttons.AddLoadButtons (this);
@@ -489,7 +491,7 @@ namespace ixsavo.view.beam {
 
 		void drawHorizontalOriginLine(IGraphics g) {
 			var _ = trimmedLoadLocationLeft;
-			g.line(PLine.make(_ + new Vector (-beamScreenWidth / 2, 0), _ + new Vector (beamScreenWidth / 2, 0)), stylesheet_.reactionLineColor);
+			g.line(PLine.make(_ + new Vector (-beamWidth / 2, 0), _ + new Vector (beamWidth / 2, 0)), stylesheet_.reactionLineColor);
 
 		}
 

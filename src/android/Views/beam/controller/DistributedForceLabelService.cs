@@ -12,7 +12,7 @@ namespace ixsavo.view.beam.controller {
     public System.Action markerIsControlledStateDidChange;
     public jalrofen.app.number_display_formatting numberDisplayFormatting;
     // What keeps the service alive while the view is.
-    public readonly System.Collections.Generic.List<object> references = new System.Collections.Generic.List<object>();
+    public readonly ReferenceList references = new ReferenceList();
 
     // Starts with the markers invalid, so that they are laid out on the first drawing.
     public void initialize() {

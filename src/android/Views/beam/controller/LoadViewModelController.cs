@@ -16,7 +16,7 @@ namespace ixsavo.view.beam.controller {
     public System.Action<AbstractLoadOrSupportInteractionController> onBeamAnchorInteractionControllerWillBeginDraggingState;
     public System.Action<AbstractLoadOrSupportInteractionController> onBeamAnchorInteractionControllerWillEndDraggingState;
     // What keeps the controller alive while the view is.
-    public readonly System.Collections.Generic.List<object> references = new System.Collections.Generic.List<object>();
+    public readonly ReferenceList references = new ReferenceList();
 
     // The height of the row of palette buttons, in screen units.
     public double fixedButtonHeightScreenUnits => 44;

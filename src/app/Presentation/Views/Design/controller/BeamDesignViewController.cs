@@ -307,7 +307,7 @@ namespace ixsavo.view.design.controller {
 			}
 		}
 		public void beamViewModelChanging() {
-			this.calculationController.recalculate(forceImmediate: false);
+			this.recalculate(forceImmediate: false);
 		}
 		public void recalculate(bool forceImmediate) {
 			this.calculationController.recalculate(forceImmediate);

@@ -11,7 +11,7 @@ namespace ixsavo.view.beam.icons
     /// </summary>
     internal abstract class LoadIconRenderer
     {
-        public ILoadIconDelegate loadDelegate;
+        public ixsavo.view.beam.loads.LoadView loadDelegate;
         public bool IsBoundIteration;
         public int BindingIndex;
 
