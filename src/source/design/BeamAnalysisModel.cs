@@ -26,6 +26,9 @@ namespace ixsavo.model.design
         // Stores the design as a new revision of its id.
         public void save() => jalrofen.app.PersistenceService.Default.ModelFileIO.save(this);
 
+        // Builds the beam view's loads and supports from the design's setup.
+        public void feed_input_into(global::ixsavo.view.beam.BeamView view, global::ixsavo.view.beam.controller.BeamInteractionController controller) => view.constructViewFromModel((IBeamSetupModel)this);
+
         // Stores a design of the user's making (a stored kind), as the working design when it has no id yet.
         public void saveIfCustom(jalrofen.app.user_context userContext)
         {

@@ -42,6 +42,12 @@ namespace ixsavo.view.design.numpad
 			}
 		}
 
+		// Stops handing relayout requests to the handler.
+		public void clear(Action handler)
+		{
+			if (relayoutRequestHandler == handler) relayoutRequestHandler = null;
+		}
+
         protected override bool IsHorizontalNumpadMode => !isNumpadWiredToAModel;
 
         bool isNumpadWiredToAModel => (linker != null);

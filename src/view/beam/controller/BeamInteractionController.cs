@@ -475,7 +475,7 @@ namespace ixsavo.view.beam.controller
             this.view.controller = this;
 
             this.fallingLoadController.designModel = model;
-            this.view.constructViewFromModel((IBeamSetupModel)model);
+            model.feed_input_into(this.view, this);
             this.resyncViewWithModel();
 
             this.invalidateBackLayer.Invoke();

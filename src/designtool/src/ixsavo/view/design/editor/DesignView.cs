@@ -75,6 +75,9 @@ namespace ixsavo.view.design.editor
 
 		ixsavo.view.design.numpad.HookableNumpadView numpad;
 
+		// The numpad whose relayout requests the view handles.
+		ixsavo.view.design.numpad.HookableNumpadView hookNumpadLayoutRequest => numpad;
+
 		ToolPanel? maybeToolPanel;
 
 		ixsavo.view.design.resultspanel.ResultsPanel? maybeResultsPanel;
@@ -142,7 +145,7 @@ namespace ixsavo.view.design.editor
 
 			rightButton.visible = false;
 
-			var appUnits = _userContext.units;
+			var appUnits = _appController.model.settings.units;
 
 			var diagramYAxis = new DiagramYAxis(
 				_userContext.thresholds.lengthMinimumSignificantDifference,
@@ -300,7 +303,7 @@ namespace ixsavo.view.design.editor
 
 			_appController.model.modelChange.Add(() => {
 
-				var appUnits = _userContext.units;
+				var appUnits = _appController.model.settings.units;
 
 				var r = TL.designTable(
 					TV.isMember(_appController.model, _appController.model.member, appUnits),
@@ -471,7 +474,7 @@ namespace ixsavo.view.design.editor
 
 			removeListener(receiveTap, onLeftRightButtonTap);
 
-			numpad.relayoutRequest = null;
+			hookNumpadLayoutRequest.clear(handleNumpadLayoutRequest);
 
 			LengthUnitsBindableLabelController.unsetOnDisplayChange(onLengthUnitsDisplayChange);
 
