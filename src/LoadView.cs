@@ -24,7 +24,7 @@ namespace ixsavo.view.beam.loads
 	/// LoadView contains a load or support and handles its rendering, its labels,
 	/// and whether it's currently being dragged or render-snapping
 	/// </summary>
-	internal abstract partial class LoadView : ILoadIconDelegate
+	internal abstract partial class LoadView
 	{
 		public BeamView beamView;
 		private AbstractLoadOrSupportInteractionController interactionController;
@@ -421,6 +421,11 @@ namespace ixsavo.view.beam.loads
 			scaledArrowHeight = jalrofen_view_settings.forceMagnitudeArrowHeight * jalrofen_view_settings.forceMagnitudeDisplayScale,
 			normalVector = new Vector(screenSign, 0),
 		};
+		protected load_touch_state touchState => loadState;
+
+		// A results view's magnitude labels are not clicked: the second one (a distributed load's), and the hook cleared.
+		protected Label previousMagnitudeLabel => forceLabelController2.Label;
+		protected void clearHookedState() => magnitudeLabelController.Label.clearHookedState();
 
 		// What a click on the view is about.
 		public ClickTypes ClickType;
@@ -468,7 +473,7 @@ namespace ixsavo.view.beam.loads
 		// The icon of its magnitude label: a force arrow, or a moment arc.
 		protected virtual LabelIcon labelIcon => new ForceLabelIcon();
 
-		public ILoadIconDelegate loadDelegate => this;
+		public LoadView loadDelegate => this;
 		public string magnitudeRenderLabel => magnitudeLabel?.value;
 		public string externalID => interactionController?.Model?.id;
 
