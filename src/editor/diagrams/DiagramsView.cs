@@ -38,16 +38,23 @@ namespace ixsavo.view.design.diagrams
     {
         #region User Interface Elements
 
-        public readonly PlotListView plotsView = new PlotListView();
-        public readonly RulerView rulerView = new RulerView();
+        public readonly PlotListView plotsView;
+        public readonly RulerView rulerView;
         DiagramsInteractionController _controller;
 
-        public readonly PlotsBottomRulerView plotsBottomRulerView = new PlotsBottomRulerView();
+        public readonly PlotsBottomRulerView plotsBottomRulerView;
         ixsavo.view.beam.beam_view_stylesheet _stylesheet;
 
         #endregion
 
         #region Functions
+
+        public DiagramsView()
+        {
+            plotsView = new PlotListView();
+            rulerView = new RulerView();
+            plotsBottomRulerView = new PlotsBottomRulerView();
+        }
 
         public DiagramsInteractionController controller { set { _controller = value; } }
 

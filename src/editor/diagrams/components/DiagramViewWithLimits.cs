@@ -37,7 +37,7 @@ namespace ixsavo.view.design.editor.diagrams.components
         #region Important Properties
         protected abstract string caption { get; }
         protected abstract string subcaption { get; }
-        protected virtual ixsavo.view.design.diagrams.PlotSettings settings { get; } = new ixsavo.view.design.diagrams.PlotSettings();
+        protected virtual ixsavo.view.design.diagrams.PlotSettings settings { get; }
         /// <summary>Which diagram this is: it picks the limits and data the plot takes from an update.</summary>
         protected abstract diagram_props props { get; }
         /// <summary>What the diagram's values measure: its labels read in the user's unit for it.</summary>
@@ -45,7 +45,7 @@ namespace ixsavo.view.design.editor.diagrams.components
         #endregion
 
         #region User Interface Elements
-        protected PlotViewGroupHelper groupHelper = new PlotViewGroupHelper();
+        protected PlotViewGroupHelper groupHelper;
 
         /// <summary>The caption and subcaption above the plot.</summary>
         protected readonly PortableLabelView headerLabelView = new PortableLabelView(), subcaptionLabelView = new PortableLabelView();
@@ -53,6 +53,12 @@ namespace ixsavo.view.design.editor.diagrams.components
 
         /// <summary>The diagram's plot.</summary>
         protected ixsavo.view.design.diagrams.PlotView plot => groupHelper.plot;
+
+        protected DiagramViewWithLimits()
+        {
+            settings = new ixsavo.view.design.diagrams.PlotSettings();
+            groupHelper = new PlotViewGroupHelper();
+        }
         #endregion
 
         #region Style, Layout
@@ -104,10 +110,10 @@ namespace ixsavo.view.design.editor.diagrams.components
     internal class PlotViewGroupHelper
     {
         public readonly ixsavo.view.design.diagrams.PlotView plot;
-        public readonly ixsavo.view.design.diagrams.PlotView plot2 = new ixsavo.view.design.diagrams.PlotView();
-        readonly ixsavo.view.design.diagrams.PlotView limitPos = new ixsavo.view.design.diagrams.PlotView(), limitNeg = new ixsavo.view.design.diagrams.PlotView();
-        readonly ixsavo.view.design.diagrams.PlotView excessPos = new ixsavo.view.design.diagrams.PlotView(), excessNeg = new ixsavo.view.design.diagrams.PlotView();
-        readonly ixsavo.view.design.diagrams.PlotView excessPos2 = new ixsavo.view.design.diagrams.PlotView(), excessNeg2 = new ixsavo.view.design.diagrams.PlotView();
+        public readonly ixsavo.view.design.diagrams.PlotView plot2;
+        readonly ixsavo.view.design.diagrams.PlotView limitPos, limitNeg;
+        readonly ixsavo.view.design.diagrams.PlotView excessPos, excessNeg;
+        readonly ixsavo.view.design.diagrams.PlotView excessPos2, excessNeg2;
 
         /// <summary>The colours of the plots' background and axis.</summary>
         public (color bgColor, color axisColor) curveData;
@@ -120,6 +126,13 @@ namespace ixsavo.view.design.editor.diagrams.components
         public PlotViewGroupHelper(ixsavo.view.design.diagrams.PlotView plot)
         {
             this.plot = plot;
+            plot2 = new ixsavo.view.design.diagrams.PlotView();
+            limitPos = new ixsavo.view.design.diagrams.PlotView();
+            limitNeg = new ixsavo.view.design.diagrams.PlotView();
+            excessPos = new ixsavo.view.design.diagrams.PlotView();
+            excessNeg = new ixsavo.view.design.diagrams.PlotView();
+            excessPos2 = new ixsavo.view.design.diagrams.PlotView();
+            excessNeg2 = new ixsavo.view.design.diagrams.PlotView();
         }
 
         // Method: Style

@@ -14,6 +14,7 @@ using YamlDotNet.Serialization;
 using jalrofen.core;
 using ixsavo.view.design.controller;
 using jalrofen.nat;
+using ixsavo.view.settings;
 
 namespace ixsavo.view.results
 {
@@ -67,7 +68,7 @@ namespace ixsavo.view.results
             designViewController.onSectionPreferencesChanged(_userContext.preferences_section);
 
             view.designConfigurationPanel.view.designViewController = designViewController;
-            view.designConfigurationPanel.view.userContext = App.Current.mobileApp.userContext;
+            view.designConfigurationPanel.view.userContext = jalrofenApp.userContext;
             view.designViewController = designViewController;
             designViewController.viewModelChanged();
         }

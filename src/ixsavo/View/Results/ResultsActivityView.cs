@@ -17,6 +17,7 @@ using ixsavo.view.design.numpad;
 using ixsavo.view.design;
 using ixsavo.view.beam;
 using Ixsavo.View.Common;
+using ixsavo.view.settings;
 
 namespace ixsavo.view.results
 {
@@ -46,6 +47,9 @@ namespace ixsavo.view.results
             rightLedgerLineLabel.setVisible(visible);
         }
 
+        /// <summary>The panel's views (the panel itself).</summary>
+        PortableGroupView Controls => this;
+
         /// <summary>A line of the ledger under the numpad: the value edited, and what it is given in.</summary>
         class LedgerLineLabel : PortableLabelView
         {
@@ -58,17 +62,17 @@ namespace ixsavo.view.results
             base.create();
 
             numpad = new HookableNumpadView();
-            Add(numpad);
+            Controls.Add(numpad);
             numpad.relayoutRequest = handleNumpadLayoutRequest;
             Add(leftLedgerLineLabel, rightLedgerLineLabel);
 
-            userContext = App.Current.mobileApp.userContext;
+            userContext = jalrofenApp.userContext;
         }
 
         public override void wireEvents()
         {
             base.wireEvents();
-            numpad?.wireEvents();
+            numpad.wireEvents();
             onFocus += handleChildViewFocus;
         }
 
@@ -93,7 +97,7 @@ namespace ixsavo.view.results
         void handleNumpadLayoutRequest()
         {
             numpad.bounds = new double[] {207,393,352,481};
-            numpad.setVisible(true);
+            numpad.visible = true;
             LayoutSubviews();
             numpad.invalidate();
         }

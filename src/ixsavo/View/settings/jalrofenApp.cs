@@ -9,5 +9,8 @@ namespace ixsavo.view.settings
 	static class jalrofenApp
 	{
 		public static bool IsDialog => false;
+
+		/// <summary>The user's context (units, notation, preferences) the app keeps.</summary>
+		public static jalrofen.app.user_context userContext => jalrofen.app.App.Current.mobileApp.userContext;
 	}
 }

@@ -18,7 +18,7 @@ namespace ixsavo.view.design.editor
 		public BeamDesignViewController designViewController { get { return _designViewController; } set { _designViewController = value; } }
 
 
-		protected readonly PlotListView view = new PlotListView();
+		protected readonly PlotListView view;
 
 		protected abstract string resultsPageName { get; }
 
@@ -273,6 +273,7 @@ namespace ixsavo.view.design.editor
 
 		protected DiagramView()
 		{
+			view = new PlotListView();
 		}
 
 		/// <summary>1: assertions say what they found (debug builds); 0: plain.</summary>
