@@ -26,6 +26,8 @@ namespace ixsavo.view.results
         /// <summary>Where the results of the design saved last are kept (its dataset's file name follows the design's id).</summary>
         readonly ixsavo.persistence.design_results_collection _designServices = new ixsavo.persistence.design_results_collection(PersistenceService.Default);
 
+        static PersistenceService g_persistenceService => PersistenceService.Default;
+
         public override void create()
         {
             view.create();
@@ -52,7 +54,7 @@ namespace ixsavo.view.results
         public override void initView()
         {
             view.userContext = _userContext;
-            view.session = new ixsavo.persistence.design_results_collection(PersistenceService.Default);
+            view.session = new ixsavo.persistence.design_results_collection(g_persistenceService);
 
             view.initView();
 

@@ -65,6 +65,7 @@ namespace ixsavo.view.beam.controller
 
         BindableLabelController selectedMarkerController;
         public BindableLabelController selectedMarker { get => this.selectedMarkerController; private set => this.selectedMarkerController = value; }
+        public SelectableController.Direction direction { get; set; }
         ITouchableController selection;
         public ITouchableController Selection { get => this.selection; private set => this.selection = value; }
         ISelectableController preselection;

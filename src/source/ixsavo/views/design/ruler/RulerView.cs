@@ -21,7 +21,12 @@ namespace ixsavo.view.design.ruler
 
 
         RulerEditLabelController _leftPositionLabelController, _rightPositionLabelController;
-        internal readonly LengthLabelLayoutView lengthLabelLayoutView = new LengthLabelLayoutView();
+        internal readonly LengthLabelLayoutView lengthLabelLayoutView;
+
+        public RulerView()
+        {
+            lengthLabelLayoutView = new LengthLabelLayoutView();
+        }
 
         public RulerEditLabelController leftPositionLabelController { get { return _leftPositionLabelController; } set { _leftPositionLabelController = value; } }
         public RulerEditLabelController rightPositionLabelController { get { return _rightPositionLabelController; } set { _rightPositionLabelController = value; } }
@@ -33,7 +38,7 @@ namespace ixsavo.view.design.ruler
 
         public void draw(IG graphicsFactory, IGraphics g)
         {
-            layoutDuringDraw(graphicsFactory, frame.w, _rightPositionLabelController.parentController, _rightPositionLabelController.parentController.userUnits.numberNotation(), rulerPosition);
+            layoutDuringDraw(graphicsFactory, frame.w, _rightPositionLabelController.parentController, _rightPositionLabelController.parentController.userUnits.notation, rulerPosition);
             _leftPositionLabelController.layout(this.frame);
             _leftPositionLabelController.paint(g);
             _rightPositionLabelController.layout(this.frame);
@@ -45,7 +50,7 @@ namespace ixsavo.view.design.ruler
             this.frame = frame;
         }
 
-        public void layoutDuringDraw(IG graphicsFactory, double xSpan, ixsavo.view.design.diagrams.DiagramsInteractionController controller, number_display_formatting notation, double x)
+        public void layoutDuringDraw(IG graphicsFactory, double xSpan, SelectableController controller, number_display_formatting notation, double x)
         {
             double alignmentExpansion = 0;
 
