@@ -13,7 +13,7 @@ namespace ixsavo.util.geometry
 			var shown = views.Where(v => !v.isHidden).ToList();
 			if (shown.Count == 0) return;
 			var parent = shown[0].superview();
-			var area = parent is ISubviewBounds sb ? sb.subviewBounds : new rectangle(0, 0, parent.frame.width, parent.frame.height);
+			var area = parent is ixsavo.view.design.resultspanel.ResultsPanel sb ? sb.subviewBounds : new rectangle(0, 0, parent.frame.width, parent.frame.height);
 			double p = padding.amount, x = area.x + (padding.left ? p : 0), y = area.y + (padding.top ? p : 0);
 			double w = area.width - (padding.left ? p : 0) - (padding.right ? p : 0);
 			double h = (area.height - (padding.top ? p : 0) - (padding.bottom ? p : 0)) / shown.Count;

@@ -28,7 +28,7 @@ using jalrofen.math;
 
 namespace ixsavo.view.design.resultspanel
 {
-	class ResultsPanel : PortableGroupView, ixsavo.util.geometry.ISubviewBounds
+	class ResultsPanel : PortableGroupView
 	{
 		LightweightUserUnitsFacade userUnits_;
 		jalrofen.app.number_display_formatting notation_;

@@ -17,6 +17,12 @@ namespace ixsavo.view.design.diagrams
     {
         #region Functions
 
+        public PlotListView()
+        {
+            selectedVerticalLinesPen = new Pen();
+            otherVerticalLinesPen = new Pen();
+        }
+
         double TopDiagramSpacing { get; set; }
 
         public static double diagramLabelHeight { get; }
@@ -67,8 +73,8 @@ namespace ixsavo.view.design.diagrams
             _xScale = span > 0 ? Width / span : 0;
         }
 
-        Pen selectedVerticalLinesPen = new Pen();
-        Pen otherVerticalLinesPen = new Pen();
+        Pen selectedVerticalLinesPen;
+        Pen otherVerticalLinesPen;
 
         public Pen rulerPen { set { foreach (var p in new Pen[] { otherVerticalLinesPen, selectedVerticalLinesPen }) { p.StartCap = p.EndCap = LineCap.Round; p.Color = value.Color; p.Width = value.Width; } } }
 
