@@ -14,6 +14,7 @@ using YamlDotNet.Serialization;
 using jalrofen.core;
 using ixsavo.view.design.controller;
 using jalrofen.nat;
+using ixsavo.view.settings;
 
 namespace ixsavo.view.results
 {
@@ -24,6 +25,8 @@ namespace ixsavo.view.results
         BeamDesignViewController designViewController;
         /// <summary>Where the results of the design saved last are kept (its dataset's file name follows the design's id).</summary>
         readonly ixsavo.persistence.design_results_collection _designServices = new ixsavo.persistence.design_results_collection(PersistenceService.Default);
+
+        static PersistenceService g_persistenceService => PersistenceService.Default;
 
         public override void create()
         {
@@ -51,7 +54,7 @@ namespace ixsavo.view.results
         public override void initView()
         {
             view.userContext = _userContext;
-            view.session = new ixsavo.persistence.design_results_collection(PersistenceService.Default);
+            view.session = new ixsavo.persistence.design_results_collection(g_persistenceService);
 
             view.initView();
 
@@ -67,7 +70,7 @@ namespace ixsavo.view.results
             designViewController.onSectionPreferencesChanged(_userContext.preferences_section);
 
             view.designConfigurationPanel.view.designViewController = designViewController;
-            view.designConfigurationPanel.view.userContext = App.Current.mobileApp.userContext;
+            view.designConfigurationPanel.view.userContext = jalrofenApp.userContext;
             view.designViewController = designViewController;
             designViewController.viewModelChanged();
         }
