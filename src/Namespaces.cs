@@ -35,7 +35,6 @@ namespace UI.Controller.Core { }
 namespace UI.Models.Cells { }
 namespace UI.Models.Rendering { }
 namespace UI.Widgets { }
-namespace UIKit { }
 namespace beamer.Constants { }
 namespace beamer.analysis { }
 namespace beamer.analysis.compiler { }

@@ -468,14 +468,6 @@ namespace jalrofen.core.config
             iconColor = colors.LightGray,
         };
 
-        public static theme blue => new theme {
-            bg = colors.White,
-            bgActive = colors.AliceBlue,
-            textColor = colors.DodgerBlue,
-            accentColor = colors.DodgerBlue,
-            iconColor = colors.SteelBlue,
-        };
-
         // The card's outline colour.
         public color defaultGroupBoxStroke => textColor.Equals(colors.White) ? new color(0x3A, 0x3A, 0x3C) : new color(0xD1, 0xD1, 0xD6);
 
@@ -519,6 +511,13 @@ namespace jalrofen.core.config
         public color GraphButtonNotVisited => accentColor;
 
         public color disabled => grayedOut.foreground;
+
+        // The home toolbar's colours: the background, the text, inactive text, the blue circle, disabled text.
+        public color BackgroundColor => bg;
+        public color TextColor => textColor;
+        public color TextInactiveColor => iconColor;
+        public color CircleColor => accentColor;
+        public color DisabledColor => colors.LightGray;
         public color primary => accentColor;
         public color listItemBorder => list_separator;
         public color navBarBackground => uiBackgroundColor;

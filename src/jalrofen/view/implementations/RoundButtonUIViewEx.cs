@@ -31,6 +31,11 @@ namespace jalrofen.view
 
 		/// <summary>Shows the icon glyph as the button's text.</summary>
 		public void setImage(string glyph) => Text = glyph;
+		public string Image { set => setImage(value); }
+
+		/// <summary>Whether the button takes clicks; whether it slides along x when toggled.</summary>
+		public bool toggleEnabled { get => isEnabled; set => isEnabled = value; }
+		public bool toggleTranslateX { get; set; }
 
 		RoundButtonUISettings _setting;
 

@@ -14,6 +14,7 @@ using ixsavo.model.design;
 using ixsavo.view.components;
 using ixsavo.view.design.controller;
 using UIKit;
+using ixsavo.view.crosssections.library;
 
 namespace ixsavo.view.home
 {
@@ -33,8 +34,8 @@ namespace ixsavo.view.home
 
         public user_context userContext { set { _userContext = value; } }
 
-        theme lightTheme => theme.light;
-        theme blueTheme => theme.blue;
+        theme lightTheme => new theme_defn(theme_name.light).get_final_theme();
+        theme blueTheme => new theme_defn(theme_name.blue).get_final_theme();
 
         public bool displayEditButton { set { isDesignSelected = value; } }
 
@@ -44,14 +45,16 @@ namespace ixsavo.view.home
 
         public override void create()
         {
+            BackgroundColor = lightTheme.BackgroundColor;
+
             settingsButton = new RoundButtonUIViewEx();
-            settingsButton.Text = "\uf013";
+            settingsButton.setImage(ImageConstants.settings18);
 
             helpButton = new RoundButtonUIViewEx();
-            helpButton.Text = "\uf059";
+            helpButton.setImage(ImageConstants.help18);
 
             newFrameButton = new RoundButtonUIViewEx();
-            newFrameButton.Text = "\uf0fe";
+            newFrameButton.setImage(ImageConstants.new_frame_blue);
 
             editButton = new RoundRectangleButtonUIViewEx();
             editButton.isEnabled = false;
@@ -70,8 +73,6 @@ namespace ixsavo.view.home
             exportPdfButton.SavePdfButton.Text = beamer.localization.Strings.SavePDF;
             exportPdfButton.SavePdfInAppButton.Text = beamer.localization.Strings.SaveInApp;
 
-            nativeInit(() => { });
-            backgroundColor = lightTheme.bg;
             Add(
                 newFrameButton,
                 editButton,
@@ -84,13 +85,14 @@ namespace ixsavo.view.home
 
         public override void style()
         {
+            newFrameButton.Image = ImageConstants.new_frame_blue;
             newFrameButton.TextColor = blueTheme.textColor;
-            editButton.BackgroundColor = colors.White;
-            editButton.enabled_BackgroundColor = lightTheme.textColor;
-            editButton.disabled_BackgroundColor = lightTheme.iconColor;
-            editButton.setTitleColor(colors.White);
-            editButton.enabled_TextColor = blueTheme.accentColor;
-            editButton.disabled_TextColor = colors.LightGray;
+            editButton.BackgroundColor = UIColor.White;
+            editButton.enabled_BackgroundColor = lightTheme.TextColor;
+            editButton.disabled_BackgroundColor = lightTheme.TextInactiveColor;
+            editButton.setTitleColor(UIColor.White);
+            editButton.enabled_TextColor = blueTheme.CircleColor;
+            editButton.disabled_TextColor = lightTheme.DisabledColor;
 
             exportLinkButton.theme = blueTheme;
             exportPdfButton.theme = blueTheme;
@@ -167,12 +169,12 @@ namespace ixsavo.view.home
             }
 
             newFrameButton.Frame = new rectangle(
-                settingsButton.Frame.x - 10 - newFrameButton.Frame.width,
+                helpButton.Frame.minX - 10 - newFrameButton.Frame.width,
                 editButton.Frame.y, newFrameButton.Frame.width, editButton.frameHeight);
 
-            helpButton.isEnabled = !ViewFrame.isCurrentDeviceMobile;
-            settingsButton.isEnabled = helpButton.isEnabled;
-            newFrameButton.isEnabled = !ViewFrame.isCurrentDeviceMobile;
+            helpButton.toggleEnabled = !ViewFrame.isCurrentDeviceMobile;
+            settingsButton.toggleEnabled = helpButton.toggleEnabled;
+            newFrameButton.toggleTranslateX = !ViewFrame.isCurrentDeviceMobile;
 
             newFrameButton.hidden = !enableFrameButton;
         }
@@ -183,6 +185,9 @@ namespace ixsavo.view.home
             if (designController == null || selectedId == null) return;
             designController.openModel(selectedId, updateModelProperties: true);
         }
+
+        /// <summary>The toolbar's own background.</summary>
+        color BackgroundColor { set { nativeInit(() => backgroundColor = value); } }
 
         void createNewModel(IPortableView sender)
         {

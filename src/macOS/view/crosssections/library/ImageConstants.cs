@@ -8,6 +8,9 @@ namespace jalrofen.drawing
 {
     static class ImageConstants
     {
+        /// <summary>The home toolbar's icons, as glyphs of the icon font: settings, help, new frame.</summary>
+        public const string settings18 = "\uf013", help18 = "\uf059", new_frame_blue = "\uf0fe";
+
         /// <summary>An open eye (visible) and a struck-through one (hidden).</summary>
         public static readonly UIImage eye = new UIImage((g, r, c) => drawEye(g, r, c, false), colors.Black);
         public static readonly UIImage eyeLine = new UIImage((g, r, c) => drawEye(g, r, c, true), colors.Black);

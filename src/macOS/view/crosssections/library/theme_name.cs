@@ -5,5 +5,5 @@ using jalrofen.core.config;
 
 namespace ixsavo.view.crosssections.library
 {
-    enum theme_name { light, dark }
+    enum theme_name { light, dark, blue }
 }

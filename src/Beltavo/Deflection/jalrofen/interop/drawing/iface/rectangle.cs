@@ -338,5 +338,6 @@ namespace jalrofen.drawing
         public rectangle left_top_aligned((double width, double height) size) => new rectangle(X, Y, size.width, size.height);
         public rectangle translate(double dx, double dy) => new rectangle(X + dx, Y + dy, Width, Height);
         public rectangle translate_x(double dx) => new rectangle(X + dx, Y, Width, Height);
+        public double minX => X;
     }
 }
