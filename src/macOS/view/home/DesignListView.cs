@@ -125,9 +125,11 @@ namespace ixsavo.view.home
                     size: (width: _frame.width, height: BeamerViewDefn.createNewModelViewHeightMobile))
                 .translate(dx: 0, dy: homeTopToolbar.Frame.height);
 
-            cardListView.Frame = new rectangle(0, homeTopToolbar.Frame.height + createNewModelView.Frame.height,
-                    cardListWidth,
-                    _frame.height - createNewModelView.Frame.height - homeTopToolbar.Frame.height);
+            cardListView.Frame = _frame
+                .left_bottom_aligned(
+                    size: (width: cardListWidth,
+                            height: _frame.height - createNewModelView.Frame.height - homeTopToolbar.Frame.height))
+                .translate(dx: 0, dy: homeTopToolbar.Frame.height + createNewModelView.Frame.height);
 
             previewDesignView.Frame = _frame.left_top_aligned(size: (width: 0, height: 0)).translate(dx: 0,
                 dy: homeTopToolbar.Frame.height);
@@ -141,17 +143,20 @@ namespace ixsavo.view.home
             createNewModelView.Frame = new rectangle(0, homeTopToolbar.Frame.height,
                     _frame.width, BeamerViewDefn.createNewModelViewHeightDesktop);
 
-            cardListView.Frame = new rectangle(_itemspadding / 2 - BeamerViewDefn.cardSize.width / 2,
-                    homeTopToolbar.Frame.height + createNewModelView.Frame.height,
-                    cardListWidth,
-                    _frame.height - createNewModelView.Frame.height - homeTopToolbar.Frame.height
-                            - _itemspadding / 2);
+            cardListView.Frame = _frame
+                .left_bottom_aligned(
+                    size: (width: cardListWidth,
+                            height: _frame.height - createNewModelView.Frame.height - homeTopToolbar.Frame.height
+                            - _itemspadding / 2))
+                .translate(dx: _itemspadding / 2 - BeamerViewDefn.cardSize.width / 2,
+                            dy: homeTopToolbar.Frame.height + createNewModelView.Frame.height);
 
-            previewDesignView.Frame = new rectangle(cardListView.frameMaxX,
-                    homeTopToolbar.Frame.height + createNewModelView.Frame.height,
-                    _frame.width - cardListView.frameMaxX,
-                    _frame.height - createNewModelView.Frame.height - homeTopToolbar.Frame.height
-                            - _itemspadding / 2);
+            previewDesignView.Frame = _frame
+                .right_bottom_aligned(size: (width: _frame.width - cardListView.frameMaxX,
+                    height: _frame.height - createNewModelView.Frame.height - homeTopToolbar.Frame.height
+                            - _itemspadding / 2))
+                .translate(dx: 0,
+                            dy: homeTopToolbar.Frame.height + createNewModelView.Frame.height);
         }
 
         private void handleDelete(string id)

@@ -336,6 +336,9 @@ namespace jalrofen.drawing
         // The home screen's layout shorthands: this rectangle with another height, one of the size at its top left, moved.
         public rectangle with_height(double height) => new rectangle(X, Y, Width, height);
         public rectangle left_top_aligned((double width, double height) size) => new rectangle(X, Y, size.width, size.height);
+        // One of the size at the bottom left or bottom right, the bottom edge being y (as in the window's bottom-up coordinates).
+        public rectangle left_bottom_aligned((double width, double height) size) => new rectangle(X, Y, size.width, size.height);
+        public rectangle right_bottom_aligned((double width, double height) size) => new rectangle(X + Width - size.width, Y, size.width, size.height);
         public rectangle translate(double dx, double dy) => new rectangle(X + dx, Y + dy, Width, Height);
         public rectangle translate_x(double dx) => new rectangle(X + dx, Y, Width, Height);
         public double minX => X;
