@@ -518,6 +518,10 @@ namespace jalrofen.core.config
         public color TextInactiveColor => iconColor;
         public color CircleColor => accentColor;
         public color DisabledColor => colors.LightGray;
+
+        // The home preview's plot buttons: the secondary background, and its text in the input labels' colour.
+        public color SecondaryBackgroundColor => secondaryBackgroundColor;
+        public color SecondaryTextColor => inputLabelTextColor;
         public color primary => accentColor;
         public color listItemBorder => list_separator;
         public color navBarBackground => uiBackgroundColor;

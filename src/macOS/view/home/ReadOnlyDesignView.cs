@@ -29,7 +29,7 @@ namespace ixsavo.view.home
 
         const double bottomHeight = 20;
 
-        theme theme => ixsavo.view.design.ThemeController.instance.currentTheme;
+        theme theme => _userContext.currentTheme;
 
         public override void create()
         {
@@ -100,7 +100,7 @@ namespace ixsavo.view.home
                 var rectangleWidth = (_frame.width / 2) - 1; // Half the width minus the middle boundary
                 var bottomLeftRect = new rectangle(0, _frame.height - buttonsHeight,
                     rectangleWidth, buttonsHeight);
-                var bottomRightRect = bottomLeftRect.translate(new jalrofen.vectors.Vector(rectangleWidth + 1, 0)); // Width of the boundary line
+                var bottomRightRect = bottomLeftRect.translate_x(rectangleWidth + 1); // Width of the boundary line
 
                 leftButton.Frame = bottomLeftRect;
                 rightButton.Frame = bottomRightRect;
@@ -118,11 +118,11 @@ namespace ixsavo.view.home
         void styleLeftRightButton(LabelButtonUIViewEx btn)
         {
             btn.isEnabled = false;
-            btn.TextFont = new Font("", 12.0, FontStyle.Bold, null);
-            btn.BackgroundColor = theme.secondaryBackgroundColor;
-            btn.TextColor = theme.inputLabelTextColor;
+            btn.TextFont = Font.Cached("", 12.0, true);
+            btn.BackgroundColor = theme.SecondaryBackgroundColor;
+            btn.TextColor = theme.SecondaryTextColor;
             btn.selected_TextColor = btn.TextColor;
-            btn.selected_BackgroundColor = theme.secondaryBackgroundColor;
+            btn.selected_BackgroundColor = theme.SecondaryBackgroundColor;
         }
 
         void enablePlotButtons()
