@@ -78,10 +78,10 @@ namespace ixsavo.view.home
             int i = 0;
 
             int totalCards = 1 + _userContext.BeamModels.Count;
-            contentSize = new jalrofen.vectors.Vector(totalCards * cardWidth, boundsHeight);
-            var curScroll = contentOffset;
-            float cardXOffset = (float)Math.Max(curScroll?.X ?? 0, 0);
-            float cardYOffset = (float)Math.Max(curScroll?.Y ?? 0, 0);
+            documentArea = new SizeF((float)(totalCards * cardWidth), (float)boundsHeight);
+            var curScroll = scrollViewContentOffset;
+            float cardXOffset = (float)Math.Max(curScroll.x, 0);
+            float cardYOffset = (float)Math.Max(curScroll.y, 0);
             foreach (var card in cards)
             {
                 double xLocation = cardXOffset + i * cardWidth;
@@ -133,14 +133,22 @@ namespace ixsavo.view.home
             {
                 var card = new CardView();
                 cards.Add(card);
-                addSubviews(card);
+                AddChild(card);
                 card.setDesignModel(() => previousModel);
                 card.onNewCardClicked = _onNewCardClicked;
             }
             foreach (var c in new List<CardView>(cards).GetRange(i, cards.Count - i))
-                c.wireEvents();
-            invalidate();
+                wireViewForControlEvents(c);
+            Invalidate();
         }
+
+        // The scrolled content's size, and how far it is scrolled (none before the first scroll).
+        SizeF documentArea { set => contentSize = new jalrofen.vectors.Vector(value.Width, value.Height); }
+        jalrofen.vectors.Vector scrollViewContentOffset => contentOffset ?? new jalrofen.vectors.Vector(0, 0);
+
+        // A card shown after the others, and its click handled.
+        void AddChild(CardView card) => addSubviews(card);
+        void wireViewForControlEvents(CardView card) => card.wireEvents();
 
     }
 }

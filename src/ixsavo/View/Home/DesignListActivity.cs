@@ -34,6 +34,12 @@ namespace ixsavo.view.home
         public override void viewWillAppear()
         {
             initView();
+            Invalidate();
+        }
+
+        // Lists the designs anew and redraws the screen.
+        void Invalidate()
+        {
             view.onUpdateViewModel();
             view.invalidate();
         }
@@ -111,7 +117,7 @@ namespace ixsavo.view.home
                     cardListView.selectedIndex = Math.Max(Math.Min(cardListView.selectedIndex, cardListView.items.Length - 1), 0);
 
                     cardListView.LayoutSubviews();
-                    cardListView.invalidate();
+                    cardListView.Invalidate();
                     cardListView.invalidateCells();
                 }
             };
@@ -133,7 +139,7 @@ namespace ixsavo.view.home
                     cardListView.items = new List<string>(_userContext.BeamModels.Select(item => item.modelId)).ToArray();
 
                     cardListView.LayoutSubviews();
-                    cardListView.invalidate();
+                    cardListView.Invalidate();
                     cardListView.invalidateCells();
 
                     m.save();
