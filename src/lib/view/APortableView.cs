@@ -235,6 +235,12 @@ namespace jalrofen.view
 			});
 		}
 
+		/// <summary>Adds the view unless it is in already.</summary>
+		public void addSubview(IPortableView view){
+			if (!subviews.Contains (view))
+				addSubviews (view);
+		}
+
 		void _addSubviews(IPortableView[] views, bool addToFront){
 			AssertForceMainQueue.perform (()=>{
 				nativeInit (()=>{ });

@@ -29,5 +29,8 @@ namespace jalrofen.view
 		void create();
 		void destroy();
 		void performHapticFeedback();
+
+		/// <summary>An alert shown over this view (the platform's UI framework makes it).</summary>
+		INativeAlert makeAlert() => jalrofen.app.Platform.Current?.UIFramework.createAlert();
 	}
 }

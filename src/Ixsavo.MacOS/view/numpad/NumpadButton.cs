@@ -40,29 +40,44 @@ namespace ixsavo.view.design.numpad
             if (stylesheet != null)
             {
                 TextFont = NumpadStyles.numpadLabelTextStyle.Font;
-                padding = new Padding(top: 15, right: 12, bottom: 0, left: 12);
+                contentPadding = new Padding(top: 15, right: 12, bottom: 0, left: 12);
             }
             else
             {
                 BackgroundColor = NumpadStyles.numpadButtonBackgroundColor;
 
-                padding = new Padding(10, 6);
+                contentPadding = new Padding(10, 6);
                 outerCornerRadius = 3f;
 
                 margin = new Padding(NumpadStyles.numpadButtonBorder);
 
                 borderColorSource = NumpadStyles.numpadButtonBorderColorSource;
                 labelStyle = NumpadStyles.numpadButtonLabel;
-                selected_TextColor = NumpadStyles.numpadButtonTextActive;
+                focusedTextColorSource = NumpadStyles.numpadButtonTextActive;
                 labelStyleDisabled = NumpadStyles.numpadButtonLabelDisabled;
             }
-            this.Text = caption;
+            this.caption = caption;
             DigitValue = digitValue;
         }
 
         public NumpadButton(string caption, Digit? digitValue) : this(caption, digitValue, null)
         {
         }
+
+        /// <summary>A key of the numpad: a digit or the separator by its caption (another key is named after it is made).</summary>
+        public NumpadButton(NumpadEditPortableView numpad, string caption) : this(caption, caption.Length == 1 ? Digit.ParseString(caption) : (Digit?)null)
+        {
+        }
+
+        /// <summary>The key's caption.</summary>
+        public string caption { get => Text; set => Text = value; }
+
+        /// <summary>Called with the key when it is clicked.</summary>
+        public System.Action<IPortableView> click { get => onClick; set => onClick = value; }
+
+        Padding contentPadding { set => padding = value; }
+
+        color focusedTextColorSource { set => selected_TextColor = value; }
 
         protected override void drawBackgroundHandler(IGraphics g)
         {

@@ -103,13 +103,6 @@ namespace ixsavo.view.settings
 
 		extension(PortableVerticalScrollView view)
 		{
-			/// <summary>Adds the view unless it is in already.</summary>
-			public void addSubview(IPortableView child)
-			{
-				if (!view.subviews.Contains(child))
-					view.addSubviews(child);
-			}
-
 			public double leftPadding => view.geometry.padding.left;
 			public double rightPadding => view.geometry.padding.right;
 			/// <summary>The vertical scroller (the Mac's legacy scroller is 15 wide).</summary>

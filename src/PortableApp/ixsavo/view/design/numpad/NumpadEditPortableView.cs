@@ -55,54 +55,56 @@ namespace ixsavo.view.design.numpad {
 
 		private static double paddingAtBottomOfScreen { get; }
 
-		public override void onCreate() {
-			base.onCreate();
-			alert = jalrofen.app.Platform.Current?.UIFramework.createAlert();
+		public override void create() {
+			alert = getNativeView().makeAlert();
 
-			button0 = new NumpadButton("0", Digit._0);
-			button1 = new NumpadButton("1", Digit._1);
-			button2 = new NumpadButton("2", Digit._2);
-			button3 = new NumpadButton("3", Digit._3);
-			button4 = new NumpadButton("4", Digit._4);
-			button5 = new NumpadButton("5", Digit._5);
-			button6 = new NumpadButton("6", Digit._6);
-			button7 = new NumpadButton("7", Digit._7);
-			button8 = new NumpadButton("8", Digit._8);
-			button9 = new NumpadButton("9", Digit._9);
-			buttonDot = new NumpadButton(".", Digit.Separator);
-			buttonFlipSign = new NumpadButton("±", null);
-			buttonBack = new NumpadButton("⌫", Digit.Back);
+			button0 = new NumpadButton(this, "0");
+			button1 = new NumpadButton(this, "1");
+			button2 = new NumpadButton(this, "2");
+			button3 = new NumpadButton(this, "3");
+			button4 = new NumpadButton(this, "4");
+			button5 = new NumpadButton(this, "5");
+			button6 = new NumpadButton(this, "6");
+			button7 = new NumpadButton(this, "7");
+			button8 = new NumpadButton(this, "8");
+			button9 = new NumpadButton(this, "9");
+			buttonDot = new NumpadButton(this, ".");
+			buttonFlipSign = new NumpadButton(this, "");
+			buttonBack = new NumpadButton(this, "");
+			buttonFlipSign.caption = "±";
+			buttonBack.caption = "⌫";
 
 			addSubviews(button0, button1, button2, button3, button4, button5, button6, button7, button8, button9, buttonDot, buttonBack, buttonFlipSign);
 			_createUnitButtons();
 
 			rulerScroller = new RulerScroller();
-			addSubviews(rulerScroller);
+			addSubview(rulerScroller);
+			base.create();
 		}
 
 		public override void wireEvents() {
 			wireUnitButtonEvents();
 
-			button0.onClick += onNumberClick;
-			button1.onClick += onNumberClick;
-			button2.onClick += onNumberClick;
-			button3.onClick += onNumberClick;
-			button4.onClick += onNumberClick;
-			button5.onClick += onNumberClick;
-			button6.onClick += onNumberClick;
-			button7.onClick += onNumberClick;
-			button8.onClick += onNumberClick;
-			button9.onClick += onNumberClick;
-			buttonDot.onClick += _ => onDecimalSeparator();
-			buttonFlipSign.onClick += _ => onFlipSign();
-			buttonBack.onClick += _ => onBackButton();
+			button0.click += onNumberClick;
+			button1.click += onNumberClick;
+			button2.click += onNumberClick;
+			button3.click += onNumberClick;
+			button4.click += onNumberClick;
+			button5.click += onNumberClick;
+			button6.click += onNumberClick;
+			button7.click += onNumberClick;
+			button8.click += onNumberClick;
+			button9.click += onNumberClick;
+			buttonDot.click += _ => onDecimalSeparator();
+			buttonFlipSign.click += _ => onFlipSign();
+			buttonBack.click += _ => onBackButton();
 
 			wireRulerScroller();
 		}
 
 		private void wireUnitButtonEvents() {
 			foreach( UnitsNumpadButton ubutton in unitButtons )
-				ubutton.onClick += _ => unitButtonClick(ubutton);
+				ubutton.click += _ => unitButtonClick(ubutton);
 		}
 
 		private void wireRulerScroller() {
@@ -128,25 +130,25 @@ namespace ixsavo.view.design.numpad {
 		public override void unwireEvents() {
 			unwireUnitButtonEvents();
 
-			button0.onClick -= onNumberClick;
-			button1.onClick -= onNumberClick;
-			button2.onClick -= onNumberClick;
-			button3.onClick -= onNumberClick;
-			button4.onClick -= onNumberClick;
-			button5.onClick -= onNumberClick;
-			button6.onClick -= onNumberClick;
-			button7.onClick -= onNumberClick;
-			button8.onClick -= onNumberClick;
-			button9.onClick -= onNumberClick;
-			buttonDot.onClick = null;
-			buttonFlipSign.onClick = null;
-			buttonBack.onClick = null;
+			button0.click -= onNumberClick;
+			button1.click -= onNumberClick;
+			button2.click -= onNumberClick;
+			button3.click -= onNumberClick;
+			button4.click -= onNumberClick;
+			button5.click -= onNumberClick;
+			button6.click -= onNumberClick;
+			button7.click -= onNumberClick;
+			button8.click -= onNumberClick;
+			button9.click -= onNumberClick;
+			buttonDot.click = null;
+			buttonFlipSign.click = null;
+			buttonBack.click = null;
 			unwireRulerScroller();
 		}
 
 		private void unwireUnitButtonEvents() {
 			foreach( UnitsNumpadButton ubutton in unitButtons )
-				ubutton.onClick = null;
+				ubutton.click = null;
 		}
 
 		private void unwireRulerScroller() {
@@ -234,9 +236,9 @@ namespace ixsavo.view.design.numpad {
 					ub.frame = new rectangle(left + x, realBounds.y, buttonSize, buttonSize);
 					ub.prepareForMirroring();
 					gridLocations.Add(new GridDescription { x = x + left, y = buttonSize, paddingX = 0, paddingY = buttonSize});
-					ub.hidden = false;
+					ub.visible = true;
 				} else
-					ub.hidden = true;
+					ub.visible = false;
 				x += (int)buttonSize;
 				++r;
 			}
@@ -409,12 +411,12 @@ namespace ixsavo.view.design.numpad {
 				unit_info.getUnitsToDisplayInNumpadForMode( state.units.Value.measurementType.Value, unitSettings?.unitFor(state.units.Value.measurementType.Value).data?.Family );
 			
 			foreach( var unit_info in primaryUnitsToDisplay ) {
-				var unitButton = new UnitsNumpadButton(unit_info);
+				var unitButton = new UnitsNumpadButton(this, unit_info);
 				if( unit_info.Equals(state.units.Value) ) {
 					unitButton.highlighted = true;
 				}
 				this.unitButtons.Add(unitButton);
-				addSubviews(unitButton);
+				addSubview(unitButton);
 			}
 			wireUnitButtonEvents();
 
@@ -509,7 +511,7 @@ namespace ixsavo.view.design.numpad {
 
 		private void onNumberClick(IPortableView _button) {
 			var btn = (NumpadButton)_button;
-			this._onDigitInput((Digit)int.Parse(btn.Text));
+			this._onDigitInput((Digit)int.Parse(btn.caption));
 		}
 
 		private void _onDigitInput(Digit d) {
@@ -547,9 +549,12 @@ namespace ixsavo.view.design.numpad {
 		private partial class UnitsNumpadButton : NumpadButton {
 			public unit_info unitInfo { get; }
 
-			public UnitsNumpadButton(unit_info unitInfo) : base(unitInfo.data?.Display ?? unitInfo.nameId, null) {
+			public UnitsNumpadButton(NumpadEditPortableView numpad, unit_info unitInfo) : base(unitInfo.data?.Display ?? unitInfo.nameId, null) {
 				this.unitInfo = unitInfo;
 			}
+
+			/// <summary>Whether the key is shown.</summary>
+			public bool visible { set => hidden = !value; }
 
 			/// <summary>The unit being typed in is highlighted.</summary>
 			public bool highlighted { get => isSelected; set => setSelected(value); }
@@ -573,6 +578,12 @@ namespace ixsavo.view.design.numpad {
 		// session (sign, decimals, limits, fractions, the highlighted text) and writing the typed value to the label.
 		/// <summary>This view's bounds, in its own coordinates.</summary>
 		rectangle realBounds => new rectangle(0, 0, frame.width, frame.height);
+
+		/// <summary>This view's native view (made now if it is not yet).</summary>
+		INativeView getNativeView() {
+			nativeInit(() => { });
+			return nativeView;
+		}
 
 		/// <summary>Whether values may be negative (the flip-sign key works).</summary>
 		public bool allowNegative {
