@@ -164,6 +164,12 @@ namespace ixsavo.view.numpad
 			}
 		}
 
+		/// <summary>Changes the typed number's sign.</summary>
+		public void FlipSign()
+		{
+			_controller.flipSign();
+		}
+
 		/// <summary>Whether the typed number has a decimal separator.</summary>
 		public bool decimalSeparatorHasBeenPressed
 		{

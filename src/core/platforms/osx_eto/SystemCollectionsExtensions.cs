@@ -22,6 +22,16 @@ namespace jalrofen.util.collections
 		}
 
 		/// <summary>
+		/// Each item passed through a function
+		/// </summary>
+		internal static IEnumerable<TResult> Map<TSource, TResult>
+			(this IEnumerable<TSource> list, Func<TSource, TResult> f)
+		{
+			foreach (var item in list)
+				yield return f(item);
+		}
+
+		/// <summary>
 		/// Extension runtime version of foreach with idx
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]

@@ -10,11 +10,12 @@ using jalrofen.numerics;
 using ixsavo.view.numpad;
 using ixsavo.view.beam;
 using System.Globalization;
+using jalrofen.util.collections;
 
 namespace ixsavo.view.design.numpad {
 	internal abstract partial class NumpadEditPortableView : PortableDraggableTouchContainer {
 		#region Layout Styles
-			readonly protected NumpadStyles styles = new NumpadStyles();
+			readonly protected NumpadStyles styles;
 		#endregion
 
 		#region View State
@@ -22,9 +23,9 @@ namespace ixsavo.view.design.numpad {
 
 			// Shadow of the model state that does not affect anything
 			// outside of the view
-			protected readonly NumpadState ViewState = new NumpadState();
+			protected readonly NumpadState ViewState;
 
-			readonly NumpadState OriginalState = new NumpadState();
+			readonly NumpadState OriginalState;
 		#endregion
 
 		private INativeAlert alert;
@@ -211,7 +212,7 @@ namespace ixsavo.view.design.numpad {
 				row_x = paddingAtLeft;
 				var numpadGridButtonWidth = 3 * buttonSize;
 				var rulerScrollerTotalWidth = frame.width - row_x - numpadGridButtonWidth;
-				rulerScroller.frame = new rectangle(row_x, paddingAtTop,
+				rulerScroller.setBounds(row_x, paddingAtTop,
 					rulerScrollerTotalWidth, row_y - paddingAtTop);
 
 				rulerScroller.setValue(ViewState.Number,
@@ -254,7 +255,7 @@ namespace ixsavo.view.design.numpad {
 					new GridDescription { x = buttonSize * 2, y = 0, paddingX = 0, paddingY = 0},
 					new GridDescription { x = buttonSize * 2, y = buttonSize, paddingX = 0, paddingY = 0},
 					new GridDescription { x = buttonSize * 2, y = buttonSize * 2, paddingX = 0, paddingY = 0}
-				}).Select(_ => {
+				}).Map(_ => {
 					_.x += Math.Round(targetNumpadWidth / 2 - buttonSize);
 					_.y += Math.Round(buttonSize * 2);
 					return _;
@@ -280,7 +281,7 @@ namespace ixsavo.view.design.numpad {
 					new GridDescription { x = buttonSize * 4, y = buttonSize * 0, paddingX = buttonSize, paddingY = buttonSize * 3},
 					new GridDescription { x = buttonSize * 4, y = buttonSize * 1, paddingX = buttonSize, paddingY = buttonSize * 3},
 					new GridDescription { x = buttonSize * 4, y = buttonSize * 2, paddingX = buttonSize, paddingY = buttonSize * 3},
-				}).Select(_ => {
+				}).Map(_ => {
 					_.x += left;
 					return _;
 				}));
@@ -393,7 +394,7 @@ namespace ixsavo.view.design.numpad {
 			_removeUnitButtons();
 			toFront(rulerScroller);
 			_createUnitButtons();
-			relayout();
+			layout();
 		}
 
 		private void _removeUnitButtons() {
@@ -466,7 +467,11 @@ namespace ixsavo.view.design.numpad {
 			ViewState.decimalSeparatorHasBeenPressed = ModelState.decimalSeparatorHasBeenPressed;
 		}
 
-		protected NumpadEditPortableView() : base() {}
+		protected NumpadEditPortableView() : base() {
+			styles = new NumpadStyles();
+			ViewState = new NumpadState();
+			OriginalState = new NumpadState();
+		}
 
 
 		#region Flip Sign
@@ -532,7 +537,7 @@ namespace ixsavo.view.design.numpad {
 			var oldValue = (int)ViewState.Number;
 
 			nativeView?.performHapticFeedback();
-			ViewState.controller.flipSign();
+			ViewState.FlipSign();
 
 			commitUserValue(false);
 
@@ -654,6 +659,8 @@ namespace ixsavo.view.design.numpad {
 				v = v.superview();
 			return v;
 		}
+
+		void layout() => relayout();
 
 		/// <summary>Puts the view in front of the others.</summary>
 		void toFront(IPortableView view) {

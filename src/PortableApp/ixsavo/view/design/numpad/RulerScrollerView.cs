@@ -10,6 +10,16 @@ namespace ixsavo.view.design.numpad {
 		stylesheet inheritedStyleSheet, accentStyleSheet, darkStyleSheet;
 		readonly RulerScrollerContents contents = new RulerScrollerContents();
 
+		/// <summary>What draws the ruler: its ticks, limits and the value at its centre.</summary>
+		RulerScrollerContents getNativeView() => contents;
+
+		/// <summary>The ruler's size (x: width, y: height).</summary>
+		Vector realBounds => new Vector(frame.width, frame.height);
+
+		public void setBounds(double x, double y, double width, double height) {
+			frame = new rectangle(x, y, width, height);
+		}
+
 		/// <summary>Called with the value at the ruler's centre when a drag moves it past a whole number.</summary>
 		public Action<decimal> EdgeNumberChange;
 		decimal currentValueAtTouchStart;
@@ -17,9 +27,9 @@ namespace ixsavo.view.design.numpad {
 
 		/// <summary>Moves the ruler by <paramref name="offset"/> from the value it shows; while dragged, reports crossing a whole number.</summary>
 		public void setCurrentValue(decimal offset, bool animated) {
-			var before = contents.value + contents.getCurrentValue();
-			contents.setCurrentValue(offset, animated);
-			var after = contents.value + contents.getCurrentValue();
+			var before = getNativeView().value + getNativeView().getCurrentValue();
+			getNativeView().setCurrentValue(offset, animated);
+			var after = getNativeView().value + getNativeView().getCurrentValue();
 			if (isTracking && !reportingEdge && Math.Floor(after) != Math.Floor(before)) {
 				// what the numpad types in answer moves the ruler too: that is not reported again
 				reportingEdge = true;
@@ -30,23 +40,23 @@ namespace ixsavo.view.design.numpad {
 		}
 
 		/// <summary>The ruler's offset: while dragged, the offset at the touch plus one unit per minor tick dragged.</summary>
-		decimal getCurrentValue() => isTracking ? currentValueAtTouchStart + (decimal)Math.Round(screenYShift / minorTickScreenSpacing) : contents.getCurrentValue();
+		decimal getCurrentValue() => isTracking ? currentValueAtTouchStart + (decimal)Math.Round(screenYShift / minorTickScreenSpacing) : getNativeView().getCurrentValue();
 
 		public stylesheet style {set {
 			inheritedStyleSheet = value;
-			contents.inheritedStyle = value; }}
+			getNativeView().inheritedStyle = value; }}
 		public stylesheet accentStyle {set {
 			accentStyleSheet = value;
-			contents.accentStyle = value; }}
+			getNativeView().accentStyle = value; }}
 		public stylesheet darkStyle {set {
 			darkStyleSheet = value;
-			contents.darkStyle = value; }}
+			getNativeView().darkStyle = value; }}
 
-		public bool compactLayout {set { contents.compactLayout = value; }}
+		public bool compactLayout {set { getNativeView().compactLayout = value; }}
 
 		bool usePowersOf2 {set { 
 			powersOf2 = value;
-			contents.usePowersOf2 = value ? incrementPower : 0;
+			getNativeView().usePowersOf2 = value ? incrementPower : 0;
 		}}
 
 		/// <summary>
@@ -54,7 +64,7 @@ namespace ixsavo.view.design.numpad {
 		/// </summary>
 		int incrementPow {set {
 			incrementPower = value;
-			contents.incrementPow = value; }}
+			getNativeView().incrementPow = value; }}
 
 		/// <summary>
 		/// What N should be in Power of N.
@@ -69,15 +79,15 @@ namespace ixsavo.view.design.numpad {
 		/// How many one's place digits should appear in a medium-sized tick mark?
 		/// </summary>
 		int minorTickCount { get { return Math.Abs((int)Math.Pow(rulerBase, incrementPower)); } }
-		decimal? MinScrollerValue {set { contents.minScrollerValue = value.HasValue ? (double?) value.Value : null; }}
-		decimal? MaxScrollerValue {set { contents.maxScrollerValue = value.HasValue ? (double?) value.Value : null; }}
+		decimal? MinScrollerValue {set { getNativeView().minScrollerValue = value.HasValue ? (double?) value.Value : null; }}
+		decimal? MaxScrollerValue {set { getNativeView().maxScrollerValue = value.HasValue ? (double?) value.Value : null; }}
 
 		public void setValue(in decimal initialScrollerValue,
 							 in decimal? MinScrollerValue,
 							 in decimal? MaxScrollerValue,
 							 in bool usePowersOf2)
 		{
-			contents.value = initialScrollerValue;
+			getNativeView().value = initialScrollerValue;
 			this.MinScrollerValue = MinScrollerValue;
 			this.MaxScrollerValue = MaxScrollerValue;
 			this.usePowersOf2 = usePowersOf2;
@@ -97,7 +107,7 @@ namespace ixsavo.view.design.numpad {
 		}
 
 		public override void LayoutSubviews() {
-			contents.setBounds(0, 0, frame.width, frame.height );
+			getNativeView().setBounds(0, 0, realBounds.x, realBounds.y );
 		}
 
 		public override void paint(IGraphics g) {
@@ -105,7 +115,7 @@ namespace ixsavo.view.design.numpad {
 			base.paint(g);
 			
 			/// Don't paint the box shadow for the ruler scroller.
-			contents.renderContentsToGraphics(g, minorTickScreenSpacing, minorTickCount);
+			getNativeView().renderContentsToGraphics(g, minorTickScreenSpacing, minorTickCount);
 		}
 
 		protected override void touchesBegan(touch_args args) {
@@ -114,7 +124,7 @@ namespace ixsavo.view.design.numpad {
 			isTracking = true;
 			initialLocation = args.location;
 			screenYCenter = args.location.y;
-			currentValueAtTouchStart = contents.getCurrentValue();
+			currentValueAtTouchStart = getNativeView().getCurrentValue();
 			screenYShift = 0;
 			clampVerticalShift();
 		}
