@@ -54,8 +54,8 @@ namespace ixsavo.view.design.materialcard
         {
             set
             {
-                openMaterialLibraryButton.isEnabled = !value;
-                enableWeightButton.isEnabled = !value;
+                openMaterialLibraryButton.enabled = !value;
+                enableWeightButton.enabled = !value;
                 elasticModulusInput.isReadOnly = value;
                 densityInput.isReadOnly = value;
                 bendingStrengthInput.isReadOnly = value;
@@ -117,8 +117,8 @@ namespace ixsavo.view.design.materialcard
 
         public override void wireEvents()
         {
-            openMaterialLibraryButton.onClick += openMaterialLibrary;
-            enableWeightButton.onClick += toggleSelfWeight;
+            openMaterialLibraryButton.onTouchUpInside += openMaterialLibrary;
+            enableWeightButton.onTouchUpInside += toggleSelfWeight;
             elasticModulusInput.numpadController = densityInput.numpadController = bendingStrengthInput.numpadController = negativeBendingStrengthInput.numpadController = shearStrengthInput.numpadController = _designViewController;
             elasticModulusInput.onValueChanged = onElasticModulusChanged;
             densityInput.onValueChanged = onDensityChanged;
@@ -129,8 +129,8 @@ namespace ixsavo.view.design.materialcard
 
         public override void unwireEvents()
         {
-            openMaterialLibraryButton.onClick -= openMaterialLibrary;
-            enableWeightButton.onClick -= toggleSelfWeight;
+            openMaterialLibraryButton.onTouchUpInside -= openMaterialLibrary;
+            enableWeightButton.onTouchUpInside -= toggleSelfWeight;
             elasticModulusInput.onValueChanged = null;
             densityInput.onValueChanged = null;
             bendingStrengthInput.onValueChanged = null;

@@ -35,6 +35,9 @@ namespace jalrofen.view
 		bool _isEnabled = true;
 		public bool isEnabled { get{return _isEnabled;} set{_isEnabled = value; invalidate();} }
 
+		/// <summary>Whether the button takes a click (isEnabled).</summary>
+		public override bool enabled { get{return isEnabled;} set{isEnabled = value;} }
+
 		/// <summary>
 		/// The color the background is filled with now: the selected one while selected.
 		/// </summary>

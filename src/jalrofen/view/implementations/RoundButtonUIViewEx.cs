@@ -10,6 +10,9 @@ namespace jalrofen.view
 		bool _on;
 		/// <summary>Whether the button is toggled on (the material card's self-weight button).</summary>
 		public bool on { get { return _on; } set { _on = value; invalidate(); } }
+
+		/// <summary>Called with the button when it is clicked (onClick).</summary>
+		public System.Action<IPortableView> onTouchUpInside { get { return onClick; } set { onClick = value; } }
 		
 		protected override void drawBackgroundHandler (IGraphics g)
 		{
