@@ -183,7 +183,7 @@ namespace jalrofen.app
 		public OsxUIDevice ()
 		{
 			hasKeyboard = true;
-			this.platform = DevicePlatform.o;
+			this.platform = DevicePlatform.MacOS;
 			this.type = DeviceType.desktop;
 			this.isInterfaceHorizontal = true;
 			SystemPreferredLanguages = NSLocale.PreferredLanguages;

@@ -80,7 +80,7 @@ namespace ixsavo.view.settings
             styleButtons();
 
             _onSettingsModified?.Invoke(invertMomentSign);
-            invalidate();
+            Invalidate();
         }
 
         public override void unwireEvents()

@@ -359,7 +359,7 @@ namespace ixsavo.view.settings
             _settingsModified?.Invoke(_userUnits);
             onUpdateViewModel();
             LayoutSubviews();
-            invalidate();
+            Invalidate();
 
             _userUnits.setSettingsActivityBounds(bounds);
             g_settingsActivity?.registerCloseHandler();

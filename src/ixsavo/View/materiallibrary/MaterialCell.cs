@@ -31,8 +31,11 @@ namespace ixsavo.view.materiallibrary {
         }
 
         public override void paint(IGraphics g) {
-            base.paint(g);
+            subjectViews_paint(g);
         }
+
+        /// <summary>Draws the cell and its views.</summary>
+        void subjectViews_paint(IGraphics g) => base.paint(g);
 
         public void receiveProps(int index, string id, string label, bool _isSelected) {
             this.id = id;

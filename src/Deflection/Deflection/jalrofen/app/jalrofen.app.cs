@@ -20,6 +20,7 @@ namespace jalrofen.app
 		o,
 		u,
 		w,
+		MacOS = o,
 	}
 
 	enum DevelopmentStage
