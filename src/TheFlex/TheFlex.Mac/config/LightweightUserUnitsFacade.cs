@@ -32,6 +32,9 @@ namespace jalrofen.config
 		/// </summary>
 		public int lengthDisplayMode => dataRef.Values.Any(u => u.Equals(LengthUnits.Foot.key) || u.Equals(LengthUnits.Inch.key) || u.Equals(LengthUnits.Yard.key)) ? 1 : 0;
 
+		/// <summary>Whether lengths are shown in metric units.</summary>
+		public bool metric => lengthDisplayMode == 0;
+
 		/// <summary>The label shown for a unit (its display symbol, else its id).</summary>
 		public string labelFor(unit_info? units) => units?.data?.Display ?? units?.nameId;
 

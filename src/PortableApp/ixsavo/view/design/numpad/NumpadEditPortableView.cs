@@ -325,7 +325,7 @@ namespace ixsavo.view.design.numpad {
 				rulerScroller.setValue(value, 
 					minValue,
 					maxValue,
-					unitSettings?.lengthDisplayMode == 0 && usingFps);
+					unitSettings.metric && usingFps);
 
 			if(clearPicker)
 				rulerScroller.setCurrentValue(0, true);
