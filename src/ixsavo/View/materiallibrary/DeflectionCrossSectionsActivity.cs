@@ -109,7 +109,7 @@ namespace ixsavo.view.materiallibrary {
             var icon = new TypeIcon().iconForCategoryName(renderHint);
             var description = maybeFavorite?.description ?? icon.description;
 
-            cell.receiveProps(row, renderHint, colors.Transparent, description);
+            cell.receiveProps(row, renderHint, color.clear, description);
         }
     }
 }

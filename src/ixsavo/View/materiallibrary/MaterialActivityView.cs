@@ -15,7 +15,7 @@ namespace ixsavo.view.materiallibrary {
 
         System.Action? backHandler;
         bool useLooseBackground;
-        color headerBackground = colors.Transparent;
+        color headerBackground = color.clear;
 
         public material_activity_context? context {
             set {

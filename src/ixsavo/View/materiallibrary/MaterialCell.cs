@@ -17,7 +17,7 @@ using jalrofen.numerics;
 namespace ixsavo.view.materiallibrary {
     class MaterialCell : PortableCellView {
         readonly theme defaultTheme = Themes.ColorSchemeDefault;
-        color unselectedBackground = colors.White;
+        color unselectedBackground = color.White;
         string id = "";
 
         theme theme => defaultTheme;
