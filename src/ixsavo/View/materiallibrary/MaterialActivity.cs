@@ -55,7 +55,7 @@ namespace ixsavo.view.materiallibrary {
         }
 
         void onBack() {
-            pop();
+            dismiss();
         }
     }
 }

@@ -86,7 +86,7 @@ namespace ixsavo.view.materiallibrary {
             var w = isInSplitPanelView ? frame.width / 2 - 25:frame.width -25;
             var h = frame.height;
 
-            var searchBarHeight = (float)searchBar.frame.height;
+            var searchBarHeight = (float)searchBar.height;
 
             searchBar.frame = new rectangle(0, 0, w, searchBarHeight);
             layoutList(w, h, searchBarHeight);

@@ -19,6 +19,8 @@ namespace jalrofen.view
 		// Tells the listener the text searched for (the native field calls it on each edit).
 		internal void emitSearchTextChanged(string text) => _searchTextChanged?.Invoke(text);
 
+		public double height => frame.height;
+
 		public color foregroundColor
 		{
 			set
