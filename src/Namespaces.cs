@@ -150,7 +150,6 @@ namespace ixsavo.btd { }
 namespace ixsavo.collections { }
 namespace ixsavo.components { }
 namespace ixsavo.config { }
-namespace ixsavo.controller { }
 namespace ixsavo.core.config { }
 namespace ixsavo.crosssection.model.design { }
 namespace ixsavo.domain.conversion.document_mode_conversions { }

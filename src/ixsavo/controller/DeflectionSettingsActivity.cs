@@ -13,7 +13,7 @@ namespace ixsavo.view.settings
 	internal class DeflectionSettingsActivity : PortableController<ApplicationSettingsView>
 	{
 		private PersistenceService persistenceService =>
-			PersistenceService.Default;
+			DeflectionController.persistenceService();
 
 		private document_settings_context? context
 		{
