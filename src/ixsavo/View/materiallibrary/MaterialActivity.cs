@@ -7,7 +7,7 @@ using jalrofen.view;
 
 namespace ixsavo.view.materiallibrary {
     class MaterialActivity : PortableController<MaterialActivityView> {
-        PersistenceService persistenceService => userContext.persistenceService;
+        PersistenceService persistenceService => userContext.GetService<PersistenceService>();
 
         public override void create() {
             view = new MaterialActivityView();

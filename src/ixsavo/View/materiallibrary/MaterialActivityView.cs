@@ -31,7 +31,7 @@ namespace ixsavo.view.materiallibrary {
             }
         }
 
-        PersistenceService persistenceService => currentUserContext.persistenceService;
+        PersistenceService persistenceService => currentUserContext.GetService<PersistenceService>();
 
         public System.Action? onBack {
             set {
