@@ -88,7 +88,7 @@ namespace ixsavo.view.materiallibrary {
 
             var searchBarHeight = (float)searchBar.height;
 
-            searchBar.frame = new rectangle(0, 0, w, searchBarHeight);
+            softKeyboarding.position(searchBar, 0, 0, width: w, height: searchBarHeight);
             layoutList(w, h, searchBarHeight);
             
             base.LayoutSubviews();
@@ -104,6 +104,8 @@ namespace ixsavo.view.materiallibrary {
         }
 
         MaterialListView materialListView;
+
+        readonly ixsavo.view.crosssections.library.soft_keyboard_layout softKeyboarding = new ixsavo.view.crosssections.library.soft_keyboard_layout();
 
         /// <summary>Whether the panel shares the screen with another (it then takes half the width).</summary>
         public bool isInSplitPanelView { get; set; }
