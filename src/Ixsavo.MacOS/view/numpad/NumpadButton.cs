@@ -64,7 +64,7 @@ namespace ixsavo.view.design.numpad
         {
         }
 
-        /// <summary>A key of the numpad: a digit or the separator by its caption (another key is named after it is made).</summary>
+        /// <summary>A key of the numpad by its caption: a digit, the separator, or (an empty caption) a key captioned afterwards.</summary>
         public NumpadButton(NumpadEditPortableView numpad, string caption) : this(caption, caption.Length == 1 ? Digit.ParseString(caption) : (Digit?)null)
         {
         }
