@@ -35,5 +35,8 @@ namespace jalrofen.view
 		void layoutSubviews() => relayout();
 		void requestLayout() => relayout();
 		void initWithNativeViewFactoryArguments(INativeViewFactoryArguments arguments, IPortableView view) { portableView = view; create(); }
+
+		/// <summary>An alert shown over this view (the platform's UI framework makes it).</summary>
+		INativeAlert makeAlert() => jalrofen.app.Platform.Current?.UIFramework.createAlert();
 	}
 }

@@ -15,7 +15,7 @@ namespace ixsavo.view.materiallibrary {
 
         System.Action? backHandler;
         bool useLooseBackground;
-        color headerBackground = colors.Transparent;
+        color headerBackground = color.clear;
 
         public material_activity_context? context {
             set {
@@ -31,7 +31,7 @@ namespace ixsavo.view.materiallibrary {
             }
         }
 
-        PersistenceService persistenceService => currentUserContext.persistenceService;
+        PersistenceService persistenceService => currentUserContext.GetService<PersistenceService>();
 
         public System.Action? onBack {
             set {
