@@ -69,6 +69,8 @@ namespace jalrofen.core.app
             public string previous { get; set; }
             public long createdOn { get; set; }
             public long updatedOn { get; set; }
+            [Newtonsoft.Json.JsonIgnore]
+            public string _Id => id;
             [Newtonsoft.Json.JsonExtensionData]
             public IDictionary<string, Newtonsoft.Json.Linq.JToken> others { get; set; }
         }
@@ -168,7 +170,7 @@ namespace jalrofen.core.app
         private void storeObject(user_context context, string collection, PersistedModel obj, bool storeRemotely, bool writeRevision, bool writeHead, bool writeLatest) {
             string data = PersistenceLayer.Serialize(obj);
 
-            string revisionKey = $"{collection}/{obj.id}/{obj.revision}";
+            string revisionKey = $"{collection}/{obj._Id}/{obj.revision}";
 
             void offthread() {
                 if (writeRevision) {
@@ -176,7 +178,7 @@ namespace jalrofen.core.app
                 }
 
                 if (writeLatest) {
-                    writeStringToFile(headStore, $"{collection}/{obj.id}", data, obj.compressed);
+                    writeStringToFile(headStore, $"{collection}/{obj._Id}", data, obj.compressed);
                 }
             }
 
@@ -200,7 +202,7 @@ namespace jalrofen.core.app
         public void migrateLegacyDeletedObjects(user_context context, string collection) {
             List<LegacyDeletableObject> objects = PersistenceLayer.GetAllObjects(context, typeof(LegacyDeletableObject), "isDeleted", true).OfType<LegacyDeletableObject>().ToList();
             objects.ForEach(a => {
-                moveHeadToDeletedStore(context, collection, a.id);
+                moveHeadToDeletedStore(context, collection, a._Id);
             });
         }
 

@@ -12,6 +12,8 @@ namespace ixsavo.model
         long createdOn { get; set; }
         long updatedOn { get; set; }
         bool isDeleted { get; set; }
+        // The id the store keys it on.
+        string _Id => id;
 
         // Whether the store writes it gzip-compressed.
         bool compressed => false;

@@ -145,7 +145,8 @@ namespace jalrofen.view
 				nativeInit (()=>{
 					wireEvents ();
 					foreach (var view in subviews) {
-						if (view.nativeView == null) view.create ();
+						if (view.nativeView == null)
+							view.create ();
 					}
 				});
 			});
@@ -207,7 +208,7 @@ namespace jalrofen.view
 					continue;
 
 				g.save(()=>{
-					g.translate (v.frame.origin.x, v.frame.origin.y);
+					g.translate (v.frame.origin.ToPoint ());
 					v.onPaint (g);
 				});
 			}
@@ -294,7 +295,10 @@ namespace jalrofen.view
 		{
 			AssertForceMainQueue.perform (()=>{
 
-				if (ignoreInvalidate || _nativeView == null) {
+				if (_nativeView == null)
+					return;
+
+				if (ignoreInvalidate) {
 					return;
 				}
 
@@ -495,10 +499,10 @@ namespace jalrofen.view
 				var padding = _padding;
 
 				var s = r.size
-					- new Vector(padding.left+padding.right, padding.top+padding.bottom);
+					.subtract(padding.left+padding.right, padding.top+padding.bottom);
 
 				var o = r.origin
-					+ new Vector(padding.left, padding.top);
+					.add(padding.left, padding.top);
 				
 				_nativeView.frame = new rectangle (o, s);
 			});
@@ -593,7 +597,9 @@ namespace jalrofen.view
 			});
 		}
 
-		public rectangle renderFrame { [MethodImpl(MethodImplOptions.NoInlining)] get {
+		rectangle IPortableView.renderFrame => renderFrame;
+
+		protected rectangle renderFrame { [MethodImpl(MethodImplOptions.NoInlining)] get {
 			var f = _nativeView.frame;
 			for (var s = superview(); s != null; s = s.superview()) {
 

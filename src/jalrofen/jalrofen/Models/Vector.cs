@@ -280,6 +280,11 @@ namespace jalrofen.vectors
 
         public Vector plusY(double dy) => new Vector(X, Y + dy);
 
+        // The size less, and the origin moved by, a view's padding (APortableView.setFrameWithPadding); the point it leads to.
+        public Vector subtract(double dx, double dy) => new Vector(X - dx, Y - dy);
+        public Vector add(double dx, double dy) => new Vector(X + dx, Y + dy);
+        public point ToPoint() => new point(X, Y);
+
         public static Vector right => new Vector(1.0, 0.0);
         [JsonIgnore]
         public Vector direction => Unit;

@@ -36,7 +36,7 @@ namespace jalrofen.app
 
         long? _installationTimestamp;
 
-        public long? installationTimestamp { get => _installationTimestamp; [MethodImpl(MethodImplOptions.NoInlining)]private set { _installationTimestamp = value; } }
+        public long? installationTimestamp { get; [MethodImpl(MethodImplOptions.NoInlining)]private set; }
 
         // Don't bother trying to initialize this from elsewhere.
         readonly UserSettings _userSettings;
@@ -48,7 +48,7 @@ namespace jalrofen.app
         /// </summary>
         internal readonly Guid sessionId;
 
-        public UserSettings UserSettings { [MethodImpl(MethodImplOptions.NoInlining)]get => _userSettings; }
+        public UserSettings UserSettings { [MethodImpl(MethodImplOptions.NoInlining)]get; }
 
         public user_context userContext { [MethodImpl(MethodImplOptions.NoInlining)]get => new user_context {
             installId = _jalrofenDeviceId.ToString(),
@@ -65,13 +65,13 @@ namespace jalrofen.app
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void storeSettings() {
-            Platform.Current.IS.StoreString(Configuration.UserSettingsKey, JsonConvert.SerializeObject(_userSettings.persistedSettings));
+            Platform.Current.IS.StoreString(Configuration.UserSettingsKey, JsonConvert.SerializeObject(UserSettings.persistedSettings));
         }
 
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public MobileApp() {
-            _userSettings = new UserSettings();
+            UserSettings = new UserSettings();
             sessionId = Guid.NewGuid();
             initUserSettings();
             ensureDeviceIds();
@@ -80,7 +80,7 @@ namespace jalrofen.app
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void loadDeviceId() {
             Guid.TryParse(Platform.Current.IS.LoadString(deviceIdKey), out _jalrofenDeviceId);
-            _installationTimestamp = long.TryParse(Platform.Current.IS.LoadString(installationTimestampKey), out long timestamp) ? timestamp : (long?)null;
+            installationTimestamp = long.TryParse(Platform.Current.IS.LoadString(installationTimestampKey), out long timestamp) ? timestamp : (long?)null;
         }
 
         /// <summary>
@@ -93,7 +93,7 @@ namespace jalrofen.app
                 jalrofenDeviceId = Guid.NewGuid();
                 installationTimestamp = App.timestamp;
                 Platform.Current.IS.StoreString(deviceIdKey, _jalrofenDeviceId.ToString());
-                Platform.Current.IS.StoreString(installationTimestampKey, _installationTimestamp.ToString());
+                Platform.Current.IS.StoreString(installationTimestampKey, installationTimestamp.ToString());
             }
         }
 
@@ -110,7 +110,7 @@ namespace jalrofen.app
         void initUserSettings() {
             var stored = Platform.Current.IS.LoadString(Configuration.UserSettingsKey);
             if (stored != null)
-                _userSettings.persistedSettings = JsonConvert.DeserializeObject<jalrofen.config.PersistedAppSettings>(stored);
+                UserSettings.persistedSettings = JsonConvert.DeserializeObject<jalrofen.config.PersistedAppSettings>(stored);
         }
     }
 }

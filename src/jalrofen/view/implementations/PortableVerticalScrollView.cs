@@ -9,10 +9,10 @@ namespace jalrofen.view
 	class PortableVerticalScrollView : APortableView<INativeScrollView> , PortableScrollView
 	{
 		private bool _isDocument;
-		public bool isDocument { set{_isDocument = value; this.foreachNativeView(auguments, (_, vargs) => vargs._nativeView.isDocument = value);
+		public bool isDocument { set{this.foreachNativeView(auguments, (_, vargs) => interceptForNativeOnly(()=> vargs._nativeView.isDocument = value, value));
 		}}
 		
-		public bool adjustForKeyboard { set{this.foreachNativeView(auguments, (_, vargs) =>vargs._nativeView.adjustForKeyboard = value);
+		public bool adjustForKeyboard { set{this.foreachNativeView(auguments, (_, vargs) =>interceptForNativeOnly(()=>vargs._nativeView.adjustForKeyboard = value, value));
 		}}
 		
 		private Action<IPortableView> _scrolled;
@@ -42,6 +42,11 @@ namespace jalrofen.view
 		public int updateStep { get; set; }
 		public Action<int> updateHandler { get; set; }
 		public Action<int, Action, Action<NativeReloader>> updateLoader { get; set; }
+
+		// Sets a flag on the native view (the view's value has no other store).
+		void interceptForNativeOnly(Action setNative, bool value){
+			setNative();
+		}
 
 		NativeReloader _reloader;
 		public NativeReloader reloader { set{_reloader = value;} }
