@@ -12,7 +12,7 @@ namespace ixsavo.view.applinking {
 			var link = new AppToAppLink {
 				url_ = url,
 				placement = placement,
-				campaignName = campaign
+				campaign = campaign
 			};
 			
 			appLaunchingService.launchAppStore(link);
@@ -22,7 +22,7 @@ namespace ixsavo.view.applinking {
 			var link = new AppToAppLink {
 				url_ = $"deflection://?shape={json}",
 				placement = placement,
-				campaignName = campaign
+				campaign = campaign
 			};
 			appLaunchingService.launchApp(link);
 		}

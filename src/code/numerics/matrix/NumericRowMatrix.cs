@@ -11,11 +11,12 @@ internal class NumericRowMatrix
 {
 	NumericVector[] Rows;
 	public int Width { get; private set; }
-	public int Height => Rows.Length;
+	readonly int Height;
 
 	public NumericRowMatrix(NumericVector[] data)
 	{
 		this.Rows = data;
+		this.Height = data.Length;
 		this.Width = Rows.Length == 0 ? 0 : Rows.Max(v => v.Count);
 		foreach (var r in Rows) r.VExpand(Width);
 	}
@@ -23,9 +24,10 @@ internal class NumericRowMatrix
 	public NumericRowMatrix(int rows, int columns)
 	{
 		Width = columns;
+		Height = rows;
 		Rows = new NumericVector[rows];
 		for (int i = 0; i < rows; ++i)
-			Rows[i] = new NumericVector(columns);
+			Rows[i] = new();
 	}
 
 	public NumericValue this[int row, int column] {

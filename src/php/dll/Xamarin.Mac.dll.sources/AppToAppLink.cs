@@ -55,6 +55,9 @@ namespace jalrofen.view
 				this._campaignName = value;
 			}
         }
+
+		// The campaign as DeflectionAppClient sets it.
+		public string campaign { set { this._campaignName = value; } }
 	
 		/// <summary>
 		/// The link as set, else built for its target: scheme://host/path?query, placement and campaign.

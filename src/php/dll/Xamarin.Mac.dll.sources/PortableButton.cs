@@ -17,6 +17,8 @@ namespace jalrofen.view
 		public string text { get; set; }
 
 		private color? _shadowColor;
+		double width => frame.width;
+		double height => frame.height;
 		private bool _delayUnhighlight;
 		private Func<bool> _allowHoverHighlight;
 		private volatile bool instantHoverValue;
@@ -48,7 +50,7 @@ namespace jalrofen.view
 			set
 			{
 				_delayUnhighlight = value;
-				invalidate();
+				invalidate(InvalidationFlags.Redisplay);
 			}
 		}
 		
@@ -70,7 +72,7 @@ namespace jalrofen.view
 			
 			base.setHover(value);
 
-			invalidate();
+			invalidate(InvalidationFlags.Redisplay);
 		}
 
 		private void unhighlight()
@@ -78,9 +80,12 @@ namespace jalrofen.view
 			this.pendingDelayedUnhighlight = false;
 		}
 		
+		/// <summary>Draws the button again (Redisplay: its look changed).</summary>
+		public void invalidate(InvalidationFlags flags) => invalidate();
+
 		protected override void onDoneAsyncAction()
 		{
-			invalidate();
+			invalidate(InvalidationFlags.Redisplay);
 		}
 
 		public override void paint(IGraphics g0)
@@ -89,11 +94,11 @@ namespace jalrofen.view
 			using (Perf.Measure("PortableButton.paint"))
 			{
 				var graphics = g0;
-				System.Diagnostics.Debug.Assert(frame.width > 0);
-				System.Diagnostics.Debug.Assert(frame.height > 0);
+				System.Diagnostics.Debug.Assert(width > 0);
+				System.Diagnostics.Debug.Assert(height > 0);
 
-				var hw = frame.width;
-				var hh = this.frame.height;
+				var hw = width;
+				var hh = this.height;
 				
 				var currentStyle_Bg = this.CurrentStyle.BackgroundColor ?? colors.Transparent;
 				
@@ -158,7 +163,7 @@ namespace jalrofen.view
 					alpha *= 0.9f;
 				}
 
-				var overlayColor = over(currentStyle_Bg, jalrofen.drawing.colors.White);
+				var overlayColor = currentStyle_Bg.transparentOver(jalrofen.drawing.colors.White);
 				graphics.FillRectangle(new SolidBrush(new color(overlayColor.r, overlayColor.g, overlayColor.b, (float)(overlayColor.a * alpha))), 0, 0, hw, hh);
 				
 				graphics.EndClip();
@@ -187,17 +192,6 @@ namespace jalrofen.view
 			}
 		}
 
-		/// <summary>top composed over bottom (source-over).</summary>
-		static color over(color top, color bottom)
-		{
-			var a = top.a + bottom.a * (1 - top.a);
-			if (a <= 0)
-			{
-				return colors.Transparent;
-			}
-			return new color((top.r * top.a + bottom.r * bottom.a * (1 - top.a)) / a, (top.g * top.a + bottom.g * bottom.a * (1 - top.a)) / a, (top.b * top.a + bottom.b * bottom.a * (1 - top.a)) / a, a);
-		}
-
 		static color multiply(color x, color y) => new color(x.r * y.r, x.g * y.g, x.b * y.b, x.a * y.a);
 		
 		protected virtual void drawForegroundHandler(jalrofen.drawing.IGraphics g)
@@ -213,7 +207,7 @@ namespace jalrofen.view
 			if (oldValue == null || !oldValue.Value.Equals(newValue))
 			{
 				lastRenderedStyle = newValue;
-				invalidate();
+				invalidate(InvalidationFlags.Redisplay);
 			}
 		}
 		
@@ -225,7 +219,7 @@ namespace jalrofen.view
 				var backgroundColor = baseStyle.BackgroundColor;
 			
 				if (prerenderBackground != null && backgroundColor != null) {
-					backgroundColor = over(backgroundColor.Value, prerenderBackground.Value);
+					backgroundColor = backgroundColor.Value.transparentOver(prerenderBackground.Value);
 				}
 
 				var highlightBgColor = baseStyle.BackgroundColor;
@@ -265,7 +259,7 @@ namespace jalrofen.view
 				highlightedStyle.BackgroundColor = highlightBgColor;
 				this.HighlightedStyle = highlightedStyle;
 				
-				this.invalidate();
+				this.invalidate(InvalidationFlags.Redisplay);
 			}
 		}
 		#endregion

@@ -46,6 +46,15 @@ namespace jalrofen.drawing
 		public color setAlpha(float alpha) => new color((int)Math.Round(alpha * 0xFF), R, G, B);
 
 		public static color FromArgb(in int A, in color baseColor) => new color(A, baseColor.R, baseColor.G, baseColor.B);
+
+		/// <summary>This color composed over <paramref name="bottom"/> (source-over).</summary>
+		public color transparentOver(color bottom)
+		{
+			var a = this.a + bottom.a * (1 - this.a);
+			if (a <= 0)
+				return colors.Transparent;
+			return new color((this.r * this.a + bottom.r * bottom.a * (1 - this.a)) / a, (this.g * this.a + bottom.g * bottom.a * (1 - this.a)) / a, (this.b * this.a + bottom.b * bottom.a * (1 - this.a)) / a, a);
+		}
 	}
 
 	/* https://www.webucator.com/blog/2016/06/all-143-named-html-colors/ */
