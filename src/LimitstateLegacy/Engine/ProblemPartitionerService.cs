@@ -26,6 +26,9 @@ namespace ixsavo.solver
         public ProblemPartitionerService() {
         }
 
+        // The beam's length in the partition being made (the loads are cut and kept within it).
+        double beamLength;
+
         static double tolerance(double beamLength) => POSITION_TOLERANCE_RATIO * Math.Max(Math.Abs(beamLength), 1e-300);
 
         /// <summary>
@@ -36,6 +39,7 @@ namespace ixsavo.solver
         {
             notes.Clear();
             double L = input.beamLength;
+            beamLength = L;
             var constraints = input.constraints.Where(c => c != null).Select(c => c.clone()).ToList();
             handleSpecialCases(constraints, L);
             prependAndAppendFloatingConstraints(constraints, L);
@@ -57,7 +61,7 @@ namespace ixsavo.solver
                     }
                 };
             }
-            assignReactionsToSubProblems(subProblems, input.reactions, L);
+            assignReactionsToSubProblems(subProblems, input.reactions);
             return subProblems;
         }
 
@@ -162,7 +166,7 @@ namespace ixsavo.solver
 
         /// <summary>Gives each span its loads: point loads by position (at a node, by onLeftSegment), distributed
         /// loads cut at the nodes. Loads off the beam are dropped, distributed loads clipped to it.</summary>
-        private void assignReactionsToSubProblems(SubProblem[] subProblems, ReactionPrimitive[] reactions, double beamLength) {
+        private void assignReactionsToSubProblems(SubProblem[] subProblems, ReactionPrimitive[] reactions) {
             double tol = tolerance(beamLength);
             int n = subProblems.Length;
             var lists = subProblems.Select(_ => new List<ReactionPrimitive>()).ToArray();
