@@ -780,6 +780,9 @@ namespace jalrofen.view
 			}
 		}
 
+		/// <summary>Sets the bounds (the frame) from a Rect.</summary>
+		public void set_bounds(Rect r) => bounds = new[] { r.x, r.y, r.width, r.height };
+
 		/// <summary>Runs <paramref name="action"/> when the view is clicked (triggered); unwireAction takes it off again.</summary>
 		public void wireAction(System.Action<IPortableView> action) => Action = action;
 		public void unwireAction(System.Action<IPortableView> action) { if (_action == action) Action = null; }

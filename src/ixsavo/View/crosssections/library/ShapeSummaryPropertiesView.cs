@@ -12,6 +12,7 @@ using beamer.model.db;
 using jalrofen.view.cells;
 using jalrofen.view.labels;
 using System.Linq;
+using Point = jalrofen.drawing.point;
 
 
 namespace ixsavo.view.crosssections.library {
@@ -233,8 +234,8 @@ namespace ixsavo.view.crosssections.library {
             var boxMin = 60.0;
             var boxMax = 85.0;
 
-            var w = bounds[2];
-            var h = bounds[3];
+            var w = bounds.width;
+            var h = bounds.height;
             var groupViewPaddingY = -6.0;
 
             if (model == null || userUnits == null) {
@@ -244,9 +245,9 @@ namespace ixsavo.view.crosssections.library {
             if (backgroundView != null) {
                 var propertyHeadersHeight = propertyRowOffset * 5.9;
                 var backgroundInset = 5.0;
-                backgroundView.bounds = new double[] { backgroundInset, propertyHeadersHeight,
-                                                       w - backgroundInset * 2.0,
-                                                   h - propertyHeadersHeight - backgroundInset };
+                backgroundView.set_bounds(new Rect(x: backgroundInset, y: propertyHeadersHeight,
+                                                       width: w - backgroundInset * 2.0,
+                                                   height: h - propertyHeadersHeight - backgroundInset));
                 backgroundView.Paint = paintBackgroundView;
             }
 
@@ -282,9 +283,9 @@ namespace ixsavo.view.crosssections.library {
             for (int i = 0; i < propertyViews.Length; i++) {
                 if (i < 2) {
                     firstRowPosition = yOffset + propertyRowOffset;
-                    propertyViews[i].sendProps(new double[] { rowX, yOffset + (propertyRowOffset + groupViewPaddingY) * i, groupViewMaxWidth, propertyViewHeight }, width: w);
+                    propertyViews[i].sendProps(new Rect(x: rowX, y: yOffset + (propertyRowOffset + groupViewPaddingY) * i, width: groupViewMaxWidth, height: propertyViewHeight), width: w);
                 } else {
-                    propertyViews[i].sendProps(new double[] { 15, yOffset + (propertyRowOffset + groupViewPaddingY) * i, w - 30, propertyViewHeight }, width: w);
+                    propertyViews[i].sendProps(new Rect(x: 15, y: yOffset + (propertyRowOffset + groupViewPaddingY) * i, width: w - 30, height: propertyViewHeight), width: w);
                 }
                 propertyViews[i].opacity = propertyRowOpacity;
                 propertyViews[i].setNeedsLayout();
@@ -298,12 +299,12 @@ namespace ixsavo.view.crosssections.library {
                 drawGrouper(g: propertyViews[1].graphics, a: y1pv, b: y2pv, label: x1pv.descriptionSummary.name);
                 drawGrouper(g: propertyViews[2].graphics, a: z1pv, b: z2pv, label: z1pv.descriptionSummary.name);
 
-                x1pv.receiveProps(new PropertyViewProps(shapeModelBinding, x1pv.descriptionSummary, width: propertyColOffset, units: units, alignment: HorizontalAlignment.Center));
-                x2pv.receiveProps(new PropertyViewProps(shapeModelBinding, x2pv.descriptionSummary, width: propertyColOffset, units: units, alignment: HorizontalAlignment.Center));
-                y1pv.receiveProps(new PropertyViewProps(shapeModelBinding, y1pv.descriptionSummary, width: propertyColOffset, units: units, alignment: HorizontalAlignment.Center));
-                y2pv.receiveProps(new PropertyViewProps(shapeModelBinding, y2pv.descriptionSummary, width: propertyColOffset, units: units, alignment: HorizontalAlignment.Center));
-                z1pv.receiveProps(new PropertyViewProps(shapeModelBinding, z1pv.descriptionSummary, width: propertyColOffset, units: units, alignment: HorizontalAlignment.Center));
-                z2pv.receiveProps(new PropertyViewProps(shapeModelBinding, z2pv.descriptionSummary, width: propertyColOffset, units: units, alignment: HorizontalAlignment.Center));
+                x1pv.receiveProps(new PropertyViewProps(shapeModelBinding, x1pv.descriptionSummary, width: propertyColOffset, units: units, alignment: HAlign.center));
+                x2pv.receiveProps(new PropertyViewProps(shapeModelBinding, x2pv.descriptionSummary, width: propertyColOffset, units: units, alignment: HAlign.center));
+                y1pv.receiveProps(new PropertyViewProps(shapeModelBinding, y1pv.descriptionSummary, width: propertyColOffset, units: units, alignment: HAlign.center));
+                y2pv.receiveProps(new PropertyViewProps(shapeModelBinding, y2pv.descriptionSummary, width: propertyColOffset, units: units, alignment: HAlign.center));
+                z1pv.receiveProps(new PropertyViewProps(shapeModelBinding, z1pv.descriptionSummary, width: propertyColOffset, units: units, alignment: HAlign.center));
+                z2pv.receiveProps(new PropertyViewProps(shapeModelBinding, z2pv.descriptionSummary, width: propertyColOffset, units: units, alignment: HAlign.center));
 
 
                 var productOffset = propertyViewHeight + 2.0;
@@ -312,13 +313,13 @@ namespace ixsavo.view.crosssections.library {
                 firstRowPosition = firstRowPosition - (groupViewPaddingY + 1);
                 double propertyWidth = w - (rowX * 3);
 
-                y1pv.offsetPortableOrigin(new point(rowX, (float)(firstRowPosition + productOffset)));
+                y1pv.offsetPortableOrigin(new Point(rowX, (float)(firstRowPosition + productOffset)));
                 y1pv.setWidth(propertyWidth);
-                y1pv.setOrigin(new point(rowX, (float)(firstRowPosition + productOffset)));
+                y1pv.setOrigin(new Point(rowX, (float)(firstRowPosition + productOffset)));
 
-                y2pv.offsetPortableOrigin(new point(rowX + propertyColOffsetFloat, (float)(firstRowPosition + productOffset)));
+                y2pv.offsetPortableOrigin(new Point(rowX + propertyColOffsetFloat, (float)(firstRowPosition + productOffset)));
                 y2pv.setWidth(propertyWidth);
-                y2pv.setOrigin(new point(rowX + propertyColOffsetFloat, (float)(firstRowPosition + productOffset)));
+                y2pv.setOrigin(new Point(rowX + propertyColOffsetFloat, (float)(firstRowPosition + productOffset)));
             }
             
             x1pv.setNeedsLayout();
@@ -334,18 +335,18 @@ namespace ixsavo.view.crosssections.library {
         }
 
         void paintBackgroundView(jalrofen.drawing.IGraphics g) {
-            g.setFillColor(colors.White);
+            g.setFillColor(color.White);
             g.setStrokeWidth(1);
             g.setStrokeColor(colorScheme.list_separator);
-            g.fillRoundRect(new point(0, 0), new point((float)backgroundView.width, (float)backgroundView.height), 1, true);
+            g.fillRoundRect(new Point(0, 0), new Point((float)backgroundView.width, (float)backgroundView.height), 1, true);
         }
 
         void drawGrouper(IGraphics g, PropertyView a, PropertyView b, string label) {
             if (g == null) return; // laid out before its rows were first drawn: nothing to draw on yet
             g.setFont(Fonts.Layout.design_properties_panel_label);
             g.setFillColor(colorScheme.headings);
-            g.setHorizontalTextAlignment(HorizontalAlignment.Left);
-            g.drawText(label, new point(100, (float)a.y - 10));
+            g.setHorizontalTextAlignment(HAlign.left);
+            g.drawText(label, new Point(100, (float)a.y - 10));
         }
 
         void applyRowStyling(IPortableView sender) {
@@ -355,15 +356,15 @@ namespace ixsavo.view.crosssections.library {
                 g.setFillColor(new color(245, 245, 250));
                 g.setStrokeColor(colorScheme.list_separator);
                 g.setStrokeWidth(1);
-                g.fillRoundRect(new point(0, 5), new point((float)sender.width, (float)(sender.height - 2.5)), 1, true);
+                g.fillRoundRect(new Point(0, 5), new Point((float)sender.width, (float)(sender.height - 2.5)), 1, true);
                 
                 return;
             }
             
-            g.setFillColor(colors.White);
+            g.setFillColor(color.White);
             g.setStrokeColor(colorScheme.list_separator);
             g.setStrokeWidth(1);
-            g.fillRoundRect(new point(0, 5), new point((float)sender.width, (float)(sender.height - 2.5)), 1, true);
+            g.fillRoundRect(new Point(0, 5), new Point((float)sender.width, (float)(sender.height - 2.5)), 1, true);
         }
 
         APortableView AddPortableView() { var v = new APortableView(); addSubviews(v); return v; }
@@ -392,9 +393,11 @@ namespace ixsavo.view.crosssections.library {
                 if (view != null && keys.Contains(view.property)) view.button.isInteractive = supported.Contains(view.property);
         }
 
-        public double width => bounds[2];
-        public double[] relative_bounds(double x, double y, double width, double height) { var b = bounds; return new[] { b[0] + x, b[1] + y, width, height }; }
+        /// <summary>The frame as a rectangle (its width and height read by the layout).</summary>
+        new rectangle bounds { get { var b = base.bounds; return new rectangle(b[0], b[1], b[2], b[3]); } }
+        public double width => bounds.width;
+        public Rect relative_bounds(double x, double y, double width, double height) => new Rect(bounds.x + x, bounds.y + y, width, height);
         /// <summary>Centres the view at (centerX, centerY) of the layout.</summary>
-        public void position(soft_keyboard_layout layout, double centerX, double centerY) { var b = bounds; bounds = layout.relative_bounds(centerX - b[2] / 2, centerY - b[3] / 2, b[2], b[3]); }
+        public void position(soft_keyboard_layout layout, double centerX, double centerY) { var b = bounds; set_bounds(layout.relative_bounds(centerX - b.width / 2, centerY - b.height / 2, b.width, b.height)); }
     }
 }

@@ -78,8 +78,8 @@ namespace ixsavo.view.crosssections.library {
         }
 
         public override void LayoutSubviews() {
-            var w = bounds[2];
-            var h = bounds[3];
+            var w = bounds.width;
+            var h = bounds.height;
 
             float closeButtonDimensions = renderHorizontalLayout ? 50 : 40;
 
@@ -97,36 +97,36 @@ namespace ixsavo.view.crosssections.library {
                 }
                 
                 if (renderHorizontalLayout) {
-                    propertiesView.bounds = new double[] { (float)(w * 0.5), 16, (float)(w * 0.45), (float)(h * 0.86) };
+                    propertiesView.set_bounds(new Rect(x: (float)(w * 0.5), y: 16, width: (float)(w * 0.45), height: (float)(h * 0.86)));
                     if (shapeSummaryDiagramView != null) {
-                        shapeSummaryDiagramView.bounds = new double[] { (float)(w * 0.05), 10, (float)(w * 0.45), (float)(h * 0.88) };
+                        shapeSummaryDiagramView.set_bounds(new Rect(x: (float)(w * 0.05), y: 10, width: (float)(w * 0.45), height: (float)(h * 0.88)));
                         shapeSummaryDiagramView.isLarge = true;
                     }
                 } else {
                     // At 131 the breakpoint of partial column shown to full column shown
                     if (w > 60 && w < 131) {
-                        propertiesView.bounds = new double[] { 0, 0, (float)(w * 0.925), (float)(h * 0.925) };
+                        propertiesView.set_bounds(new Rect(width: (float)(w * 0.925), height: (float)(h * 0.925)));
                         propertiesView.position(softKeyboarding, (float)(w * 0.5), (float)(h * 0.525));
                         if (shapeSummaryDiagramView != null) {
-                            shapeSummaryDiagramView.bounds = softKeyboarding.relative_bounds(0, 0, (float)(w * 0.925), (float)(h * 0.44));
+                            shapeSummaryDiagramView.set_bounds(softKeyboarding.relative_bounds(0, 0, (float)(w * 0.925), (float)(h * 0.44)));
                             shapeSummaryDiagramView.isLarge = w > 240;
                         }
                     // Full column shown all width
                     } else if (130 < w) {
-                        propertiesView.bounds = new double[] { 0, 0, (float)(w * 0.925), (float)(h * 0.465) };
+                        propertiesView.set_bounds(new Rect(width: (float)(w * 0.925), height: (float)(h * 0.465)));
                         propertiesView.position(softKeyboarding, (float)(w * 0.5), (float)(h * 0.1));
                         
 
                         if (shapeSummaryDiagramView != null) {
-                            shapeSummaryDiagramView.bounds = propertiesView.relative_bounds(0, (float)(h * -0.46), propertiesView.width, (float)h * 0.44);
+                            shapeSummaryDiagramView.set_bounds(propertiesView.relative_bounds(0, (float)(h * -0.46), propertiesView.width, (float)height * 0.44));
                             shapeSummaryDiagramView.isLarge = w > 330;
                         }
                     // Partial column shown, partial col missing
                     } else {
-                        propertiesView.bounds = new double[] { 0, 0, (float)(w * 0.8), (float)(h * 0.856) };
+                        propertiesView.set_bounds(new Rect(width: (float)(w * 0.8), height: (float)(h * 0.856)));
                         propertiesView.position(softKeyboarding, (float)(w * 0.5), (float)(h - (h * 0.428)));
                         if (shapeSummaryDiagramView != null) {
-                            shapeSummaryDiagramView.bounds = softKeyboarding.relative_bounds(0, 0, (float)(w * 0.8), (float)(h * 0.414));
+                            shapeSummaryDiagramView.set_bounds(softKeyboarding.relative_bounds(0, 0, (float)(w * 0.8), (float)(h * 0.414)));
                             shapeSummaryDiagramView.isLarge = false;
                         }
                     }
@@ -218,6 +218,10 @@ namespace ixsavo.view.crosssections.library {
 
         static readonly Func<PortableButton> safeAreaFactory = () => new PortableSafeAreaView();
         readonly soft_keyboard_layout softKeyboarding = new soft_keyboard_layout();
+
+        /// <summary>The frame as a rectangle (its width and height read by the layout).</summary>
+        new rectangle bounds { get { var b = base.bounds; return new rectangle(b[0], b[1], b[2], b[3]); } }
+        double height => bounds.height;
 
         /// <summary>A child view to be: made as the type it is assigned to, tagged and added.</summary>
         struct portable_view_slot

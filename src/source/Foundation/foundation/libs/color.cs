@@ -24,6 +24,7 @@ namespace jalrofen.drawing
 		public color(in int grey) : this(0xFF, grey, grey, grey) { }
 
 		public static color blackColor => colors.Black;
+		public static color White => colors.White;
 
 		public color(in int R, in int G, in int B) : this(0xFF, R, G, B)
 		{

@@ -75,7 +75,7 @@ namespace ixsavo.view.crosssections.library
         /// <summary>Runs when the row is tapped while it is interactive.</summary>
         public Action<DetailsViewPropertyView> offlineTapHandler { set => Action = _ => { if (interactive) value?.Invoke(this); }; }
         public void receiveProps(SummaryItemsFinder finder, CrossSectionModelBinding binding) => receivePropertyInfo(finder.generatePropDescription(binding, propertyKey));
-        public void sendProps(double[] frame, double width) { bounds = frame; HeightConstraint = frame[3]; }
+        public void sendProps(Rect frame, double width) { set_bounds(frame); HeightConstraint = frame.height; }
         internal Action detach;
         public void removeFromParent() { detach?.Invoke(); detach = null; }
     }
