@@ -44,5 +44,11 @@ namespace jalrofen.view
 				if (value?.mode == RoundButtonUIMode.secondary) BackgroundColor = jalrofen.drawing.colors.Transparent;
 			}
 		}
+
+		/// <summary>What a touch on the button runs (its click, as the shape editor's rotate button names it).</summary>
+		public System.Action<IPortableView> onTouchesDown { set { onClick = value; } }
+
+		/// <summary>Ends a touch passed on by the view the button stands in (the shape editor).</summary>
+		public new void touchesEnded(touch_args args) => TouchesEnded(args);
 	}
 }

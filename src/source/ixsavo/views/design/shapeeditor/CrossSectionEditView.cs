@@ -70,7 +70,7 @@ namespace ixsavo.view.design.shapeeditor
 
         public override void wireEvents()
         {
-            rotateButton.onClick = _ =>
+            rotateButton.onTouchesDown = _ =>
             {
                 if (_rotation == 0)
                 {
@@ -86,7 +86,7 @@ namespace ixsavo.view.design.shapeeditor
 
         public override void unwireEvents()
         {
-            rotateButton.onClick = null;
+            rotateButton.onTouchesDown = null;
         }
 
         public void handleModelChanged(APortableView sender)
@@ -153,7 +153,7 @@ namespace ixsavo.view.design.shapeeditor
         protected override void touchesEnded(touch_args args)
         {
             _selectedMarker?.touchesEnded(args);
-            rotateButton.TouchesEnded(args);
+            rotateButton.touchesEnded(args);
             touchLabel(args);
         }
 

@@ -50,10 +50,10 @@ namespace ixsavo.view.design.shapeeditor
             path = path.translate(new Vector(0, ls.Item2 / 2.0));
 
             var dataFrame = new rectangle(0, 0, frame.w, frame.h);
-            g.BeginClip(dataFrame);
+            g.beginClip(dataFrame.Render());
 
             g.beginMask(_ => path.Render());
-            g.fillRect(dataFrame, theme.plotViewShapeColor);
+            g.fillRect(dataFrame.Render(), theme.plotViewShapeColor);
             g.endMask();
 
             var reals = path.convert_to_realspace(ls).getOrDefault(null);
@@ -61,11 +61,11 @@ namespace ixsavo.view.design.shapeeditor
             {
                 g.beginMask(_ => path.Render());
                 dataFrame = new rectangle(0, 0, path.bounding_box.w, frame.h);
-                g.fillRect(dataFrame, theme.shearStressPlotShapeViolationColor);
+                g.fillRect(dataFrame.Render(), theme.shearStressPlotShapeViolationColor);
                 g.endMask();
             }
 
-            g.EndClip();
+            g.endClip();
         }
 
         protected jalrofen.core.config.theme theme => ThemeController.instance.currentTheme;

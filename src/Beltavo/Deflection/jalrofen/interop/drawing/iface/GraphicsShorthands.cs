@@ -46,6 +46,8 @@ namespace jalrofen.drawing {
         // Clips to the region until ResetClip.
         public static void pushClip(this IGraphics g, rectangle region) { g.BeginClip(region); state(g).clips++; }
         public static void ResetClip(this IGraphics g) { var s = state(g); for (; s.clips > 0; s.clips--) g.EndClip(); }
+        public static void beginClip(this IGraphics g, rectangle rect) => g.BeginClip(rect);
+        public static void endClip(this IGraphics g) => g.EndClip();
         // The load views' transform block: store, back to the stored transform (restore), end the stretch (drawn
         // through a StretchyGraphics, it leaves nothing to undo on the graphics).
         public static void store(this IGraphics g) => g.StoreTransform();

@@ -298,6 +298,9 @@ namespace jalrofen.drawing
 
         public static rectangle FromTopLeft(Vector topLeft, Vector size) => new rectangle(topLeft, size);
 
+        /// <summary>The rectangle as drawn (the frames here are in drawing coordinates already).</summary>
+        public rectangle Render() => this;
+
         public Vector corner1 => new Vector(X, Y);
         public Vector corner2 => new Vector(X + Width, Y + Height);
         public Vector center => new Vector(X + Width / 2, Y + Height / 2);
