@@ -36,5 +36,6 @@ namespace jalrofen.app
     /// <summary>The value in this notation with these significant figures.</summary>
     [MethodImpl(MethodImplOptions.NoInlining)]
     public string format(double value) => jalrofen.utils.SigFigUtils.format(value, significantFigures_v, isEngineering);
+    public string format_number_tr(double value) => format(value);
   }
 }

@@ -62,6 +62,10 @@ namespace jalrofen.view
     		}
     	}
 
+		// The text and font as the library's cells set them.
+		public string text { set { Text = value; } }
+		public Font font { set { Font = value; } }
+
 		// The label's text style and its content shown in that style (the settings screen's labels).
 		public text_style stylesheet;
 

@@ -21,7 +21,7 @@ namespace ixsavo.view.crosssections.library
 
         public theme theme { set { } }
 
-        public CrossSectionTabIcon() : base(false)
+        public CrossSectionTabIcon()
         {
             drawCornerSmoothing = SignalProcessing.Bezier;
             backgroundColor = Colors.transparent;
@@ -38,10 +38,10 @@ namespace ixsavo.view.crosssections.library
             g.line_join = line_join_style.round;
             g.line_cap = line_cap_style.round;
 
-            DesignParameters.setMaxBoundsDim(frame.width, frame.height,
+            DesignParameters.setMaxBoundsDim(bounds.width, bounds.height,
                 CsPathConstants.drawScaleToCanvas, fillPolyLinePath: false);
 
-            g.translate(frame.width / 2, frame.height / 2);
+            g.translate(bounds.width / 2, bounds.height / 2);
             g.translate(crossSection.textPlacementReservoir.x_offset_of_cg,
                 crossSection.textPlacementReservoir.y_offset_of_cg);
 
@@ -86,6 +86,9 @@ namespace ixsavo.view.crosssections.library
         SignalProcessing drawCornerSmoothing;
         readonly section_draw_parameters DesignParameters = new section_draw_parameters();
         double lineThickness = 1;
+
+        /// <summary>The frame as a rectangle (the icon is drawn to its width and height).</summary>
+        new rectangle bounds { get { var b = base.bounds; return new rectangle(b[0], b[1], b[2], b[3]); } }
 
         /// <summary>Whether the tab is on screen (has its native view).</summary>
         bool alive => nativeView != null;

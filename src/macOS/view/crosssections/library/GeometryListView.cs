@@ -121,7 +121,7 @@ namespace ixsavo.view.crosssections.library
                 (key) =>
                 {
                     leagueCell.name.TextColor = _theme.primary;
-                    leagueCell.strName.Text = $"{_notation.format(rowData.key.ToDouble())}";
+                    leagueCell.strName.Text = $"{_notation.format_number_tr(rowData.key.ToDouble())}";
                     leagueCell.key_.Text = $"{rowData.key}";
                     leagueCell.shape_name.Text = rowData.name;
                 });

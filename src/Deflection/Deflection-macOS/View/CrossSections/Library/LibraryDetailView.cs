@@ -161,7 +161,7 @@ namespace ixsavo.view.crosssections.library
         {
             crossSectionView = new ReadOnlyCrossSectionView(true);
 
-            addSubviews(crossSectionView);
+            addSubview(crossSectionView);
 
             shrinkableViewController?.updateForNoScrolling(crossSectionView.frame);
 
@@ -220,6 +220,7 @@ namespace ixsavo.view.crosssections.library
         readonly double_click dblClick = new double_click();
         readonly subscription_list subscriptions = new subscription_list();
         public ShapeSummaryDiagramView() { Action = v => dblClick.command?.Invoke(v); }
+        void addSubview(IPortableView view) => addSubviews(view);
         void beamSpriteRotationAnimation(int degrees) { rotation = degrees; crossSectionView.startRotationAnimation(); }
 
         theme scheme;

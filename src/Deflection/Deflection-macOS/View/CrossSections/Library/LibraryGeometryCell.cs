@@ -59,9 +59,9 @@ namespace ixsavo.view.crosssections.library
         {
             base.recycle();
             iconView.model = null;
-            leftLabel.Text = null;
-            bottomLeftLabel.Text = null;
-            rightLabel1.Text = null;
+            leftLabel.text = null;
+            bottomLeftLabel.text = null;
+            rightLabel1.text = null;
         }
 
         public void receiveProps(in ShapeInfo model, in int index, 
@@ -71,8 +71,8 @@ namespace ixsavo.view.crosssections.library
             )
         {
             rowData = model;
-            materialColor = MaterialColors.ColorForMaterial(rowData.material);
-            materialLabel = rowData.material.Label() ?? "UNKNOWN MATERIAL";
+            materialColor = MaterialColors.ColorForMaterial(rowData.Material);
+            materialLabel = rowData.Material.Label() ?? "UNKNOWN MATERIAL";
             dbLabel = model.DbLabel ?? "–";
             iconView.model = model.Binding;
         }
@@ -80,7 +80,7 @@ namespace ixsavo.view.crosssections.library
         public void receiveProps(in ShapeInfo model, (double? dcr, double? ver, double? mcr) scores)
         {
             receiveProps(model, 0, null, null, number_display_formatting.engineering_notation);
-            rightLabel1.Text = null;
+            rightLabel1.text = null;
         }
 
         public override void create()
@@ -92,9 +92,9 @@ namespace ixsavo.view.crosssections.library
             bottomLeftLabel = new PortableLabelView();
             rightLabel1 = new PortableLabelView();
 
-            leftLabel.Font = Deflection.Scheme.SmallBoldLabelFont;
-            bottomLeftLabel.Font = Deflection.Scheme.StandardItalicLabelFont;
-            rightLabel1.Font = Deflection.Scheme.SmallLabelFont;
+            leftLabel.font = Deflection.Scheme.SmallBoldLabelFont;
+            bottomLeftLabel.font = Deflection.Scheme.StandardItalicLabelFont;
+            rightLabel1.font = Deflection.Scheme.SmallLabelFont;
 
             iconView = new ReadOnlyCrossSectionView(false);
             addSubview(iconView);

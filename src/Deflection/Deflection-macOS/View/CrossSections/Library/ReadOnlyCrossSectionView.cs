@@ -14,7 +14,7 @@ namespace ixsavo.view.crosssections.library
         public int degrees;
         public color outlineColor = colors.Black;
 
-        public ReadOnlyCrossSectionView(bool rotatable) => this.rotatable = rotatable;
+        public ReadOnlyCrossSectionView(bool rotatable = false) => this.rotatable = rotatable;
 
         public CrossSectionShapeModel model { get => _model; set { _model = value; invalidate(); } }
 

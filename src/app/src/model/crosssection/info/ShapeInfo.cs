@@ -72,6 +72,8 @@ namespace beamer.crosssection.info {
 
 		public string material { [MethodImplAttribute(MethodImplOptions.NoInlining)] get => this.getText(shape_property_key.material); }
 
+		public string Material => material;
+
 		public virtual value_with_units Width { [MethodImplAttribute(MethodImplOptions.NoInlining)] get => this.getValue(shape_property_key.width); }
 
 		public virtual value_with_units Height { [MethodImplAttribute(MethodImplOptions.NoInlining)] get => this.getValue(shape_property_key.depth); }
