@@ -23,6 +23,9 @@ namespace jalrofen.view
 		public string Text { get{return _text;} set{_text = value; invalidate();} }
 		public string label { set{Text = value;} }
 
+		/// <summary>Where the text starts, from the left edge (the library's database buttons).</summary>
+		public double textMargin { set{textX = value;} }
+
 		Font _textFont = new Font("", 13);
 		public Font TextFont { get{return _textFont;} set{_textFont = value; invalidate();} }
 

@@ -56,7 +56,7 @@ namespace ixsavo.view.design.geometrycard
 
         DesignViewModel model => _designViewController.model;
 
-        bool displayShapeEditor => model.crossSectionLowLevelModel != null;
+        bool displayShapeEditor => model.shapeEditor != null;
 
         /// <summary>
         /// Create subviews and event handlers. Does not wire event handlers.

@@ -42,7 +42,7 @@ namespace ixsavo.view.design.geometrycard
 
         public BeamDesignViewController designViewController { set { _designViewController = value; } }
 
-        BeamAnalysisModel model { get => _designViewController.model.design; }
+        BeamAnalysisModel model { get => _designViewController.model; }
 
         /// <summary>
         /// Create subviews and event handlers. Does not wire event handlers.

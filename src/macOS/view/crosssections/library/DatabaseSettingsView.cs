@@ -118,7 +118,7 @@ namespace ixsavo.view.crosssections.library
         {
             foreach (var pair in buttons)
             {
-                pair.Value.textX = 24;
+                pair.Value.textMargin = 24;
             }
         }
 

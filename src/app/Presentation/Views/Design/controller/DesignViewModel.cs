@@ -28,6 +28,8 @@ namespace ixsavo.view.design.controller {
     	this.design_=value;
     	this.readEditedValues();
     }}
+		/// <summary>The model read as its design (the geometry card's model).</summary>
+		public static implicit operator BeamAnalysisModel(DesignViewModel m) => m.design;
 		/// <summary>The range and label settings last handed to the right panel (null before the first).</summary>
 		public OtherProductPanel propagatedPlantRight;
 		public PersistedCrossSectionModel maybeCrossSectionModel { [MethodImpl(MethodImplOptions.NoInlining)] set {
@@ -44,6 +46,8 @@ namespace ixsavo.view.design.controller {
 		/// <summary>The custom section as the card draws it (a polygon of its outline, turned) and the card's view of it.</summary>
 		public readonly invalidable<beamer.model.geometry.PolygonModel> crossSectionLowLevelModelInvalidable = new invalidable<beamer.model.geometry.PolygonModel>(null);
 		public beamer.model.geometry.PolygonModel crossSectionLowLevelModel { get => crossSectionLowLevelModelInvalidable; set => crossSectionLowLevelModelInvalidable.write(value); }
+		/// <summary>The section's shape as the shape editor edits it (the geometry card shows the editor while there is one).</summary>
+		public beamer.model.geometry.PolygonModel shapeEditor => crossSectionLowLevelModel;
 		public readonly ixsavo.view.design.crosssectioncard.CrossSectionModelView crossSectionView = new ixsavo.view.design.crosssectioncard.CrossSectionModelView();
 		/// <summary>The largest moment gradient factor Cb the bracing takes (AISC 360 caps Cb at 3.0).</summary>
 		public double maximumCbValue => 3.0;
