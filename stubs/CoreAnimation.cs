@@ -21,5 +21,7 @@ namespace CoreAnimation
     {
         public CoreGraphics.CGColor BackgroundColor { get; set; }
         public double CornerRadius { get; set; }
+        public double cornerRadius { get => CornerRadius; set => CornerRadius = value; }
+        public bool masksToBounds { get; set; }
     }
 }

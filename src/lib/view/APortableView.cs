@@ -758,6 +758,12 @@ namespace jalrofen.view
 		/// <summary>The style the view is drawn with.</summary>
 		public stylesheet PrimaryStyle { get; set; }
 
+		/// <summary>The view's native control.</summary>
+		public INativeView nativeControl => nativeView;
+
+		/// <summary>The corner radius of the view's background (its style's).</summary>
+		public double backgroundRoundCornerRadius { set { var style = PrimaryStyle; style.cornerRadius = value; PrimaryStyle = style; } }
+
 		/// <summary>Where the view's content stands scrolled (from its top).</summary>
 		public double ContentScrollPosition { get; private set; }
 

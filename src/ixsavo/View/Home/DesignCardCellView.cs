@@ -17,6 +17,7 @@ using ixsavo.view.analytics;
 using CoreGraphics;
 using jalrofen.drawing;
 using static ixsavo.view.home.BeamerViewDefn;
+using ixsavo.view.settings;
 
 namespace ixsavo.view.home
 {
@@ -60,8 +61,6 @@ namespace ixsavo.view.home
         }
         public override void create()
         {
-            PrimaryStyle = new stylesheet { cornerRadius = 8 };
-
             beamView.preferredSize = new double[] { 308, 180 };
             beamView.bounds = new double[] { 26, 20, beamView.preferredSize[0], beamView.preferredSize[1] };
             beamView.setLabelVisibility(LabelVisibility.Invisible);
@@ -72,12 +71,14 @@ namespace ixsavo.view.home
 
             ellipsisButton.Text = "\u2026";
             ellipsisButton.bounds = new double[] { 14, 140, 38, 38 };
-            ellipsisButton.TextColor = color.FromArgb(255, colors.White);
-            ellipsisButton.BackgroundColor = color.FromArgb(85, colors.Black);
-            ellipsisButton.PrimaryStyle = new stylesheet { cornerRadius = 19 };
+            ellipsisButton.setForeground(sRGB.white.yettaFacade().withAlpha(255));
+            ellipsisButton.setBackground(sRGB.black.yettaFacade().withAlpha(85));
+            ellipsisButton.backgroundRoundCornerRadius = 19;
 
             base.create();
-            nativeView.cornerRadius = 8;
+
+            backgroundRoundCornerRadius = 8;
+            nativeControl.layer.masksToBounds = false;
 
             addSubviews(beamView.rootView);
             beamView.rootView.Paint = beamView.drawContent;
@@ -92,18 +93,18 @@ namespace ixsavo.view.home
         {
             base.style();
 
-            if (isSelected)
+            if (alwaysSelected)
             {
-                backgroundColor = theme.defaultGroupBoxStroke;
-                nativeView.cornerRadius = 8;
-                PrimaryStyle = new stylesheet { cornerRadius = 8 };
+                backgroundView.backgroundColor = sRGB.colorFromHex(theme.defaultGroupBoxStroke);
+                nativeControl.layer.cornerRadius = 8;
+                backgroundView.backgroundRoundCornerRadius = 8;
         
             }
             else
             {
-                backgroundColor = theme.defaultGroupBoxStroke;
-                nativeView.cornerRadius = 8;
-                PrimaryStyle = new stylesheet { cornerRadius = 8 };
+                backgroundView.backgroundColor = sRGB.colorFromHex(theme.defaultGroupBoxStroke);
+                nativeControl.layer.cornerRadius = 8;
+                backgroundView.backgroundRoundCornerRadius = 8;
             }
 
             var insetBounds = new double[] { 5, 5, width - 2 * 5, 200 - 2 * 5 };
@@ -195,7 +196,7 @@ namespace ixsavo.view.home
 
         public override void paint(IGraphics g)
         {
-            isSelected = true;
+            alwaysSelected = true;
         }
 
         void handleEllipsisClick(IPortableView sender)

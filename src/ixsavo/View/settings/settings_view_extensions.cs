@@ -74,14 +74,11 @@ namespace ixsavo.view.settings
 			public TextDirection direction { set => label.TextAlignment = value == TextDirection.Left ? PTextAlignment.left : PTextAlignment.right; }
 		}
 
-		extension(APortableView view)
-		{
-			public INativeView nativeControl => view.nativeView;
-		}
-
 		extension(INativeView control)
 		{
 			public string toolTip { set { if (control is AppKit.NSView native) native.ToolTip = value; } }
+			/// <summary>The native view's layer (its NSView's, made layer-backed).</summary>
+			public CoreAnimation.CALayer layer { get { var native = (AppKit.NSView)control; native.WantsLayer = true; return native.Layer ??= new CoreAnimation.CALayer(); } }
 		}
 
 		extension(PortableButton button)

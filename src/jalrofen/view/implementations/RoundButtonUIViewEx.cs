@@ -32,6 +32,9 @@ namespace jalrofen.view
 
 		public color foreColor { set => TextColor = value; }
 
+		public void setForeground(color color) => TextColor = color;
+		public void setBackground(color color) => BackgroundColor = color;
+
 		/// <summary>Shows the icon glyph as the button's text.</summary>
 		public void setImage(string glyph) => Text = glyph;
 		public string Image { set => setImage(value); }

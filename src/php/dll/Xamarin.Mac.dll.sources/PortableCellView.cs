@@ -86,6 +86,9 @@ namespace jalrofen.view
 		public Action onClick;
 		public Action onDoubleClick;
 		public bool isselected { get { return isSelected; } set { isSelected = value; invalidate(); } }
+		/// <summary>Whether the cell draws as selected whatever its state (a design card); the view its background is.</summary>
+		protected bool alwaysSelected { get { return isSelected; } set { isSelected = value; } }
+		public PortableCellView backgroundView => this;
 
 		DateTime lastClick;
 
