@@ -34,8 +34,8 @@ namespace ixsavo.view.home
         public CardView()
         {
             text = "Create New...";
-            NormalStyle.ForegroundColor = colors.White;
-            NormalStyle.BackgroundColor = colors.DarkGray;
+            setForeground(sRGB.white);
+            setBackground(sRGB.DarkGray);
         }
 
         public override void wireEvents()

@@ -32,6 +32,8 @@ namespace ixsavo.view.home
 
         BeamAnalysisModel _model;
 
+        color beamForeground { set => beamView.ForegroundColor = value; }
+
         color beamBackground;
 
         RoundButtonUIViewEx ellipsisButton;
@@ -56,8 +58,8 @@ namespace ixsavo.view.home
 
         public DesignCardCellView()
         {
-            beamView.ForegroundColor = colors.White;
-            beamBackground = colors.Black;
+            beamForeground = beamColors.foreground;
+            beamBackground = beamColors.black;
         }
         public override void create()
         {

@@ -16,6 +16,10 @@ namespace jalrofen.view
 		/// <summary>The button's title.</summary>
 		public string text { get; set; }
 
+		/// <summary>The colours the button is drawn in (its normal style's).</summary>
+		public void setForeground(color color) => NormalStyle.ForegroundColor = color;
+		public void setBackground(color color) => NormalStyle.BackgroundColor = color;
+
 		private color? _shadowColor;
 		private bool _delayUnhighlight;
 		private Func<bool> _allowHoverHighlight;
