@@ -14,6 +14,7 @@ using ixsavo.view.beam;
 using Ixsavo.View.Common;
 using jalrofen.app.environment;
 using ixsavo.view.analytics;
+using ixsavo.view.settings;
 
 namespace ixsavo.view.home
 {
@@ -55,7 +56,7 @@ namespace ixsavo.view.home
         public override void create()
         {
             base.create();
-            persistenceService = PersistenceService.Default;
+            persistenceService = jalrofenApp.persistenceService;
             deleteFileMessageView = new DeleteFileMessageView();
 
             Action<INativeView, BeamAnalysisModel> onCardOptionsButtonClicked = (sourceView, model) =>

@@ -12,5 +12,8 @@ namespace ixsavo.view.settings
 
 		/// <summary>The user's context (units, notation, preferences) the app keeps.</summary>
 		public static jalrofen.app.user_context userContext => jalrofen.app.App.Current.mobileApp.userContext;
+
+		/// <summary>Where the designs, their sections and units are stored.</summary>
+		public static jalrofen.app.PersistenceService persistenceService => jalrofen.app.PersistenceService.Default;
 	}
 }
