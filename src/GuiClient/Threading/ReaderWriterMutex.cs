@@ -16,6 +16,18 @@ namespace jalrofen.system
             TimeOutMillisecondsPrivate = Timeout.Infinite;
         }
 
+        // How the mutex is made: whether a thread holding the lock may take it again (escalate from reading to writing).
+        internal class Configuration {
+            public readonly bool escalateWriter;
+            public Configuration(bool escalateWriter) { this.escalateWriter = escalateWriter; }
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public ReaderWriterMutex(Configuration configuration) {
+            _lock = new ReaderWriterLockSlim(configuration.escalateWriter ? LockRecursionPolicy.SupportsRecursion : LockRecursionPolicy.NoRecursion);
+            TimeOutMillisecondsPrivate = Timeout.Infinite;
+        }
+
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void read(Action a) {
             queueImplicitLockOrThrow(() => _lock.TryEnterReadLock(TimeOutMillisecondsPrivate));

@@ -23,7 +23,7 @@ namespace jalrofen.ixsavo.app
 
 		internal static void wireUpControllers(global::ixsavo.view.design.controller.BeamDesignViewController controller)
 		{
-			controller.calculationController.BeamCalculated += (SHBeamCalculationResult results) => {
+			controller.BeamCalculated += (SHBeamCalculationResult results) => {
 				var section_calc_controller = new IxsavoCalculationsController(results,null);
 				return;
 			};

@@ -4,6 +4,7 @@ using ixsavo.view.design.controller;
 using jalrofen.core.config;
 using System.Runtime.CompilerServices;
 using jalrofen.stringextensions;
+using static ixsavo.view.appearance.general;
 
 namespace ixsavo.view.design.editor
 {
@@ -62,7 +63,7 @@ namespace ixsavo.view.design.editor
 
         private PortableTextView notesTextView { set => textView = value; }
 
-        private theme theme => ThemeController.instance.currentTheme;
+        private theme theme => AppTheme;
 
         private double textboxHeight => controller.isMobileDevice || textView.hasFocus ? 80 : 0;
 

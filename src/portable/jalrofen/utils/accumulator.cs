@@ -18,7 +18,7 @@ namespace jalrofen.utils
         public int ClearingThreshold = 100;
 
         readonly jalrofen.system.ReaderWriterMutex rwMutex =
-                new jalrofen.system.ReaderWriterMutex();
+                new jalrofen.system.ReaderWriterMutex(new jalrofen.system.ReaderWriterMutex.Configuration(escalateWriter: false));
 
         public void add(string tag, double value) { }
     }

@@ -12,7 +12,7 @@ namespace ixsavo.view.components {
 			base.create();
 			tierIcon = new PortableImageView();
 			foreach (var tier in new [] { tierIcon }) {
-				addSubviews(tier);
+				addSubview(tier);
 			}
 		}
 		public override void wireEvents() {}

@@ -101,6 +101,8 @@ namespace ixsavo.view.design.controller {
             this.propagateVerticalDiagramRulerToResultsPanel = new ThrottledAction<vertical_pointer_results?>(diagramThrottleDelay);
         }
         public CalculationController calculationController;
+        // Raised after each calculation of the design (by its calculation controller).
+        public event Action<SHBeamCalculationResult> BeamCalculated { add => this.calculationController.BeamCalculated += value; remove => this.calculationController.BeamCalculated -= value; }
         public UndoHistoryController undoHistoryController;
         public KeyHandlerController keyHandlerController;
         public ResultsBroadcastController resultsBroadcastController;

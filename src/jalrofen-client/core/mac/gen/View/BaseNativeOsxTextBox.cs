@@ -237,8 +237,14 @@ namespace jalrofen.view
        public void cancelOperation(NSObject sender)
        {
            endEditing();
-           Hidden = true;
+           Hide();
        }        
+       
+       [MethodImpl(MethodImplOptions.NoInlining)]
+       public void Hide()
+       {
+           Hidden = true;
+       }
        
        [MethodImpl(MethodImplOptions.NoInlining)]
        public void endEditing()
