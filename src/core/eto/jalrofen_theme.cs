@@ -525,6 +525,8 @@ namespace jalrofen.core.config
         public color primary => accentColor;
         public color listItemBorder => list_separator;
         public color navBarBackground => uiBackgroundColor;
+        public color looseBackground => bg;
+        public color actionablesEnabled => accentColor;
 
 		// What the shape editor and its stress plots are drawn with: the panel behind them, the section's shape,
 		// the shear (blue) and bending (teal) curves, and red where a limit is passed.

@@ -24,6 +24,8 @@ namespace jalrofen.app
       set => significantFigures_v = value;
     }
 
+    public int sigFigs => significantFigures;
+
     /// <summary>A notation of <paramref name="round_to"/> significant figures.</summary>
     public number_display_formatting(int round_to) : this() {
       significantFigures_v = round_to;

@@ -50,6 +50,7 @@ namespace jalrofen.app
         /// <summary>The theme the screens are drawn in.</summary>
         public jalrofen.core.config.theme theme => global::ixsavo.view.design.ThemeController.instance.currentTheme;
         public jalrofen.core.config.theme currentTheme => theme;
+        public jalrofen.core.config.theme? user_theme => theme;
 
         /// <summary>Another product's screen breakpoints and significance thresholds (see OtherProductPanel).</summary>
         public OtherProductPanel screen => OtherProductPanel.screenOfOtherProduct;

@@ -49,6 +49,14 @@ struct unit_info
 
 	public override string ToString() => _nameId;
 
+	/// <summary>The unit's name as the settings screen shows it (its id).</summary>
+	public string name => _nameId;
+
+	public static bool operator ==(unit_info a, unit_info b) => a.Equals(b);
+	public static bool operator !=(unit_info a, unit_info b) => !a.Equals(b);
+	public override bool Equals(object obj) => base.Equals(obj);
+	public override int GetHashCode() => base.GetHashCode();
+
 	// The unit kinds the units settings screen names (UnitSettingsView), as the measurement types they stand for here;
 	// kinds this program does not measure keep their own name and match no unit.
 	public const string Length = nameof(MeasurementType.Length), Force = nameof(MeasurementType.Force), Pressure = nameof(MeasurementType.Pressure),

@@ -133,13 +133,13 @@ namespace ixsavo.view.settings
                     else if (first)
                     {
                         btn = new PortableToggleRightButton();
-                        (btn as PortableButton).text = y.Key.nameId;
+                        (btn as PortableButton).text = y.Key.name;
                         setPreferredWidth(btn, 66);
                     }
-                    else if (y.Key.Equals(_userUnits.preferredUnits[x.Key].Last().Key))
+                    else if (y.Key == _userUnits.preferredUnits[x.Key].Last().Key)
                     {
                         btn = new PortableToggleLeftButton();
-                        (btn as PortableButton).text = y.Key.nameId;
+                        (btn as PortableButton).text = y.Key.name;
                         btn.alignment = Alignment.MIDDLE_LEFT;
                         setPreferredWidth(btn, 90);
                         buttonWidth = 90;
@@ -147,7 +147,7 @@ namespace ixsavo.view.settings
                     else
                     {
                         btn = new PortableToggleMidButton();
-                        (btn as PortableButton).text = y.Key.nameId;
+                        (btn as PortableButton).text = y.Key.name;
                         setPreferredWidth(btn, 70);
                         buttonWidth = 70;
                     }

@@ -47,7 +47,7 @@ namespace ixsavo.view.materiallibrary {
             }
         }
 
-        theme theme => jalrofen.view.controls.Singleton.inst.ixsavoTheme;
+        theme theme => currentUserContext.user_theme ?? Themes.ColorSchemeDefault;
 
         public color headerBackgroundColor {
             set {
@@ -68,10 +68,10 @@ namespace ixsavo.view.materiallibrary {
         }
 
         public override void style() {
-            backgroundColor = useLooseBackground ? theme.bg : headerBackground;
-            background(colors.Black.withAlpha(0.1f));
+            backgroundColor = useLooseBackground ? theme.looseBackground : headerBackground;
+            background(color.black.withAlpha(0.1));
             child(toolbar, c => {
-                c.tintColor = theme.accentColor;
+                c.tintColor = theme.actionablesEnabled;
             });
             base.style();
         }
@@ -94,8 +94,8 @@ namespace ixsavo.view.materiallibrary {
 
         public override void LayoutSubviews() {
             safeAreaInsetForId(Target.PrinterUuid, c => c.bottom = 0);
-            var w = frame.width;
-            var h = frame.height;
+            var w = bounds.width;
+            var h = bounds.height;
             
             var width = (float)0.1 * w;
             
@@ -105,11 +105,11 @@ namespace ixsavo.view.materiallibrary {
 
             if (materialLibraryPanel != null) {
                 if (toolbar != null) {
-                    toolbar.frame = new rectangle(0, 0, w, 40);
-                    materialLibraryPanel.frame = new rectangle(((float)width / 2), toolbar.height + 20, panelWidth, (float)(h - 100));
+                    toolbar?.set_bounds(new Rect(width: w, height: 40));
+                    materialLibraryPanel.set_bounds(softKeyboarding.relative_bounds(((float)width / 2), toolbar.height + 20, panelWidth, (float)(h - 100)));
 
                 } else {
-                    materialLibraryPanel.frame = new rectangle(((float)width / 2), 20, panelWidth, (float)(h - 100));
+                    materialLibraryPanel.set_bounds(softKeyboarding.relative_bounds(((float)width / 2), 20, panelWidth, (float)(h - 100)));
 
                 }
                 materialLibraryPanel.isInSplitPanelView = isInSplitPanelView;
@@ -146,6 +146,11 @@ namespace ixsavo.view.materiallibrary {
                 style(view);
             }
         }
+
+        /// <summary>The view's bounds: its own size, at its origin.</summary>
+        new rectangle bounds => new rectangle(0, 0, frame.width, frame.height);
+
+        readonly ixsavo.view.crosssections.library.soft_keyboard_layout softKeyboarding = new ixsavo.view.crosssections.library.soft_keyboard_layout();
 
         readonly safe_area_insets safeAreaInsets = new safe_area_insets();
         /// <summary>Edits the insets the view keeps free on the target (the window's safe area).</summary>

@@ -102,7 +102,7 @@ namespace ixsavo.view.settings
 					break;
 			}
 
-			title1.stylesheet.font = Platform.Current?.IG?.FontFamily;
+			title1.stylesheet.font = PortableApplication.instance().fontManager.regularFontName;
 			title1.stylesheet.color= _theme.textColor;
 			title1.stylesheet.size = _theme.bodyFontPixels;
 			title1.textContent = "Number Format";
@@ -120,10 +120,10 @@ namespace ixsavo.view.settings
 			switch (notation.type)
 			{
 				case NotationTypes.engineering:
-					title2.textContent = $"Engineering format, {numberFormatter.significantFigures} sigfigs, '{numberFormatter.format(exampleNumber)}'";
+					title2.textContent = $"Engineering format, {numberFormatter.sigFigs} sigfigs, '{numberFormatter.format(exampleNumber)}'";
 					break;
 				case NotationTypes.scientific:
-					title2.textContent = $"Scientific format, {numberFormatter.significantFigures} sigfigs, '{numberFormatter.format(exampleNumber)}'";
+					title2.textContent = $"Scientific format, {numberFormatter.sigFigs} sigfigs, '{numberFormatter.format(exampleNumber)}'";
 					break;
 			}
 			refreshFooterMeasure();

@@ -11,6 +11,7 @@ namespace jalrofen.drawing
 		{
 			public static color transparent => new color(0, 0, 0, 0);
 			public static color white => colors.White;
+			public static color black => colors.Black;
 			public static color white25 => shade(colors.White, .25);
 			public static color white90 => shade(colors.White, .90);
 			public static color red => colors.Red;
@@ -34,6 +35,7 @@ namespace jalrofen.drawing
 		extension(color c)
 		{
 			public color withAlpha(float alpha) => new color((int)Math.Round(alpha * 0xFF), c.R, c.G, c.B);
+			public color withAlpha(double alpha) => c.withAlpha((float)alpha);
 
 			double luminance => .299 * c.R + .587 * c.G + .114 * c.B;
 
