@@ -95,6 +95,9 @@ namespace ixsavo.view.beam {
 		public Func<double, string> format = v => new jalrofen.app.user_context().numberDisplayNotation.format(v);
 		/// <summary>Whether the numpad is editing this label.</summary>
 		public bool hasFocus { get; set; }
+		Label focusedLabel;
+		/// <summary>The label the numpad is editing through this controller (null: none); the controller has the focus while there is one.</summary>
+		public Label FocusedLabel { get => focusedLabel; set { focusedLabel = value; hasFocus = value != null; } }
 		NumpadState editState;
 		/// <summary>The label's value as the numpad edits it: read from the model when first asked for, then what the numpad gives it.</summary>
 		public NumpadState value { get => editState ??= readFromModel()?.Clone(); set => editState = value; }

@@ -32,6 +32,8 @@ namespace ixsavo.view.beam
 		
 		
 		public bool cursorDisplayState = false;
+		/// <summary>Whether the label shows the numpad's cursor.</summary>
+		public bool focused { set => cursorDisplayState = value; }
 
 		public Vector maxSize = null;
 		public bool isClickable = false;

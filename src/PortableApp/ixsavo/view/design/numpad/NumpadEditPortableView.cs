@@ -51,7 +51,7 @@ namespace ixsavo.view.design.numpad {
 			get { return focusedLabel; }
 			set {
 				focusedLabel = value;
-				labelBinding.hasFocus = value != null;
+				labelBinding.FocusedLabel = value;
 		} }
 
 		private static double paddingAtBottomOfScreen { get; }
@@ -333,7 +333,7 @@ namespace ixsavo.view.design.numpad {
 
 		protected void unsetFocusedLabel() {
 			if(FocusedLabel != null) {
-				FocusedLabel.cursorDisplayState = false;
+				FocusedLabel.focused = false;
 				FocusedLabel = null;
 			}
 		}
@@ -355,7 +355,7 @@ namespace ixsavo.view.design.numpad {
 		}
 
 		protected void updateViewStateFromModelState(bool clearPicker = true, bool preferCurrentViewState = false, bool animated = true) {
-			if( FocusedLabel == null )
+			if( labelBinding.FocusedLabel == null )
 				return;
 
 			ModelState = labelBinding.value;
@@ -452,7 +452,7 @@ namespace ixsavo.view.design.numpad {
 		/// Apply change from the view state to the model
 		/// </summary>
 		protected void updateModelUsingViewState() {
-			var obj = FocusedLabel;
+			var obj = labelBinding.FocusedLabel;
 			if( obj == null )
 				return;
 
