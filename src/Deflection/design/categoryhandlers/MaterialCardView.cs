@@ -146,13 +146,13 @@ namespace ixsavo.view.design.materialcard
         public override void paint(IGraphics g)
         {
             base.paint(g);
-            var separatorColor = theme.enabledColors().PuckColor.withAlpha(0.16f);
+            var separatorColor = theme.enabledColors().PuckColor.colorWithAlpha(0.16);
 
             // Separator lines
             var width = (frame.B.x - frame.A.x) * 0.6;
             for (var i = 0; i < (displayStrengthRows ? 10 : 4); i++)
             {
-                var separatorLine = new rectangle(16, 24 + i * rowHeight + rowHeight, width, 1);
+                var separatorLine = Rectangle.makeWithCoords(16, 24 + i * rowHeight + rowHeight, width, 1);
                 g.fillRect(separatorLine, separatorColor);
             }
         }

@@ -36,6 +36,7 @@ namespace jalrofen.drawing
 		{
 			public color withAlpha(float alpha) => new color((int)Math.Round(alpha * 0xFF), c.R, c.G, c.B);
 			public color withAlpha(double alpha) => c.withAlpha((float)alpha);
+			public color colorWithAlpha(double alpha) => c.withAlpha((float)alpha);
 
 			double luminance => .299 * c.R + .587 * c.G + .114 * c.B;
 
