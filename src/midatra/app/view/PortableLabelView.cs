@@ -62,6 +62,11 @@ namespace jalrofen.view
     		}
     	}
 
+		public PortableLabelView() { }
+
+		/// <summary>A label for a view's native container (the library's cells): it is placed there when the view adds it.</summary>
+		public PortableLabelView(INativeView container) { }
+
 		// The text and font as the library's cells set them.
 		public string text { set { Text = value; } }
 		public Font font { set { Font = value; } }

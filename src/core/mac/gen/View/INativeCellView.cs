@@ -14,5 +14,7 @@ namespace jalrofen.view
         Font font { set; }
         Font detailFont { set; }
         bool adjustsFontSizeToFitWidth { set; }
+        /// <summary>The native view that holds the given view's children: the cell's own.</summary>
+        INativeView GetContainerFor(IPortableView view) => this;
     }
 }

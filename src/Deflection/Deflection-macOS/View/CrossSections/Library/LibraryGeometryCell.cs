@@ -88,9 +88,9 @@ namespace ixsavo.view.crosssections.library
             contentView.style.borderWidth = 1;
             contentView.style.borderColor = theme.listItemBorder;
 
-            leftLabel = new PortableLabelView();
-            bottomLeftLabel = new PortableLabelView();
-            rightLabel1 = new PortableLabelView();
+            leftLabel = new PortableLabelView(this.nsView.GetContainerFor(this));
+            bottomLeftLabel = new PortableLabelView(this.nsView.GetContainerFor(this));
+            rightLabel1 = new PortableLabelView(this.nsView.GetContainerFor(this));
 
             leftLabel.font = Deflection.Scheme.SmallBoldLabelFont;
             bottomLeftLabel.font = Deflection.Scheme.StandardItalicLabelFont;
@@ -172,6 +172,9 @@ namespace ixsavo.view.crosssections.library
             public double borderWidth { set { var s = cell.PrimaryStyle; s.Border = new Pen { Color = s.Border?.Color ?? colors.Black, Width = value }; cell.PrimaryStyle = s; } }
             public color borderColor { set { var s = cell.PrimaryStyle; s.Border = new Pen { Color = value, Width = s.Border?.Width ?? 1 }; cell.PrimaryStyle = s; } }
         }
+
+        /// <summary>The cell's native view, made first when it has none yet.</summary>
+        INativeCellView nsView { get { nativeInit(() => { }); return nativeView; } }
 
         /// <summary>Adds a child view, making the cell's native view first when it has none yet.</summary>
         void addSubview(IPortableView view)
