@@ -11,6 +11,7 @@ using jalrofen.nat;
 using ixsavo.model.design;
 using ixsavo.view.beam;
 using static ixsavo.view.home.BeamerViewDefn;
+using Point = jalrofen.drawing.point;
 
 namespace ixsavo.view.home
 {
@@ -54,24 +55,30 @@ namespace ixsavo.view.home
 
         public override void paint(IGraphics g)
         {
-            double boundsWidth = frame.width;
+            double boundsWidth = bounds[width];
             double horzMargin = boundsWidth * 0.15;
 
             double r = 12;
-            point innerRectLeftTop = new point(horzMargin, titleBarHeight + horzMargin);
-            point innerRectRightBottom = new point(boundsWidth - horzMargin, frame.height - horzMargin);
-            g.DrawLine(new Pen(new color(1, 1, 1, 0.3f), 1), 0, 0, boundsWidth, 0);
-            g.FillRectangle(new SolidBrush(new color(1, 1, 1, 0.25f)), 0, 0, boundsWidth, titleBarHeight);
-            g.DrawString(text, NormalStyle.Font ?? new Font("", 13), new SolidBrush(NormalStyle.ForegroundColor ?? colors.White), boundsWidth / 2, r, HorizontalAlignment.Center, VerticalAlignment.Above);
-            g.FillRoundedRectangle(new SolidBrush(new color(1, 1, 1, 0.1f)),
-                innerRectLeftTop.x, innerRectLeftTop.y, innerRectRightBottom.x - innerRectLeftTop.x, innerRectRightBottom.y - innerRectLeftTop.y, r);
-            var pen = new Pen(new color(1, 1, 1, 0.2f), 1);
-            pen = new Pen(NormalStyle.ForegroundColor ?? colors.White, 1);
-            pen.Width = 2;
-            g.DrawRoundedRectangle(pen, innerRectLeftTop.x, innerRectLeftTop.y, innerRectRightBottom.x - innerRectLeftTop.x, innerRectRightBottom.y - innerRectLeftTop.y, r);
-            g.DrawLine(pen, boundsWidth / 2, innerRectLeftTop.y + r, boundsWidth / 2, innerRectRightBottom.y - r);
-            g.DrawLine(pen, innerRectLeftTop.x + r, frame.height / 2, innerRectRightBottom.x - r, frame.height / 2);
+            Point innerRectLeftTop = new Point(horzMargin, titleBarHeight + horzMargin);
+            Point innerRectRightBottom = new Point(boundsWidth - horzMargin, bounds[height] - horzMargin);
+            g.drawLine(new sRGB(1, 1, 1, 0.3f), new Point(0, 0), new Point(boundsWidth, 0));
+            g.fillRect_Rgb(new sRGB(1, 1, 1, 0.25f), new Point(0, 0), new Point(boundsWidth, titleBarHeight))
+            .setColor(foregroundColor).drawChars(text, new num(boundsWidth / 2), new num(r), new AlignmentInfo(KnuthAlignment.Top));
+            g.setColor(new sRGB(1, 1, 1, 0.1f))
+           .fillRoundRect(innerRectLeftTop, innerRectRightBottom, new Point(r, r))
+           .setColor(new sRGB(1, 1, 1, 0.2f))
+           .setColor(foregroundColor)
+           .setStroke(2)
+           .drawRoundRect(innerRectLeftTop, innerRectRightBottom, new Point(r, r))
+           .drawLine(new Point(boundsWidth / 2, innerRectLeftTop.y + r), new Point(boundsWidth / 2, innerRectRightBottom.y - r))
+           .drawLine(new Point(innerRectLeftTop.x + r, bounds[height] / 2), new Point(innerRectRightBottom.x - r, bounds[height] / 2));
         }
+
+        // The card's bounds are {x, y, width, height}.
+        const int width = 2, height = 3;
+
+        // The colour the card's title and outline are drawn in.
+        color foregroundColor => NormalStyle.ForegroundColor ?? colors.White;
 
         public void setDesignModel(Func<BeamAnalysisModel> modelFactory)
         {

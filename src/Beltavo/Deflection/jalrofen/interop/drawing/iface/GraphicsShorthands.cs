@@ -16,6 +16,7 @@ namespace jalrofen.drawing {
             public GraphicsPath circle;
             public Pen circlePen;
             public color fillColor;
+            public double stroke = 1;
         }
         static readonly ConditionalWeakTable<IGraphics, icon_state> iconStates = new ConditionalWeakTable<IGraphics, icon_state>();
         static icon_state state(IGraphics g) => iconStates.GetOrCreateValue(g);
@@ -93,9 +94,19 @@ namespace jalrofen.drawing {
         // Stored with saveState, the graphics has no clip or transform of the view's to undo: both leave it as it is.
         public static void resetClip(this IGraphics g) { }
         public static void resetToContextState(this IGraphics g) { }
-        public static void setColor(this IGraphics g, color color) => state(g).fillColor = color;
+        public static IGraphics setColor(this IGraphics g, color color) { state(g).fillColor = color; return g; }
         public static void fillRect(this IGraphics g, rectangle rect) => g.fillRect(rect, state(g).fillColor);
         public static rectangle getBounds(this IGraphics g) => g.getClipBounds();
+
+        // The home screen's new-design card: a line or rectangle in a colour; text, rounded rectangles and lines in the colour set,
+        // outlines and lines at the width setStroke sets.
+        public static void drawLine(this IGraphics g, color color, point a, point b) => g.DrawLine(new Pen(color, 1), a.x, a.y, b.x, b.y);
+        public static IGraphics fillRect_Rgb(this IGraphics g, color color, point a, point b) { g.FillRectangle(new SolidBrush(color), a.x, a.y, b.x - a.x, b.y - a.y); return g; }
+        public static void drawChars(this IGraphics g, string text, num x, num y, AlignmentInfo alignment) => g.DrawString(text, new Font("", 13), new SolidBrush(state(g).fillColor), x, y, alignment.horizontalAlignment, alignment.verticalAlignment);
+        public static IGraphics setStroke(this IGraphics g, double width) { state(g).stroke = width; return g; }
+        public static IGraphics fillRoundRect(this IGraphics g, point a, point b, point corner) { g.FillRoundedRectangle(new SolidBrush(state(g).fillColor), a.x, a.y, b.x - a.x, b.y - a.y, corner.x); return g; }
+        public static IGraphics drawRoundRect(this IGraphics g, point a, point b, point corner) { var s = state(g); g.DrawRoundedRectangle(new Pen(s.fillColor, s.stroke), a.x, a.y, b.x - a.x, b.y - a.y, corner.x); return g; }
+        public static IGraphics drawLine(this IGraphics g, point a, point b) { var s = state(g); g.DrawLine(new Pen(s.fillColor, s.stroke), a.x, a.y, b.x, b.y); return g; }
 
         public static void fillRect(this IGraphics g, Vector topLeft, Vector size, Brush brush) => g.FillRectangle(brush, topLeft.x, topLeft.y, size.x, size.y);
         public static void fillRect(this IGraphics g, rectangle rect, color color) => g.FillRectangle(new SolidBrush(color), rect.X, rect.Y, rect.B.x - rect.A.x, rect.B.y - rect.A.y);
