@@ -14,7 +14,6 @@ using ixsavo.view.beam;
 using Ixsavo.View.Common;
 using jalrofen.app.environment;
 using ixsavo.view.analytics;
-using ixsavo.view.settings;
 
 namespace ixsavo.view.home
 {

@@ -14,7 +14,6 @@ using YamlDotNet.Serialization;
 using jalrofen.core;
 using ixsavo.view.design.controller;
 using jalrofen.nat;
-using ixsavo.view.settings;
 
 namespace ixsavo.view.results
 {

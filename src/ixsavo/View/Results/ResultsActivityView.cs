@@ -17,7 +17,6 @@ using ixsavo.view.design.numpad;
 using ixsavo.view.design;
 using ixsavo.view.beam;
 using Ixsavo.View.Common;
-using ixsavo.view.settings;
 
 namespace ixsavo.view.results
 {

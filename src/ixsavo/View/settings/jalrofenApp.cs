@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text.RegularExpressions;
 
-namespace ixsavo.view.settings
+namespace jalrofen.app
 {
 	/// <summary>On the Mac the settings are a screen of the main window, never a dialog.</summary>
 	static class jalrofenApp
@@ -11,9 +11,9 @@ namespace ixsavo.view.settings
 		public static bool IsDialog => false;
 
 		/// <summary>The user's context (units, notation, preferences) the app keeps.</summary>
-		public static jalrofen.app.user_context userContext => jalrofen.app.App.Current.mobileApp.userContext;
+		public static user_context userContext => App.Current.mobileApp.userContext;
 
 		/// <summary>Where the designs, their sections and units are stored.</summary>
-		public static jalrofen.app.PersistenceService persistenceService => jalrofen.app.PersistenceService.Default;
+		public static PersistenceService persistenceService => PersistenceService.Default;
 	}
 }
