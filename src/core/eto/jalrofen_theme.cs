@@ -527,6 +527,11 @@ namespace jalrofen.core.config
         public color navBarBackground => uiBackgroundColor;
         public color looseBackground => bg;
         public color actionablesEnabled => accentColor;
+        // The material list's cells: the selected cell's background (the active one) and the others' (the panel's).
+        public theme @base => this;
+        public theme content => this;
+        public color unit_active => bgActive;
+        public color panel => bg;
 
 		// What the shape editor and its stress plots are drawn with: the panel behind them, the section's shape,
 		// the shear (blue) and bending (teal) curves, and red where a limit is passed.

@@ -93,9 +93,9 @@ namespace ixsavo.view.materiallibrary {
 
         public override void style() {
             if (isSelected) {
-                backgroundColor = theme.bgActive;
+                backgroundColor = theme.@base.unit_active;
             } else {
-                backgroundColor = theme.bg;
+                backgroundColor = theme.content.panel;
             }
         }
     }
