@@ -23,6 +23,8 @@ struct unit_info
 
 	[JsonIgnore][YamlIgnore] public MeasurementType? measurementType => this.data?.measurementType;
 
+	[JsonIgnore][YamlIgnore] public UnitSystem system => this.data?.Family switch { UnitFamily.Metric => UnitSystem.Metric, UnitFamily.Imperial => UnitSystem.Imperial, _ => UnitSystem.none };
+
 	[JsonIgnore][YamlIgnore] public MeasurementType? measurementTypeHint;
 
 	[Obsolete]

@@ -347,9 +347,9 @@ namespace ixsavo.view.design.numpad {
 
 		private void applyStylesToUnitButtons() {
 			foreach( var unitButton in unitButtons ) {
-				unitButton.style = unitButton.unitInfo.data?.Family == null ?
+				unitButton.style = unitButton.unitInfo.system == UnitSystem.none ?
 					null : styles.NumpadIconButtonStyle;
-				unitButton.highlightStyle = unitButton.unitInfo.data?.Family == null ?
+				unitButton.highlightStyle = unitButton.unitInfo.system == UnitSystem.none ?
 					null : styles.NumpadIconHighlightedButtonStyle;
 			}
 		}
