@@ -96,6 +96,7 @@ namespace jalrofen.app
         }
 
         // The design the editor opens next (null: a blank one).
+        public BeamAnalysisModel designStateSnapshotModel => s_designStateSnapshotModel;
         public void setDesignStateSnapshotModel(BeamAnalysisModel model)
         {
             s_designStateSnapshotModel = model;

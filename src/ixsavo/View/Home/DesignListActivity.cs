@@ -160,7 +160,7 @@ namespace ixsavo.view.home
                 if (maybeMat?.hasOption ?? false) { _userContext.setEditModelMaterialName(maybeMat.option.reference?.id); }
                 model.saveIfCustom(_userContext);
                 view.onUpdateViewModel();
-                view.openEditViewForModel(model.modelId);
+                jalrofenApp.instance().nextActivity = new ProtoFileActivity();
             };
         }
     }
