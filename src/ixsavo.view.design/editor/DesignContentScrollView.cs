@@ -677,6 +677,16 @@ namespace ixsavo.view.design.editor
         /// </summary>
         public DesignContentScrollView contentContainer => this;
 
+        /// <summary>
+        ///     The content view (the home preview's calls): the scroll view itself.
+        /// </summary>
+        public DesignContentScrollView contentView => this;
+
+        /// <summary>
+        ///     The left plot area, that shows the plot chosen (showPlotType): the scroll view itself.
+        /// </summary>
+        public DesignContentScrollView leftPlotArea => this;
+
         public void addSubview(IPortableView view) => addSubviews(view);
 
         public void addRange(List<IPortableView> views) => addSubviews(views.ToArray());

@@ -355,7 +355,7 @@ namespace ixsavo.view.beam {
 					
 					var size = stylesheet_.loadFolloWMarkerWidth;
 					var _ = trimmedLoadLocationLeft + new Vector (point.x, 0);
-					g.fillRect (new rectangle (_ + new Vector (-(size / 2), -w), new Vector (size, w)), ForegroundColor);
+					new rectangle (_ + new Vector (-(size / 2), -w), size, w).draw_(g, ForegroundColor);
 				} else {
 					g.line (PLine.make (new Vector (location.x, screenLoadHeight_ + 1), trimmedLoadLocationLeft + new Vector (point.x, 0)), stylesheet_.indicatorLineColor);
 				}

@@ -58,14 +58,14 @@ namespace ixsavo.view.home
 
         public override void wireEvents()
         {
-            contentScrollView.displayNodeLoadPlot();
+            contentScrollView.contentView.displayNodeLoadPlot();
 
             leftButton.onClick += (_) =>
             {
-                contentScrollView.showPlotType(PlotType.deflection);
+                contentScrollView.contentView.leftPlotArea.showPlotType(PlotType.deflection);
                 releaseFocus();
 
-                contentScrollView.LayoutSubviews();
+                contentScrollView.contentView.LayoutSubviews();
 
                 // Important: needed to register correct subview click positions
                 relayout();
@@ -73,10 +73,10 @@ namespace ixsavo.view.home
 
             rightButton.onClick += (_) =>
             {
-                contentScrollView.showPlotType(PlotType.sensitivity);
+                contentScrollView.contentView.leftPlotArea.showPlotType(PlotType.sensitivity);
                 releaseFocus();
 
-                contentScrollView.LayoutSubviews();
+                contentScrollView.contentView.LayoutSubviews();
 
                 // Important: needed to register correct subview click positions
                 relayout();
@@ -105,7 +105,7 @@ namespace ixsavo.view.home
                 leftButton.Frame = bottomLeftRect;
                 rightButton.Frame = bottomRightRect;
 
-                contentScrollView.LayoutSubviews();
+                contentScrollView.contentView.LayoutSubviews();
             });
         }
 
@@ -133,7 +133,7 @@ namespace ixsavo.view.home
 
         private void handleFocusAcquired(FocusableView sender)
         {
-            contentScrollView.releaseControlsExcept(sender);
+            contentScrollView.contentView.releaseControlsExcept(sender);
             enablePlotButtons();
             LayoutSubviews();
         }
@@ -159,7 +159,7 @@ namespace ixsavo.view.home
 
         private void onLimitsChanged(limits_model _)
         {
-            contentScrollView.LayoutSubviews();
+            contentScrollView.contentView.LayoutSubviews();
 
             contentScrollView.LayoutSubviews();
         }

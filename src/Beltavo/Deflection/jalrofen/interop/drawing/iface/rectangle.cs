@@ -313,6 +313,9 @@ namespace jalrofen.drawing
         public double get_x2() => X + Width;
         public double get_y2() => Y + Height;
 
+        // Fills the rectangle in the given colour.
+        public void draw_(IGraphics g, color color) => g.fillRect(this, color);
+
         public rectangle translate_by_offset(Vector offset) => new rectangle(X + offset.x, Y + offset.y, Width, Height);
         public bool contains(double x, double y) => X <= x && x <= X + Width && Y <= y && y <= Y + Height;
         public bool intersectsWith(rectangle other) => X < other.X + other.Width && other.X < X + Width && Y < other.Y + other.Height && other.Y < Y + Height;
