@@ -37,8 +37,8 @@ namespace Ixsavo.Tests
             Assert.True(Math.Abs(turned.value(shape_property_key.rX.getDescriptor()).Value - binding.value(shape_property_key.rY.getDescriptor()).Value) < 1e-9);
         }
 
-        [Fact]
-        public void ALibraryPickShowsItsPropertiesInTheSummaryInTheUsersUnits()
+        /// <summary>The section library's summary rows, the section picked there from a design's section card, from the program's start.</summary>
+        internal static PropertyView[] summaryRowsOf(string designation, string category = SectionTypes.i_beam)
         {
             var home = TestProgram.newHome();
             TestProgram.start(home);
@@ -50,16 +50,32 @@ namespace Ixsavo.Tests
             var screen = (DesignView)((INativeView)navigation.currentChild.View).portableView;
             screen.contentScrollView.subviews.OfType<ixsavo.view.design.geometrycard.GeometryCardView>().Single().subviews.OfType<RoundButtonUIViewEx>().Single().trigger();
             var library = (ixsavo.view.geometrylibrary.SelectCrossSectionPanel)((INativeView)navigation.currentChild.View).portableView;
+            library.subviews.OfType<PortableCellView>().ElementAt(Array.IndexOf(SectionTypes.values, category)).trigger(); // its category's tab
             var list = library.subviews.OfType<GeometryListView>().Single();
             var cells = (System.Collections.IDictionary)typeof(GeometryListView).GetField("cells", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(list);
-            var w12 = cells.Keys.Cast<beamer.crosssection.info.ShapeInfo>().Single(x => x.designationFPS == "W12X26");
-            ((PortableCellView)cells[w12]).trigger();
-            var rows = library.shapeSummaryView.propertiesView.subviews.OfType<PropertyView>().ToLookup(r => r.descriptionSummary.descriptor.descriptor, r => r.descriptionSummary.text);
+            ((PortableCellView)cells[cells.Keys.Cast<beamer.crosssection.info.ShapeInfo>().Single(x => x.designationFPS == designation)]).trigger();
+            return library.shapeSummaryView.propertiesView.subviews.OfType<PropertyView>().ToArray();
+        }
+
+        [Fact]
+        public void ALibraryPickShowsItsPropertiesInTheSummaryInTheUsersUnits()
+        {
+            var rows = summaryRowsOf("W12X26").ToLookup(r => r.descriptionSummary.descriptor.descriptor, r => r.descriptionSummary.text);
             // Each row shows the value the section's binding computes, in the user's units and the notation the settings set.
             var user = new jalrofen.app.user_context();
-            var binding = new CrossSectionModelBinding(w12, null, false, 0);
+            var binding = new CrossSectionModelBinding(SectionSearchService.instance.search("W12X26").Single(), null, false, 0);
             foreach (var k in new[] { shape_property_key.rX, shape_property_key.S1, shape_property_key.Z1, shape_property_key.Z3 })
                 Assert.Equal(user.units.format(binding.value(k.getDescriptor()).Value, k.getDescriptor().type, user.numberDisplayNotation, false), Assert.Single(rows[k].Distinct()));
+        }
+
+        [Fact]
+        public void ASummaryRowDrawsItsNameAndValue()
+        {
+            var rx = summaryRowsOf("W14X22").First(r => r.descriptionSummary.name == "rx");
+            var g = new jalrofen.drawing.svg.SvgGraphics(rx.frame.width, rx.frame.height);
+            rx.paint(g);
+            Assert.Contains("font-weight=\"bold\"", Assert.Single(g.ToString().Split("<text").Where(t => t.Contains(">rx<"))));
+            Assert.Contains(">" + rx.descriptionSummary.text + "<", g.ToString());
         }
     }
 }

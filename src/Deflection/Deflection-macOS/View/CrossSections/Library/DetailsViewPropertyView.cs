@@ -60,6 +60,7 @@ namespace ixsavo.view.crosssections.library
 
         protected override void drawForegroundHandler(jalrofen.drawing.IGraphics g)
         {
+            base.drawForegroundHandler(g);
             const double kBarWidth = 4;
 
             if (StyleAsClickable)

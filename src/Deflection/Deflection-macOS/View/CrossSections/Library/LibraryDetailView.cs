@@ -97,6 +97,10 @@ namespace ixsavo.view.crosssections.library
 
         protected override void drawForegroundHandler(jalrofen.drawing.IGraphics g)
         {
+            // the name above the row's middle, the value below it; left, centred or right between the paddings
+            var x = left + (frame.Width - left - right) * (int)alignment / 2;
+            g.DrawString(caption, TitleFont, new SolidBrush(colors.Black), x, frame.Height / 2, alignment, VerticalAlignment.Below);
+            g.DrawString(subCaption, SubtitleFont, new SolidBrush(colors.Black), x, frame.Height / 2, alignment, VerticalAlignment.Above);
         }
 
         double left, right, drawAlpha;
