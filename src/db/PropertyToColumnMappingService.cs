@@ -46,6 +46,7 @@ namespace beamer.db {
 				values(shape_property_key.plastic_section_modulus_yy, VolumeUnits.Inch, shape_db_column.us_Zy),
 				values(shape_property_key.elastic_section_modulus_yy, VolumeUnits.Inch, shape_db_column.us_Sy),
 				values(shape_property_key.radius_of_gyration_yy, LengthUnits.Inch, shape_db_column.us_ry),
+				values(shape_property_key.radius_of_gyration_zz, LengthUnits.Inch, shape_db_column.us_rz),
 			});
 			buildReverseIndex();
 		}

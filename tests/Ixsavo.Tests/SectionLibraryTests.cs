@@ -83,6 +83,14 @@ namespace Ixsavo.Tests
         }
 
         [Fact]
+        public void AnAnglesSummaryShowsRzAboutItsMinorPrincipalAxis()
+        {
+            var rz = ShapeSummaryTests.summaryRowsOf("L6X4X1/2", beamer.model.db.SectionTypes.angle).First(r => r.descriptionSummary.name == "rz");
+            var user = new jalrofen.app.user_context();
+            Assert.Equal(user.units.format(0.8697 * IN, jalrofen.numerics.MeasurementType.Length, user.numberDisplayNotation, false), rz.descriptionSummary.text);
+        }
+
+        [Fact]
         public void TheParserReadsEachHeaderColumnOnceAndSkipsOtherProducts()
         {
             var lines = new Queue<string>(new[] {
