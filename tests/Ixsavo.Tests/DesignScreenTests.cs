@@ -123,6 +123,9 @@ namespace Ixsavo.Tests
             Assert.True(controller.sectionStresses.moment.isHidden);
             Assert.True(controller.sectionStresses.deflection.frame.height > 0 && controller.sectionStresses.deflection.frame.width > 0); // the page has the panel's room
             Assert.Equal(2, pageOf(controller.sectionStresses.deflection).ranges.Length);
+            AppKit.NSApplication.SharedApplication.KeyWindow.ContentView.LayoutSubtreeIfNeeded(); // the page lays its diagrams out
+            var area = controller.sectionStresses.deflection.subviews.OfType<DesignDiagramsView>().Single().diagramArea;
+            Assert.True(area.x >= 0 && area.width > 0 && area.x + area.width <= controller.sectionStresses.deflection.frame.width); // within the page
         }
 
         [Fact]

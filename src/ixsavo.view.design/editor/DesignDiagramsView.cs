@@ -163,7 +163,8 @@ namespace ixsavo.view.design.editor
 		public System.Action<NativeInterface.Bridge.gesture.gesture_pinch> onSinglePinch { get; set; }
 		public double leftMarginWidth { get; set; }
 		public double rightMarginWidth { get; set; }
-		public rectangle diagramArea => new rectangle(leftMarginWidth, 0, System.Math.Max(0, frame.width - leftMarginWidth - rightMarginWidth), frame.height);
+		/// <summary>Where the diagrams are drawn on their page: the view's place there (the margins are the page's room left and right of it).</summary>
+		public rectangle diagramArea => frame;
 		public jalrofen.config.LightweightUserUnitsFacade userUnits { get; private set; }
 		public void setUserUnits(jalrofen.config.LightweightUserUnitsFacade units) { userUnits = units; invalidate(); }
 		public readonly System.Collections.Generic.List<IPortableView> topPlots = new(), bottomPlots = new();

@@ -6,8 +6,8 @@ namespace ixsavo.view.design
 	/// <summary>Slices of a rectangle, as a page lays its toolbar and diagrams out: a strip along an edge, a centered band.</summary>
 	static class RectangleSlices
 	{
-		public static rectangle leftEdge(this rectangle r, double w) => new rectangle(r.x, r.y, w, r.height);
-		public static rectangle rightEdge(this rectangle r, double w) => new rectangle(r.x + r.width - w, r.y, w, r.height);
+		public static rectangle leftEdge(this rectangle r, double w) => new rectangle(r.x, r.y, System.Math.Min(w, r.width), r.height);
+		public static rectangle rightEdge(this rectangle r, double w) => new rectangle(r.x + r.width - System.Math.Min(w, r.width), r.y, System.Math.Min(w, r.width), r.height);
 		public static rectangle topEdge(this rectangle r, double h) => new rectangle(r.x, r.y, r.width, h);
 		public static rectangle bottomEdge(this rectangle r, double h) => new rectangle(r.x, r.y + r.height - h, r.width, h);
 		/// <summary>The band <paramref name="h"/> tall centered vertically in the rectangle.</summary>
