@@ -129,6 +129,21 @@ namespace Ixsavo.Tests
         }
 
         [Fact]
+        public void AResultsPageOpenedFromItsCardDrawsItsDiagramAndTitle()
+        {
+            var (screen, controller) = openedAtMidSpan();
+            controller.momentDiagram.TouchesEnded(new jalrofen.view.touch_args { location = new jalrofen.vectors.Vector(20, 20) });
+            AppKit.NSApplication.SharedApplication.KeyWindow.ContentView.LayoutSubtreeIfNeeded();
+            var page = controller.sectionStresses.moment;
+            var g = new jalrofen.drawing.svg.SvgGraphics(page.frame.width, page.frame.height);
+            page.paint(g);
+            Assert.Contains(">bending moment<", g.ToString()); // the title
+            Assert.Contains("L185 44\" style", g.ToString()); // the curve up to PL/4 at mid-span, the top of the area (x 66..304)
+            Assert.Contains(">1.50e4 N.m<", g.ToString()); // its label
+            Assert.Contains("M185 44L185 752", g.ToString()); // the pointer's line at mid-span
+        }
+
+        [Fact]
         public void OpeningAStoredDesignShowsItsResultsOnTheDiagrams()
         {
             TestProgram.start(TestProgram.newHome());

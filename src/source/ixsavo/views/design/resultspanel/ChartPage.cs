@@ -97,6 +97,30 @@ namespace ixsavo.view.design.resultspanel
         {
         }
 
+        /// <summary>Paints the page, then its diagram in the diagrams' area: each range's curve and the label of its largest value, the limit's label, the pointer's line.</summary>
+        public override void paint(IGraphics g)
+        {
+            base.paint(g);
+            var a = diagramsView.diagramArea;
+            var s = diagram.scale > 0 ? a.height / 2 / diagram.scale : 0;
+            Func<double, double> y = v => a.y + a.height / 2 - v * s;
+            var pen = new Pen(theme.GraphAxisColor, 1);
+            var font = new Font("", 11);
+            g.DrawLine(pen, a.x, y(0), a.maxx, y(0));
+            for (var i = 0; i < diagram.ranges.Length; i++)
+            {
+                var r = diagram.ranges[i];
+                var curve = new GraphicsPath();
+                curve.AddLines(r.x.Select((x, j) => new point(coord_transform(x), y(r.y[j]))).ToArray());
+                g.DrawPath(new Pen(theme.accentColor, 2), curve);
+                var k = Array.IndexOf(r.y, r.y.OrderByDescending(Math.Abs).First());
+                g.DrawString(diagram.labels[i], font, new SolidBrush(theme.TextColor), coord_transform(r.x[k]), y(r.y[k]), HorizontalAlignment.Center, r.y[k] < 0 ? VerticalAlignment.Below : VerticalAlignment.Above);
+            }
+            if (diagram.limitLabel != null) g.DrawString(diagram.limitLabel, font, new SolidBrush(theme.TextColor), a.maxx, a.y, HorizontalAlignment.Right, VerticalAlignment.Above);
+            var (l, rt) = diagram.extent;
+            if (pointer?.x is double px && px >= l && px <= rt) g.DrawLine(pen, coord_transform(px), a.y, coord_transform(px), a.y + a.height);
+        }
+
         public override void LayoutSubviews()
         {
             topToolbar.layout(bounds.leftEdge(bounds.w).topEdge(44));
@@ -104,6 +128,7 @@ namespace ixsavo.view.design.resultspanel
             diagramsView.leftMarginWidth = diagramsView.diagramArea.x;
             diagramsView.rightMarginWidth = bounds.w - diagramsView.diagramArea.maxx;
             diagramsView.LayoutSubviews();
+            base.LayoutSubviews();
         }
 
         protected ChartPage()
