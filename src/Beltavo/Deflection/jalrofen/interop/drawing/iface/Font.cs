@@ -27,15 +27,9 @@ namespace jalrofen.drawing {
             this.fontStyle = FontStyle.Regular;
         }
 
-        static readonly System.Collections.Generic.Dictionary<(string, double, bool), Font> cached = new System.Collections.Generic.Dictionary<(string, double, bool), Font>();
-
-        /// <summary>The font of this family and size, bold or regular, made once.</summary>
+        /// <summary>The font of this family and size, bold or regular.</summary>
         public static Font Cached(string fontfamily, double size, bool bold) {
-            lock (cached) {
-                if (!cached.TryGetValue((fontfamily, size, bold), out var font))
-                    cached[(fontfamily, size, bold)] = font = new Font(fontfamily, size, bold ? FontStyle.Bold : FontStyle.Regular, null);
-                return font;
-            }
+            return new Font(fontfamily, size, bold ? FontStyle.Bold : FontStyle.Regular, null);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
