@@ -8,6 +8,7 @@ using ixsavo.osx.view;
 using ixsavo.view.design;
 using ixsavo.view.design.controller;
 using ixsavo.view.design.editor;
+using ixsavo.view.components;
 using ixsavo.view.home;
 using jalrofen.app;
 using jalrofen.numerics;
@@ -176,6 +177,41 @@ namespace Ixsavo.Tests
             editor.contentScrollView.subviews.OfType<DesignViewTopToolbar>().Single().back_button.trigger();
             var card = homeScreen().cardListView.subviews.OfType<DesignCardCellView>().Single();
             Assert.Contains("Renamed", texts((NSView)card.nativeView));
+        }
+
+        [Fact]
+        public void AClickAtEachToolbarButtonsCentreDoesItsJob()
+        {
+            var home = homeWithDesigns("Only");
+            NSView hit(NSView v, CoreGraphics.CGPoint p) => v.Subviews.Reverse().Where(s => !s.Hidden && s.Frame.Contains(p)).Select(s => hit(s, new CoreGraphics.CGPoint(p.X - s.Frame.X, p.Y - s.Frame.Y))).FirstOrDefault() ?? v;
+            NSView window() => NSApplication.SharedApplication.KeyWindow.ContentView;
+            object click(int i)
+            {
+                homeScreen().cardListView.subviews.OfType<DesignCardCellView>().Single().trigger();
+                window().LayoutSubtreeIfNeeded(); // the window's layout pass
+                var button = homeScreen().subviews.OfType<HomeTopToolbar>().Single().subviews[i];
+                var size = ((NSView)button.nativeView).Frame.Size;
+                Assert.True(size.Width > 0 && size.Height > 0);
+                var o = ((NSView)button.nativeView).ConvertPointFromView(new CoreGraphics.CGPoint(0, 0), null);
+                var at = new NSEvent { LocationInWindow = new CoreGraphics.CGPoint(size.Width / 2 - o.X, size.Height / 2 - o.Y) };
+                hit(window(), at.LocationInWindow).MouseDown(at);
+                hit(window(), at.LocationInWindow).MouseUp(at);
+                return button;
+            }
+            object shown() => ((INativeView)((CustomNavigationController)NSApplication.SharedApplication.KeyWindow.ContentViewController).currentChild.View).portableView;
+            var printed = new System.IO.StringWriter();
+            var console = System.Console.Out;
+            System.Console.SetOut(printed);
+            try { click(5); }
+            finally { System.Console.SetOut(console); }
+            Assert.Contains("NSWorkspace.OpenUrl: https://next-app.example/help", printed.ToString());
+            Assert.False(((ExportLinkButton)click(2)).CopyLinkButton.isHidden);
+            Assert.False(((ExportPdfButton)click(3)).SavePdfButton.isHidden);
+            click(1);
+            Assert.IsType<DesignView>(shown());
+            TestProgram.start(home);
+            click(4);
+            Assert.IsType<ixsavo.view.settings.ApplicationSettingsView>(shown());
         }
 
         [Fact]

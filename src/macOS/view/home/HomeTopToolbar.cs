@@ -48,19 +48,24 @@ namespace ixsavo.view.home
             BackgroundColor = lightTheme.BackgroundColor;
 
             settingsButton = new RoundButtonUIViewEx();
+            settingsButton.setSize(BeamerViewDefn.toolbarHeight, BeamerViewDefn.toolbarHeight);
             settingsButton.setImage(ImageConstants.settings18);
 
             helpButton = new RoundButtonUIViewEx();
+            helpButton.setSize(BeamerViewDefn.toolbarHeight, BeamerViewDefn.toolbarHeight);
             helpButton.setImage(ImageConstants.help18);
 
             newFrameButton = new RoundButtonUIViewEx();
+            newFrameButton.setSize(BeamerViewDefn.toolbarHeight, BeamerViewDefn.toolbarHeight);
             newFrameButton.setImage(ImageConstants.new_frame_blue);
 
             editButton = new RoundRectangleButtonUIViewEx();
+            editButton.bounds = new double[] { 0, 0, 60, BeamerViewDefn.toolbarHeight };
             editButton.isEnabled = false;
             editButton.Text = beamer.localization.Strings.Edit;
 
             exportLinkButton = new ExportLinkButton();
+            exportLinkButton.bounds = new double[] { 0, 0, 60, BeamerViewDefn.toolbarHeight };
             exportLinkButton.CopyLinkButton.Text = beamer.localization.Strings.CopyLink;
             exportLinkButton.ShareEmailLinkButton.Text = beamer.localization.Strings.ShareLinkEmail;
             exportLinkButton.ShareTextLinkButton.Text = beamer.localization.Strings.ShareLinkMessage;
@@ -68,6 +73,7 @@ namespace ixsavo.view.home
             exportLinkButton.ShowLinkInAppButton.Text = beamer.localization.Strings.ShowLinkInApp;
 
             exportPdfButton = new ExportPdfButton();
+            exportPdfButton.bounds = new double[] { 0, 0, 60, BeamerViewDefn.toolbarHeight };
             exportPdfButton.PreviewPdfButton.Text = beamer.localization.Strings.PreviewPDF;
             exportPdfButton.PrintPdfButton.Text = beamer.localization.Strings.PrintPDF;
             exportPdfButton.SavePdfButton.Text = beamer.localization.Strings.SavePDF;

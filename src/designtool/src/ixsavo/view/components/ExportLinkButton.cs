@@ -57,6 +57,12 @@ namespace ixsavo.view.components
 			showChoices(false);
 		}
 
+		public override void LayoutSubviews()
+		{
+			button.frame = new rectangle(0, 0, frame.width, frame.height);
+			base.LayoutSubviews();
+		}
+
 		public void Wire()
 		{
 			button.onClick = _ => { onClick?.Invoke(this); showChoices(!choicesShown); };

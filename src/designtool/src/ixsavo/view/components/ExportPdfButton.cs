@@ -54,6 +54,12 @@ namespace ixsavo.view.components
 			showChoices(false);
 		}
 
+		public override void LayoutSubviews()
+		{
+			button.frame = new jalrofen.drawing.rectangle(0, 0, frame.width, frame.height);
+			base.LayoutSubviews();
+		}
+
 		public void Wire()
 		{
 			button.onClick = _ => showChoices(!choicesShown);
