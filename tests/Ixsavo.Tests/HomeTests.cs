@@ -140,6 +140,17 @@ namespace Ixsavo.Tests
         }
 
         [Fact]
+        public void ASavedDesignsCardCaptionsItsVolumeAndMass()
+        {
+            var home = TestProgram.newHome();
+            TestProgram.start(home);
+            PersistenceService.Default.ModelFileIO.save(new BeamAnalysisFile { modelId = "lintel", title = "Lintel", beamLength = new value_with_units(10, LengthUnits.Meter.key),
+                crossSection = new geometry_model { area = new value_with_units(0.01, AreaUnits.Meter.key) } });
+            TestProgram.start(home);
+            Assert.Contains("0.1 m3  0.8 t", texts((NSView)homeScreen().cardListView.subviews.OfType<DesignCardCellView>().Single().nativeView)); // 10 m by 0.01 m2 of steel
+        }
+
+        [Fact]
         public void AClickOnASavedCardSelectsItAndADoubleClickOpensIt()
         {
             homeWithDesigns("First", "Second");

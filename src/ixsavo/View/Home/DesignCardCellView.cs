@@ -44,7 +44,7 @@ namespace ixsavo.view.home
             {
                 _model = value;
                 double effective_area = value is ShapedBeamModel shaped ? Math.Pow(shaped.effectiveDimension, 2) : (value as BeamAnalysisFile)?.crossSection?.area.value ?? 0;
-                double volume = 100 * ((_model as BeamAnalysisFile)?.beamLength.value ?? 0) * effective_area / theme.volumeUnits.ReferenceConversion;
+                double volume = (value is ShapedBeamModel ? 100 : 1) * ((_model as BeamAnalysisFile)?.beamLength.value ?? 0) * effective_area / theme.volumeUnits.ReferenceConversion;
                 double mass = volume * theme.materialDensity / 1000.0;
                 Text = (_model as BeamAnalysisFile)?.title ?? _model.modelId;
                 DetailText = string.Join("  ", new string[] { volume.ToString("F1") + " " + theme.volumeUnits.key.nameId, mass.ToString("F1") + " " + theme.massUnits.key.nameId });
