@@ -53,11 +53,11 @@ namespace Ixsavo.Tests
             supports = new HashSet<ConstraintModel> { new ConstraintModel { id = "A", type = "simple_support", position = m(0) }, new ConstraintModel { id = "B", type = "simple_support", position = m(6) } },
             pointLoads = new HashSet<LoadModel> { new LoadModel { id = "P", type = LoadType.Force, position = m(3), magnitude = new value_with_units(-10000, ForceUnits.Newton.key) } } });
 
-        /// <summary>Presses the PDF button and the choice until the drawing it sends holds the reactions (the beam is calculated after it opens).</summary>
+        /// <summary>Presses the PDF button and the choice until the drawing it sends holds the reactions and the shear card's largest value (the beam is calculated after it opens).</summary>
         string pdfOf(ExportPdfButton pdfButton, LabelButtonUIViewEx choice)
         {
             string drawn = null;
-            for (var deadline = DateTime.UtcNow.AddSeconds(5); (drawn?.Split(">5.00e3 N<").Length ?? 0) < 3 && DateTime.UtcNow < deadline; System.Threading.Thread.Sleep(50))
+            for (var deadline = DateTime.UtcNow.AddSeconds(5); (drawn?.Split(">5.00e3 N<").Length ?? 0) < 4 && DateTime.UtcNow < deadline; System.Threading.Thread.Sleep(50))
             {
                 pdfButton.subviews.OfType<RoundButtonUIViewEx>().Single().trigger();
                 choice.trigger();
@@ -104,7 +104,7 @@ namespace Ixsavo.Tests
             Assert.StartsWith("%PDF", File.ReadAllText(saved));
             Assert.Contains(">Footbridge<", drawn); // the title, the beam and its reactions
             Assert.Contains(">6.00 m<", drawn);
-            Assert.Equal(2, drawn.Split(">5.00e3 N<").Length - 1);
+            Assert.Equal(3, drawn.Split(">5.00e3 N<").Length - 1); // the reactions and the shear card's largest value, in the user's notation
         }
 
         [Fact]

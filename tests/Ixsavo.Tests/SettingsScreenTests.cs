@@ -76,6 +76,34 @@ namespace Ixsavo.Tests
             TestProgram.start(TestProgram.newHome());
             Assert.Equal("N.m", new user_context().preferredUnits.unitFor(MeasurementType.Moment).nameId);
         }
+        [Fact]
+        public void TheHomePreviewShowsItsDesignInTheUsersUnitsNotationAndMomentSign()
+        {
+            var home = TestProgram.newHome();
+            TestProgram.start(home);
+            value_with_units m(double v) => new value_with_units(v, LengthUnits.Meter.key);
+            PersistenceService.Default.ModelFileIO.save(new BeamAnalysisFile { modelId = "beam", title = "Beam", beamLength = m(6),
+                material = new material_model { elasticModulus = new value_with_units(200e9, PressureUnits.Pa.key) },
+                crossSection = new geometry_model { momentOfInertia = new value_with_units(1e-4, InertiaUnits.Meter.key) },
+                supports = new HashSet<ConstraintModel> { new ConstraintModel { id = "A", type = "simple_support", position = m(0) }, new ConstraintModel { id = "B", type = "simple_support", position = m(6) } },
+                pointLoads = new HashSet<LoadModel> { new LoadModel { id = "P", type = LoadType.Force, position = m(3), magnitude = new value_with_units(-10000, ForceUnits.Newton.key) } } });
+            TestProgram.start(home);
+            var settings = openSettings();
+            foreach (var unit in new[] { "kip", "kip.ft" })
+                settings.panel.unitsView.subviews.OfType<PortableButton>().Single(b => b.text == unit).trigger();
+            settings.panel.numberFormattingSettingsView.subviews.OfType<PortableButton>().Single(b => b.text == "ENGINEERING").trigger();
+            settings.panel.signConventionSettingsView.subviews.OfType<LabelButtonUIViewEx>().Single(b => b.Text == "Sagging (+)").trigger();
+            settings.subviews.OfType<SimpleNavigationTopToolbar>().Single().back_button.trigger();
+            var screen = Assert.IsType<DesignListView>(currentScreen((CustomNavigationController)NSApplication.SharedApplication.KeyWindow.ContentViewController));
+            screen.cardListView.subviews.OfType<DesignCardCellView>().Single().trigger();
+            var preview = screen.subviews.OfType<ReadOnlyDesignView>().Single().contentScrollView;
+            string painted(APortableView view) { var g = new jalrofen.drawing.svg.SvgGraphics(400, 400); view.paint(g); return g.ToString(); }
+            for (var deadline = DateTime.UtcNow.AddSeconds(5); !painted(preview.subviews.OfType<MomentDiagramView>().Single()).Contains(">-11.1 kip.ft<") && DateTime.UtcNow < deadline;) Thread.Sleep(20);
+            Assert.Contains(">-11.1 kip.ft<", painted(preview.subviews.OfType<MomentDiagramView>().Single())); // PL/4 sagging, its sign inverted
+            Assert.Equal(2, painted(preview.subviews.OfType<DesignBeamView>().Single()).Split(">1.12 kip<").Length - 1); // the reactions
+            TestProgram.start(TestProgram.newHome()); // the defaults again for the other tests
+        }
+
         /// <summary>Opens the only stored design from its card's menu ("edit") and paints its beam until the drawing holds the text.</summary>
         static (string beam, DesignView screen, BeamDesignViewController controller) openAndPaint(string until)
         {

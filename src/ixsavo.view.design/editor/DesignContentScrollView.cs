@@ -576,6 +576,14 @@ namespace ixsavo.view.design.editor
             {
                 value.selectionModel = _designData.selectionModel;
                 _designData = value;
+                if (_designViewController != null) // shown in the user's current units, notation and moment sign, as the design screen shows its design
+                {
+                    var user = _designViewController.userContext;
+                    _designViewController.isNextFrame = true;
+                    _designViewController.flipMoment = user.flipMomentSign;
+                    _designViewController.notation = user.numberDisplayNotation;
+                    _designViewController.userUnits = user.units;
+                }
                 _designViewController?.viewModelController.load(value.design);
                 onUpdateViewModel();
                 invalidate();

@@ -50,7 +50,7 @@ namespace ixsavo.view.home
 
             previewDesignView = new ReadOnlyDesignView();
             previewDesignView.userContext = _userContext;
-            previewDesignView.appController = new BeamDesignViewController { userContext = _userContext, userUnits = _userContext.units, readOnlyMode = true };
+            previewDesignView.appController = new BeamDesignViewController { userContext = _userContext, readOnlyMode = true };
 
             Add(homeTopToolbar, createNewModelView, cardListView, previewDesignView);
             homeTopToolbar.selectedDesignView = previewDesignView;

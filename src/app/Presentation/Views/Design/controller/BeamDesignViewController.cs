@@ -196,7 +196,7 @@ namespace ixsavo.view.design.controller {
 		this.beamPropertiesPanel.style(this.userUnits, this.notation);
 		this.latLTB?.style(this.userUnits, this.notation);
 		this.crossSectionProperties?.style(this.userUnits, this.notation);
-		this.sectionStresses.style(this.userUnits, this.notation);
+		this.sectionStresses?.style(this.userUnits, this.notation);
 		this.steelProperties.style(this.userUnits, this.notation);
 		this.concreteProperties.setUnitsAndDecimals(this.userUnits , this.notation);
 		this.timberBracingAllowables.style(this.userUnits, this.notation);
@@ -236,7 +236,7 @@ namespace ixsavo.view.design.controller {
 		this.beamPropertiesPanel.style(this.userUnits, this.notation);
 		this.latLTB?.style(this.userUnits,this.notation);
 		this.crossSectionProperties?.style(this.userUnits,this.notation);
-		this.sectionStresses.style(this.userUnits, this.notation);
+		this.sectionStresses?.style(this.userUnits, this.notation);
 		this.steelProperties .style(this.userUnits, this.notation);
 		this.concreteProperties.setUnitsAndDecimals(this.userUnits, this.notation);
 		this.timberBracingAllowables .style(this.userUnits, this.notation);
