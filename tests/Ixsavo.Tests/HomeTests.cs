@@ -8,6 +8,7 @@ using ixsavo.osx.view;
 using ixsavo.view.design;
 using ixsavo.view.design.controller;
 using ixsavo.view.design.editor;
+using ixsavo.view.components;
 using ixsavo.view.home;
 using jalrofen.app;
 using jalrofen.numerics;
@@ -139,6 +140,17 @@ namespace Ixsavo.Tests
         }
 
         [Fact]
+        public void ASavedDesignsCardCaptionsItsVolumeAndMass()
+        {
+            var home = TestProgram.newHome();
+            TestProgram.start(home);
+            PersistenceService.Default.ModelFileIO.save(new BeamAnalysisFile { modelId = "lintel", title = "Lintel", beamLength = new value_with_units(10, LengthUnits.Meter.key),
+                crossSection = new geometry_model { area = new value_with_units(0.01, AreaUnits.Meter.key) } });
+            TestProgram.start(home);
+            Assert.Contains("0.1 m3  0.8 t", texts((NSView)homeScreen().cardListView.subviews.OfType<DesignCardCellView>().Single().nativeView)); // 10 m by 0.01 m2 of steel
+        }
+
+        [Fact]
         public void AClickOnASavedCardSelectsItAndADoubleClickOpensIt()
         {
             homeWithDesigns("First", "Second");
@@ -176,6 +188,41 @@ namespace Ixsavo.Tests
             editor.contentScrollView.subviews.OfType<DesignViewTopToolbar>().Single().back_button.trigger();
             var card = homeScreen().cardListView.subviews.OfType<DesignCardCellView>().Single();
             Assert.Contains("Renamed", texts((NSView)card.nativeView));
+        }
+
+        [Fact]
+        public void AClickAtEachToolbarButtonsCentreDoesItsJob()
+        {
+            var home = homeWithDesigns("Only");
+            NSView hit(NSView v, CoreGraphics.CGPoint p) => v.Subviews.Reverse().Where(s => !s.Hidden && s.Frame.Contains(p)).Select(s => hit(s, new CoreGraphics.CGPoint(p.X - s.Frame.X, p.Y - s.Frame.Y))).FirstOrDefault() ?? v;
+            NSView window() => NSApplication.SharedApplication.KeyWindow.ContentView;
+            object click(int i)
+            {
+                homeScreen().cardListView.subviews.OfType<DesignCardCellView>().Single().trigger();
+                window().LayoutSubtreeIfNeeded(); // the window's layout pass
+                var button = homeScreen().subviews.OfType<HomeTopToolbar>().Single().subviews[i];
+                var size = ((NSView)button.nativeView).Frame.Size;
+                Assert.True(size.Width > 0 && size.Height > 0);
+                var o = ((NSView)button.nativeView).ConvertPointFromView(new CoreGraphics.CGPoint(0, 0), null);
+                var at = new NSEvent { LocationInWindow = new CoreGraphics.CGPoint(size.Width / 2 - o.X, size.Height / 2 - o.Y) };
+                hit(window(), at.LocationInWindow).MouseDown(at);
+                hit(window(), at.LocationInWindow).MouseUp(at);
+                return button;
+            }
+            object shown() => ((INativeView)((CustomNavigationController)NSApplication.SharedApplication.KeyWindow.ContentViewController).currentChild.View).portableView;
+            var printed = new System.IO.StringWriter();
+            var console = System.Console.Out;
+            System.Console.SetOut(printed);
+            try { click(5); }
+            finally { System.Console.SetOut(console); }
+            Assert.Contains("NSWorkspace.OpenUrl: https://next-app.example/help", printed.ToString());
+            Assert.False(((ExportLinkButton)click(2)).CopyLinkButton.isHidden);
+            Assert.False(((ExportPdfButton)click(3)).SavePdfButton.isHidden);
+            click(1);
+            Assert.IsType<DesignView>(shown());
+            TestProgram.start(home);
+            click(4);
+            Assert.IsType<ixsavo.view.settings.ApplicationSettingsView>(shown());
         }
 
         [Fact]
