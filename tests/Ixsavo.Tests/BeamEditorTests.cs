@@ -308,6 +308,23 @@ namespace Ixsavo.Tests
         }
 
         [Fact]
+        public void TheNumpadsSignKeyTurnsALoadUpward()
+        {
+            var (screen, controller) = openDesign();
+            var beam = screen.contentScrollView.subviews.OfType<DesignBeamView>().Single();
+            var results = new List<ixsavo.model.calculation.SHBeamCalculationResult>();
+            controller.calculationController.BeamCalculated += r => { lock (results) results.Add(r); };
+            var supportId = addRightSupport(beam, controller);
+            tap(beam, on(beam, "P"));
+            editing(controller);
+            tap(beam, on(beam, "P"));
+            type(controller, "kN", "2", "\u00b1");
+            tap(beam, new Vector(beam.frame.width / 2, 4));
+            Assert.Equal(2000, controller.beamModel.pointLoads.Single().magnitude.value, 6);
+            waitFor(results, r => r.results.reactions.byId().TryGetValue(supportId, out var c) && Math.Abs(c.force + 1000) < 1e-6 && Math.Abs(r.results.reactions.byId()["A"].force + 1000) < 1e-6);
+        }
+
+        [Fact]
         public void TheNumpadEditsTheBeamLengthAndALoadsMagnitude()
         {
             var (screen, controller) = openDesign();

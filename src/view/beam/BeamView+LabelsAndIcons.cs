@@ -39,6 +39,8 @@ namespace ixsavo.view.beam {
 		}
 		
 		public bool allowEditing => markerType != MarkerType.BEAM_ANCHOR;
+		/// <summary>A load's magnitude is signed (the numpad's ± works on it); positions and lengths keep this type's settings.</summary>
+		public override string settingsId => markerType == MarkerType.Magnitude1 ? nameof(MarkerType.Magnitude1) : base.settingsId;
 		
 		jalrofen.numerics.value_with_units beamLength {
 			[MethodImpl (MethodImplOptions.NoInlining)]

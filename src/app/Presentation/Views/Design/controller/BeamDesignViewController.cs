@@ -377,6 +377,7 @@ namespace ixsavo.view.design.controller {
 							formatPlaceholderFromValue: controller.format
 						);
 						numpadView.updateValueWithoutResetting(numpadValue);
+						numpadView.allowNegative=allowMinus;
 						this.wireUpSelectedView(view: viewWithinScrollview, controller: controller);
 					}
 					this.numpadController = controller;
