@@ -45,6 +45,9 @@ namespace Ixsavo.Tests
         /// <summary>A card's check at the ruler: its ratio (null: nothing to check against; over 1 the badge shows a fail).</summary>
         static double? badgeOf(DiagramView diagram) => (double?)typeof(DiagramView).GetField("limitCheck", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(diagram);
 
+        /// <summary>What a card reads at the ruler.</summary>
+        static string readingOf(DiagramView diagram) => ((PlotListView)typeof(DiagramView).GetField("view", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(diagram)).xyDataView.text;
+
         /// <summary>What a result page draws: its diagram's ranges and labels.</summary>
         static ixsavo.model.calculation.diagrams.new_diagram.chart_diagram pageOf(ixsavo.view.design.resultspanel.ChartPage page) =>
             (ixsavo.model.calculation.diagrams.new_diagram.chart_diagram)typeof(ixsavo.view.design.resultspanel.ChartPage).GetField("diagram", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(page);
@@ -111,6 +114,17 @@ namespace Ixsavo.Tests
                 Assert.Equal(-L / d, plotOf(controller.deflectionDiagram).plot.Value.Item2.ymin.value, 9); // the limit line
                 Assert.Equal(delta / (L / d), Math.Abs(badgeOf(controller.deflectionDiagram).Value), 6); // the check at mid-span: below 1, a pass
             }
+        }
+
+        [Fact]
+        public void ALibrarySectionsStressCardsReadAfterARestart()
+        {
+            var (_, controller) = openedAtMidSpan(); // the section tables not loaded at the start
+            for (var deadline = DateTime.UtcNow.AddSeconds(5); badgeOf(controller.bottomBendingStressDiagram) == null && DateTime.UtcNow < deadline; Thread.Sleep(20)) { }
+            double S = w12x26.getOptionalValue(beamer.model.db.shape_property_key.elastic_section_modulus_xx).Value.value;
+            Assert.Equal(P * L / 4 / S / fy, badgeOf(controller.bottomBendingStressDiagram).Value, 6);
+            Assert.Equal(P * L / 4 / S / fy, badgeOf(controller.momentDiagram).Value, 6);
+            Assert.DoesNotContain("= 0 ", readingOf(controller.bottomBendingStressDiagram));
         }
 
         [Fact]

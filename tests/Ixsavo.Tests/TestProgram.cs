@@ -46,6 +46,7 @@ namespace Ixsavo.Tests
             Environment.SetEnvironmentVariable("HOME", home);
             foreach (var name in new[] { "s_beamModels", "s_sectionModels" })
                 typeof(jalrofen.app.user_context).GetField(name, BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
+            beamer.db.SectionSearchService.instance = null; // the section tables are not loaded yet
             typeof(ixsavo.full.osx.MainClass).GetMethod("Main", BindingFlags.Static | BindingFlags.NonPublic)
                 .Invoke(null, new object[] { new string[0] });
         }

@@ -68,6 +68,7 @@ namespace ixsavo.view.design.editor
 		internal static ShapeInfo section(BeamAnalysisFile design)
 		{
 			var id = design?.crossSection?.reference?.designationId;
+			beamer.view.services.CrossSectionApi.loadSync();
 			var search = SectionSearchService.instance;
 			if (string.IsNullOrEmpty(id) || search == null) return null;
 			var designation = id.Substring(id.IndexOf(':') + 1);
