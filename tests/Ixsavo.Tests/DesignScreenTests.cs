@@ -128,6 +128,14 @@ namespace Ixsavo.Tests
         }
 
         [Fact]
+        public void TheTopStressCardReadsTheTopFibreInCompression()
+        {
+            var (_, controller) = openedAtMidSpan();
+            for (var deadline = DateTime.UtcNow.AddSeconds(5); badgeOf(controller.topBendingStressDiagram) == null && DateTime.UtcNow < deadline; Thread.Sleep(20)) { }
+            Assert.Equal("σ top = -" + readingOf(controller.bottomBendingStressDiagram).Substring("σ bottom = ".Length), readingOf(controller.topBendingStressDiagram)); // -M/S
+        }
+
+        [Fact]
         public void ATouchOnADiagramCardOpensItsResultsPage()
         {
             var (screen, controller) = openedAtMidSpan();

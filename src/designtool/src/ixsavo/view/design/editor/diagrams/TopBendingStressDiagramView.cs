@@ -51,6 +51,7 @@ namespace ixsavo.view.design.editor
 			else {
 
 				var results = update.some();
+				results.bendingStress = -results.bendingStress; // the top fibre's: -M/S, as its curve
 
 				var maybeLimitCheck = the_best_limit_check.test(designViewController.evaluateSingleSpanBendingStress(results.bendingStress), dese.all);
 
