@@ -201,6 +201,9 @@ namespace Ixsavo.Tests
             var moment = plotOf(screen.momentDiagram).plot.Value.Item1;
             Assert.Equal(L, moment.x.Max.value, 6);
             Assert.Equal(P * L / 4, moment.y.Max.value, 3);
+            var card = new jalrofen.drawing.svg.SvgGraphics(400, 200);
+            screen.momentDiagram.paint(card); // its curve's fill and labels, zero axis and line (stroke width 1) in visible colours
+            Assert.True(!card.ToString().Contains("fill-opacity:0") && card.ToString().Split("stroke-width:1\"").Length == 3);
             var shear = plotOf(screen.shearDiagram).plot.Value.Item1;
             Assert.Equal(P / 2, shear.y.Max.value, 3);
             Assert.Equal(-P / 2, shear.y.Min.value, 3);

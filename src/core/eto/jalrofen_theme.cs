@@ -549,6 +549,10 @@ namespace jalrofen.core.config
 		/// <summary>The curves' line widths: plain, and where a limit is passed.</summary>
 		public double plotViewLine => 1;
 		public double plotViewViolatedLine => 2;
+		// What the diagram cards' plots are drawn with (DiagramViewWithLimits): the curve's fill, its line and zero axis, the labels of its extremes.
+		public color plotFillColor => new color(197, 217, 222);
+		public color plotLineColor => new color(185, 185, 185);
+		public color plotLabelColor => new color(153, 153, 153);
 
 		// What the numpad's ruler and buttons are drawn with (NumpadStyles): colors and sizes, sizes as fractions of the control's height.
 		public color bg, bgActive, textColor, errorColor, accentColor, iconColor, shadow, fgColor, activeFgColor, fgAccentColor, bgAccentColor, stripColor,

@@ -74,6 +74,10 @@ namespace ixsavo.view.design.editor.diagrams.components
         public override void style()
         {
             plot.style(userUnits, notation, measurementType);
+            plot.fillColor = theme.plotFillColor;
+            plot.linePen = new Pen(theme.plotLineColor, theme.plotViewLine);
+            plot.labelSettings = new label_settings { Foreground = theme.plotLabelColor };
+            groupHelper.curveData.axisColor = theme.plotLineColor;
             plot.shouldRealignLabels = true;
 
             groupHelper.style();
