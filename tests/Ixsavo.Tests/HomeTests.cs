@@ -200,7 +200,10 @@ namespace Ixsavo.Tests
             {
                 homeScreen().cardListView.subviews.OfType<DesignCardCellView>().Single().trigger();
                 window().LayoutSubtreeIfNeeded(); // the window's layout pass
-                var button = homeScreen().subviews.OfType<HomeTopToolbar>().Single().subviews[i];
+                return press(homeScreen().subviews.OfType<HomeTopToolbar>().Single().subviews[i]);
+            }
+            object press(IPortableView button)
+            {
                 var size = ((NSView)button.nativeView).Frame.Size;
                 Assert.True(size.Width > 0 && size.Height > 0);
                 var o = ((NSView)button.nativeView).ConvertPointFromView(new CoreGraphics.CGPoint(0, 0), null);
@@ -217,7 +220,14 @@ namespace Ixsavo.Tests
             finally { System.Console.SetOut(console); }
             Assert.Contains("NSWorkspace.OpenUrl: https://next-app.example/help", printed.ToString());
             Assert.False(((ExportLinkButton)click(2)).CopyLinkButton.isHidden);
-            Assert.False(((ExportPdfButton)click(3)).SavePdfButton.isHidden);
+            var pdf = (ExportPdfButton)click(3);
+            using (new ExportTests()) // the PDF service's stand-in
+            {
+                press(pdf.SavePdfInAppButton);
+                Assert.True(pdf.pdfTask.Wait(10000));
+                Foundation.MainThreadQueue.Drain();
+                Assert.StartsWith("%PDF", System.IO.File.ReadAllText(pdf.savedFile));
+            }
             click(1);
             Assert.IsType<DesignView>(shown());
             TestProgram.start(home);

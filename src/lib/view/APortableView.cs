@@ -838,6 +838,22 @@ namespace jalrofen.view
 		/// <summary>The frame within the parent view (as the frame editor's tool panel names it).</summary>
 		public rectangle relativeRenderFrame { get { return frame; } set { frame = value; } }
 
+		/// <summary>
+		/// Shows the views as a column below this one, in the topmost view (the screen's, or the scroll view that holds this one),
+		/// where a click reaches them; or hides them.
+		/// </summary>
+		public void showBelow(IPortableView[] views, bool shown, double width, double rowHeight){
+			IPortableView top = this;
+			double x = 0, y = frame.height;
+			for (; top.superview() != null && !(top is PortableScrollView); top = top.superview()) { x += top.frame.x; y += top.frame.y; }
+			foreach (var view in views) {
+				if (!top.subviews.Contains(view)) { top.subviews.Add(view); top.nativeView.addSubviews(new[] { view.nativeView }); }
+				view.frame = new rectangle(x, y, width, rowHeight);
+				y += rowHeight;
+				view.hidden = !shown;
+			}
+		}
+
 		/// <summary>Hides or shows the view: at once when it has its native view, else once it is given.</summary>
 		public void hide() => whenNative(() => hidden = true);
 		public void show() => whenNative(() => hidden = false);

@@ -53,8 +53,6 @@ namespace ixsavo.view.components
 		{
 			base.create();
 			addSubviews(button);
-			addSubviews(choices);
-			showChoices(false);
 		}
 
 		public override void LayoutSubviews()
@@ -85,8 +83,7 @@ namespace ixsavo.view.components
 		void showChoices(bool shown)
 		{
 			choicesShown = shown;
-			foreach (var choice in choices)
-				choice.hidden = !shown;
+			showBelow(choices, shown, 160, 30);
 		}
 
 		string title => (_design?.Invoke() as BeamAnalysisFile)?.title;

@@ -50,8 +50,6 @@ namespace ixsavo.view.components
 		{
 			base.create();
 			addSubviews(button);
-			addSubviews(choices);
-			showChoices(false);
 		}
 
 		public override void LayoutSubviews()
@@ -81,8 +79,7 @@ namespace ixsavo.view.components
 		void showChoices(bool shown)
 		{
 			choicesShown = shown;
-			foreach (var choice in choices)
-				choice.hidden = !shown;
+			showBelow(choices, shown, 160, 30);
 		}
 
 		// Draws the design and has the PDF made, then hands it on on the main thread; no view or no service: nothing.
