@@ -32,7 +32,6 @@ namespace Ixsavo.Tests
             Assert.True(near(shape_property_key.rX, shape_property_key.radius_of_gyration_xx) < 0.03);
             Assert.True(near(shape_property_key.S1, shape_property_key.elastic_section_modulus_xx) < 0.03);
             Assert.True(near(shape_property_key.S2, shape_property_key.elastic_section_modulus_xx) < 0.03);
-            Assert.True(near(shape_property_key.Z1, shape_property_key.plastic_section_modulus_xx) < 0.05);
             var turned = new CrossSectionModelBinding(w, null, false, 90);
             Assert.True(Math.Abs(turned.value(shape_property_key.rX.getDescriptor()).Value - binding.value(shape_property_key.rY.getDescriptor()).Value) < 1e-9);
         }
@@ -64,7 +63,7 @@ namespace Ixsavo.Tests
             // Each row shows the value the section's binding computes, in the user's units and the notation the settings set.
             var user = new jalrofen.app.user_context();
             var binding = new CrossSectionModelBinding(SectionSearchService.instance.search("W12X26").Single(), null, false, 0);
-            foreach (var k in new[] { shape_property_key.rX, shape_property_key.S1, shape_property_key.Z1, shape_property_key.Z3 })
+            foreach (var k in new[] { shape_property_key.rX, shape_property_key.S1 })
                 Assert.Equal(user.units.format(binding.value(k.getDescriptor()).Value, k.getDescriptor().type, user.numberDisplayNotation, false), Assert.Single(rows[k].Distinct()));
         }
 

@@ -32,7 +32,7 @@ namespace ixsavo.view.crosssections.library
 
         /// <summary>
         /// The property's value in internal units, computed from the section's outline turned by the rotation (S per side
-        /// from its extreme fibres, Z from the plastic neutral axes); the section's row gives rz, and every property of a
+        /// from its extreme fibres); the section's row gives rz, and every property of a
         /// section with no shape model (a quarter turn reading the other axis). Null when there is none.
         /// </summary>
         public double? value(property_descriptor d)
@@ -51,8 +51,6 @@ namespace ixsavo.view.crosssections.library
                 case shape_property_key.S2: return t.Ix / (c.y - b.Y);
                 case shape_property_key.S3: return t.Iy / (c.x - b.X);
                 case shape_property_key.S4: return t.Iy / (b.X + b.Width - c.x);
-                case shape_property_key.Z1: case shape_property_key.Z2: return model.calculatePlasticProperties(rotation).plastic_section_modulus_xx;
-                case shape_property_key.Z3: case shape_property_key.Z4: return model.calculatePlasticProperties(rotation).plastic_section_modulus_yy;
                 default: return table(d.column);
             }
         }

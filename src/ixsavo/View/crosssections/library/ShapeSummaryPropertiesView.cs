@@ -39,8 +39,6 @@ namespace ixsavo.view.crosssections.library {
         PropertyView? y2pv;
         PropertyView? z1pv;
         PropertyView? z2pv;
-        PropertyView? x3pv;
-        PropertyView? y3pv;
 
         public number_display_formatting notation {
             set {
@@ -170,8 +168,6 @@ namespace ixsavo.view.crosssections.library {
                 y2pv = addPropertyZoneView(propertyViews, allProperties, yGroup[1]);
                 z1pv = addPropertyZoneView(propertyViews, allProperties, zGroup[0]);
                 z2pv = addPropertyZoneView(propertyViews, allProperties, zGroup[1]);
-                x3pv = addPropertyZoneView(propertyViews, allProperties, xGroup[2]);
-                y3pv = addPropertyZoneView(propertyViews, allProperties, yGroup[2]);
 
                 
                 
@@ -212,8 +208,6 @@ namespace ixsavo.view.crosssections.library {
             y2pv.receivePropertyInfo(finder.generatePropDescription(controllerModel, yGroup[1].getDescriptor().descriptor));
             z1pv.receivePropertyInfo(finder.generatePropDescription(controllerModel, zGroup[0].getDescriptor().descriptor));
             z2pv.receivePropertyInfo(finder.generatePropDescription(controllerModel, zGroup[1].getDescriptor().descriptor));
-            x3pv.receivePropertyInfo(finder.generatePropDescription(controllerModel, xGroup[2].getDescriptor().descriptor));
-            y3pv.receivePropertyInfo(finder.generatePropDescription(controllerModel, yGroup[2].getDescriptor().descriptor));
             setNeedsLayout();
         }
 

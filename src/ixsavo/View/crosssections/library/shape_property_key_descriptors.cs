@@ -22,10 +22,6 @@ namespace ixsavo.view.crosssections.library
             add(shape_property_key.S2, "Sx bottom", shape_property_key.elastic_section_modulus_xx, shape_property_key.elastic_section_modulus_yy, MeasurementType.Volume);
             add(shape_property_key.S3, "Sy left", shape_property_key.elastic_section_modulus_yy, shape_property_key.elastic_section_modulus_xx, MeasurementType.Volume);
             add(shape_property_key.S4, "Sy right", shape_property_key.elastic_section_modulus_yy, shape_property_key.elastic_section_modulus_xx, MeasurementType.Volume);
-            add(shape_property_key.Z1, "Zx top", shape_property_key.plastic_section_modulus_xx, shape_property_key.plastic_section_modulus_yy, MeasurementType.Volume);
-            add(shape_property_key.Z2, "Zx bottom", shape_property_key.plastic_section_modulus_xx, shape_property_key.plastic_section_modulus_yy, MeasurementType.Volume);
-            add(shape_property_key.Z3, "Zy left", shape_property_key.plastic_section_modulus_yy, shape_property_key.plastic_section_modulus_xx, MeasurementType.Volume);
-            add(shape_property_key.Z4, "Zy right", shape_property_key.plastic_section_modulus_yy, shape_property_key.plastic_section_modulus_xx, MeasurementType.Volume);
         }
         public static property_descriptor getDescriptor(this shape_property_key key) =>
             all.TryGetValue(key, out var d) ? d : new property_descriptor(key, key.ToString(), key, key, MeasurementType.Length);
