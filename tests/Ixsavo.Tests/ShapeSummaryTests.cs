@@ -76,5 +76,27 @@ namespace Ixsavo.Tests
             Assert.Contains("font-weight=\"bold\"", Assert.Single(g.ToString().Split("<text").Where(t => t.Contains(">rx<"))));
             Assert.Contains(">" + rx.descriptionSummary.text + "<", g.ToString());
         }
+
+        [Fact]
+        public void TheSummaryShowsTheDrawingAndEachRowWithinItNoneOverAnother()
+        {
+            var rows = summaryRowsOf("W16X26");
+            NSApplication.SharedApplication.KeyWindow.ContentView.LayoutSubtreeIfNeeded(); // the window's layout pass
+            IPortableView summary = rows[0];
+            while (!(summary is ShapeSummaryView)) summary = summary.superview();
+            (double x, double y, double w, double h) at(IPortableView v) { var n = (NSView)v.nativeView; var o = n.ConvertPointFromView(new CoreGraphics.CGPoint(0, 0), null); return (-o.X, -o.Y, n.Frame.Width, n.Frame.Height); }
+            var box = at(summary);
+            Assert.Equal((432.0, 768.0), (box.w, box.h));
+            var shown = rows.Select(at).Append(at(((ShapeSummaryView)summary).shapeSummaryDiagramView.crossSectionView)).ToArray();
+            foreach (var r in shown) // each inside the summary with a size, and over none of the others
+            {
+                Assert.True(r.w > 0 && r.h > 0 && r.x >= box.x && r.y >= box.y && r.x + r.w <= box.x + box.w && r.y + r.h <= box.y + box.h, r.ToString());
+                Assert.Single(shown, o => o.x < r.x + r.w && r.x < o.x + o.w && o.y < r.y + r.h && r.y < o.y + o.h);
+            }
+            var row = rows.ToLookup(r => r.descriptionSummary.name, at);
+            Assert.True(row["rx"].First().x == row["ry"].First().x && row["Sx top"].Single().x == row["Sx bottom"].Single().x && row["Sy left"].Single().y == row["Sy right"].Single().y);
+            foreach (var r in rows)
+                r.paint(new jalrofen.drawing.svg.SvgGraphics(r.frame.width, r.frame.height)); // PortableButton asserts its size is positive
+        }
     }
 }

@@ -257,6 +257,10 @@ namespace ixsavo.view.crosssections.library {
             var boxYFractionalOffset = 3.0;
             // beamer requires propertyViews to have a size of 6 elements
             float yOffset = (float)(hr / boxYFractionalOffset);
+            // seven rows within the room: the six slots' (the y pair on the sixth) and the z pair
+            var rowStep = Math.Min(propertyRowOffset + groupViewPaddingY, hr / 7);
+            propertyViewHeight = Math.Min(propertyViewHeight, rowStep + groupViewPaddingY);
+            yOffset = (float)Math.Min(yOffset, hr - rowStep * 7);
             var spacing = (float)(hr * 0.125);
             double propertyRowOpacity = 1;
             float rowX = (float)((w - 100) / 2.0 + (h - 100) / 8.0);
@@ -277,9 +281,9 @@ namespace ixsavo.view.crosssections.library {
             for (int i = 0; i < propertyViews.Length; i++) {
                 if (i < 2) {
                     firstRowPosition = yOffset + propertyRowOffset;
-                    propertyViews[i].sendProps(new Rect(x: rowX, y: yOffset + (propertyRowOffset + groupViewPaddingY) * i, width: groupViewMaxWidth, height: propertyViewHeight), width: w);
+                    propertyViews[i].sendProps(new Rect(x: rowX, y: yOffset + rowStep * i, width: groupViewMaxWidth, height: propertyViewHeight), width: w);
                 } else {
-                    propertyViews[i].sendProps(new Rect(x: 15, y: yOffset + (propertyRowOffset + groupViewPaddingY) * i, width: w - 30, height: propertyViewHeight), width: w);
+                    propertyViews[i].sendProps(new Rect(x: 15, y: yOffset + rowStep * i, width: w - 30, height: propertyViewHeight), width: w);
                 }
                 propertyViews[i].opacity = propertyRowOpacity;
                 propertyViews[i].setNeedsLayout();
@@ -303,9 +307,9 @@ namespace ixsavo.view.crosssections.library {
 
                 var productOffset = propertyViewHeight + 2.0;
                 float propertyColOffsetFloat = (float)propertyColOffset;
-                rowX = (float)(rowX + groupViewMaxWidth + 2);
-                firstRowPosition = firstRowPosition - (groupViewPaddingY + 1);
-                double propertyWidth = w - (rowX * 3);
+                rowX = 15;
+                firstRowPosition = y1pv.y - productOffset; // the y pair on the row of y1pv's slot
+                double propertyWidth = propertyColOffset - rowX * 2;
 
                 y1pv.offsetPortableOrigin(new Point(rowX, (float)(firstRowPosition + productOffset)));
                 y1pv.setWidth(propertyWidth);
@@ -314,6 +318,9 @@ namespace ixsavo.view.crosssections.library {
                 y2pv.offsetPortableOrigin(new Point(rowX + propertyColOffsetFloat, (float)(firstRowPosition + productOffset)));
                 y2pv.setWidth(propertyWidth);
                 y2pv.setOrigin(new Point(rowX + propertyColOffsetFloat, (float)(firstRowPosition + productOffset)));
+                y2pv.set_bounds(new Rect(rowX + propertyColOffset, y1pv.y, propertyWidth, propertyViewHeight)); // outside the slots: its height too
+                z1pv.set_bounds(new Rect(rowX, y1pv.y + rowStep, propertyWidth, propertyViewHeight));
+                z2pv.set_bounds(new Rect(rowX + propertyColOffset, y1pv.y + rowStep, propertyWidth, propertyViewHeight));
             }
             
             x1pv.setNeedsLayout();

@@ -114,7 +114,7 @@ namespace ixsavo.view.crosssections.library {
                     // Full column shown all width
                     } else if (130 < w) {
                         propertiesView.set_bounds(new Rect(width: (float)(w * 0.925), height: (float)(h * 0.465)));
-                        propertiesView.position(softKeyboarding, (float)(w * 0.5), (float)(h * 0.1));
+                        propertiesView.position(softKeyboarding, (float)(w * 0.5), (float)(h - (h * 0.2325)));
                         
 
                         if (shapeSummaryDiagramView != null) {

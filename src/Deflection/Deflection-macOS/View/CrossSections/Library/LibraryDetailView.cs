@@ -217,7 +217,7 @@ namespace ixsavo.view.crosssections.library
 
         public override void LayoutSubviews()
         {
-            crossSectionView.frame = this.frame;
+            crossSectionView.frame = new rectangle(0, 0, frame.Width, frame.Height);
         }
 
         class double_click { public Action<IPortableView> command; public bool head; }
