@@ -64,7 +64,7 @@ namespace Ixsavo.Tests
             ((ixsavo.view.home.DesignListView)((jalrofen.view.INativeView)navigation.currentChild.View).portableView).openEditViewForModel("screen");
             var screen = (DesignView)((jalrofen.view.INativeView)navigation.currentChild.View).portableView;
             var controller = (BeamDesignViewController)typeof(DesignView).GetField("_appController", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(screen);
-            for (var deadline = DateTime.UtcNow.AddSeconds(5); controller.equationsView.rows.Length == 0 && DateTime.UtcNow < deadline; Thread.Sleep(20)) { }
+            for (var deadline = DateTime.UtcNow.AddSeconds(5); pageOf(controller.sectionStresses.deflection).ranges.Length == 0 && DateTime.UtcNow < deadline; Thread.Sleep(20)) { }
             var ruler = controller.diagramsView.rulerView;
             var overlay = screen.contentScrollView.subviews.OfType<DesignDiagramsView>().Single();
             var y = ruler.frame.y + ruler.frame.height / 2;
@@ -195,7 +195,7 @@ namespace Ixsavo.Tests
             Assert.Equal(P / 2, reactionA, 6);
 
             var deadline = DateTime.UtcNow.AddSeconds(5);
-            while (screen.equationsView.rows.Length == 0 && DateTime.UtcNow < deadline) // the equations page is the last the results go to
+            while (pageOf(screen.sectionStresses.deflection).ranges.Length == 0 && DateTime.UtcNow < deadline) // the results pages come after the cards
                 Thread.Sleep(20);
 
             var moment = plotOf(screen.momentDiagram).plot.Value.Item1;
@@ -246,13 +246,6 @@ namespace Ixsavo.Tests
             Assert.Equal(P / 2 / A / fv, badgeOf(screen.shearStressDiagram).Value, 6);
             Assert.Equal(1, screen.equationsSelectedRangeController.currentPage);
             Assert.Equal(L / 2, screen.equationsSelectedRangeController.maybeInterpolatedLeft, 9);
-
-            // The equations page: each range's shear, moment, slope and deflection.
-            var rows = screen.equationsView.rows;
-            Assert.Equal(8, rows.Length);
-            Assert.Equal("V = 5000", rows[0].Item2.Item1);
-            Assert.Equal("M = 5000 ξ", rows[1].Item2.Item1);
-            Assert.Equal("V = -5000", rows[4].Item2.Item1);
 
             // The stress pages: the section's stresses over its height at the ruler (M = PL/8, V = -P/2 there), from the section's outline.
             var section = (beamer.crosssection.info.WebFlangeSectionInfo)w12x26;

@@ -65,7 +65,6 @@ namespace ixsavo.view.design.resultspanel
             moment = LayoutElement(new MomentPage());
             slope = LayoutElement(new SlopePage());
             deflection = LayoutElement(new DeflectionPage());
-            shear.maybeEquationsModuleView = moment.maybeEquationsModuleView = slope.maybeEquationsModuleView = deflection.maybeEquationsModuleView = beamDesignViewController?.equationsView;
 
 		    shearStressPage = LayoutElement(new ShearStressPage());
             topBendingStressPage = LayoutElement(new TopBendingStressPage());

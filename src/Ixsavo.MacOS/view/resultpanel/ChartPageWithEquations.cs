@@ -23,7 +23,6 @@ namespace ixsavo.view.design.resultspanel
 
         public override void receiveProps(ValueTuple<SubProblem, EquationPartition>[] props, bool usingAbsoluteCoords)
         {
-            equationsModuleView?.receiveProps(EquationsModuleView.rowsOf(props), usingAbsoluteCoords);
         }
     }
 }

@@ -23,7 +23,7 @@ namespace ixsavo.view.design.equations
 
         public static double rowHeight => equationRowHeight;
 
-        public static void paint(IGraphics g, rectangle _frame, theme theme, LightweightUserUnitsFacade userUnits, number_display_formatting notation, bool usingAbsoluteCoords, (string, (string, SumArray), EquationPartition) v, int row) { g.DrawString(v.Item1 + "   " + v.Item2.Item1, new Font("", fonts.normalFontHeight), new SolidBrush(colors.White), 16, headerRowHeight + headerBottomMargin + row * rowHeight); }
+        public static void paint(IGraphics g, rectangle _frame, theme theme, LightweightUserUnitsFacade userUnits, number_display_formatting notation, bool usingAbsoluteCoords, (string, (string, SumArray), EquationPartition) v, int row) { }
 
         static void drawEquationRow(IGraphics g, double frameWidth, string equationCaption, Vector cursor, (string, SumArray) equationView, Font font, SolidBrush brush, LightweightUserUnitsFacade userUnits) { }
     }
