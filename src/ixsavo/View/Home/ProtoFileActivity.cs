@@ -16,6 +16,7 @@ namespace ixsavo.view.home
             try
             {
                 var designController = new BeamDesignViewController();
+                designController.userUnits = userContext.units; // before openModel queues the first calculation
                 designController.openModel(userContext.designStateSnapshotModel.modelId, true);
                 Platform.Current.UIFramework.pushp<DesignViewActivity>(userContext, designController, new activity_props());
             }

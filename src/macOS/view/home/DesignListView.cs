@@ -89,6 +89,7 @@ namespace ixsavo.view.home
             try
             {
                 var designController = new BeamDesignViewController();
+                designController.userUnits = _userContext.units; // before openModel queues the first calculation
                 designController.openModel(id, true);
                 Platform.Current.UIFramework.pushp<DesignViewActivity>(_userContext, designController, new activity_props());
             }
