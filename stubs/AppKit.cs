@@ -243,6 +243,8 @@ namespace AppKit
     {
         public NSScrollView() { ContentView = new NSClipView(); AddSubview(ContentView); }
         public NSClipView ContentView { get; }
+        /// <summary>Tiles the clip view to the scroll view's bounds, as AppKit does when the scroll view is resized.</summary>
+        public override void ResizeSubviewsWithOldSize(CGSize oldSize) => ContentView.Frame = Bounds;
         NSView documentView;
         public NSView DocumentView
         {

@@ -135,6 +135,28 @@ namespace Ixsavo.Tests
         }
 
         [Fact]
+        public void ClicksAtTheDesignToolbarsPdfButtonAndAtSavePdfSaveThePdf()
+        {
+            var home = TestProgram.newHome();
+            TestProgram.start(home);
+            saveBridge("canal", "Canal bridge");
+            TestProgram.start(home);
+            var navigation = (CustomNavigationController)NSApplication.SharedApplication.KeyWindow.ContentViewController;
+            Assert.IsType<DesignListView>(((INativeView)navigation.currentChild.View).portableView).openEditViewForModel("canal");
+            var content = Assert.IsType<ixsavo.view.design.editor.DesignView>(((INativeView)navigation.currentChild.View).portableView).contentScrollView;
+            var pdfButton = content.subviews.OfType<ixsavo.view.design.editor.DesignViewTopToolbar>().Single().subviews.OfType<ExportPdfButton>().Single();
+            var saved = Path.Combine(home, "Canal bridge.pdf");
+            NSSavePanel.NextResponse = 1;
+            NSSavePanel.NextUrl = NSUrl.FromFilename(saved);
+            TestProgram.click(pdfButton);
+            TestProgram.click(content.subviews.OfType<LabelButtonUIViewEx>().Single(choice => !choice.isHidden && choice.Text == "Save PDF")); // shown below the button
+            Assert.True(pdfButton.pdfTask.Wait(10000));
+            MainThreadQueue.Drain();
+            Assert.StartsWith("%PDF", File.ReadAllText(saved));
+            Assert.True(((IPortableView)content.subviews.OfType<ixsavo.view.design.editor.diagrams.components.DeflectionDiagramView>().Single()).renderFrame.height > 0); // a card below the window's height redraws
+        }
+
+        [Fact]
         public void TheDesignToolbarSavesAPdfOfTheDesignNamedAfterIt()
         {
             var home = TestProgram.newHome();

@@ -194,22 +194,11 @@ namespace Ixsavo.Tests
         public void AClickAtEachToolbarButtonsCentreDoesItsJob()
         {
             var home = homeWithDesigns("Only");
-            NSView hit(NSView v, CoreGraphics.CGPoint p) => v.Subviews.Reverse().Where(s => !s.Hidden && s.Frame.Contains(p)).Select(s => hit(s, new CoreGraphics.CGPoint(p.X - s.Frame.X, p.Y - s.Frame.Y))).FirstOrDefault() ?? v;
-            NSView window() => NSApplication.SharedApplication.KeyWindow.ContentView;
             object click(int i)
             {
                 homeScreen().cardListView.subviews.OfType<DesignCardCellView>().Single().trigger();
-                window().LayoutSubtreeIfNeeded(); // the window's layout pass
-                return press(homeScreen().subviews.OfType<HomeTopToolbar>().Single().subviews[i]);
-            }
-            object press(IPortableView button)
-            {
-                var size = ((NSView)button.nativeView).Frame.Size;
-                Assert.True(size.Width > 0 && size.Height > 0);
-                var o = ((NSView)button.nativeView).ConvertPointFromView(new CoreGraphics.CGPoint(0, 0), null);
-                var at = new NSEvent { LocationInWindow = new CoreGraphics.CGPoint(size.Width / 2 - o.X, size.Height / 2 - o.Y) };
-                hit(window(), at.LocationInWindow).MouseDown(at);
-                hit(window(), at.LocationInWindow).MouseUp(at);
+                var button = homeScreen().subviews.OfType<HomeTopToolbar>().Single().subviews[i];
+                TestProgram.click(button);
                 return button;
             }
             object shown() => ((INativeView)((CustomNavigationController)NSApplication.SharedApplication.KeyWindow.ContentViewController).currentChild.View).portableView;
@@ -223,7 +212,7 @@ namespace Ixsavo.Tests
             var pdf = (ExportPdfButton)click(3);
             using (new ExportTests()) // the PDF service's stand-in
             {
-                press(pdf.SavePdfInAppButton);
+                TestProgram.click(pdf.SavePdfInAppButton);
                 Assert.True(pdf.pdfTask.Wait(10000));
                 Foundation.MainThreadQueue.Drain();
                 Assert.StartsWith("%PDF", System.IO.File.ReadAllText(pdf.savedFile));

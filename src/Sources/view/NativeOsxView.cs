@@ -274,8 +274,7 @@ namespace jalrofen.view {
             [MethodImpl(_mi.NoInlining)]get => Superview is NativeOsxView ? (parentObservable ??= new gd_parent_observable(this)) : null;
         }
 
-        /// <summary>The native view that holds this one: for a view in a scroll view's document, the scroll view.</summary>
-        public INativeView nativeSuperview { [MethodImpl(_mi.NoInlining)]get => Superview as INativeView ?? (Superview?.Superview as NSClipView)?.Superview as INativeView; }
+        public INativeView nativeSuperview { [MethodImpl(_mi.NoInlining)]get => Superview as INativeView; }
 
         public bool handlesHangabutDrags { [MethodImpl(_mi.NoInlining)]set => _GDHandlesHangabutDrags = value; }
 

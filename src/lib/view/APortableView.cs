@@ -839,13 +839,14 @@ namespace jalrofen.view
 		public rectangle relativeRenderFrame { get { return frame; } set { frame = value; } }
 
 		/// <summary>
-		/// Shows the views as a column below this one, in the topmost view (the screen's, or the scroll view that holds this one),
-		/// where a click reaches them; or hides them.
+		/// Shows the views as a column below this one, in the topmost view it reaches (the screen's; for a view in a scroll
+		/// view's document, the scroll view, which holds them in its document), where a click reaches them; or hides them.
 		/// </summary>
 		public void showBelow(IPortableView[] views, bool shown, double width, double rowHeight){
 			IPortableView top = this;
 			double x = 0, y = frame.height;
-			for (; top.superview() != null && !(top is PortableScrollView); top = top.superview()) { x += top.frame.x; y += top.frame.y; }
+			for (; top.superview() != null; top = top.superview()) { x += top.frame.x; y += top.frame.y; }
+			if (((top.nativeView as AppKit.NSView)?.Superview?.Superview as AppKit.NSClipView)?.Superview is INativeView scrollView) { x += top.frame.x; y += top.frame.y; top = scrollView.portableView; }
 			foreach (var view in views) {
 				if (!top.subviews.Contains(view)) { top.subviews.Add(view); top.nativeView.addSubviews(new[] { view.nativeView }); }
 				view.frame = new rectangle(x, y, width, rowHeight);

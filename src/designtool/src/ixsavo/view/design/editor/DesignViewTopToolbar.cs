@@ -39,6 +39,15 @@ namespace ixsavo.view.design.editor
 			redoButton = new jalrofen.view.RoundButtonUIViewEx { Text = "\uf01e" };
 			exportLinkButton = new ixsavo.view.components.ExportLinkButton();
 			maybeExportPdfButton = new ixsavo.view.components.ExportPdfButton { designView = () => _designView, fileName = () => (_designViewController.model.design as ixsavo.model.design.BeamAnalysisFile)?.title };
+			exportLinkButton.CopyLinkButton.Text = beamer.localization.Strings.CopyLink;
+			exportLinkButton.ShareEmailLinkButton.Text = beamer.localization.Strings.ShareLinkEmail;
+			exportLinkButton.ShareTextLinkButton.Text = beamer.localization.Strings.ShareLinkMessage;
+			exportLinkButton.ShareInAppLinkButton.Text = beamer.localization.Strings.ShareInApp;
+			exportLinkButton.ShowLinkInAppButton.Text = beamer.localization.Strings.ShowLinkInApp;
+			maybeExportPdfButton.PreviewPdfButton.Text = beamer.localization.Strings.PreviewPDF;
+			maybeExportPdfButton.PrintPdfButton.Text = beamer.localization.Strings.PrintPDF;
+			maybeExportPdfButton.SavePdfButton.Text = beamer.localization.Strings.SavePDF;
+			maybeExportPdfButton.SavePdfInAppButton.Text = beamer.localization.Strings.SaveInApp;
 			addSubviews(exportLinkButton, maybeExportPdfButton);
 			base.create();
 			addSubviews(undoButton, redoButton);
