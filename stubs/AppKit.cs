@@ -162,6 +162,10 @@ namespace AppKit
             Superview = null;
         }
 
+        /// <summary>A click the view does not take goes on to its next responder, its superview, as in AppKit.</summary>
+        public override void MouseDown(NSEvent theEvent) => Superview?.MouseDown(theEvent);
+        public override void MouseUp(NSEvent theEvent) => Superview?.MouseUp(theEvent);
+
         public virtual void Layout() { NeedsLayout = false; }
         public void LayoutSubtreeIfNeeded()
         {

@@ -99,6 +99,15 @@ namespace Ixsavo.Tests
         }
 
         [Fact]
+        public void AClickOnTheBackgroundThrowsNothing()
+        {
+            var (screen, _) = openedAtMidSpan();
+            var bar = screen.contentScrollView.subviews.OfType<DesignViewTopToolbar>().Single().frame;
+            TestProgram.click(new CoreGraphics.CGPoint(bar.x + bar.width + 8, bar.y + bar.height / 2)); // beside the toolbar, between the columns
+            Foundation.MainThreadQueue.Drain(); // throws nothing
+        }
+
+        [Fact]
         public void TheLimitsCardTakesLOverDenominatorAndTheDeflectionCheckFollows()
         {
             var (screen, controller) = openedAtMidSpan();

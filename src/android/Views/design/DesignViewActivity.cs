@@ -41,6 +41,7 @@ namespace ixsavo.view.design {
     // The design controller reaches the view through setContext (DesignView.setModel) before create.
     public override void create() {
       view.userContext = _userContext;
+      view.focusContext = new FocusContext("design"); // what a tap on the screen releases
       view.create();
     }
 

@@ -22,6 +22,7 @@ namespace ixsavo.view.materiallibrary {
             view = new SelectCrossSectionPanel();
 
             view.shapeSummaryView = new DeflectionShapeSummaryView();
+            view.shapeSummaryView.focusContext = new jalrofen.utils.FocusContext("section summary"); // what a touch on its drawing releases
 
             initView();
             wireEvents();
