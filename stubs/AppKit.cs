@@ -162,6 +162,10 @@ namespace AppKit
             Superview = null;
         }
 
+        /// <summary>A click the view does not take goes on to its next responder, its superview, as in AppKit.</summary>
+        public override void MouseDown(NSEvent theEvent) => Superview?.MouseDown(theEvent);
+        public override void MouseUp(NSEvent theEvent) => Superview?.MouseUp(theEvent);
+
         public virtual void Layout() { NeedsLayout = false; }
         public void LayoutSubtreeIfNeeded()
         {
@@ -243,6 +247,8 @@ namespace AppKit
     {
         public NSScrollView() { ContentView = new NSClipView(); AddSubview(ContentView); }
         public NSClipView ContentView { get; }
+        /// <summary>Tiles the clip view to the scroll view's bounds, as AppKit does when the scroll view is resized.</summary>
+        public override void ResizeSubviewsWithOldSize(CGSize oldSize) => ContentView.Frame = Bounds;
         NSView documentView;
         public NSView DocumentView
         {
