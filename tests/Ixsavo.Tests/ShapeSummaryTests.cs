@@ -82,8 +82,9 @@ namespace Ixsavo.Tests
         {
             var rows = summaryRowsOf("W16X26");
             NSApplication.SharedApplication.KeyWindow.ContentView.LayoutSubtreeIfNeeded(); // the window's layout pass
-            IPortableView summary = rows[0];
-            while (!(summary is ShapeSummaryView)) summary = summary.superview();
+            var n = (NSView)rows[0].nativeView;
+            while (!((n as INativeView)?.portableView is ShapeSummaryView)) n = n.Superview; // up through the scroll view
+            var summary = ((INativeView)n).portableView;
             (double x, double y, double w, double h) at(IPortableView v) { var n = (NSView)v.nativeView; var o = n.ConvertPointFromView(new CoreGraphics.CGPoint(0, 0), null); return (-o.X, -o.Y, n.Frame.Width, n.Frame.Height); }
             var box = at(summary);
             Assert.Equal((432.0, 768.0), (box.w, box.h));
@@ -97,6 +98,8 @@ namespace Ixsavo.Tests
             Assert.True(row["rx"].First().x == row["ry"].First().x && row["Sx top"].Single().x == row["Sx bottom"].Single().x && row["Sy left"].Single().y == row["Sy right"].Single().y);
             foreach (var r in rows)
                 r.paint(new jalrofen.drawing.svg.SvgGraphics(r.frame.width, r.frame.height)); // PortableButton asserts its size is positive
+            TestProgram.click(((ShapeSummaryView)summary).shapeSummaryDiagramView.crossSectionView); // a click on the drawing releases the focus
+            Foundation.MainThreadQueue.Drain();
         }
     }
 }

@@ -20,6 +20,9 @@ namespace ixsavo.view.crosssections.library
 
         public void startRotationAnimation() { if (rotatable) { degrees = (degrees + 90) % 360; invalidate(); } }
 
+        /// <summary>A touch on the drawing is its holder's (the summary's diagram): the drawing only draws.</summary>
+        protected override void touchesBegan(touch_args args) => superview()?.TouchesBegan(args);
+
         public override void paint(IGraphics g)
         {
             base.paint(g);
