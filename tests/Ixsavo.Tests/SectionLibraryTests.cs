@@ -91,6 +91,22 @@ namespace Ixsavo.Tests
         }
 
         [Fact]
+        public void TheListsCellsShowTheirSectionsNameAndDrawingVisibly()
+        {
+            ShapeSummaryTests.summaryRowsOf("W16X26");
+            var navigation = (ixsavo.osx.view.CustomNavigationController)AppKit.NSApplication.SharedApplication.KeyWindow.ContentViewController;
+            var panel = (ixsavo.view.geometrylibrary.SelectCrossSectionPanel)((jalrofen.view.INativeView)navigation.currentChild.View).portableView;
+            var cell = panel.subviews.OfType<GeometryListView>().Single().subviews.OfType<LibraryGeometryCell>().First();
+            Assert.Equal(4, cell.subviews.Count); // made once: its drawing and three labels
+            var name = ((AppKit.NSView)cell.strName.nativeView).Subviews.OfType<AppKit.NSTextField>().Single();
+            Assert.True(name.StringValue.StartsWith("W") && name.TextColor.AlphaComponent > 0);
+            var g = new jalrofen.drawing.svg.SvgGraphics(cell.frame.width, cell.frame.height);
+            cell.onPaint(g);
+            Assert.Contains("<path", g.ToString());
+            Assert.DoesNotContain("stroke-opacity:0", g.ToString());
+        }
+
+        [Fact]
         public void TheParserReadsEachHeaderColumnOnceAndSkipsOtherProducts()
         {
             var lines = new Queue<string>(new[] {

@@ -146,6 +146,7 @@ namespace jalrofen.view
         {
             var list = _portableView;
             var views = new List<IPortableView>();
+            var made = new List<IPortableStrongReferenceView>();
             rowsByKey.Clear();
             rows.Clear();
 
@@ -160,21 +161,11 @@ namespace jalrofen.view
                     lastCategory = category;
                     var header = list.HeaderGenerator == null ? null : list.HeaderGenerator(category);
                     if (header != null)
-                    {
-                        header.create();
                         views.Add(header);
-                    }
                 }
 
                 var cell = list.CreateCell(list, item);
-                cell.create();
-                if (list.UpdateCell != null)
-                    list.UpdateCell(cell, item, i);
-                if (cell is APortableView<INativeCellView> clickable)
-                {
-                    var portableCell = cell as PortableCellView;
-                    clickable.Action = _ => list.onRowClicked?.Invoke(portableCell, item);
-                }
+                made.Add(cell);
                 views.Add(cell);
                 rows.Add(cell);
                 rowsByKey[key] = cell;
@@ -183,7 +174,19 @@ namespace jalrofen.view
                     contextMenus[cell] = contextMenu(list, item);
             }
 
-            list.setSubviews(views.ToArray());
+            list.setSubviews(views.ToArray()); // each view is made as it is added, once
+            for (int i = 0; i < src.Length; i++)
+            {
+                var (_, _, item) = src[i];
+                var cell = made[i];
+                if (list.UpdateCell != null)
+                    list.UpdateCell(cell, item, i);
+                if (cell is APortableView<INativeCellView> clickable)
+                {
+                    var portableCell = cell as PortableCellView;
+                    clickable.Action = _ => list.onRowClicked?.Invoke(portableCell, item);
+                }
+            }
             foreach (var entry in contextMenus)
                 if (entry.Key.nativeView is NSView nsCell)
                     nsCell.Menu = entry.Value;

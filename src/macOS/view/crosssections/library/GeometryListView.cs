@@ -136,6 +136,7 @@ namespace ixsavo.view.crosssections.library
         {
             scrollView = new list_scroll(this);
             dataSource = new list_source(this);
+            theme = LensThemeManager.currentTheme; // the colours its cells take
             CreateCell = (list, row) => new LibraryGeometryCell();
             UpdateCell = (cell, row, index) =>
             {
