@@ -87,6 +87,8 @@ namespace Ixsavo.Tests
             var card = screen.contentScrollView.subviews.OfType<ixsavo.view.design.materialcard.MaterialCardView>().Single();
             card.subviews.OfType<RoundButtonUIViewEx>().First().trigger();
             var library = Assert.IsType<ixsavo.view.materiallibrary.MaterialActivityView>(shown);
+            NSApplication.SharedApplication.KeyWindow.ContentView.LayoutSubtreeIfNeeded(); // the window's layout pass
+            Assert.True(library.materialLibraryPanel.searchBar.frame.height > 0); // the search field is there to type in
             var search = (NativeOsxSearchBar)library.materialLibraryPanel.searchBar.nativeView;
             search.StringValue = "aluminum 6061";
             search.onValueChanging();

@@ -19,7 +19,8 @@ namespace jalrofen.view
 		// Tells the listener the text searched for (the native field calls it on each edit).
 		internal void emitSearchTextChanged(string text) => _searchTextChanged?.Invoke(text);
 
-		public double height => frame.height;
+		/// <summary>The bar's height, as a search field stands (the panels lay it out at this height).</summary>
+		public double height => 32;
 
 		public color foregroundColor
 		{
