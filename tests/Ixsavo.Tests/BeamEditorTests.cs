@@ -288,6 +288,21 @@ namespace Ixsavo.Tests
         }
 
         [Fact]
+        public void ASupportsChangeTypeButtonsAreSupportsAndGoWithTheDeletedSupport()
+        {
+            var (screen, _) = openDesign();
+            var beam = screen.contentScrollView.subviews.OfType<DesignBeamView>().Single();
+            paint(beam);
+            tap(beam, on(beam, "A"));
+            tap(beam, on(beam, "A"));
+            paint(beam);
+            Assert.DoesNotContain(beam.controller.view.changeConstraintTypeButtons.Buttons, b => b is ixsavo.view.beam.buttons.ForceButton || b is ixsavo.view.beam.buttons.DistributedForceButton || b is ixsavo.view.beam.buttons.MomentButton);
+            Assert.True(beam.onKeyDown("\u007f", jalrofen.view.SpecialKey.delete));
+            Assert.False(beam.controller.changeLoadTypeMode);
+            paint(beam); // threw on the buttons of the deleted support
+        }
+
+        [Fact]
         public void ADistributedLoadTypedOnTheNumpadKeepsItsSign()
         {
             var (screen, controller) = openDesign();

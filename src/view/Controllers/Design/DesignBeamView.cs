@@ -42,6 +42,8 @@ namespace ixsavo.view.design.editor
         public override void create()
         {
             controller.view = new ixsavo.view.beam.BeamView();
+            // A support changes only to a support's type: the loads' buttons are not offered.
+            controller.view.changeConstraintTypeButtons.Buttons.RemoveAll(b => b is ixsavo.view.beam.buttons.ForceButton || b is ixsavo.view.beam.buttons.DistributedForceButton || b is ixsavo.view.beam.buttons.MomentButton);
             controller.beamViewModelController = new BeamViewModelController { view = controller.view };
             addButton = new RoundButtonUIViewEx { Text = "+" };
             base.create();

@@ -254,6 +254,7 @@ namespace ixsavo.view.beam.controller
             if (this.readOnlyMode || this.selectionAsLoadController == null)
                 return;
             this.deleteLoad(this.selectionAsLoadController.Model.id);
+            this.changeLoadTypeModeActive = false; // its change-type buttons go with it
             this.modelChanged?.Invoke();
         }
 
