@@ -126,6 +126,17 @@ namespace Ixsavo.Tests
         }
 
         [Fact]
+        public void EachLimitsCardLaysItsRowWithinItself()
+        {
+            var (screen, _) = openedAtMidSpan();
+            AppKit.NSApplication.SharedApplication.KeyWindow.ContentView.LayoutSubtreeIfNeeded(); // the window's layout pass
+            var cards = screen.contentScrollView.subviews.OfType<ixsavo.view.design.limitscard.LimitsCard>().ToArray();
+            Assert.Equal(3, cards.Length); // the scroll view's, and the serviceability and design-limits panels' (0x0)
+            foreach (var card in cards)
+                Assert.All(card.subviews.SelectMany(row => row.subviews), v => Assert.True(v.frame.width >= 0 && v.frame.x + v.frame.width <= card.frame.width));
+        }
+
+        [Fact]
         public void ALibrarySectionsStressCardsReadAfterARestart()
         {
             var (_, controller) = openedAtMidSpan(); // the section tables not loaded at the start

@@ -133,7 +133,7 @@ namespace ixsavo.view.design.limitscard
                 row.frame = new rectangle(0, y, frame.width, height);
                 if (row.subviews.Contains(deflectionLimitDenominatorInput))
                 {
-                    var labelWidth = ((Label)row.subviews[0]).LayoutWidth;
+                    var labelWidth = Math.Max(0, Math.Min(((Label)row.subviews[0]).LayoutWidth, frame.width));
                     row.subviews[0].frame = new rectangle(0, 0, labelWidth, height);
                     deflectionLimitDenominatorInput.frame = new rectangle(labelWidth, 0, frame.width - labelWidth, height);
                 }
