@@ -251,6 +251,29 @@ namespace Ixsavo.Tests
         }
 
         [Fact]
+        public void TheNumpadStandsOnTheScreenAndItsKeysAreClicked()
+        {
+            var (screen, controller) = openDesign();
+            var beam = screen.contentScrollView.subviews.OfType<DesignBeamView>().Single();
+            addRightSupport(beam, controller);
+            tap(beam, on(beam, "P")); // the load's position in the numpad
+            var numpad = editing(controller);
+            for (var deadline = DateTime.UtcNow.AddSeconds(5); numpad.frame.width == 0 && DateTime.UtcNow < deadline; Thread.Sleep(20))
+                Foundation.MainThreadQueue.Drain(); // the layout the session's start asked for
+            NSApplication.SharedApplication.KeyWindow.ContentView.LayoutSubtreeIfNeeded();
+            var keys = numpad.subviews.OfType<ixsavo.view.design.numpad.NumpadButton>().Where(k => !k.isHidden).ToArray();
+            Assert.True(keys.Length > 13); // digits, separator, back, sign and the length units shown
+            Assert.All(keys, k => Assert.True(k.frame.width > 20 && k.frame.height > 20 && k.frame.x >= 0 && k.frame.y >= 0 && k.frame.right <= numpad.frame.width && k.frame.bottom <= numpad.frame.height, k.Text));
+            Assert.All(keys, k => Assert.Single(keys, o => o.frame.intersectsWith(k.frame)));
+            foreach (var key in new[] { "\u232b", "\u232b", "\u232b", "\u232b", "2" })
+                TestProgram.click(numpad.subviews.OfType<ixsavo.view.design.numpad.NumpadButton>().Single(k => k.Text == key));
+            tap(beam, new Vector(beam.frame.width / 2, 4)); // a touch beside the beam ends the session: the numpad goes
+            Assert.Equal(2, controller.beamModel.pointLoads.Single().position.value, 6);
+            NSApplication.SharedApplication.KeyWindow.ContentView.LayoutSubtreeIfNeeded();
+            Assert.Equal(0, ((NSView)numpad.nativeView).Frame.Width);
+        }
+
+        [Fact]
         public void ALoadIsDraggedAndCopiedAndASupportChangesItsType()
         {
             var (screen, controller) = openDesign();

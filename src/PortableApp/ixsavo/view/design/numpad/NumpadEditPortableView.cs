@@ -173,7 +173,7 @@ namespace ixsavo.view.design.numpad {
 
 			double targetNumpadWidth = Math.Round(IsHorizontalNumpadMode ?
 				availableRealSpaceWidth / 2  :
-				(availableRealSpaceWidth - 6 * 2)/ 5);
+				(availableRealSpaceWidth - 6 * 2));
 
 			double buttonSize = Math.Min(150, Math.Round(targetNumpadWidth / (IsHorizontalNumpadMode ? 3 : 6)));
 
@@ -283,6 +283,7 @@ namespace ixsavo.view.design.numpad {
 					new GridDescription { x = buttonSize * 4, y = buttonSize * 2, paddingX = buttonSize, paddingY = buttonSize * 3},
 				}).Map(_ => {
 					_.x += left;
+					_.y += Math.Round(buttonSize * 2);
 					return _;
 				}));
 			}

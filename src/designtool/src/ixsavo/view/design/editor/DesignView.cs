@@ -427,7 +427,7 @@ namespace ixsavo.view.design.editor
 
 			maybeResultsPanel = new ResultsPanel { designViewController = _appController };
 
-			addSubviews(maybeResultsPanel);
+			addSubviews(maybeResultsPanel, numpad); // the numpad in front of the results column
 
 			_appController.sectionStresses = maybeResultsPanel;
 
@@ -531,6 +531,10 @@ namespace ixsavo.view.design.editor
 			maybeResultsPanel.frame = new rectangle(_frame.x + _frame.width - resultsPanelWidth, _frame.y, resultsPanelWidth, _frame.height);
 
 			maybeResultsPanel.onLayoutSubviews();
+
+			numpad.frame = numpad.isEditing ? new rectangle(_frame.x + _frame.width - resultsPanelWidth, _frame.y + _frame.height / 2, resultsPanelWidth, _frame.height / 2) : new rectangle(0, 0, 0, 0); // a session's numpad stands at the bottom of the results column
+
+			numpad.onLayoutSubviews();
 
 			var viewportFrame = contentScrollView.viewportFrame;
 
@@ -661,7 +665,7 @@ namespace ixsavo.view.design.editor
 			base.releaseFocus();
 		}
 
-		void update() => relayout();
+		void update() => onLayoutSubviews(); // lays the screen out again (on the main thread): the numpad a session's start or end shows or puts away
 
 		void handleNumpadLayoutRequest()
 		{
@@ -883,8 +887,6 @@ namespace ixsavo.view.design.editor
 			_appController.flipMoment = _userContext.flipMomentSign;
 
 			_appController.equationsView.designViewController = _appController;
-
-			addSubviews(numpad);
 
 			numpad.relayoutRequest = handleNumpadLayoutRequest;
 
