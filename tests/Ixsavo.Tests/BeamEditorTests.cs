@@ -265,6 +265,9 @@ namespace Ixsavo.Tests
             Assert.True(keys.Length > 13); // digits, separator, back, sign and the length units shown
             Assert.All(keys, k => Assert.True(k.frame.width > 20 && k.frame.height > 20 && k.frame.x >= 0 && k.frame.y >= 0 && k.frame.right <= numpad.frame.width && k.frame.bottom <= numpad.frame.height, k.Text));
             Assert.All(keys, k => Assert.Single(keys, o => o.frame.intersectsWith(k.frame)));
+            var g = new jalrofen.drawing.svg.SvgGraphics(numpad.frame.width, numpad.frame.height);
+            numpad.onPaint(g);
+            Assert.DoesNotContain("#dc143c", g.ToString()); // crimson: a part of it failed to paint
             foreach (var key in new[] { "\u232b", "\u232b", "\u232b", "\u232b", "2" })
                 TestProgram.click(numpad.subviews.OfType<ixsavo.view.design.numpad.NumpadButton>().Single(k => k.Text == key));
             tap(beam, new Vector(beam.frame.width / 2, 4)); // a touch beside the beam ends the session: the numpad goes

@@ -18,6 +18,7 @@ namespace ixsavo.view.design.numpad {
 
 		public void setBounds(double x, double y, double width, double height) {
 			frame = new rectangle(x, y, width, height);
+			LayoutSubviews(); // what draws the ruler takes its size
 		}
 
 		/// <summary>Called with the value at the ruler's centre when a drag moves it past a whole number.</summary>
