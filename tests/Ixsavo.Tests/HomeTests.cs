@@ -71,6 +71,16 @@ namespace Ixsavo.Tests
         }
 
         [Fact]
+        public void TheNewDesignCardsShowOnTheirGreyAndNoPreviewShowsWhileNoDesignIsSelected()
+        {
+            TestProgram.start(TestProgram.newHome());
+            var screen = homeScreen();
+            foreach (var card in newCards(screen))
+                Assert.Equal(card.NormalStyle.BackgroundColor, card.backgroundColor); // dark grey under the white title and plus
+            Assert.True(screen.subviews.OfType<ReadOnlyDesignView>().Single().isHidden);
+        }
+
+        [Fact]
         public void EachNewDesignCardSavesListsAndRemembersItsDesign()
         {
             var home = TestProgram.newHome();
@@ -164,6 +174,25 @@ namespace Ixsavo.Tests
             var editor = Assert.IsType<DesignView>(((INativeView)navigation.currentChild.View).portableView);
             var controller = (BeamDesignViewController)typeof(DesignView).GetField("_appController", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(editor);
             Assert.Equal("first", controller.model.design.modelId);
+        }
+
+        [Fact]
+        public void AClickOnASavedCardsSketchOrTextSelectsItAndOnItsEllipsisOpensItsMenu()
+        {
+            homeWithDesigns("First", "Second", "Third");
+            var screen = homeScreen();
+            DesignCardCellView card(int i) => screen.cardListView.subviews.OfType<DesignCardCellView>().ElementAt(i);
+            Assert.Equal(DesignCardCellView.minHeight, card(0).frame.height); // not a 44 px row
+            void clickAt(IPortableView view, double x, double y) { var o = ((NSView)view.nativeView).ConvertPointFromView(new CoreGraphics.CGPoint(0, 0), null); TestProgram.click(new CoreGraphics.CGPoint(x - o.X, y - o.Y)); }
+            card(1).trigger();
+            TestProgram.click(card(0)); // on its sketch
+            Assert.Equal(new[] { "third" }, screen.cardListView.selectedIds);
+            card(1).trigger();
+            clickAt(card(0), 10, card(0).frame.height * 0.8); // on its text, below the sketch
+            Assert.Equal(new[] { "third" }, screen.cardListView.selectedIds);
+            var ellipsis = card(0).subviews.OfType<RoundButtonUIViewEx>().Single();
+            TestProgram.click(ellipsis);
+            Assert.Equal(new[] { "edit", "delete", "copy" }, ((NSView)ellipsis.nativeView).Menu.Items.Select(i => i.Title));
         }
 
         [Fact]

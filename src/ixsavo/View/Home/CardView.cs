@@ -39,6 +39,13 @@ namespace ixsavo.view.home
             setBackground(sRGB.DarkGray);
         }
 
+        // The card's background is its style's (paint draws the title bar, outline and plus over it).
+        public override void create()
+        {
+            base.create();
+            backgroundColor = NormalStyle.BackgroundColor.Value;
+        }
+
         public override void wireEvents()
         {
             base.wireAction(handleClick);

@@ -77,6 +77,7 @@ namespace ixsavo.view.home
             ellipsisButton.setBackground(sRGB.black.yettaFacade().withAlpha(85));
             ellipsisButton.backgroundRoundCornerRadius = 19;
 
+            bounds = new double[] { 0, 0, width, minHeight }; // the list keeps a cell's own height
             base.create();
 
             backgroundRoundCornerRadius = 8;
@@ -85,6 +86,7 @@ namespace ixsavo.view.home
             addSubviews(beamView.rootView);
             beamView.rootView.Paint = beamView.drawContent;
             beamView.rootView.backgroundColor = beamBackground;
+            beamView.rootView.wireAction(_ => trigger()); // the sketch only draws: a click on it is the card's
             addSubviews(ellipsisButton);
 
             beamView.setWidth( 308 );

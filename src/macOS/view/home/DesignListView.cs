@@ -199,6 +199,7 @@ namespace ixsavo.view.home
         public override void onUpdateViewModel()
         {
             cardListView.reloadModels(_userContext.BeamModels.Select(m => m.modelId).ToArray(), true);
+            updateDesignEditorVisibility();
         }
 
         void selectAndSetPreviewModel(string id)

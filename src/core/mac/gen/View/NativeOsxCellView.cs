@@ -257,7 +257,7 @@ namespace jalrofen.view
         }
 
         /// <summary>
-        /// Makes the text label and, under it, the detail label, the first time either is set.
+        /// Makes the text label and, under it, the detail label, the first time either is set, beneath the cell's own views.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         void needsDefaultTextFields()
@@ -269,8 +269,8 @@ namespace jalrofen.view
             detailsLabel = new NativeOsxLabel();
             textLabel.adjustsFontSizeToFitWidth = _adjustsFontSizeToFitWidth;
             detailsLabel.adjustsFontSizeToFitWidth = _adjustsFontSizeToFitWidth;
-            AddSubview(textLabel);
-            AddSubview(detailsLabel);
+            AddSubview(detailsLabel, NSWindowOrderingMode.Below, null);
+            AddSubview(textLabel, NSWindowOrderingMode.Below, null);
             layoutTextFields();
         }
 

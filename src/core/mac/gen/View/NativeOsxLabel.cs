@@ -105,6 +105,13 @@ namespace jalrofen.view
             textField.Font = NSFont.FromFontName(_font.FontFamily, size);
         }
 
+        /// <summary>A click on a label with no view of its own (a cell's text) goes on to the view it is in, as on an AppKit label.</summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public override void MouseDown(NSEvent evt) { if (portableView == null) Superview?.MouseDown(evt); else base.MouseDown(evt); }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public override void MouseUp(NSEvent evt) { if (portableView == null) Superview?.MouseUp(evt); else base.MouseUp(evt); }
+
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override void Layout()
         {
