@@ -77,6 +77,18 @@ namespace Ixsavo.Tests
             Assert.Equal("N.m", new user_context().preferredUnits.unitFor(MeasurementType.Moment).nameId);
         }
         [Fact]
+        public void TheUnitAndNotationButtonsShowTheirNamesTheChosenUnitInTheSelectedColours()
+        {
+            TestProgram.start(TestProgram.newHome());
+            var settings = openSettings();
+            string painted(IPortableView view, string name) { var g = new jalrofen.drawing.svg.SvgGraphics(500, 50); view.subviews.OfType<PortableButton>().Single(b => b.text == name).paint(g); return g.ToString(); }
+            var m = painted(settings.panel.unitsView, "m");
+            Assert.Contains("style=\"fill:#ffffff\">m<", m); // the chosen unit's name in white
+            Assert.Contains("style=\"fill:#1e90ff;fill-opacity:0.749\"", m); // on the accent blue, not transparent
+            Assert.Contains(">ENGINEERING<", painted(settings.panel.numberFormattingSettingsView, "ENGINEERING"));
+        }
+
+        [Fact]
         public void TheHomePreviewShowsItsDesignInTheUsersUnitsNotationAndMomentSign()
         {
             var home = TestProgram.newHome();

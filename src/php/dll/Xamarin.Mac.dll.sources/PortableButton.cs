@@ -200,6 +200,9 @@ namespace jalrofen.view
 		
 		protected virtual void drawForegroundHandler(jalrofen.drawing.IGraphics g)
 		{
+			// The title, centred, in the style's colour and font (the body text's size where it sets none).
+			if (!string.IsNullOrEmpty(text))
+				g.DrawString(text, CurrentStyle.Font ?? new Font(null, 13), new SolidBrush(CurrentStyle.color), width / 2, height / 2, HorizontalAlignment.Center, VerticalAlignment.Center);
 		}
 
 		#region For domSetting: Paintable-specific
