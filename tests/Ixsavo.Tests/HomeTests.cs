@@ -183,6 +183,9 @@ namespace Ixsavo.Tests
             var screen = homeScreen();
             DesignCardCellView card(int i) => screen.cardListView.subviews.OfType<DesignCardCellView>().ElementAt(i);
             Assert.Equal(DesignCardCellView.minHeight, card(0).frame.height); // not a 44 px row
+            NSApplication.SharedApplication.KeyWindow.ContentView.LayoutSubtreeIfNeeded();
+            var texts = ((NSView)card(0).nativeView).Subviews.OfType<NativeOsxLabel>().ToArray(); // its title and caption, below its sketch
+            Assert.All(texts, t => Assert.True(t.Frame.Y >= card(0).subviews[0].frame.bottom && t.Frame.Bottom <= card(0).frame.height));
             void clickAt(IPortableView view, double x, double y) { var o = ((NSView)view.nativeView).ConvertPointFromView(new CoreGraphics.CGPoint(0, 0), null); TestProgram.click(new CoreGraphics.CGPoint(x - o.X, y - o.Y)); }
             card(1).trigger();
             TestProgram.click(card(0)); // on its sketch

@@ -280,9 +280,9 @@ namespace jalrofen.view
             if (textLabel == null)
                 return;
 
-            var half = Bounds.Height / 2;
-            textLabel.Frame = new CGRect(0, half, Bounds.Width, half);
-            detailsLabel.Frame = new CGRect(0, 0, Bounds.Width, half);
+            var line = System.Math.Min(Bounds.Height / 2, 22); // a line each at the cell's foot (below a card's sketch)
+            textLabel.Frame = new CGRect(0, Bounds.Height - 2 * line, Bounds.Width, line);
+            detailsLabel.Frame = new CGRect(0, Bounds.Height - line, Bounds.Width, line);
         }
         
         [MethodImpl(MethodImplOptions.NoInlining)]
