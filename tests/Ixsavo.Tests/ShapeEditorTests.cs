@@ -120,11 +120,38 @@ namespace Ixsavo.Tests
             Assert.Equal(b * h * h * h / 12, controller.beamModel.crossSection.momentOfInertia.value, 12);
             calculatedWith(results, b * h * h * h / 12);
 
-            // Turned a quarter: the section bends about its other axis.
-            editor.subviews.OfType<RoundButtonUIViewEx>().Single().trigger();
+            // Turned a quarter by a click on the rotate glyph where the editor draws it: the section bends about its other axis.
+            var glyph = System.Text.RegularExpressions.Regex.Match(ixsavo.api.ExportLinkService.drawSvg(editor), "<text x=\"([\\d.]+)\" y=\"([\\d.]+)\"[^>]*matrix\\(1 0 0 1 ([\\d.]+) ([\\d.]+)\\)\">\u27f3<");
+            double at(int i) => double.Parse(glyph.Groups[i].Value, System.Globalization.CultureInfo.InvariantCulture);
+            var origin = ((NSView)editor.nativeView).ConvertPointFromView(new CoreGraphics.CGPoint(0, 0), null);
+            TestProgram.click(new CoreGraphics.CGPoint(at(1) + at(3) - origin.X, at(2) + at(4) - origin.Y));
             Assert.Equal(90, controller.model.getRotationDegreesClockwiseIntValue());
             Assert.Equal(h * b * b * b / 12, controller.beamModel.crossSection.momentOfInertia.value, 12);
             calculatedWith(results, h * b * b * b / 12);
+        }
+
+        [Fact]
+        public void AHollowTemplateIsDrawnWithItsHoleAmidItsLabelsAndNamedOnTheSectionCard()
+        {
+            var (screen, controller, _) = open();
+            var editor = pick(screen, controller, "Rectangular pipe", "rectangular_pipe");
+            // The templates in rows over the editor, each name within its button.
+            var templates = screen.contentScrollView.subviews.OfType<EditGeometryCardView>().Single().subviews.OfType<LabelButtonUIViewEx>().ToArray();
+            foreach (var b in templates)
+            {
+                Assert.True(jalrofen.drawing.GraphicsShorthands.measureText(b.Text, b.TextFont).x <= b.frame.width, b.Text);
+                Assert.True(b.frame.y + b.frame.height <= editor.frame.y && templates.All(o => o == b || !o.frame.IntersectsWith(b.frame)), b.Text);
+            }
+            // The outline and its hole, each a figure of its own, inside the frame the labels stand around.
+            var d = System.Text.RegularExpressions.Regex.Match(ixsavo.api.ExportLinkService.drawSvg(editor), "<path d=\"([^\"]*)\"[^>]*evenodd").Groups[1].Value;
+            Assert.Equal(2, d.Count(c => c == 'M'));
+            var xy = System.Text.RegularExpressions.Regex.Matches(d, "[\\d.]+").Select(n => double.Parse(n.Value, System.Globalization.CultureInfo.InvariantCulture)).ToArray();
+            Assert.All(xy.Where((_, i) => i % 2 == 0), x => Assert.InRange(x, 44, 146));
+            Assert.All(xy.Where((_, i) => i % 2 == 1), y => Assert.InRange(y, 26, 100));
+            // The section card names the template and shows its library button.
+            var section = screen.contentScrollView.subviews.OfType<GeometryCardView>().Single();
+            Assert.Equal("Rectangular pipe", ((NSView)section.subviews.OfType<PortableLabelView>().First().nativeView).Subviews.OfType<NSTextField>().Single().StringValue);
+            Assert.Contains($">{jalrofen.localization.LocalizedStrings.OPEN_SECTION_LIBRARY}</text>", ixsavo.api.ExportLinkService.drawSvg(section.subviews.OfType<RoundButtonUIViewEx>().Single()));
         }
 
         [Fact]

@@ -59,7 +59,7 @@ namespace jalrofen.view
 		/// <summary>What a touch on the button runs (its click, as the shape editor's rotate button names it).</summary>
 		public System.Action<IPortableView> onTouchesDown { set { onClick = value; } }
 
-		/// <summary>Ends a touch passed on by the view the button stands in (the shape editor).</summary>
-		public new void touchesEnded(touch_args args) => TouchesEnded(args);
+		/// <summary>Ends a touch passed on by the view that draws the button (the shape editor, in its coordinates): one on the button clicks it.</summary>
+		public new void touchesEnded(touch_args args) { if (frame.IntersectsWith(new rectangle(args.location.x, args.location.y, 0, 0))) trigger(); }
 	}
 }

@@ -93,14 +93,16 @@ namespace ixsavo.view.design.geometrycard
         /// </summary>
         public override void LayoutSubviews()
         {
-            // A row of the shape templates over the shape editor.
+            // Rows of the shape templates, PerRow to a row, over the shape editor.
+            const int PerRow = 2;
             var templates = subviews.OfType<LabelButtonUIViewEx>().ToArray();
             for (var i = 0; i < templates.Length; i++)
-                templates[i].frame = new rectangle(i * frame.width / templates.Length, 0, frame.width / templates.Length, 24);
+                templates[i].frame = new rectangle(i % PerRow * frame.width / PerRow, i / PerRow * 24, frame.width / PerRow, 24);
+            var top = (templates.Length + PerRow - 1) / PerRow * 24;
             // The section's bending and shear stress plots beside it.
-            crossSectionEditView.frame = new rectangle(0, 24, frame.width - 120, frame.height - 24);
-            bendingStressPlot.frame = new rectangle(frame.width - 120, 24, 60, frame.height - 24);
-            shearStressPlot.frame = new rectangle(frame.width - 60, 24, 60, frame.height - 24);
+            crossSectionEditView.frame = new rectangle(0, top, frame.width - 120, frame.height - top);
+            bendingStressPlot.frame = new rectangle(frame.width - 120, top, 60, frame.height - top);
+            shearStressPlot.frame = new rectangle(frame.width - 60, top, 60, frame.height - top);
         }
 
         /// <summary>

@@ -52,6 +52,7 @@ namespace ixsavo.view.design.geometrycard
             containNextToPrev(new_horizontal_cell_with_content(ref geometryLabel, string.Empty));
             nextRow();
             containToTheLeft(new_horizontal_cell_with_content(ref openCrossSectionLibraryButton, 16, "image:open-cross-section-library"));
+            openCrossSectionLibraryButton.Text = jalrofen.localization.LocalizedStrings.OPEN_SECTION_LIBRARY; // no image of that name in the project
             nextRow();
             containNextToPrev(new_horizontal_cell_with_content(ref momentOfInertiaValueEditView, 16));
             nextRow();
@@ -98,7 +99,8 @@ namespace ixsavo.view.design.geometrycard
         public void applyUpdate()
         {
             var section = (model as BeamAnalysisFile)?.crossSection;
-            geometryLabel.Text = section?.reference?.id ?? string.Empty;
+            // A section of the design's own (stored under an id, from a shape template) is named after its template.
+            geometryLabel.Text = section?.reference?.id == null ? string.Empty : new ixsavo.crosssection.library.TypeIcon().iconForCategoryName(section.renderHint).description;
             // A value the section does not give (no unit) shows as an empty input; the others in the user's unit.
             value_with_units? given(value_with_units? v, MeasurementType type) => v?.units.nameId == null ? null : _designViewController.userUnits == null ? v : new value_with_units(v.Value.value, v.Value.units, _designViewController.userUnits.unitFor(type));
             momentOfInertiaValueEditView.setValue(given(section?.momentOfInertia, MeasurementType.MomentOfInertia));

@@ -6,5 +6,7 @@ namespace jalrofen.localization
         public const string _0_SPAN = "{0} span", N_0 = "{0}";
         /// <summary>The captions of the section's stress plots.</summary>
         public const string BENDING_STRESS = "Bending stress", AVERAGE_SHEAR_STRESS = "Average shear stress";
+        /// <summary>The section card's button that opens the section library.</summary>
+        public const string OPEN_SECTION_LIBRARY = "Section library";
     }
 }

@@ -53,7 +53,7 @@ namespace ixsavo.view.design.shapeeditor
             rotateButton = new RoundButtonUIViewEx();
 
             labels = new Dictionary<string, CrossSectionLabelController>();
-            addSubviews(rotateButton);
+            rotateButton.nativeInit(() => { }); // its frame and colours; not a subview: the editor draws it and hands it touches
             base.create();
             style();
         }
@@ -145,7 +145,7 @@ namespace ixsavo.view.design.shapeeditor
             foreach (var label in labels.Values)
                 label.paint(g);
             if (_isReadOnly == false)
-                rotateButton.paint(g);
+                g.save(() => { g.translate(rotateButton.frame.origin.ToPoint()); rotateButton.paint(g); });
 
             _selectedMarker?.paint(g);
         }
@@ -257,16 +257,16 @@ namespace ixsavo.view.design.shapeeditor
 			LayoutSubviews();
 		}
 
-		/// <summary>The background, and the section's outline fitted inside the insets (y up).</summary>
+		/// <summary>The background, and the section's outline fitted inside the frame its dimensions' labels stand around (LayoutSubviews), y up.</summary>
 		void PaintBackground(IGraphics g)
 		{
 			g.fillRect(bounds, backgroundColor);
 			if (crossSectionPath == null || rasterizer_resolution <= 0) return;
-			var inset = shapeInset;
-			var k = Math.Min(bounds.width, bounds.height) > 2 * inset ? (Math.Min(bounds.width, bounds.height) - 2 * inset) / rasterizer_resolution : 0;
+			var frame = new rectangle(bounds.x + 44, bounds.y + shapeInset, 102, 74);
+			var k = Math.Min(frame.width, frame.height) / rasterizer_resolution;
 			var box = crossSectionPath.bounding_box;
 			var fitted = crossSectionPath.translate(new jalrofen.vectors.Vector(-(box.x + box.width / 2), -(box.y + box.height / 2)))
-				.scale(k, -k, vertex.zero).translate(new jalrofen.vectors.Vector(bounds.width / 2, bounds.height / 2));
+				.scale(k, -k, vertex.zero).translate(new jalrofen.vectors.Vector(frame.x + frame.width / 2, frame.y + frame.height / 2));
 			g.FillDrawPath(new SolidBrush(theme.plotViewShapeColor), new Pen(theme.inputTextColor, 1), fitted.Render());
 		}
 

@@ -46,11 +46,13 @@ namespace ixsavo.view.design.shapeeditor
 
         public IGraphicsPath Render()
         {
-            var g = new GraphicsPath();
+            // Each outline a figure of its own (the boundary, then each hole), closed back to its first point.
+            var g = new ComplexPath();
             foreach (var o in outlines.Where(o => o.Length > 0))
             {
-                g.AddLines(o);
-                g.CloseFigure();
+                g.moveTo(o[0].x, o[0].y);
+                foreach (var p in o.Skip(1).Append(o[0]))
+                    g.lineTo(p.x, p.y);
             }
             g.FillMode = FillMode.Alternate;
             return g;
