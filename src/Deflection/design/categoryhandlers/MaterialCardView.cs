@@ -112,6 +112,8 @@ namespace ixsavo.view.design.materialcard
             }
             containToTheLeft(new_horizontal_cell_with_content(ref enableWeightButton, 16, "image:sidebar/self-weight"));
             nextRow();
+            openMaterialLibraryButton.Text = jalrofen.localization.LocalizedStrings.OPEN_MATERIAL_LIBRARY; // no image of those names in the project
+            enableWeightButton.Text = jalrofen.localization.LocalizedStrings.SELF_WEIGHT;
             base.create();
         }
 

@@ -8,5 +8,7 @@ namespace jalrofen.localization
         public const string BENDING_STRESS = "Bending stress", AVERAGE_SHEAR_STRESS = "Average shear stress";
         /// <summary>The section card's button that opens the section library.</summary>
         public const string OPEN_SECTION_LIBRARY = "Section library";
+        /// <summary>The material card's buttons that open the material library and switch the beam's self-weight.</summary>
+        public const string OPEN_MATERIAL_LIBRARY = "Material library", SELF_WEIGHT = "Self-weight";
     }
 }
