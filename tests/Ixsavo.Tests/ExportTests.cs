@@ -173,6 +173,14 @@ namespace Ixsavo.Tests
             Assert.Contains(">Canal bridge<", drawn); // the title, the beam and its reactions
             Assert.Contains(">6.00 m<", drawn);
             Assert.Equal(3, drawn.Split(">5.00e3 N<").Length - 1); // the reactions and the shear card's largest value
+            // What the drawing paints after the beam stands at its own place: the beam's loads leave no transform behind.
+            var g = new jalrofen.drawing.svg.SvgGraphics(100, 100);
+            g.StoreTransform(); // as its holder paints it, at its place
+            g.TranslateTransform(16, 188);
+            ((IPortableView)screen.contentScrollView.subviews.OfType<ixsavo.view.design.editor.DesignBeamView>().Single()).onPaint(g);
+            g.ResetTransform();
+            g.FillRectangle(new jalrofen.drawing.SolidBrush(jalrofen.drawing.colors.Black), 0, 0, 1, 1);
+            Assert.DoesNotContain("transform", g.ToString().Substring(g.ToString().LastIndexOf("<path")));
         }
     }
 }

@@ -52,7 +52,7 @@ namespace jalrofen.drawing {
         // The load views' transform block: store, back to the stored transform (restore), end the stretch (drawn
         // through a StretchyGraphics, it leaves nothing to undo on the graphics).
         public static void store(this IGraphics g) => g.StoreTransform();
-        public static void restore(this IGraphics g) { g.ResetTransform(); g.StoreTransform(); }
+        public static void restore(this IGraphics g) => g.ResetTransform();
         public static void undoStretch(this IGraphics g) { }
 
         // Draws what follows with its origin at <paramref name="origin"/> (an icon of <paramref name="size"/> at 1:1), until undoLineScale.
