@@ -107,7 +107,10 @@ namespace Ixsavo.Tests
             for (int i = 0; i < hints.Length; i++)
             {
                 TestProgram.start(TestProgram.newHome());
-                newCards(homeScreen())[i].trigger();
+                var card = newCards(homeScreen())[i];
+                Assert.Equal(new[] { "Create New...", "U-channel", "I-beam", "T-beam", "Circular" }[i], card.text);
+                if (i < 4) TestProgram.click(card); // at its centre in the window
+                else card.trigger(); // the fifth stands past the window's edge, scrolled to
                 var navigation = (CustomNavigationController)NSApplication.SharedApplication.KeyWindow.ContentViewController;
                 var editor = Assert.IsType<DesignView>(((INativeView)navigation.currentChild.View).portableView);
                 var controller = (BeamDesignViewController)typeof(DesignView).GetField("_appController", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(editor);

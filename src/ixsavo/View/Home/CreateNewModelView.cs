@@ -77,7 +77,7 @@ namespace ixsavo.view.home
             double cardWidth = cardPadding + (double)cardHeight / cardAspectRatio;
             int i = 0;
 
-            int totalCards = 1 + _userContext.BeamModels.Count;
+            int totalCards = cards.Count;
             documentArea = new SizeF((float)(totalCards * cardWidth), (float)boundsHeight);
             var curScroll = scrollViewContentOffset;
             float cardXOffset = (float)Math.Max(curScroll.x, 0);
@@ -126,6 +126,7 @@ namespace ixsavo.view.home
                 var card = cards[i];
                 addSubviews(card);
                 card.setDesignModel(() => ixsavo.beam.ModelInitService.initModel(factory()));
+                if (i > 0) card.text = templateNames[i - 1]; // the blank card keeps its "Create New..."
                 card.onNewCardClicked = _onNewCardClicked;
                 ++i;
             }
@@ -134,6 +135,7 @@ namespace ixsavo.view.home
                 var card = new CardView();
                 cards.Add(card);
                 AddChild(card);
+                card.text = "Recent";
                 card.setDesignModel(() => previousModel);
                 card.onNewCardClicked = _onNewCardClicked;
             }
@@ -145,6 +147,9 @@ namespace ixsavo.view.home
         // The scrolled content's size, and how far it is scrolled (none before the first scroll).
         SizeF documentArea { set => contentSize = new jalrofen.vectors.Vector(value.Width, value.Height); }
         jalrofen.vectors.Vector scrollViewContentOffset => contentOffset ?? new jalrofen.vectors.Vector(0, 0);
+
+        // The template cards' names, after the blank card.
+        static readonly string[] templateNames = { "U-channel", "I-beam", "T-beam", "Circular" };
 
         // A card shown after the others, and its click handled.
         void AddChild(CardView card) => addSubviews(card);

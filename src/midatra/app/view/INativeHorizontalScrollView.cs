@@ -5,5 +5,6 @@ namespace jalrofen.view
 	/// </summary>
 	interface INativeHorizontalScrollView : INativeView
 	{
+		jalrofen.vectors.Vector contentSize { set; }
 	}
 }

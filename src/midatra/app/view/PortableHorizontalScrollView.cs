@@ -46,6 +46,7 @@ namespace jalrofen.view
 			set
 			{
 				_contentSize = value;
+				async(() => nativeView.contentSize = value); // what the native view scrolls over
 			}
 		}
 
