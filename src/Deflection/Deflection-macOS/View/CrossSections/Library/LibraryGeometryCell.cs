@@ -96,6 +96,7 @@ namespace ixsavo.view.crosssections.library
             bottomLeftLabel.font = Deflection.Scheme.StandardItalicLabelFont;
             rightLabel1.font = Deflection.Scheme.SmallLabelFont;
 
+            bounds = new double[] { 0, 0, frame.width, 56 }; // the list keeps a cell's own height: room for a line above and below its middle (LayoutSubviews)
             iconView = new ReadOnlyCrossSectionView(false);
             addSubview(iconView);
 
