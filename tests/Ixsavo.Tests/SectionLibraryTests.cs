@@ -98,6 +98,7 @@ namespace Ixsavo.Tests
             var panel = (ixsavo.view.geometrylibrary.SelectCrossSectionPanel)((jalrofen.view.INativeView)navigation.currentChild.View).portableView;
             var cell = panel.subviews.OfType<GeometryListView>().Single().subviews.OfType<LibraryGeometryCell>().First();
             Assert.Equal(4, cell.subviews.Count); // made once: its drawing and three labels
+            AppKit.NSApplication.SharedApplication.KeyWindow.ContentView.LayoutSubtreeIfNeeded(); // the window's layout pass
             Assert.True(cell.strName.frame.y >= 0 && cell.shape_name.frame.bottom <= cell.frame.height); // its lines within the row
             var name = ((AppKit.NSView)cell.strName.nativeView).Subviews.OfType<AppKit.NSTextField>().Single();
             Assert.True(name.StringValue.StartsWith("W") && name.TextColor.AlphaComponent > 0);
