@@ -3,6 +3,7 @@ using jalrofen.config;
 using ixsavo.app;
 using ixsavo.model;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Threading.Tasks;
 using Newtonsoft.Json.Linq;
@@ -29,10 +30,14 @@ namespace ixsavo.api {
         // The design as the view that shows it draws it, as an SVG document.
         public static string drawSvg(IPortableView designView) {
             var frame = designView.frame;
-            var svg = new SvgGraphics(frame.Width, frame.Height);
+            var svg = new SvgGraphics(frame.Width, System.Math.Max(frame.Height, bottom(designView)));
             designView.onPaint(svg);
             return svg.ToString();
         }
+
+        // How far down the view's shown content reaches (a scroll view's content runs past its frame).
+        static double bottom(IPortableView view) =>
+            view.subviews.Where(s => !s.isHidden).Select(s => s.frame.y + System.Math.Max(s.frame.height, bottom(s))).DefaultIfEmpty(0).Max();
 
         // Has the PDF service make a PDF of the design's SVG drawing (null: no service set).
         public async Task<byte[]> createPdf(string svg) {
