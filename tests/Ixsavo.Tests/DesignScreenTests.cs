@@ -116,6 +116,8 @@ namespace Ixsavo.Tests
             Assert.True(input.frame.width > 0 && input.frame.height > 0);
             card.TouchesEnded(new jalrofen.view.touch_args { location = new jalrofen.vectors.Vector(10, 30) }); // a touch on the card edits its limit
             double delta = P * L * L * L / (48 * E * I);
+            for (var deadline = DateTime.UtcNow.AddSeconds(5); badgeOf(controller.deflectionDiagram) == null && DateTime.UtcNow < deadline; Thread.Sleep(20)) { }
+            Assert.Equal(delta / (L / 360), Math.Abs(badgeOf(controller.deflectionDiagram) ?? 0), 6); // the stored L/360, checked as the design opens
             foreach (var d in new[] { 500, 100 })
             {
                 input.adapter.writeToModel(d, DimensionlessUnits.Dimensionless.key);
@@ -134,6 +136,17 @@ namespace Ixsavo.Tests
             Assert.Equal(3, cards.Length); // the scroll view's, and the serviceability and design-limits panels' (0x0)
             foreach (var card in cards)
                 Assert.All(card.subviews.SelectMany(row => row.subviews), v => Assert.True(v.frame.width >= 0 && v.frame.x + v.frame.width <= card.frame.width));
+            Assert.All(cards, card => Assert.Equal(1, ((AppKit.NSTextField)((AppKit.NSView)card.subviews[1].subviews[0].nativeView).Subviews.Single()).TextColor.AlphaComponent)); // 'Deflection limit L /:' visible
+        }
+
+        [Fact]
+        public void ADiagramCardPaintsItsName()
+        {
+            var (_, controller) = openedAtMidSpan();
+            var g = new jalrofen.drawing.svg.SvgGraphics(400, 200);
+            controller.momentDiagram.paint(g);
+            Assert.Contains(">Moment<", g.ToString());
+            Assert.Contains(">M<", g.ToString());
         }
 
         [Fact]

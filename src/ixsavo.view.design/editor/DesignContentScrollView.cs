@@ -391,6 +391,7 @@ namespace ixsavo.view.design.editor
                 _designViewController.shearDiagram = _shearDiagramView;
                 _designViewController.momentDiagram = _momentDiagramView;
                 _designViewController.deflectionDiagram = _deflectionDiagramView;
+                _deflectionDiagramView.set_limit((design as BeamAnalysisFile)?.limits?.deflectionLimitDenominator); // the design loaded before its cards were made
                 _designViewController.steelProperties = _materialCardView;
                 _designViewController.latLTB = _bracingCard;
                 _designViewController.slopeDiagram = _slopeDiagramView;

@@ -84,6 +84,8 @@ namespace ixsavo.view.design.editor.diagrams.components
 
             headerLabelView.Text = caption;
             subcaptionLabelView.Text = subcaption;
+            view.caption.text = caption; // the card paints its name and symbol
+            view.subcaption.text = subcaption;
 
             headerLabelCell.LayoutSubviews();
         }

@@ -181,9 +181,10 @@ namespace ixsavo.view.design.limitscard
         // views: it edits the limits with the design controller their controller (an OtherProductPanel) belongs to.
         public LimitsCard()
         {
+            theme = ThemeController.instance.currentTheme; // the colours its label takes
         }
 
-        public LimitsCard(OtherProductPanel controller)
+        public LimitsCard(OtherProductPanel controller) : this()
         {
             designViewController = controller.parentViewController;
         }
