@@ -171,6 +171,40 @@ namespace Ixsavo.Tests
         }
 
         [Fact]
+        public void AClickAtADiagramCardsCentreOpensItsResultsPage()
+        {
+            var (_, controller) = openedAtMidSpan(); // the ruler at mid-span, down the cards' centres
+            controller.rulerModel.position = default; // as opened: never moved
+            TestProgram.click(controller.shearDiagram); // picks the ruler up and lets it go: a tap, the card's
+            Assert.False(controller.sectionStresses.shear.isHidden);
+        }
+
+        [Fact]
+        public void TheRulerIsDrawnOverTheCardsWithItsPosition()
+        {
+            var (screen, _) = openedAtMidSpan();
+            var overlay = screen.contentScrollView.subviews.OfType<DesignDiagramsView>().Single();
+            var g = new jalrofen.drawing.svg.SvgGraphics(overlay.frame.width, overlay.frame.height);
+            overlay.paint(g);
+            Assert.Contains("M164 0L164 1356\" style=\"fill:none;stroke:#b9b9b9;stroke-width:2", g.ToString()); // the line down the cards
+            Assert.Contains(">3.00 m span<", g.ToString()); // its place
+        }
+
+        [Fact]
+        public void TheRulerDraggedPastTheEndReadsTheEnd()
+        {
+            var (screen, controller) = openedAtMidSpan();
+            var ruler = controller.diagramsView.rulerView;
+            var overlay = screen.contentScrollView.subviews.OfType<DesignDiagramsView>().Single();
+            var y = ruler.frame.y + ruler.frame.height / 2;
+            overlay.TouchesBegan(new jalrofen.view.touch_args { location = new jalrofen.vectors.Vector(ruler.rulerScreenLocation, y) });
+            overlay.TouchesMoved(new jalrofen.view.touch_args { location = new jalrofen.vectors.Vector(ruler.frame.width * 1.2, y) });
+            overlay.TouchesEnded(new jalrofen.view.touch_args { location = new jalrofen.vectors.Vector(ruler.frame.width * 1.2, y) });
+            Assert.Equal(L, controller.calculationController.rulerResults.horizontal.Value.x, 9);
+            Assert.StartsWith("M = 0 ", readingOf(controller.momentDiagram));
+        }
+
+        [Fact]
         public void AResultsPageOpenedFromItsCardDrawsItsDiagramAndTitle()
         {
             var (screen, controller) = openedAtMidSpan();

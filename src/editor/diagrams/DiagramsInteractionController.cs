@@ -62,7 +62,7 @@ namespace ixsavo.view.design.diagrams
 
 		public BeamDesignViewController designViewController { set { _designViewController = value; } }
 
-		public DiagramsView view { set { _view = value; } }
+		public DiagramsView view { get { return _view; } set { _view = value; } }
 
 		public Action invalidateHook { set { _invalidateHook = value; } }
 
@@ -251,7 +251,7 @@ namespace ixsavo.view.design.diagrams
 			if (!(xSpan.value > 0)) return x;
 			var step = xSpan.value / 100;
 			var snapped = xMin + System.Math.Round((x.value - xMin) / step) * step;
-			return new value_with_units(System.Math.Min(System.Math.Max(snapped, xMin), xMin + xSpan.value), x.units, x.displayUnits);
+			return new value_with_units(System.Math.Min(System.Math.Max(snapped, xMin), xMin + xSpan.value), xSpan.units, xSpan.displayUnits);
 		}
 
 		public void setRange(double xMin, value_with_units xSpan)

@@ -626,18 +626,23 @@ namespace ixsavo.view.design.editor
         {
             if (_designViewController == null)
                 return;
-            diagramsOverlay = new DesignDiagramsView { controller = _designViewController.diagramsInteractionController };
+            diagramsOverlay = new DesignDiagramsView { controller = _designViewController.diagramsInteractionController, cards = diagramCards };
             _designViewController.diagramsInteractionController.invalidateHook = diagramsOverlay.invalidate;
             addSubviews(diagramsOverlay);
         }
+
+        /// <summary>
+        ///     The diagram cards (those there are).
+        /// </summary>
+        private IPortableView[] diagramCards => new IPortableView[] { _shearDiagramView, _momentDiagramView, _slopeDiagramView, _deflectionDiagramView, _shearStressDiagramView, _topBendingStressDiagramView, _bottomBendingStressDiagramView }
+            .Where(card => card != null).ToArray();
 
         /// <summary>
         ///     The overlay spans the diagram cards; the ruler spans it, in its own coordinates.
         /// </summary>
         private void layoutDiagramsOverlay()
         {
-            var cards = new IPortableView[] { _shearDiagramView, _momentDiagramView, _slopeDiagramView, _deflectionDiagramView, _shearStressDiagramView, _topBendingStressDiagramView, _bottomBendingStressDiagramView }
-                .Where(card => card != null).Select(card => card.frame).ToArray();
+            var cards = diagramCards.Select(card => card.frame).ToArray();
             if (diagramsOverlay == null || cards.Length == 0)
                 return;
             double top = cards.Min(f => f.y), bottom = cards.Max(f => f.y + f.height);

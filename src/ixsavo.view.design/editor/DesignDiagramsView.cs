@@ -1,3 +1,4 @@
+using System.Linq;
 using System.Runtime.CompilerServices;
 using jalrofen.drawing;
 using jalrofen.laf;
@@ -17,6 +18,11 @@ namespace ixsavo.view.design.editor
         ///     The diagram interaction controller
         /// </summary>
         private DiagramsInteractionController _controller;
+
+        /// <summary>
+        ///     Whether the touch moved (a drag, not a tap on a card).
+        /// </summary>
+        private bool _moved;
 
         /// <summary>
         ///     Gets or sets the diagram interaction controller.
@@ -65,6 +71,7 @@ namespace ixsavo.view.design.editor
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void touchesBegan(touch_args args)
         {
+            _moved = false;
             _controller?.TouchStart(args);
         }
 
@@ -75,6 +82,7 @@ namespace ixsavo.view.design.editor
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void touchesMoved(touch_args args)
         {
+            _moved = true;
             _controller?.TouchMove(args);
         }
 
@@ -86,6 +94,11 @@ namespace ixsavo.view.design.editor
         protected override void touchesEnded(touch_args args)
         {
             _controller?.TouchEnd(args);
+            if (_moved) return;
+            // A touch that dragged nothing is the card's under it, in its coordinates.
+            double x = frame.x + args.location.x, y = frame.y + args.location.y;
+            var card = cards.FirstOrDefault(v => v.frame.contains(x, y));
+            card?.TouchesEnded(new touch_args { location = new jalrofen.vectors.Vector(x - card.frame.x, y - card.frame.y) });
         }
 
         /// <summary>
@@ -116,6 +129,7 @@ namespace ixsavo.view.design.editor
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override void paint(IGraphics g)
         {
+            _controller?.view.draw(g);
             onViewDrawn?.Invoke();
         }
 
@@ -169,6 +183,8 @@ namespace ixsavo.view.design.editor
 		public void setUserUnits(jalrofen.config.LightweightUserUnitsFacade units) { userUnits = units; invalidate(); }
 		public readonly System.Collections.Generic.List<IPortableView> topPlots = new(), bottomPlots = new();
 		public FocusableView verifiedPointersViewsHost { get; set; }
+		/// <summary>The cards the view lies over, beside it in its holder (a touch that dragged nothing is theirs).</summary>
+		public IPortableView[] cards { get; set; } = new IPortableView[0];
 		/// <summary>The cross-section's stress plots a stress page shows beside its diagrams.</summary>
 		public readonly ixsavo.view.design.shapeeditor.ShearStressPlotView shearStressPlotView = new();
 		public readonly ixsavo.view.design.shapeeditor.BendingStressPlotView bendingStressPlotView = new();

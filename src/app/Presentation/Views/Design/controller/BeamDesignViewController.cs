@@ -687,6 +687,7 @@ namespace ixsavo.view.design.controller {
 			view.rulerView.leftPositionLabelController = new RulerEditLabelController { parentController = c };
 			view.rulerView.rightPositionLabelController = new RulerEditLabelController { parentController = c, isRightSideLabel = true };
 			c.rulerController.diagramsInteractionController = c;
+			view.plotsView.rulerPen = new Pen(this.colorScheme.plotLineColor, 2);
 			c.rulerModel = this.rulerModel;
 			c.calculateRulerValues = () => {
 				this.calculationController.horizontalRulerX = this.rulerModel.position.value;
@@ -700,6 +701,7 @@ namespace ixsavo.view.design.controller {
 		public void layoutRuler(value_with_units beamLength) {
 			this.diagramsView._layout(this.diagramsRulerFrame ?? this.momentDiagram?.frame ?? default);
 			this.diagramsInteractionController.setRange(0, beamLength);
+			this.diagramsInteractionController.translateScreenToWorldHorizontal(this.rulerModel);
 		}
 
 		/// <summary>Stores the title typed on the annotations card as a revision.</summary>

@@ -49,6 +49,7 @@ namespace ixsavo.view.design.ruler
             diagramsInteractionController.translateScreenToWorldHorizontal(rulerModel);
             propagateUpdate();
             rulerModel.position = diagramsInteractionController.snapToGrid(rulerModel.position);
+            propagateUpdate();
             rulerView.rulerScreenLocation = diagramsInteractionController.translateWorldToScreen(rulerModel);
             updateViewModel();
 
@@ -113,11 +114,11 @@ namespace ixsavo.view.design.ruler
             return true;
         }
 
-        /// <summary>The ruler's line, widened by the labels' height, is where a press picks it up.</summary>
+        /// <summary>The ruler's line, widened to 44 px, is where a press picks it up.</summary>
         public rectangle[] getPrimaryHitRegions()
         {
             var f = rulerView.frame;
-            return new[] { new rectangle(rulerView.rulerScreenLocation - rulerView.rowHeight / 2, f.y, rulerView.rowHeight, f.height) };
+            return new[] { new rectangle(rulerView.rulerScreenLocation - 22, f.y, 44, f.height) };
         }
 
         public void setModelLocation(double beamLocationX, bool snapToGrid)

@@ -29,6 +29,9 @@ namespace ixsavo.view.design.ruler
 
         value_with_units _displayValue;
 
+        /// <summary>What the label shows, in the units of the model's reference (the span's right end): the ruler's place from the left end (the right label: from the right end).</summary>
+        value_with_units shownValue { get { var m = (RulerPseudoModel)beamOnWhichThisExists; var d = m.displayReferencePosition; d.value = _isRightSideLabel ? d.value - m.position.value : m.position.value; return d; } }
+
         /// <summary>Whether the label shows a length (from the far end) or a position.</summary>
         public unit_dimension unitDimension = unit_dimension.position;
 
@@ -58,10 +61,12 @@ namespace ixsavo.view.design.ruler
         {
             get
             {
-                var shown = _displayValue.displayUnits != null ? _displayValue.ValueInUserUnits : _displayValue.value;
-                return lightweightUserUnits != null ? lightweightUserUnits.numberNotation().format(shown) : shown.ToString(System.Globalization.CultureInfo.InvariantCulture);
+                var shown = shownValue.displayUnits != null ? shownValue.ValueInUserUnits : shownValue.value;
+                return lightweightUserUnits != null ? lightweightUserUnits.numberNotation().format(shown) : format(shown);
             }
         }
+
+        public override string displayUnits => (shownValue.displayUnits ?? shownValue.units) is var u && string.IsNullOrEmpty(u.nameId) ? "" : u.data?.Display ?? u.nameId;
 
         // The label's box beside the ruler (set by RulerView as it lays the ruler out).
         public double adjustedLabelWidthExpansion, labelHeightOffset, height;
