@@ -111,7 +111,7 @@ namespace Ixsavo.Tests
             });
             var card = screen.contentScrollView.subviews.OfType<MaterialCardView>().Single();
             var weightButton = (RoundButtonUIViewEx)typeof(MaterialCardView).GetField("enableWeightButton", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(card);
-            Assert.Contains(">Self-weight</text>", ixsavo.api.ExportLinkService.drawSvg(weightButton)); // the switch shows what it is
+            Assert.Matches("fill:#[0-9a-f]{6}\"[^>]*>Self-weight</text>", ixsavo.api.ExportLinkService.drawSvg(weightButton)); // the switch shows what it is, in a colour that shows
             // The switch tapped: the calculation and the stored design carry the beam's weight; tapped again, neither does.
             foreach (var on in new[] { true, false })
             {

@@ -12,6 +12,7 @@ namespace jalrofen.core.config
 			textColor = colors.Black,
 			accentColor = colors.DodgerBlue,
 			iconColor = colors.DimGray,
+			PuckColor = colors.DimGray, // the material card's icons (its buttons' captions) and separators, as the other icons
 			body_text_style = new Font("", 13),
 			// A selected button in the accent with the background's colour on it (as the number format's chosen notation), a pressed one grey.
 			selected = new sub_theme { background = colors.DodgerBlue, foreground = colors.White },
