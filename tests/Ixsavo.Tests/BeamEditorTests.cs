@@ -256,7 +256,8 @@ namespace Ixsavo.Tests
             var (screen, controller) = openDesign();
             var beam = screen.contentScrollView.subviews.OfType<DesignBeamView>().Single();
             addRightSupport(beam, controller);
-            tap(beam, on(beam, "P")); // the load's position in the numpad
+            var o = ((NSView)beam.nativeView).ConvertPointFromView(new CoreGraphics.CGPoint(0, 0), null);
+            TestProgram.click(new CoreGraphics.CGPoint(on(beam, "P").x - o.X, on(beam, "P").y - o.Y)); // a click on the load: its position in the numpad
             var numpad = editing(controller);
             for (var deadline = DateTime.UtcNow.AddSeconds(5); numpad.frame.width == 0 && DateTime.UtcNow < deadline; Thread.Sleep(20))
                 Foundation.MainThreadQueue.Drain(); // the layout the session's start asked for

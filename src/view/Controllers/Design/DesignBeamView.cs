@@ -47,7 +47,8 @@ namespace ixsavo.view.design.editor
             controller.beamViewModelController = new BeamViewModelController { view = controller.view };
             addButton = new RoundButtonUIViewEx { Text = "+" };
             base.create();
-            addSubviews(controller.view.rootView, addButton);
+            controller.view.rootView.nativeInit(() => { }); // its frame and colour; the beam view draws the beam and takes its touches
+            addSubviews(addButton);
         }
 
         public override void wireEvents()
