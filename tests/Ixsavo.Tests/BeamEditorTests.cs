@@ -324,6 +324,7 @@ namespace Ixsavo.Tests
             tap(beam, on(beam, "A"));
             paint(beam);
             Assert.DoesNotContain(beam.controller.view.changeConstraintTypeButtons.Buttons, b => b is ixsavo.view.beam.buttons.ForceButton || b is ixsavo.view.beam.buttons.DistributedForceButton || b is ixsavo.view.beam.buttons.MomentButton);
+            Assert.All(beam.controller.view.changeConstraintTypeButtons.Buttons, b => Assert.InRange(b.frame.y + b.frame.height / 2, 0, beam.frame.height)); // on the card, where a click reaches them
             Assert.True(beam.onKeyDown("\u007f", jalrofen.view.SpecialKey.delete));
             Assert.False(beam.controller.changeLoadTypeMode);
             paint(beam); // threw on the buttons of the deleted support

@@ -40,7 +40,7 @@ namespace ixsavo.view.beam.buttons
                 button.loadController.beamView = this.beamView;
                 button.beamView = this.beamView;
 
-                if (index >= skipIndex)
+                if (index == skipIndex)
                 {
                     index++;
                 }
