@@ -190,6 +190,8 @@ namespace Ixsavo.Tests
             controller.rulerModel.position = default; // as opened: never moved
             TestProgram.click(controller.shearDiagram); // picks the ruler up and lets it go: a tap, the card's
             Assert.False(controller.sectionStresses.shear.isHidden);
+            TestProgram.click(controller.sectionStresses.shear.subviews.OfType<ixsavo.view.components.SimpleNavigationTopToolbar>().Single().back_button); // its back button closes it
+            Assert.True(controller.sectionStresses.shear.isHidden);
         }
 
         [Fact]

@@ -250,7 +250,7 @@ namespace ixsavo.view.design.resultspanel
 		static class bordercolor { public static Pen Get() => new Pen { Color = ColorExtensions.fromRGB(0.25, 0.25, 0.27) }; }
 		color backgroundColorSource { set => backgroundColor = value; }
 		System.Action<IGraphics> onPaintOverride { set => Paint = value; }
-		/// <summary>Adds the page to the panel and gives it back.</summary>
-		T LayoutElement<T>(T page) where T : IPortableView { addSubviews(page); return page; }
+		/// <summary>Adds the page to the panel (its back button closes it) and gives it back.</summary>
+		T LayoutElement<T>(T page) where T : IPortableView { if (page is ChartPage p) p.onGoBack = closePage; addSubviews(page); return page; }
     }
 }

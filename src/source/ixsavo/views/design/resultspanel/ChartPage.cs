@@ -128,6 +128,7 @@ namespace ixsavo.view.design.resultspanel
             diagramsView.leftMarginWidth = diagramsView.diagramArea.x;
             diagramsView.rightMarginWidth = bounds.w - diagramsView.diagramArea.maxx;
             diagramsView.LayoutSubviews();
+            contentSize = new jalrofen.vectors.Vector(bounds.w, bounds.h); // what the page scrolls over: itself, where clicks reach its views
             base.LayoutSubviews();
         }
 
