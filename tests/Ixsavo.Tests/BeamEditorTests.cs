@@ -434,6 +434,7 @@ namespace Ixsavo.Tests
             tap(beam, (Vector)beam.controller.view.addLoadButtons.Buttons.OfType<ixsavo.view.beam.buttons.SpringButton>().Single().frame.Midpoint());
             beam.subviews.OfType<RoundButtonUIViewEx>().Single().trigger();
             var spring = controller.beamModel.supports.Single(s => s.type == "spring_support").id;
+            Assert.Equal(200, controller.beamModel.supports.Single(s => s.id == spring).springConstantY.Value.value); // the palette's stiffness
             drawnWhen(beam, svg => true); // laid out and drawn once
             // A touch on the spring's stiffness, under the beam, puts it in the numpad: 100000 N/m typed.
             var label = beam.controller.view.loadViewList.Single(v => v.controller.Model.id == spring).springMarker;

@@ -67,6 +67,8 @@ namespace ixsavo.model.design.loads
 					var start = new value_with_units(Math.Max(0, at.value - beamLength.value / 4), beamLength.units, beamLength.displayUnits);
 					var intensity = new value_with_units(palette.value_after_username, MeasurementType.ForcePerLength);
 					return new LoadModelEx { id = id, type = LoadType.Distributed, position1 = start, position2 = at, magnitude1 = intensity, magnitude2 = intensity };
+				case LoadModelNames.SPRING_SUPPORT: // with the palette's stiffness
+					return new ConstraintModel { id = id, type = palette.model_name_02, position = at, springConstantY = new value_with_units(palette.value_after_username, MeasurementType.ForcePerLength) };
 				default:
 					return new ConstraintModel { id = id, type = palette.model_name_02, position = at };
 			}
