@@ -431,6 +431,7 @@ namespace Ixsavo.Tests
             paint(beam);
             beam.subviews.OfType<RoundButtonUIViewEx>().Single().trigger();
             paint(beam);
+            Assert.All(beam.controller.view.addLoadButtons.Buttons, b => Assert.InRange(b.frame.y + b.frame.height / 2, 0, beam.frame.height)); // each on the card, where a click reaches it
             tap(beam, (Vector)beam.controller.view.addLoadButtons.Buttons.OfType<ixsavo.view.beam.buttons.SpringButton>().Single().frame.Midpoint());
             beam.subviews.OfType<RoundButtonUIViewEx>().Single().trigger();
             var spring = controller.beamModel.supports.Single(s => s.type == "spring_support").id;

@@ -45,6 +45,7 @@ namespace ixsavo.view.design.editor
             // A support changes only to a support's type: the loads' buttons are not offered.
             controller.view.changeConstraintTypeButtons.Buttons.RemoveAll(b => b is ixsavo.view.beam.buttons.ForceButton || b is ixsavo.view.beam.buttons.DistributedForceButton || b is ixsavo.view.beam.buttons.MomentButton);
             controller.beamViewModelController = new BeamViewModelController { view = controller.view };
+            controller.display_option_metric_on_right = true; // the results stand on the right: the buttons' smaller size, at which the palette's eight fit the card
             addButton = new RoundButtonUIViewEx { Text = "+" };
             base.create();
             controller.view.rootView.nativeInit(() => { }); // its frame and colour; the beam view draws the beam and takes its touches
