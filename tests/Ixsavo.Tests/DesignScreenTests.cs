@@ -147,6 +147,9 @@ namespace Ixsavo.Tests
             controller.momentDiagram.paint(g);
             Assert.Contains(">Moment<", g.ToString());
             Assert.Contains(">M<", g.ToString());
+            var d = new jalrofen.drawing.svg.SvgGraphics(400, 200);
+            controller.deflectionDiagram.paint(d);
+            Assert.Contains(">Y neg Z neg<", d.ToString()); // its subcaption on its own line, not over the ratio's
         }
 
         [Fact]

@@ -186,7 +186,7 @@ namespace ixsavo.view.design.diagrams
             var font = new Font("", 12);
             g.FillRectangle(new SolidBrush(backgroundColor), 0, 0, resultsFrame.width, resultsFrame.height);
             g.DrawString(caption.text ?? "", font, new SolidBrush(caption.textColor), cardPadding, cardPadding);
-            g.DrawString(subcaption.text ?? "", font, new SolidBrush(subcaption.textColor), cardPadding, cardPadding + cardLineHeight);
+            g.DrawString((subcaption.text ?? "").Replace('\n', ' '), font, new SolidBrush(subcaption.textColor), cardPadding, cardPadding + cardLineHeight); // on its one line
             g.DrawString(title.text ?? "", font, new SolidBrush(title.textColor), cardPadding, cardPadding + 2 * cardLineHeight);
             if (visibleRender == PlotRenderView.Mode.result)
                 g.DrawString(xyDataView.text ?? "", font, new SolidBrush(xyDataView.textColor), cardPadding, cardPadding + 3 * cardLineHeight);
