@@ -170,6 +170,9 @@ namespace Ixsavo.Tests
                 overlay.TouchesEnded(at(ruler.frame.x + ruler.frame.width * 3 / 4));
                 var card = (ixsavo.view.design.diagrams.PlotListView)typeof(DiagramView).GetField("view", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(controller.momentDiagram);
                 Assert.Equal("M = -5.53 kip.ft", card.xyDataView.text);
+                var rulerDrawn = new jalrofen.drawing.svg.SvgGraphics(overlay.frame.width, overlay.frame.height);
+                overlay.paint(rulerDrawn);
+                Assert.Contains(" ft span<", rulerDrawn.ToString()); // the ruler's place in the user's length unit
                 var helper = (ixsavo.view.design.editor.diagrams.components.PlotViewGroupHelper)typeof(ixsavo.view.design.editor.diagrams.components.DiagramViewWithLimits).GetField("groupHelper", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(controller.momentDiagram);
                 Assert.Equal(-15000, helper.plot.state.plot.Value.Item1.y.Min.value, 3); // PL/4 sagging at mid-span, drawn flipped
                 var plot = new jalrofen.drawing.svg.SvgGraphics(400, 400);

@@ -700,7 +700,7 @@ namespace ixsavo.view.design.controller {
 		/// <summary>The ruler spans the beam over the diagram cards' width (the moment card's).</summary>
 		public void layoutRuler(value_with_units beamLength) {
 			this.diagramsView._layout(this.diagramsRulerFrame ?? this.momentDiagram?.frame ?? default);
-			this.diagramsInteractionController.setRange(0, beamLength);
+			this.diagramsInteractionController.setRange(0, this.userUnits == null ? beamLength : new value_with_units(beamLength.value, beamLength.units, this.userUnits.unitFor(MeasurementType.Length))); // read in the user's length unit
 			this.diagramsInteractionController.translateScreenToWorldHorizontal(this.rulerModel);
 		}
 
