@@ -120,6 +120,16 @@ namespace Ixsavo.Tests
             Assert.Equal(b * h * h * h / 12, controller.beamModel.crossSection.momentOfInertia.value, 12);
             calculatedWith(results, b * h * h * h / 12);
 
+            // Each edit stores a revision of the section, the design on the last; undone, the stresses are the earlier outline's.
+            var reference = controller.beamModel.crossSection.reference.Value;
+            double height(string revision) => PersistenceService.Default.loadObject<PersistedCrossSectionModel>(default, "cross-section", reference.id, revision).paths[0].Max(q => q[1]);
+            Assert.True(height(reference.revision) == h && height("1") != h);
+            var undo = screen.contentScrollView.subviews.OfType<DesignViewTopToolbar>().Single().subviews.OfType<RoundButtonUIViewEx>().Single(u => u.Text == "\uf0e2");
+            TestProgram.calculationAfter(controller.calculationController, () => undo.trigger());
+            var page = (ixsavo.model.calculation.diagrams.new_diagram.chart_diagram)typeof(ixsavo.view.design.resultspanel.ChartPage).GetField("diagram", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(controller.sectionStresses.topBendingStressPage);
+            Assert.Equal(height("1"), page.extent.Item2 - page.extent.Item1, 9);
+            TestProgram.calculationAfter(controller.calculationController, () => screen.contentScrollView.subviews.OfType<DesignViewTopToolbar>().Single().subviews.OfType<RoundButtonUIViewEx>().Single(u => u.Text == "\uf01e").trigger());
+
             // Turned a quarter by a click on the rotate glyph where the editor draws it: the section bends about its other axis.
             var glyph = System.Text.RegularExpressions.Regex.Match(ixsavo.api.ExportLinkService.drawSvg(editor), "<text x=\"([\\d.]+)\" y=\"([\\d.]+)\"[^>]*matrix\\(1 0 0 1 ([\\d.]+) ([\\d.]+)\\)\">\u27f3<");
             double at(int i) => double.Parse(glyph.Groups[i].Value, System.Globalization.CultureInfo.InvariantCulture);

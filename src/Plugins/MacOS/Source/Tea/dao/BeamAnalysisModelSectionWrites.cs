@@ -34,9 +34,11 @@ namespace ixsavo.model.design
             public geometry_model getAndSetCrossSection(beamer.model.crosssection.CrossSectionShapeModel shape, int rotation, LightweightUserUnitsFacade userUnits)
             {
                 if (!(design is BeamAnalysisFile file) || shape == null) return null;
+                var last = jalrofen.app.PersistenceService.Default.SectionFileIO.get(file.id); // the revision this one follows
                 var section = new PersistedCrossSectionModel {
                     version = PersistedCrossSectionModel.currentVersion,
                     id = file.id,
+                    revision = last.hasOption ? last.option.revision : null,
                     renderHint = shape.renderHint,
                     paths = shape.getPaths().Select(path => path.Select(p => new[] { p.X, p.Y }).ToArray()).ToArray(),
                 };

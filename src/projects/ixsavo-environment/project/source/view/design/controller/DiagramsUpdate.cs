@@ -144,10 +144,10 @@ namespace ixsavo.view.design.controller
         /// <summary>The stress multipliers of the design's section: from the outline of its own section file, else of its library section; none without either.</summary>
         static stress_profile_multipliers multipliersOf(BeamAnalysisFile design)
         {
-            var id = design?.crossSection?.reference?.id;
-            var stored = id == null ? null : jalrofen.app.PersistenceService.Default?.SectionFileIO.get(id);
-            var paths = stored != null && stored.hasOption && stored.option.paths?.Length > 0
-                ? stored.option.paths.Select(path => path.Select(q => new jalrofen.drawing.point(q[0], q[1])).ToArray()).ToArray()
+            var reference = design?.crossSection?.reference;
+            var stored = reference?.id == null ? null : jalrofen.app.PersistenceService.Default?.loadObject<ixsavo.model.design.PersistedCrossSectionModel>(default, jalrofen.core.app.AppPersistenceService.sectionCollection, reference.Value.id, reference.Value.revision); // the revision the design refers to
+            var paths = stored?.paths?.Length > 0
+                ? stored.paths.Select(path => path.Select(q => new jalrofen.drawing.point(q[0], q[1])).ToArray()).ToArray()
                 : ixsavo.view.design.editor.diagram_limit_checks.section(design) is beamer.crosssection.info.ShapeInfo info ? shapeModel(info)?.getPaths() : null;
             return paths == null ? null : InternalStressProfileMultipliers.calculate(paths, design.getRotationDegreesClockwiseIntValue());
         }
