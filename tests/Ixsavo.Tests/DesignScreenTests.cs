@@ -116,7 +116,7 @@ namespace Ixsavo.Tests
             Assert.True(input.frame.width > 0 && input.frame.height > 0);
             card.TouchesEnded(new jalrofen.view.touch_args { location = new jalrofen.vectors.Vector(10, 30) }); // a touch on the card edits its limit
             double delta = P * L * L * L / (48 * E * I);
-            for (var deadline = DateTime.UtcNow.AddSeconds(5); badgeOf(controller.deflectionDiagram) == null && DateTime.UtcNow < deadline; Thread.Sleep(20)) { }
+            for (var deadline = DateTime.UtcNow.AddSeconds(5); (badgeOf(controller.deflectionDiagram) ?? 0) == 0 && DateTime.UtcNow < deadline; Thread.Sleep(20)) { }
             Assert.Equal(delta / (L / 360), Math.Abs(badgeOf(controller.deflectionDiagram) ?? 0), 6); // the stored L/360, checked as the design opens
             foreach (var d in new[] { 500, 100 })
             {
@@ -156,7 +156,7 @@ namespace Ixsavo.Tests
         public void ALibrarySectionsStressCardsReadAfterARestart()
         {
             var (_, controller) = openedAtMidSpan(); // the section tables not loaded at the start
-            for (var deadline = DateTime.UtcNow.AddSeconds(5); badgeOf(controller.bottomBendingStressDiagram) == null && DateTime.UtcNow < deadline; Thread.Sleep(20)) { }
+            for (var deadline = DateTime.UtcNow.AddSeconds(5); (badgeOf(controller.bottomBendingStressDiagram) ?? 0) == 0 && DateTime.UtcNow < deadline; Thread.Sleep(20)) { }
             double S = w12x26.getOptionalValue(beamer.model.db.shape_property_key.elastic_section_modulus_xx).Value.value;
             Assert.Equal(P * L / 4 / S / fy, badgeOf(controller.bottomBendingStressDiagram).Value, 6);
             Assert.Equal(P * L / 4 / S / fy, badgeOf(controller.momentDiagram).Value, 6);
@@ -167,7 +167,7 @@ namespace Ixsavo.Tests
         public void TheTopStressCardReadsTheTopFibreInCompression()
         {
             var (_, controller) = openedAtMidSpan();
-            for (var deadline = DateTime.UtcNow.AddSeconds(5); badgeOf(controller.topBendingStressDiagram) == null && DateTime.UtcNow < deadline; Thread.Sleep(20)) { }
+            for (var deadline = DateTime.UtcNow.AddSeconds(5); (badgeOf(controller.topBendingStressDiagram) ?? 0) == 0 && DateTime.UtcNow < deadline; Thread.Sleep(20)) { }
             Assert.Equal("σ top = -" + readingOf(controller.bottomBendingStressDiagram).Substring("σ bottom = ".Length), readingOf(controller.topBendingStressDiagram)); // -M/S
         }
 
