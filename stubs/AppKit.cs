@@ -18,6 +18,7 @@ namespace AppKit
     public enum NSViewResizingMask : ulong { NotSizable = 0, MinXMargin = 1, WidthSizable = 2, MaxXMargin = 4, MinYMargin = 8, HeightSizable = 16, MaxYMargin = 32 }
     [Flags]
     public enum NSEventModifierMask : ulong { None = 0, ShiftKeyMask = 1 << 17, ControlKeyMask = 1 << 18, AlternateKeyMask = 1 << 19, CommandKeyMask = 1 << 20 }
+    public enum NSEventType : ulong { LeftMouseDown = 1, LeftMouseUp = 2, LeftMouseDragged = 6, KeyDown = 10 }
 
     public class NSResponder : NSObject
     {
@@ -35,6 +36,7 @@ namespace AppKit
     /// <summary>An input event; a test or a caller sets what the user did.</summary>
     public class NSEvent : NSObject
     {
+        public NSEventType Type { get; set; }
         public CGPoint LocationInWindow { get; set; }
         public nint ButtonNumber { get; set; }
         public nint ClickCount { get; set; }
@@ -165,6 +167,14 @@ namespace AppKit
         /// <summary>A click the view does not take goes on to its next responder, its superview, as in AppKit.</summary>
         public override void MouseDown(NSEvent theEvent) => Superview?.MouseDown(theEvent);
         public override void MouseUp(NSEvent theEvent) => Superview?.MouseUp(theEvent);
+
+        /// <summary>The deepest shown view holding the point (in the superview's coordinates), the last added first; null when this one does not.</summary>
+        public virtual NSView HitTest(CGPoint aPoint)
+        {
+            if (Hidden || !frame.Contains(aPoint)) return null;
+            var p = new CGPoint(aPoint.X - frame.X, aPoint.Y - frame.Y);
+            return Subviews.Reverse().Select(s => s.HitTest(p)).FirstOrDefault(v => v != null) ?? this;
+        }
 
         public virtual void Layout() { NeedsLayout = false; }
         public void LayoutSubtreeIfNeeded()
@@ -474,7 +484,39 @@ namespace AppKit
         public string Title { get; set; } = "";
         public bool IsVisible { get; private set; }
         public NSWindowController WindowController { get; internal set; }
-        public bool MakeFirstResponder(NSResponder responder) => true;
+        NSResponder firstResponder;
+        NSView mouseView;
+        /// <summary>The responder that keys go to: the window itself while no view is.</summary>
+        public NSResponder FirstResponder => firstResponder ?? this;
+        public bool MakeFirstResponder(NSResponder responder)
+        {
+            firstResponder = responder;
+            return true;
+        }
+
+        /// <summary>Sends the event on as AppKit does: a mouse-down to the view under it, made the first responder if it
+        /// accepts; the drags and the release to that view; a key down to the first responder.</summary>
+        public virtual void SendEvent(NSEvent theEvent)
+        {
+            switch (theEvent.Type)
+            {
+                case NSEventType.LeftMouseDown:
+                    mouseView = contentView?.HitTest(theEvent.LocationInWindow);
+                    if (mouseView != null && mouseView.AcceptsFirstResponder()) MakeFirstResponder(mouseView);
+                    mouseView?.MouseDown(theEvent);
+                    break;
+                case NSEventType.LeftMouseDragged:
+                    mouseView?.MouseDragged(theEvent);
+                    break;
+                case NSEventType.LeftMouseUp:
+                    mouseView?.MouseUp(theEvent);
+                    mouseView = null;
+                    break;
+                case NSEventType.KeyDown:
+                    FirstResponder.KeyDown(theEvent);
+                    break;
+            }
+        }
 
         public NSView ContentView
         {

@@ -183,6 +183,45 @@ namespace Ixsavo.Tests
         static Vector on(DesignBeamView beam, string id) =>
             (Vector)beam.controller.view.loadViewList.Single(v => v.controller.Model.id == id).touchRectangle.Midpoint();
 
+        /// <summary>The window location of a place on the beam card.</summary>
+        static CoreGraphics.CGPoint inWindow(DesignBeamView beam, Vector p)
+        {
+            var o = ((NSView)beam.nativeView).ConvertPointFromView(new CoreGraphics.CGPoint(0, 0), null);
+            return new CoreGraphics.CGPoint(p.x - o.X, p.y - o.Y);
+        }
+
+        [Fact]
+        public void ALoadAddedFromThePaletteIsClickedAtItsIconAndDragged()
+        {
+            var (screen, controller) = openDesign();
+            var beam = screen.contentScrollView.subviews.OfType<DesignBeamView>().Single();
+            paint(beam);
+            beam.subviews.OfType<RoundButtonUIViewEx>().Single().trigger();
+            paint(beam);
+            TestProgram.click(inWindow(beam, (Vector)beam.controller.view.addLoadButtons.Buttons.OfType<ixsavo.view.beam.buttons.ForceButton>().Single().frame.Midpoint()));
+            beam.subviews.OfType<RoundButtonUIViewEx>().Single().trigger(); // the palette is put away
+            paint(beam);
+            var force = controller.beamModel.pointLoads.Single(l => l.id != "P");
+            Assert.Equal(L, force.position.value, 6); // at the beam's right end
+            var view = beam.controller.view;
+            var icon = on(beam, force.id);
+            TestProgram.drag(inWindow(beam, icon), inWindow(beam, new Vector(view.trimmedLoadLocationLeft.x + 2 * view.screenPerModelLength, icon.y)));
+            Assert.Equal(2, force.position.value, 6);
+        }
+
+        [Fact]
+        public void TheCopyAndDeleteKeysTypedAfterAClickOnALoadCopyAndDeleteIt()
+        {
+            var (screen, controller) = openDesign();
+            var beam = screen.contentScrollView.subviews.OfType<DesignBeamView>().Single();
+            paint(beam);
+            TestProgram.click(inWindow(beam, on(beam, "P")));
+            TestProgram.type("c");
+            Assert.Equal(2, controller.beamModel.pointLoads.Count);
+            TestProgram.type("\u007f");
+            Assert.Single(controller.beamModel.pointLoads);
+        }
+
         [Fact]
         public void TheBeamShowsTheReactionsAndMarksTheLargestDeflection()
         {

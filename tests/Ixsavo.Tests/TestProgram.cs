@@ -32,16 +32,23 @@ namespace Ixsavo.Tests
             lock (results) return Assert.IsType<ixsavo.model.calculation.SHBeamCalculationResult>(results.LastOrDefault());
         }
 
-        /// <summary>A click at the window location, hit-tested as AppKit does: down the shown views that hold it, the last added first.</summary>
-        public static void click(CoreGraphics.CGPoint at)
+        /// <summary>A click at the window location, sent through the window, which hit-tests down its shown views as AppKit does.</summary>
+        public static void click(CoreGraphics.CGPoint at) => drag(at, at);
+
+        /// <summary>A press at the window location, moved to another and released there, sent through the window.</summary>
+        public static void drag(CoreGraphics.CGPoint from, CoreGraphics.CGPoint to)
         {
-            AppKit.NSView hit(AppKit.NSView v, CoreGraphics.CGPoint p) => v.Subviews.Reverse().Where(s => !s.Hidden && s.Frame.Contains(p)).Select(s => hit(s, new CoreGraphics.CGPoint(p.X - s.Frame.X, p.Y - s.Frame.Y))).FirstOrDefault() ?? v;
-            var window = AppKit.NSApplication.SharedApplication.KeyWindow.ContentView;
-            window.LayoutSubtreeIfNeeded(); // the window's layout pass, before the user sees it
-            var e = new AppKit.NSEvent { LocationInWindow = at };
-            hit(window, at).MouseDown(e);
-            hit(window, at).MouseUp(e);
+            var window = AppKit.NSApplication.SharedApplication.KeyWindow;
+            window.ContentView.LayoutSubtreeIfNeeded(); // the window's layout pass, before the user sees it
+            window.SendEvent(new AppKit.NSEvent { Type = AppKit.NSEventType.LeftMouseDown, LocationInWindow = from });
+            if (to != from)
+                window.SendEvent(new AppKit.NSEvent { Type = AppKit.NSEventType.LeftMouseDragged, LocationInWindow = to });
+            window.SendEvent(new AppKit.NSEvent { Type = AppKit.NSEventType.LeftMouseUp, LocationInWindow = to });
         }
+
+        /// <summary>A key typed: its characters sent through the window.</summary>
+        public static void type(string characters) =>
+            AppKit.NSApplication.SharedApplication.KeyWindow.SendEvent(new AppKit.NSEvent { Type = AppKit.NSEventType.KeyDown, Characters = characters });
 
         /// <summary>A click at the view's centre.</summary>
         public static void click(jalrofen.view.IPortableView view)

@@ -6,5 +6,6 @@ namespace jalrofen.view
 	internal interface IPlainNativeView : INativeView
 	{
 		bool handlesHangabutDrags { set; }
+		bool acceptKeyboardEvents { set; }
 	}
 }

@@ -632,6 +632,10 @@ namespace ixsavo.view.beam {
 				if (designModel_ == null || rootView.nativeView == null)
 					return;
 				frontLayerScreenSize = new Vector (value[2], value[3]);
+				// A root view standing in a card is put at the place; standing in none, the card draws the beam at the place in it.
+				var place = rootView.superview () == null ? new Vector (value[0], value[1]) : Vector.Zero;
+				beamA += place;
+				beamB += place;
 				_layout (new rectangle (value[0], value[1], value[2], value[3]));
 			}
 		}

@@ -63,6 +63,7 @@ namespace ixsavo.view.design.editor
             controller.modelChanged = _designViewController.scheduleSynchronization;
             controller.selectionChanged = _designViewController.beamViewSelectionChanged;
             controller.hideNumpadAndClearExternalInteractions = _designViewController.dismissCardAndNumpad;
+            nativeView.acceptKeyboardEvents = true; // the beam takes the keys once a click makes it the window's first responder
             onKeyInput = (characters, key) => { if (key != SpecialKey.delete && key != SpecialKey.backspace) return _designViewController.keyHandlerController.onKeyDown(characters, key); controller.deleteSelection(); return true; };
             controller.writeBeamLength = _designViewController.editController.handleBeamLengthWrite;
         }
@@ -84,7 +85,7 @@ namespace ixsavo.view.design.editor
 
         public override void LayoutSubviews()
         {
-            controller.view.bounds = new double[] { 0, 0, frame.width, frame.height };
+            controller.view.bounds = new double[] { 50, 0, frame.width - 2 * 50, frame.height }; // 50 px in from each side: room for the palette and the items at the beam's ends
             addButton.frame = new rectangle(frame.width - 40, 8, 32, 32);
         }
 
