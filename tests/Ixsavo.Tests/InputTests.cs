@@ -81,6 +81,9 @@ namespace Ixsavo.Tests
                 buttons.Single(k => k.Text == key).trigger();
         }
 
+        /// <summary>The middle of the load's or support's icon on the beam.</summary>
+        static Vector on(DesignBeamView beam, string id) => (Vector)beam.controller.view.loadViewList.Single(v => v.controller.Model.id == id).touchRectangle.Midpoint();
+
         static void waitFor(Func<bool> test)
         {
             for (var deadline = DateTime.UtcNow.AddSeconds(5); !test() && DateTime.UtcNow < deadline; )
@@ -167,6 +170,18 @@ namespace Ixsavo.Tests
             undo.trigger();
             Assert.Equal(L, controller.beamModel.beamLength.value, 9);
             Assert.False(undo.isEnabled);
+        }
+
+        [Fact]
+        public void ALengthTypedInInchesByClicksOnTheNumpadKeysIsStoredInMetres()
+        {
+            var (_, _, controller, beam) = open();
+            tap(beam, on(beam, "P")); // a touch on the load puts its place in the numpad
+            type(controller);
+            foreach (var key in new[] { "in", "1", "2" }) // a unit key turns the number shown to its unit: it comes first
+                TestProgram.click(controller.numpadView.subviews.OfType<NumpadButton>().Single(k => k.Text == key));
+            tap(beam, new Vector(beam.frame.width / 2, 4));
+            Assert.Equal(0.3048, controller.beamModel.pointLoads.Single().position.value, 9);
         }
     }
 }

@@ -233,7 +233,7 @@ namespace ixsavo.view.design.numpad {
 			int x = 0;
 			while(r < unitsBar.Count) {
 				var ub = unitsBar[r];
-				if( r + x / buttonSize < unitsBar.Count ) {
+				if( x + buttonSize <= targetNumpadWidth ) {
 					ub.frame = new rectangle(left + x, realBounds.y, buttonSize, buttonSize);
 					ub.prepareForMirroring();
 					gridLocations.Add(new GridDescription { x = x + left, y = buttonSize, paddingX = 0, paddingY = buttonSize});
