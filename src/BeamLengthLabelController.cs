@@ -32,7 +32,7 @@ namespace ixsavo.view.beam.length
 		public override ixsavo.view.numpad.NumpadState readFromModel()
 		{
 			var length = boundBeamView.designModel.beamLength;
-			var state = new ixsavo.view.numpad.NumpadState { units = length.displayUnits ?? length.units };
+			var state = new ixsavo.view.numpad.NumpadState { units = boundBeamView.controller?.userUnits?.unitFor(jalrofen.numerics.MeasurementType.Length) ?? length.displayUnits ?? length.units };
 			state.value = length;
 			return state;
 		}

@@ -183,5 +183,27 @@ namespace Ixsavo.Tests
             tap(beam, new Vector(beam.frame.width / 2, 4));
             Assert.Equal(0.3048, controller.beamModel.pointLoads.Single().position.value, 9);
         }
+
+        [Fact]
+        public void WithInchPoundSettingsALoadsPlaceAndMagnitudeOpenTheNumpadInInchesAndPounds()
+        {
+            var home = open().home;
+            TestProgram.start(home);
+            ((DesignListView)shown).subviews.OfType<HomeTopToolbar>().Single().subviews.OfType<RoundButtonUIViewEx>().Single(b => b.Text == "\uf013").trigger();
+            var settings = (ixsavo.view.settings.ApplicationSettingsView)shown;
+            foreach (var unit in new[] { "in", "lb" })
+                settings.panel.unitsView.subviews.OfType<PortableButton>().Single(b => b.text == unit).trigger();
+            settings.subviews.OfType<ixsavo.view.components.SimpleNavigationTopToolbar>().Single().back_button.trigger();
+            var (_, _, controller, beam) = open(home);
+            var view = beam.controller.view;
+            string opened() => controller.numpadController.value.units?.nameId + " " + Math.Round(controller.numpadController.value.Number, 2);
+            tap(beam, Enumerable.Range(0, 200).Select(dy => new Vector((view.beamA.x + view.beamB.x) / 2, view.beamA.y + dy)).First(v => view.beamLengthLabelAt(v) != null));
+            Assert.Equal("in 236.22", opened()); // the beam's length
+            tap(beam, on(beam, "P"));
+            Assert.Equal("in 118.11", opened()); // the load's place
+            tap(beam, on(beam, "P"));
+            Assert.Equal("lb -2248.09", opened()); // its magnitude
+            TestProgram.start(TestProgram.newHome()); // the defaults again for the other tests
+        }
     }
 }

@@ -72,7 +72,8 @@ namespace ixsavo.view.beam {
 		}
 		public override ixsavo.view.numpad.NumpadState readFromModel() {
 			var value = beamLength;
-			var state = new ixsavo.view.numpad.NumpadState { units = value.displayUnits ?? value.units };
+			// The numpad opens on the user's unit for the value's quantity.
+			var state = new ixsavo.view.numpad.NumpadState { units = beamView?.controller?.userUnits?.unitFor (value.units.measurementType.Value) ?? value.displayUnits ?? value.units };
 			state.value = value;
 			return state;
 		}
