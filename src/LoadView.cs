@@ -211,6 +211,8 @@ namespace ixsavo.view.beam.loads
 				new BeamObjectLabelController(beamView.labelViewSpaceFromRenderToScreen, beamView) {
 					loadInteractionController = _controller,
 				};
+			// The labels show the thing's values from the start (a spring its stiffness), before any results come.
+			setLabelValues ();
 			
 		}
 		

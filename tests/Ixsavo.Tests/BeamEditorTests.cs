@@ -436,7 +436,7 @@ namespace Ixsavo.Tests
             beam.subviews.OfType<RoundButtonUIViewEx>().Single().trigger();
             var spring = controller.beamModel.supports.Single(s => s.type == "spring_support").id;
             Assert.Equal(200, controller.beamModel.supports.Single(s => s.id == spring).springConstantY.Value.value); // the palette's stiffness
-            drawnWhen(beam, svg => true); // laid out and drawn once
+            Assert.Contains(">2.00e2 N/m<", drawnWhen(beam, svg => true)); // laid out and drawn once, the stiffness under the spring
             // A touch on the spring's stiffness, under the beam, puts it in the numpad: 100000 N/m typed.
             var label = beam.controller.view.loadViewList.Single(v => v.controller.Model.id == spring).springMarker;
             tap(beam, (Vector)label.Label.maybeHitRegion.Value.Midpoint());
