@@ -168,15 +168,15 @@ namespace Ixsavo.Tests
         {
             homeWithDesigns("First", "Second");
             var screen = homeScreen();
-            NSView card(string id) => (NSView)screen.cardListView.subviews.OfType<DesignCardCellView>().ElementAt(System.Array.IndexOf(screen.cardListView.items, id)).nativeView;
-            card("first").MouseUp(new NSEvent { ClickCount = 1 });
+            DesignCardCellView card(string id) => screen.cardListView.subviews.OfType<DesignCardCellView>().ElementAt(System.Array.IndexOf(screen.cardListView.items, id));
+            TestProgram.click(card("second")); // on its sketch, the list's first card
             Assert.Same(screen, homeScreen());
-            Assert.Equal(new[] { "first" }, screen.cardListView.selectedIds);
-            card("first").MouseUp(new NSEvent { ClickCount = 2 });
+            Assert.Equal(new[] { "second" }, screen.cardListView.selectedIds);
+            TestProgram.click(card("second"), 2);
             var navigation = (CustomNavigationController)NSApplication.SharedApplication.KeyWindow.ContentViewController;
             var editor = Assert.IsType<DesignView>(((INativeView)navigation.currentChild.View).portableView);
             var controller = (BeamDesignViewController)typeof(DesignView).GetField("_appController", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(editor);
-            Assert.Equal("first", controller.model.design.modelId);
+            Assert.Equal("second", controller.model.design.modelId);
         }
 
         [Fact]

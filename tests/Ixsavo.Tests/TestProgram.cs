@@ -32,25 +32,25 @@ namespace Ixsavo.Tests
             lock (results) return Assert.IsType<ixsavo.model.calculation.SHBeamCalculationResult>(results.LastOrDefault());
         }
 
-        /// <summary>A click at the window location, hit-tested as AppKit does: down the shown views that hold it, the last added first.</summary>
-        public static void click(CoreGraphics.CGPoint at)
+        /// <summary>A click (the second of a double click with clicks 2) at the window location, hit-tested as AppKit does: down the shown views that hold it, the last added first.</summary>
+        public static void click(CoreGraphics.CGPoint at, int clicks = 1)
         {
             AppKit.NSView hit(AppKit.NSView v, CoreGraphics.CGPoint p) => v.Subviews.Reverse().Where(s => !s.Hidden && s.Frame.Contains(p)).Select(s => hit(s, new CoreGraphics.CGPoint(p.X - s.Frame.X, p.Y - s.Frame.Y))).FirstOrDefault() ?? v;
             var window = AppKit.NSApplication.SharedApplication.KeyWindow.ContentView;
             window.LayoutSubtreeIfNeeded(); // the window's layout pass, before the user sees it
-            var e = new AppKit.NSEvent { LocationInWindow = at };
+            var e = new AppKit.NSEvent { LocationInWindow = at, ClickCount = clicks };
             hit(window, at).MouseDown(e);
             hit(window, at).MouseUp(e);
         }
 
         /// <summary>A click at the view's centre.</summary>
-        public static void click(jalrofen.view.IPortableView view)
+        public static void click(jalrofen.view.IPortableView view, int clicks = 1)
         {
             AppKit.NSApplication.SharedApplication.KeyWindow.ContentView.LayoutSubtreeIfNeeded();
             var v = (AppKit.NSView)view.nativeView;
             Assert.True(v.Frame.Width > 0 && v.Frame.Height > 0);
             var o = v.ConvertPointFromView(new CoreGraphics.CGPoint(0, 0), null);
-            click(new CoreGraphics.CGPoint(v.Frame.Width / 2 - o.X, v.Frame.Height / 2 - o.Y));
+            click(new CoreGraphics.CGPoint(v.Frame.Width / 2 - o.X, v.Frame.Height / 2 - o.Y), clicks);
         }
 
         public static string newHome()

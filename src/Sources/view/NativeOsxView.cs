@@ -48,6 +48,7 @@ namespace jalrofen.view {
 
         [MethodImpl(_mi.NoInlining)]
         private static void _touchesBegan(NSView self, NSEvent evt, bool isMouse){
+            if(isMouse && self is NativeOsxView passive && !passive._GDUserInteractionEnabled){ self.Superview?.MouseDown(evt); return; } // a view that takes no clicks passes them on
             if(self is NativeOsxView nview && nview._portableView is ITrackableView tview){
 
                 var startLocation = ccg.pointFromCGPoint(evt.LocationInWindow);
@@ -85,6 +86,7 @@ namespace jalrofen.view {
 
         [MethodImpl(_mi.NoInlining)]
         private static void _touchesEnded(NSView self, NSEvent evt, bool isMouse){
+            if(isMouse && self is NativeOsxView passive && !passive._GDUserInteractionEnabled){ self.Superview?.MouseUp(evt); return; }
             if(self is NativeOsxView nview && nview._portableView is ITrackableView tview){
                 object target;
                 if(isMouse){ target = evt; }

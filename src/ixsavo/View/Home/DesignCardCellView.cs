@@ -86,7 +86,7 @@ namespace ixsavo.view.home
             addSubviews(beamView.rootView);
             beamView.rootView.Paint = beamView.drawContent;
             beamView.rootView.backgroundColor = beamBackground;
-            beamView.rootView.wireAction(_ => trigger()); // the sketch only draws: a click on it is the card's
+            beamView.rootView.nativeView.userInteractionEnabled = false; // the sketch only draws: a click on it goes on to the card
             addSubviews(ellipsisButton);
 
             beamView.setWidth( 308 );
