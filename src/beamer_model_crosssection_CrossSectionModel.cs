@@ -63,6 +63,9 @@ namespace beamer.model.crosssection
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void accept(CrossSectionToShapeTypeVisitor visitor) => visitor.visit(this);
 
+		/// <summary>A copy of the shape: its dimensions, not shared with this one.</summary>
+		public CrossSectionShapeModel copy() => (CrossSectionShapeModel)MemberwiseClone();
+
 		/// <summary>
 		/// A default dimension: <paramref name="mm"/> millimetres for metric users, <paramref name="inches"/> inches for imperial ones.
 		/// </summary>

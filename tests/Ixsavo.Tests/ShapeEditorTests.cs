@@ -113,6 +113,7 @@ namespace Ixsavo.Tests
             double b = shape.width.value, h = shape.height.value;
             Assert.Equal(b * h * h * h / 12, controller.beamModel.crossSection.momentOfInertia.value, 12);
             calculatedWith(results, b * h * h * h / 12);
+            var drawn = ixsavo.api.ExportLinkService.drawSvg(editor);
 
             // A touch on the height's label, 3 typed on the numpad, a touch beside it.
             h = type(controller, editor, 170, 63, "3");
@@ -128,6 +129,8 @@ namespace Ixsavo.Tests
             TestProgram.calculationAfter(controller.calculationController, () => undo.trigger());
             var page = (ixsavo.model.calculation.diagrams.new_diagram.chart_diagram)typeof(ixsavo.view.design.resultspanel.ChartPage).GetField("diagram", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(controller.sectionStresses.topBendingStressPage);
             Assert.Equal(height("1"), page.extent.Item2 - page.extent.Item1, 9);
+            Foundation.MainThreadQueue.Drain();
+            Assert.Equal(drawn, ixsavo.api.ExportLinkService.drawSvg(editor)); // the card shows the undone height
             TestProgram.calculationAfter(controller.calculationController, () => screen.contentScrollView.subviews.OfType<DesignViewTopToolbar>().Single().subviews.OfType<RoundButtonUIViewEx>().Single(u => u.Text == "\uf01e").trigger());
 
             // Turned a quarter by a click on the rotate glyph where the editor draws it: the section bends about its other axis.

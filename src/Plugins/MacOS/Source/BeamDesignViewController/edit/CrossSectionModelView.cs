@@ -1,5 +1,7 @@
 using System.Collections.Generic;
+using System.Linq;
 using beamer.model.crosssection;
+using ixsavo.model.design;
 using jalrofen.view;
 using jalrofen.view.math;
 
@@ -10,5 +12,18 @@ namespace ixsavo.view.design.crosssectioncard
     {
         public CrossSectionShapeModel model;
         public readonly List<ICoordinatesNonModel> intersectVectors = new List<ICoordinatesNonModel>();
+
+        // The shape of each section revision stored from the editor, by revision (a copy: the editor edits its shape in place).
+        readonly Dictionary<string, CrossSectionShapeModel> revisions = new Dictionary<string, CrossSectionShapeModel>();
+
+        /// <summary>Keeps the shape as the one of the section revision.</summary>
+        public void keep(string revision, CrossSectionShapeModel shape) => revisions[revision] = shape.copy();
+
+        /// <summary>The model becomes the shape kept for the section's revision, unless it has that outline already.</summary>
+        public void show(PersistedCrossSectionModel section)
+        {
+            if (section?.revision == null || !revisions.TryGetValue(section.revision, out var shape)) return;
+            if (model == null || !shape.getPaths().SelectMany(p => p).SequenceEqual(model.getPaths().SelectMany(p => p))) model = shape.copy();
+        }
     }
 }

@@ -91,6 +91,7 @@ namespace ixsavo.view.design.controller.edit
             
                 var prevUndoFile = (BeamAnalysisFile)filePersistence.getModel(model.file, userContext);
                 prevUndoFile.getAndSetCrossSection(highLevelModel, rotation, userContext.units);
+                model.crossSectionView.keep(prevUndoFile.crossSection.reference.Value.revision, highLevelModel);
                 controller.pushDesignToHistory(model.file.getIdentifier().revision, prevUndoFile, true);
 
                 var info = highLevelModel.userComponents.flatMap(comp => design_library.try_get_designation_shape_info(comp));

@@ -16,6 +16,14 @@ namespace ixsavo.model
                 return persistence.loadObject<global::ixsavo.model.design.BeamAnalysisFile>(context, model.collection, model.id, model.revision);
             }
 
+            /// <summary>The section file at the revision a design's section refers to; null when it refers to none (a library section, the user's own I and A).</summary>
+            public global::ixsavo.model.design.PersistedCrossSectionModel getSection(global::ixsavo.model.design.geometry_model crossSection)
+            {
+                var reference = crossSection?.reference;
+                return reference?.id == null ? null : persistence.loadObject<global::ixsavo.model.design.PersistedCrossSectionModel>(default,
+                    jalrofen.core.app.AppPersistenceService.sectionCollection, reference.Value.id, reference.Value.revision);
+            }
+
             /// <summary>
             /// Edits a stored model, one edit at a time: edit gets a fresh copy of it and returns the edited model; reconcile gets the
             /// stored copy and the edited one and returns the model to keep; done gets the stored copy (absent when none is stored)

@@ -505,17 +505,12 @@ namespace ixsavo.view.design.controller {
 			this.onModelUpdated?.Invoke(this.model.design);
 		}
 
-		/// <summary>The stored cross-section of the design being edited (kept under the design's id; null when there is none).
-		/// With copyToUI the right panel's material and cross-section cards are told to show it.</summary>
+		/// <summary>The stored cross-section of the design being edited, at the revision the design refers to (null when there is none).
+		/// With copyToUI the right panel's material and cross-section cards are told to show it, and the shape editor shows its shape.</summary>
 		public PersistedCrossSectionModel loadCrossSectionProperties(bool copyToUI) {
-			var persistence = this.userContext_?.persistenceService;
-			var modelId = this.model.design?.modelId;
-			PersistedCrossSectionModel section = null;
-			if(persistence != null && modelId != null) {
-				var maybeSection = persistence.SectionFileIO.get(modelId);
-				if(maybeSection.hasOption) section = maybeSection.option;
-			}
+			var section = this.userContext_?.persistenceService?.getSection(this.beamModel?.crossSection);
 			if(copyToUI) this.rightPanelMaterialAndCrossSectionReceiveProps.invoke(section);
+			if(copyToUI) this.model.crossSectionView.show(section);
 			return section;
 		}
 

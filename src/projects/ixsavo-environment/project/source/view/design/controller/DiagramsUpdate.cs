@@ -1,6 +1,7 @@
 using jalrofen.app;
 using jalrofen.config;
 using jalrofen.numerics;
+using ixsavo.model;
 using ixsavo.model.calculation;
 using ixsavo.model.design.loads;
 using ixsavo.model.equations;
@@ -144,8 +145,7 @@ namespace ixsavo.view.design.controller
         /// <summary>The stress multipliers of the design's section: from the outline of its own section file, else of its library section; none without either.</summary>
         static stress_profile_multipliers multipliersOf(BeamAnalysisFile design)
         {
-            var reference = design?.crossSection?.reference;
-            var stored = reference?.id == null ? null : jalrofen.app.PersistenceService.Default?.loadObject<ixsavo.model.design.PersistedCrossSectionModel>(default, jalrofen.core.app.AppPersistenceService.sectionCollection, reference.Value.id, reference.Value.revision); // the revision the design refers to
+            var stored = jalrofen.app.PersistenceService.Default?.getSection(design?.crossSection); // the revision the design refers to
             var paths = stored?.paths?.Length > 0
                 ? stored.paths.Select(path => path.Select(q => new jalrofen.drawing.point(q[0], q[1])).ToArray()).ToArray()
                 : ixsavo.view.design.editor.diagram_limit_checks.section(design) is beamer.crosssection.info.ShapeInfo info ? shapeModel(info)?.getPaths() : null;
