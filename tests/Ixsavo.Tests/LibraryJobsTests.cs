@@ -84,13 +84,22 @@ namespace Ixsavo.Tests
         public void AMaterialPickedInTheLibraryGivesTheDesignItsStiffness()
         {
             var (screen, controller) = openedDesign();
+            var r = pickMaterial(screen, controller, "aluminum 6061");
+            Assert.Equal("wrought-aluminum-6061-t6", controller.beamModel.material.reference.Value.id);
+            Assert.Equal(68.9e9, controller.beamModel.material.elasticModulus.value, 1);
+            Assert.Equal(-P * L * L * L / (48 * 68.9e9 * 1e-4), midSpanDeflection(r), 9);
+        }
+
+        /// <summary>The material card's library button, the words typed in its search field, the one row found picked: the calculation that follows.</summary>
+        static ixsavo.model.calculation.SHBeamCalculationResult pickMaterial(DesignView screen, BeamDesignViewController controller, string words)
+        {
             var card = screen.contentScrollView.subviews.OfType<ixsavo.view.design.materialcard.MaterialCardView>().Single();
             card.subviews.OfType<RoundButtonUIViewEx>().First().trigger();
             var library = Assert.IsType<ixsavo.view.materiallibrary.MaterialActivityView>(shown);
             NSApplication.SharedApplication.KeyWindow.ContentView.LayoutSubtreeIfNeeded(); // the window's layout pass
             Assert.True(library.materialLibraryPanel.searchBar.frame.height > 0); // the search field is there to type in
             var search = (NativeOsxSearchBar)library.materialLibraryPanel.searchBar.nativeView;
-            search.StringValue = "aluminum 6061";
+            search.StringValue = words;
             search.onValueChanging();
             var rows = library.materialLibraryPanel.subviews.OfType<ixsavo.view.materiallibrary.MaterialListView>().Single().nativeView;
             var deadline = DateTime.UtcNow.AddSeconds(5);
@@ -99,10 +108,20 @@ namespace Ixsavo.Tests
                 Thread.Sleep(20);
                 Foundation.MainThreadQueue.Drain(); // the search runs on the main thread, after its throttle
             }
-            var r = nextCalculation(controller, () => ((PortableCellView)rows.subviews.Single().portableView).trigger());
-            Assert.Equal("wrought-aluminum-6061-t6", controller.beamModel.material.reference.Value.id);
-            Assert.Equal(68.9e9, controller.beamModel.material.elasticModulus.value, 1);
-            Assert.Equal(-P * L * L * L / (48 * 68.9e9 * 1e-4), midSpanDeflection(r), 9);
+            return nextCalculation(controller, () => ((PortableCellView)rows.subviews.Single().portableView).trigger());
+        }
+
+        [Fact]
+        public void AMaterialPickedWhileItsStiffnessIsOnTheNumpadStaysAfterTheDensityIsClicked()
+        {
+            var (screen, controller) = openedDesign();
+            var card = screen.contentScrollView.subviews.OfType<ixsavo.view.design.materialcard.MaterialCardView>().Single();
+            ixsavo.view.design.numpad.ValueWithUnitsInputView input(string name) => (ixsavo.view.design.numpad.ValueWithUnitsInputView)card.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(card);
+            TestProgram.click(input("elasticModulusInput")); // the numpad opens on E
+            pickMaterial(screen, controller, "S355 10025");
+            TestProgram.click(((PortableGroupView)shown).subviews.OfType<ixsavo.view.components.SimpleNavigationTopToolbar>().Single().back_button); // back to the design
+            TestProgram.click(input("densityInput"));
+            Assert.Equal(210e9, controller.beamModel.material.elasticModulus.value, 1);
         }
 
         [Fact]

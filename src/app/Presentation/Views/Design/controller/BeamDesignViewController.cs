@@ -559,8 +559,11 @@ namespace ixsavo.view.design.controller {
 
 		/// <summary>Opens a screen the cards ask for (the window's navigation sets it).</summary>
 		public Action<view_descriptor> openView = _ => { };
-		/// <summary>The material card opens the material library.</summary>
-		public void _ov(view_descriptor view) => this.openView(view);
+		/// <summary>The material card opens the material library: the numpad session ends.</summary>
+		public void _ov(view_descriptor view) {
+			this.dismissCardAndNumpad();
+			this.openView(view);
+		}
 		/// <summary>The material card opens the flexural strength licence.</summary>
 		public void _or(view_descriptor view) => this.openView(view);
 		/// <summary>A card was touched for the first time: the numpad session ends.</summary>
