@@ -88,6 +88,8 @@ namespace Ixsavo.Tests
             (double x, double y, double w, double h) at(IPortableView v) { var n = (NSView)v.nativeView; var o = n.ConvertPointFromView(new CoreGraphics.CGPoint(0, 0), null); return (-o.X, -o.Y, n.Frame.Width, n.Frame.Height); }
             var box = at(summary);
             Assert.Equal((432.0, 768.0), (box.w, box.h));
+            rows = rows.Where(r => r.frame.width > 0 && r.frame.height > 0).ToArray(); // those on screen: each property once
+            Assert.Equal(new[] { "rx", "ry", "rz", "Sx top", "Sx bottom", "Sy left", "Sy right" }, rows.Select(r => r.descriptionSummary.name));
             var shown = rows.Select(at).Append(at(((ShapeSummaryView)summary).shapeSummaryDiagramView.crossSectionView)).ToArray();
             foreach (var r in shown) // each inside the summary with a size, and over none of the others
             {
@@ -95,7 +97,7 @@ namespace Ixsavo.Tests
                 Assert.Single(shown, o => o.x < r.x + r.w && r.x < o.x + o.w && o.y < r.y + r.h && r.y < o.y + o.h);
             }
             var row = rows.ToLookup(r => r.descriptionSummary.name, at);
-            Assert.True(row["rx"].First().x == row["ry"].First().x && row["Sx top"].Single().x == row["Sx bottom"].Single().x && row["Sy left"].Single().y == row["Sy right"].Single().y);
+            Assert.True(row["rx"].Single().x == row["ry"].Single().x && row["Sx top"].Single().x == row["Sx bottom"].Single().x && row["Sy left"].Single().y == row["Sy right"].Single().y);
             foreach (var r in rows)
                 r.paint(new jalrofen.drawing.svg.SvgGraphics(r.frame.width, r.frame.height)); // PortableButton asserts its size is positive
             TestProgram.click(((ShapeSummaryView)summary).shapeSummaryDiagramView.crossSectionView); // a click on the drawing releases the focus

@@ -257,10 +257,10 @@ namespace ixsavo.view.crosssections.library {
             var boxYFractionalOffset = 3.0;
             // beamer requires propertyViews to have a size of 6 elements
             float yOffset = (float)(hr / boxYFractionalOffset);
-            // seven rows within the room: the six slots' (the y pair on the sixth) and the z pair
-            var rowStep = Math.Min(propertyRowOffset + groupViewPaddingY, hr / 7);
+            // six rows within the room: the six slots' (the y pair on the sixth)
+            var rowStep = Math.Min(propertyRowOffset + groupViewPaddingY, hr / 6);
             propertyViewHeight = Math.Min(propertyViewHeight, rowStep + groupViewPaddingY);
-            yOffset = (float)Math.Min(yOffset, hr - rowStep * 7);
+            yOffset = (float)Math.Min(yOffset, hr - rowStep * 6);
             var spacing = (float)(hr * 0.125);
             double propertyRowOpacity = 1;
             float rowX = (float)((w - 100) / 2.0 + (h - 100) / 8.0);
@@ -319,8 +319,6 @@ namespace ixsavo.view.crosssections.library {
                 y2pv.setWidth(propertyWidth);
                 y2pv.setOrigin(new Point(rowX + propertyColOffsetFloat, (float)(firstRowPosition + productOffset)));
                 y2pv.set_bounds(new Rect(rowX + propertyColOffset, y1pv.y, propertyWidth, propertyViewHeight)); // outside the slots: its height too
-                z1pv.set_bounds(new Rect(rowX, y1pv.y + rowStep, propertyWidth, propertyViewHeight));
-                z2pv.set_bounds(new Rect(rowX + propertyColOffset, y1pv.y + rowStep, propertyWidth, propertyViewHeight));
             }
             
             x1pv.setNeedsLayout();
