@@ -68,7 +68,7 @@ namespace Ixsavo.Tests
         /// <summary>The first calculation (after the throttle) that the test holds for.</summary>
         static ixsavo.model.calculation.SHBeamCalculationResult waitFor(List<ixsavo.model.calculation.SHBeamCalculationResult> results, Func<ixsavo.model.calculation.SHBeamCalculationResult, bool> test)
         {
-            var deadline = DateTime.UtcNow.AddSeconds(5);
+            var deadline = DateTime.UtcNow + TestProgram.wait;
             while (DateTime.UtcNow < deadline)
             {
                 lock (results)
@@ -127,7 +127,7 @@ namespace Ixsavo.Tests
         /// <summary>Waits until the beam shows the reaction at the support.</summary>
         static void waitForBeam(DesignBeamView beam, string id, double reaction)
         {
-            var deadline = DateTime.UtcNow.AddSeconds(5);
+            var deadline = DateTime.UtcNow + TestProgram.wait;
             double shown;
             while (!(Math.Abs((shown = beam.controller.getLoadControllerByUniqueId(id)?.PhysicsController.physicsSnapshot?.loadBearing ?? double.NaN) - reaction) <= 1e-6) && DateTime.UtcNow < deadline)
                 Thread.Sleep(20);
@@ -137,7 +137,7 @@ namespace Ixsavo.Tests
         /// <summary>The beam painted into an SVG, once what is drawn holds (the results come in the background).</summary>
         static string drawnWhen(DesignBeamView beam, Func<string, bool> test)
         {
-            for (var deadline = DateTime.UtcNow.AddSeconds(5); ; Thread.Sleep(20))
+            for (var deadline = DateTime.UtcNow + TestProgram.wait; ; Thread.Sleep(20))
             {
                 var g = new jalrofen.drawing.svg.SvgGraphics(beam.frame.width, beam.frame.height);
                 beam.paint(g);
@@ -162,7 +162,7 @@ namespace Ixsavo.Tests
         static ixsavo.view.design.numpad.HookableNumpadView editing(BeamDesignViewController controller)
         {
             var numpad = controller.numpadView;
-            var deadline = DateTime.UtcNow.AddSeconds(5);
+            var deadline = DateTime.UtcNow + TestProgram.wait;
             while (!numpad.isEditing && DateTime.UtcNow < deadline)
                 Thread.Sleep(20);
             Assert.True(numpad.isEditing);
@@ -233,7 +233,7 @@ namespace Ixsavo.Tests
             tap(beam, on(beam, "P")); // a touch on the load starts a numpad session on its position
             var numpad = controller.numpadView;
             Assert.Same(beam.controller.view.selection.loadView.leftPositionLabelController, controller.numpadController);
-            var deadline = DateTime.UtcNow.AddSeconds(5);
+            var deadline = DateTime.UtcNow + TestProgram.wait;
             while (!numpad.isEditing && DateTime.UtcNow < deadline)
                 Thread.Sleep(20);
             Assert.True(numpad.isEditing);
@@ -259,7 +259,7 @@ namespace Ixsavo.Tests
             var o = ((NSView)beam.nativeView).ConvertPointFromView(new CoreGraphics.CGPoint(0, 0), null);
             TestProgram.click(new CoreGraphics.CGPoint(on(beam, "P").x - o.X, on(beam, "P").y - o.Y)); // a click on the load: its position in the numpad
             var numpad = editing(controller);
-            for (var deadline = DateTime.UtcNow.AddSeconds(5); numpad.frame.width == 0 && DateTime.UtcNow < deadline; Thread.Sleep(20))
+            for (var deadline = DateTime.UtcNow + TestProgram.wait; numpad.frame.width == 0 && DateTime.UtcNow < deadline; Thread.Sleep(20))
                 Foundation.MainThreadQueue.Drain(); // the layout the session's start asked for
             NSApplication.SharedApplication.KeyWindow.ContentView.LayoutSubtreeIfNeeded();
             var keys = numpad.subviews.OfType<ixsavo.view.design.numpad.NumpadButton>().Where(k => !k.isHidden).ToArray();
@@ -393,7 +393,7 @@ namespace Ixsavo.Tests
             Assert.Same(view.beamLengthLabelAt(label), controller.numpadController);
             type(controller, "8");
             tap(beam, new Vector(beam.frame.width / 2, 4));
-            var deadline = DateTime.UtcNow.AddSeconds(5);
+            var deadline = DateTime.UtcNow + TestProgram.wait;
             while (controller.beamModel.beamLength.value != 8 && DateTime.UtcNow < deadline)
                 Thread.Sleep(20);
             Assert.Equal(8, controller.beamModel.beamLength.value, 6);
@@ -475,7 +475,7 @@ namespace Ixsavo.Tests
             var message = screen.contentScrollView.subviews.OfType<ixsavo.view.design.messageview.MessageView>().Single();
             string shows(string text)
             {
-                for (var deadline = DateTime.UtcNow.AddSeconds(5); ; Thread.Sleep(20))
+                for (var deadline = DateTime.UtcNow + TestProgram.wait; ; Thread.Sleep(20))
                 {
                     Foundation.MainThreadQueue.Drain(); // the layout the calculation asked for
                     var g = new jalrofen.drawing.svg.SvgGraphics(message.frame.width, message.frame.height);

@@ -64,7 +64,7 @@ namespace Ixsavo.Tests
             ((ixsavo.view.home.DesignListView)((jalrofen.view.INativeView)navigation.currentChild.View).portableView).openEditViewForModel("screen");
             var screen = (DesignView)((jalrofen.view.INativeView)navigation.currentChild.View).portableView;
             var controller = (BeamDesignViewController)typeof(DesignView).GetField("_appController", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(screen);
-            for (var deadline = DateTime.UtcNow.AddSeconds(5); pageOf(controller.sectionStresses.deflection).ranges.Length == 0 && DateTime.UtcNow < deadline; Thread.Sleep(20)) { }
+            for (var deadline = DateTime.UtcNow + TestProgram.wait; pageOf(controller.sectionStresses.deflection).ranges.Length == 0 && DateTime.UtcNow < deadline; Thread.Sleep(20)) { }
             var ruler = controller.diagramsView.rulerView;
             var overlay = screen.contentScrollView.subviews.OfType<DesignDiagramsView>().Single();
             var y = ruler.frame.y + ruler.frame.height / 2;
@@ -116,12 +116,12 @@ namespace Ixsavo.Tests
             Assert.True(input.frame.width > 0 && input.frame.height > 0);
             card.TouchesEnded(new jalrofen.view.touch_args { location = new jalrofen.vectors.Vector(10, 30) }); // a touch on the card edits its limit
             double delta = P * L * L * L / (48 * E * I);
-            for (var deadline = DateTime.UtcNow.AddSeconds(5); (badgeOf(controller.deflectionDiagram) ?? 0) == 0 && DateTime.UtcNow < deadline; Thread.Sleep(20)) { }
+            for (var deadline = DateTime.UtcNow + TestProgram.wait; (badgeOf(controller.deflectionDiagram) ?? 0) == 0 && DateTime.UtcNow < deadline; Thread.Sleep(20)) { }
             Assert.Equal(delta / (L / 360), Math.Abs(badgeOf(controller.deflectionDiagram) ?? 0), 6); // the stored L/360, checked as the design opens
             foreach (var d in new[] { 500, 100 })
             {
                 input.adapter.writeToModel(d, DimensionlessUnits.Dimensionless.key);
-                for (var deadline = DateTime.UtcNow.AddSeconds(5); Math.Abs(Math.Abs(badgeOf(controller.deflectionDiagram) ?? 0) - delta * d / L) > 1e-9 && DateTime.UtcNow < deadline; Thread.Sleep(20)) { }
+                for (var deadline = DateTime.UtcNow + TestProgram.wait; Math.Abs(Math.Abs(badgeOf(controller.deflectionDiagram) ?? 0) - delta * d / L) > 1e-9 && DateTime.UtcNow < deadline; Thread.Sleep(20)) { }
                 Assert.Equal(-L / d, plotOf(controller.deflectionDiagram).plot.Value.Item2.ymin.value, 9); // the limit line
                 Assert.Equal(delta / (L / d), Math.Abs(badgeOf(controller.deflectionDiagram).Value), 6); // the check at mid-span: below 1, a pass
             }
@@ -156,7 +156,7 @@ namespace Ixsavo.Tests
         public void ALibrarySectionsStressCardsReadAfterARestart()
         {
             var (_, controller) = openedAtMidSpan(); // the section tables not loaded at the start
-            for (var deadline = DateTime.UtcNow.AddSeconds(5); (badgeOf(controller.bottomBendingStressDiagram) ?? 0) == 0 && DateTime.UtcNow < deadline; Thread.Sleep(20)) { }
+            for (var deadline = DateTime.UtcNow + TestProgram.wait; (badgeOf(controller.bottomBendingStressDiagram) ?? 0) == 0 && DateTime.UtcNow < deadline; Thread.Sleep(20)) { }
             double S = w12x26.getOptionalValue(beamer.model.db.shape_property_key.elastic_section_modulus_xx).Value.value;
             Assert.Equal(P * L / 4 / S / fy, badgeOf(controller.bottomBendingStressDiagram).Value, 6);
             Assert.Equal(P * L / 4 / S / fy, badgeOf(controller.momentDiagram).Value, 6);
@@ -167,7 +167,7 @@ namespace Ixsavo.Tests
         public void TheTopStressCardReadsTheTopFibreInCompression()
         {
             var (_, controller) = openedAtMidSpan();
-            for (var deadline = DateTime.UtcNow.AddSeconds(5); (badgeOf(controller.topBendingStressDiagram) ?? 0) == 0 && DateTime.UtcNow < deadline; Thread.Sleep(20)) { }
+            for (var deadline = DateTime.UtcNow + TestProgram.wait; (badgeOf(controller.topBendingStressDiagram) ?? 0) == 0 && DateTime.UtcNow < deadline; Thread.Sleep(20)) { }
             Assert.Equal("σ top = -" + readingOf(controller.bottomBendingStressDiagram).Substring("σ bottom = ".Length), readingOf(controller.topBendingStressDiagram)); // -M/S
         }
 
@@ -263,10 +263,10 @@ namespace Ixsavo.Tests
             screen.calculationController.BeamCalculated += r => { reactionA = r.results.reactions.byId()["A"].force; calculated.Set(); };
             screen.openModel("screen", true);
             Assert.False(calculated.IsSet); // the calculation waits for the 280 ms throttle
-            Assert.True(calculated.Wait(5000));
+            Assert.True(calculated.Wait(TestProgram.wait));
             Assert.Equal(P / 2, reactionA, 6);
 
-            var deadline = DateTime.UtcNow.AddSeconds(5);
+            var deadline = DateTime.UtcNow + TestProgram.wait;
             while (pageOf(screen.sectionStresses.deflection).ranges.Length == 0 && DateTime.UtcNow < deadline) // the results pages come after the cards
                 Thread.Sleep(20);
 

@@ -57,11 +57,11 @@ namespace Ixsavo.Tests
         string pdfOf(ExportPdfButton pdfButton, LabelButtonUIViewEx choice)
         {
             string drawn = null;
-            for (var deadline = DateTime.UtcNow.AddSeconds(5); (drawn?.Split(">5.00e3 N<").Length ?? 0) < 4 && DateTime.UtcNow < deadline; System.Threading.Thread.Sleep(50))
+            for (var deadline = DateTime.UtcNow + TestProgram.wait; (drawn?.Split(">5.00e3 N<").Length ?? 0) < 4 && DateTime.UtcNow < deadline; System.Threading.Thread.Sleep(50))
             {
                 pdfButton.subviews.OfType<RoundButtonUIViewEx>().Single().trigger();
                 choice.trigger();
-                Assert.True(pdfButton.pdfTask.Wait(10000));
+                Assert.True(pdfButton.pdfTask.Wait(TestProgram.wait));
                 MainThreadQueue.Drain();
                 drawn = services.pdf.received.LastOrDefault();
             }
@@ -90,7 +90,7 @@ namespace Ixsavo.Tests
             linkButton.subviews.OfType<RoundButtonUIViewEx>().Single().trigger();
             Assert.False(linkButton.CopyLinkButton.isHidden);
             linkButton.CopyLinkButton.trigger();
-            Assert.True(linkButton.linkTask.Wait(10000));
+            Assert.True(linkButton.linkTask.Wait(TestProgram.wait));
             MainThreadQueue.Drain(); // the run loop hands the link on
             var link = NSPasteboard.GeneralPasteboard.GetStringForType(NSPasteboard.NSPasteboardTypeString);
             Assert.StartsWith(services.shareEndpoint, link);
@@ -126,7 +126,7 @@ namespace Ixsavo.Tests
             linkButton.subviews.OfType<RoundButtonUIViewEx>().Single().trigger();
             Assert.False(linkButton.CopyLinkButton.isHidden);
             linkButton.CopyLinkButton.trigger();
-            Assert.True(linkButton.linkTask.Wait(10000));
+            Assert.True(linkButton.linkTask.Wait(TestProgram.wait));
             MainThreadQueue.Drain(); // the run loop hands the link on
             var link = NSPasteboard.GeneralPasteboard.GetStringForType(NSPasteboard.NSPasteboardTypeString);
             Assert.StartsWith(services.shareEndpoint, link);
@@ -150,7 +150,7 @@ namespace Ixsavo.Tests
             NSSavePanel.NextUrl = NSUrl.FromFilename(saved);
             TestProgram.click(pdfButton);
             TestProgram.click(content.subviews.OfType<LabelButtonUIViewEx>().Single(choice => !choice.isHidden && choice.Text == "Save PDF")); // shown below the button
-            Assert.True(pdfButton.pdfTask.Wait(10000));
+            Assert.True(pdfButton.pdfTask.Wait(TestProgram.wait));
             MainThreadQueue.Drain();
             Assert.StartsWith("%PDF", File.ReadAllText(saved));
             Assert.True(((IPortableView)content.subviews.OfType<ixsavo.view.design.editor.diagrams.components.DeflectionDiagramView>().Single()).renderFrame.height > 0); // a card below the window's height redraws

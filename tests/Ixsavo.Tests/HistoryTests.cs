@@ -76,7 +76,7 @@ namespace Ixsavo.Tests
 
         static SHBeamCalculationResult waitFor(List<SHBeamCalculationResult> results, Func<SHBeamCalculationResult, bool> test)
         {
-            var deadline = DateTime.UtcNow.AddSeconds(5);
+            var deadline = DateTime.UtcNow + TestProgram.wait;
             while (DateTime.UtcNow < deadline)
             {
                 lock (results)

@@ -134,7 +134,7 @@ namespace Ixsavo.Tests
                 Assert.Equal("us-astm-a36-a36", design.material.reference?.id);
                 var EI = design.material.elasticModulus.value * design.crossSection.momentOfInertia.value;
                 Assert.True(EI > 0);
-                for (var deadline = System.DateTime.UtcNow.AddSeconds(5); System.DateTime.UtcNow < deadline && results.Count == 0;) System.Threading.Thread.Sleep(20);
+                for (var deadline = System.DateTime.UtcNow + TestProgram.wait; System.DateTime.UtcNow < deadline && results.Count == 0;) System.Threading.Thread.Sleep(20);
                 lock (results) Assert.Equal(EI, results.Last().results.input.EI, 6);
             }
         }
@@ -248,7 +248,7 @@ namespace Ixsavo.Tests
             using (new ExportTests()) // the PDF service's stand-in
             {
                 TestProgram.click(pdf.SavePdfInAppButton);
-                Assert.True(pdf.pdfTask.Wait(10000));
+                Assert.True(pdf.pdfTask.Wait(TestProgram.wait));
                 Foundation.MainThreadQueue.Drain();
                 Assert.StartsWith("%PDF", System.IO.File.ReadAllText(pdf.savedFile));
             }

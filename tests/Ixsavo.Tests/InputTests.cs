@@ -72,7 +72,7 @@ namespace Ixsavo.Tests
         /// <summary>Clears the numpad's field (once its session started) and types the keys.</summary>
         static void type(BeamDesignViewController controller, params string[] keys)
         {
-            for (var deadline = DateTime.UtcNow.AddSeconds(5); !controller.numpadView.isEditing && DateTime.UtcNow < deadline; )
+            for (var deadline = DateTime.UtcNow + TestProgram.wait; !controller.numpadView.isEditing && DateTime.UtcNow < deadline; )
                 Thread.Sleep(20);
             var buttons = controller.numpadView.subviews.OfType<NumpadButton>().ToArray();
             for (var n = 0; n < 12; n++)
@@ -83,7 +83,7 @@ namespace Ixsavo.Tests
 
         static void waitFor(Func<bool> test)
         {
-            for (var deadline = DateTime.UtcNow.AddSeconds(5); !test() && DateTime.UtcNow < deadline; )
+            for (var deadline = DateTime.UtcNow + TestProgram.wait; !test() && DateTime.UtcNow < deadline; )
                 Thread.Sleep(20);
             Assert.True(test());
         }

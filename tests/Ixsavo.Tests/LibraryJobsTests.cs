@@ -102,7 +102,7 @@ namespace Ixsavo.Tests
             search.StringValue = words;
             search.onValueChanging();
             var rows = library.materialLibraryPanel.subviews.OfType<ixsavo.view.materiallibrary.MaterialListView>().Single().nativeView;
-            var deadline = DateTime.UtcNow.AddSeconds(5);
+            var deadline = DateTime.UtcNow + TestProgram.wait;
             while (rows.subviews.Length != 1 && DateTime.UtcNow < deadline)
             {
                 Thread.Sleep(20);

@@ -48,7 +48,7 @@ namespace Ixsavo.Tests
         [Fact]
         public void TheStartIsCountedAndTheHomeToolbarsHelpButtonOpensTheHelpPage()
         {
-            var deadline = DateTime.UtcNow.AddSeconds(5);
+            var deadline = DateTime.UtcNow + TestProgram.wait;
             while (!services.analytics.received.Any(m => m.body.Contains("ixsavo.app.first_launch")) && DateTime.UtcNow < deadline)
                 System.Threading.Thread.Sleep(20);
             Assert.Contains(services.analytics.received, m => m.body.Contains("ixsavo.app.first_launch"));
@@ -80,7 +80,7 @@ namespace Ixsavo.Tests
             AppKit.NSAlert.NextResponse = (nint)(long)AppKit.NSAlertButtonReturn.First;
             foreach (var name in new[] { "design-file-modified", "design-file-deleted" })
             {
-                var deadline = DateTime.UtcNow.AddSeconds(5);
+                var deadline = DateTime.UtcNow + TestProgram.wait;
                 while (!services.analytics.received.Any(m => m.body.Contains(name)) && DateTime.UtcNow < deadline)
                     System.Threading.Thread.Sleep(20);
                 Assert.Contains(services.analytics.received, m => m.body.Contains(name));

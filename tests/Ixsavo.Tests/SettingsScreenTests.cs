@@ -110,7 +110,7 @@ namespace Ixsavo.Tests
             screen.cardListView.subviews.OfType<DesignCardCellView>().Single().trigger();
             var preview = screen.subviews.OfType<ReadOnlyDesignView>().Single().contentScrollView;
             string painted(APortableView view) { var g = new jalrofen.drawing.svg.SvgGraphics(400, 400); view.paint(g); return g.ToString(); }
-            for (var deadline = DateTime.UtcNow.AddSeconds(5); !painted(preview.subviews.OfType<MomentDiagramView>().Single()).Contains(">-11.1 kip.ft<") && DateTime.UtcNow < deadline;) Thread.Sleep(20);
+            for (var deadline = DateTime.UtcNow + TestProgram.wait; !painted(preview.subviews.OfType<MomentDiagramView>().Single()).Contains(">-11.1 kip.ft<") && DateTime.UtcNow < deadline;) Thread.Sleep(20);
             Assert.Contains(">-11.1 kip.ft<", painted(preview.subviews.OfType<MomentDiagramView>().Single())); // PL/4 sagging, its sign inverted
             Assert.Equal(2, painted(preview.subviews.OfType<DesignBeamView>().Single()).Split(">1.12 kip<").Length - 1); // the reactions
             TestProgram.start(TestProgram.newHome()); // the defaults again for the other tests
@@ -125,7 +125,7 @@ namespace Ixsavo.Tests
             ((NSView)ellipsis.nativeView).Menu.PerformActionForItem(0);
             var screen = Assert.IsType<DesignView>(currentScreen(navigation));
             var beam = screen.contentScrollView.subviews.OfType<DesignBeamView>().Single();
-            for (var deadline = DateTime.UtcNow.AddSeconds(5); ; Thread.Sleep(20))
+            for (var deadline = DateTime.UtcNow + TestProgram.wait; ; Thread.Sleep(20))
             {
                 var g = new jalrofen.drawing.svg.SvgGraphics(beam.frame.width, beam.frame.height);
                 beam.paint(g);

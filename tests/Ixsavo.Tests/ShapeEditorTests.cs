@@ -55,7 +55,7 @@ namespace Ixsavo.Tests
         // The calculation of the section of inertia I: the mid-span deflection of the simply supported beam.
         static void calculatedWith(List<SHBeamCalculationResult> results, double I)
         {
-            var deadline = DateTime.UtcNow.AddSeconds(10);
+            var deadline = DateTime.UtcNow + TestProgram.wait;
             while (DateTime.UtcNow < deadline)
             {
                 lock (results)
@@ -71,7 +71,7 @@ namespace Ixsavo.Tests
         {
             var card = screen.contentScrollView.subviews.OfType<EditGeometryCardView>().Single();
             TestProgram.calculationAfter(controller.calculationController, () => card.subviews.OfType<LabelButtonUIViewEx>().Single(b => b.Text == name).trigger());
-            var deadline = DateTime.UtcNow.AddSeconds(10);
+            var deadline = DateTime.UtcNow + TestProgram.wait;
             while (controller.beamModel.crossSection?.renderHint != renderHint && DateTime.UtcNow < deadline)
                 Thread.Sleep(20);
             Foundation.MainThreadQueue.Drain(); // the run loop shows the edit on the card
@@ -87,7 +87,7 @@ namespace Ixsavo.Tests
             editor.TouchesEnded(new touch_args { location = new jalrofen.vectors.Vector(x, y) });
             var label = Assert.IsType<CrossSectionLabelController>(controller.numpadController);
             var numpad = controller.numpadView;
-            var deadline = DateTime.UtcNow.AddSeconds(5);
+            var deadline = DateTime.UtcNow + TestProgram.wait;
             while (!numpad.isEditing && DateTime.UtcNow < deadline)
                 Thread.Sleep(20);
             if (unit != null)

@@ -11,6 +11,10 @@ namespace Ixsavo.Tests
     /// <summary>Starts the program as the user does (MainClass.Main), with its home folder in a temporary folder.</summary>
     static class TestProgram
     {
+        /// <summary>How long a test waits for what the program does in the background: the time a loaded machine takes (a wait
+        /// ends as soon as its result is there).</summary>
+        public static readonly TimeSpan wait = TimeSpan.FromSeconds(20);
+
         /// <summary>The reactions by their support's id.</summary>
         public static System.Collections.Generic.Dictionary<string, ixsavo.model.solver.constraint_results> byId(this ixsavo.model.solver.reactions_solution r) =>
             (r.constraintResults ?? new ixsavo.model.solver.constraint_results[0]).Where(c => c.constraintId != null).GroupBy(c => c.constraintId).ToDictionary(g => g.Key, g => g.First());
@@ -23,7 +27,7 @@ namespace Ixsavo.Tests
             Action<ixsavo.model.calculation.SHBeamCalculationResult> add = r => { lock (results) results.Add(r); };
             calculations.BeamCalculated += add;
             edit();
-            for (int seen = -1, i = 0; i < 20; i++)
+            for (int seen = -1, i = 0; i * 600 < wait.TotalMilliseconds; i++)
             {
                 System.Threading.Thread.Sleep(600);
                 lock (results) { if (results.Count > 0 && results.Count == seen) break; seen = results.Count; }
