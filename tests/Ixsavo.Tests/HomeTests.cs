@@ -134,7 +134,7 @@ namespace Ixsavo.Tests
                 Assert.Equal("us-astm-a36-a36", design.material.reference?.id);
                 var EI = design.material.elasticModulus.value * design.crossSection.momentOfInertia.value;
                 Assert.True(EI > 0);
-                for (var deadline = System.DateTime.UtcNow.AddSeconds(5); System.DateTime.UtcNow < deadline && results.Count == 0;) System.Threading.Thread.Sleep(20);
+                for (var deadline = System.DateTime.UtcNow + TestProgram.wait; System.DateTime.UtcNow < deadline && results.Count == 0;) System.Threading.Thread.Sleep(20);
                 lock (results) Assert.Equal(EI, results.Last().results.input.EI, 6);
             }
         }
@@ -168,15 +168,15 @@ namespace Ixsavo.Tests
         {
             homeWithDesigns("First", "Second");
             var screen = homeScreen();
-            NSView card(string id) => (NSView)screen.cardListView.subviews.OfType<DesignCardCellView>().ElementAt(System.Array.IndexOf(screen.cardListView.items, id)).nativeView;
-            card("first").MouseUp(new NSEvent { ClickCount = 1 });
+            DesignCardCellView card(string id) => screen.cardListView.subviews.OfType<DesignCardCellView>().ElementAt(System.Array.IndexOf(screen.cardListView.items, id));
+            TestProgram.click(card("second")); // on its sketch, the list's first card
             Assert.Same(screen, homeScreen());
-            Assert.Equal(new[] { "first" }, screen.cardListView.selectedIds);
-            card("first").MouseUp(new NSEvent { ClickCount = 2 });
+            Assert.Equal(new[] { "second" }, screen.cardListView.selectedIds);
+            TestProgram.click(card("second"), 2);
             var navigation = (CustomNavigationController)NSApplication.SharedApplication.KeyWindow.ContentViewController;
             var editor = Assert.IsType<DesignView>(((INativeView)navigation.currentChild.View).portableView);
             var controller = (BeamDesignViewController)typeof(DesignView).GetField("_appController", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(editor);
-            Assert.Equal("first", controller.model.design.modelId);
+            Assert.Equal("second", controller.model.design.modelId);
         }
 
         [Fact]
@@ -248,7 +248,7 @@ namespace Ixsavo.Tests
             using (new ExportTests()) // the PDF service's stand-in
             {
                 TestProgram.click(pdf.SavePdfInAppButton);
-                Assert.True(pdf.pdfTask.Wait(10000));
+                Assert.True(pdf.pdfTask.Wait(TestProgram.wait));
                 Foundation.MainThreadQueue.Drain();
                 Assert.StartsWith("%PDF", System.IO.File.ReadAllText(pdf.savedFile));
             }

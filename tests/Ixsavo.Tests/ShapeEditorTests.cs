@@ -55,7 +55,7 @@ namespace Ixsavo.Tests
         // The calculation of the section of inertia I: the mid-span deflection of the simply supported beam.
         static void calculatedWith(List<SHBeamCalculationResult> results, double I)
         {
-            var deadline = DateTime.UtcNow.AddSeconds(10);
+            var deadline = DateTime.UtcNow + TestProgram.wait;
             while (DateTime.UtcNow < deadline)
             {
                 lock (results)
@@ -71,7 +71,7 @@ namespace Ixsavo.Tests
         {
             var card = screen.contentScrollView.subviews.OfType<EditGeometryCardView>().Single();
             TestProgram.calculationAfter(controller.calculationController, () => card.subviews.OfType<LabelButtonUIViewEx>().Single(b => b.Text == name).trigger());
-            var deadline = DateTime.UtcNow.AddSeconds(10);
+            var deadline = DateTime.UtcNow + TestProgram.wait;
             while (controller.beamModel.crossSection?.renderHint != renderHint && DateTime.UtcNow < deadline)
                 Thread.Sleep(20);
             Foundation.MainThreadQueue.Drain(); // the run loop shows the edit on the card
@@ -87,7 +87,7 @@ namespace Ixsavo.Tests
             editor.TouchesEnded(new touch_args { location = new jalrofen.vectors.Vector(x, y) });
             var label = Assert.IsType<CrossSectionLabelController>(controller.numpadController);
             var numpad = controller.numpadView;
-            var deadline = DateTime.UtcNow.AddSeconds(5);
+            var deadline = DateTime.UtcNow + TestProgram.wait;
             while (!numpad.isEditing && DateTime.UtcNow < deadline)
                 Thread.Sleep(20);
             if (unit != null)
@@ -113,6 +113,7 @@ namespace Ixsavo.Tests
             double b = shape.width.value, h = shape.height.value;
             Assert.Equal(b * h * h * h / 12, controller.beamModel.crossSection.momentOfInertia.value, 12);
             calculatedWith(results, b * h * h * h / 12);
+            var drawn = ixsavo.api.ExportLinkService.drawSvg(editor);
 
             // A touch on the height's label, 3 typed on the numpad, a touch beside it.
             h = type(controller, editor, 170, 63, "3");
@@ -128,6 +129,8 @@ namespace Ixsavo.Tests
             TestProgram.calculationAfter(controller.calculationController, () => undo.trigger());
             var page = (ixsavo.model.calculation.diagrams.new_diagram.chart_diagram)typeof(ixsavo.view.design.resultspanel.ChartPage).GetField("diagram", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(controller.sectionStresses.topBendingStressPage);
             Assert.Equal(height("1"), page.extent.Item2 - page.extent.Item1, 9);
+            Foundation.MainThreadQueue.Drain();
+            Assert.Equal(drawn, ixsavo.api.ExportLinkService.drawSvg(editor)); // the card shows the undone height
             TestProgram.calculationAfter(controller.calculationController, () => screen.contentScrollView.subviews.OfType<DesignViewTopToolbar>().Single().subviews.OfType<RoundButtonUIViewEx>().Single(u => u.Text == "\uf01e").trigger());
 
             // Turned a quarter by a click on the rotate glyph where the editor draws it: the section bends about its other axis.

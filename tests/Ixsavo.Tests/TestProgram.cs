@@ -11,6 +11,10 @@ namespace Ixsavo.Tests
     /// <summary>Starts the program as the user does (MainClass.Main), with its home folder in a temporary folder.</summary>
     static class TestProgram
     {
+        /// <summary>How long a test waits for what the program does in the background: the time a loaded machine takes (a wait
+        /// ends as soon as its result is there).</summary>
+        public static readonly TimeSpan wait = TimeSpan.FromSeconds(20);
+
         /// <summary>The reactions by their support's id.</summary>
         public static System.Collections.Generic.Dictionary<string, ixsavo.model.solver.constraint_results> byId(this ixsavo.model.solver.reactions_solution r) =>
             (r.constraintResults ?? new ixsavo.model.solver.constraint_results[0]).Where(c => c.constraintId != null).GroupBy(c => c.constraintId).ToDictionary(g => g.Key, g => g.First());
@@ -23,7 +27,7 @@ namespace Ixsavo.Tests
             Action<ixsavo.model.calculation.SHBeamCalculationResult> add = r => { lock (results) results.Add(r); };
             calculations.BeamCalculated += add;
             edit();
-            for (int seen = -1, i = 0; i < 20; i++)
+            for (int seen = -1, i = 0; i * 600 < wait.TotalMilliseconds; i++)
             {
                 System.Threading.Thread.Sleep(600);
                 lock (results) { if (results.Count > 0 && results.Count == seen) break; seen = results.Count; }
@@ -32,18 +36,18 @@ namespace Ixsavo.Tests
             lock (results) return Assert.IsType<ixsavo.model.calculation.SHBeamCalculationResult>(results.LastOrDefault());
         }
 
-        /// <summary>A click at the window location, sent through the window, which hit-tests down its shown views as AppKit does.</summary>
-        public static void click(CoreGraphics.CGPoint at) => drag(at, at);
+        /// <summary>A click (the second of a double click with clicks 2) at the window location, sent through the window, which hit-tests down its shown views as AppKit does.</summary>
+        public static void click(CoreGraphics.CGPoint at, int clicks = 1) => drag(at, at, clicks);
 
         /// <summary>A press at the window location, moved to another and released there, sent through the window.</summary>
-        public static void drag(CoreGraphics.CGPoint from, CoreGraphics.CGPoint to)
+        public static void drag(CoreGraphics.CGPoint from, CoreGraphics.CGPoint to, int clicks = 1)
         {
             var window = AppKit.NSApplication.SharedApplication.KeyWindow;
             window.ContentView.LayoutSubtreeIfNeeded(); // the window's layout pass, before the user sees it
-            window.SendEvent(new AppKit.NSEvent { Type = AppKit.NSEventType.LeftMouseDown, LocationInWindow = from });
+            window.SendEvent(new AppKit.NSEvent { Type = AppKit.NSEventType.LeftMouseDown, LocationInWindow = from, ClickCount = clicks });
             if (to != from)
                 window.SendEvent(new AppKit.NSEvent { Type = AppKit.NSEventType.LeftMouseDragged, LocationInWindow = to });
-            window.SendEvent(new AppKit.NSEvent { Type = AppKit.NSEventType.LeftMouseUp, LocationInWindow = to });
+            window.SendEvent(new AppKit.NSEvent { Type = AppKit.NSEventType.LeftMouseUp, LocationInWindow = to, ClickCount = clicks });
         }
 
         /// <summary>A key typed: its characters sent through the window.</summary>
@@ -51,13 +55,13 @@ namespace Ixsavo.Tests
             AppKit.NSApplication.SharedApplication.KeyWindow.SendEvent(new AppKit.NSEvent { Type = AppKit.NSEventType.KeyDown, Characters = characters });
 
         /// <summary>A click at the view's centre.</summary>
-        public static void click(jalrofen.view.IPortableView view)
+        public static void click(jalrofen.view.IPortableView view, int clicks = 1)
         {
             AppKit.NSApplication.SharedApplication.KeyWindow.ContentView.LayoutSubtreeIfNeeded();
             var v = (AppKit.NSView)view.nativeView;
             Assert.True(v.Frame.Width > 0 && v.Frame.Height > 0);
             var o = v.ConvertPointFromView(new CoreGraphics.CGPoint(0, 0), null);
-            click(new CoreGraphics.CGPoint(v.Frame.Width / 2 - o.X, v.Frame.Height / 2 - o.Y));
+            click(new CoreGraphics.CGPoint(v.Frame.Width / 2 - o.X, v.Frame.Height / 2 - o.Y), clicks);
         }
 
         public static string newHome()

@@ -505,17 +505,12 @@ namespace ixsavo.view.design.controller {
 			this.onModelUpdated?.Invoke(this.model.design);
 		}
 
-		/// <summary>The stored cross-section of the design being edited (kept under the design's id; null when there is none).
-		/// With copyToUI the right panel's material and cross-section cards are told to show it.</summary>
+		/// <summary>The stored cross-section of the design being edited, at the revision the design refers to (null when there is none).
+		/// With copyToUI the right panel's material and cross-section cards are told to show it, and the shape editor shows its shape.</summary>
 		public PersistedCrossSectionModel loadCrossSectionProperties(bool copyToUI) {
-			var persistence = this.userContext_?.persistenceService;
-			var modelId = this.model.design?.modelId;
-			PersistedCrossSectionModel section = null;
-			if(persistence != null && modelId != null) {
-				var maybeSection = persistence.SectionFileIO.get(modelId);
-				if(maybeSection.hasOption) section = maybeSection.option;
-			}
+			var section = this.userContext_?.persistenceService?.getSection(this.beamModel?.crossSection);
 			if(copyToUI) this.rightPanelMaterialAndCrossSectionReceiveProps.invoke(section);
+			if(copyToUI) this.model.crossSectionView.show(section);
 			return section;
 		}
 
@@ -564,8 +559,11 @@ namespace ixsavo.view.design.controller {
 
 		/// <summary>Opens a screen the cards ask for (the window's navigation sets it).</summary>
 		public Action<view_descriptor> openView = _ => { };
-		/// <summary>The material card opens the material library.</summary>
-		public void _ov(view_descriptor view) => this.openView(view);
+		/// <summary>The material card opens the material library: the numpad session ends.</summary>
+		public void _ov(view_descriptor view) {
+			this.dismissCardAndNumpad();
+			this.openView(view);
+		}
 		/// <summary>The material card opens the flexural strength licence.</summary>
 		public void _or(view_descriptor view) => this.openView(view);
 		/// <summary>A card was touched for the first time: the numpad session ends.</summary>
