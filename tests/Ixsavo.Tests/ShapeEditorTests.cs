@@ -131,9 +131,11 @@ namespace Ixsavo.Tests
             Assert.Equal(height("1"), page.extent.Item2 - page.extent.Item1, 9);
             Foundation.MainThreadQueue.Drain();
             Assert.Equal(drawn, ixsavo.api.ExportLinkService.drawSvg(editor)); // the card shows the undone height
-            TestProgram.calculationAfter(controller.calculationController, () => screen.contentScrollView.subviews.OfType<DesignViewTopToolbar>().Single().subviews.OfType<RoundButtonUIViewEx>().Single(u => u.Text == "\uf01e").trigger());
+            h = height("1");
+            TestProgram.calculationAfter(controller.calculationController, () => controller.editController.handleDeflectionLimitDenominatorWrite(300)); // a deflection limit typed
+            Assert.Equal(b * h * h * h / 12, controller.beamModel.crossSection.momentOfInertia.value, 12);
 
-            // Turned a quarter by a click on the rotate glyph where the editor draws it: the section bends about its other axis.
+            // Turned a quarter by a click on the rotate glyph where the editor draws it: the undone section bends about its other axis.
             var glyph = System.Text.RegularExpressions.Regex.Match(ixsavo.api.ExportLinkService.drawSvg(editor), "<text x=\"([\\d.]+)\" y=\"([\\d.]+)\"[^>]*matrix\\(1 0 0 1 ([\\d.]+) ([\\d.]+)\\)\">\u27f3<");
             double at(int i) => double.Parse(glyph.Groups[i].Value, System.Globalization.CultureInfo.InvariantCulture);
             var origin = ((NSView)editor.nativeView).ConvertPointFromView(new CoreGraphics.CGPoint(0, 0), null);

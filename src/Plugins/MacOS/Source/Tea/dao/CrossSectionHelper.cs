@@ -4,6 +4,7 @@ using beamer.crosssection;
 using beamer.crosssection.info;
 using beamer.model.calculation;
 using beamer.model.crosssection;
+using ixsavo.model;
 using ixsavo.model.design;
 using jalrofen.config;
 using jalrofen.drawing;
@@ -22,11 +23,10 @@ namespace beamer.util
         /// </summary>
         public static computed_shape_property_results getCrossSectionPropertyResultsFromModelBasic(geometry_model crossSection, int degreesClockwise, LightweightUserUnitsFacade units)
         {
-            string id = crossSection?.reference?.id;
-            var stored = id == null ? null : jalrofen.app.PersistenceService.Default?.SectionFileIO.get(id);
-            if (stored != null && stored.hasOption && stored.option.paths != null && stored.option.paths.Length > 0)
+            var stored = jalrofen.app.PersistenceService.Default?.getSection(crossSection); // the revision the design refers to
+            if (stored?.paths?.Length > 0)
             {
-                point[][] paths = stored.option.paths.Select(path => path.Select(p => new point(p[0], p[1])).ToArray()).ToArray();
+                point[][] paths = stored.paths.Select(path => path.Select(p => new point(p[0], p[1])).ToArray()).ToArray();
                 return ShapePropertiesCalculator.calculate(paths, degreesClockwise);
             }
 
