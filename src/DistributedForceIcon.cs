@@ -102,6 +102,7 @@ namespace ixsavo.view.beam.icons
 						shapePath[0],
 						shapePath[1]));
 			}
+			g.undoLineScale();
 		}
 
 		public DistributedForceIcon() {

@@ -198,6 +198,14 @@ namespace Ixsavo.Tests
             paint(beam);
             beam.subviews.OfType<RoundButtonUIViewEx>().Single().trigger();
             paint(beam);
+            // Each palette button and its glyph is drawn within the card.
+            const string start = "<path d=\"M([-\\d.]+) ([-\\d.]+)[^>]*?(?:transform=\"matrix\\(1 0 0 1 ([-\\d.]+) ([-\\d.]+)\\)\")?/>";
+            foreach (System.Text.RegularExpressions.Match p in System.Text.RegularExpressions.Regex.Matches(drawnWhen(beam, _ => true), start))
+            {
+                double at(int i) => p.Groups[i].Success ? double.Parse(p.Groups[i].Value, System.Globalization.CultureInfo.InvariantCulture) : 0;
+                Assert.InRange(at(1) + at(3), 0, beam.frame.width);
+                Assert.InRange(at(2) + at(4), 0, beam.frame.height);
+            }
             TestProgram.click(inWindow(beam, (Vector)beam.controller.view.addLoadButtons.Buttons.OfType<ixsavo.view.beam.buttons.ForceButton>().Single().frame.Midpoint()));
             beam.subviews.OfType<RoundButtonUIViewEx>().Single().trigger(); // the palette is put away
             paint(beam);
@@ -220,6 +228,19 @@ namespace Ixsavo.Tests
             Assert.Equal(2, controller.beamModel.pointLoads.Count);
             TestProgram.type("\u007f");
             Assert.Single(controller.beamModel.pointLoads);
+        }
+
+        [Fact]
+        public void AClickOnASupportsIconUnderAForceAtItsPlaceSelectsTheSupport()
+        {
+            var (screen, controller) = openDesign();
+            var beam = screen.contentScrollView.subviews.OfType<DesignBeamView>().Single();
+            paint(beam);
+            TestProgram.drag(inWindow(beam, on(beam, "P")), inWindow(beam, new Vector(beam.controller.view.trimmedLoadLocationLeft.x, on(beam, "P").y)));
+            Assert.Equal(0, controller.beamModel.pointLoads.Single().position.value, 6);
+            paint(beam);
+            TestProgram.click(inWindow(beam, on(beam, "A")));
+            Assert.Equal("A", beam.controller.selectionAsLoadController.Model.id);
         }
 
         [Fact]

@@ -1,4 +1,5 @@
 using ixsavo.view.beam.loads;
+using ixsavo.view.beam.glyphs;
 using System;
 using jalrofen.drawing;
 using ixsavo.model;
@@ -48,7 +49,12 @@ namespace ixsavo.view.beam.buttons
             g.DrawRoundedRectangle(this.pen ?? new Pen(colors.Black, 1), f.X, f.Y, f.Width, f.Height, f.Width / 8);
         }
 
-        public void draw(IGraphics g) => this.Draw(g);
+        public void draw(IGraphics g)
+        {
+            LoadGlyph.buttonCentre = this.frame.Midpoint();
+            this.Draw(g);
+            LoadGlyph.buttonCentre = null;
+        }
 
         public override void beginDraggingState(Vector location, Vector velocity)
         {

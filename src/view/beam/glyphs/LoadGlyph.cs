@@ -17,10 +17,13 @@ namespace ixsavo.view.beam.glyphs
         protected virtual Vector size => new Vector(16, 20);
         protected virtual double sign => model == null || model.value_after_username >= 0 ? 1 : -1;
 
-        // Draws the icon centred on the glyph's location (the origin when it has none).
+        // The centre of the palette button being drawn: where a glyph with no location of its own stands.
+        [System.ThreadStatic] internal static point? buttonCentre;
+
+        // Draws the icon centred on the glyph's location (the button's centre, else the origin, when it has none).
         public void DrawLoadIcon(IGraphics g, beam_view_shared_data sharedData)
         {
-            var at = location == null ? new point(0, 0) : location.location;
+            var at = location?.location ?? buttonCentre ?? new point(0, 0);
             var size = this.size;
             g.StoreTransform();
             g.TranslateTransform(at.X - size.x / 2, at.Y - size.y / 2);
