@@ -553,12 +553,13 @@ namespace ixsavo.view.beam.controller
             enableAddLoadButton = value;
         }
 
-        // Selects what the touch is on: a palette button, else a load or support.
+        // Selects what the touch is on: a palette button, else the load or support whose touched region's centre is nearest it.
         void selectTouched(touch_args args)
         {
             var buttons = this.displayAddLoadButton && this.view.addLoadButtons != null ? this.view.addLoadButtons.Buttons.Cast<ITouchableController>() : Enumerable.Empty<ITouchableController>();
             var touchables = buttons.Concat(this.view.loadViewList.Select(v => (ITouchableController)v.controller));
-            this.Selection = touchables.FirstOrDefault(t => t.getPrimaryHitRegions().Any(r => r.contains(args.location.x, args.location.y)));
+            double distance(ITouchableController t) => t.getPrimaryHitRegions().Where(r => r.contains(args.location.x, args.location.y)).Select(r => (r.Center - args.location).Magnitude).DefaultIfEmpty(double.MaxValue).Min();
+            this.Selection = touchables.Where(t => distance(t) < double.MaxValue).OrderBy(distance).FirstOrDefault();
             this.view.Selection = this.Selection;
         }
 
