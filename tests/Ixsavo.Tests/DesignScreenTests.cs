@@ -53,12 +53,14 @@ namespace Ixsavo.Tests
             (ixsavo.model.calculation.diagrams.new_diagram.chart_diagram)typeof(ixsavo.view.design.resultspanel.ChartPage).GetField("diagram", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(page);
 
         /// <summary>The design opened from the home screen, its ruler at mid-span once calculated.</summary>
-        static (DesignView screen, BeamDesignViewController controller) openedAtMidSpan()
+        static (DesignView screen, BeamDesignViewController controller) openedAtMidSpan(Action<BeamAnalysisFile> change = null)
         {
             var home = TestProgram.newHome();
             TestProgram.start(home);
             beamer.view.services.CrossSectionApi.loadSync();
-            jalrofen.app.PersistenceService.Default.ModelFileIO.save(simplySupportedWithAMidSpanLoad());
+            var design = simplySupportedWithAMidSpanLoad();
+            change?.Invoke(design);
+            jalrofen.app.PersistenceService.Default.ModelFileIO.save(design);
             TestProgram.start(home);
             var navigation = (ixsavo.osx.view.CustomNavigationController)AppKit.NSApplication.SharedApplication.KeyWindow.ContentViewController;
             ((ixsavo.view.home.DesignListView)((jalrofen.view.INativeView)navigation.currentChild.View).portableView).openEditViewForModel("screen");
@@ -161,6 +163,27 @@ namespace Ixsavo.Tests
             Assert.Equal(P * L / 4 / S / fy, badgeOf(controller.bottomBendingStressDiagram).Value, 6);
             Assert.Equal(P * L / 4 / S / fy, badgeOf(controller.momentDiagram).Value, 6);
             Assert.DoesNotContain("= 0 ", readingOf(controller.bottomBendingStressDiagram));
+        }
+
+        [Fact]
+        public void ASectionOfTheDesignsOwnOrTurnedIsCheckedWithItsModulusAboutTheAxisItBendsOn()
+        {
+            double badge(BeamDesignViewController c)
+            {
+                for (var deadline = DateTime.UtcNow + TestProgram.wait; (badgeOf(c.momentDiagram) ?? 0) == 0 && DateTime.UtcNow < deadline; Thread.Sleep(20)) { }
+                return badgeOf(c.momentDiagram).Value;
+            }
+            // The design's own section: a 0.1 m wide, 0.2 m deep rectangle's outline, S = b h² / 6.
+            var (_, own) = openedAtMidSpan(d => {
+                var section = new PersistedCrossSectionModel { version = PersistedCrossSectionModel.currentVersion, id = "screen", paths = new[] { new[] { new[] { 0, 0.0 }, new[] { 0.1, 0 }, new[] { 0.1, 0.2 }, new[] { 0, 0.2 } } } };
+                section.save();
+                d.crossSection = d.crossSection with { reference = new cross_section_reference { id = "screen", revision = section.revision } };
+            });
+            Assert.Equal(P * L / 4 / (0.1 * 0.2 * 0.2 / 6) / fy, badge(own), 6);
+            Assert.DoesNotContain("= 0 ", readingOf(own.bottomBendingStressDiagram));
+            // A library section turned a quarter bends about its minor axis.
+            var (_, turned) = openedAtMidSpan(d => d.crossSection = d.crossSection with { reference = d.crossSection.reference.Value with { rotation = 90 } });
+            Assert.Equal(P * L / 4 / w12x26.getOptionalValue(beamer.model.db.shape_property_key.elastic_section_modulus_yy).Value.value / fy, badge(turned), 6);
         }
 
         [Fact]

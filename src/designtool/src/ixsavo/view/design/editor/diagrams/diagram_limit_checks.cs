@@ -11,7 +11,8 @@ namespace ixsavo.view.design.editor
 	/// The diagrams' checks at the ruler, made as this program's strength checks are (stress_checks): the moment's
 	/// extreme-fibre stress M/S against the bending strength (sagging) or the negative bending strength (hogging; else
 	/// the bending strength), without one the yield strength; the average shear stress V/A against the shear strength; the deflection against L/denominator.
-	/// S is the section's elastic modulus from the section tables, else I over half its depth. Internal units.
+	/// S is the section's elastic modulus from the section tables (about the axis it bends on), else I over half its depth; a section
+	/// of the design's own, its outline's. Internal units.
 	/// Ratios (demand / capacity, above 1 fails); null where the design gives nothing to check against.
 	/// </summary>
 	static class diagram_limit_checks
@@ -57,10 +58,12 @@ namespace ixsavo.view.design.editor
 		public static double? sectionModulus(BeamAnalysisFile design)
 		{
 			var shape = section(design);
-			if (shape == null) return null;
-			var s = shape.getOptionalValue(shape_property_key.elastic_section_modulus_xx)?.value;
+			// A section of the design's own: its outline's, turned as the design turns it (none with only I and A).
+			if (shape == null) return design?.crossSectionPropertyResults.total.elastic_section_modulus_x is double own && own > 0 ? own : null;
+			var turned = design.getRotationDegreesClockwiseIntValue() % 180 != 0;
+			var s = shape.getOptionalValue(turned ? shape_property_key.elastic_section_modulus_yy : shape_property_key.elastic_section_modulus_xx)?.value;
 			if (s > 0) return s;
-			double? inertia = design.crossSection?.momentOfInertia.value, depth = shape.getOptionalValue(shape_property_key.depth)?.value;
+			double? inertia = design.crossSection?.momentOfInertia.value, depth = shape.getOptionalValue(turned ? shape_property_key.width : shape_property_key.depth)?.value;
 			return inertia > 0 && depth > 0 ? inertia / (depth / 2) : null;
 		}
 
