@@ -123,6 +123,22 @@ namespace Ixsavo.Tests
         }
 
         [Fact]
+        public void SelfWeightTurnedOnForABlankDesignShowsANoughtDensity()
+        {
+            TestProgram.start(TestProgram.newHome());
+            var navigation = (CustomNavigationController)NSApplication.SharedApplication.KeyWindow.ContentViewController;
+            var home = (ixsavo.view.home.DesignListView)((INativeView)navigation.currentChild.View).portableView;
+            TestProgram.click(home.createNewModelView.subviews.OfType<ixsavo.view.home.CardView>().First()); // "Create New...": no material
+            var screen = (DesignView)((INativeView)navigation.currentChild.View).portableView;
+            var card = screen.contentScrollView.subviews.OfType<MaterialCardView>().Single();
+            object field(string name) => typeof(MaterialCardView).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(card);
+            TestProgram.click((RoundButtonUIViewEx)field("enableWeightButton"));
+            Foundation.MainThreadQueue.Drain();
+            Assert.True(((RoundButtonUIViewEx)field("enableWeightButton")).on);
+            Assert.Equal(0, ((ixsavo.view.design.numpad.ValueWithUnitsInputView)field("densityInput")).value.ComputedValueWithUnits.Value.value);
+        }
+
+        [Fact]
         public void TheMaterialLibrarysRowsShowTheirNames()
         {
             var (screen, _) = open(new BeamAnalysisFile { modelId = "beam", title = "Beam", beamLength = m(4), supports = new HashSet<ConstraintModel>() });

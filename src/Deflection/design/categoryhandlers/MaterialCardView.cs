@@ -172,7 +172,7 @@ namespace ixsavo.view.design.materialcard
             NumpadState shown(value_with_units v) => NumpadState.fromVwu(_designViewController?.userUnits is LightweightUserUnitsFacade units ? new value_with_units(v.value, v.units, units.unitFor(MeasurementType.Pressure)) : v);
             elasticModulusInput.value = shown(material.elasticModulus);
             densityInput.value = file.applyBeamWeight
-            ? NumpadState.fromVwu(material.weightDensity)
+            ? NumpadState.fromVwu(material.weightDensity.units.nameId != null ? material.weightDensity : new value_with_units(MeasurementType.AreaMassDensity))
             : NumpadState.unavailable();
             bendingStrengthInput.value = material.bendingStrength is value_with_units fb ? shown(fb) : NumpadState.unavailable();
             negativeBendingStrengthInput.value = material.negativeBendingStrength is value_with_units fbn ? shown(fbn) : NumpadState.unavailable();
