@@ -122,20 +122,40 @@ namespace Ixsavo.Tests
             }
         }
 
-        [Fact]
-        public void SelfWeightTurnedOnForABlankDesignShowsANoughtDensity()
+        /// <summary>Starts the program and clicks the home screen's new design card <paramref name="i"/> (0: "Create New...", 2: "I-beam"): its controller and the material card's fields by name.</summary>
+        static (BeamDesignViewController controller, Func<string, IPortableView> field) newDesign(int i)
         {
             TestProgram.start(TestProgram.newHome());
             var navigation = (CustomNavigationController)NSApplication.SharedApplication.KeyWindow.ContentViewController;
             var home = (ixsavo.view.home.DesignListView)((INativeView)navigation.currentChild.View).portableView;
-            TestProgram.click(home.createNewModelView.subviews.OfType<ixsavo.view.home.CardView>().First()); // "Create New...": no material
+            TestProgram.click(home.createNewModelView.subviews.OfType<ixsavo.view.home.CardView>().ElementAt(i));
             var screen = (DesignView)((INativeView)navigation.currentChild.View).portableView;
             var card = screen.contentScrollView.subviews.OfType<MaterialCardView>().Single();
-            object field(string name) => typeof(MaterialCardView).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(card);
-            TestProgram.click((RoundButtonUIViewEx)field("enableWeightButton"));
-            Foundation.MainThreadQueue.Drain();
+            return ((BeamDesignViewController)typeof(DesignView).GetField("_appController", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(screen),
+                name => (IPortableView)typeof(MaterialCardView).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(card));
+        }
+
+        [Fact]
+        public void SelfWeightTurnedOnForABlankDesignShowsANoughtDensity()
+        {
+            var (_, field) = newDesign(0); // "Create New...": no material
+            TestProgram.click(field("enableWeightButton"));
             Assert.True(((RoundButtonUIViewEx)field("enableWeightButton")).on);
             Assert.Equal(0, ((ixsavo.view.design.numpad.ValueWithUnitsInputView)field("densityInput")).value.ComputedValueWithUnits.Value.value);
+        }
+
+        [Fact]
+        public void ABendingStrengthTypedOnASteelWithoutOneIsTakenInTheUsersPressureUnit()
+        {
+            var (controller, field) = newDesign(2); // "I-beam": A36, no bending strength
+            TestProgram.click(field("bendingStrengthInput"));
+            var unit = controller.userUnits.unitFor(MeasurementType.Pressure);
+            Assert.Equal(unit, controller.numpadController.value.units);
+            for (var deadline = DateTime.UtcNow + TestProgram.wait; controller.numpadView.frame.height == 0 && DateTime.UtcNow < deadline; Foundation.MainThreadQueue.Drain())
+                Thread.Sleep(20); // the numpad is laid out on the main thread once its session started
+            TestProgram.click(controller.numpadView.subviews.OfType<ixsavo.view.design.numpad.NumpadButton>().Single(k => k.Text == "3"));
+            TestProgram.click(field("elasticModulusInput")); // off the strength
+            Assert.Equal(new value_with_units(3, unit).value, controller.beamModel.material.bendingStrength.Value.value, 6);
         }
 
         [Fact]

@@ -170,13 +170,15 @@ namespace ixsavo.view.design.materialcard
             materialLabel.Text = record?.gradeCode ?? "";
             // A stress in the user's pressure unit.
             NumpadState shown(value_with_units v) => NumpadState.fromVwu(_designViewController?.userUnits is LightweightUserUnitsFacade units ? new value_with_units(v.value, v.units, units.unitFor(MeasurementType.Pressure)) : v);
+            // No strength: an empty input in the user's pressure unit.
+            NumpadState empty() => new NumpadState { units = _designViewController?.userUnits?.unitFor(MeasurementType.Pressure), value = null };
             elasticModulusInput.value = shown(material.elasticModulus);
             densityInput.value = file.applyBeamWeight
             ? NumpadState.fromVwu(material.weightDensity.units.nameId != null ? material.weightDensity : new value_with_units(MeasurementType.AreaMassDensity))
             : NumpadState.unavailable();
-            bendingStrengthInput.value = material.bendingStrength is value_with_units fb ? shown(fb) : NumpadState.unavailable();
-            negativeBendingStrengthInput.value = material.negativeBendingStrength is value_with_units fbn ? shown(fbn) : NumpadState.unavailable();
-            shearStrengthInput.value = material.shearStrength is value_with_units fv ? shown(fv) : NumpadState.unavailable();
+            bendingStrengthInput.value = material.bendingStrength is value_with_units fb ? shown(fb) : empty();
+            negativeBendingStrengthInput.value = material.negativeBendingStrength is value_with_units fbn ? shown(fbn) : empty();
+            shearStrengthInput.value = material.shearStrength is value_with_units fv ? shown(fv) : empty();
             enableWeightButton.on = file.applyBeamWeight;
             // The bending strength is overridden when the user typed it (the library's value is the expected one).
             var bendingOverridden = _designViewController?.designViewModel.bendingStrengthInvalidable?.calculatedState == invalidable_calculated_state.CalculatedWithInputDisplayed;
