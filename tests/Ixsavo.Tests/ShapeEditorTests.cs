@@ -28,9 +28,9 @@ namespace Ixsavo.Tests
         static value_with_units m(double v) => new value_with_units(v, LengthUnits.Meter.key);
 
         /// <summary>Opens a simply supported 6 m beam with a 10 kN load at mid-span; gives the calculations that follow.</summary>
-        static (DesignView screen, BeamDesignViewController controller, List<SHBeamCalculationResult> results) open()
+        static (DesignView screen, BeamDesignViewController controller, List<SHBeamCalculationResult> results) open(string home = null)
         {
-            var home = TestProgram.newHome();
+            home ??= TestProgram.newHome();
             TestProgram.start(home);
             var d = new BeamAnalysisFile {
                 modelId = "beam", title = "Beam", beamLength = m(L),
@@ -143,6 +143,25 @@ namespace Ixsavo.Tests
             Assert.Equal(90, controller.model.getRotationDegreesClockwiseIntValue());
             Assert.Equal(h * b * b * b / 12, controller.beamModel.crossSection.momentOfInertia.value, 12);
             calculatedWith(results, h * b * b * b / 12);
+        }
+
+        [Fact]
+        public void WithInchPoundSettingsATemplatesDepthLabelReadsAndIsTypedInInches()
+        {
+            var home = TestProgram.newHome();
+            TestProgram.start(home);
+            var navigation = (CustomNavigationController)NSApplication.SharedApplication.KeyWindow.ContentViewController;
+            ((INativeView)navigation.currentChild.View).portableView.subviews.OfType<ixsavo.view.home.HomeTopToolbar>().Single().subviews.OfType<RoundButtonUIViewEx>().Single(b => b.Text == "\uf013").trigger();
+            var settings = (ixsavo.view.settings.ApplicationSettingsView)((INativeView)navigation.currentChild.View).portableView;
+            foreach (var unit in new[] { "in", "lb" })
+                settings.panel.unitsView.subviews.OfType<PortableButton>().Single(b => b.text == unit).trigger();
+            settings.subviews.OfType<ixsavo.view.components.SimpleNavigationTopToolbar>().Single().back_button.trigger();
+            var (screen, controller, _) = open(home);
+            var editor = pick(screen, controller, "I beam", "i_beam");
+            Assert.Contains(">8.00 in<", ixsavo.api.ExportLinkService.drawSvg(editor)); // the depth, 0.203 m
+            type(controller, editor, 165, 63, "12"); // a touch on the depth's label, 12 typed, a touch beside it
+            Assert.Equal(0.3048, ((IBeamCrossSectionModel)controller.model.crossSectionView.model).totalHeight.value, 9);
+            TestProgram.start(TestProgram.newHome()); // the defaults again for the other tests
         }
 
         [Fact]

@@ -39,13 +39,16 @@ namespace ixsavo.view.design.shapeeditor
             var state = new ixsavo.view.numpad.NumpadState();
             if (_modelBinding == null) return state;
             var shown = _modelBinding.getter();
-            state.units = shown.displayUnits ?? shown.units;
+            state.units = unitOf(shown);
             state.value = shown;
             // A dimension is more than nothing (the numpad's limits are on for these labels).
             state.MinValue = new value_with_units(0, shown.units);
             state.minValueIsExclusive = true;
             return state;
         }
+
+        /// <summary>The unit a dimension is shown and typed in: the user's for its quantity, else its own.</summary>
+        unit_info unitOf(value_with_units v) => _designViewController?.userUnits?.unitFor(v.units.measurementType.Value) ?? v.displayUnits ?? v.units;
 
         public override void writeToModel(double? _value, unit_info units)
         {
@@ -80,7 +83,8 @@ namespace ixsavo.view.design.shapeeditor
 		/// <summary>Draws the dimension the label is bound to, with its units.</summary>
 		public void paint(IGraphics g)
 		{
-			MarkerValue = _modelBinding.getter();
+			var shown = _modelBinding.getter();
+			MarkerValue = new value_with_units(shown.value, shown.units, unitOf(shown));
 			Label.nextState.labelRenderInfo.text = displayValue + " " + displayUnits;
 			Label.nextState.labelRenderInfo.color = ThemeController.instance.currentTheme.inputTextColor;
 			Label.layoutText(null);
