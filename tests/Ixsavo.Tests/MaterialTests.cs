@@ -145,17 +145,18 @@ namespace Ixsavo.Tests
         }
 
         [Fact]
-        public void ABendingStrengthTypedOnASteelWithoutOneIsTakenInTheUsersPressureUnit()
+        public void AShearStrengthTypedOnASteelWithoutOneIsTakenInTheUsersPressureUnitAndItsBendingStrengthIsItsYield()
         {
-            var (controller, field) = newDesign(2); // "I-beam": A36, no bending strength
-            TestProgram.click(field("bendingStrengthInput"));
+            var (controller, field) = newDesign(2); // "I-beam": A36, no bending or shear strength of its own
+            Assert.Equal(controller.beamModel.material.yieldStrength.Value.value, ((ixsavo.view.design.numpad.ValueWithUnitsInputView)field("bendingStrengthInput")).value.ComputedValueWithUnits.Value.value, 2);
+            TestProgram.click(field("shearStrengthInput"));
             var unit = controller.userUnits.unitFor(MeasurementType.Pressure);
             Assert.Equal(unit, controller.numpadController.value.units);
             for (var deadline = DateTime.UtcNow + TestProgram.wait; controller.numpadView.frame.height == 0 && DateTime.UtcNow < deadline; Foundation.MainThreadQueue.Drain())
                 Thread.Sleep(20); // the numpad is laid out on the main thread once its session started
             TestProgram.click(controller.numpadView.subviews.OfType<ixsavo.view.design.numpad.NumpadButton>().Single(k => k.Text == "3"));
             TestProgram.click(field("elasticModulusInput")); // off the strength
-            Assert.Equal(new value_with_units(3, unit).value, controller.beamModel.material.bendingStrength.Value.value, 6);
+            Assert.Equal(new value_with_units(3, unit).value, controller.beamModel.material.shearStrength.Value.value, 6);
         }
 
         [Fact]

@@ -176,8 +176,9 @@ namespace ixsavo.view.design.materialcard
             densityInput.value = file.applyBeamWeight
             ? NumpadState.fromVwu(material.weightDensity.units.nameId != null ? material.weightDensity : new value_with_units(MeasurementType.AreaMassDensity))
             : NumpadState.unavailable();
-            bendingStrengthInput.value = material.bendingStrength is value_with_units fb ? shown(fb) : empty();
-            negativeBendingStrengthInput.value = material.negativeBendingStrength is value_with_units fbn ? shown(fbn) : empty();
+            // The bending strengths the checks take: without one of its own, the material's yield strength.
+            bendingStrengthInput.value = (material.bendingStrength ?? material.yieldStrength) is value_with_units fb ? shown(fb) : empty();
+            negativeBendingStrengthInput.value = (material.negativeBendingStrength ?? material.bendingStrength ?? material.yieldStrength) is value_with_units fbn ? shown(fbn) : empty();
             shearStrengthInput.value = material.shearStrength is value_with_units fv ? shown(fv) : empty();
             enableWeightButton.on = file.applyBeamWeight;
             // The bending strength is overridden when the user typed it (the library's value is the expected one).
