@@ -112,7 +112,9 @@ namespace Ixsavo.Tests
             string painted(APortableView view) { var g = new jalrofen.drawing.svg.SvgGraphics(400, 400); view.paint(g); return g.ToString(); }
             for (var deadline = DateTime.UtcNow + TestProgram.wait; !painted(preview.subviews.OfType<MomentDiagramView>().Single()).Contains(">-11.1 kip.ft<") && DateTime.UtcNow < deadline;) Thread.Sleep(20);
             Assert.Contains(">-11.1 kip.ft<", painted(preview.subviews.OfType<MomentDiagramView>().Single())); // PL/4 sagging, its sign inverted
-            Assert.Equal(2, painted(preview.subviews.OfType<DesignBeamView>().Single()).Split(">1.12 kip<").Length - 1); // the reactions
+            int reactions() => painted(preview.subviews.OfType<DesignBeamView>().Single()).Split(">1.12 kip<").Length - 1;
+            for (var deadline = DateTime.UtcNow + TestProgram.wait; reactions() != 2 && DateTime.UtcNow < deadline;) Thread.Sleep(20);
+            Assert.Equal(2, reactions()); // the reactions
             TestProgram.start(TestProgram.newHome()); // the defaults again for the other tests
         }
 
