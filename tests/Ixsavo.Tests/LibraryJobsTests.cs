@@ -71,6 +71,8 @@ namespace Ixsavo.Tests
             Assert.True(Math.Abs(section.momentOfInertia.value - w12.Ix.value) / w12.Ix.value < 1e-3);
             Assert.True(Math.Abs(section.area.value - w12.Area.value) / w12.Area.value < 1e-3);
             Assert.Equal(-P * L * L * L / (48 * 200e9 * section.momentOfInertia.value), midSpanDeflection(r), 9);
+            Foundation.MainThreadQueue.Drain();
+            Assert.Equal("W12X26", ((AppKit.NSView)card.subviews.OfType<PortableLabelView>().First().nativeView).Subviews.OfType<AppKit.NSTextField>().Single().StringValue); // the card names it
 
             // Back on the design screen, an inertia of its own typed on the card (the numpad writes it) replaces the section's.
             var inertia = card.subviews.OfType<ixsavo.view.design.numpad.ValueWithUnitsInputView>().First();

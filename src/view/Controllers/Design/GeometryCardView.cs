@@ -99,8 +99,10 @@ namespace ixsavo.view.design.geometrycard
         public void applyUpdate()
         {
             var section = (model as BeamAnalysisFile)?.crossSection;
-            // A section of the design's own (stored under an id, from a shape template) is named after its template.
-            geometryLabel.Text = section?.reference?.id == null ? string.Empty : new ixsavo.crosssection.library.TypeIcon().iconForCategoryName(section.renderHint).description;
+            // A library section is named by its designation; a section of the design's own (stored under an id, from a shape template)
+            // after its template.
+            geometryLabel.Text = section?.reference?.designationId != null ? section.reference.Value.designationUS ?? section.reference.Value.designationSI
+                : section?.reference?.id == null ? string.Empty : new ixsavo.crosssection.library.TypeIcon().iconForCategoryName(section.renderHint).description;
             // A value the section does not give (no unit) shows as an empty input; the others in the user's unit.
             value_with_units? given(value_with_units? v, MeasurementType type) => v?.units.nameId == null ? null : _designViewController.userUnits == null ? v : new value_with_units(v.Value.value, v.Value.units, _designViewController.userUnits.unitFor(type));
             momentOfInertiaValueEditView.setValue(given(section?.momentOfInertia, MeasurementType.MomentOfInertia));
