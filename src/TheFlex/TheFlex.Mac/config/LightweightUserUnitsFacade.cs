@@ -46,11 +46,17 @@ namespace jalrofen.config
 			}
 		}
 
-		/// <summary>The unit the user prefers for a measurement type (kept under the type's name), else the type's internal unit.</summary>
+		/// <summary>The unit the user prefers for a measurement type (kept under the type's name); for an area or a volume, which the
+		/// settings offer no unit for, the square or cube of the user's length unit; else the type's internal unit.</summary>
 		public unit_info unitFor(MeasurementType type)
 		{
 			var units = this[type.ToString()];
-			return units.nameId != null ? units : UnitConversions.unitsByType[type].First().key;
+			if (units.nameId != null) return units;
+			var length = this[nameof(MeasurementType.Length)];
+			var power = type == MeasurementType.Area ? 2 : type == MeasurementType.Volume ? 3 : 0;
+			return UnitConversions.unitsByType[type].Select(u => u.key)
+				.Where(u => power > 0 && length.nameId != null && Math.Abs(UnitConversions.toInternalUnits(1, u) / Math.Pow(UnitConversions.toInternalUnits(1, length), power) - 1) < 1e-9)
+				.DefaultIfEmpty(UnitConversions.unitsByType[type].First().key).First();
 		}
 
 		/// <summary>A value kept in internal units, in the user's unit for its type; a moment negated when the sign convention is inverted.</summary>
