@@ -103,12 +103,12 @@ namespace Ixsavo.Tests
             search.onValueChanging();
             var rows = library.materialLibraryPanel.subviews.OfType<ixsavo.view.materiallibrary.MaterialListView>().Single().nativeView;
             var deadline = DateTime.UtcNow + TestProgram.wait;
-            while (rows.subviews.Length != 1 && DateTime.UtcNow < deadline)
+            while (rows.subviews.Length != 2 && DateTime.UtcNow < deadline) // its section's header and its row
             {
                 Thread.Sleep(20);
                 Foundation.MainThreadQueue.Drain(); // the search runs on the main thread, after its throttle
             }
-            return nextCalculation(controller, () => ((PortableCellView)rows.subviews.Single().portableView).trigger());
+            return nextCalculation(controller, () => ((PortableCellView)rows.subviews.Last().portableView).trigger());
         }
 
         [Fact]

@@ -160,7 +160,7 @@ namespace Ixsavo.Tests
         }
 
         [Fact]
-        public void TheMaterialLibrarysRowsShowTheirNames()
+        public void TheMaterialLibrarysRowsShowTheirGradesAndNamesUnderTheirSectionsHeaders()
         {
             var (screen, _) = open(new BeamAnalysisFile { modelId = "beam", title = "Beam", beamLength = m(4), supports = new HashSet<ConstraintModel>() });
             screen.contentScrollView.subviews.OfType<MaterialCardView>().Single().subviews.OfType<RoundButtonUIViewEx>().First().trigger();
@@ -169,7 +169,10 @@ namespace Ixsavo.Tests
             Foundation.MainThreadQueue.Drain();
             IEnumerable<string> texts(NSView view) => view.Subviews.OfType<NSTextField>().Select(t => t.StringValue).Concat(view.Subviews.SelectMany(texts));
             var rows = library.materialLibraryPanel.subviews.OfType<ixsavo.view.materiallibrary.MaterialListView>().Single().nativeView.subviews;
-            Assert.Equal(MaterialService.search("").Select(r => r.gradeCode), rows.Select(r => texts((NSView)r).First()));
+            var sections = MaterialService.search("").GroupBy(MaterialService.sectionOf); // steels by region, then the other materials
+            Assert.Equal(sections.SelectMany(s => s.Select(r => new[] { r.gradeCode, r.nameKey.Replace('_', ' ') }).Prepend(new[] { (s.Key.category + " " + s.Key.country).Trim(), "" })),
+                rows.Select(r => texts((NSView)r).ToArray()));
+            Assert.Contains(new[] { "steel JP", "" }, rows.Select(r => texts((NSView)r).ToArray()));
         }
     }
 }

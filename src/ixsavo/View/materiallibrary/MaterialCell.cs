@@ -40,6 +40,7 @@ namespace ixsavo.view.materiallibrary {
         public void receiveProps(int index, string id, string label, bool _isSelected) {
             this.id = id;
             Text = label;
+            DetailText = MaterialService.find(id)?.nameKey.UserFacingLabel();
             setSelected(_isSelected);
             style();
         }

@@ -38,8 +38,12 @@ namespace ixsavo.view.materiallibrary
         /// <summary>The rows the list shows, by section, and where each section starts.</summary>
         readonly material_list_content contentSource = new material_list_content();
 
-        public override void create() { CreateCell = (list, record) => new MaterialCell(); UpdateCell = (cell, record, index) => { ((MaterialCell)cell).receiveProps(index, record.id, record.gradeCode, record == selectedItem); return true; }; base.create(); }
+        public override void create() { CreateCell = (list, record) => new MaterialCell(); UpdateCell = (cell, record, index) => { ((MaterialCell)cell).receiveProps(index, record.id, record.gradeCode, record == selectedItem); return true; }; HeaderGenerator = header; base.create(); }
 
+
+        /// <summary>A section's header: its category and country (steels by region), as high as the content counts it.</summary>
+        static IPortableStrongReferenceView header((string, string) section) =>
+            new PortableCellView { Text = (section.Item1 + " " + section.Item2).Trim(), bounds = new double[] { 0, 0, 0, material_list_content.headerHeight } };
 
         public override void wireEvents() { onRowClicked = (cell, record) => { selectedItem = record; _designViewController?.editController.editSetMaterial(record); }; _context?.subject.addChangeListener(updateView); }
 
