@@ -125,6 +125,21 @@ namespace Ixsavo.Tests
         }
 
         [Fact]
+        public void TheMaterialLibraryOpenedAgainAfterAPickMarksThePickAndScrollsToItsRow()
+        {
+            var (screen, controller) = openedDesign();
+            pickMaterial(screen, controller, "fir");
+            TestProgram.click(((PortableGroupView)shown).subviews.OfType<ixsavo.view.components.SimpleNavigationTopToolbar>().Single().back_button);
+            TestProgram.click(screen.contentScrollView.subviews.OfType<ixsavo.view.design.materialcard.MaterialCardView>().Single().subviews.OfType<RoundButtonUIViewEx>().First());
+            var list = ((ixsavo.view.materiallibrary.MaterialActivityView)shown).materialLibraryPanel.subviews.OfType<ixsavo.view.materiallibrary.MaterialListView>().Single();
+            NSApplication.SharedApplication.KeyWindow.ContentView.LayoutSubtreeIfNeeded();
+            Assert.Equal("wood-douglas-fir", list.selectedItem?.id);
+            var row = list.subviews.OfType<PortableCellView>().Single(c => c.isselected);
+            double top = ((NSScrollView)list.nativeView).ContentView.Bounds.Y;
+            Assert.InRange(row.frame.Y, top, top + list.frame.Height - row.frame.Height); // among the rows in sight
+        }
+
+        [Fact]
         public void TheSectionLibraryShowsThePickUntilItsCloseButtonReturnsToTheDesign()
         {
             var (screen, controller) = openedDesign();

@@ -133,12 +133,13 @@ namespace ixsavo.view.materiallibrary {
             }
         }
 
-        /// <summary>The list shows the search's results with the context's material picked.</summary>
+        /// <summary>The list shows the search's results with the design's material picked.</summary>
         public void initializeFromCurrentState() {
             if (materialListView == null || activityContext is not material_activity_context c) {
                 return;
             }
-            materialListView.receiveProps(c.designId.Item1, c.materialId);
+            var design = beamDesignViewController?.designViewModel.file;
+            materialListView.receiveProps(design?.getIdentifier().collection, design?.material?.reference?.id);
         }
 
         /// <summary>The list fills the panel below the search bar.</summary>

@@ -36,7 +36,7 @@ namespace ixsavo.view.materiallibrary
         /// <summary>The section, its first row's key and where its header starts; null for a section the list does not show.</summary>
         public Tuple<(string, string), string, double> getPosition((string, string)? section)
         {
-            if (section is not (string, string) s || !sectionTops.TryGetValue(s, out var start))
+            if (section is not { } s || !sectionTops.TryGetValue(s, out var start))
                 return null;
             return Tuple.Create(s, start.firstKey, start.top);
         }
