@@ -105,12 +105,12 @@ namespace Ixsavo.Tests
             search.onValueChanging();
             var rows = library.materialLibraryPanel.subviews.OfType<ixsavo.view.materiallibrary.MaterialListView>().Single().nativeView;
             var deadline = DateTime.UtcNow + TestProgram.wait;
-            while (rows.subviews.Length != 1 && DateTime.UtcNow < deadline)
+            while (rows.subviews.Length != 2 && DateTime.UtcNow < deadline) // its section's header and its row
             {
                 Thread.Sleep(20);
                 Foundation.MainThreadQueue.Drain(); // the search runs on the main thread, after its throttle
             }
-            return nextCalculation(controller, () => ((PortableCellView)rows.subviews.Single().portableView).trigger());
+            return nextCalculation(controller, () => ((PortableCellView)rows.subviews.Last().portableView).trigger());
         }
 
         [Fact]
@@ -124,6 +124,21 @@ namespace Ixsavo.Tests
             TestProgram.click(((PortableGroupView)shown).subviews.OfType<ixsavo.view.components.SimpleNavigationTopToolbar>().Single().back_button); // back to the design
             TestProgram.click(input("densityInput"));
             Assert.Equal(210e9, controller.beamModel.material.elasticModulus.value, 1);
+        }
+
+        [Fact]
+        public void TheMaterialLibraryOpenedAgainAfterAPickMarksThePickAndScrollsToItsRow()
+        {
+            var (screen, controller) = openedDesign();
+            pickMaterial(screen, controller, "fir");
+            TestProgram.click(((PortableGroupView)shown).subviews.OfType<ixsavo.view.components.SimpleNavigationTopToolbar>().Single().back_button);
+            TestProgram.click(screen.contentScrollView.subviews.OfType<ixsavo.view.design.materialcard.MaterialCardView>().Single().subviews.OfType<RoundButtonUIViewEx>().First());
+            var list = ((ixsavo.view.materiallibrary.MaterialActivityView)shown).materialLibraryPanel.subviews.OfType<ixsavo.view.materiallibrary.MaterialListView>().Single();
+            NSApplication.SharedApplication.KeyWindow.ContentView.LayoutSubtreeIfNeeded();
+            Assert.Equal("wood-douglas-fir", list.selectedItem?.id);
+            var row = list.subviews.OfType<PortableCellView>().Single(c => c.isselected);
+            double top = ((NSScrollView)list.nativeView).ContentView.Bounds.Y;
+            Assert.InRange(row.frame.Y, top, top + list.frame.Height - row.frame.Height); // among the rows in sight
         }
 
         [Fact]
