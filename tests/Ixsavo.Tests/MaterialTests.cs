@@ -152,11 +152,28 @@ namespace Ixsavo.Tests
             TestProgram.click(field("shearStrengthInput"));
             var unit = controller.userUnits.unitFor(MeasurementType.Pressure);
             Assert.Equal(unit, controller.numpadController.value.units);
-            for (var deadline = DateTime.UtcNow + TestProgram.wait; controller.numpadView.frame.height == 0 && DateTime.UtcNow < deadline; Foundation.MainThreadQueue.Drain())
-                Thread.Sleep(20); // the numpad is laid out on the main thread once its session started
-            TestProgram.click(controller.numpadView.subviews.OfType<ixsavo.view.design.numpad.NumpadButton>().Single(k => k.Text == "3"));
+            key(controller, "3");
             TestProgram.click(field("elasticModulusInput")); // off the strength
             Assert.Equal(new value_with_units(3, unit).value, controller.beamModel.material.shearStrength.Value.value, 6);
+        }
+
+        /// <summary>Clicks the numpad's key, once the numpad is laid out (on the main thread, once its session started).</summary>
+        static void key(BeamDesignViewController controller, string text)
+        {
+            for (var deadline = DateTime.UtcNow + TestProgram.wait; controller.numpadView.frame.height == 0 && DateTime.UtcNow < deadline; Foundation.MainThreadQueue.Drain())
+                Thread.Sleep(20);
+            TestProgram.click(controller.numpadView.subviews.OfType<ixsavo.view.design.numpad.NumpadButton>().Single(k => k.Text == text));
+        }
+
+        [Fact]
+        public void ADensityClickedWithSelfWeightOffLeavesTheNumpadToTheStrengthClickedNext()
+        {
+            var (controller, field) = newDesign(2); // self-weight off: the density reads "—"
+            TestProgram.click(field("densityInput"));
+            TestProgram.click(field("shearStrengthInput"));
+            key(controller, "3");
+            TestProgram.click(field("elasticModulusInput")); // off the strength
+            Assert.Equal(new value_with_units(3, controller.userUnits.unitFor(MeasurementType.Pressure)).value, controller.beamModel.material.shearStrength.Value.value, 6);
         }
 
         [Fact]

@@ -152,6 +152,8 @@ namespace ixsavo.view.design.numpad
             _adapter ??= new BindableLabelControllerAdapter();
             _adapter.view = this;
             var state = _onReadValue?.Invoke() ?? _value;
+            if (state?.units == null)
+                return; // unavailable: no unit the numpad could type in
             if (state?.ComputedValueWithUnits is value_with_units v)
                 _adapter.MarkerValue = new value_with_units(v.value, v.units, state.units);
             _onEditStarted?.Invoke();
