@@ -185,6 +185,18 @@ namespace Ixsavo.Tests
         }
 
         [Fact]
+        public void APlaceTypedBeyondTheBeamsEndIsRefused()
+        {
+            var (_, _, controller, beam) = open();
+            tap(beam, on(beam, "P"));
+            type(controller);
+            foreach (var key in new[] { "9", "9", "9" })
+                TestProgram.click(controller.numpadView.subviews.OfType<NumpadButton>().Single(k => k.Text == key));
+            tap(beam, new Vector(beam.frame.width / 2, 4));
+            Assert.Equal(L / 2, controller.beamModel.pointLoads.Single().position.value, 9);
+        }
+
+        [Fact]
         public void WithInchPoundSettingsALoadsPlaceAndMagnitudeOpenTheNumpadInInchesAndPounds()
         {
             var home = open().home;

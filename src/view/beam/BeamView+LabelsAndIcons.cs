@@ -75,6 +75,11 @@ namespace ixsavo.view.beam {
 			// The numpad opens on the user's unit for the value's quantity.
 			var state = new ixsavo.view.numpad.NumpadState { units = beamView?.controller?.userUnits?.unitFor (value.units.measurementType.Value) ?? value.displayUnits ?? value.units };
 			state.value = value;
+			// A place on the beam is from its left end to its right.
+			if (markerType == MarkerType.LOAD_OR_SUPPORT) {
+				state.MinValue = new jalrofen.numerics.value_with_units (0, value.units);
+				state.MaxValue = beamView?.view_width_as_feet;
+			}
 			return state;
 		}
 		public override void invalidate() {
