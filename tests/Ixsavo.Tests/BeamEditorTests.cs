@@ -27,8 +27,9 @@ namespace Ixsavo.Tests
 
         static value_with_units m(double v) => new value_with_units(v, LengthUnits.Meter.key);
 
-        /// <summary>A 6 m beam on a simple support at its left end, with a 10 kN load at its middle (unstable until a second support is added).</summary>
-        static (DesignView screen, BeamDesignViewController controller) openDesign()
+        /// <summary>A 6 m beam on a simple support at its left end, with a 10 kN load at its middle (unstable until a second support is added)
+        /// and the distributed load given.</summary>
+        static (DesignView screen, BeamDesignViewController controller) openDesign(LoadModelEx distributed = null)
         {
             var home = TestProgram.newHome();
             TestProgram.start(home);
@@ -41,6 +42,8 @@ namespace Ixsavo.Tests
             };
             d.supports.Add(new ConstraintModel { id = "A", type = "simple_support", position = m(0) });
             d.pointLoads.Add(new LoadModel { id = "P", type = LoadType.Force, position = m(L / 2), magnitude = new value_with_units(-P, ForceUnits.Newton.key) });
+            if (distributed != null)
+                d.distributedLoads.Add(distributed);
             PersistenceService.Default.ModelFileIO.save(d);
             PersistenceService.Default.listAllKeysSortedByTime(default, "design");
             TestProgram.start(home);
@@ -408,6 +411,22 @@ namespace Ixsavo.Tests
             type(controller, "kN/m", "4"); // the numpad's session starts in the background: its start leaves the label's sign as the model holds it
             tap(beam, new Vector(beam.frame.width / 2, 4));
             Assert.Equal(-4000, controller.beamModel.distributedLoads.Single().magnitude1.value, 6);
+        }
+
+        [Fact]
+        public void AVaryingLoadsMagnitudeOpenedAndLeftUntypedStaysVarying()
+        {
+            value_with_units w(double v) => new value_with_units(v, ForceDensityUnits.NewtonPerMeter.key);
+            var (screen, controller) = openDesign(new LoadModelEx { id = "w", type = LoadType.Distributed, position1 = m(1), position2 = m(2), magnitude1 = w(-2000), magnitude2 = w(-3000) });
+            var beam = screen.contentScrollView.subviews.OfType<DesignBeamView>().Single();
+            paint(beam);
+            TestProgram.click(inWindow(beam, on(beam, "w")));
+            editing(controller);
+            TestProgram.click(inWindow(beam, on(beam, "w"))); // its magnitude in the numpad
+            Assert.Same(beam.controller.view.selection.loadView.magnitudeMarker, controller.numpadController);
+            TestProgram.click(inWindow(beam, new Vector(beam.frame.width / 2, 4)));
+            var load = controller.beamModel.distributedLoads.Single();
+            Assert.Equal((-2000, -3000), (load.magnitude1.value, load.magnitude2.value));
         }
 
         [Fact]

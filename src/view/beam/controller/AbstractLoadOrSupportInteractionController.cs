@@ -146,7 +146,7 @@ namespace ixsavo.view.beam.controller
             return true;
         }
 
-        // The load's magnitude (a distributed load's: its intensity, the same along it).
+        // The load's magnitude (a distributed load's: its intensity at its start; set, the intensity along it moves by as much).
         public value_with_units magnitude
         {
             get => this.model is LoadModelEx distributed ? distributed.magnitude1 : (this.model as LoadModel)?.magnitude ?? default;
@@ -155,7 +155,10 @@ namespace ixsavo.view.beam.controller
                 switch (this.model)
                 {
                     case LoadModel load: load.magnitude = value; break;
-                    case LoadModelEx distributed: distributed.magnitude1 = distributed.magnitude2 = value; break;
+                    case LoadModelEx distributed:
+                        distributed.magnitude2 = new value_with_units(value.value + (distributed.magnitude2.value - distributed.magnitude1.value), value.units, value.displayUnits);
+                        distributed.magnitude1 = value;
+                        break;
                 }
             }
         }
