@@ -177,6 +177,17 @@ namespace Ixsavo.Tests
         }
 
         [Fact]
+        public void TheNumpadsSignKeyLeavesAStrengthPositive()
+        {
+            var (controller, field) = newDesign(2);
+            TestProgram.click(field("shearStrengthInput"));
+            key(controller, "3");
+            key(controller, "\u00b1");
+            TestProgram.click(field("elasticModulusInput")); // off the strength
+            Assert.Equal(new value_with_units(3, controller.userUnits.unitFor(MeasurementType.Pressure)).value, controller.beamModel.material.shearStrength.Value.value, 6);
+        }
+
+        [Fact]
         public void TheMaterialLibrarysRowsShowTheirNames()
         {
             var (screen, _) = open(new BeamAnalysisFile { modelId = "beam", title = "Beam", beamLength = m(4), supports = new HashSet<ConstraintModel>() });

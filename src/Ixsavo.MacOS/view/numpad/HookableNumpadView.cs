@@ -93,9 +93,10 @@ namespace ixsavo.view.design.numpad
         public bool isEditing { get; private set; }
 
         // The numpad settings of the kinds of label this program edits (by settingsId, the controller's type name):
-        // positions and lengths are not negative and may be typed in standard fractions of an inch.
+        // positions and lengths are not negative and may be typed in standard fractions of an inch; the cards' inputs are not negative.
         static readonly Dictionary<string, (bool allowMinus, bool configureMinMax, bool showStandardFractions)> numpadSettings = new Dictionary<string, (bool, bool, bool)> {
             ["BeamObjectLabelController"] = (false, true, true),
+            ["BindableLabelControllerAdapter"] = (false, true, false),
             ["BeamLengthLabelController"] = (false, true, true),
             ["CrossSectionLabelController"] = (false, true, true),
             ["RulerEditLabelController"] = (true, true, true),
