@@ -220,6 +220,24 @@ namespace Ixsavo.Tests
             Assert.Equal(2, force.position.value, 6);
         }
 
+        /// <summary>The window location of the place x m along the beam, at the height of the load's icon.</summary>
+        static CoreGraphics.CGPoint along(DesignBeamView beam, string id, double x) =>
+            inWindow(beam, new Vector(beam.controller.view.trimmedLoadLocationLeft.x + x * beam.controller.view.screenPerModelLength, on(beam, id).y));
+
+        [Fact]
+        public void ALoadDraggedASecondTimeStaysWhereItIsReleased()
+        {
+            var (screen, controller) = openDesign();
+            var beam = screen.contentScrollView.subviews.OfType<DesignBeamView>().Single();
+            addRightSupport(beam, controller);
+            TestProgram.drag(inWindow(beam, on(beam, "P")), along(beam, "P", 2));
+            Assert.Equal(2, controller.beamModel.pointLoads.Single().position.value, 6);
+            editing(controller);
+            paint(beam);
+            TestProgram.drag(inWindow(beam, on(beam, "P")), along(beam, "P", 5));
+            Assert.Equal(5, controller.beamModel.pointLoads.Single().position.value, 6);
+        }
+
         [Fact]
         public void TheCopyAndDeleteKeysTypedAfterAClickOnALoadCopyAndDeleteIt()
         {

@@ -621,6 +621,8 @@ namespace ixsavo.view.beam.controller
         // a load's magnitude goes to the numpad. A touch on the beam's length label, or on a spring's stiffness, puts it in the numpad.
         void touchEnded(touch_args args)
         {
+            if (this.hasDragged)
+                this.dismissControlPointDialog(); // the numpad's session on the dragged thing's old place ends unwritten
             var spring = this.view.loadViewList.Select(v => v.springMarker).FirstOrDefault(l => l?.Label.maybeHitRegion?.contains(args.location.x, args.location.y) == true);
             var again = spring == null && !this.hasDragged && this.touchStartSelection != null && this.touchStartSelection == this.view.selection?.Model.id ? this.view.selection : null;
             this.changeLoadTypeModeActive = again?.Model is ConstraintModel;
