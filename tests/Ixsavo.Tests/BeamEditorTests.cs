@@ -239,6 +239,18 @@ namespace Ixsavo.Tests
         }
 
         [Fact]
+        public void ADistributedLoadDraggedPastTheRightEndStopsWithItsEndThere()
+        {
+            value_with_units w(double v) => new value_with_units(v, ForceDensityUnits.NewtonPerMeter.key);
+            var (screen, controller) = openDesign(new LoadModelEx { id = "w", type = LoadType.Distributed, position1 = m(1), position2 = m(2.5), magnitude1 = w(-2000), magnitude2 = w(-2000) });
+            var beam = screen.contentScrollView.subviews.OfType<DesignBeamView>().Single();
+            paint(beam);
+            TestProgram.drag(inWindow(beam, on(beam, "w")), along(beam, "w", 5.5));
+            var load = controller.beamModel.distributedLoads.Single();
+            Assert.Equal((4.5, 6.0), (Math.Round(load.position1.value, 6), Math.Round(load.position2.value, 6)));
+        }
+
+        [Fact]
         public void TheCopyAndDeleteKeysTypedAfterAClickOnALoadCopyAndDeleteIt()
         {
             var (screen, controller) = openDesign();

@@ -134,10 +134,10 @@ namespace ixsavo.view.beam.controller
             this.viewObject_.beam.value = moved;
         }
 
-        // Drags the thing to the screen location's place along the beam, kept on the beam; true when it moved.
+        // Drags the thing to the screen location's place along the beam, kept on the beam (a distributed load's end too); true when it moved.
         protected bool dragTo(Vector location)
         {
-            var length = this.beamView.beamLengthInModelUnits;
+            var length = this.beamView.beamLengthInModelUnits - (this.model is LoadModelEx distributed ? distributed.position2.value - distributed.position1.value : 0);
             var x = (location.x - this.beamView.trimmedLoadLocationLeft.x) / this.beamView.screenPerModelLength;
             x = Math.Max(0, Math.Min(length, x));
             if (Math.Abs(x - this.model.displayReferencePosition.value) < 1e-12)
