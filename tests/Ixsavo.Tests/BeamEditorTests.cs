@@ -183,11 +183,11 @@ namespace Ixsavo.Tests
                 buttons.Single(k => k.Text == key).trigger();
         }
 
-        static Vector on(DesignBeamView beam, string id) =>
+        internal static Vector on(DesignBeamView beam, string id) =>
             (Vector)beam.controller.view.loadViewList.Single(v => v.controller.Model.id == id).touchRectangle.Midpoint();
 
         /// <summary>The window location of a place on the beam card.</summary>
-        static CoreGraphics.CGPoint inWindow(DesignBeamView beam, Vector p)
+        internal static CoreGraphics.CGPoint inWindow(DesignBeamView beam, Vector p)
         {
             var o = ((NSView)beam.nativeView).ConvertPointFromView(new CoreGraphics.CGPoint(0, 0), null);
             return new CoreGraphics.CGPoint(p.x - o.X, p.y - o.Y);

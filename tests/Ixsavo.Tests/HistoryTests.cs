@@ -119,5 +119,18 @@ namespace Ixsavo.Tests
             Assert.True(undo.isEnabled);
             Assert.False(redo.isEnabled);
         }
+
+        [Fact]
+        public void ACopyIsOneUndoStep()
+        {
+            var (screen, controller, beam, _, _) = openAndEdit();
+            paint(beam);
+            TestProgram.click(BeamEditorTests.inWindow(beam, BeamEditorTests.on(beam, "P")));
+            TestProgram.type("c");
+            Assert.Equal(2, controller.beamModel.pointLoads.Count);
+            TestProgram.click(button(screen, "\uf0e2"));
+            Assert.Single(controller.beamModel.pointLoads);
+            Assert.Equal(2, controller.beamModel.supports.Count); // the revision before the copy, with the support added
+        }
     }
 }

@@ -31,11 +31,12 @@ namespace ixsavo.view.design.controller {
 
         BeamDesignViewController designViewController_;
 
-        /// <summary>The design screen's keys: C (copy) puts a copy of the beam's selected load or support on the beam.</summary>
+        /// <summary>The design screen's keys: C (copy) puts a copy of the beam's selected load or support on the beam, as the design's next revision.</summary>
         public bool onKeyDown(string characters, SpecialKey? key) {
             var beam = this.designViewController_.beamInteractionController;
             if(key != null || characters?.ToLowerInvariant() != "c" || beam.selectionAsLoadController == null) return false;
             beam.copyLoad(beam.selectionAsLoadController.Model);
+            beam.modelChanged?.Invoke();
             return true;
         }
     }
