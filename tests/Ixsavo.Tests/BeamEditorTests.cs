@@ -559,6 +559,20 @@ namespace Ixsavo.Tests
         }
 
         [Fact]
+        public void ASupportChangedToASpringTakesThePalettesStiffness()
+        {
+            var (screen, controller) = openDesign();
+            var beam = screen.contentScrollView.subviews.OfType<DesignBeamView>().Single();
+            var right = addRightSupport(beam, controller);
+            TestProgram.click(inWindow(beam, on(beam, right)));
+            TestProgram.click(inWindow(beam, on(beam, right))); // the change-type buttons
+            paint(beam);
+            TestProgram.click(inWindow(beam, (Vector)beam.controller.view.changeConstraintTypeButtons.Buttons.OfType<ixsavo.view.beam.buttons.SpringButton>().Single().frame.Midpoint()));
+            var spring = controller.beamModel.supports.Single(s => s.id == right);
+            Assert.Equal(("spring_support", 200.0), (spring.type, spring.springConstantY?.value));
+        }
+
+        [Fact]
         public void ResultsOfTheBeamBeforeAForceWasAddedReachTheBeamWithoutFailing()
         {
             var (screen, controller) = openDesign();

@@ -11,7 +11,7 @@ namespace ixsavo.model.design.loads
 	{
 		extension(IThingOnABeam thing)
 		{
-			// The palette model of the thing's kind; setting it changes the thing's kind.
+			// The palette model of the thing's kind; setting it changes the thing's kind (a support made a spring gets a stiffness).
 			public AbstractLoadOrSupportModel constraint
 			{
 				get
@@ -25,7 +25,11 @@ namespace ixsavo.model.design.loads
 				{
 					switch (thing)
 					{
-						case ConstraintModel support: support.type = value.model_name_02; break;
+						case ConstraintModel support:
+							support.type = value.model_name_02;
+							if (value is SpringSupport && support.springConstantY == null) // a spring keeps its stiffness, else takes the palette model's
+								support.springConstantY = new value_with_units(value.value_after_username, MeasurementType.ForcePerLength);
+							break;
 						case LoadModel load: load.type = value.model_name_02; break;
 						case LoadModelEx load: load.type = value.model_name_02; break;
 					}
@@ -43,7 +47,7 @@ namespace ixsavo.model.design.loads
 			{
 				case LoadModelNames.FIXED: return new FixedSupport();
 				case LoadModelNames.HINGE: return new HingeSupport();
-				case LoadModelNames.SPRING_SUPPORT: return new SpringSupport();
+				case LoadModelNames.SPRING_SUPPORT: return new SpringSupport { value_after_username = 200 }; // the beam palette's stiffness (AddLoadButtons)
 				case LoadModelNames.GERBER: return new GerberSupport();
 				case LoadModelNames.FORCE: return new ForceLoad();
 				case LoadModelNames.MOMENT: return new MomentLoad();
