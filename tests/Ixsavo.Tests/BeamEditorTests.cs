@@ -510,6 +510,22 @@ namespace Ixsavo.Tests
         }
 
         [Fact]
+        public void ABeamShortenedOnItsLengthLabelHoldsTheItemsPastItsEndAtItsEnd()
+        {
+            var (screen, controller) = openDesign();
+            var beam = screen.contentScrollView.subviews.OfType<DesignBeamView>().Single();
+            var right = addRightSupport(beam, controller);
+            var view = beam.controller.view;
+            var label = Enumerable.Range(0, 200).Select(dy => new Vector((view.beamA.x + view.beamB.x) / 2, view.beamA.y + dy)).First(v => view.beamLengthLabelAt(v) != null);
+            TestProgram.click(inWindow(beam, label));
+            type(controller, "2");
+            TestProgram.click(inWindow(beam, new Vector(beam.frame.width / 2, 4)));
+            for (var deadline = DateTime.UtcNow + TestProgram.wait; controller.beamModel.beamLength.value != 2 && DateTime.UtcNow < deadline; Thread.Sleep(20)) { }
+            Assert.Equal(2, controller.beamModel.beamLength.value, 6);
+            Assert.Equal((2.0, 2.0), (controller.beamModel.pointLoads.Single().position.value, controller.beamModel.supports.Single(s => s.id == right).position.value));
+        }
+
+        [Fact]
         public void AHingeAndAFixedEndShowTheirReactionsOnTheBeam()
         {
             var (screen, controller) = openDesign();

@@ -116,7 +116,16 @@ namespace ixsavo.model.design
         public beamer.model.calculation.computed_shape_property_results crossSectionPropertyResults => beamer.util.CrossSectionHelper.getCrossSectionPropertyResultsFromModelBasic(_crossSection, getRotationDegreesClockwiseIntValue(), null);
 
         public value_with_units getSpannedLength() => _beamLength;
-        public invalidable<value_with_units> writeSpannedLength(value_with_units length) => new invalidable<value_with_units>(_beamLength, v => _beamLength = v).write(length);
+        /// <summary>Writes the beam's length: loads and supports past its end move to the end.</summary>
+        public invalidable<value_with_units> writeSpannedLength(value_with_units length)
+        {
+            var written = new invalidable<value_with_units>(_beamLength, v => _beamLength = v).write(length);
+            value_with_units onBeam(value_with_units p) { if (p.value > length.value) p.value = length.value; return p; }
+            foreach (var l in _pointLoads ?? new HashSet<LoadModel>()) l.position = onBeam(l.position);
+            foreach (var l in _distributedLoads ?? new HashSet<LoadModelEx>()) { l.position1 = onBeam(l.position1); l.position2 = onBeam(l.position2); }
+            foreach (var s in _supports ?? new HashSet<ConstraintModel>()) s.position = onBeam(s.position);
+            return written;
+        }
 
         /// <summary>How finely the beam is integrated along its length (steps per inch); scaled with the length when it changes.</summary>
         [JsonIgnore]

@@ -80,16 +80,7 @@ namespace ixsavo.view.design.controller {
 		}
 
 		/// <summary>The beam took the length the card shows: loads and supports past its end move to the end.</summary>
-		public void applyWidthAndLocationToLoadLocations() {
-			var f = file;
-			if(f == null) return;
-			var length = beamLength.value_unchecked();
-			f.beamLength = length;
-			value_with_units onBeam(value_with_units p) { if(p.value > length.value) p.value = length.value; return p; }
-			foreach(var l in f.pointLoads ?? new HashSet<LoadModel>()) l.position = onBeam(l.position);
-			foreach(var l in f.distributedLoads ?? new HashSet<LoadModelEx>()) { l.position1 = onBeam(l.position1); l.position2 = onBeam(l.position2); }
-			foreach(var s in f.supports ?? new HashSet<ConstraintModel>()) s.position = onBeam(s.position);
-		}
+		public void applyWidthAndLocationToLoadLocations() => file?.writeSpannedLength(beamLength.value_unchecked());
 
 		// What the diagrams read from the design screen's model: the settings they draw with.
 		public design_view_settings settings { get; } = new design_view_settings();
