@@ -537,8 +537,10 @@ namespace ixsavo.view.beam.controller
             var selectedLoad = this.selectionAsLoadController;
             this.changeLoadTypeModeActive = false;
             this.triggerClearInteractionConditionally(null);
+            var oldConstraint = selectedLoad.Model.constraint;
 
             var selectedConstraint = ThingsOnABeam.paletteFor(constraintType);
+            selectedConstraint.fillWith(oldConstraint);
             selectedLoad.Model.constraint = selectedConstraint;
             selectedLoad.loadView.update_for_model(selectedConstraint, selectedLoad.beamLength);
 

@@ -53,12 +53,13 @@ namespace ixsavo.model.design.loads
 			set => _torque_as_lb_ft = value;
 		}
 
-		// Takes the position and value of another load or support, when the user changes its type.
+		// Takes the position and value (where it has one) of another load or support, when the user changes its type.
 		public void fillWith(AbstractLoadOrSupportModel other)
 		{
 			_beam_length_percent = other._beam_length_percent;
 			_distance_as_ft = other._distance_as_ft;
-			_value_after_username = other._value_after_username;
+			if (!other._didNotSubmitValue)
+				_value_after_username = other._value_after_username;
 			_didNotSubmitValue = other._didNotSubmitValue;
 		}
 	}

@@ -19,6 +19,8 @@ namespace ixsavo.model.design.loads
 					var palette = paletteFor(thing.type);
 					if (thing is LoadModel load)
 						palette.value_after_username = load.magnitude.value;
+					else if (thing is ConstraintModel support)
+						palette.didNotSubmitValue = support.springConstantY == null; // a support has a value of its own only as a spring
 					return palette;
 				}
 				set
