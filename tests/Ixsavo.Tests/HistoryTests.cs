@@ -102,9 +102,11 @@ namespace Ixsavo.Tests
             Assert.False(redo.isEnabled);
 
             lock (results) results.Clear();
+            PersistenceService.Default.ModelFileIO.get("beam"); // the edited design, as the home list reads it
             undo.trigger();
             Assert.Equal("A", Assert.Single(controller.beamModel.supports).id);
             Assert.Equal("1", stored(null).revision);
+            Assert.Single(((BeamAnalysisFile)PersistenceService.Default.ModelFileIO.get("beam").option).supports); // as the home card reads it
             waitFor(results, r => r.results.reactions.byId().Keys.SequenceEqual(new[] { "A" }));
             Assert.False(undo.isEnabled);
             Assert.True(redo.isEnabled);

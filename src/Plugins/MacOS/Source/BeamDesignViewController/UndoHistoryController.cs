@@ -59,8 +59,11 @@ namespace ixsavo.view.design.controller
 
         public void redo() => moveHead(viewController.beamModel.id, redoStack.Pop());
 
-        void moveHead(string id, string revision) =>
+        // The revision becomes the design's head: shown here, and read anew where the design is listed (the home cards).
+        void moveHead(string id, string revision) {
             viewController.viewModelController.load(persistenceService.setHead<BeamAnalysisFile>(userContext, "design", id, revision, false));
+            persistenceService.ModelFileIO.invalidateFile(id);
+        }
 
         /// <summary>The revisions from the latest written back to the head (not included) are what can be redone.</summary>
         void reconstructRedoStack(string headRevision, (string, string) latest) {
