@@ -173,6 +173,7 @@ namespace Ixsavo.Tests
             Assert.Contains(">Canal bridge<", drawn); // the title, the beam and its reactions
             Assert.Contains(">6.00 m<", drawn);
             Assert.Equal(3, drawn.Split(">5.00e3 N<").Length - 1); // the reactions and the shear card's largest value
+            Assert.DoesNotContain(">\u232b<", drawn); // no numpad outside a session
             var last = screen.contentScrollView.subviews.OfType<ixsavo.view.design.editor.BottomBendingStressDiagramView>().Single().frame;
             Assert.True(double.Parse(drawn.Split("height=\"")[1].Split('"')[0]) >= screen.contentScrollView.frame.y + last.bottom); // the page holds the last card
             // What the drawing paints after the beam stands at its own place: the beam's loads leave no transform behind.

@@ -534,6 +534,8 @@ namespace ixsavo.view.design.editor
 
 			numpad.frame = numpad.isEditing ? new rectangle(_frame.x + _frame.width - resultsPanelWidth, _frame.y + _frame.height / 2, resultsPanelWidth, _frame.height / 2) : new rectangle(0, 0, 0, 0); // a session's numpad stands at the bottom of the results column
 
+			if (numpad.isEditing) numpad.show(); else numpad.hide(); // outside a session the numpad is not drawn (nor exported)
+
 			numpad.onLayoutSubviews();
 
 			var viewportFrame = contentScrollView.viewportFrame;
