@@ -18,7 +18,7 @@ namespace AppKit
     public enum NSViewResizingMask : ulong { NotSizable = 0, MinXMargin = 1, WidthSizable = 2, MaxXMargin = 4, MinYMargin = 8, HeightSizable = 16, MaxYMargin = 32 }
     [Flags]
     public enum NSEventModifierMask : ulong { None = 0, ShiftKeyMask = 1 << 17, ControlKeyMask = 1 << 18, AlternateKeyMask = 1 << 19, CommandKeyMask = 1 << 20 }
-    public enum NSEventType : ulong { LeftMouseDown = 1, LeftMouseUp = 2, LeftMouseDragged = 6, KeyDown = 10 }
+    public enum NSEventType : ulong { LeftMouseDown = 1, LeftMouseUp = 2, LeftMouseDragged = 6, KeyDown = 10, ScrollWheel = 22 }
 
     public class NSResponder : NSObject
     {
@@ -27,6 +27,7 @@ namespace AppKit
         public virtual void MouseDown(NSEvent theEvent) { }
         public virtual void MouseUp(NSEvent theEvent) { }
         public virtual void MouseDragged(NSEvent theEvent) { }
+        public virtual void ScrollWheel(NSEvent theEvent) { }
         public virtual void TouchesBeganWithEvent(NSEvent theEvent) { }
         public virtual void TouchesMovedWithEvent(NSEvent theEvent) { }
         public virtual void TouchesEndedWithEvent(NSEvent theEvent) { }
@@ -41,6 +42,7 @@ namespace AppKit
         public nint ButtonNumber { get; set; }
         public nint ClickCount { get; set; }
         public string Characters { get; set; } = "";
+        public nfloat ScrollingDeltaY { get; set; }
         public NSObject TouchesForView(NSView view) => this;
     }
 
@@ -167,12 +169,13 @@ namespace AppKit
         /// <summary>A click the view does not take goes on to its next responder, its superview, as in AppKit.</summary>
         public override void MouseDown(NSEvent theEvent) => Superview?.MouseDown(theEvent);
         public override void MouseUp(NSEvent theEvent) => Superview?.MouseUp(theEvent);
+        public override void ScrollWheel(NSEvent theEvent) => Superview?.ScrollWheel(theEvent);
 
         /// <summary>The deepest shown view holding the point (in the superview's coordinates), the last added first; null when this one does not.</summary>
         public virtual NSView HitTest(CGPoint aPoint)
         {
             if (Hidden || !frame.Contains(aPoint)) return null;
-            var p = new CGPoint(aPoint.X - frame.X, aPoint.Y - frame.Y);
+            var p = new CGPoint(aPoint.X - frame.X + Bounds.X, aPoint.Y - frame.Y + Bounds.Y); // in its bounds (a clip view's are scrolled)
             return Subviews.Reverse().Select(s => s.HitTest(p)).FirstOrDefault(v => v != null) ?? this;
         }
 
@@ -192,13 +195,13 @@ namespace AppKit
 
         CGPoint toWindow(CGPoint p)
         {
-            for (var v = this; v != null; v = v.Superview) { p.X += v.frame.X; p.Y += v.frame.Y; }
+            for (var v = this; v != null; v = v.Superview) { p.X += v.frame.X - (v.Superview?.Bounds.X ?? 0); p.Y += v.frame.Y - (v.Superview?.Bounds.Y ?? 0); }
             return p;
         }
 
         CGPoint fromWindow(CGPoint p)
         {
-            for (var v = this; v != null; v = v.Superview) { p.X -= v.frame.X; p.Y -= v.frame.Y; }
+            for (var v = this; v != null; v = v.Superview) { p.X -= v.frame.X - (v.Superview?.Bounds.X ?? 0); p.Y -= v.frame.Y - (v.Superview?.Bounds.Y ?? 0); }
             return p;
         }
 
@@ -264,6 +267,13 @@ namespace AppKit
         {
             get => documentView;
             set { documentView?.RemoveFromSuperview(); documentView = value; if (value != null) ContentView.AddSubview(value); }
+        }
+        /// <summary>The wheel scrolls the document within its clip view (up to its end) and posts the live scroll, as AppKit does.</summary>
+        public override void ScrollWheel(NSEvent theEvent)
+        {
+            var bottom = Math.Max(0, (DocumentView?.Frame.Height ?? 0) - ContentView.Frame.Height);
+            ContentView.ScrollToPoint(new CGPoint(ContentView.Bounds.X, Math.Max(0, Math.Min(bottom, ContentView.Bounds.Y - theEvent.ScrollingDeltaY))));
+            Foundation.NSNotificationCenter.DefaultCenter.PostNotificationName(DidLiveScrollNotification, this);
         }
         public bool HasVerticalScroller { get; set; }
         public bool HasHorizontalScroller { get; set; }
@@ -495,7 +505,7 @@ namespace AppKit
         }
 
         /// <summary>Sends the event on as AppKit does: a mouse-down to the view under it, made the first responder if it
-        /// accepts; the drags and the release to that view; a key down to the first responder.</summary>
+        /// accepts; the drags and the release to that view; a key down to the first responder; the wheel to the view under it.</summary>
         public virtual void SendEvent(NSEvent theEvent)
         {
             switch (theEvent.Type)
@@ -514,6 +524,9 @@ namespace AppKit
                     break;
                 case NSEventType.KeyDown:
                     FirstResponder.KeyDown(theEvent);
+                    break;
+                case NSEventType.ScrollWheel:
+                    contentView?.HitTest(theEvent.LocationInWindow)?.ScrollWheel(theEvent);
                     break;
             }
         }

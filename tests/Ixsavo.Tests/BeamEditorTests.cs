@@ -251,6 +251,20 @@ namespace Ixsavo.Tests
         }
 
         [Fact]
+        public void ADistributedLoadsStartTypedSoItsEndIsPastTheBeamsEndIsRefused()
+        {
+            value_with_units w(double v) => new value_with_units(v, ForceDensityUnits.NewtonPerMeter.key);
+            var (screen, controller) = openDesign(new LoadModelEx { id = "w", type = LoadType.Distributed, position1 = m(1), position2 = m(2.5), magnitude1 = w(-2000), magnitude2 = w(-2000) });
+            var beam = screen.contentScrollView.subviews.OfType<DesignBeamView>().Single();
+            paint(beam);
+            TestProgram.click(inWindow(beam, on(beam, "w")));
+            type(controller, "5", ".", "5");
+            TestProgram.click(inWindow(beam, new Vector(beam.frame.width / 2, 4)));
+            var load = controller.beamModel.distributedLoads.Single();
+            Assert.Equal((1.0, 2.5), (load.position1.value, load.position2.value));
+        }
+
+        [Fact]
         public void TheCopyAndDeleteKeysTypedAfterAClickOnALoadCopyAndDeleteIt()
         {
             var (screen, controller) = openDesign();

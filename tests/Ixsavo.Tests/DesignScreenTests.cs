@@ -187,6 +187,55 @@ namespace Ixsavo.Tests
         }
 
         [Fact]
+        public void ALibrarySectionPickedIsDrawnOnTheShapeCardAndTurnedByItsRotateGlyph()
+        {
+            var (screen, controller) = openedAtMidSpan();
+            var editor = screen.contentScrollView.subviews.OfType<ixsavo.view.design.geometrycard.EditGeometryCardView>().Single().subviews.OfType<ixsavo.view.design.shapeeditor.CrossSectionEditView>().Single();
+            Foundation.MainThreadQueue.Drain();
+            Assert.False(editor.isHidden); // the reopened design's W12X26
+            screen.contentScrollView.subviews.OfType<ixsavo.view.design.geometrycard.GeometryCardView>().Single().subviews.OfType<jalrofen.view.RoundButtonUIViewEx>().Single().trigger();
+            var navigation = (ixsavo.osx.view.CustomNavigationController)AppKit.NSApplication.SharedApplication.KeyWindow.ContentViewController;
+            var library = (ixsavo.view.geometrylibrary.SelectCrossSectionPanel)((jalrofen.view.INativeView)navigation.currentChild.View).portableView;
+            var list = library.subviews.OfType<ixsavo.view.crosssections.library.GeometryListView>().Single();
+            var cells = (System.Collections.IDictionary)typeof(ixsavo.view.crosssections.library.GeometryListView).GetField("cells", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(list);
+            var w14 = cells.Keys.Cast<beamer.crosssection.info.ShapeInfo>().Single(x => x.designationFPS == "W14X22");
+            TestProgram.calculationAfter(controller.calculationController, () => ((jalrofen.view.PortableCellView)cells[w14]).trigger());
+            library.shapeSummaryView.closeButton.trigger(); // back to the design
+            Foundation.MainThreadQueue.Drain();
+            Assert.False(editor.isHidden);
+            Assert.Contains("<path", ixsavo.api.ExportLinkService.drawSvg(editor)); // the picked section, drawn with its labels
+            TestProgram.calculationAfter(controller.calculationController, () => TestProgram.clickDrawn(editor, "\u27f3"));
+            for (var deadline = DateTime.UtcNow + TestProgram.wait; controller.model.getRotationDegreesClockwiseIntValue() != 90 && DateTime.UtcNow < deadline; Thread.Sleep(20)) { }
+            Assert.Equal(w14.designationId, controller.beamModel.crossSection.reference.Value.designationId);
+            Assert.True(Math.Abs(controller.beamModel.crossSection.momentOfInertia.value / w14.Iy.value - 1) < 1e-2); // bends about its weak axis
+            var check = P * L / 4 / w14.getOptionalValue(beamer.model.db.shape_property_key.elastic_section_modulus_yy).Value.value / fy; // with Sy
+            for (var deadline = DateTime.UtcNow + TestProgram.wait; Math.Abs((badgeOf(controller.momentDiagram) ?? 0) - check) > 1e-6 && DateTime.UtcNow < deadline; Thread.Sleep(20)) { }
+            Assert.Equal(check, badgeOf(controller.momentDiagram).Value, 6);
+        }
+
+        [Fact]
+        public void ACalculationThatCameBeforeTheDesignScreenWasMadeReachesIt()
+        {
+            var home = TestProgram.newHome();
+            TestProgram.start(home);
+            beamer.view.services.CrossSectionApi.loadSync();
+            jalrofen.app.PersistenceService.Default.ModelFileIO.save(simplySupportedWithAMidSpanLoad());
+            TestProgram.start(home);
+            var navigation = (ixsavo.osx.view.CustomNavigationController)AppKit.NSApplication.SharedApplication.KeyWindow.ContentViewController;
+            var userContext = (jalrofen.app.user_context)typeof(ixsavo.view.home.DesignListView).GetField("_userContext", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(((jalrofen.view.INativeView)navigation.currentChild.View).portableView);
+            // The home list's steps to open a design, its first calculation come before the screen is made (a busy machine).
+            var controller = new BeamDesignViewController { userUnits = userContext.units };
+            var calculated = new ManualResetEventSlim();
+            controller.calculationController.BeamCalculated += _ => calculated.Set();
+            controller.openModel("screen", true);
+            Assert.True(calculated.Wait(TestProgram.wait));
+            Thread.Sleep(500); // its results handed to no views
+            jalrofen.app.Platform.Current.UIFramework.pushp<ixsavo.view.design.DesignViewActivity>(userContext, controller, new jalrofen.core.config.activity_props());
+            for (var deadline = DateTime.UtcNow + TestProgram.wait; pageOf(controller.sectionStresses.deflection).ranges.Length == 0 && DateTime.UtcNow < deadline; Thread.Sleep(20)) { }
+            Assert.Equal(2, pageOf(controller.sectionStresses.deflection).ranges.Length); // the results reached the screen
+        }
+
+        [Fact]
         public void TheTopStressCardReadsTheTopFibreInCompression()
         {
             var (_, controller) = openedAtMidSpan();

@@ -157,6 +157,21 @@ namespace Ixsavo.Tests
         }
 
         [Fact]
+        public void TheDesignToolbarSavesAnUntitledDesignsPdfAsDesign()
+        {
+            var home = TestProgram.newHome();
+            TestProgram.start(home);
+            saveBridge("canal", null);
+            TestProgram.start(home);
+            var navigation = (CustomNavigationController)NSApplication.SharedApplication.KeyWindow.ContentViewController;
+            Assert.IsType<DesignListView>(((INativeView)navigation.currentChild.View).portableView).openEditViewForModel("canal");
+            var screen = Assert.IsType<ixsavo.view.design.editor.DesignView>(((INativeView)navigation.currentChild.View).portableView);
+            var pdfButton = screen.contentScrollView.subviews.OfType<ixsavo.view.design.editor.DesignViewTopToolbar>().Single().subviews.OfType<ExportPdfButton>().Single();
+            pdfOf(pdfButton, pdfButton.SavePdfInAppButton);
+            Assert.Equal("design.pdf", Path.GetFileName(pdfButton.savedFile));
+        }
+
+        [Fact]
         public void TheDesignToolbarSavesAPdfOfTheDesignNamedAfterIt()
         {
             var home = TestProgram.newHome();
@@ -174,6 +189,11 @@ namespace Ixsavo.Tests
             Assert.Contains(">6.00 m<", drawn);
             Assert.Equal(3, drawn.Split(">5.00e3 N<").Length - 1); // the reactions and the shear card's largest value
             Assert.DoesNotContain(">\u232b<", drawn); // no numpad outside a session
+            var beam = screen.contentScrollView.subviews.OfType<ixsavo.view.design.editor.DesignBeamView>().Single();
+            TestProgram.click(BeamEditorTests.inWindow(beam, BeamEditorTests.on(beam, "P"))); // the load's numpad opens
+            MainThreadQueue.Drain();
+            Assert.False(screen.subviews.OfType<ixsavo.view.design.numpad.HookableNumpadView>().Single().isHidden);
+            Assert.DoesNotContain(">\u232b<", pdfOf(pdfButton, pdfButton.SavePdfInAppButton)); // nor during one
             var last = screen.contentScrollView.subviews.OfType<ixsavo.view.design.editor.BottomBendingStressDiagramView>().Single().frame;
             Assert.True(double.Parse(drawn.Split("height=\"")[1].Split('"')[0]) >= screen.contentScrollView.frame.y + last.bottom); // the page holds the last card
             // What the drawing paints after the beam stands at its own place: the beam's loads leave no transform behind.

@@ -39,7 +39,8 @@ namespace Ixsavo.Tests
             TestProgram.start(home);
             foreach (var title in titles)
                 PersistenceService.Default.ModelFileIO.save(new BeamAnalysisFile { modelId = title.ToLower(), title = title,
-                    beamLength = new value_with_units(4, LengthUnits.Meter.key), supports = new HashSet<ConstraintModel> { new ConstraintModel { id = "A", type = "simple_support", position = new value_with_units(0, LengthUnits.Meter.key) } } });
+                    beamLength = new value_with_units(4, LengthUnits.Meter.key), supports = new HashSet<ConstraintModel> { new ConstraintModel { id = "A", type = "simple_support", position = new value_with_units(0, LengthUnits.Meter.key) },
+                        new ConstraintModel { id = "B", type = "simple_support", position = new value_with_units(4, LengthUnits.Meter.key) } } });
             PersistenceService.Default.listAllKeysSortedByTime(default, "design");
             TestProgram.start(home);
             return home;
@@ -147,9 +148,10 @@ namespace Ixsavo.Tests
             var svg = new jalrofen.drawing.svg.SvgGraphics(400, 300);
             card.subviews.OfType<APortableView>().First(v => !(v is RoundButtonUIViewEx)).paint(svg);
             Assert.Contains(">4.00 m<", svg.ToString());
-            // The beam across the sketch's middle (308 by 180), the simple support's icon at its left end.
-            Assert.Contains("M0 -7.5H308V7.5H0Z\" style=\"fill:#d2d2d2\" transform=\"matrix(1 0 0 1 0 90)", svg.ToString());
-            Assert.Contains("M10.5 90.225L13.5 90.225", svg.ToString());
+            // The beam across the sketch's middle (308 by 180), 50 px in from each side, a simple support's icon at each end, within the sketch.
+            Assert.Contains("M0 -7.5H208V7.5H0Z\" style=\"fill:#d2d2d2\" transform=\"matrix(1 0 0 1 50 90)", svg.ToString());
+            Assert.Contains("M60.5 90.225L63.5 90.225", svg.ToString());
+            Assert.Contains("M271.5 97.425L274.5 97.425\" style=\"fill:none;stroke:#000000;stroke-width:1\" transform=\"matrix(1 0 0 1 -8 0)", svg.ToString());
         }
 
         [Fact]

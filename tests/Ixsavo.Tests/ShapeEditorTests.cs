@@ -36,6 +36,7 @@ namespace Ixsavo.Tests
                 modelId = "beam", title = "Beam", beamLength = m(L),
                 material = new material_model { elasticModulus = new value_with_units(E, PressureUnits.Pa.key) },
                 crossSection = new geometry_model { momentOfInertia = new value_with_units(1e-4, InertiaUnits.Meter.key), area = new value_with_units(5e-3, AreaUnits.Meter.key) },
+                limits = new limits_model { deflectionLimitDenominator = 360 },
                 pointLoads = new HashSet<LoadModel>(), distributedLoads = new HashSet<LoadModelEx>(), supports = new HashSet<ConstraintModel>(),
             };
             d.supports.Add(new ConstraintModel { id = "A", type = "simple_support", position = m(0) });
@@ -132,14 +133,19 @@ namespace Ixsavo.Tests
             Foundation.MainThreadQueue.Drain();
             Assert.Equal(drawn, ixsavo.api.ExportLinkService.drawSvg(editor)); // the card shows the undone height
             h = height("1");
-            TestProgram.calculationAfter(controller.calculationController, () => controller.editController.handleDeflectionLimitDenominatorWrite(300)); // a deflection limit typed
+            // A deflection limit typed: the screen scrolled down to the limits card, its input clicked, 360 cleared and 300 clicked on the numpad's keys.
+            TestProgram.scroll(new CoreGraphics.CGPoint(350, 400), -400);
+            TestProgram.calculationAfter(controller.calculationController, () => {
+                TestProgram.click(screen.contentScrollView.subviews.OfType<ixsavo.view.design.limitscard.LimitsCard>().First().subviews.SelectMany(r => r.subviews).OfType<ixsavo.view.design.numpad.ValueWithUnitsInputView>().Single());
+                for (var deadline = DateTime.UtcNow + TestProgram.wait; controller.numpadView.frame.height == 0 && DateTime.UtcNow < deadline; Thread.Sleep(20)) Foundation.MainThreadQueue.Drain();
+                foreach (var key in "\u232b\u232b\u232b300")
+                    TestProgram.click(controller.numpadView.subviews.OfType<ixsavo.view.design.numpad.NumpadButton>().Single(k => k.Text == key.ToString()));
+            });
+            Assert.Equal(300, controller.beamModel.limits.deflectionLimitDenominator);
             Assert.Equal(b * h * h * h / 12, controller.beamModel.crossSection.momentOfInertia.value, 12);
 
             // Turned a quarter by a click on the rotate glyph where the editor draws it: the undone section bends about its other axis.
-            var glyph = System.Text.RegularExpressions.Regex.Match(ixsavo.api.ExportLinkService.drawSvg(editor), "<text x=\"([\\d.]+)\" y=\"([\\d.]+)\"[^>]*matrix\\(1 0 0 1 ([\\d.]+) ([\\d.]+)\\)\">\u27f3<");
-            double at(int i) => double.Parse(glyph.Groups[i].Value, System.Globalization.CultureInfo.InvariantCulture);
-            var origin = ((NSView)editor.nativeView).ConvertPointFromView(new CoreGraphics.CGPoint(0, 0), null);
-            TestProgram.click(new CoreGraphics.CGPoint(at(1) + at(3) - origin.X, at(2) + at(4) - origin.Y));
+            TestProgram.clickDrawn(editor, "\u27f3");
             Assert.Equal(90, controller.model.getRotationDegreesClockwiseIntValue());
             Assert.Equal(h * b * b * b / 12, controller.beamModel.crossSection.momentOfInertia.value, 12);
             calculatedWith(results, h * b * b * b / 12);

@@ -50,6 +50,10 @@ namespace Ixsavo.Tests
             window.SendEvent(new AppKit.NSEvent { Type = AppKit.NSEventType.LeftMouseUp, LocationInWindow = to, ClickCount = clicks });
         }
 
+        /// <summary>The wheel turned over the window location, dy points (negative: down the content), sent through the window.</summary>
+        public static void scroll(CoreGraphics.CGPoint at, double dy) =>
+            AppKit.NSApplication.SharedApplication.KeyWindow.SendEvent(new AppKit.NSEvent { Type = AppKit.NSEventType.ScrollWheel, LocationInWindow = at, ScrollingDeltaY = (nfloat)dy });
+
         /// <summary>A key typed: its characters sent through the window.</summary>
         public static void type(string characters) =>
             AppKit.NSApplication.SharedApplication.KeyWindow.SendEvent(new AppKit.NSEvent { Type = AppKit.NSEventType.KeyDown, Characters = characters });
@@ -62,6 +66,15 @@ namespace Ixsavo.Tests
             Assert.True(v.Frame.Width > 0 && v.Frame.Height > 0);
             var o = v.ConvertPointFromView(new CoreGraphics.CGPoint(0, 0), null);
             click(new CoreGraphics.CGPoint(v.Frame.Width / 2 - o.X, v.Frame.Height / 2 - o.Y), clicks);
+        }
+
+        /// <summary>A click where the view draws the text (a glyph drawn on it, not a view of its own).</summary>
+        public static void clickDrawn(jalrofen.view.IPortableView view, string text)
+        {
+            var glyph = System.Text.RegularExpressions.Regex.Match(ixsavo.api.ExportLinkService.drawSvg(view), "<text x=\"([\\d.]+)\" y=\"([\\d.]+)\"[^>]*matrix\\(1 0 0 1 ([\\d.]+) ([\\d.]+)\\)\">" + text + "<");
+            double at(int i) => double.Parse(glyph.Groups[i].Value, System.Globalization.CultureInfo.InvariantCulture);
+            var origin = ((AppKit.NSView)view.nativeView).ConvertPointFromView(new CoreGraphics.CGPoint(0, 0), null);
+            click(new CoreGraphics.CGPoint(at(1) + at(3) - origin.X, at(2) + at(4) - origin.Y));
         }
 
         public static string newHome()

@@ -15,6 +15,7 @@ using jalrofen.app_mode.view;
 using System.Runtime.CompilerServices;
 using beamer.crosssection.info;
 using ixsavo.view.render;
+using ixsavo.model.design.loads;
 
 namespace ixsavo.view.beam {
 	internal partial class BeamObjectLabelController
@@ -75,10 +76,12 @@ namespace ixsavo.view.beam {
 			// The numpad opens on the user's unit for the value's quantity.
 			var state = new ixsavo.view.numpad.NumpadState { units = beamView?.controller?.userUnits?.unitFor (value.units.measurementType.Value) ?? value.displayUnits ?? value.units };
 			state.value = value;
-			// A place on the beam is from its left end to its right.
+			// A place on the beam is from its left end to its right (a distributed load's start, to its length short of it).
 			if (markerType == MarkerType.LOAD_OR_SUPPORT) {
 				state.MinValue = new jalrofen.numerics.value_with_units (0, value.units);
 				state.MaxValue = beamView?.view_width_as_feet;
+				if (viewModelController_.Model is LoadModelEx distributed)
+					state.MaxValue -= distributed.position2 - distributed.position1;
 			}
 			return state;
 		}

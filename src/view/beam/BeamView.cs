@@ -631,11 +631,10 @@ namespace ixsavo.view.beam {
 				// The view is laid out once it is on screen and has a design to scale the beam by.
 				if (designModel_ == null || rootView.nativeView == null)
 					return;
-				frontLayerScreenSize = new Vector (value[2], value[3]);
-				// A root view standing in a card is put at the place; standing in none, the card draws the beam at the place in it.
-				var place = rootView.superview () == null ? new Vector (value[0], value[1]) : Vector.Zero;
-				beamA += place;
-				beamB += place;
+				// 50 px in from each side (room for the items at the beam's ends and, on the design card, the palette).
+				frontLayerScreenSize = new Vector (value[2] - 2 * 50, value[3]);
+				beamA += new Vector (50, 0);
+				beamB += new Vector (50, 0);
 				_layout (new rectangle (value[0], value[1], value[2], value[3]));
 			}
 		}

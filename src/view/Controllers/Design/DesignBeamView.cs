@@ -85,7 +85,7 @@ namespace ixsavo.view.design.editor
 
         public override void LayoutSubviews()
         {
-            controller.view.bounds = new double[] { 50, 0, frame.width - 2 * 50, frame.height }; // 50 px in from each side: room for the palette and the items at the beam's ends
+            controller.view.bounds = new double[] { 0, 0, frame.width, frame.height };
             addButton.frame = new rectangle(frame.width - 40, 8, 32, 32);
         }
 

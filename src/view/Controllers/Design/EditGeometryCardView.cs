@@ -136,10 +136,11 @@ namespace ixsavo.view.design.geometrycard
         /// <param name="args"></param>
         protected override void touchesEnded(touch_args args) { }
 
-        /// <summary>The shape editor shows the design's own section (stored under the design's id) while its shape model is at hand; on the main queue, as an edit may come from another thread.</summary>
+        /// <summary>The shape editor shows the design's own section (stored under the design's id) or its library section while its shape model is at hand; on the main queue, as an edit may come from another thread.</summary>
         public void applyUpdate(APortableView sender) => AssertForceMainQueue.perform(() =>
         {
-            var shape = model.file?.crossSection?.reference?.id == model.file?.id ? model.crossSectionView.model : null;
+            var reference = model.file?.crossSection?.reference;
+            var shape = reference?.id == model.file?.id || reference?.designationId != null ? model.crossSectionView.model : null;
             crossSectionEditView.hidden = shape == null;
             if (shape != null) crossSectionEditView.setModel(shape);
         });

@@ -19,10 +19,11 @@ namespace ixsavo.view.design.crosssectioncard
         /// <summary>Keeps the shape as the one of the section revision.</summary>
         public void keep(string revision, CrossSectionShapeModel shape) => revisions[revision] = shape.copy();
 
-        /// <summary>The model becomes the shape kept for the section's revision, unless it has that outline already.</summary>
-        public void show(PersistedCrossSectionModel section)
+        /// <summary>The model becomes the shape kept for the section's revision, or the library's shape of the designation (a library section), unless it has that outline already.</summary>
+        public void show(PersistedCrossSectionModel section, string designation)
         {
-            if (section?.revision == null || !revisions.TryGetValue(section.revision, out var shape)) return;
+            var shape = designation == null ? null : design_library.try_get_designation_shape_info(designation).flatMap(info => ixsavo.model.Maybe<CrossSectionShapeModel>.of(beamer.util.CrossSectionHelper.shapeModelFor(info))).orNull();
+            if (shape == null && (section?.revision == null || !revisions.TryGetValue(section.revision, out shape))) return;
             if (model == null || !shape.getPaths().SelectMany(p => p).SequenceEqual(model.getPaths().SelectMany(p => p))) model = shape.copy();
         }
     }

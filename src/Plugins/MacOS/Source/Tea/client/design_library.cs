@@ -29,7 +29,10 @@ namespace beamer.model.crosssection
         }
 
         /// <summary>The library section of that designation id (ShapeInfo.designationId), if the section database has it.</summary>
-        public static Maybe<ShapeInfo> try_get_designation_shape_info(string designationId) =>
-            Maybe<ShapeInfo>.of(beamer.db.SectionSearchService.instance?.dataServices?.SectionInfoDatabaseService?.all?.FirstOrDefault(s => s.designationId == designationId));
+        public static Maybe<ShapeInfo> try_get_designation_shape_info(string designationId)
+        {
+            beamer.view.services.CrossSectionApi.loadSync(); // the section tables, read once
+            return Maybe<ShapeInfo>.of(beamer.db.SectionSearchService.instance?.dataServices?.SectionInfoDatabaseService?.all?.FirstOrDefault(s => s.designationId == designationId));
+        }
     }
 }

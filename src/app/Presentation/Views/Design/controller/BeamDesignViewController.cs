@@ -510,7 +510,7 @@ namespace ixsavo.view.design.controller {
 		public PersistedCrossSectionModel loadCrossSectionProperties(bool copyToUI) {
 			var section = this.userContext_?.persistenceService?.getSection(this.beamModel?.crossSection);
 			if(copyToUI) this.rightPanelMaterialAndCrossSectionReceiveProps.invoke(section);
-			if(copyToUI) this.model.crossSectionView.show(section);
+			if(copyToUI) this.model.crossSectionView.show(section, this.beamModel?.crossSection?.reference?.id == null ? this.beamModel?.crossSection?.reference?.designationId : null);
 			return section;
 		}
 
@@ -697,7 +697,7 @@ namespace ixsavo.view.design.controller {
 
 		/// <summary>The ruler spans the beam over the diagram cards' width (the moment card's).</summary>
 		public void layoutRuler(value_with_units beamLength) {
-			this.diagramsView._layout(this.diagramsRulerFrame ?? this.momentDiagram?.frame ?? default);
+			if((this.diagramsRulerFrame ?? this.momentDiagram?.frame) is rectangle frame) this.diagramsView._layout(frame); // none yet: the screen's layout places it
 			this.diagramsInteractionController.setRange(0, this.userUnits == null ? beamLength : new value_with_units(beamLength.value, beamLength.units, this.userUnits.unitFor(MeasurementType.Length))); // read in the user's length unit
 			this.diagramsInteractionController.translateScreenToWorldHorizontal(this.rulerModel);
 		}

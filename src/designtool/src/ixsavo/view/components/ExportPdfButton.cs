@@ -31,8 +31,9 @@ namespace ixsavo.view.components
 		Func<IPortableView> _designView;
 		public Func<IPortableView> designView { set => _designView = value; }
 
-		/// <summary>The name the PDF is saved under (without .pdf).</summary>
-		public Func<string> fileName { get; set; } = () => "design";
+		Func<string> _fileName;
+		/// <summary>The name the PDF is saved under (without .pdf); with none given, or an empty one (an untitled design), "design".</summary>
+		public Func<string> fileName { get => () => _fileName?.Invoke() is { Length: > 0 } name ? name : "design"; set => _fileName = value; }
 
 		/// <summary>The file last written, and the task that makes the PDF.</summary>
 		public string savedFile { get; private set; }

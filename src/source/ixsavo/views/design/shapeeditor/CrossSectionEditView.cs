@@ -80,7 +80,10 @@ namespace ixsavo.view.design.shapeeditor
                 {
                     _rotation = 0;
                 }
-                commitShape();
+                if (_designViewController.model.file?.crossSection?.reference?.designationId != null) // a library section is turned as the library has it
+                    _designViewController.editController.handleCrossSectionModelRotated(_designViewController.model.crossSectionView, _rotation);
+                else
+                    commitShape();
             };
         }
 

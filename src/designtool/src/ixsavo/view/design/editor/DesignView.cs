@@ -432,6 +432,8 @@ namespace ixsavo.view.design.editor
 			_appController.sectionStresses = maybeResultsPanel;
 
 			openLibrariesFromCards();
+
+			_appController.recalculate(forceImmediate: false); // the screen is made: a calculation that came while it was made reached none of its views
 		}
 
 		public override void style()

@@ -38,7 +38,8 @@ namespace ixsavo.view.design.editor
 			undoButton = new jalrofen.view.RoundButtonUIViewEx { Text = "\uf0e2" };
 			redoButton = new jalrofen.view.RoundButtonUIViewEx { Text = "\uf01e" };
 			exportLinkButton = new ixsavo.view.components.ExportLinkButton();
-			maybeExportPdfButton = new ixsavo.view.components.ExportPdfButton { designView = () => _designView, fileName = () => (_designViewController.model.design as ixsavo.model.design.BeamAnalysisFile)?.title };
+			// A PDF choice ends the numpad session, as a click off its label does: the design is drawn without the numpad.
+			maybeExportPdfButton = new ixsavo.view.components.ExportPdfButton { designView = () => { _designViewController.triggerStartOrTransferNumpadMode(null, null, null, null); return _designView; }, fileName = () => (_designViewController.model.design as ixsavo.model.design.BeamAnalysisFile)?.title };
 			exportLinkButton.CopyLinkButton.Text = beamer.localization.Strings.CopyLink;
 			exportLinkButton.ShareEmailLinkButton.Text = beamer.localization.Strings.ShareLinkEmail;
 			exportLinkButton.ShareTextLinkButton.Text = beamer.localization.Strings.ShareLinkMessage;
