@@ -191,8 +191,9 @@ namespace Ixsavo.Tests
             Assert.DoesNotContain(">\u232b<", drawn); // no numpad outside a session
             var beam = screen.contentScrollView.subviews.OfType<ixsavo.view.design.editor.DesignBeamView>().Single();
             TestProgram.click(BeamEditorTests.inWindow(beam, BeamEditorTests.on(beam, "P"))); // the load's numpad opens
-            MainThreadQueue.Drain();
-            Assert.False(screen.subviews.OfType<ixsavo.view.design.numpad.HookableNumpadView>().Single().isHidden);
+            var numpad = screen.subviews.OfType<ixsavo.view.design.numpad.HookableNumpadView>().Single();
+            for (var deadline = DateTime.UtcNow + TestProgram.wait; numpad.isHidden && DateTime.UtcNow < deadline; System.Threading.Thread.Sleep(20)) MainThreadQueue.Drain();
+            Assert.False(numpad.isHidden);
             Assert.DoesNotContain(">\u232b<", pdfOf(pdfButton, pdfButton.SavePdfInAppButton)); // nor during one
             var last = screen.contentScrollView.subviews.OfType<ixsavo.view.design.editor.BottomBendingStressDiagramView>().Single().frame;
             Assert.True(double.Parse(drawn.Split("height=\"")[1].Split('"')[0]) >= screen.contentScrollView.frame.y + last.bottom); // the page holds the last card
