@@ -36,7 +36,6 @@ namespace Ixsavo.Tests
                 modelId = "beam", title = "Beam", beamLength = m(L),
                 material = new material_model { elasticModulus = new value_with_units(E, PressureUnits.Pa.key) },
                 crossSection = new geometry_model { momentOfInertia = new value_with_units(1e-4, InertiaUnits.Meter.key), area = new value_with_units(5e-3, AreaUnits.Meter.key) },
-                limits = new limits_model { deflectionLimitDenominator = 360 },
                 pointLoads = new HashSet<LoadModel>(), distributedLoads = new HashSet<LoadModelEx>(), supports = new HashSet<ConstraintModel>(),
             };
             d.supports.Add(new ConstraintModel { id = "A", type = "simple_support", position = m(0) });
@@ -133,12 +132,12 @@ namespace Ixsavo.Tests
             Foundation.MainThreadQueue.Drain();
             Assert.Equal(drawn, ixsavo.api.ExportLinkService.drawSvg(editor)); // the card shows the undone height
             h = height("1");
-            // A deflection limit typed: the screen scrolled down to the limits card, its input clicked, 360 cleared and 300 clicked on the numpad's keys.
+            // A first deflection limit typed: the screen scrolled down to the limits card, its empty input clicked, 300 clicked on the numpad's keys.
             TestProgram.scroll(new CoreGraphics.CGPoint(350, 400), -400);
             TestProgram.calculationAfter(controller.calculationController, () => {
                 TestProgram.click(screen.contentScrollView.subviews.OfType<ixsavo.view.design.limitscard.LimitsCard>().First().subviews.SelectMany(r => r.subviews).OfType<ixsavo.view.design.numpad.ValueWithUnitsInputView>().Single());
                 for (var deadline = DateTime.UtcNow + TestProgram.wait; controller.numpadView.frame.height == 0 && DateTime.UtcNow < deadline; Thread.Sleep(20)) Foundation.MainThreadQueue.Drain();
-                foreach (var key in "\u232b\u232b\u232b300")
+                foreach (var key in "300")
                     TestProgram.click(controller.numpadView.subviews.OfType<ixsavo.view.design.numpad.NumpadButton>().Single(k => k.Text == key.ToString()));
             });
             Assert.Equal(300, controller.beamModel.limits.deflectionLimitDenominator);

@@ -493,7 +493,7 @@ namespace ixsavo.view.design.editor
         public override void onUpdateViewModel()
         {
             updateGeometryCards(null);
-            _limitsCard?.receiveProps((design as BeamAnalysisFile)?.limits);
+            _limitsCard?.receiveProps(design is BeamAnalysisFile file ? file.limits ?? new limits_model() : null); // a design with no limits yet takes one typed
             _bracingCard?.applyUpdate();
             _annotationsView?.onUpdateViewModel();
             _designBeamView?.onUpdateViewModel();

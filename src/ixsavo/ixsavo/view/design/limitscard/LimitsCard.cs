@@ -162,7 +162,8 @@ namespace ixsavo.view.design.limitscard
             }
             else
             {
-                deflectionLimitDenominatorInput.setValue(model.deflectionLimitDenominator is decimal d ? new value_with_units((double)d, DimensionlessUnits.Dimensionless.key) : (value_with_units?)null);
+                // No limit yet: an empty input the numpad types a denominator in.
+                deflectionLimitDenominatorInput.value = model.deflectionLimitDenominator is decimal d ? ixsavo.view.numpad.NumpadState.fromVwu(new value_with_units((double)d, DimensionlessUnits.Dimensionless.key)) : new ixsavo.view.numpad.NumpadState { units = DimensionlessUnits.Dimensionless.key, value = null };
             }
 
             style();
