@@ -254,14 +254,31 @@ namespace Ixsavo.Tests
         public void ADistributedLoadsStartTypedSoItsEndIsPastTheBeamsEndIsRefused()
         {
             value_with_units w(double v) => new value_with_units(v, ForceDensityUnits.NewtonPerMeter.key);
-            var (screen, controller) = openDesign(new LoadModelEx { id = "w", type = LoadType.Distributed, position1 = m(1), position2 = m(2.5), magnitude1 = w(-2000), magnitude2 = w(-2000) });
+            var (screen, controller) = openDesign(new LoadModelEx { id = "w", type = LoadType.Distributed, position1 = m(1), position2 = m(4.9), magnitude1 = w(-2000), magnitude2 = w(-2000) });
             var beam = screen.contentScrollView.subviews.OfType<DesignBeamView>().Single();
             paint(beam);
             TestProgram.click(inWindow(beam, on(beam, "w")));
             type(controller, "5", ".", "5");
             TestProgram.click(inWindow(beam, new Vector(beam.frame.width / 2, 4)));
             var load = controller.beamModel.distributedLoads.Single();
-            Assert.Equal((1.0, 2.5), (load.position1.value, load.position2.value));
+            Assert.Equal((1.0, 4.9), (load.position1.value, load.position2.value));
+            // The start that puts its end at the beam's end is taken (6 less 4.9 - 1 rounds below 2.1).
+            type(controller, "2", ".", "1");
+            TestProgram.click(inWindow(beam, new Vector(beam.frame.width / 2, 4)));
+            for (var deadline = DateTime.UtcNow + TestProgram.wait; controller.beamModel.distributedLoads.Single().position1.value != 2.1 && DateTime.UtcNow < deadline; Thread.Sleep(20)) { }
+            Assert.Equal(6, controller.beamModel.distributedLoads.Single().position2.value, 9);
+        }
+
+        [Fact]
+        public void ASupportAtTheBeamsStartClickedFirstLeavesItsSessionAtAClickOff()
+        {
+            var (screen, controller) = openDesign();
+            var beam = screen.contentScrollView.subviews.OfType<DesignBeamView>().Single();
+            paint(beam);
+            TestProgram.click(inWindow(beam, on(beam, "A"))); // its place, 0 m, on a numpad that has shown nothing yet
+            editing(controller);
+            TestProgram.click(inWindow(beam, new Vector(beam.frame.width / 2, 4)));
+            Assert.Null(controller.numpadController);
         }
 
         [Fact]

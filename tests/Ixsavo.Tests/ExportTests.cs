@@ -156,19 +156,21 @@ namespace Ixsavo.Tests
             Assert.True(((IPortableView)content.subviews.OfType<ixsavo.view.design.editor.diagrams.components.DeflectionDiagramView>().Single()).renderFrame.height > 0); // a card below the window's height redraws
         }
 
-        [Fact]
-        public void TheDesignToolbarSavesAnUntitledDesignsPdfAsDesign()
+        [Theory]
+        [InlineData(null, "design.pdf")]
+        [InlineData("Span 1/2", "Span 1-2.pdf")]
+        public void TheDesignToolbarSavesAnUntitledOrSlashedDesignsPdfUnderAFileName(string title, string file)
         {
             var home = TestProgram.newHome();
             TestProgram.start(home);
-            saveBridge("canal", null);
+            saveBridge("canal", title);
             TestProgram.start(home);
             var navigation = (CustomNavigationController)NSApplication.SharedApplication.KeyWindow.ContentViewController;
             Assert.IsType<DesignListView>(((INativeView)navigation.currentChild.View).portableView).openEditViewForModel("canal");
             var screen = Assert.IsType<ixsavo.view.design.editor.DesignView>(((INativeView)navigation.currentChild.View).portableView);
             var pdfButton = screen.contentScrollView.subviews.OfType<ixsavo.view.design.editor.DesignViewTopToolbar>().Single().subviews.OfType<ExportPdfButton>().Single();
             pdfOf(pdfButton, pdfButton.SavePdfInAppButton);
-            Assert.Equal("design.pdf", Path.GetFileName(pdfButton.savedFile));
+            Assert.Equal(file, Path.GetFileName(pdfButton.savedFile));
         }
 
         [Fact]
@@ -195,6 +197,7 @@ namespace Ixsavo.Tests
             for (var deadline = DateTime.UtcNow + TestProgram.wait; numpad.isHidden && DateTime.UtcNow < deadline; System.Threading.Thread.Sleep(20)) MainThreadQueue.Drain();
             Assert.False(numpad.isHidden);
             Assert.DoesNotContain(">\u232b<", pdfOf(pdfButton, pdfButton.SavePdfInAppButton)); // nor during one
+            Assert.False(numpad.isHidden); // which goes on
             var last = screen.contentScrollView.subviews.OfType<ixsavo.view.design.editor.BottomBendingStressDiagramView>().Single().frame;
             Assert.True(double.Parse(drawn.Split("height=\"")[1].Split('"')[0]) >= screen.contentScrollView.frame.y + last.bottom); // the page holds the last card
             // What the drawing paints after the beam stands at its own place: the beam's loads leave no transform behind.

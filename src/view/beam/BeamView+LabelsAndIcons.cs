@@ -81,7 +81,7 @@ namespace ixsavo.view.beam {
 				state.MinValue = new jalrofen.numerics.value_with_units (0, value.units);
 				state.MaxValue = beamView?.view_width_as_feet;
 				if (viewModelController_.Model is LoadModelEx distributed)
-					state.MaxValue -= distributed.position2 - distributed.position1;
+					state.MaxValue -= (distributed.position2 - distributed.position1) * (1 - 1e-12); // a rounding short: the start that puts its end at the beam's end is taken
 			}
 			return state;
 		}

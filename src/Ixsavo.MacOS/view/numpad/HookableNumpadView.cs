@@ -233,13 +233,16 @@ namespace ixsavo.view.design.numpad
         {
             lock (sessionLock)
             {
-                if (labelBinding != controller)
+                var fresh = labelBinding != controller;
+                if (fresh)
                     unsetFocusedLabel();
                 labelBinding = controller;
                 unitSettings = userUnits;
                 linker = link;
                 setFocusedLabel(controller.Label);
                 updateViewStateFromModelState(clearPicker: true);
+                if (fresh && ViewState.typedText.Length == 0 && !ModelState.isNull)
+                    ViewState.controller.initialize(ModelState.Number); // a new label's 0 is typed too (nothing typed reads 0, which the setter keeps)
             }
         }
 

@@ -31,6 +31,9 @@ namespace ixsavo.view.components
 		Func<IPortableView> _designView;
 		public Func<IPortableView> designView { set => _designView = value; }
 
+		/// <summary>Draws the design's view as an SVG document.</summary>
+		public Func<IPortableView, string> drawSvg { get; set; } = ExportLinkService.drawSvg;
+
 		Func<string> _fileName;
 		/// <summary>The name the PDF is saved under (without .pdf); with none given, or an empty one (an untitled design), "design".</summary>
 		public Func<string> fileName { get => () => _fileName?.Invoke() is { Length: > 0 } name ? name : "design"; set => _fileName = value; }
@@ -91,7 +94,7 @@ namespace ixsavo.view.components
 			if (view == null)
 				return;
 			string svg = null;
-			Platform.Current.UIFramework.runOnMainThread(() => svg = ExportLinkService.drawSvg(view));
+			Platform.Current.UIFramework.runOnMainThread(() => svg = drawSvg(view));
 			pdfTask = Task.Run(async () =>
 			{
 				var pdf = await exportLinkService.createPdf(svg);
@@ -103,7 +106,7 @@ namespace ixsavo.view.components
 		string write(string folder, byte[] pdf)
 		{
 			Directory.CreateDirectory(folder);
-			savedFile = Path.Combine(folder, fileName() + ".pdf");
+			savedFile = Path.Combine(folder, string.Join("-", fileName().Split(Path.GetInvalidFileNameChars())) + ".pdf"); // a title's "/" is no folder
 			File.WriteAllBytes(savedFile, pdf);
 			return savedFile;
 		}

@@ -38,8 +38,7 @@ namespace ixsavo.view.design.editor
 			undoButton = new jalrofen.view.RoundButtonUIViewEx { Text = "\uf0e2" };
 			redoButton = new jalrofen.view.RoundButtonUIViewEx { Text = "\uf01e" };
 			exportLinkButton = new ixsavo.view.components.ExportLinkButton();
-			// A PDF choice ends the numpad session, as a click off its label does: the design is drawn without the numpad.
-			maybeExportPdfButton = new ixsavo.view.components.ExportPdfButton { designView = () => { _designViewController.triggerStartOrTransferNumpadMode(null, null, null, null); return _designView; }, fileName = () => (_designViewController.model.design as ixsavo.model.design.BeamAnalysisFile)?.title };
+			maybeExportPdfButton = new ixsavo.view.components.ExportPdfButton { designView = () => _designView, drawSvg = withoutNumpad, fileName = () => (_designViewController.model.design as ixsavo.model.design.BeamAnalysisFile)?.title };
 			exportLinkButton.CopyLinkButton.Text = beamer.localization.Strings.CopyLink;
 			exportLinkButton.ShareEmailLinkButton.Text = beamer.localization.Strings.ShareLinkEmail;
 			exportLinkButton.ShareTextLinkButton.Text = beamer.localization.Strings.ShareLinkMessage;
@@ -130,6 +129,16 @@ namespace ixsavo.view.design.editor
 			_designViewController.history.redo();
 			ixsavo.view.app.UserStory.designFileRedo(_designViewController.userContext);
 			updateUndoState();
+		}
+
+		/// <summary>The design as its screen draws it, without the numpad whether a session is open or not (hidden while it is drawn).</summary>
+		string withoutNumpad(jalrofen.view.IPortableView view)
+		{
+			var numpad = _designViewController.numpadView;
+			var shown = !numpad.isHidden;
+			numpad.hide();
+			try { return ixsavo.api.ExportLinkService.drawSvg(view); }
+			finally { if (shown) numpad.show(); }
 		}
 
 		void onExportLinkButtonTap(jalrofen.view.IPortableView a)
