@@ -186,6 +186,39 @@ namespace Ixsavo.Tests
             Assert.Equal(P * L / 4 / w12x26.getOptionalValue(beamer.model.db.shape_property_key.elastic_section_modulus_yy).Value.value / fy, badge(turned), 6);
         }
 
+        /// <summary>The section card's library button, the section's row and the library's close button clicked: the section.</summary>
+        static beamer.crosssection.info.ShapeInfo pickInLibrary(DesignView screen, BeamDesignViewController controller, string designation)
+        {
+            screen.contentScrollView.subviews.OfType<ixsavo.view.design.geometrycard.GeometryCardView>().Single().subviews.OfType<jalrofen.view.RoundButtonUIViewEx>().Single().trigger();
+            var navigation = (ixsavo.osx.view.CustomNavigationController)AppKit.NSApplication.SharedApplication.KeyWindow.ContentViewController;
+            var library = (ixsavo.view.geometrylibrary.SelectCrossSectionPanel)((jalrofen.view.INativeView)navigation.currentChild.View).portableView;
+            var list = library.subviews.OfType<ixsavo.view.crosssections.library.GeometryListView>().Single();
+            var cells = (System.Collections.IDictionary)typeof(ixsavo.view.crosssections.library.GeometryListView).GetField("cells", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(list);
+            var shape = cells.Keys.Cast<beamer.crosssection.info.ShapeInfo>().Single(x => x.designationFPS == designation);
+            TestProgram.calculationAfter(controller.calculationController, () => ((jalrofen.view.PortableCellView)cells[shape]).trigger());
+            library.shapeSummaryView.closeButton.trigger(); // back to the design
+            Foundation.MainThreadQueue.Drain();
+            return shape;
+        }
+
+        [Fact]
+        public void AnUndoneLibraryPickLeavesNoLibraryShapeOnTheCardOfTheDesignsOwnOutline()
+        {
+            var (screen, controller) = openedAtMidSpan(d => {
+                var section = new PersistedCrossSectionModel { version = PersistedCrossSectionModel.currentVersion, id = "screen", paths = new[] { new[] { new[] { 0, 0.0 }, new[] { 0.1, 0 }, new[] { 0.1, 0.2 }, new[] { 0, 0.2 } } } };
+                section.save();
+                d.crossSection = d.crossSection with { reference = new cross_section_reference { id = "screen", revision = section.revision } };
+            });
+            var editor = screen.contentScrollView.subviews.OfType<ixsavo.view.design.geometrycard.EditGeometryCardView>().Single().subviews.OfType<ixsavo.view.design.shapeeditor.CrossSectionEditView>().Single();
+            pickInLibrary(screen, controller, "W14X22");
+            Assert.False(editor.isHidden);
+            var undo = screen.contentScrollView.subviews.OfType<DesignViewTopToolbar>().Single().subviews.OfType<jalrofen.view.RoundButtonUIViewEx>().Single(b => b.Text == "\uf0e2");
+            TestProgram.calculationAfter(controller.calculationController, () => TestProgram.click(undo));
+            Foundation.MainThreadQueue.Drain();
+            Assert.Equal("screen", controller.beamModel.crossSection.reference.Value.id);
+            Assert.True(editor.isHidden); // W14X22's shape no longer stands for the outline (its own shape is not at hand)
+        }
+
         [Fact]
         public void ALibrarySectionPickedIsDrawnOnTheShapeCardAndTurnedByItsRotateGlyph()
         {
@@ -193,15 +226,7 @@ namespace Ixsavo.Tests
             var editor = screen.contentScrollView.subviews.OfType<ixsavo.view.design.geometrycard.EditGeometryCardView>().Single().subviews.OfType<ixsavo.view.design.shapeeditor.CrossSectionEditView>().Single();
             Foundation.MainThreadQueue.Drain();
             Assert.False(editor.isHidden); // the reopened design's W12X26
-            screen.contentScrollView.subviews.OfType<ixsavo.view.design.geometrycard.GeometryCardView>().Single().subviews.OfType<jalrofen.view.RoundButtonUIViewEx>().Single().trigger();
-            var navigation = (ixsavo.osx.view.CustomNavigationController)AppKit.NSApplication.SharedApplication.KeyWindow.ContentViewController;
-            var library = (ixsavo.view.geometrylibrary.SelectCrossSectionPanel)((jalrofen.view.INativeView)navigation.currentChild.View).portableView;
-            var list = library.subviews.OfType<ixsavo.view.crosssections.library.GeometryListView>().Single();
-            var cells = (System.Collections.IDictionary)typeof(ixsavo.view.crosssections.library.GeometryListView).GetField("cells", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(list);
-            var w14 = cells.Keys.Cast<beamer.crosssection.info.ShapeInfo>().Single(x => x.designationFPS == "W14X22");
-            TestProgram.calculationAfter(controller.calculationController, () => ((jalrofen.view.PortableCellView)cells[w14]).trigger());
-            library.shapeSummaryView.closeButton.trigger(); // back to the design
-            Foundation.MainThreadQueue.Drain();
+            var w14 = pickInLibrary(screen, controller, "W14X22");
             Assert.False(editor.isHidden);
             Assert.Contains("<path", ixsavo.api.ExportLinkService.drawSvg(editor)); // the picked section, drawn with its labels
             TestProgram.calculationAfter(controller.calculationController, () => TestProgram.clickDrawn(editor, "\u27f3"));
