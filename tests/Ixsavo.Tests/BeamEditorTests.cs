@@ -282,6 +282,24 @@ namespace Ixsavo.Tests
         }
 
         [Fact]
+        public void APlaceTypedOnALoadClickedWhileALimitWasOnTheNumpadIsStored()
+        {
+            var (screen, controller) = openDesign();
+            var beam = screen.contentScrollView.subviews.OfType<DesignBeamView>().Single();
+            paint(beam);
+            TestProgram.scroll(new CoreGraphics.CGPoint(350, 400), -400); // down to the limits card
+            TestProgram.click(screen.contentScrollView.subviews.OfType<ixsavo.view.design.limitscard.LimitsCard>().First().subviews.SelectMany(r => r.subviews).OfType<ixsavo.view.design.numpad.ValueWithUnitsInputView>().Single());
+            type(controller, "2", "4", "0");
+            TestProgram.scroll(new CoreGraphics.CGPoint(350, 400), 400);
+            TestProgram.click(inWindow(beam, on(beam, "P"))); // the limit's session ends: a revision, the beam's views made anew
+            type(controller, "2");
+            TestProgram.click(inWindow(beam, new Vector(beam.frame.width / 2, 4)));
+            for (var deadline = DateTime.UtcNow + TestProgram.wait; controller.beamModel.pointLoads.Single().position.value != 2 && DateTime.UtcNow < deadline; Thread.Sleep(20)) { }
+            Assert.Equal(2, controller.beamModel.pointLoads.Single().position.value);
+            Assert.Equal(240, controller.beamModel.limits.deflectionLimitDenominator);
+        }
+
+        [Fact]
         public void TheCopyAndDeleteKeysTypedAfterAClickOnALoadCopyAndDeleteIt()
         {
             var (screen, controller) = openDesign();

@@ -333,6 +333,7 @@ namespace ixsavo.view.design.controller {
 						if (!this.numpadView.transferDocumentFrom(excludedView)) {
 							return; //returns false to rescind control from numpad view, e.g. if tablet, or if something with empty string
 						}
+						controller = this.beamInteractionController.labelAfterRebuild(controller); // the ended session's revision may have made the beam's views anew
 					}
 					if (this.numpadController == null) {
 						numpadView.TryParseValue(
