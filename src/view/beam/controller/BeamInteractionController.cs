@@ -596,17 +596,19 @@ namespace ixsavo.view.beam.controller
         public void dismissControlPointDialog() => this.hideNumpadAndClearExternalInteractions?.Invoke();
 
         /// <summary>The label as the beam's views stand now: when a stored revision made them anew (another label's session ended),
-        /// the selected thing's new view is selected and its label of the same kind given; else the label itself.</summary>
+        /// the label of the same kind on its thing's new view (that view selected in place of the old one); else the label itself.</summary>
         public BindableLabelController labelAfterRebuild(BindableLabelController label)
         {
-            var old = this.view?.selection;
-            var now = old == null || this.view.loadViewList.Contains(old.loadView) ? null : this.getLoadControllerByUniqueId(old.Model.id);
+            var old = (label as IBeamObjectLabelController)?.viewModelController as AbstractLoadOrSupportInteractionController;
+            var now = old?.loadView == null || this.view.loadViewList.Contains(old.loadView) ? null : this.getLoadControllerByUniqueId(old.Model.id);
             if (now == null)
                 return label;
-            this.Selection = this.view.Selection = now;
             var same = label == old.loadView.magnitudeMarker ? now.loadView.magnitudeMarker : label == old.loadView.momentMarker ? now.loadView.momentMarker
                 : label == old.loadView.springMarker ? now.loadView.springMarker : label == old.loadView.leftPositionLabelController ? now.loadView.leftPositionLabelController : label;
-            if (same != label) this.selectedMarker = same;
+            if (this.view.selection?.Model.id == now.Model.id)
+                this.Selection = this.view.Selection = now;
+            if (this.selectedMarker == label)
+                this.selectedMarker = same;
             return same;
         }
 
