@@ -54,7 +54,7 @@ namespace jalrofen.services
             if (string.IsNullOrEmpty(endpoint)) return;
             var message = new { v = API_VERSION, vv, p = platformCode, test = isTestDevice, n = Interlocked.Increment(ref eventCount), body };
             var content = new StringContent(JsonConvert.SerializeObject(message), Encoding.UTF8, "application/json");
-            http.PostAsync(endpoint + kind, content).Wait();
+            try { http.PostAsync(endpoint + kind, content).Wait(); } catch (System.AggregateException) { }
         }
     }
 }
