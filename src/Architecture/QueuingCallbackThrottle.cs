@@ -142,10 +142,10 @@ namespace jalrofen.system
                         callback();
                     }, () =>
                     {
-                        if (inFlightState != -1)
+                        var wasInFlight = false;
+                        queueAccess.mutex(() => { wasInFlight = inFlightState != -1; if (wasInFlight) { inFlightState = -1; --size; } });
+                        if (wasInFlight)
                         {
-                            inFlightState = -1;
-                            --size;
                             inFlight.lower();
                             EventMimic.system.trigger();
                             triggerNextInQueue();
@@ -165,9 +165,9 @@ namespace jalrofen.system
                                 error(t.Exception);
                             }, () =>
                             {
-                                if (inFlightState != 1) return;
-                                inFlightState = -1;
-                                --size;
+                                var wasInFlight = false;
+                                queueAccess.mutex(() => { wasInFlight = inFlightState == 1; if (wasInFlight) { inFlightState = -1; --size; } });
+                                if (!wasInFlight) return;
                                 inFlight.lower();
                                 EventMimic.system.trigger();
                                 triggerNextInQueue();
