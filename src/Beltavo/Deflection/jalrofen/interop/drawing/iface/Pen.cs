@@ -68,6 +68,9 @@ namespace jalrofen.drawing {
             this.StartCap = clone.StartCap;
             this.EndCap = clone.EndCap;
             this.miterLimit = clone.miterLimit;
+            this.lineJoin = clone.lineJoin;
+            this.DashLineLengths = (float[])clone.DashLineLengths?.Clone();
+            this.classNames = (string[])clone.classNames?.Clone();
         }
         public LineCap StartCap {
             [MethodImpl(MethodImplOptions.NoInlining)]
