@@ -93,7 +93,7 @@ namespace ixsavo.view.crosssections.library
             rightLabel1 = new PortableLabelView(this.nsView.GetContainerFor(this));
 
             leftLabel.font = Deflection.Scheme.SmallBoldLabelFont;
-            bottomLeftLabel.font = Deflection.Scheme.StandardItalicLabelFont;
+            bottomLeftLabel.font = bottomLabelFont;
             rightLabel1.font = Deflection.Scheme.SmallLabelFont;
 
             bounds = new double[] { 0, 0, frame.width, 56 }; // the list keeps a cell's own height: room for a line above and below its middle (LayoutSubviews)
