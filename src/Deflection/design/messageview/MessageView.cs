@@ -28,7 +28,7 @@ namespace ixsavo.view.design.messageview
                 frame.width - message.margin * 3 - (message.icon.size.width + message.margin), frame.height - message.margin * 2
             ),
                 text_align.left, text_align.center, false);
-                g.drawImage(new rectangle(message.margin, message.margin * 2, message.icon.size.width, message.icon.size.height), message.icon);
+                g.drawImage(new rectangle(frame.width - message.margin - message.icon.size.width, message.margin * 2, message.icon.size.width, message.icon.size.height), message.icon);
             }
         }
 
