@@ -68,7 +68,7 @@ namespace ixtaro.framer
 		private void calculateAngle() {
 			var x=this._node1.x-this._node0.x;
 			var y=this._node1.y-this._node0.y;
-			this._angle=Math.Asin(y/Math.Sqrt(Math.Pow(x,2)+Math.Pow(y,2)));
+			this._angle=Math.Atan2(y,x);
 		}
 
 		private void calculateGoniometricConstants() {
@@ -112,11 +112,18 @@ namespace ixtaro.framer
 			this._stiffnessMatrix[2][4]=-this._stiffnessMatrix[1][2];
 			this._stiffnessMatrix[2][5]=EI_L*(2-ks1_3);
 			/*Fila 3*/
+			this._stiffnessMatrix[0][3]=-this._stiffnessMatrix[0][0];
+			this._stiffnessMatrix[3][0]=this._stiffnessMatrix[0][3];
 			this._stiffnessMatrix[3][3]=this._stiffnessMatrix[0][0];
 			/*Fila 4*/
+			this._stiffnessMatrix[4][1]=this._stiffnessMatrix[1][4];
+			this._stiffnessMatrix[4][2]=this._stiffnessMatrix[2][4];
 			this._stiffnessMatrix[4][4]=this._stiffnessMatrix[1][1];
 			this._stiffnessMatrix[4][5]=-this._stiffnessMatrix[1][2];
 			/*Fila 5*/
+			this._stiffnessMatrix[5][1]=this._stiffnessMatrix[1][5];
+			this._stiffnessMatrix[5][2]=this._stiffnessMatrix[2][5];
+			this._stiffnessMatrix[5][4]=this._stiffnessMatrix[4][5];
 			this._stiffnessMatrix[5][5]=this._stiffnessMatrix[2][2];
 		}
 
