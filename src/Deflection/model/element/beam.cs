@@ -34,7 +34,7 @@ namespace ixtaro.framer
 		public double[][] stiffnessMatrix {get => this._stiffnessMatrix; set => this._stiffnessMatrix=value;}
 		public double[][] globalStiffnessMatrix {get => this._globalStiffnessMatrix; set => this._globalStiffnessMatrix=value;}
 		public double[][] transformMatrix {get => this._transformMatrix; set => this._transformMatrix=value;}
-		public double length { set => this._length = value;}
+		public double length { get => this._length; set => this._length = value;}
 		public double cosinus { set => this._cosinus = value;}
 		public double sinus { set => this._sinus = value;}
 		public double angle { set => this._angle = value;}

@@ -17,8 +17,8 @@ namespace ixtaro.framer
 
 		public void assemblePrimaryForceVector()
 		{
-			this.localPrimaryForceVector=new double[]{0,this._size,(this._size*this._position*(1-Math.Pow(this._position,2))),
-				0,this._size,(this._size*this._position*(1-Math.Pow(this._position,2)))};
+			this.localPrimaryForceVector=new double[]{0,this._size*Math.Pow(1-this._position,2)*(1+2*this._position),(this._size*this._position*Math.Pow(1-this._position,2)*this._beam.length),
+				0,this._size*Math.Pow(this._position,2)*(3-2*this._position),-(this._size*Math.Pow(this._position,2)*(1-this._position)*this._beam.length)};
 		}
 	}
 }
