@@ -18,6 +18,6 @@ namespace jalrofen.system
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected JalrofenException(string message) : base(message) { }
 
-        public override string StackTrace { [MethodImpl(MethodImplOptions.NoInlining)] get; }
+        public override string StackTrace { [MethodImpl(MethodImplOptions.NoInlining)] get { return base.StackTrace; } }
     }
 }
