@@ -138,6 +138,8 @@ namespace jalrofen.vectors
 			{
 				if (Width != Height)
 					throw new ArgumentException("Determinant can only be computed for square matrices.");
+				else if (Width != 4)
+					return LaplaceDeterminant();
 				else
 					return data[0, 0] * data[1, 1] * data[2, 2] * data[3, 3]
 						+ data[0, 0] * data[1, 2] * data[2, 3] * data[3, 1]
@@ -171,6 +173,22 @@ namespace jalrofen.vectors
 						- data[0, 3] * data[1, 1] * data[2, 2] * data[3, 0]
 						- data[0, 3] * data[1, 2] * data[2, 0] * data[3, 1];
 			}
+		}
+
+		private double LaplaceDeterminant()
+		{
+			if (Width == 1)
+				return data[0, 0];
+			double sum = 0;
+			for (int j = 0; j < Width; j++)
+			{
+				var m = new Matrix(Width - 1, Width - 1);
+				for (int k = 0; k < Width - 1; k++)
+					for (int t = 0; t < Width - 1; t++)
+						m[k, t] = data[k + 1, t < j ? t : t + 1];
+				sum += (j % 2 == 0 ? 1 : -1) * data[0, j] * m.Determinant;
+			}
+			return sum;
 		}
 		#endregion determinant
 
