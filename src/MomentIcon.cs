@@ -62,8 +62,8 @@ namespace ixsavo.view.beam.icons
 					
 				g.drawlineBetter(
 					new Vector(
-						s - hs + hexMomentArrowCoefficients[len - 1 + 0],
-						screenLoadHeight + s - hs + hexMomentArrowCoefficients[len - 1 + 1]),
+						s - hs + hexMomentArrowCoefficients[2*(len - 1) + 0],
+						screenLoadHeight + s - hs + hexMomentArrowCoefficients[2*(len - 1) + 1]),
 					new Vector(
 						s - hs + hexMomentArrowCoefficients[0],
 						screenLoadHeight + s - hs + hexMomentArrowCoefficients[1]));
