@@ -56,10 +56,10 @@ namespace ixsavo.view.beam.labelicon
 				g.drawlineBetter(
 					new Vector(
 						hexMomentArrowCoefficients[2*i    ],
-						hexMomentArrowCoefficients[2*i + 1] * s/2*maxX),
+						hexMomentArrowCoefficients[2*i + 1] * s/2*maxX) + shapePath,
 					new Vector(
 						hexMomentArrowCoefficients[2],
-						hexMomentArrowCoefficients[3] * s/2*maxX));
+						hexMomentArrowCoefficients[3] * s/2*maxX) + shapePath);
 						
 				g.drawlineBetter(
 					new Vector(maxX, (s / 2)),
