@@ -260,8 +260,9 @@ namespace ixsavo.view.design.controller.edit
                 BeamAnalysisFile beamAnalysisFile = (BeamAnalysisFile)old;
                 var info = CrossSectionHelper.getCrossSectionPropertyResultsFromModelBasic(((BeamAnalysisFile)serialized).crossSection, ((BeamAnalysisFile)old).getRotationDegreesClockwiseIntValue(), controller.userContext.units);
                 CrossSectionModelHelper.setCrossSection(beamAnalysisFile, beamAnalysisFile.crossSection, controller.userContext.units, beamAnalysisFile.getRotationDegreesClockwiseIntValue(), info);
+                double previousLength = beamAnalysisFile.getSpannedLength().normalize_value().magnitude;
                 beamAnalysisFile.writeSpannedLength(value);
-                beamAnalysisFile.beamIntegrationIncrementsPerInch = newLength / beamAnalysisFile.getSpannedLength().magnitude * beamAnalysisFile.beamIntegrationIncrementsPerInch;
+                beamAnalysisFile.beamIntegrationIncrementsPerInch = newLength / previousLength * beamAnalysisFile.beamIntegrationIncrementsPerInch;
                 return serialized;
             }, delegate (Maybe<PersistedModel> root, Stack<PersistedModel> stack)
             {
