@@ -39,11 +39,12 @@ namespace ixsavo.model
                 lock (editLock) {
                     old = persistence.getModel(model, context);
                     var serialized = persistence.getModel(model, context);
-                    if (serialized == null) return;
-                    var loaded = new Dictionary<string, PersistedModel> { [serialized.id] = serialized };
-                    var directory = new MapView<string, PersistedModel>(loaded);
-                    var edited = edit(serialized, directory);
-                    stack.Push(reconcile(old, edited, directory));
+                    if (serialized != null) {
+                        var loaded = new Dictionary<string, PersistedModel> { [serialized.id] = serialized };
+                        var directory = new MapView<string, PersistedModel>(loaded);
+                        var edited = edit(serialized, directory);
+                        stack.Push(reconcile(old, edited, directory));
+                    }
                 }
                 done(Maybe<PersistedModel>.of(old), stack);
             }
