@@ -120,9 +120,12 @@ namespace ixsavo.view.design.numpad {
 								break;
 						}
 					} else {
-						decimal amountToRemove = Math.Ceiling(Math.Abs(edgeNumberDifference));
-						for( int i = 0; i < amountToRemove; ++i )
+						while( ViewState.Number > newEdgeValue ) {
+							decimal before = ViewState.Number;
 							onBackButton();
+							if( ViewState.Number >= before )
+								break;
+						}
 					}
 				};
 			}
