@@ -154,7 +154,7 @@ namespace jalrofen.view {
         [MethodImpl(_mi.NoInlining)]
         public static void draw(INativeView view){
             var g = ccg.CurrentContextAsGraphics();
-            g.clip(ccg.CGRectFromRectGD(view.frame));
+            g.clip(((NSView)view).Bounds);
             _draw(((NSView)view).Bounds.Height, (g2)=>((NativeOsxView)view).backgroundDrawing(g2));
         }
 
