@@ -19,7 +19,7 @@ namespace jalrofen.view.structuredtext {
         {
             point size1mid = size1;
             point size2mid = size2;
-            double multx = point.distxBetween(size1mid, size2mid);
+            double multx = _size.x;
 
             g.pushMatrix();
                 g.translate(pt.x, pt.y);
