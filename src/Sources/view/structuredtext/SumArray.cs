@@ -36,7 +36,9 @@ namespace jalrofen.view.structuredtext {
             {
                 StructuredText element = sumCurated[i];
                 bool firstElement = i == 0;
-                sumCurated[i].draw(g, font, brush, new point(pt.x+(firstElement?0:signSpacing.x), pt.y));
+                point at = new point(pt.x+(firstElement?0:signSpacing.x), pt.y);
+                sumCurated[i].draw(g, font, brush, at);
+                pt = new point(at.x + element.size.x, pt.y);
             }
             g.popMatrix();            
         }
