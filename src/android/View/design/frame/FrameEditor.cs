@@ -56,12 +56,14 @@ namespace ixsavo.view.design.frame {
 
     public override void wireEvents() {
       drawButton.tap += e => {
+        currentMode = mode.drawing;
         style();
         __setNeedsLayoutDirty();
         __setNeedsRepaint();
       };
 
       moveButton.tap += e => {
+        currentMode = mode.selection;
         style();
         __setNeedsLayoutDirty();
         __setNeedsRepaint();
@@ -163,6 +165,9 @@ namespace ixsavo.view.design.frame {
             }
           }
 
+        });
+
+        foreach (var n in model.nodes) {
           var pen1 = theme.nudgable.pen();
           try {
             g.draw(
@@ -170,7 +175,7 @@ namespace ixsavo.view.design.frame {
                 ctx.strokeStyle = theme.bright.stroke;
                 ctx.fillStyle = theme.bright.fill;
                 ctx.arc(
-                  nodesLookup[c.a].worldPos.transformUsing(worldToScreenMatrix),
+                  n.worldPos.transformUsing(worldToScreenMatrix),
                   (float) (RenderConstants.circleButtonSize.toMobileScreenPixels * 0.5f),
                   0,
                   (float) (Math.PI * 2),
@@ -182,7 +187,7 @@ namespace ixsavo.view.design.frame {
           finally {
             pen1.recycle();
           }
-        });
+        }
       }
     }
 
