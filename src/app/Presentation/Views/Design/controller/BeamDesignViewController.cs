@@ -341,7 +341,7 @@ namespace ixsavo.view.design.controller {
                             out string value,
                             out var units
                         );
-						Task.Run(() => numpadView.StartAsync(viewWithinScrollview,
+						numpadView.StartAsync(viewWithinScrollview,
 							value,
 							units!=null ? userUnits.labelFor(units): controller.displayUnits,
 							controller.placeholder,
@@ -351,7 +351,7 @@ namespace ixsavo.view.design.controller {
                             new PlacAttrs(showingOnly: controller.prefix, prefixMaxWidthPx: controller.prefixMaxWidthPx, nowrapMaxWidthPx: controller.uncutMaxWidthPx),
                             new PlacAttrs(showingOnly: controller.suffix, prefixMaxWidthPx: controller.suffixMaxWidthPx, nowrapMaxWidthPx: controller.uncutMaxWidthPx),
                             rectWithinView
-						));
+						);
 						if(jalrofen.desktop.os.runtimePlatform!=jalrofen.desktop.os.platform.iOS)numpadView.clickedAt(0);
 						else numpadView.highlight(0, 0);
 						numpadView.notation=notation;
@@ -378,7 +378,11 @@ namespace ixsavo.view.design.controller {
 							formatPlaceholderFromValue: controller.format
 						);
 						numpadView.updateValueWithoutResetting(numpadValue);
+						numpadView.notation=notation;
 						numpadView.allowNegative=allowMinus;
+						numpadView.decimals=decimals;
+						numpadView.configureMinAndMax = configureMinMax;
+						numpadView.showStandardFractions = showStandardFractions;
 						this.wireUpSelectedView(view: viewWithinScrollview, controller: controller);
 					}
 					this.numpadController = controller;
