@@ -57,7 +57,7 @@ namespace ixsavo.view.design.controller {
             ( deflection_checks deflection_check, stress_checks stress_check) ? checks, LightweightUserUnitsFacade userUnits, number_display_formatting notation
         ) {
         	applyDiagramStyle(this.shear, view.symmetricMaxValueBg, maybeController, v?.max_shear_stress, v?.min_shear_stress, shouldApplyToTrailingCompression: false);
-            applyDiagramStyle(this.bending, view.symmetricMaxValueBg, maybeController, v?.max_normal_stress, v?.min_normal_stress, shouldApplyToTrailingCompression: false);
+            applyDiagramStyle(this.bending, view.symmetricMaxValueBg, maybeController, v?.max_normal_stress, v?.min_normal_stress, shouldApplyToTrailingCompression: true);
 		
             // Only take the vectors once
             if(shouldReload(ref limitPlots)) {
