@@ -115,7 +115,7 @@ namespace ixsavo.view.beam {
 		[MethodImpl (MethodImplOptions.NoInlining)]
 		public void startBlinking() {
 			cursorTimer = new System.Threading.Timer (onCursorTimerTick);
-			cursorTimer.Change (30, 30);
+			cursorTimer.Change (500, 500);
 		}
 		
 		[MethodImpl (MethodImplOptions.NoInlining)]
