@@ -26,7 +26,7 @@ namespace beamer.crosssection {
 		[MethodImplAttribute(MethodImplOptions.NoInlining)]
 		internal static rasterized_path[] rasterize(ShapeModel shape, string background_color, RasterQuality precision) {
 			Matrix T =
-				Matrix.createTransposition((new Vector(point.origin) - shape.bounds.center).heading);
+				Matrix.createTransposition(new Vector(point.origin) - shape.bounds.center);
 			rasterized_path[] rasterized_shape_paths = shape
 				.behind()
 				.Select (p => {
