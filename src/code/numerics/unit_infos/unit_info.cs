@@ -19,7 +19,7 @@ struct unit_info
 
 	[JsonIgnore][YamlIgnore] ITuple _cachedTuple;
 
-	[JsonIgnore][YamlIgnore] public unit_info_data? data => Units.UnitInfoDataByUnit[this];
+	[JsonIgnore][YamlIgnore] public unit_info_data? data => Units.UnitInfoDataByUnit.TryGetValue(this, out var d) ? d : null;
 
 	[JsonIgnore][YamlIgnore] public MeasurementType? measurementType => this.data?.measurementType;
 
@@ -56,8 +56,8 @@ struct unit_info
 
 	public static bool operator ==(unit_info a, unit_info b) => a.Equals(b);
 	public static bool operator !=(unit_info a, unit_info b) => !a.Equals(b);
-	public override bool Equals(object obj) => base.Equals(obj);
-	public override int GetHashCode() => base.GetHashCode();
+	public override bool Equals(object obj) => obj is unit_info o && o._nameId == _nameId && ReferenceEquals(o.legacyFactors, legacyFactors);
+	public override int GetHashCode() => _nameId?.GetHashCode() ?? 0;
 
 	// The unit kinds the units settings screen names (UnitSettingsView), as the measurement types they stand for here;
 	// kinds this program does not measure keep their own name and match no unit.
