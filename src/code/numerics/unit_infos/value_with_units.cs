@@ -74,7 +74,7 @@ struct value_with_units
 
 	public value_with_units(NumericValue value, unit_info units) :
 		this(
-			value: value.value,
+			value: UnitConversions.toInternalUnits(value.value, units),
 			units: units,
 			displayUnits: null
 		)
