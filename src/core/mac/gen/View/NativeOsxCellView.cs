@@ -206,8 +206,10 @@ namespace jalrofen.view
             set
             {
                 _adjustsFontSizeToFitWidth = value;
-                textLabel.adjustsFontSizeToFitWidth = value;
-                detailsLabel.adjustsFontSizeToFitWidth = value;
+                if (textLabel != null)
+                    textLabel.adjustsFontSizeToFitWidth = value;
+                if (detailsLabel != null)
+                    detailsLabel.adjustsFontSizeToFitWidth = value;
             }
         }
 
