@@ -5,7 +5,7 @@ using System.Collections.Generic;
 namespace jalrofen.apps.units {
     class UnitsNL {
         public static readonly Dictionary<string, NLDeflectionLabels> unitSemanticToStringKey = new Dictionary<string, NLDeflectionLabels> {
-            ["distance"] = new NLDeflectionLabels("angleunit.short.mils"),
+            ["distance"] = new NLDeflectionLabels("distanceunit.metres"),
             ["direction"] = new NLDeflectionLabels("direction.persec"),
             ["elevation"] = new NLDeflectionLabels("elevationunit.short.mils"),
             ["height"] = new NLDeflectionLabels("distanceunit.metres"),
