@@ -722,7 +722,7 @@ namespace ixsavo.view.design.editor
 
 		void onLengthUnitsDisplayChange(ixsavo.view.beam.BindableLabelController controller, jalrofen.config.LightweightUserUnitsFacade units)
 		{
-			background(() => {
+			AssertForceMainQueue.perform(() => {
 
 				_appController.model.updateBottomBendingStressDiagramLimitsIfNeeded();
 
