@@ -125,6 +125,14 @@ namespace ixsavo.view.design.editor
 
 				view.resultsFrame = resultsFrame;
 
+				if(displayLimitCheck) {
+
+					g.setFillColor(theme.valueMissingColor);
+
+					g.fillRoundRect(0f, 0f, _frame.width, _frame.height, ratio(14, 44));
+
+				}
+
 				view.paint(g);
 
 				paintPlot(g, resultsFrame);
@@ -148,8 +156,6 @@ namespace ixsavo.view.design.editor
 			g.setFillColor(theme.valueMissingColor);
 
 			var r = min(28, _frame.height);
-
-			g.fillRoundRect(0f, 0f, _frame.width, _frame.height, ratio(14, 44));
 
 			g.fillEllipse(
 				_frame.width - 2 * r,
