@@ -158,11 +158,13 @@ namespace ixtaro.osx.view
         public INativeView[] subviews
         {
             get {
-                INativeView[] subviews = new INativeView[Subviews.Length];
+                System.Collections.Generic.List<INativeView> subviews = new System.Collections.Generic.List<INativeView>();
                 for (int i=0; i<Subviews.Length; i++) {
-                    subviews[i] = (INativeView) Subviews[i];
+                    if (Subviews[i] is INativeView nativeSubview) {
+                        subviews.Add(nativeSubview);
+                    }
                 }
-                return subviews;
+                return subviews.ToArray();
             }
         }
 
