@@ -80,8 +80,8 @@ namespace ixsavo.view.home
             int totalCards = cards.Count;
             documentArea = new SizeF((float)(totalCards * cardWidth), (float)boundsHeight);
             var curScroll = scrollViewContentOffset;
-            float cardXOffset = (float)Math.Max(curScroll.x, 0);
-            float cardYOffset = (float)Math.Max(curScroll.y, 0);
+            float cardXOffset = 0f;
+            float cardYOffset = 0f;
             foreach (var card in cards)
             {
                 double xLocation = cardXOffset + i * cardWidth;
