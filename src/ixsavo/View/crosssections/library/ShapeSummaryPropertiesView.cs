@@ -88,6 +88,7 @@ namespace ixsavo.view.crosssections.library {
             if (propertyViewsCreated) {
                 unwirePropertyViews();
                 removeCurrentPropertyViews();
+                propertyViews = null;
                 propertyViewsCreated = false;
             }
 
@@ -293,8 +294,8 @@ namespace ixsavo.view.crosssections.library {
             var propertyColOffset = w / 2;
 
             if (x1pv != null && x2pv != null && y1pv != null && y2pv != null && z1pv != null && z2pv != null) {
-                drawGrouper(g: propertyViews[0].graphics, a: x1pv, b: x2pv, label: y1pv.descriptionSummary.name);
-                drawGrouper(g: propertyViews[1].graphics, a: y1pv, b: y2pv, label: x1pv.descriptionSummary.name);
+                drawGrouper(g: propertyViews[0].graphics, a: x1pv, b: x2pv, label: x1pv.descriptionSummary.name);
+                drawGrouper(g: propertyViews[1].graphics, a: y1pv, b: y2pv, label: y1pv.descriptionSummary.name);
                 drawGrouper(g: propertyViews[2].graphics, a: z1pv, b: z2pv, label: z1pv.descriptionSummary.name);
 
                 x1pv.receiveProps(new PropertyViewProps(shapeModelBinding, x1pv.descriptionSummary, width: propertyColOffset, units: units, alignment: HAlign.center));
