@@ -147,7 +147,7 @@ namespace ixsavo.view.crosssections.library {
                 }
             }
 
-            if (degreesClockwise != this.latestDegreesClockwise) {
+            if (degreesClockwise.HasValue && degreesClockwise != this.latestDegreesClockwise) {
                 this.latestDegreesClockwise = degreesClockwise ?? 0;
 
                 if (shapeSummaryDiagramView != null) {
