@@ -86,7 +86,7 @@ namespace ixsavo.view.materiallibrary {
                 bottomLabel.show();
                 bottomLabel.setWidthAdaptive(true);
                 bottomLabel.maximumLines = 0;
-                bottomLabel.text = gradingTypeText;  
+                bottomLabel.text = speciesText + " " + categoryText + " " + countryText;  
             }
             
             base.create();
