@@ -22,7 +22,7 @@ namespace ixsavo.view.settings
 			/// <summary>The text of a label or button.</summary>
 			public string text
 			{
-				get => view switch { PortableButton b => b.text, LabelButtonUIViewEx b => b.Text, _ => null };
+				get => view switch { PortableLabelView l => l.textContent, PortableButton b => b.text, LabelButtonUIViewEx b => b.Text, _ => null };
 				set
 				{
 					switch (view)

@@ -74,11 +74,14 @@ namespace jalrofen.view
 		// The label's text style and its content shown in that style (the settings screen's labels).
 		public text_style stylesheet;
 
+		string textContent_;
 		/// <summary>Shows the text in the label's style, once the label has its native view.</summary>
 		public string textContent
 		{
+			get => textContent_;
 			set
 			{
+				textContent_ = value;
 				var style = stylesheet;
 				foreachNativeView(auguments, (_, __) =>
 				{
