@@ -111,6 +111,7 @@ namespace ixsavo.view.design.limitscard
         public override void wireEvents()
         {
             deflectionLimitDenominatorInput.numpadController = _designViewController;
+            deflectionLimitDenominatorInput.isReadOnly = _isReadOnly;
             deflectionLimitDenominatorInput.onValueChanged = value =>
             {
                 _designViewController?.editController.handleDeflectionLimitDenominatorWrite(value?.value);
