@@ -367,6 +367,7 @@ namespace jalrofen.view
             if (_portableView.contentOffset == null || _portableView.contentSize == null)
             {
                 NativeEventCoordinator.scrollViewNoInsetsChange(_portableView, currentOffset);
+                return;
             }
             NativeEventCoordinator.shouldScrollViewInsetsChange(_portableView, currentOffset, _portableView.contentOffset, _portableView.contentSize);
         }
