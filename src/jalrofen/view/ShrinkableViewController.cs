@@ -35,6 +35,7 @@ namespace jalrofen.view
 				}
 				else{
 					shrinkLimitReached = true;
+					frame = _frame;
 					splitSize = _startContentOffsetY;
 					
 					if(offsetY < 0){
