@@ -367,7 +367,6 @@ namespace jalrofen.view
 					relayout (after);
 					return true;
 				}, null);
-				layoutListeners.flush ();
 				_nativeView.requestLayout ();
 			});
 		}
@@ -486,6 +485,8 @@ namespace jalrofen.view
 
 		public void configureForDraggableTouch(){
 			AssertForceMainQueue.perform (()=>{
+				if (subviews.Count == 0)
+					return;
 				subviews [0].ReceivesDraggableTouch = true;
 				((IPlainNativeView)subviews [0].nativeView).handlesHangabutDrags = true;
 			});
@@ -493,6 +494,8 @@ namespace jalrofen.view
 
 		public void deconfigureDraggableTouch(){
 			AssertForceMainQueue.perform (()=>{
+				if (subviews.Count == 0)
+					return;
 				subviews [0].ReceivesDraggableTouch = false;
 				((IPlainNativeView)subviews [0].nativeView).handlesHangabutDrags = false;
 			});
