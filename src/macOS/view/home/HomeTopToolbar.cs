@@ -133,6 +133,9 @@ namespace ixsavo.view.home
         public override void unwireEvents()
         {
             editButton.onClick = null;
+            settingsButton.onClick = null;
+            helpButton.onClick = null;
+            newFrameButton.onClick = null;
             exportLinkButton.Unwire();
             exportPdfButton.Unwire();
         }
