@@ -182,7 +182,7 @@ namespace jalrofen.view
 			var groupByKey = new Dictionary<CATEGORY, Dictionary<string, ENTRY>>();
 			var orderedKeys = new List<CATEGORY>();
 			
-			for (int i = 0, n = data.Length; i < n; ) {
+			for (int i = 0, n = data.Length; i < n; i++) {
 				(CATEGORY groupLabel, string key, ENTRY value) = data[i];
 				
 				if (!groupByKey.ContainsKey(groupLabel)) {
@@ -199,9 +199,6 @@ namespace jalrofen.view
 				
 				orderedTags[key] = value;
 				
-				n--;
-				data[i] = data[n];
-				data[n] = (groupLabel, key, value);
 			}
 
 
@@ -335,12 +332,12 @@ namespace jalrofen.view
 				styleButton.Styles.disabled.Bg = new Pattern(new radialGradientPattern(new point(-width * 0.33f, height * 0.5f), 0, new point(-width * 0.33f, height * 0.5f), width * 1.5f, colors.Transparent, colors.Transparent, new colorStop(0.5f, normalStyle.Bg.withAlpha(0.5f)), new colorStop(1, normalStyle.Bg.withAlpha(0.25f))));
 				styleButton.Styles.disabled.Fg = jalrofen.drawing.color.FromRbg(disabledFg.r, disabledFg.g, disabledFg.b, disabledFg.a * 0.333);
 				var iconSize = r.FontSize / 20.0f;
-				frame = new jalrofen.drawing.rectangle(0, 0, styleButton.intrinsicContentWidth, width);
-				
 				styleButton.Caption = text;
+				var styleFrame = new jalrofen.drawing.rectangle(0, 0, styleButton.intrinsicContentWidth, this.height);
+				
 				if (styleButton.intrinsicContentWidth >= width)
 				{					
-					styleButton.Frame = frame;
+					styleButton.Frame = styleFrame;
 					styleButton.Width = styleButton.intrinsicContentWidth;
 					styleButton.Height = styleButton.intrinsicContentHeight;
 					styleButton.dpiScale = iconSize * styleButton.dpiScale;
@@ -369,7 +366,10 @@ namespace jalrofen.view
 				}
 			}
 			
-			drawIcons(g, this.NormalStyle.Fg);
+			if (string.IsNullOrWhiteSpace(_caption))
+			{
+				drawIcons(g, this.NormalStyle.Fg);
+			}
 		}
 		
 		private void drawIcons(IGraphics g, color foreground)
@@ -568,8 +568,6 @@ namespace jalrofen.view
 				if (this.targetPage != null) {
 					if (this.targetPage == tabIndex) {
 						return;
-					} else {
-						throw new InvalidOperationException();
 					}
 				}
 				
