@@ -88,8 +88,8 @@ namespace jalrofen.utils
 
 			/* let this thing cook on Empty seconds for a while to compute a proper delta, artificially, so that when proper tick values are sent, they can take advantage of the optimal deltaT value without imputs requiring warmup */
 			bool _goahead = true;
-			var referenceElapsed = lastAbsoluteElapsed==0 ? 0 : MillisecondsFromReference;
-			lastAbsoluteElapsed = lastAbsoluteElapsed==0 ? MillisecondsFromReference : lastAbsoluteElapsed;
+			var referenceElapsed = MillisecondsFromReference;
+			lastAbsoluteElapsed = lastAbsoluteElapsed==0 ? referenceElapsed : lastAbsoluteElapsed;
 			double _elapsed = referenceElapsed - lastAbsoluteElapsed;
 
 			if (dt==0)
@@ -128,11 +128,11 @@ namespace jalrofen.utils
 			}
 
 			/* call begin(), etc. or any After Before or Callback, if given. */
-			if (Fraction==0.0 && callback!=null)
+			if (Fraction==0.0 && animationTimer!=null)
 			{
 				try
 				{
-					callback(this);
+					callback?.Invoke(this);
 					completed?.Invoke();
 					callback = null;
 
