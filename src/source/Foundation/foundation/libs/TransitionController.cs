@@ -76,7 +76,7 @@ namespace jalrofen.utils
 		#endif
 		void IDisposable.Dispose()
 		{
-			timer.Dispose();
+			timer?.Dispose();
 			timer = null;
 		}
 
