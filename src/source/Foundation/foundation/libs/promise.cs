@@ -235,15 +235,12 @@ namespace jalrofen.utils
 			Action next = null;
 			next = delegate
 			{
-				e._runNext();
-				if(whileCondition())
+				do
 				{
-					next();
+					e._runNext();
 				}
-				else
-				{
-					ret._runNext();
-				}
+				while(whileCondition());
+				ret._runNext();
 			};
 			next();
 
