@@ -53,6 +53,9 @@ namespace ixsavo.view.design.frame
                 var sonce = scaleNodeA.declareRelation("d^2", "distance");
 
                 scaleNodeA.links.A = scaleNodeA[$"x"];
+                scaleNodeA.links.B = scaleNodeA[$"y"];
+                scaleNodeB.links.A = scaleNodeB[$"x"];
+                scaleNodeB.links.B = scaleNodeB[$"y"];
 
                 sonce.connect(scaleNodeA.links.A, scaleNodeB.links.A);
                 sonce.connect(scaleNodeA.links.B, scaleNodeB.links.B);
