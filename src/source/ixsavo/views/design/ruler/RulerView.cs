@@ -65,8 +65,8 @@ namespace ixsavo.view.design.ruler
             _rightPositionLabelController.height = 45;
 
             _rightPositionLabelController.currentLabel = RectangleAppearance.getAdjustedLabel(_rightPositionLabelController, graphicsFactory, _rightPositionLabelController.labelPadding, _rightPositionLabelController.currentLabel);
-            double rightLabelLeft = x + alignmentExpansion + (7 / 17) * (frame.w - (244 / 5));
-            double leftLabelLeft = (1 - 0.49) * 23.4 + (7 / 17) * (frame.w - (244 / 5));
+            double rightLabelLeft = x + alignmentExpansion + (7.0 / 17) * (frame.w - (244 / 5));
+            double leftLabelLeft = (1 - 0.49) * 23.4 + (7.0 / 17) * (frame.w - (244 / 5));
 
             if (24 + x - alignmentExpansion >= (Math.Max((leftLabelLeft), rightLabelLeft)) + frame.x)
             {
