@@ -46,8 +46,8 @@ namespace ixsavo.view.design.shapeeditor
                 group.titleText = jalrofen.localization.LocalizedStrings.BENDING_STRESS;
                 group.rangeMin_notNeg = group.rangeMin = minBendingStress;
                 group.rangeMax_notNeg = group.rangeMax = maxBendingStress;
-                group.rangeMin_notPos = group.rangeMin = maxBendingStress;
-                group.rangeMax_notPos = group.rangeMax = minBendingStress;
+                group.rangeMin_notPos = maxBendingStress;
+                group.rangeMax_notPos = minBendingStress;
             }
 
             datas.Clear();
