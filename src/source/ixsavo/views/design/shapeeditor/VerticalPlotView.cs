@@ -43,29 +43,32 @@ namespace ixsavo.view.design.shapeeditor
             var zeroX = (zeroReal.x + 1f) / 2f * ls.Item1;
             var zeroY = (zeroReal.y + 1f) / -2f * ls.Item2 + ls.Item2;
 
-            var path = dataPaths.First().Value;
-            var shift = new Vector(zeroX-2, zeroY);
-            path = path.translate(shift);
-            path = path.scale(1, -(ls.Item2) / 2.0, vertex.zero);
-            path = path.translate(new Vector(0, ls.Item2 / 2.0));
-
-            var dataFrame = new rectangle(0, 0, frame.w, frame.h);
-            g.beginClip(dataFrame.Render());
-
-            g.beginMask(_ => path.Render());
-            g.fillRect(dataFrame.Render(), theme.plotViewShapeColor);
-            g.endMask();
-
-            var reals = path.convert_to_realspace(ls).getOrDefault(null);
-            if (reals != null)
+            foreach (var entry in dataPaths)
             {
-                g.beginMask(_ => path.Render());
-                dataFrame = new rectangle(0, 0, path.bounding_box.w, frame.h);
-                g.fillRect(dataFrame.Render(), theme.shearStressPlotShapeViolationColor);
-                g.endMask();
-            }
+                var path = entry.Value;
+                var shift = new Vector(zeroX-2, zeroY);
+                path = path.translate(shift);
+                path = path.scale(1, -(ls.Item2) / 2.0, vertex.zero);
+                path = path.translate(new Vector(0, ls.Item2 / 2.0));
 
-            g.endClip();
+                var dataFrame = new rectangle(0, 0, frame.w, frame.h);
+                g.beginClip(dataFrame.Render());
+
+                g.beginMask(_ => path.Render());
+                g.fillRect(dataFrame.Render(), theme.plotViewShapeColor);
+                g.endMask();
+
+                var reals = path.convert_to_realspace(ls).getOrDefault(null);
+                if (reals != null)
+                {
+                    g.beginMask(_ => path.Render());
+                    dataFrame = new rectangle(0, 0, path.bounding_box.w, frame.h);
+                    g.fillRect(dataFrame.Render(), theme.shearStressPlotShapeViolationColor);
+                    g.endMask();
+                }
+
+                g.endClip();
+            }
         }
 
         protected jalrofen.core.config.theme theme => ThemeController.instance.currentTheme;
