@@ -30,6 +30,7 @@ namespace jalrofen.app
         for (int lx = Platform.Current.Device.subscribe(handleDarkModeDidChange); lx >= 0; --lx)
           Platform.Current.Device.publish(handleDarkModeDidChange);
       }
+      device_persistedDataCache = Platform.Current.Device;
       smallScreenBreakpoint_persistedDataCache = 320.0;
       wideFrameBreakpoint_persistedDataCache = 390.0;
       oneScaled = Constants.getIntegralAlignedValue(Unit.Length.onePoint.value, device.defaultScale);
