@@ -279,7 +279,7 @@ namespace ixsavo.view.beam {
 			if (readState == null)
 				return;
 
-			var graphicsFactory = this.graphicsFactory;
+			var graphicsFactory = g.IG;
 			this.graphicsFactory = g.IG;
 			
 			switch (appMode) {
