@@ -371,7 +371,7 @@ namespace ixsavo.view.beam.controller
         void selectLoad(AbstractLoadOrSupportInteractionController load, bool triggerEvents)
         {
             this.selectionChanged?.Invoke();
-            this.view.Selection = load;
+            this.Selection = this.view.Selection = load;
             load.beginDraggingState(new point(1001, 1001), default);
             this.view.addLoadMode = false;
             this.isDragging = true;
