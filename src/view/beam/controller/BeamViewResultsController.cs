@@ -67,7 +67,7 @@ namespace ixsavo.view.beam.controller
 
                 if (!(load is ConstraintModel))
                 {
-                    var value = input.Value.reactions.FirstOrDefault(r => r.loadId == load.id)?.Value.value ?? 0;
+                    var value = input?.reactions.FirstOrDefault(r => r.loadId == load.id)?.Value.value ?? 0;
 
                     loadView.controller.PhysicsController.physicsSnapshot = new PhysicsSnapshot() { loadBearing = value, torque = 0 };
                     loadView.showMagnitude(view.controller?.userUnits);
