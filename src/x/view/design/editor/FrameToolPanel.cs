@@ -208,6 +208,7 @@ namespace ixsavo.view.design.editor
 
 			selectSectionPanel.setHasUnsavedChanges(false);
 			selectSectionPanel.setShouldAddNewShape(false);
+			if (sectionListViewPendingReload) { updateSectionsView(); sectionListViewPendingReload = false; }
 
 			selectedView.relativeRenderFrame = relativeRenderFrame;
 			selectedView.style();
@@ -225,6 +226,7 @@ namespace ixsavo.view.design.editor
 
 			materialLibraryPanel.relativeRenderFrame = relativeRenderFrame;
 			materialLibraryPanel.style();
+			if (materialListViewPendingReload) { updateMaterialListView(); materialListViewPendingReload = false; }
 			materialLibraryPanel.hidden = false;
 
 			materialLibraryPanel.LayoutSubviews();
@@ -241,6 +243,7 @@ namespace ixsavo.view.design.editor
 
 			settingsView.relativeRenderFrame = relativeRenderFrame;
 			settingsView.style();
+			if (settingsViewPendingReload) { updateSettingsView(); settingsViewPendingReload = false; }
 			settingsView.hidden = false;
 
 			settingsView.LayoutSubviews();
@@ -250,6 +253,7 @@ namespace ixsavo.view.design.editor
 		{
 			selectedView.hidden = true;
 			selectedView = beamPanel;
+			if (loadPanelPendingReload || casesPanelPendingReload) { updateBeamPanel(); loadPanelPendingReload = false; casesPanelPendingReload = false; }
 
 			styleButtons();
 			setHiddenFlags();
