@@ -166,6 +166,28 @@ namespace Ixsavo.Tests
         }
 
         [Fact]
+        public void TheSelectedDesignsPreviewPaintsItsDiagramCardUnderItsPlot()
+        {
+            var home = TestProgram.newHome();
+            TestProgram.start(home);
+            value_with_units m(double v) => new value_with_units(v, LengthUnits.Meter.key);
+            PersistenceService.Default.ModelFileIO.save(new BeamAnalysisFile { modelId = "beam", title = "Beam", beamLength = m(6),
+                material = new material_model { elasticModulus = new value_with_units(200e9, PressureUnits.Pa.key) },
+                crossSection = new geometry_model { momentOfInertia = new value_with_units(1e-4, InertiaUnits.Meter.key) },
+                supports = new HashSet<ConstraintModel> { new ConstraintModel { id = "A", type = "simple_support", position = m(0) }, new ConstraintModel { id = "B", type = "simple_support", position = m(6) } },
+                pointLoads = new HashSet<LoadModel> { new LoadModel { id = "P", type = LoadType.Force, position = m(3), magnitude = new value_with_units(-10000, ForceUnits.Newton.key) } } });
+            TestProgram.start(home);
+            var screen = homeScreen();
+            TestProgram.click(screen.cardListView.subviews.OfType<DesignCardCellView>().Single());
+            var shear = screen.subviews.OfType<ReadOnlyDesignView>().Single().contentScrollView.subviews.OfType<ShearDiagramView>().Single();
+            string painted() { var g = new jalrofen.drawing.svg.SvgGraphics(shear.frame.width, shear.frame.height); shear.paint(g); return g.ToString(); }
+            for (var deadline = System.DateTime.UtcNow + TestProgram.wait; !painted().Contains(">V = 5.00e3 N<") && System.DateTime.UtcNow < deadline;) System.Threading.Thread.Sleep(20);
+            var svg = painted();
+            var card = System.Text.RegularExpressions.Regex.Match(svg, "<path d=\"M[\\d.]+ 0H[\\d.]+A"); // the card's rounded fill (its badges are circles)
+            Assert.True(card.Success && card.Index < svg.IndexOf("<path d=\"M0 118L0 56")); // under the plot: P/2 from the left support to the load
+        }
+
+        [Fact]
         public void AClickOnASavedCardSelectsItAndADoubleClickOpensIt()
         {
             homeWithDesigns("First", "Second");

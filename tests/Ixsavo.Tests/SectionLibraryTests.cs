@@ -102,6 +102,8 @@ namespace Ixsavo.Tests
             Assert.True(cell.strName.frame.y >= 0 && cell.shape_name.frame.bottom <= cell.frame.height); // its lines within the row
             var name = ((AppKit.NSView)cell.strName.nativeView).Subviews.OfType<AppKit.NSTextField>().Single();
             Assert.True(name.StringValue.StartsWith("W") && name.TextColor.AlphaComponent > 0);
+            var line = ((AppKit.NSView)cell.shape_name.nativeView).Subviews.OfType<AppKit.NSTextField>().Single();
+            Assert.True(line.Font.PointSize <= line.Frame.Height && cell.shape_name.frame.y + line.Font.PointSize * 1.2 <= cell.frame.height); // its bottom line's font fits its frame and the row
             var g = new jalrofen.drawing.svg.SvgGraphics(cell.frame.width, cell.frame.height);
             cell.onPaint(g);
             Assert.Contains("<path", g.ToString());
