@@ -519,10 +519,32 @@ namespace Ixsavo.Tests
             tap(beam, on(beam, "P"));
             editing(controller);
             tap(beam, on(beam, "P"));
+            Assert.False(controller.numpadView.showStandardFractions); // the position's fractions of an inch went with it: a force is no length
             type(controller, "kN", "2", "\u00b1");
             tap(beam, new Vector(beam.frame.width / 2, 4));
             Assert.Equal(2000, controller.beamModel.pointLoads.Single().magnitude.value, 6);
             waitFor(results, r => r.results.reactions.byId().TryGetValue(supportId, out var c) && Math.Abs(c.force + 1000) < 1e-6 && Math.Abs(r.results.reactions.byId()["A"].force + 1000) < 1e-6);
+        }
+
+        [Fact]
+        public void TheNumpadsRulerDraggedUnderATypedMagnitudeTakesOffADigit()
+        {
+            var (screen, controller) = openDesign();
+            var beam = screen.contentScrollView.subviews.OfType<DesignBeamView>().Single();
+            tap(beam, on(beam, "P"));
+            editing(controller);
+            tap(beam, on(beam, "P"));
+            type(controller, "kN", "1", "2", "3", "4");
+            var numpad = controller.numpadView;
+            for (var deadline = DateTime.UtcNow + TestProgram.wait; numpad.frame.width == 0 && DateTime.UtcNow < deadline; Thread.Sleep(20))
+                Foundation.MainThreadQueue.Drain(); // the layout the session's start asked for
+            // The ruler dragged down 4 ticks (60 pt) at its left edge, beside the unit keys that lie over the rest of it:
+            // its edge, 1230, is under 1234; one digit goes, not the number.
+            var ruler = (NSView)numpad.subviews.OfType<ixsavo.view.design.numpad.RulerScroller>().Single().nativeView;
+            var o = ruler.ConvertPointFromView(new CoreGraphics.CGPoint(0, 0), null);
+            TestProgram.drag(new CoreGraphics.CGPoint(3 - o.X, 30 - o.Y), new CoreGraphics.CGPoint(3 - o.X, 90 - o.Y));
+            tap(beam, new Vector(beam.frame.width / 2, 4));
+            Assert.Equal(-123000, controller.beamModel.pointLoads.Single().magnitude.value, 6);
         }
 
         [Fact]

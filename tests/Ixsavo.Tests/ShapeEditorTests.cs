@@ -27,8 +27,8 @@ namespace Ixsavo.Tests
 
         static value_with_units m(double v) => new value_with_units(v, LengthUnits.Meter.key);
 
-        /// <summary>Opens a simply supported 6 m beam with a 10 kN load at mid-span; gives the calculations that follow.</summary>
-        static (DesignView screen, BeamDesignViewController controller, List<SHBeamCalculationResult> results) open(string home = null)
+        /// <summary>Opens a 6 m beam on the <paramref name="left"/> support and a hinge, 10 kN at mid-span; gives the calculations that follow.</summary>
+        static (DesignView screen, BeamDesignViewController controller, List<SHBeamCalculationResult> results) open(string home = null, string left = "simple_support")
         {
             home ??= TestProgram.newHome();
             TestProgram.start(home);
@@ -38,7 +38,7 @@ namespace Ixsavo.Tests
                 crossSection = new geometry_model { momentOfInertia = new value_with_units(1e-4, InertiaUnits.Meter.key), area = new value_with_units(5e-3, AreaUnits.Meter.key) },
                 pointLoads = new HashSet<LoadModel>(), distributedLoads = new HashSet<LoadModelEx>(), supports = new HashSet<ConstraintModel>(),
             };
-            d.supports.Add(new ConstraintModel { id = "A", type = "simple_support", position = m(0) });
+            d.supports.Add(new ConstraintModel { id = "A", type = left, position = m(0) });
             d.supports.Add(new ConstraintModel { id = "B", type = "hinge_support", position = m(L) });
             d.pointLoads.Add(new LoadModel { id = "P", type = LoadType.Force, position = m(L / 2), magnitude = new value_with_units(-P, ForceUnits.Newton.key) });
             PersistenceService.Default.ModelFileIO.save(d);
@@ -148,6 +148,23 @@ namespace Ixsavo.Tests
             Assert.Equal(90, controller.model.getRotationDegreesClockwiseIntValue());
             Assert.Equal(h * b * b * b / 12, controller.beamModel.crossSection.momentOfInertia.value, 12);
             calculatedWith(results, h * b * b * b / 12);
+        }
+
+        [Fact]
+        public void ThePlotOfAProppedCantileverShowsTheTopFibrePressedAndStretched()
+        {
+            var (screen, controller, _) = open(left: "fixed_support");
+            pick(screen, controller, "Rectangular solid", "rectangular_solid");
+            var plot = screen.contentScrollView.subviews.OfType<EditGeometryCardView>().Single().subviews.OfType<BendingStressPlotView>().Single();
+            // Each curve's area ends on the top fibre's stress (y 0), then the zero line: the sagging moment at mid-span presses
+            // the top fibre (left of the zero line), the hogging moment at the fixed end stretches it (right).
+            var top = new System.Text.RegularExpressions.Regex("L(-?[\\d.]+) 0L([\\d.]+) 0L");
+            double at(System.Text.RegularExpressions.Match c, int i) => double.Parse(c.Groups[i].Value, System.Globalization.CultureInfo.InvariantCulture);
+            double[] tops() => top.Matches(ixsavo.api.ExportLinkService.drawSvg(plot)).Select(c => at(c, 1) - at(c, 2)).ToArray();
+            bool both() => tops().Any(x => x < -1) && tops().Any(x => x > 1);
+            for (var deadline = DateTime.UtcNow + TestProgram.wait; !both() && DateTime.UtcNow < deadline; Thread.Sleep(20))
+                Foundation.MainThreadQueue.Drain();
+            Assert.True(both(), string.Join(" ", tops())); // the top fibre's stress of each curve drawn, from the zero line
         }
 
         [Fact]
