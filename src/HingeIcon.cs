@@ -40,16 +40,16 @@ namespace ixsavo.view.beam.icons
 			};
 
 			if (String.IsNullOrEmpty(loadDelegate?.magnitudeRenderLabel)) {
-				g.godspeed();
+				g.storeTransform();
 				g.withColor(Color.Black, 255, () => {
 					ixsavo.view.render.NativeDrawing.drawStringAtPoint(
 						"",
 						new PointF((float)(hs + maxX), (float)(8 + Location.getY())),
 						g.nativeObject);
 				});
-				g.gofast();
+				g.resetTransform();
 			} else {
-				g.godspeed();
+				g.storeTransform();
 				g.withColor(Color.Black, 255, () => {
 					ixsavo.view.render.NativeDrawing.drawStringAtPoint(
 						(IsBoundIteration) ? 
@@ -57,7 +57,7 @@ namespace ixsavo.view.beam.icons
 						new PointF((float)(hs + maxX), (float)(8 + Location.getY())),
 						g.nativeObject);
 				});
-				g.gofast();
+				g.resetTransform();
 			}
 
 			

@@ -55,7 +55,7 @@ namespace ixsavo.view.beam.icons
 			}
 
 			if (String.IsNullOrEmpty(loadDelegate?.magnitudeRenderLabel)) {
-				g.godspeed();
+				g.storeTransform();
 				g.withColor(Color.Black, 255, () => {
 					ixsavo.view.render.NativeDrawing.drawStringAtPoint(
 						"",
@@ -66,9 +66,9 @@ namespace ixsavo.view.beam.icons
 						new PointF((float)(maxX - 8), (float)(0 + Location.getY() + 24)),
 						g.nativeObject);
 				});
-				g.gofast();
+				g.resetTransform();
 			} else {
-				g.godspeed();
+				g.storeTransform();
 				g.withColor(Color.Black, 255, () => {
 					ixsavo.view.render.NativeDrawing.drawStringAtPoint(
 						(IsBoundIteration) ?
@@ -83,7 +83,7 @@ namespace ixsavo.view.beam.icons
 						new PointF((float)(maxX + 0 - 8), (float)(0 + Location.getY() + 24)),
 						g.nativeObject);
 				});
-				g.gofast();
+				g.resetTransform();
 			}
 			g.undoLineScale();
 		}

@@ -27,37 +27,37 @@ namespace ixsavo.view.beam.icons
 
 			g.setPenColor(Color.Black);
 			if (screenSign < 0) {
-				g.godspeed();
+				g.storeTransform();
 				g.withColor(Color.Black, 255, () => {
 					NativeDrawing.drawStringAtPoint("-", new PointF((float)maxX, (float)(4 + Location.getY() - 2)), g.nativeObject);
 				});
-				g.gofast();
+				g.resetTransform();
 			} else {
-				g.godspeed();
+				g.storeTransform();
 				g.withColor(Color.Black, 255, () => {
 					NativeDrawing.drawStringAtPoint("-", new PointF(0, (float)(4 + Location.getY() - 2)), g.nativeObject);
 				});
-				g.gofast();
+				g.resetTransform();
 			}
 			
 			if (String.IsNullOrEmpty(loadDelegate?.magnitudeRenderLabel)) {
-				g.godspeed();
+				g.storeTransform();
 				g.withColor(Color.Black, 255, () => {
 					NativeDrawing.drawStringAtPoint(
 						"",
 						new PointF((float)(maxX - (screenSign < 0 ? 8 : 0)), (float)(0 + Location.getY() + 15)),
 						g.nativeObject);
 				});
-				g.gofast();
+				g.resetTransform();
 			} else {
-				g.godspeed();
+				g.storeTransform();
 				g.withColor(Color.Black, 255, () => {
 					NativeDrawing.drawStringAtPoint(
 							"",
 							new PointF((float)(maxX - (screenSign < 0 ? 8 : 0)), (float)(0 + Location.getY() + 8)),
 							g.nativeObject);
 				});
-				g.gofast();
+				g.resetTransform();
 			}
 
 

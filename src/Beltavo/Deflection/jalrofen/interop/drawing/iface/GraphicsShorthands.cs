@@ -76,9 +76,9 @@ namespace jalrofen.drawing {
             g.DrawPath(s.circlePen, s.circle);
             s.circle = null;
         }
-        // Text drawn straight onto the native object: the graphics' state is kept from godspeed to gofast.
-        public static void godspeed(this IGraphics g) => g.StoreTransform();
-        public static void gofast(this IGraphics g) => g.ResetTransform();
+        // Text drawn straight onto the native object: the graphics' state is kept from storeTransform to resetTransform.
+        public static void storeTransform(this IGraphics g) => g.StoreTransform();
+        public static void resetTransform(this IGraphics g) => g.ResetTransform();
         // Runs <paramref name="draw"/> with the pen in <paramref name="color"/> at <paramref name="alpha"/> (0-255), then restores the pen.
         public static void withColor(this IGraphics g, color color, int alpha, Action draw) {
             var s = state(g);
