@@ -393,7 +393,7 @@ namespace ixsavo.view.design.editor
                 _designViewController.deflectionDiagram = _deflectionDiagramView;
                 _deflectionDiagramView.set_limit((design as BeamAnalysisFile)?.limits?.deflectionLimitDenominator); // the design loaded before its cards were made
                 _designViewController.steelProperties = _materialCardView;
-                _designViewController.latLTB = _bracingCard;
+                _designViewController.bracingCard = _bracingCard;
                 _designViewController.slopeDiagram = _slopeDiagramView;
                 _designViewController.shearStressDiagram = _shearStressDiagramView;
                 _designViewController.topBendingStressDiagram = _topBendingStressDiagramView;
@@ -580,7 +580,7 @@ namespace ixsavo.view.design.editor
                 if (_designViewController != null) // shown in the user's current units, notation and moment sign, as the design screen shows its design
                 {
                     var user = _designViewController.userContext;
-                    _designViewController.isNextFrame = true;
+                    _designViewController.viewsBuilt = true;
                     _designViewController.flipMoment = user.flipMomentSign;
                     _designViewController.notation = user.numberDisplayNotation;
                     _designViewController.userUnits = user.units;

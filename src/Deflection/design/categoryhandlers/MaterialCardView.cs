@@ -275,7 +275,7 @@ namespace ixsavo.view.design.materialcard
 
         private void openMaterialLibrary(IPortableView _uc)
         {
-            _designViewController._ov(view_descriptor.material_library);
+            _designViewController.dismissNumpadAndOpenView(view_descriptor.material_library);
         }
 
         private void toggleSelfWeight(IPortableView _uc)
@@ -334,7 +334,7 @@ namespace ixsavo.view.design.materialcard
         {
             if (!_touched)
             {
-                _designViewController._oq(view);
+                _designViewController.onCardFirstTouch(view);
             }
             _touched = true;
         }

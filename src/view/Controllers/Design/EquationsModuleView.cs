@@ -59,7 +59,7 @@ namespace ixsavo.view.design.equations
         /// <param name="usingAbsoluteCoords"></param>
         public void receiveProps((string, (string, SumArray), EquationPartition)[] props, bool usingAbsoluteCoords) { }
 
-        void toggleAbsoluteCoords(IPortableView sender) => _designViewController.write_absolute.toggle();
+        void toggleAbsoluteCoords(IPortableView sender) => _designViewController.absoluteCoordsSwitch.toggle();
 
         void closeClicked(IPortableView sender) => hideEquationsModule();
 

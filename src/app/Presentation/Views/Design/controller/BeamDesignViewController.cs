@@ -181,7 +181,7 @@ namespace ixsavo.view.design.controller {
     	this.equationsSelectedRangeController = equationsSelectedRangeController??new EquationsSelectedRangeController { 
 			appController = this
 		};
-		if(!isNextFrame) return;
+		if(!viewsBuilt) return;
 		this.selectedLoadPanel?.setUserUnits(value);
 		foreach(var r in this.additionalLoadPanels)
 			r.setUserUnits(value);
@@ -194,7 +194,7 @@ namespace ixsavo.view.design.controller {
 			d?.style(this.userUnits, this.notation);
 		this.beamSizingPanel.style(this.userUnits, this.notation);
 		this.beamPropertiesPanel.style(this.userUnits, this.notation);
-		this.latLTB?.style(this.userUnits, this.notation);
+		this.bracingCard?.style(this.userUnits, this.notation);
 		this.crossSectionProperties?.style(this.userUnits, this.notation);
 		this.sectionStresses?.style(this.userUnits, this.notation);
 		this.steelProperties.style(this.userUnits, this.notation);
@@ -220,7 +220,7 @@ namespace ixsavo.view.design.controller {
 		Action deferredUpdate = () => { };
 		public number_display_formatting notation { [MethodImpl(MethodImplOptions.NoInlining)] get => notation_; [MethodImpl(MethodImplOptions.NoInlining)] set {
     	this.notation_=value;
-		if(!isNextFrame) return;
+		if(!viewsBuilt) return;
 		this.notation_=value;
 		if(this.selectedLoadPanel!=null) this.selectedLoadPanel.notation=value;
 		foreach(var r in this.additionalLoadPanels)
@@ -234,7 +234,7 @@ namespace ixsavo.view.design.controller {
 
 		this.beamSizingPanel.style(this.userUnits,this.notation);
 		this.beamPropertiesPanel.style(this.userUnits, this.notation);
-		this.latLTB?.style(this.userUnits,this.notation);
+		this.bracingCard?.style(this.userUnits,this.notation);
 		this.crossSectionProperties?.style(this.userUnits,this.notation);
 		this.sectionStresses?.style(this.userUnits, this.notation);
 		this.steelProperties .style(this.userUnits, this.notation);
@@ -446,7 +446,7 @@ namespace ixsavo.view.design.controller {
 		/// False until the design view has built its views and handed them to this controller (its first frame is out).
 		/// Until then the units and notation setters only keep their values, which the views read as they are built.
 		/// </summary>
-		public bool isNextFrame { get; set; }
+		public bool viewsBuilt { get; set; }
 
 		/// <summary>The ruler across the diagrams: the ruler model.</summary>
 		public RulerPseudoModel horizontalRulerModel => rulerModel;
@@ -460,7 +460,7 @@ namespace ixsavo.view.design.controller {
 		public ShapeSummaryView crossSectionProperties;
 		public ResultsPanel sectionStresses;
 		public MaterialCardView steelProperties;
-		public BracingCard latLTB;
+		public BracingCard bracingCard;
 		public readonly EquationsModuleView equationsView = new EquationsModuleView();
 		public HookableNumpadView numpadView;
 		/// <summary>The label whose value the numpad edits; null outside a numpad session.</summary>
@@ -565,18 +565,18 @@ namespace ixsavo.view.design.controller {
 		/// <summary>Opens a screen the cards ask for (the window's navigation sets it).</summary>
 		public Action<view_descriptor> openView = _ => { };
 		/// <summary>The material card opens the material library: the numpad session ends.</summary>
-		public void _ov(view_descriptor view) {
+		public void dismissNumpadAndOpenView(view_descriptor view) {
 			this.dismissCardAndNumpad();
 			this.openView(view);
 		}
 		/// <summary>The material card opens the flexural strength licence.</summary>
 		public void _or(view_descriptor view) => this.openView(view);
 		/// <summary>A card was touched for the first time: the numpad session ends.</summary>
-		public void _oq(IPortableView view) => this.dismissCardAndNumpad();
+		public void onCardFirstTouch(IPortableView view) => this.dismissCardAndNumpad();
 		/// <summary>The beam's panel has the user's focus (the numpad does not).</summary>
 		public bool beamPanelController_viewInFocus => !this.isNumpadMode;
 		/// <summary>The equations page's absolute-coordinates switch.</summary>
-		public AbsoluteCoordsSwitch write_absolute => new AbsoluteCoordsSwitch(this);
+		public AbsoluteCoordsSwitch absoluteCoordsSwitch => new AbsoluteCoordsSwitch(this);
 		public sealed class AbsoluteCoordsSwitch {
 			readonly BeamDesignViewController controller;
 			public AbsoluteCoordsSwitch(BeamDesignViewController controller) { this.controller = controller; }
@@ -682,10 +682,10 @@ namespace ixsavo.view.design.controller {
 
 		/// <summary>The position ruler over the diagram cards (its model the screen's <see cref="rulerModel"/>): dragging it reads
 		/// the results at its place (the calculation's horizontalRulerX) and picks the equations' range there.</summary>
-		public DiagramsInteractionController diagramsInteractionController => field ??= rulerOver(this.diagramsView);
+		public DiagramsInteractionController diagramsInteractionController => field ??= createDiagramsInteractionController(this.diagramsView);
 		public readonly DiagramsView diagramsView = new DiagramsView();
 
-		DiagramsInteractionController rulerOver(DiagramsView view) {
+		DiagramsInteractionController createDiagramsInteractionController(DiagramsView view) {
 			var c = new DiagramsInteractionController { designViewController = this, view = view, invalidateHook = () => { }, rulerController = new RulerController { rulerView = view.rulerView } };
 			view.rulerView.leftPositionLabelController = new RulerEditLabelController { parentController = c };
 			view.rulerView.rightPositionLabelController = new RulerEditLabelController { parentController = c, isRightSideLabel = true };

@@ -513,9 +513,9 @@ namespace ixsavo.view.design.editor
 
 			layoutDesktopView(_frame);
 
-			if(!_appController.isNextFrame) {
+			if(!_appController.viewsBuilt) {
 
-				_appController.isNextFrame = true; // the screen's first frame: the controller hands its units and notation on
+				_appController.viewsBuilt = true; // the screen's first frame: the controller hands its units and notation on
 
 				_appController.copyModelSettingsToControllers();
 
