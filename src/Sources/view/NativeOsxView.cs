@@ -265,7 +265,7 @@ namespace jalrofen.view {
         private bool _GDIsAnimating;
         private bool _GDIsMeasuring;
         private bool _GDAcceptKeyboardEvents;
-        private bool _GDHandlesHangabutDrags;
+        private bool _GDHandlesDraggableTouch;
 
         private gd_notifications notifications;
         private gd_notifications _GDNotifications { [MethodImpl(_mi.NoInlining)]get => notifications ??= new gd_notifications(this); }
@@ -278,7 +278,7 @@ namespace jalrofen.view {
 
         public INativeView nativeSuperview { [MethodImpl(_mi.NoInlining)]get => Superview as INativeView; }
 
-        public bool handlesHangabutDrags { [MethodImpl(_mi.NoInlining)]set => _GDHandlesHangabutDrags = value; }
+        public bool handlesDraggableTouch { [MethodImpl(_mi.NoInlining)]set => _GDHandlesDraggableTouch = value; }
 
         private bool _GDUserInteractionEnabled = true;
         public bool userInteractionEnabled { [MethodImpl(_mi.NoInlining)]set => _GDUserInteractionEnabled = value; }

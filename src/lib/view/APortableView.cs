@@ -488,7 +488,7 @@ namespace jalrofen.view
 				if (subviews.Count == 0)
 					return;
 				subviews [0].ReceivesDraggableTouch = true;
-				((IPlainNativeView)subviews [0].nativeView).handlesHangabutDrags = true;
+				((IPlainNativeView)subviews [0].nativeView).handlesDraggableTouch = true;
 			});
 		}
 
@@ -497,7 +497,7 @@ namespace jalrofen.view
 				if (subviews.Count == 0)
 					return;
 				subviews [0].ReceivesDraggableTouch = false;
-				((IPlainNativeView)subviews [0].nativeView).handlesHangabutDrags = false;
+				((IPlainNativeView)subviews [0].nativeView).handlesDraggableTouch = false;
 			});
 		}
 

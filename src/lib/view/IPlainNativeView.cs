@@ -5,7 +5,7 @@ namespace jalrofen.view
 	/// </summary>
 	internal interface IPlainNativeView : INativeView
 	{
-		bool handlesHangabutDrags { set; }
+		bool handlesDraggableTouch { set; }
 		bool acceptKeyboardEvents { set; }
 	}
 }
