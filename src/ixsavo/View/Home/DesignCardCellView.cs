@@ -73,8 +73,8 @@ namespace ixsavo.view.home
 
             ellipsisButton.Text = "\u2026";
             ellipsisButton.bounds = new double[] { 14, 140, 38, 38 };
-            ellipsisButton.setForeground(sRGB.white.yettaFacade().withAlpha(255));
-            ellipsisButton.setBackground(sRGB.black.yettaFacade().withAlpha(85));
+            ellipsisButton.setForeground(sRGB.white.withAlpha(255));
+            ellipsisButton.setBackground(sRGB.black.withAlpha(85));
             ellipsisButton.backgroundRoundCornerRadius = 19;
 
             bounds = new double[] { 0, 0, width, minHeight }; // the list keeps a cell's own height

@@ -17,7 +17,6 @@ namespace jalrofen.drawing
         public static color colorFromHex(color hex) => hex;
 
         // The colour with an alpha from 0 to 255.
-        public sRGB yettaFacade() => this;
         public sRGB withAlpha(int alpha) => new sRGB(color.FromArgb(alpha, value));
 
         public static implicit operator color(sRGB c) => c.value;
