@@ -271,7 +271,7 @@ namespace ixsavo.view.crosssections.library {
                 return;
             }
 
-            var units = beamer.common.model.unit.UnitsU.caree2_default();
+            var units = beamer.common.model.unit.UnitsU.defaultUnits();
 
             var m = model ?? new NoShapeInfo();
 

@@ -5,6 +5,6 @@ namespace beamer.common.model.unit
 {
     static class UnitsU
     {
-        public static jalrofen.config.LightweightUserUnitsFacade caree2_default() => jalrofen.config.LightweightUserUnitsFacade._default;
+        public static jalrofen.config.LightweightUserUnitsFacade defaultUnits() => jalrofen.config.LightweightUserUnitsFacade._default;
     }
 }
