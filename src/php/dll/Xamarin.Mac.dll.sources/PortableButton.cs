@@ -101,15 +101,15 @@ namespace jalrofen.view
 				System.Diagnostics.Debug.Assert(width > 0);
 				System.Diagnostics.Debug.Assert(height > 0);
 
-				var hw = width;
-				var hh = this.height;
+				var w = width;
+				var h = this.height;
 				
 				var currentStyle_Bg = this.CurrentStyle.BackgroundColor ?? colors.Transparent;
 				
 
 
 				#region Paint Shadow
-				var clip = new rectangle(0, 0, hw, hh);
+				var clip = new rectangle(0, 0, w, h);
 				g0.BeginClip(clip);
 
 				{
@@ -117,13 +117,13 @@ namespace jalrofen.view
 					var shadowColor = this._shadowColor ?? currentStyle_Bg;
 					var startColor = shadowColor;
 					var endColor = color.FromArgb(0, startColor);
-					drawShadow(graphics, clip, hw, hh, false, startColor, endColor, 0, proportion);
+					drawShadow(graphics, clip, w, h, false, startColor, endColor, 0, proportion);
 
 					if (domSetting.ShadowMatch)
 					{
 						startColor = shadowColor;
 						endColor = color.FromArgb(0, startColor);
-						drawShadow(graphics, clip, hw, hh, true, startColor, endColor, 0, proportion);
+						drawShadow(graphics, clip, w, h, true, startColor, endColor, 0, proportion);
 					}
 				}
 				g0.EndClip();
@@ -136,7 +136,7 @@ namespace jalrofen.view
 				float scaleY = 1;
 
 				graphics.StoreTransform();
-				graphics.BeginClip(new rectangle(0, 0, hw, hh));
+				graphics.BeginClip(new rectangle(0, 0, w, h));
 				graphics.translate(tx, ty);
 				graphics.scale(scaleX, scaleY);
 				#endregion
@@ -151,7 +151,7 @@ namespace jalrofen.view
 				var taperColor = multiply(multiply(taperScale, taperImageScale), bgColor);
 				#endregion
 
-				graphics.FillRectangle(new SolidBrush(taperColor), 0, 0, hw, hh);
+				graphics.FillRectangle(new SolidBrush(taperColor), 0, 0, w, h);
 
 				this.drawBackgroundHandler(graphics);
 
@@ -168,7 +168,7 @@ namespace jalrofen.view
 				}
 
 				var overlayColor = currentStyle_Bg.transparentOver(jalrofen.drawing.colors.White);
-				graphics.FillRectangle(new SolidBrush(new color(overlayColor.r, overlayColor.g, overlayColor.b, (float)(overlayColor.a * alpha))), 0, 0, hw, hh);
+				graphics.FillRectangle(new SolidBrush(new color(overlayColor.r, overlayColor.g, overlayColor.b, (float)(overlayColor.a * alpha))), 0, 0, w, h);
 				
 				graphics.EndClip();
 				graphics.ResetTransform();
