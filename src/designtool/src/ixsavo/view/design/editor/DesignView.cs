@@ -264,9 +264,9 @@ namespace ixsavo.view.design.editor
 				designLimitsController = designLimits
 			};
 
-			var maybeDctConnection = gvs(_appController.model.dctmax, _userContext.thresholds.forceMinimumSignificantDifference, appUnits.forceUnits, logger, "dct max");
+			var maybeDctConnection = valueOrLogNone(_appController.model.dctmax, _userContext.thresholds.forceMinimumSignificantDifference, appUnits.forceUnits, logger, "dct max");
 
-			var maybeDcmConnection = gvs(_appController.model.dcmax, _userContext.thresholds.momentMinimumSignificantDifference, appUnits.momentUnits, logger, "dcmax");
+			var maybeDcmConnection = valueOrLogNone(_appController.model.dcmax, _userContext.thresholds.momentMinimumSignificantDifference, appUnits.momentUnits, logger, "dcmax");
 
 			var connectionCells = ListPool<Tuple<string, double?, double?>>.rent();
 
@@ -576,15 +576,15 @@ namespace ixsavo.view.design.editor
 
 				const double minZoom = .125;
 
-				var desttx = _appController.model.plotRenderer.transform.tx;
+				var currentTx = _appController.model.plotRenderer.transform.tx;
 
 				logger($" designview padding = {padding}");
 
-				var dopl = padding / 2.0;
+				var halfPadding = padding / 2.0;
 
-				var dopl2 = 1.0 + 2.0 * minZoom * ((breadthf / 2.0) - radius);
+				var verticalPlotPadding = 1.0 + 2.0 * minZoom * ((breadthf / 2.0) - radius);
 
-				var restx = desttx + dopl - dopl2;
+				var restx = currentTx + halfPadding - verticalPlotPadding;
 
 				_appController.model.plotRenderer.transform.__set_tx(restx);
 
@@ -651,7 +651,7 @@ namespace ixsavo.view.design.editor
 		{
 			CoreAnimation.CATransaction.Begin();
 
-			Action cd = () => {
+			Action completion = () => {
 
 				contentScrollView.positionInScrollerDimension = offset;
 
@@ -659,7 +659,7 @@ namespace ixsavo.view.design.editor
 
 			};
 
-			CoreAnimation.CATransaction.CompletionBlock = cd;
+			CoreAnimation.CATransaction.CompletionBlock = completion;
 
 			CoreAnimation.CATransaction.Commit();
 		}
@@ -857,7 +857,7 @@ namespace ixsavo.view.design.editor
 		}
 
 		/// <summary>The value when the design has one (null: the limit does not apply to it); logged when it has none.</summary>
-		static OtherProductPanel gvs(OtherProductPanel value, double threshold, jalrofen.numerics.unit_info units, Action<string> log, string name)
+		static OtherProductPanel valueOrLogNone(OtherProductPanel value, double threshold, jalrofen.numerics.unit_info units, Action<string> log, string name)
 		{
 			if(value == null)
 				log(name + ": none");
