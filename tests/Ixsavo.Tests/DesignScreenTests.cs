@@ -255,7 +255,7 @@ namespace Ixsavo.Tests
             controller.openModel("screen", true);
             Assert.True(calculated.Wait(TestProgram.wait));
             Thread.Sleep(500); // its results handed to no views
-            jalrofen.app.Platform.Current.UIFramework.pushp<ixsavo.view.design.DesignViewActivity>(userContext, controller, new jalrofen.core.config.activity_props());
+            jalrofen.app.Platform.Current.UIFramework.pushActivity<ixsavo.view.design.DesignViewActivity>(userContext, controller, new jalrofen.core.config.activity_props());
             for (var deadline = DateTime.UtcNow + TestProgram.wait; pageOf(controller.sectionStresses.deflection).ranges.Length == 0 && DateTime.UtcNow < deadline; Thread.Sleep(20)) { }
             Assert.Equal(2, pageOf(controller.sectionStresses.deflection).ranges.Length); // the results reached the screen
         }

@@ -18,7 +18,7 @@ namespace ixsavo.view.home
                 var designController = new BeamDesignViewController();
                 designController.userUnits = userContext.units; // before openModel queues the first calculation
                 designController.openModel(userContext.designStateSnapshotModel.modelId, true);
-                Platform.Current.UIFramework.pushp<DesignViewActivity>(userContext, designController, new activity_props());
+                Platform.Current.UIFramework.pushActivity<DesignViewActivity>(userContext, designController, new activity_props());
             }
             catch (FileNotFoundException)
             {

@@ -59,7 +59,7 @@ namespace jalrofen.view
 			NSView.Animate(duration, to, then);
 		}
 
-		public void pushp<T>(user_context userContext, object context, activity_props props, Action onPop = null) where T : IPortableController
+		public void pushActivity<T>(user_context userContext, object context, activity_props props, Action onPop = null) where T : IPortableController
 		{
 			var navigationController = (CustomNavigationController)NSApplication.SharedApplication.KeyWindow.ContentViewController;
 			// userContext, props, contextData, view and create are PortableController<V>'s, out of the constraint's reach.

@@ -91,7 +91,7 @@ namespace ixsavo.view.home
                 var designController = new BeamDesignViewController();
                 designController.userUnits = _userContext.units; // before openModel queues the first calculation
                 designController.openModel(id, true);
-                Platform.Current.UIFramework.pushp<DesignViewActivity>(_userContext, designController, new activity_props());
+                Platform.Current.UIFramework.pushActivity<DesignViewActivity>(_userContext, designController, new activity_props());
             }
             catch (FileNotFoundException)
             {

@@ -13,7 +13,7 @@ namespace ixsavo.view.home
 
         public void showSettings()
         {
-            Platform.Current.UIFramework.pushp<DeflectionSettingsActivity>(_userContext, null, new activity_props());
+            Platform.Current.UIFramework.pushActivity<DeflectionSettingsActivity>(_userContext, null, new activity_props());
         }
     }
 }

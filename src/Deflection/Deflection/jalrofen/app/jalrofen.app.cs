@@ -59,7 +59,7 @@ namespace jalrofen.app
 			jalrofen.view.IPortableView mainAnimationView = null);
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		void pushp<T>(user_context userContext, object context,
+		void pushActivity<T>(user_context userContext, object context,
 			jalrofen.core.config.activity_props props, System.Action onPop = null)
 			where T : jalrofen.view.IPortableController;
 

@@ -904,10 +904,10 @@ namespace ixsavo.view.design.editor
 		void openLibrariesFromCards()
 		{
 			_userContext.AddService(_appController);
-			_appController.open_cross_section_library = () => Platform.Current.UIFramework.pushp<DeflectionCrossSectionsActivity>(_userContext, null, new activity_props());
+			_appController.open_cross_section_library = () => Platform.Current.UIFramework.pushActivity<DeflectionCrossSectionsActivity>(_userContext, null, new activity_props());
 			_appController.openView = view => {
 				if(view == view_descriptor.material_library)
-					Platform.Current.UIFramework.pushp<MaterialActivity>(_userContext, null, new activity_props());
+					Platform.Current.UIFramework.pushActivity<MaterialActivity>(_userContext, null, new activity_props());
 			};
 		}
 	}
