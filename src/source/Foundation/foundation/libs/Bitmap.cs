@@ -15,9 +15,9 @@ namespace jalrofen.drawing
 		public int logicalWidth {get{return (int)Math.Ceiling(physicalWidth/logicalScale);}}
 		public int logicalHeight {get{return (int)Math.Ceiling(physicalHeight/logicalScale);}}
 		private object nativeObjectBacking;
-		public object NativeObject{get{lock(nativeObjectLock){return nativeObjectBacking;}} set=>lockpC(()=>nativeObjectBacking=value);}
+		public object NativeObject{get{lock(nativeObjectLock){return nativeObjectBacking;}} set=>withNativeObjectLock(()=>nativeObjectBacking=value);}
 		private readonly object nativeObjectLock = new object();
-		private void lockpC(Action action){lock(nativeObjectLock){action();}}
+		private void withNativeObjectLock(Action action){lock(nativeObjectLock){action();}}
 
 		public Bitmap(int physicalWidth, int physicalHeight, double logicalScale) : base()
 		{
