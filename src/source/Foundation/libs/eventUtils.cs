@@ -50,10 +50,10 @@ namespace jalrofen.utils
 		#if !DEBUG && !fttus
 		[MethodImpl(MethodImplOptions.AggressiveInlining | MethodImplOptions.NoInlining)]
 		#endif
-		internal static T InvokeMsg<T>(Func<T> funkyOne)
+		internal static T InvokeMsg<T>(Func<T> read)
 		{
 			T ret = default(T);
-			lockpread(()=>{ret=funkyOne();});
+			lockpread(()=>{ret=read();});
 			return ret;
 		}
 	}
