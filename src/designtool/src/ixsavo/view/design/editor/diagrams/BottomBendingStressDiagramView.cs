@@ -54,7 +54,7 @@ namespace ixsavo.view.design.editor
 
 				var results = update.some();
 
-				var maybeLimitCheck = the_best_limit_check.test(designViewController.evaluateSingleSpanBendingStress(results.bendingStress), dese.all);
+				var maybeLimitCheck = the_best_limit_check.test(designViewController.evaluateSingleSpanBendingStress(results.bendingStress), load_combinations.all);
 
 				view.update(maybeLimitCheck, null, new PlotShearResults {
 					bottomBendingStress = results.bendingStress

@@ -38,7 +38,7 @@ namespace ixsavo.view.design.editor
 
 				var results = update.some();
 
-				var maybeLimitCheck = the_all_residual_load_combination_limit_check.test(designViewController.evaluateSingleSpanMomentDiagram(results.moment), dese.all);
+				var maybeLimitCheck = the_all_residual_load_combination_limit_check.test(designViewController.evaluateSingleSpanMomentDiagram(results.moment), load_combinations.all);
 
 				view.update(maybeLimitCheck, null, new PlotShearResults {
 					moment = results.moment

@@ -40,7 +40,7 @@ namespace ixsavo.view.design.editor
 
 				var results = update.some();
 
-				var maybeLimitCheck = the_not_limits_exceeded_load_combination_limit_check.test(designViewController.evaluateSingleSpanShearDiagram(results.shear), dese.all);
+				var maybeLimitCheck = the_not_limits_exceeded_load_combination_limit_check.test(designViewController.evaluateSingleSpanShearDiagram(results.shear), load_combinations.all);
 
 				view.update(maybeLimitCheck, null, new PlotShearResults {
 					shear = results.shear

@@ -39,7 +39,7 @@ namespace ixsavo.view.design.editor
 
 				var results = update.some();
 
-				var maybeLimitCheck = the_all_load_combinations_limit_check.test(designViewController.evaluateSingleSpanShearStress(results.shear), dese.all);
+				var maybeLimitCheck = the_all_load_combinations_limit_check.test(designViewController.evaluateSingleSpanShearStress(results.shear), load_combinations.all);
 
 				view.update(maybeLimitCheck, null, new PlotShearResults {
 					shear = results.shear

@@ -53,7 +53,7 @@ namespace ixsavo.view.design.editor
 				var results = update.some();
 				results.bendingStress = -results.bendingStress; // the top fibre's: -M/S, as its curve
 
-				var maybeLimitCheck = the_best_limit_check.test(designViewController.evaluateSingleSpanBendingStress(results.bendingStress), dese.all);
+				var maybeLimitCheck = the_best_limit_check.test(designViewController.evaluateSingleSpanBendingStress(results.bendingStress), load_combinations.all);
 
 				view.update(maybeLimitCheck, null, new PlotShearResults {
 					topBendingStress = results.bendingStress

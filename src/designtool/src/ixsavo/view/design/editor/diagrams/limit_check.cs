@@ -20,6 +20,6 @@ namespace limitstate
 		public static limit_check test(double? ratio) => ratio is double r ? new limit_check(r) : null;
 
 		/// <summary>The ratio checked over the given load combinations; this program has one combination, so it is the ratio itself.</summary>
-		public static double? test(double? ratio, dese combinations) => ratio;
+		public static double? test(double? ratio, load_combinations combinations) => ratio;
 	}
 }

@@ -1,7 +1,7 @@
 namespace limitstate
 {
 	/// <summary>Which load combinations a check runs over (this program has one: all of them at once).</summary>
-	enum dese
+	enum load_combinations
 	{
 		all
 	}
