@@ -11,7 +11,7 @@ using jalrofen.vectors;
 using ixsavo.model.solver;
 using ixsavo.model.solver.constraint_result;
 using jalrofen.numerics.number_formatting;
-using static beamer.app.delegates.value2value2PropertyChangedDelegate;
+using static beamer.app.delegates.ValueChangedDelegate;
 using jalrofen.extensions;
 using jalrofen.numerics.types.number_format;
 using jalrofen.error.ex;
