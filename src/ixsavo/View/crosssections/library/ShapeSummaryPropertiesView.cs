@@ -31,8 +31,8 @@ namespace ixsavo.view.crosssections.library {
         DetailsViewPropertyView[]? propertyViews;
 
         public double firstRowPosition = 0;
-        public DetailsViewPropertyView? inertiaXPropertyView;
-        public DetailsViewPropertyView? inertiaYPropertyView;
+        public DetailsViewPropertyView? radiusOfGyrationXPropertyView;
+        public DetailsViewPropertyView? radiusOfGyrationYPropertyView;
         PropertyView? x1pv;
         PropertyView? x2pv;
         PropertyView? y1pv;
@@ -156,12 +156,12 @@ namespace ixsavo.view.crosssections.library {
 
                 var shapeModelBinding = new CrossSectionModelBinding();
 
-                var xpv = addDetailsViewPropertyView(propertyViews, shape_property_key.rX, shapeModelBinding, allProperties);
-                var ypv = addDetailsViewPropertyView(propertyViews, shape_property_key.rY, shapeModelBinding, allProperties);
-                var zpv = addDetailsViewPropertyView(propertyViews, shape_property_key.rZ, shapeModelBinding, allProperties);
+                var rXView = addDetailsViewPropertyView(propertyViews, shape_property_key.rX, shapeModelBinding, allProperties);
+                var rYView = addDetailsViewPropertyView(propertyViews, shape_property_key.rY, shapeModelBinding, allProperties);
+                var rZView = addDetailsViewPropertyView(propertyViews, shape_property_key.rZ, shapeModelBinding, allProperties);
 
-                inertiaXPropertyView = xpv;
-                inertiaYPropertyView = ypv;
+                radiusOfGyrationXPropertyView = rXView;
+                radiusOfGyrationYPropertyView = rYView;
 
                 x1pv = addPropertyZoneView(propertyViews, allProperties, xGroup[0]);
                 x2pv = addPropertyZoneView(propertyViews, allProperties, xGroup[1]);
