@@ -359,11 +359,11 @@ namespace ixsavo.view.beam.loads
 		{
 			// results that belong to another object are styled as reactions and pivoted to the right
 			if (labelInfo.belongsToObjectID.objectid != loadDelegate.externalID) {
-				labelController.draggableSVG = null;
-				labelController.svg = labelController.svg.Replace ("RM", "RR");
+				labelController.draggableStyleClass = null;
+				labelController.styleClass = labelController.styleClass.Replace ("RM", "RR");
 				labelController.LabelLayout = labelController.LabelLayout.pivotAndOffset (null, null, RenderText.pivot.RIGHT, null);
 			} else {
-				labelController.svg = labelController.svg.Replace ("RR", "RM");
+				labelController.styleClass = labelController.styleClass.Replace ("RR", "RM");
 				labelController.LabelLayout = labelController.LabelLayout.pivotAndOffset (null, null, RenderText.pivot.LEFT, null);
 			}
 		}

@@ -159,8 +159,8 @@ namespace ixsavo.view.beam {
 			set {label.isVisible = !value;}
 		}
 		// The style class of the label: "RM" for a result of its own object, "RR" for a reaction.
-		public string svg { get; set; } = "RM";
-		public string draggableSVG { get; set; } = "RM";
+		public string styleClass { get; set; } = "RM";
+		public string draggableStyleClass { get; set; } = "RM";
 		public bool isCommitted => labelLayout_ != null;
 		public Label displayedLabel => label;
 		public Action<IBeamObjectLabelController> interactionDelegate { get; set; }

@@ -15,8 +15,8 @@ namespace ixsavo.view.beam
         LabelLayout labelLayout { get; set; }
         void setInitialRowOffsetIndex(int row, bool nudgeDirectionUp);
         void updateScreenPosition();
-        string svg { get; set; }
-        string draggableSVG { get; set; }
+        string styleClass { get; set; }
+        string draggableStyleClass { get; set; }
         bool isCommitted { get; }
         Label displayedLabel { get; }
         System.Action<IBeamObjectLabelController> interactionDelegate { get; set; }
