@@ -411,14 +411,13 @@ namespace ixsavo.view.beam.loads
 		protected Vector screenLoadOrigin => new Vector(modelXToScreen(modelPosition.getX()), beamView.getScreenCenterY());
 		protected Vector screenLoadOrigin2 => interactionController.Model is LoadModelEx distributed ? new Vector(modelXToScreen(distributed.position2.value), beamView.getScreenCenterY()) : screenLoadOrigin;
 		// The same ends in the view's own drawing frame, about its point on the beam (where render puts it).
-		protected Vector ox => new Vector(0, 0);
-		protected Vector ox2 => screenLoadOrigin2 - screenLoadOrigin;
-		protected Vector wip1 => ox;
+		protected Vector localStart => new Vector(0, 0);
+		protected Vector localEnd => screenLoadOrigin2 - screenLoadOrigin;
 
 		// The force's touch geometry: counted from the beam's end when it stands there, pointing the way of its value.
 		protected load_touch_state loadState => new load_touch_state
 		{
-			touch_rectangle_offset_x = new axial_offset { axialOrientation = isAtRightEnd ? axial_orientation.from_end : axial_orientation.from_start, value = ox.x },
+			touch_rectangle_offset_x = new axial_offset { axialOrientation = isAtRightEnd ? axial_orientation.from_end : axial_orientation.from_start, value = localStart.x },
 			pointingForward = screenSign >= 0,
 			scaledArrowHeight = jalrofen_view_settings.forceMagnitudeArrowHeight * jalrofen_view_settings.forceMagnitudeDisplayScale,
 			normalVector = new Vector(screenSign, 0),

@@ -70,9 +70,9 @@ namespace ixsavo.view.beam.loads
         public override rectangle renderRectangle{get{
             var is_from_edge = touchState.touch_rectangle_offset_x.axialOrientation==axial_orientation.from_end;
                 var edge_multiplier = is_from_edge ? -1 : 1;
-                var x1 =  (ox.x + edge_multiplier * jalrofen_view_settings.forceXTouchRectangleMargin);
-                var x2 =  (ox2.x - edge_multiplier * jalrofen_view_settings.forceXTouchRectangleMargin);
-                var top = ox.y - recenteringHeight;
+                var x1 =  (localStart.x + edge_multiplier * jalrofen_view_settings.forceXTouchRectangleMargin);
+                var x2 =  (localEnd.x - edge_multiplier * jalrofen_view_settings.forceXTouchRectangleMargin);
+                var top = localStart.y - recenteringHeight;
             return new rectangle(Math.Min(x1, x2), top, Math.Abs(x1-x2), unscaledArrowHeight);
         }
     }
@@ -116,9 +116,9 @@ namespace ixsavo.view.beam.loads
             var is_from_edge = loadState.touch_rectangle_offset_x.axialOrientation==axial_orientation.from_end;
 
             var edge_multiplier = is_from_edge ? -1 : 1;
-            var x1 =  (ox.x + edge_multiplier * jalrofen_view_settings.forceXTouchRectangleMargin);
-            var x2 =  (ox2.x - edge_multiplier * jalrofen_view_settings.forceXTouchRectangleMargin);
-            var top = ox.y - recenteringHeight;
+            var x1 =  (localStart.x + edge_multiplier * jalrofen_view_settings.forceXTouchRectangleMargin);
+            var x2 =  (localEnd.x - edge_multiplier * jalrofen_view_settings.forceXTouchRectangleMargin);
+            var top = localStart.y - recenteringHeight;
 
             g.drawRect(x1, top, Math.Abs(x1-x2), unscaledArrowHeight, pen);
         }
@@ -129,7 +129,7 @@ namespace ixsavo.view.beam.loads
         public override void layoutMagnitudeLabels(IG graphicsFactory, double largeLabelBaseline, LabelLayout stringLineLayout)
         {
             if (middlePositionLabelController.isCommitted){
-                middlePositionLabelController.displayedLabel.adjustedCenterX = (ox.x + ox2.x) / 2;
+                middlePositionLabelController.displayedLabel.adjustedCenterX = (localStart.x + localEnd.x) / 2;
                 middlePositionLabelController.displayedLabel.adjustedCenterY = largeLabelBaseline -5 -2;
             }
 
@@ -140,7 +140,7 @@ namespace ixsavo.view.beam.loads
 				} else {
 					magnitudeLabelController.Label.nextState.apply(beamView.stylesheet.enlargedUnselectedLabelStyling);
 				}
-                magnitudeLabelController.Label.adjustedCenterX = (ox.x + ox2.x) / 2;
+                magnitudeLabelController.Label.adjustedCenterX = (localStart.x + localEnd.x) / 2;
                 magnitudeLabelController.Label.adjustedCenterY = largeLabelBaseline -5;
             }
             if (magnitudeLabel.HasValue) {
@@ -205,9 +205,9 @@ namespace ixsavo.view.beam.loads
                 var is_from_edge = touchState.touch_rectangle_offset_x.axialOrientation == axial_orientation.from_end;
 
                 var edge_multiplier = is_from_edge ? -1 : 1;
-                var x1 = (ox.x + edge_multiplier * jalrofen_view_settings.forceXTouchRectangleMargin);
-                var x2 = (ox2.x - edge_multiplier * jalrofen_view_settings.forceXTouchRectangleMargin);
-                var top = ox.y - halfHeight;
+                var x1 = (localStart.x + edge_multiplier * jalrofen_view_settings.forceXTouchRectangleMargin);
+                var x2 = (localEnd.x - edge_multiplier * jalrofen_view_settings.forceXTouchRectangleMargin);
+                var top = localStart.y - halfHeight;
                 return new rectangle(Math.Min(x1, x2), top, Math.Abs(x1 - x2), jalrofen_view_settings.supportMagnitudeArrowHeight * 2 * jalrofen_view_settings.forceMagnitudeDisplayScale);
             }
         }
@@ -233,9 +233,9 @@ namespace ixsavo.view.beam.loads
 
             var halfHeight = jalrofen_view_settings.supportMagnitudeArrowHeight / 2 * jalrofen_view_settings.forceMagnitudeDisplayScale;
 
-            var x1 =  (ox.x + edge_multiplier * jalrofen_view_settings.forceXTouchRectangleMargin);
-            var x2 =  (ox2.x - edge_multiplier * jalrofen_view_settings.forceXTouchRectangleMargin);
-            var top = ox.y - halfHeight;
+            var x1 =  (localStart.x + edge_multiplier * jalrofen_view_settings.forceXTouchRectangleMargin);
+            var x2 =  (localEnd.x - edge_multiplier * jalrofen_view_settings.forceXTouchRectangleMargin);
+            var top = localStart.y - halfHeight;
 
             g.drawRect(x1, top, Math.Abs(x1-x2), jalrofen_view_settings.supportMagnitudeArrowHeight*2 * jalrofen_view_settings.forceMagnitudeDisplayScale, pen);
         }

@@ -32,7 +32,7 @@ namespace ixsavo.view.beam.loads
             
             var is_from_edge = loadState.touch_rectangle_offset_x.axialOrientation==axial_orientation.from_end;
 
-            var left_edge = is_from_edge?  new Vector(loadState.touch_rectangle_offset_x.value, wip1.y):wip1;
+            var left_edge = is_from_edge?  new Vector(loadState.touch_rectangle_offset_x.value, localStart.y):localStart;
 
             var a_edge = Vector.right * (loadState.pointingForward ? jalrofen_view_settings.forceXTouchRectangleMargin : -jalrofen_view_settings.forceXTouchRectangleMargin);
 
@@ -60,7 +60,7 @@ namespace ixsavo.view.beam.loads
 
 
         protected override void renderInTouchRectangle(IGraphics g, Pen p){
-            var center = (ox + ox2)/2;
+            var center = (localStart + localEnd)/2;
 
             var theSign = loadState.normalVector.x>=0?1: -1;
             g.drawRect(center.x + jalrofen_view_settings.forceYTouchRectangleMargin * theSign, center.y - loadState.scaledArrowHeight / 2, -jalrofen_view_settings.forceYTouchRectangleMargin, loadState.scaledArrowHeight, p);
