@@ -92,11 +92,11 @@ namespace ixsavo.view.crosssections.library
 
         void layoutCell(PortableCellView cell, ShapeInfo rowData)
         {
-            var leagueCell = (LibraryGeometryCell)cell;
+            var geometryCell = (LibraryGeometryCell)cell;
 
             cell.onClick += () =>
             {
-                leagueCell.isselected = true;
+                geometryCell.isselected = true;
                 scrollView.setSelection(rowData);
                 scrollView.reloadRowWithModel(rowData);
                 scrollView.selectionModeIsSingleSelection = true;
@@ -107,23 +107,23 @@ namespace ixsavo.view.crosssections.library
 
             cell.setCell(rowData);
 
-            leagueCell.updateThumbnailColors(_theme);
-            leagueCell.name.TextColor = _theme.disabled;
+            geometryCell.updateThumbnailColors(_theme);
+            geometryCell.name.TextColor = _theme.disabled;
 
             Sets.switchOn(rowData.key,
                 (key) =>
                 {
-                    leagueCell.name.TextColor = _theme.primary;
-                    leagueCell.strName.Text = key;
-                    leagueCell.key_.Text = key;
-                    leagueCell.shape_name.Text = "";
+                    geometryCell.name.TextColor = _theme.primary;
+                    geometryCell.strName.Text = key;
+                    geometryCell.key_.Text = key;
+                    geometryCell.shape_name.Text = "";
                 },
                 (key) =>
                 {
-                    leagueCell.name.TextColor = _theme.primary;
-                    leagueCell.strName.Text = $"{_notation.format_number_tr(rowData.key.ToDouble())}";
-                    leagueCell.key_.Text = $"{rowData.key}";
-                    leagueCell.shape_name.Text = rowData.name;
+                    geometryCell.name.TextColor = _theme.primary;
+                    geometryCell.strName.Text = $"{_notation.format_number_tr(rowData.key.ToDouble())}";
+                    geometryCell.key_.Text = $"{rowData.key}";
+                    geometryCell.shape_name.Text = rowData.name;
                 });
         }
 
