@@ -8,7 +8,7 @@ namespace ixsavo.view.design.resultspanel
 	static class Application
 	{
 		static UserSettings settings => App.Current?.UserSettings;
-		public static UserSettings imperial_units_ctrl => settings is { preferMetricLength: false } s ? s : null;
-		public static UserSettings metric_unit_ctrl => settings is { preferMetricLength: true } s ? s : null;
+		public static UserSettings imperialSettings => settings is { preferMetricLength: false } s ? s : null;
+		public static UserSettings metricSettings => settings is { preferMetricLength: true } s ? s : null;
 	}
 }

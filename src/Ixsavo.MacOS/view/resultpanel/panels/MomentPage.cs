@@ -48,7 +48,7 @@ namespace ixsavo.view.design.resultspanel.panels
                         limitm: update.max_int_stress_vec.max_MX,
                         eqSys: update.rules.equation_system);
 
-                var userUnits = new LightweightUserUnitsFacade(DataPath.top_dir_path, DataPath.top_dir_path, Application.imperial_units_ctrl, Application.metric_unit_ctrl);
+                var userUnits = new LightweightUserUnitsFacade(DataPath.top_dir_path, DataPath.top_dir_path, Application.imperialSettings, Application.metricSettings);
                 IndexedDiagramUpdate.process(indexedDiagram, diagram, userUnits, number_display_formatting.NormalFormatting);
                 equations.receiveProps(update.rules.equation_system);
 

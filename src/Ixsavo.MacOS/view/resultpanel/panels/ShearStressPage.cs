@@ -41,7 +41,7 @@ namespace ixsavo.view.design.resultspanel.panels
 
         public override void receiveProps(diagrams_update update)
         {
-            var userUnits = new LightweightUserUnitsFacade(DataPath.top_dir_path, DataPath.top_dir_path, Application.imperial_units_ctrl, Application.metric_unit_ctrl);
+            var userUnits = new LightweightUserUnitsFacade(DataPath.top_dir_path, DataPath.top_dir_path, Application.imperialSettings, Application.metricSettings);
 
             new_diagram(update: update, userUnits: userUnits, subproblems_absolute_coords: null);
 
@@ -56,7 +56,7 @@ namespace ixsavo.view.design.resultspanel.panels
 
         public override void receiveProps((SubProblem, EquationPartition)[] props, bool usingAbsoluteCoords)
         {
-            var userUnits = new LightweightUserUnitsFacade(DataPath.top_dir_path, DataPath.top_dir_path, Application.imperial_units_ctrl, Application.metric_unit_ctrl);
+            var userUnits = new LightweightUserUnitsFacade(DataPath.top_dir_path, DataPath.top_dir_path, Application.imperialSettings, Application.metricSettings);
             new_diagram(rules: props, subproblems_absolute_coords: usingAbsoluteCoords, userUnits: userUnits, max_int_stress_vec: null);
 
             equations.receiveProps(props);

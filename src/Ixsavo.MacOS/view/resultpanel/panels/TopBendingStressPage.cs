@@ -48,7 +48,7 @@ namespace ixsavo.view.design.resultspanel.panels
 
             if (new_diagram)
             {
-                var userUnits = new LightweightUserUnitsFacade(DataPath.top_dir_path, DataPath.top_dir_path, Application.imperial_units_ctrl, Application.metric_unit_ctrl);
+                var userUnits = new LightweightUserUnitsFacade(DataPath.top_dir_path, DataPath.top_dir_path, Application.imperialSettings, Application.metricSettings);
 
                 var indexedDiagram = NewDiagram
                     .variable_name(update.max_int_stress_vec.max_internal_stress_vertical_plots.max_top_bending.normal_variable.user_value)
