@@ -161,9 +161,9 @@ namespace ixsavo.view.design.resultspanel
                 bottomBendingStressPage.receiveProps(result, useAbsolutePlotCoords);
             }
         }
-        public void receivePropsUpdate((diagrams_update diag, horizontal_pointer_results? hpr) update)
+        public void receivePropsUpdate((diagrams_update diag, horizontal_pointer_results? pointerResults) update)
         {
-            var (diagram, hpr) = update;
+            var (diagram, pointerResults) = update;
             var project_has_changed = diagram != null;
             if (project_has_changed)
             {
@@ -177,14 +177,14 @@ namespace ixsavo.view.design.resultspanel
             }
             else
             {
-                shear.receiveProps(hpr);
-                moment.receiveProps(hpr);
-                slope.receiveProps(hpr);
-                deflection.receiveProps(hpr);
+                shear.receiveProps(pointerResults);
+                moment.receiveProps(pointerResults);
+                slope.receiveProps(pointerResults);
+                deflection.receiveProps(pointerResults);
 
-                shearStressPage.receiveProps(hpr);
-                topBendingStressPage.receiveProps(hpr);
-                bottomBendingStressPage.receiveProps(hpr);
+                shearStressPage.receiveProps(pointerResults);
+                topBendingStressPage.receiveProps(pointerResults);
+                bottomBendingStressPage.receiveProps(pointerResults);
             }
         }
 
@@ -197,14 +197,14 @@ namespace ixsavo.view.design.resultspanel
         }
 
         public void receivePropsUpdate((internal_stress_vertical_plots? sp,
-            max_internal_stress_vertical_plots? mxp,
+            max_internal_stress_vertical_plots? maxStressPlots,
             limit_plot_vectors? limits,
-            (deflection_checks dcx, stress_checks scx)? limitChecks) update)
+            (deflection_checks deflectionChecks, stress_checks stressChecks)? limitChecks) update)
         {
-            var (sp, mxp, limits, lc) = update;
-            shearStressPage.receivePropsUpdate((sp, mxp, limits, lc));
-            topBendingStressPage.receivePropsUpdate((sp, mxp, limits, lc));
-            bottomBendingStressPage.receivePropsUpdate((sp, mxp, limits, lc));
+            var (sp, maxStressPlots, limits, lc) = update;
+            shearStressPage.receivePropsUpdate((sp, maxStressPlots, limits, lc));
+            topBendingStressPage.receivePropsUpdate((sp, maxStressPlots, limits, lc));
+            bottomBendingStressPage.receivePropsUpdate((sp, maxStressPlots, limits, lc));
         }
 
         public void receivePropsUpdate(vertical_pointer_results? update)
