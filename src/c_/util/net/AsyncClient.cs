@@ -66,9 +66,9 @@ namespace jalrofen.util.net {
         static async Task<byte[]> toBytesAsync(this Stream source) {
             var count = 0;
             var ms = new MemoryStream();
-            var bytz = new byte[65535];
-            while ((count = await source.ReadAsync(bytz, 0, bytz.Length)) != 0) {
-                ms.Write(bytz, 0, count);
+            var buffer = new byte[65535];
+            while ((count = await source.ReadAsync(buffer, 0, buffer.Length)) != 0) {
+                ms.Write(buffer, 0, count);
             }
             var arr = ms.ToArray();
             ms.Close();
