@@ -454,7 +454,7 @@ namespace jalrofen.core.config
 		// The palettes the load editor (LoadEditView) colours its controls with: the accent, and the colour that
 		// stands out against it (the background's).
 		public theme_palette primaryPalette => new theme_palette(accentColor);
-		public theme_palette contrastorPalette => new theme_palette(bg);
+		public theme_palette contrastPalette => new theme_palette(bg);
 
         // What the home screen's cards are drawn with: the light and dark schemes, the card's outline, and the units
         // and density of a design's volume and mass caption.

@@ -197,7 +197,7 @@ namespace ixsavo.view.design.loadpanel
             categoryDropdown.SelectedBackgroundColor = theme.primaryPalette.main.id;
             categoryDropdown.BackgroundColor = theme.primaryPalette.main.id;
             categoryDropdown.CornerRadius = 4;
-            categoryDropdown.SelectedTextColor = theme.contrastorPalette.main.id;
+            categoryDropdown.SelectedTextColor = theme.contrastPalette.main.id;
             categoryDropdown.LayoutHeight = 20;
             categoryDropdown.WidthPolicy = DropdownItemWidthPolicy.MATCH_PARENT;
             categoryDropdown.PrimaryStyle = StyleApplier.primary;
@@ -252,7 +252,7 @@ namespace ixsavo.view.design.loadpanel
             ellipsisButton = new RoundButtonUIViewEx();
             ellipsisButton.setSize(ResourceConfig.EllipsisIconHitboxSize, ResourceConfig.EllipsisIconHitboxSize);
             ellipsisButton.Background = theme.primaryPalette.main.id;
-            ellipsisButton.foreColor = theme.contrastorPalette.main;
+            ellipsisButton.foreColor = theme.contrastPalette.main;
             ellipsisButton.setImage(SIcon.EllipsisButtonIcon);
 
             Add(ellipsisButton);
