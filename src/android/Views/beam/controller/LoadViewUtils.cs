@@ -7,7 +7,7 @@ using static ixsavo.model.design.loads.LoadModelEx;
 namespace ixsavo.view.beam.controller {
   internal static class LoadViewUtils {
     public static double THRESHOLD_TO_FLIP_LOAD {
-      get => emm_to_pixels(20m);
+      get => millimetresToPoints(20m);
     }
   }
 }

@@ -4,6 +4,6 @@ namespace ixsavo.app
     internal static class core
     {
         // Millimetres on screen in points (1/72 inch).
-        public static double emm_to_pixels(decimal millimetres) => (double)millimetres * 72 / 25.4;
+        public static double millimetresToPoints(decimal millimetres) => (double)millimetres * 72 / 25.4;
     }
 }
