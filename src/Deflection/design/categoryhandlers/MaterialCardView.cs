@@ -273,12 +273,12 @@ namespace ixsavo.view.design.materialcard
             shearStrengthInput.onValueChanged = onShearStrengthChanged;
         }
 
-        private void openMaterialLibrary(IPortableView _uc)
+        private void openMaterialLibrary(IPortableView sender)
         {
             _designViewController.dismissNumpadAndOpenView(view_descriptor.material_library);
         }
 
-        private void toggleSelfWeight(IPortableView _uc)
+        private void toggleSelfWeight(IPortableView sender)
         {
             model.applyBeamWeight = !enableWeightButton.on;
             Material.applyEnableWeightToggle(_designViewController, this);
