@@ -140,8 +140,8 @@ namespace jalrofen.view
 
         public virtual void onUpdateViewModel()
         {
-            IEnumerable<IPortableView> mm = System.Linq.Enumerable.Reverse(_view.getSubviewsForDFS());
-            mm.forEach((IPortableView vm) => vm.onUpdateViewModel());
+            IEnumerable<IPortableView> subviews = System.Linq.Enumerable.Reverse(_view.getSubviewsForDFS());
+            subviews.forEach((IPortableView subview) => subview.onUpdateViewModel());
         }
 
         public void setContext(object o)
