@@ -25,7 +25,7 @@ namespace jalrofen.view
 				_startContentOffsetY = 0;
 			}
 			
-			public void updateForScrollOfsset(double offsetY, rectangle _frame, double maxHeight, double minHeight)
+			public void updateForScrollOffset(double offsetY, rectangle _frame, double maxHeight, double minHeight)
 			{
 				if(shrinkLimitReached == false && offsetY > 0 && offsetY < maxHeight - minHeight)
 				{

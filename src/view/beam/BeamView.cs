@@ -351,9 +351,9 @@ namespace ixsavo.view.beam {
 				a.loadView.render (g);
 				
 				if (a.stalkState == Stalk.State.CLICKED) {
-					var w = stylesheet_.loadFolloWMarkerHeightLessThenHalfOfCoordinateBar;
+					var w = stylesheet_.loadFollowMarkerHeightLessThanHalfOfCoordinateBar;
 					
-					var size = stylesheet_.loadFolloWMarkerWidth;
+					var size = stylesheet_.loadFollowMarkerWidth;
 					var _ = trimmedLoadLocationLeft + new Vector (point.x, 0);
 					new rectangle (_ + new Vector (-(size / 2), -w), size, w).draw_(g, ForegroundColor);
 				} else {

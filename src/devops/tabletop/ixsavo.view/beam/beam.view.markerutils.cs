@@ -145,8 +145,8 @@ namespace ixsavo.view.beam
 		public color errorColor => colors.Red;
 		public color reactionLineColor => supportColorValue;
 		// The size of the marker that follows a selected load along the coordinate bar.
-		public double loadFolloWMarkerHeightLessThenHalfOfCoordinateBar => 6;
-		public double loadFolloWMarkerWidth => 2 * iconThickness + 4;
+		public double loadFollowMarkerHeightLessThanHalfOfCoordinateBar => 6;
+		public double loadFollowMarkerWidth => 2 * iconThickness + 4;
 	}
 
     class DistanceToBeam {

@@ -64,11 +64,11 @@ namespace ixsavo.view.crosssections.library
             var lineColor = _theme != null ? _theme.GraphAxisColor : Colors.black;
             var color1 = _theme != null ? _theme.GraphButtonVisited : Colors.white;
             var color2 = _theme != null ? _theme.GraphButtonNotVisited : Colors.black;
-            var lineWdth = 1;
+            var lineWidth = 1;
 
             g.line_color = color2;
 
-            g.ellipse(10, circleSize + 2, circleSize, circleSize, lineWdth, lineColor, color1);
+            g.ellipse(10, circleSize + 2, circleSize, circleSize, lineWidth, lineColor, color1);
 
             g.new_path();
 
