@@ -63,7 +63,7 @@ namespace ixsavo.view.home
         }
         public override void create()
         {
-            beamView.preferredSize = new double[] { 308, 180 };
+            beamView.preferredSize = new double[] { beamWidth, beamHeight };
             beamView.bounds = new double[] { 26, 20, beamView.preferredSize[0], beamView.preferredSize[1] };
             beamView.setLabelVisibility(LabelVisibility.Invisible);
 
@@ -89,8 +89,8 @@ namespace ixsavo.view.home
             beamView.rootView.nativeView.userInteractionEnabled = false; // the sketch only draws: a click on it goes on to the card
             addSubviews(ellipsisButton);
 
-            beamView.setWidth( 308 );
-            beamView.setHeight( 180 );
+            beamView.setWidth( beamWidth );
+            beamView.setHeight( beamHeight );
         }
 
         public override void style()
