@@ -18,6 +18,7 @@ using CoreGraphics;
 using jalrofen.drawing;
 using static ixsavo.view.home.BeamerViewDefn;
 using ixsavo.view.settings;
+using ixsavo.view.design.loadpanel;
 
 namespace ixsavo.view.home
 {
@@ -72,7 +73,7 @@ namespace ixsavo.view.home
             ellipsisButton.selected_TextColor = colors.Gray;
 
             ellipsisButton.Text = "\u2026";
-            ellipsisButton.bounds = new double[] { 14, 140, 38, 38 };
+            ellipsisButton.bounds = new double[] { 14, 140, ResourceConfig.EllipsisIconHitboxSize, ResourceConfig.EllipsisIconHitboxSize };
             ellipsisButton.setForeground(sRGB.white.withAlpha(255));
             ellipsisButton.setBackground(sRGB.black.withAlpha(85));
             ellipsisButton.backgroundRoundCornerRadius = 19;
