@@ -41,7 +41,7 @@ namespace ixsavo.view.home
         public override void create()
         {
             base.create();
-            cards.Add(new CardView() { bounds = new double[] { 70, cardPadding, 150, 1.3333 * 150 } });
+            cards.Add(new CardView() { bounds = new double[] { 70, cardPadding, 150, cardAspectRatio * 150 } });
             populateAllCards();
         }
 
