@@ -257,7 +257,7 @@ namespace jalrofen.view {
         }
         [MethodImpl(_mi.NoInlining)] public override void KeyDown (NSEvent theEvent)
         {
-            _keyDown((IPortableView)this._portableView, theEvent.Characters);
+            _keyDown(this._portableView, theEvent.Characters);
         }
         [MethodImpl(_mi.NoInlining)]
         public NativeOsxView() : base() { }
