@@ -510,7 +510,7 @@ namespace ixsavo.view.beam.controller
             }
             else
             {
-                view.design_model.whyIsottonReadOnly = OtherProductResults.none.why_is_ottonE0[(int)OtherProductResults.none.why_is_atn2pi];
+                view.design_model.whyIsottonReadOnly = OtherProductResults.none.why_is_ottonE0[OtherProductResults.none.why_is_atn2pi];
             }
         }
 
