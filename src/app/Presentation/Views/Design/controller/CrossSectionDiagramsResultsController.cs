@@ -67,7 +67,7 @@ namespace ixsavo.view.design.controller {
                     plotView.yValues = zeroPlot;
                     var limit = limitPlots?.stress?.@for(type);
                     plotView.stripYValuesAndIndices = new[] {
-                      (label, ((long) 0L, plot.height.asDecimal).asVec2Gd()),
+                      (label, (0L, plot.height.asDecimal).asVec2Gd()),
                     };
                     plotView.request_redraw();
                     foreach(var limitDisplay_unchecked in limitLinePointsMatrix) {
