@@ -42,7 +42,7 @@ namespace ixsavo.osx.app {
             var activity = new DesignListActivity { view = new DesignListView() };
             var nativeController = new NativeOsxController { portableController = activity, portableView = activity.view };
             activity.createAndSetNativeView(null);
-            activity.view.Frame = new jalrofen.drawing.rectangle(0, 0, (double)navigationController.View.Frame.Width, (double)navigationController.View.Frame.Height);
+            activity.view.Frame = new jalrofen.drawing.rectangle(0, 0, navigationController.View.Frame.Width, navigationController.View.Frame.Height);
             activity.create();
             navigationController.setController(nativeController, nativeController.View);
             nativeController.ViewWillAppear();

@@ -71,7 +71,7 @@ namespace jalrofen.view
 			nativeController.popDelegateAction = () => { navigationController.pop(); onPop?.Invoke(); };
 			if (context != null && !(context is string)) activity.setContext(context);
 			activity.createAndSetNativeView(null);
-			activity.view.Frame = new jalrofen.drawing.rectangle(0, 0, (double)navigationController.View.Frame.Width, (double)navigationController.View.Frame.Height);
+			activity.view.Frame = new jalrofen.drawing.rectangle(0, 0, navigationController.View.Frame.Width, navigationController.View.Frame.Height);
 			object shown = activity.view;
 			activity.create();
 			// A screen that makes its view in create (the libraries) is shown with the view it made.
@@ -79,7 +79,7 @@ namespace jalrofen.view
 			{
 				nativeController.portableView = activity.view;
 				nativeController.setContentView(activity.view.nativeView);
-				activity.view.Frame = new jalrofen.drawing.rectangle(0, 0, (double)navigationController.View.Frame.Width, (double)navigationController.View.Frame.Height);
+				activity.view.Frame = new jalrofen.drawing.rectangle(0, 0, navigationController.View.Frame.Width, navigationController.View.Frame.Height);
 			}
 			navigationController.push(nativeController);
 			nativeController.ViewWillAppear();
