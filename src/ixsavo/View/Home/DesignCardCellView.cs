@@ -147,47 +147,43 @@ namespace ixsavo.view.home
             switch (model)
             {
                 case UShape ushape:
-                    UShape us = ushape;
                     if (maybeSection != null)
                     {
-                        us.set(theme.sectionSetter ?? sectionSetter.none, theme.workingConstructor(), maybeSection);
+                        ushape.set(theme.sectionSetter ?? sectionSetter.none, theme.workingConstructor(), maybeSection);
                     }
                     else
                     {
-                        us.set(theme.sectionSetter ?? sectionSetter.none, theme.workingConstructor());
+                        ushape.set(theme.sectionSetter ?? sectionSetter.none, theme.workingConstructor());
                     }
                     break;
                 case IShape ishape:
-                    IShape @is = ishape;
                     if (maybeSection != null)
                     {
-                        @is.set(theme.sectionSetter ?? sectionSetter.none, theme.workingConstructor(), maybeSection);
+                        ishape.set(theme.sectionSetter ?? sectionSetter.none, theme.workingConstructor(), maybeSection);
                     }
                     else
                     {
-                        @is.set(theme.sectionSetter ?? sectionSetter.none, theme.workingConstructor());
+                        ishape.set(theme.sectionSetter ?? sectionSetter.none, theme.workingConstructor());
                     }
                     break;
                 case TBeam tbeam:
-                    TBeam tb = tbeam;
                     if (maybeSection != null)
                     {
-                        tb.set(theme.sectionSetter ?? sectionSetter.none, theme.workingConstructor(), maybeSection);
+                        tbeam.set(theme.sectionSetter ?? sectionSetter.none, theme.workingConstructor(), maybeSection);
                     }
                     else
                     {
-                        tb.set(theme.sectionSetter ?? sectionSetter.none, theme.workingConstructor());
+                        tbeam.set(theme.sectionSetter ?? sectionSetter.none, theme.workingConstructor());
                     }
                     break;
                 case CircularBeam cBeam:
-                    CircularBeam cb = cBeam;
                     if (maybeSection != null)
                     {
-                        cb.set(theme.sectionSetter ?? sectionSetter.none, theme.workingConstructor(), maybeSection);
+                        cBeam.set(theme.sectionSetter ?? sectionSetter.none, theme.workingConstructor(), maybeSection);
                     }
                     else
                     {
-                        cb.set(theme.sectionSetter ?? sectionSetter.none, theme.workingConstructor());
+                        cBeam.set(theme.sectionSetter ?? sectionSetter.none, theme.workingConstructor());
                     }
                     break;
                 default:
