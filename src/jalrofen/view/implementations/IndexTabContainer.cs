@@ -122,8 +122,7 @@ namespace jalrofen.view
 			
 			public override void paint (IGraphics g)
 			{
-				var g8 = g;
-				g8.FillRectangles(_fillColor, new rectangle(0,0,size.width,size.height));
+				g.FillRectangles(_fillColor, new rectangle(0,0,size.width,size.height));
 				base.paint (g);
 			}
 
