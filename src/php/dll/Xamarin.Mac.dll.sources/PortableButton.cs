@@ -92,12 +92,11 @@ namespace jalrofen.view
 			invalidate(InvalidationFlags.Redisplay);
 		}
 
-		public override void paint(IGraphics g0)
+		public override void paint(IGraphics graphics)
 		{
-			base.paint(g0);
+			base.paint(graphics);
 			using (Perf.Measure("PortableButton.paint"))
 			{
-				var graphics = g0;
 				System.Diagnostics.Debug.Assert(width > 0);
 				System.Diagnostics.Debug.Assert(height > 0);
 
@@ -110,7 +109,7 @@ namespace jalrofen.view
 
 				#region Paint Shadow
 				var clip = new rectangle(0, 0, w, h);
-				g0.BeginClip(clip);
+				graphics.BeginClip(clip);
 
 				{
 					var proportion = 0.0;
@@ -126,7 +125,7 @@ namespace jalrofen.view
 						drawShadow(graphics, clip, w, h, true, startColor, endColor, 0, proportion);
 					}
 				}
-				g0.EndClip();
+				graphics.EndClip();
 				#endregion
 				
 				#region Clip & Transform.
@@ -142,8 +141,7 @@ namespace jalrofen.view
 				#endregion
 				
 				#region Calculate Color
-				var rBg = this.CurrentStyle;
-				var bgColor = rBg.BackgroundColor ?? colors.Transparent;
+				var bgColor = this.CurrentStyle.BackgroundColor ?? colors.Transparent;
 
 				var taperScale = this.NormalStyle.BackgroundColor ?? colors.White;
 				var taperImageScale = this.NormalStyle.BackgroundColor ?? colors.White;
