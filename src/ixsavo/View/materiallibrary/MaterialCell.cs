@@ -47,7 +47,6 @@ namespace ixsavo.view.materiallibrary {
 
         public void receiveProps(material_model model, material_strength_db_lookup strength, (double?, double?, double?) scores, LightweightUserUnitsFacade userUnits, number_display_formatting notation) {
             material_db_record? record = MaterialService.find(model.reference?.id);
-            material_db_record? mrecord = record;
 
             string stiffnessText = "E = ".UserFacingLabel() + "--";
             string bendingText = "Fb = ".UserFacingLabel() + "--";
@@ -57,13 +56,13 @@ namespace ixsavo.view.materiallibrary {
                 stiffnessText = "E = ".UserFacingLabel() + userUnits.format(record.elasticModulus.value, MeasurementType.Pressure, notation, false);
             }
 
-            if (mrecord != null) {
-                var val = mrecord.extremeFiberStress;
+            if (record != null) {
+                var val = record.extremeFiberStress;
                 if (val != null && val.Value.value > 0) {
                     bendingText = "Fb = ".UserFacingLabel() + userUnits.format(val.Value.value, MeasurementType.Pressure, notation, false);
                 }
 
-                val = mrecord.ultimateStrengthCompression;
+                val = record.ultimateStrengthCompression;
                 if (val != null && val.Value.value > 0) {
                     strengthText = "Fc = ".UserFacingLabel() + userUnits.format(val.Value.value, MeasurementType.Pressure, notation, false);
                 }
