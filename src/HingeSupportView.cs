@@ -13,9 +13,8 @@ namespace ixsavo.view.beam.loads
 		public override void layoutMagnitudeLabels (IG graphicsFactory, double largeLabelBaseline, LabelLayout stringLineLayout)
 		{
 			if (magnitudeLabel.HasValue) {
-				var tmpLabelController = magnitudeLabelController;
 				var label = magnitudeLabel.Value;
-				tmpLabelController.supportsDragReposition = label.modelValueType == results_label.ModelValueType.LOAD;
+				magnitudeLabelController.supportsDragReposition = label.modelValueType == results_label.ModelValueType.LOAD;
 				double labelAnchor;
 
 				labelAnchor = modelXToScreen (supportCenterX);
@@ -25,7 +24,7 @@ namespace ixsavo.view.beam.loads
 				}
 				
 				if (label.expectedLabelCount == 1) {
-					tmpLabelController.LabelLayout =
+					magnitudeLabelController.LabelLayout =
 						LabelLayout.getScreenCentered (
 						labelAnchor,
 						labelAnchorScreenY,
@@ -34,9 +33,9 @@ namespace ixsavo.view.beam.loads
 						allowDrift:true,
 						nudgeDirectionUp:false
 					);
-					tmpLabelController.setInitialRowOffsetIndex (0, nudgeDirectionUp: false);
+					magnitudeLabelController.setInitialRowOffsetIndex (0, nudgeDirectionUp: false);
 					updateMagnitudeLabelIcon (); 
-					tmpLabelController.updateScreenPosition ();
+					magnitudeLabelController.updateScreenPosition ();
 					
 				} else {
 					
@@ -51,7 +50,7 @@ namespace ixsavo.view.beam.loads
 					var midpointY = labelAnchorScreenY + RenderConstants.DefaultFontHeightAtScreenScale1 / 4 - halfSteppingY;
 					if (label.isFirst) {
 						
-						tmpLabelController.LabelLayout =
+						magnitudeLabelController.LabelLayout =
 							LabelLayout.getScreenCentered (
 							labelAnchor,
 							midpointY,
@@ -61,12 +60,12 @@ namespace ixsavo.view.beam.loads
 							nudgeDirectionUp:false
 						);
 
-						tmpLabelController.setInitialRowOffsetIndex (0, nudgeDirectionUp: false);
+						magnitudeLabelController.setInitialRowOffsetIndex (0, nudgeDirectionUp: false);
 						updateMagnitudeLabelIcon (); 
 					} else {
 						
 						halfSteppingY *= -1;
-						tmpLabelController.LabelLayout =
+						magnitudeLabelController.LabelLayout =
 							LabelLayout.getScreenCentered (
 							labelAnchor,
 							midpointY,
@@ -76,13 +75,13 @@ namespace ixsavo.view.beam.loads
 							nudgeDirectionUp:true
 						);
 
-						tmpLabelController.setInitialRowOffsetIndex (1, nudgeDirectionUp: true);
+						magnitudeLabelController.setInitialRowOffsetIndex (1, nudgeDirectionUp: true);
 						updateMagnitudeLabelIcon ();
-						tmpLabelController.labelLayout =
-							tmpLabelController.labelLayout.adjustOriginY (halfSteppingY, -halfSteppingY);
+						magnitudeLabelController.labelLayout =
+							magnitudeLabelController.labelLayout.adjustOriginY (halfSteppingY, -halfSteppingY);
 
 					}
-					tmpLabelController.updateScreenPosition ();
+					magnitudeLabelController.updateScreenPosition ();
 					
 				}
 

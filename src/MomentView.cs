@@ -17,9 +17,8 @@ namespace ixsavo.view.beam.loads
 		{
 			if (magnitudeLabel.HasValue) {
 				
-				BeamObjectLabelController tmpLabelController = magnitudeLabelController;
 				results_label label = magnitudeLabel.Value;
-				tmpLabelController.supportsDragReposition = label.modelValueType == results_label.ModelValueType.FORCE;
+				magnitudeLabelController.supportsDragReposition = label.modelValueType == results_label.ModelValueType.FORCE;
 
 				var labelAnchor = (label.isFirst) ? modelXToScreen (supportLeftX) : modelXToScreen (supportRightX);
 				var labelAnchorScreenY = (beamView.getScreenCenterY () - (beamView.renderSettings.SpacePerBeamLengthUnit * leverArm));
@@ -27,15 +26,15 @@ namespace ixsavo.view.beam.loads
 					labelAnchorScreenY += ((0 <= modelValue.value) ? 1: -1) * (screenMomentHeight / 2);
 				}
 				if (label.expectedLabelCount == 1) {
-					tmpLabelController.LabelLayout =
+					magnitudeLabelController.LabelLayout =
 						LabelLayout.getScreenCentered (labelAnchor,
 							labelAnchorScreenY,
 							0, 0,
 							true,
 							nudgeDirectionUp: false);
-					tmpLabelController.setInitialRowOffsetIndex (0, nudgeDirectionUp: false);
+					magnitudeLabelController.setInitialRowOffsetIndex (0, nudgeDirectionUp: false);
 					updateMagnitudeLabelIcon ();
-					tmpLabelController.updateScreenPosition ();
+					magnitudeLabelController.updateScreenPosition ();
 
 				} else {
 					
@@ -51,7 +50,7 @@ namespace ixsavo.view.beam.loads
 					
 					if (label.isFirst) {
 						
-						tmpLabelController.LabelLayout =
+						magnitudeLabelController.LabelLayout =
 							LabelLayout.getScreenCentered (
 							labelAnchor,
 							midpointY,
@@ -61,12 +60,12 @@ namespace ixsavo.view.beam.loads
 							nudgeDirectionUp:false
 						);
 
-						tmpLabelController.setInitialRowOffsetIndex (0, nudgeDirectionUp: false);
+						magnitudeLabelController.setInitialRowOffsetIndex (0, nudgeDirectionUp: false);
 						updateMagnitudeLabelIcon ();
 
 					} else {
 						halfSteppingY *= -1;
-						tmpLabelController.LabelLayout =
+						magnitudeLabelController.LabelLayout =
 							LabelLayout.getScreenCentered (
 							labelAnchor,
 							midpointY,
@@ -75,14 +74,14 @@ namespace ixsavo.view.beam.loads
 							allowDrift:true,
 							nudgeDirectionUp:true
 						);
-						tmpLabelController.setInitialRowOffsetIndex (1, nudgeDirectionUp: true);
+						magnitudeLabelController.setInitialRowOffsetIndex (1, nudgeDirectionUp: true);
 						updateMagnitudeLabelIcon ();
 						
-						tmpLabelController.labelLayout =
-							tmpLabelController.labelLayout.adjustOriginY (halfSteppingY, -halfSteppingY);
+						magnitudeLabelController.labelLayout =
+							magnitudeLabelController.labelLayout.adjustOriginY (halfSteppingY, -halfSteppingY);
 
 					}
-					tmpLabelController.updateScreenPosition ();
+					magnitudeLabelController.updateScreenPosition ();
 
 				}
 
