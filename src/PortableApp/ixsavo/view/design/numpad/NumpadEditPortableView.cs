@@ -111,7 +111,6 @@ namespace ixsavo.view.design.numpad {
 		private void wireRulerScroller() {
 			if(rulerScroller != null) {
 				rulerScroller.EdgeNumberChange += delegate(decimal newEdgeValue) {
-					decimal edgeNumberDifference = newEdgeValue - ViewState.Number;
 					if( ViewState.Number < newEdgeValue ) {
 						while( ViewState.Number < newEdgeValue ) {
 							decimal before = ViewState.Number;
