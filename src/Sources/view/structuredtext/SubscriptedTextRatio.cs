@@ -17,8 +17,6 @@ namespace jalrofen.view.structuredtext {
         [MethodImpl(_mi.NoInlining)]
         public void draw(IGraphics g, Font font, SolidBrush brush, point pt)
         {
-            point size1mid = size1;
-            point size2mid = size2;
             double multx = _size.x;
 
             g.pushMatrix();
