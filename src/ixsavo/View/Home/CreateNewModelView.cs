@@ -79,7 +79,6 @@ namespace ixsavo.view.home
 
             int totalCards = cards.Count;
             documentArea = new SizeF((float)(totalCards * cardWidth), (float)boundsHeight);
-            var curScroll = scrollViewContentOffset;
             float cardXOffset = 0f;
             float cardYOffset = 0f;
             foreach (var card in cards)
@@ -144,9 +143,8 @@ namespace ixsavo.view.home
             Invalidate();
         }
 
-        // The scrolled content's size, and how far it is scrolled (none before the first scroll).
+        // The scrolled content's size.
         SizeF documentArea { set => contentSize = new jalrofen.vectors.Vector(value.Width, value.Height); }
-        jalrofen.vectors.Vector scrollViewContentOffset => contentOffset ?? new jalrofen.vectors.Vector(0, 0);
 
         // The template cards' names, after the blank card.
         static readonly string[] templateNames = { "U-channel", "I-beam", "T-beam", "Circular" };
