@@ -25,7 +25,6 @@ namespace KGySoft.CoreLibraries { }
 namespace LegacyDataTypes { }
 namespace Model { }
 namespace MoreLinq { }
-namespace NativeInterface.Bridge.gesture { }
 namespace ObjCRuntime { }
 namespace Quartz { }
 namespace RaldaRio.Deflection { }
@@ -57,7 +56,6 @@ namespace beamer.common.format { }
 namespace beamer.common.math { }
 namespace beamer.common.model.distance { }
 namespace beamer.common.model.triggers { }
-namespace beamer.common.model.unit { }
 namespace beamer.common.numbers { }
 namespace beamer.common.persist { }
 namespace beamer.common.physics { }
@@ -78,7 +76,6 @@ namespace beamer.crosssection.materials { }
 namespace beamer.crosssection.model { }
 namespace beamer.crosssection.rendering { }
 namespace beamer.crosssection.rendering.debug { }
-namespace beamer.crosssection.sketchers { }
 namespace beamer.crosssection.strength { }
 namespace beamer.crosssection.units { }
 namespace beamer.geometry_math { }
@@ -144,7 +141,6 @@ namespace ixsavo.api.legacy { }
 namespace ixsavo.app.services.firebase_services { }
 namespace ixsavo.app.solver { }
 namespace ixsavo.app.view { }
-namespace ixsavo.base_type { }
 namespace ixsavo.btd { }
 namespace ixsavo.collections { }
 namespace ixsavo.components { }
@@ -178,7 +174,6 @@ namespace ixsavo.model.calc { }
 namespace ixsavo.model.calc.targets { }
 namespace ixsavo.model.calculation.axes { }
 namespace ixsavo.model.calculation.bnf { }
-namespace ixsavo.model.calculation.diagrams.new_diagram { }
 namespace ixsavo.model.calculation.forces_diagram { }
 namespace ixsavo.model.calculation.interaction { }
 namespace ixsavo.model.calculation.load_cases { }
@@ -249,10 +244,8 @@ namespace ixsavo.model.units { }
 namespace ixsavo.osx.view.main { }
 namespace ixsavo.osx.view.main.page.welcome { }
 namespace ixsavo.services { }
-namespace ixsavo.solve { }
 namespace ixsavo.system.app { }
 namespace ixsavo.util { }
-namespace ixsavo.util.geometry { }
 namespace ixsavo.util.graphics { }
 namespace ixsavo.util.text { }
 namespace ixsavo.utils.math { }
@@ -262,36 +255,26 @@ namespace ixsavo.view.appearance.buttons { }
 namespace ixsavo.view.beam.controller.selection { }
 namespace ixsavo.view.beam.mouse { }
 namespace ixsavo.view.benchmark { }
-namespace ixsavo.view.client.dao { }
 namespace ixsavo.view.contexts.db { }
 namespace ixsavo.view.controller { }
-namespace ixsavo.view.controller.edit { }
 namespace ixsavo.view.crosssections.fullview { }
 namespace ixsavo.view.design.bendingresult { }
-namespace ixsavo.view.design.bottomruler { }
-namespace ixsavo.view.design.bracingcard { }
 namespace ixsavo.view.design.cantileveredloadscard { }
-namespace ixsavo.view.design.casespanel { }
 namespace ixsavo.view.design.causerulelibrary { }
 namespace ixsavo.view.design.channelshoe { }
 namespace ixsavo.view.design.checklayout { }
 namespace ixsavo.view.design.connections { }
 namespace ixsavo.view.design.constants { }
 namespace ixsavo.view.design.contextmenu { }
-namespace ixsavo.view.design.controller.edit { }
 namespace ixsavo.view.design.controller.selectedLoad { }
 namespace ixsavo.view.design.diagrams.foundations { }
 namespace ixsavo.view.design.editor.diagrams.components.panning { }
 namespace ixsavo.view.design.editor.diagrams.rendering { }
 namespace ixsavo.view.design.editor.diagrams.rendering.components { }
-namespace ixsavo.view.design.frame { }
 namespace ixsavo.view.design.geometry { }
 namespace ixsavo.view.design.loadcard { }
 namespace ixsavo.view.design.loading.incidentalload { }
-namespace ixsavo.view.design.loadpanel { }
 namespace ixsavo.view.design.loads { }
-namespace ixsavo.view.design.m_mode_enums { }
-namespace ixsavo.view.design.materialcard { }
 namespace ixsavo.view.design.modeselector { }
 namespace ixsavo.view.design.monopile { }
 namespace ixsavo.view.design.numpad.diagrams { }
@@ -299,7 +282,6 @@ namespace ixsavo.view.design.onboardinghints { }
 namespace ixsavo.view.design.panel { }
 namespace ixsavo.view.design.presets { }
 namespace ixsavo.view.design.results { }
-namespace ixsavo.view.design.resultspanel { }
 namespace ixsavo.view.design.right_toolbar { }
 namespace ixsavo.view.design.sidepanel.marquee { }
 namespace ixsavo.view.design.structureview { }
@@ -327,7 +309,6 @@ namespace ixsavo.view.nls.view.hashmap { }
 namespace ixsavo.view.nls.view.osx { }
 namespace ixsavo.view.numpad_edit { }
 namespace ixsavo.view.persistence { }
-namespace ixsavo.view.render { }
 namespace ixsavo.view.resultsmodule { }
 namespace ixsavo.view.resultsmodule.diagrams { }
 namespace ixsavo.view.screens { }
@@ -335,8 +316,6 @@ namespace ixsavo.view.scrollview { }
 namespace ixsavo.view.settings.dialogs { }
 namespace ixsavo.view.shareddesignversions { }
 namespace ixsavo.view.style { }
-namespace ixsavo.view.styles { }
-namespace ixsavo.view.styles.themes { }
 namespace ixsavo.view.touch { }
 namespace ixsavo.view.touch.recognizer { }
 namespace ixsavo.view.util { }
@@ -483,7 +462,6 @@ namespace jalrofen.synchronize { }
 namespace jalrofen.text { }
 namespace jalrofen.threading { }
 namespace jalrofen.tools { }
-namespace jalrofen.type { }
 namespace jalrofen.ui { }
 namespace jalrofen.ui.layout { }
 namespace jalrofen.ui.navigation { }
@@ -505,7 +483,6 @@ namespace jalrofen.view.Constraints { }
 namespace jalrofen.view.account.dialogs { }
 namespace jalrofen.view.animation { }
 namespace jalrofen.view.cells { }
-namespace jalrofen.view.components { }
 namespace jalrofen.view.constraints { }
 namespace jalrofen.view.controller { }
 namespace jalrofen.view.data { }
@@ -520,7 +497,6 @@ namespace jalrofen.view.modals { }
 namespace jalrofen.view.popovermenus { }
 namespace jalrofen.view.table { }
 namespace jalrofen.view.tools { }
-namespace jalrofen.view.util { }
 namespace jalrofen.widgets { }
 namespace jalrofen.xrpc { }
 namespace limitstate.core { }
