@@ -67,7 +67,7 @@ public void DrawImage(Bitmap underlying, rectangle rectangleF1, rectangle rectan
                 var sx = rectangleF1.Width / (rectangleF2.Width / unit);
                 var sy = rectangleF1.Height / (rectangleF2.Height / unit);
                 NativeGraphics.SaveState();
-                NativeGraphics.ClipToRect(ccg.CGRectFromRectGD(rectangleF1));
+                NativeGraphics.ClipToRect(ccg.CGRectFromRectangle(rectangleF1));
                 NativeGraphics.TranslateCTM(rectangleF1.X - rectangleF2.X / unit * sx, rectangleF1.Y - rectangleF2.Y / unit * sy);
                 NativeGraphics.ScaleCTM(sx, sy);
                 NativeGraphics.DrawLayer(layer, new CGRect(0, 0, underlying.logicalWidth, underlying.logicalHeight));
@@ -78,7 +78,7 @@ public void DrawImage(Bitmap underlying, rectangle rectangleF1, rectangle rectan
 public void DrawImage(Bitmap src, rectangle destination)
         {
             if (src.NativeObject is CGLayer layer)
-                NativeGraphics.DrawLayer(layer, ccg.CGRectFromRectGD(destination));
+                NativeGraphics.DrawLayer(layer, ccg.CGRectFromRectangle(destination));
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
 public void StoreTransform()
@@ -332,7 +332,7 @@ public void stroke(Brush brush)
 public void BeginClip(rectangle rect)
         {
             NativeGraphics.SaveState();
-            NativeGraphics.ClipToRect(ccg.CGRectFromRectGD(rect));
+            NativeGraphics.ClipToRect(ccg.CGRectFromRectangle(rect));
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
 public void EndClip()

@@ -10,7 +10,7 @@ namespace jalrofen.drawing
     internal static class ccg
     {
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public static CGRect CGRectFromRectGD(rectangle rect)
+        public static CGRect CGRectFromRectangle(rectangle rect)
         {
             return new CGRect(rect.X, rect.Y, rect.Width, rect.Height);
         }

@@ -21,7 +21,7 @@ namespace jalrofen.view {
 
         public double alpha { [MethodImpl(_mi.NoInlining)]set => AlphaValue = value; }
         public bool hidden { [MethodImpl(_mi.NoInlining)]get => Hidden; [MethodImpl(_mi.NoInlining)]set => Hidden = value; }
-        public rectangle frame { [MethodImpl(_mi.NoInlining)]get => new rectangle(Frame.X, Frame.Y, Frame.Width, Frame.Height); [MethodImpl(_mi.NoInlining)]set => setFrameSizeAndPosition(ccg.CGRectFromRectGD(value)); }
+        public rectangle frame { [MethodImpl(_mi.NoInlining)]get => new rectangle(Frame.X, Frame.Y, Frame.Width, Frame.Height); [MethodImpl(_mi.NoInlining)]set => setFrameSizeAndPosition(ccg.CGRectFromRectangle(value)); }
         public color backgroundColor {[MethodImpl(_mi.NoInlining)] get => _GDNotifications.BackgroundColor; [MethodImpl(_mi.NoInlining)] set => _GDNotifications.BackgroundColor = value; }
 
         public bool isAnimating { [MethodImpl(_mi.NoInlining)]set => _GDIsAnimating = value; }

@@ -226,7 +226,7 @@ namespace jalrofen.drawing
         [JsonIgnore]
         public Vector size { [MethodImpl(MethodImplOptions.NoInlining)] get { return Dimensions; } }
         /// <summary>The rectangle as the macOS views take their frames.</summary>
-        public CoreGraphics.CGRect MacOSXRectangle { [MethodImpl(MethodImplOptions.NoInlining)] get { return ccg.CGRectFromRectGD(this); } }
+        public CoreGraphics.CGRect MacOSXRectangle { [MethodImpl(MethodImplOptions.NoInlining)] get { return ccg.CGRectFromRectangle(this); } }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public rectangle translate(Vector offset) {

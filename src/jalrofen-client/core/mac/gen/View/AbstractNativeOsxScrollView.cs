@@ -89,7 +89,7 @@ namespace jalrofen.view
             [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
-                Frame = ccg.CGRectFromRectGD(value);
+                Frame = ccg.CGRectFromRectangle(value);
             }
         }
 
