@@ -63,11 +63,11 @@ namespace ixsavo.view.design.controller {
             if(shouldReload(ref limitPlots)) {
 
                 void stressMax(string type, PlotView plotView, PlotViewGroupHelper.limitLinePoints[] limitLinePointsMatrix, vertical_table plot, string label) {
-                    var zeroPlot = new map(zero => (0L, 0L).asVec2Gd()).toList(plot.height.asNumeric);
+                    var zeroPlot = new map(zero => (0L, 0L).asVector()).toList(plot.height.asNumeric);
                     plotView.yValues = zeroPlot;
                     var limit = limitPlots?.stress?.@for(type);
                     plotView.stripYValuesAndIndices = new[] {
-                      (label, (0L, plot.height.asDecimal).asVec2Gd()),
+                      (label, (0L, plot.height.asDecimal).asVector()),
                     };
                     plotView.request_redraw();
                     foreach(var limitDisplay_unchecked in limitLinePointsMatrix) {

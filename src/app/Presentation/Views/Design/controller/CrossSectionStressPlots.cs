@@ -16,7 +16,7 @@ namespace ixsavo.view.design.controller {
             public stress_limits stress => new stress_limits(limits);
         }
 
-        public static Vector asVec2Gd<A, B>(this (A, B) v) where A : IConvertible where B : IConvertible => new Vector(Convert.ToDouble(v.Item1), Convert.ToDouble(v.Item2));
+        public static Vector asVector<A, B>(this (A, B) v) where A : IConvertible where B : IConvertible => new Vector(Convert.ToDouble(v.Item1), Convert.ToDouble(v.Item2));
 
         public static double toFootUnits(this double length) => UnitConversions.fromInternalUnits(length, LengthUnits.Foot.key);
 
