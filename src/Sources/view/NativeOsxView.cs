@@ -22,10 +22,10 @@ namespace jalrofen.view {
         public double alpha { [MethodImpl(_mi.NoInlining)]set => AlphaValue = value; }
         public bool hidden { [MethodImpl(_mi.NoInlining)]get => Hidden; [MethodImpl(_mi.NoInlining)]set => Hidden = value; }
         public rectangle frame { [MethodImpl(_mi.NoInlining)]get => new rectangle(Frame.X, Frame.Y, Frame.Width, Frame.Height); [MethodImpl(_mi.NoInlining)]set => setFrameSizeAndPosition(ccg.CGRectFromRectangle(value)); }
-        public color backgroundColor {[MethodImpl(_mi.NoInlining)] get => _GDNotifications.BackgroundColor; [MethodImpl(_mi.NoInlining)] set => _GDNotifications.BackgroundColor = value; }
+        public color backgroundColor {[MethodImpl(_mi.NoInlining)] get => lazyNotifications.BackgroundColor; [MethodImpl(_mi.NoInlining)] set => lazyNotifications.BackgroundColor = value; }
 
-        public bool isAnimating { [MethodImpl(_mi.NoInlining)]set => _GDIsAnimating = value; }
-        public bool isMeasuring { [MethodImpl(_mi.NoInlining)]set => _GDIsMeasuring = value; }
+        public bool isAnimating { [MethodImpl(_mi.NoInlining)]set => _isAnimating = value; }
+        public bool isMeasuring { [MethodImpl(_mi.NoInlining)]set => _isMeasuring = value; }
         
 
         public INativeView[] subviews { [MethodImpl(_mi.NoInlining)]get => Subviews.Where(view => view is INativeView).Select(view => (INativeView)view).ToArray(); }
@@ -33,7 +33,7 @@ namespace jalrofen.view {
         protected bool needsToLayoutChildren { [MethodImpl(_mi.NoInlining)]get=>viewHierarchyModified; }
         private rectangle lastFrame;
 
-        public bool acceptKeyboardEvents { [MethodImpl(_mi.NoInlining)]set => _GDAcceptKeyboardEvents = value;}
+        public bool acceptKeyboardEvents { [MethodImpl(_mi.NoInlining)]set => _acceptKeyboardEvents = value;}
 
         [MethodImpl(_mi.NoInlining)]
         public virtual void wireEvents() { }
@@ -48,7 +48,7 @@ namespace jalrofen.view {
 
         [MethodImpl(_mi.NoInlining)]
         private static void _touchesBegan(NSView self, NSEvent evt, bool isMouse){
-            if(isMouse && self is NativeOsxView passive && !passive._GDUserInteractionEnabled){ self.Superview?.MouseDown(evt); return; } // a view that takes no clicks passes them on
+            if(isMouse && self is NativeOsxView passive && !passive._userInteractionEnabled){ self.Superview?.MouseDown(evt); return; } // a view that takes no clicks passes them on
             if(self is NativeOsxView nview && nview._portableView is ITrackableView tview){
 
                 var startLocation = ccg.pointFromCGPoint(evt.LocationInWindow);
@@ -86,7 +86,7 @@ namespace jalrofen.view {
 
         [MethodImpl(_mi.NoInlining)]
         private static void _touchesEnded(NSView self, NSEvent evt, bool isMouse){
-            if(isMouse && self is NativeOsxView passive && !passive._GDUserInteractionEnabled){ self.Superview?.MouseUp(evt); return; }
+            if(isMouse && self is NativeOsxView passive && !passive._userInteractionEnabled){ self.Superview?.MouseUp(evt); return; }
             if(self is NativeOsxView nview && nview._portableView is ITrackableView tview){
                 object target;
                 if(isMouse){ target = evt; }
@@ -221,7 +221,7 @@ namespace jalrofen.view {
 
         [MethodImpl(_mi.NoInlining)]
         public override void ResizeSubviewsWithOldSize(CGSize oldSize)
-            => _GDParentObservable?.setChanged();
+            => parentObservableIfAny?.setChanged();
 
         private bool     legacyFlag = false;
         [MethodImpl(_mi.NoInlining)]
@@ -262,26 +262,26 @@ namespace jalrofen.view {
         [MethodImpl(_mi.NoInlining)]
         public NativeOsxView() : base() { }
 
-        private bool _GDIsAnimating;
-        private bool _GDIsMeasuring;
-        private bool _GDAcceptKeyboardEvents;
-        private bool _GDHandlesDraggableTouch;
+        private bool _isAnimating;
+        private bool _isMeasuring;
+        private bool _acceptKeyboardEvents;
+        private bool _handlesDraggableTouch;
 
         private gd_notifications notifications;
-        private gd_notifications _GDNotifications { [MethodImpl(_mi.NoInlining)]get => notifications ??= new gd_notifications(this); }
+        private gd_notifications lazyNotifications { [MethodImpl(_mi.NoInlining)]get => notifications ??= new gd_notifications(this); }
 
         private gd_parent_observable parentObservable;
         /// <summary>Tells the parent native view that this view moved or resized; none without a parent.</summary>
-        private gd_parent_observable _GDParentObservable {
+        private gd_parent_observable parentObservableIfAny {
             [MethodImpl(_mi.NoInlining)]get => Superview is NativeOsxView ? (parentObservable ??= new gd_parent_observable(this)) : null;
         }
 
         public INativeView nativeSuperview { [MethodImpl(_mi.NoInlining)]get => Superview as INativeView; }
 
-        public bool handlesDraggableTouch { [MethodImpl(_mi.NoInlining)]set => _GDHandlesDraggableTouch = value; }
+        public bool handlesDraggableTouch { [MethodImpl(_mi.NoInlining)]set => _handlesDraggableTouch = value; }
 
-        private bool _GDUserInteractionEnabled = true;
-        public bool userInteractionEnabled { [MethodImpl(_mi.NoInlining)]set => _GDUserInteractionEnabled = value; }
+        private bool _userInteractionEnabled = true;
+        public bool userInteractionEnabled { [MethodImpl(_mi.NoInlining)]set => _userInteractionEnabled = value; }
 
         public double cornerRadius {
             [MethodImpl(_mi.NoInlining)]set {
@@ -302,7 +302,7 @@ namespace jalrofen.view {
         }
 
         [MethodImpl(_mi.NoInlining)]
-        public override bool AcceptsFirstResponder() => _GDAcceptKeyboardEvents;
+        public override bool AcceptsFirstResponder() => _acceptKeyboardEvents;
 
         [MethodImpl(_mi.NoInlining)]
         private void _baseLayout() => base.Layout();
@@ -352,7 +352,7 @@ namespace jalrofen.view {
 
         [MethodImpl(_mi.NoInlining)]
         private void ensureParentNotificationChanged(string reason)
-            => _GDParentObservable?.setChanged();
+            => parentObservableIfAny?.setChanged();
 
         /// <summary>
         /// Delivers the changes that views reported to their parents: each such parent lays its
