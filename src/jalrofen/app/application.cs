@@ -4,7 +4,7 @@ using ixsavo.controllers;
 namespace jalrofen.app {
 
     /// <summary>
-    /// The running app as the talleza services reach it: its storage, settings and model helpers.
+    /// The running app as its services reach it: its storage, settings and model helpers.
     /// </summary>
     class application {
         public static readonly application _ = new application();
