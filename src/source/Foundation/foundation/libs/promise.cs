@@ -147,7 +147,7 @@ namespace jalrofen.utils
 				pending.RemoveWhere(a=>a.startedExecution.set || a.completedExecution.set);
 			}
 
-			_runNext();
+			base.runThisAndNext(prev);
 		}
 	}
 
