@@ -465,7 +465,7 @@ namespace jalrofen.view
 		{
 			get
 			{
-				return (int)currentPage;
+				return currentPage ?? 0;
 			}
 		}
 		
