@@ -64,12 +64,11 @@ namespace jalrofen.app
       XLargeRowHeight = Constants.getIntegralAlignedValue(X120Scaled, device.defaultScale);
       RowHeight = Constants.getIntegralAlignedValue(tenScaled * 0x14, device.defaultScale);
       maxTextBoxWidth = Constants.getIntegralAlignedValue(twoScaled * 0x1B0, device.defaultScale);
-      var pointSize = Configuration.Current.Font.PointSize;
       var fontFamily = new FontFamily(Configuration.Current.Font.Family);
-      SmallFont = new Font(fontFamily, pointSize, FontStyle.Regular);
-      MediumFont = new Font(fontFamily, pointSize, FontStyle.Regular);
-      LargeFont = new Font(fontFamily, pointSize, FontStyle.Regular);
-      XLargeFont = new Font(fontFamily, pointSize, FontStyle.Regular);
+      SmallFont = new Font(fontFamily, Configuration.Current.XSmallFontSize, FontStyle.Regular);
+      MediumFont = new Font(fontFamily, Configuration.Current.MediumFontSize, FontStyle.Regular);
+      LargeFont = new Font(fontFamily, Configuration.Current.LargeFontSize, FontStyle.Regular);
+      XLargeFont = new Font(fontFamily, Configuration.Current.XLargeFontSize, FontStyle.Regular);
     }
 
     public static Presentation Current {
