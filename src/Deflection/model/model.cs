@@ -30,8 +30,8 @@ namespace ixtaro.framer
 		public void solve()
 		{
 			this.assembleNodeLoadVector();
-			this.assembleStiffnessMatrix();
 			this.calculatePrimaryForcesOfBeams();
+			this.assembleStiffnessMatrix();
 			this.assemblePrimaryLoadVector();
 			this.assembleLoadVector();
 			this.applyRestraints();
@@ -45,6 +45,7 @@ namespace ixtaro.framer
 				}
 				augmentedMatrix[i][this._loadVector.Length]=this._loadVector[i];
 			}
+			new GaussElimination().solve(augmentedMatrix);
 			this.displacementVector=new double[this._loadVector.Length];
 			for(var i=0;i<this.nodeLoadVector.Length;i+=3)
 			{
@@ -52,29 +53,25 @@ namespace ixtaro.framer
 				this._displacementVector[i+1]=augmentedMatrix[i+1][this._loadVector.Length];
 				this._displacementVector[i+2]=augmentedMatrix[i+2][this._loadVector.Length];
 			}
+			this.assembleStiffnessMatrix();
 			this.reactionVector=new double[this._displacementVector.Length];
 			for(var nodeIndex=0;nodeIndex<this.nodes.Count;nodeIndex++)
 			{
 				var currentNode=this.nodes[nodeIndex];
 				if(currentNode.restraint1==true||currentNode.restraint2==true||currentNode.restraint3==true)
 				{
-					var fi=0;
-					for(var j=0;j<this._loadVector.Length;j++)
+					var restraints=new bool[]{currentNode.restraint1,currentNode.restraint2,currentNode.restraint3};
+					for(var fi=0;fi<3;fi++)
 					{
-						this.reactionVector[nodeIndex*3+fi]+=this._stiffnessMatrix[nodeIndex*3+fi][j]*this._displacementVector[j];
-					}
-					this.reactionVector[nodeIndex*3+fi]-=this._nodeLoadVector[nodeIndex*3+fi];
-					if(currentNode.restraint1==true)
-					{
-						fi++;
-					}
-					if(currentNode.restraint2==true)
-					{
-						fi++;
-					}
-					if(currentNode.restraint3==true)
-					{
-						fi++;
+						if(restraints[fi]==false)
+						{
+							continue;
+						}
+						for(var j=0;j<this._loadVector.Length;j++)
+						{
+							this.reactionVector[nodeIndex*3+fi]+=this._stiffnessMatrix[nodeIndex*3+fi][j]*this._displacementVector[j];
+						}
+						this.reactionVector[nodeIndex*3+fi]-=this._nodeLoadVector[nodeIndex*3+fi]-this._primaryLoadVector[nodeIndex*3+fi];
 					}
 				}
 			}
@@ -87,9 +84,9 @@ namespace ixtaro.framer
 			{
 				var node=this.nodeLoads[i].node;
 				var index=this.nodes.IndexOf(node);
-				this.nodeLoadVector[3*index]=this.nodeLoads[i].fx;
-				this.nodeLoadVector[3*index+1]=this.nodeLoads[i].fy;
-				this.nodeLoadVector[3*index+2]=this.nodeLoads[i].momz;
+				this.nodeLoadVector[3*index]+=this.nodeLoads[i].fx;
+				this.nodeLoadVector[3*index+1]+=this.nodeLoads[i].fy;
+				this.nodeLoadVector[3*index+2]+=this.nodeLoads[i].momz;
 			}
 		}
 
@@ -119,7 +116,7 @@ namespace ixtaro.framer
 			this.primaryLoadVector[3*nodeIndex0]+=beam.localPrimaryForceVector[0]*beam.transformMatrix[0][0]-
 			beam.localPrimaryForceVector[1]*beam.transformMatrix[0][1];
 			
-			this.primaryLoadVector[3*nodeIndex0+1]+=beam.localPrimaryForceVector[0]*beam.transformMatrix[1][0]-
+			this.primaryLoadVector[3*nodeIndex0+1]+=beam.localPrimaryForceVector[0]*beam.transformMatrix[0][1]+
 			beam.localPrimaryForceVector[1]*beam.transformMatrix[1][1];
 			
 			this.primaryLoadVector[3*nodeIndex0+2]+=beam.localPrimaryForceVector[2];
@@ -127,7 +124,7 @@ namespace ixtaro.framer
 			this.primaryLoadVector[3*nodeIndex1]+=beam.localPrimaryForceVector[3]*beam.transformMatrix[3][3]-
 			beam.localPrimaryForceVector[4]*beam.transformMatrix[3][4];
 			
-			this.primaryLoadVector[3*nodeIndex1+1]+=beam.localPrimaryForceVector[3]*beam.transformMatrix[4][3]-
+			this.primaryLoadVector[3*nodeIndex1+1]+=beam.localPrimaryForceVector[3]*beam.transformMatrix[3][4]+
 			beam.localPrimaryForceVector[4]*beam.transformMatrix[4][4];
 			
 			this.primaryLoadVector[3*nodeIndex1+2]+=beam.localPrimaryForceVector[5];
@@ -162,8 +159,8 @@ namespace ixtaro.framer
 			var nodeIndex1=this.nodes.IndexOf(beam.node1);
 			/*Fila 0*/
 			this.stiffnessMatrix[3*nodeIndex0][3*nodeIndex0]+=beam.globalStiffnessMatrix[0][0];
-			this.stiffnessMatrix[3*nodeIndex0][3*nodeIndex0+1]+=beam.globalStiffnessMatrix[0][1];
-			this.stiffnessMatrix[3*nodeIndex0][3*nodeIndex0+2]+=beam.globalStiffnessMatrix[0][2];
+			this.stiffnessMatrix[3*nodeIndex0+1][3*nodeIndex0]+=beam.globalStiffnessMatrix[0][1];
+			this.stiffnessMatrix[3*nodeIndex0+2][3*nodeIndex0]+=beam.globalStiffnessMatrix[0][2];
 			this.stiffnessMatrix[3*nodeIndex1][3*nodeIndex0]+=beam.globalStiffnessMatrix[0][3];
 			this.stiffnessMatrix[3*nodeIndex1+1][3*nodeIndex0]+=beam.globalStiffnessMatrix[0][4];
 			this.stiffnessMatrix[3*nodeIndex1+2][3*nodeIndex0]+=beam.globalStiffnessMatrix[0][5];
@@ -220,9 +217,7 @@ namespace ixtaro.framer
 			{
 				for(var j=0;j<this.stiffnessMatrix.Length;j++)
 				{
-					this.stiffnessMatrix[ind*3][j] *= -1;
-					this.stiffnessMatrix[ind*3+1][j] = 0;
-					this.stiffnessMatrix[ind*3+2][j] = 0;
+					this.stiffnessMatrix[ind*3][j] = 0;
 				}
 				this.stiffnessMatrix[ind*3][ind*3] = 1;
 				this.stiffnessMatrix[ind*3][ind*3+1] = 0;
@@ -233,11 +228,9 @@ namespace ixtaro.framer
 			{
 				for(var j=0;j<this.stiffnessMatrix.Length;j++)
 				{
-					this.stiffnessMatrix[ind*3][j] =0;
-					this.stiffnessMatrix[ind*3+1][j] *=-1;
-					this.stiffnessMatrix[ind*3+2][j] = 0;
+					this.stiffnessMatrix[ind*3+1][j] = 0;
 				}
-				this.stiffnessMatrix[ind*3][ind*3] = 0;
+				this.stiffnessMatrix[ind*3+1][ind*3] = 0;
 				this.stiffnessMatrix[ind*3+1][ind*3+1] = 1;
 				this.stiffnessMatrix[ind*3+2][ind*3+1] = 0;
 				this.loadVector[ind*3+1] = 0;
@@ -247,13 +240,11 @@ namespace ixtaro.framer
 			{
 				for(var j=0;j<this.stiffnessMatrix.Length;j++)
 					{
-					this.stiffnessMatrix[ind*3][j] = 0;
-					this.stiffnessMatrix[ind*3+1][j] = 0;
-					this.stiffnessMatrix[ind*3+2][j] *=-1;
+					this.stiffnessMatrix[ind*3+2][j] = 0;
 				}
-				this.stiffnessMatrix[ind*3][ind*3] = 0;
-				this.stiffnessMatrix[ind*3][ind*3+1] = 0;
-				this.stiffnessMatrix[ind*3][ind*3+2] = 1;
+				this.stiffnessMatrix[ind*3+2][ind*3] = 0;
+				this.stiffnessMatrix[ind*3+2][ind*3+1] = 0;
+				this.stiffnessMatrix[ind*3+2][ind*3+2] = 1;
 				this.loadVector[ind*3+2] = 0;
 			}
 		}
