@@ -62,7 +62,7 @@ namespace ixtaro.framer
 		}
 
 		private void calculateShearConstant() {
-			this._shearConstant=12*this._properties.modulusE*this._properties.secondAreaMoment/(Math.Pow(this._length,3)*this._properties.shearArea*this._properties.modulusG);
+			this._shearConstant=12*this._properties.modulusE*this._properties.secondAreaMoment/(Math.Pow(this._length,2)*this._properties.shearArea*this._properties.modulusG);
 		}
 
 		private void calculateAngle() {
@@ -97,18 +97,18 @@ namespace ixtaro.framer
 			var L2=Math.Pow(this._length,2);
 			var L3=Math.Pow(this._length,3);
 			var ks1=this._shearConstant/(1+this._shearConstant);
-			var ks1_3=ks1/3;
+			var ks1_3=ks1*3;
 			var EI_L=E1_L*this._properties.secondAreaMoment;
 			/*Fila 0*/
 			this._stiffnessMatrix[0][0]=this._properties.area*E1_L;
 			/*Fila 1*/
-			this._stiffnessMatrix[1][1]=12*EI_L/L2*ks1;
-			this._stiffnessMatrix[1][2]=6*EI_L/this._length*ks1;
+			this._stiffnessMatrix[1][1]=12*EI_L/L2*(1-ks1);
+			this._stiffnessMatrix[1][2]=6*EI_L/this._length*(1-ks1);
 			this._stiffnessMatrix[1][4]=-this._stiffnessMatrix[1][1];
 			this._stiffnessMatrix[1][5]=this._stiffnessMatrix[1][2];
 			/*Fila 2*/
 			this._stiffnessMatrix[2][1]=this._stiffnessMatrix[1][2];
-			this._stiffnessMatrix[2][2]=EI_L*(4+ks1_3);
+			this._stiffnessMatrix[2][2]=EI_L*(4-ks1_3);
 			this._stiffnessMatrix[2][4]=-this._stiffnessMatrix[1][2];
 			this._stiffnessMatrix[2][5]=EI_L*(2-ks1_3);
 			/*Fila 3*/
@@ -136,17 +136,17 @@ namespace ixtaro.framer
 			}
 			/*Fila 0*/
 			this._transformMatrix[0][0]=this._cosinus;
-			this._transformMatrix[0][1]=-this._sinus;
+			this._transformMatrix[0][1]=this._sinus;
 			/*Fila 1*/
-			this._transformMatrix[1][0]=this._sinus;
+			this._transformMatrix[1][0]=-this._sinus;
 			this._transformMatrix[1][1]=this._cosinus;
 			/*Fila 2*/
 			this._transformMatrix[2][2]=1;
 			/*Fila 3*/
 			this._transformMatrix[3][3]=this._cosinus;
-			this._transformMatrix[3][4]=-this._sinus;
+			this._transformMatrix[3][4]=this._sinus;
 			/*Fila 4*/
-			this._transformMatrix[4][3]=this._sinus;
+			this._transformMatrix[4][3]=-this._sinus;
 			this._transformMatrix[4][4]=this._cosinus;
 			/*Fila 5*/
 			this._transformMatrix[5][5]=1;
@@ -186,9 +186,9 @@ namespace ixtaro.framer
 			}
 			this._secondaryDisplacementFiaShear+=this._primaryDisplacementFiaShear;
 			this._secondaryDisplacementFibShear+=this._primaryDisplacementFibShear;
-			this.localSecondaryForceVector=new double[]{0,this._globalStiffnessMatrix[0][1]*this._secondaryDisplacementFiaShear+this._globalStiffnessMatrix[1][2]*this._secondaryDisplacementFibShear,
+			this.localSecondaryForceVector=new double[]{0,this._globalStiffnessMatrix[1][1]*this._secondaryDisplacementFiaShear+this._globalStiffnessMatrix[1][2]*this._secondaryDisplacementFibShear,
 				this._globalStiffnessMatrix[1][2]*this._secondaryDisplacementFiaShear+this._globalStiffnessMatrix[2][2]*this._secondaryDisplacementFibShear,0,
-				this._globalStiffnessMatrix[3][4]*this._secondaryDisplacementFiaShear+this._globalStiffnessMatrix[4][5]*this._secondaryDisplacementFibShear,this._globalStiffnessMatrix[4][5]*this._secondaryDisplacementFiaShear+this._globalStiffnessMatrix[5][5]*this._secondaryDisplacementFibShear};
+				this._globalStiffnessMatrix[4][4]*this._secondaryDisplacementFiaShear+this._globalStiffnessMatrix[4][5]*this._secondaryDisplacementFibShear,this._globalStiffnessMatrix[4][5]*this._secondaryDisplacementFiaShear+this._globalStiffnessMatrix[5][5]*this._secondaryDisplacementFibShear};
 		}
 
 		public void calculatePrimaryForceVector(model model)
@@ -220,10 +220,10 @@ namespace ixtaro.framer
 			var nodeIndex0=model.nodes.IndexOf(this._node0);
 			var nodeIndex1=model.nodes.IndexOf(this._node1);
 			model.nodeLoadVector[3*nodeIndex0]-=localVector[0]*this._transformMatrix[0][0]-localVector[1]*this._transformMatrix[0][1];
-			model.nodeLoadVector[3*nodeIndex0+1]-=localVector[0]*this._transformMatrix[1][0]-localVector[1]*this._transformMatrix[1][1];
+			model.nodeLoadVector[3*nodeIndex0+1]-=localVector[0]*this._transformMatrix[0][1]+localVector[1]*this._transformMatrix[1][1];
 			model.nodeLoadVector[3*nodeIndex0+2]-=localVector[2];
 			model.nodeLoadVector[3*nodeIndex1]-=localVector[3]*this._transformMatrix[3][3]-localVector[4]*this._transformMatrix[3][4];
-			model.nodeLoadVector[3*nodeIndex1+1]-=localVector[3]*this._transformMatrix[4][3]-localVector[4]*this._transformMatrix[4][4];
+			model.nodeLoadVector[3*nodeIndex1+1]-=localVector[3]*this._transformMatrix[3][4]+localVector[4]*this._transformMatrix[4][4];
 			model.nodeLoadVector[3*nodeIndex1+2]-=localVector[5];
 		}
 	}
