@@ -7,9 +7,9 @@ namespace ixtaro.framer
 		private beam _beam;
 		public beam beam {get => this._beam; set => this._beam=value;}
 		private double _size;
-		private double size {set => this._size=value;}
+		public double size {set => this._size=value;}
 		private double _position;
-		private double position {set => this._position=value;}
+		public double position {set => this._position=value;}
 		private double[] _localPrimaryForceVector;
 		public double[] localPrimaryForceVector {get => this._localPrimaryForceVector; set => this._localPrimaryForceVector=value;}
 
