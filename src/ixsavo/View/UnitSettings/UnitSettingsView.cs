@@ -99,6 +99,11 @@ namespace ixsavo.view.settings
                 button.preferredWidth = width;
             }
             
+            foreach (var row in unitRows)
+            {
+                Controls.removeSubview(row.label);
+                foreach (var btn in row.buttons) Controls.removeSubview(btn);
+            }
             unitRows.Clear();
             UnitTypeToButtons.Clear();
 
