@@ -152,7 +152,7 @@ namespace ixsavo.view.design.ruler
 
             rulerView.leftPositionLabelController.maxValue = rulerView.rightPositionLabelController.maxValue = rulerModel.displayReferencePosition;
 
-            rulerView.leftPositionLabelController.modelBinding = new RulerModelBinding() { model = rulerModel, unit_dimension = unit_dimension.length };
+            rulerView.leftPositionLabelController.modelBinding = new RulerModelBinding() { model = rulerModel, unit_dimension = unit_dimension.position };
             rulerView.rightPositionLabelController.modelBinding = new RulerModelBinding() { model = rulerModel, unit_dimension = unit_dimension.length };
 
             rulerModel.rightSideDisplayUnits = rulerView.rightPositionLabelController.userUnits;
