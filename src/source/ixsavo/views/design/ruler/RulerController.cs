@@ -132,6 +132,7 @@ namespace ixsavo.view.design.ruler
         {
             var newModelLocation = rulerView.leftPositionLabelController.value;
             if (newModelLocation == null) newModelLocation = rulerView.rightPositionLabelController.value;
+            rulerView.leftPositionLabelController.value = rulerView.rightPositionLabelController.value = null; // each typed place is taken once
 
             diagramsInteractionController.translateScreenToWorldHorizontal(rulerModel);
             if (newModelLocation != null) rulerModel.position = (value_with_units)newModelLocation;

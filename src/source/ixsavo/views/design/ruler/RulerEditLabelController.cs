@@ -24,8 +24,8 @@ namespace ixsavo.view.design.ruler
         public value_with_units maxValue { set { _maxValue = value; } }
         public bool isRightSideLabel { set { _isRightSideLabel = value; } }
 
-        /// <summary>The distance the label shows (internal units).</summary>
-        public new value_with_units value { get; set; }
+        /// <summary>The ruler's place typed into the label (internal units), until the ruler takes it (null: none).</summary>
+        public new value_with_units? value { get; set; }
 
         value_with_units _displayValue;
 
@@ -105,7 +105,7 @@ namespace ixsavo.view.design.ruler
         /// <summary>The numpad starts from the value the label shows (measured from the right end where writeToModel measures so), between 0 and the span.</summary>
         public override ixsavo.view.numpad.NumpadState readFromModel()
         {
-            var shown = unitDimension == unit_dimension.length || _isRightSideLabel ? _maxValue - value : value;
+            var shown = unitDimension == unit_dimension.length || _isRightSideLabel ? _maxValue - value.GetValueOrDefault() : value.GetValueOrDefault();
             var state = new ixsavo.view.numpad.NumpadState { units = shown.displayUnits ?? shown.units, MinValue = new value_with_units(0, _maxValue.units), MaxValue = _maxValue };
             state.value = shown;
             return state;
@@ -125,7 +125,7 @@ namespace ixsavo.view.design.ruler
                 value = _maxValue - new value_with_units(_value.Value, units);
                 if ((double)value < 0) value = new value_with_units(0.000, _maxValue.units);
                 if ((double)value == 0) value = new value_with_units(0.001, _maxValue.units);
-                _displayValue = value;
+                _displayValue = value.Value;
                 _onLabelValueChanged?.Invoke();
             }
             else if (unitDimension == unit_dimension.position)
@@ -139,7 +139,7 @@ namespace ixsavo.view.design.ruler
                 value = new value_with_units(_value.Value, units);
                 if ((double)value < 0) value = new value_with_units(0.000, _maxValue.units);
                 if ((double)value == 0) value = new value_with_units(0.001, _maxValue.units);
-                _displayValue = value;
+                _displayValue = value.Value;
                 _onLabelValueChanged?.Invoke();
             }
         }
