@@ -152,6 +152,7 @@ namespace Ixsavo.Tests
             Assert.Contains("M0 -7.5H208V7.5H0Z\" style=\"fill:#d2d2d2\" transform=\"matrix(1 0 0 1 50 90)", svg.ToString());
             Assert.Contains("M60.5 90.225L63.5 90.225", svg.ToString());
             Assert.Contains("M271.5 97.425L274.5 97.425\" style=\"fill:none;stroke:#000000;stroke-width:1\" transform=\"matrix(1 0 0 1 -8 0)", svg.ToString());
+            Assert.Contains("M50 90L258 90\"", svg.ToString()); // the origin line, from the beam's left end to its right end
         }
 
         [Fact]

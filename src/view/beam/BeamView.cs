@@ -491,7 +491,7 @@ namespace ixsavo.view.beam {
 
 		void drawHorizontalOriginLine(IGraphics g) {
 			var _ = trimmedLoadLocationLeft;
-			g.line(PLine.make(_ + new Vector (-beamWidth / 2, 0), _ + new Vector (beamWidth / 2, 0)), stylesheet_.reactionLineColor);
+			g.line(PLine.make(_, _ + new Vector (beamWidth, 0)), stylesheet_.reactionLineColor);
 
 		}
 
