@@ -63,10 +63,12 @@ namespace ixsavo.view.beam.icons
 				g.drawlineBetter(
 					new Vector(
 						s - hs + hexMomentArrowCoefficients[2*(len - 1) + 0],
-						screenLoadHeight + s - hs + hexMomentArrowCoefficients[2*(len - 1) + 1]),
+						s - hs + hexMomentArrowCoefficients[2*(len - 1) + 1])
+					+ shapePath,
 					new Vector(
 						s - hs + hexMomentArrowCoefficients[0],
-						screenLoadHeight + s - hs + hexMomentArrowCoefficients[1]));
+						s - hs + hexMomentArrowCoefficients[1])
+					+ shapePath);
 
 
 				// square below the arrow

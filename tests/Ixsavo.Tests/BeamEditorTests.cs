@@ -220,6 +220,39 @@ namespace Ixsavo.Tests
             Assert.Equal(2, force.position.value, 6);
         }
 
+        [Fact]
+        public void AMomentAddedFromThePaletteIsDrawnOnTheBeamInItsGlyphsShape()
+        {
+            var (screen, controller) = openDesign();
+            var beam = screen.contentScrollView.subviews.OfType<DesignBeamView>().Single();
+            paint(beam);
+            beam.subviews.OfType<RoundButtonUIViewEx>().Single().trigger();
+            paint(beam);
+            var button = (Vector)beam.controller.view.addLoadButtons.Buttons.OfType<ixsavo.view.beam.buttons.MomentButton>().Single().frame.Midpoint();
+            // The strokes as drawn (start and end), in the order drawn: the palette's glyph is drawn from the corner of its 16 by 20 box
+            // about the button's centre, the moment's icon on the beam from its view's.
+            static double[][] strokes(string svg, string transform) => System.Text.RegularExpressions.Regex.Matches(svg,
+                    "<path d=\"M([-\\d.]+) ([-\\d.]+)L([-\\d.]+) ([-\\d.]+)\"[^>]*transform=\"matrix\\(1 0 0 1 " + transform + "\\)\"/>")
+                .Select(p => Enumerable.Range(1, 4).Select(i => double.Parse(p.Groups[i].Value, System.Globalization.CultureInfo.InvariantCulture)).ToArray()).ToArray();
+            var glyph = strokes(drawnWhen(beam, _ => true), FormattableString.Invariant($"{button.x - 8:0.###} {button.y - 10:0.###}"));
+            tap(beam, button);
+            beam.subviews.OfType<RoundButtonUIViewEx>().Single().trigger(); // the palette is put away
+            paint(beam);
+            var moment = beam.controller.view.loadViewList.Single(v => v.controller.Model.type == LoadType.Moment);
+            var g = new jalrofen.drawing.svg.SvgGraphics(beam.frame.width, beam.frame.height);
+            moment.render(g);
+            var icon = strokes(g.ToString(), "-8 0");
+            // The beam draws its icons squeezed upright: each stroke's ends, from the first stroke's start, across as drawn and
+            // upright against the icon's tallest stroke, are the glyph's.
+            static double[][] shape(double[][] s)
+            {
+                var height = s.Max(k => Math.Abs(k[3] - k[1]));
+                return s.Select(k => new[] { k[0] - s[0][0], (k[1] - s[0][1]) / height, k[2] - s[0][0], (k[3] - s[0][1]) / height }).ToArray();
+            }
+            Assert.Equal(glyph.Length, icon.Length);
+            Assert.All(shape(glyph).Zip(shape(icon)), p => Assert.Equal(p.First, p.Second, (a, b) => Math.Abs(a - b) < 0.01));
+        }
+
         /// <summary>The window location of the place x m along the beam, at the height of the load's icon.</summary>
         static CoreGraphics.CGPoint along(DesignBeamView beam, string id, double x) =>
             inWindow(beam, new Vector(beam.controller.view.trimmedLoadLocationLeft.x + x * beam.controller.view.screenPerModelLength, on(beam, id).y));
