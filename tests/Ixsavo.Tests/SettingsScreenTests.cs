@@ -85,6 +85,7 @@ namespace Ixsavo.Tests
             var m = painted(settings.panel.unitsView, "m");
             Assert.Contains("style=\"fill:#ffffff\">m<", m); // the chosen unit's name in white
             Assert.Contains("style=\"fill:#1e90ff;fill-opacity:0.749\"", m); // on the accent blue, not transparent
+            Assert.True(m.IndexOf(">m<") > m.LastIndexOf("fill:#1e90ff"), m); // the name is painted over the blue, not hidden under it
             Assert.Contains(">ENGINEERING<", painted(settings.panel.numberFormattingSettingsView, "ENGINEERING"));
         }
 

@@ -156,8 +156,6 @@ namespace jalrofen.view
 				graphics.ResetTransform();
 				graphics.StoreTransform();
 
-				drawForegroundHandler(graphics);
-				
 				var alpha = 0.75;
 
 				if (this._delayUnhighlight)
@@ -167,6 +165,8 @@ namespace jalrofen.view
 
 				var overlayColor = currentStyle_Bg.transparentOver(jalrofen.drawing.colors.White);
 				graphics.FillRectangle(new SolidBrush(new color(overlayColor.r, overlayColor.g, overlayColor.b, (float)(overlayColor.a * alpha))), 0, 0, w, h);
+
+				drawForegroundHandler(graphics);
 				
 				graphics.EndClip();
 				graphics.ResetTransform();
